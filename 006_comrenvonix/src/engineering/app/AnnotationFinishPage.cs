@@ -229,7 +229,7 @@ private AnnotationFinishPage(EngineeringBrowser owner)
 public static void show(EngineeringBrowser owner)
 {
     AnnotationFinishPage annotationfinishpage = new AnnotationFinishPage(owner);
-    bool isModifying = (System.Convert.ToBoolean(((AnnotationMediator) owner.getEngineeringContext().getAnnotationFinishMediator()).isModifyingAnnotation()) ? true : false);
+    bool isModifying = (System.Convert.ToBoolean(owner.getEngineeringContext().getAnnotationFinishMediator().isModifyingAnnotation()) ? true : false);
     if (isModifying)
     {
         PageHelper.showPageInDialog(owner, annotationfinishpage, annotationfinishpage.helper);
@@ -259,7 +259,7 @@ public override void  dispose()
 public override void  onCreateHandle(Event @event)
 {
     base.onCreateHandle(@event);
-    rotationEdit.setValue(mediator.getRotationAngle() as object);
+    rotationEdit.setValue(mediator.getRotationAngle());
     helper.checkDialogOk();
 }
 
@@ -283,41 +283,41 @@ private void  edit_textChanged(System.Object source, Event e)
     if (!(System.Convert.ToBoolean(insideChange) ? true : false))
     {
         insideChange = true;
-        FinishAnnotation finishannotation = (FinishAnnotation) ((AnnotationMediator) mediator).getAnnotation();
-        if (System.Convert.ToBoolean(((System.Object) source).Equals(methodEdit as object)))
+        FinishAnnotation finishannotation = (FinishAnnotation)mediator.getAnnotation();
+        if (System.Convert.ToBoolean(source.Equals(methodEdit)))
         {
             finishannotation.setMethod(StringImpl.trim(methodEdit.getText()));
         }
-        else if (System.Convert.ToBoolean(((System.Object) source).Equals(allowanceEdit as object)))
+        else if (System.Convert.ToBoolean(source.Equals(allowanceEdit)))
         {
             finishannotation.setAllowance(StringImpl.trim(allowanceEdit.getText()));
         }
-        else if (System.Convert.ToBoolean(((System.Object) source).Equals(wavinessEdit as object)))
+        else if (System.Convert.ToBoolean(source.Equals(wavinessEdit)))
         {
             finishannotation.setWaviness(StringImpl.trim(wavinessEdit.getText()));
         }
-        else if (System.Convert.ToBoolean(((System.Object) source).Equals(wavSpacingEdit as object)))
+        else if (System.Convert.ToBoolean(source.Equals(wavSpacingEdit)))
         {
             finishannotation.setWaveSpacing(StringImpl.trim(wavSpacingEdit.getText()));
         }
-        else if (System.Convert.ToBoolean(((System.Object) source).Equals(rouSampleLengthEdit as object)))
+        else if (System.Convert.ToBoolean(source.Equals(rouSampleLengthEdit)))
         {
             finishannotation.setSampleLength(StringImpl.trim(rouSampleLengthEdit.getText()));
         }
-        else if (System.Convert.ToBoolean(((System.Object) source).Equals(rouSpacingEdit as object)))
+        else if (System.Convert.ToBoolean(source.Equals(rouSpacingEdit)))
         {
             finishannotation.setRoughnessSpacing(StringImpl.trim(rouSpacingEdit.getText()));
         }
-        else if (System.Convert.ToBoolean(((System.Object) source).Equals(minRoughnessEdit as object)))
+        else if (System.Convert.ToBoolean(source.Equals(minRoughnessEdit)))
         {
             finishannotation.setMinRoughness(StringImpl.trim(minRoughnessEdit.getText()));
         }
-        else if (System.Convert.ToBoolean(((System.Object) source).Equals(maxRoughnessEdit as object)))
+        else if (System.Convert.ToBoolean(source.Equals(maxRoughnessEdit)))
         {
             finishannotation.setMaxRoughness(StringImpl.trim(maxRoughnessEdit.getText()));
         }
-        ((AnnotationMediator) mediator).setIsEdited(true);
-        ((Notable) mediator).noteChanges();
+                mediator.setIsEdited(true);
+                mediator.noteChanges();
         insideChange = false;
     }
 }
@@ -326,7 +326,7 @@ private void  edit_textChanged(System.Object source, Event e)
 private void  initMediator()
 {
     mediator = owner.getEngineeringContext().getAnnotationFinishMediator();
-    if (!(System.Convert.ToBoolean(((AnnotationMediator) mediator).isModifyingAnnotation()) ? true : false))
+    if (!(System.Convert.ToBoolean(mediator.isModifyingAnnotation()) ? true : false))
     {
         mediator.ensureCleanAnnotation();
     }
@@ -339,7 +339,7 @@ private void  initMediator()
 /// <summary>Method initResources.</summary>
 private void  initResources()
 {
-    bool isJIS = (System.Convert.ToBoolean(mediator == null) ? false : (((FinishAnnotation) ((AnnotationMediator) mediator).getAnnotation()).getStandard() == 2 ? true : false)) ? true : false;
+    bool isJIS = (System.Convert.ToBoolean(mediator == null) ? false : (((FinishAnnotation)mediator.getAnnotation()).getStandard() == 2 ? true : false)) ? true : false;
     symbolComBox.setItems(!(System.Convert.ToBoolean(isJIS) ? true : false)
                 ? ANSI_SYMBOLS
                 : JIS_SYMBOLS);
@@ -386,7 +386,7 @@ private void  onRotationAngleValueChanged(System.Object source, Event @event)
         // Quadrants 2 and 3 with an absolute angle strictly between 90 and 270 are flipped; for
         // example, 180 is flipped and 45 is not. An angle of exactly 270 or -90 is also flipped.
         // Every other angle clears the flag.
-        if (((AnnotationMediator) mediator).getAnnotation() is FinishAnnotation)
+        if (mediator.getAnnotation() is FinishAnnotation)
         {
             flipSetByAngleEdit = true;
             if (rotationEdit.getAngle().getQuadrant() > 1 && rotationEdit.getAngle().getQuadrant() < 4)
@@ -422,7 +422,7 @@ private void  populateDialog()
     if (!(System.Convert.ToBoolean(insideChange) ? true : false))
     {
         leaderBox.populateBox(mediator);
-        FinishAnnotation finishannotation = (FinishAnnotation) ((AnnotationMediator) mediator).getAnnotation();
+        FinishAnnotation finishannotation = (FinishAnnotation)mediator.getAnnotation();
         methodEdit.setText(finishannotation.getMethod());
         allowanceEdit.setText(finishannotation.getAllowance());
         wavinessEdit.setText(finishannotation.getWaviness());
@@ -462,8 +462,8 @@ private void  setRotationAngle()
     }
     // The guard keeps the value change from being treated as a user edit.
     insideChange = true;
-    rotationEdit.setValue(((AnnotationMediator) mediator).getAnnotation() != null
-                ? ((AnnotationMediator) mediator).getAnnotation().getRotationAngle()
+    rotationEdit.setValue(mediator.getAnnotation() != null
+                ? mediator.getAnnotation().getRotationAngle()
                 : AngleUV.ZERO as object);
     insideChange = false;
 }
@@ -490,29 +490,29 @@ private void  selectedIndexChanged(System.Object source, Event e)
     if (!(System.Convert.ToBoolean(insideChange) ? true : false))
     {
         insideChange = true;
-        FinishAnnotation finishannotation = (FinishAnnotation) ((AnnotationMediator) mediator).getAnnotation();
+        FinishAnnotation finishannotation = (FinishAnnotation)mediator.getAnnotation();
         int i = ((FlatComboBox) source).getSelectedIndex();
         // No selection (-1) is stored as index 0.
         if (i < 0)
         {
             i = 0;
         }
-        if (System.Convert.ToBoolean(((System.Object) source).Equals(symbolComBox as object)))
+        if (System.Convert.ToBoolean(source.Equals(symbolComBox)))
         {
             // Under JIS the index is shifted; for example, index 0 is stored as 3.
             finishannotation.setSymbol(finishannotation.getStandard() >= 2
                         ? i + JIS_INDEX_OFFSET
                         : i);
         }
-        if (System.Convert.ToBoolean(((System.Object) source).Equals(layComBox as object)))
+        if (System.Convert.ToBoolean(source.Equals(layComBox)))
         {
             finishannotation.setLay(i);
         }
         if (!populate)
         {
-            ((AnnotationMediator) mediator).setIsEdited(true);
+                    mediator.setIsEdited(true);
         }
-        ((Notable) mediator).noteChanges();
+                mediator.noteChanges();
         insideChange = false;
     }
 }
@@ -540,7 +540,7 @@ private void  standard_checkedChanged(System.Object source, Event e)
     if (!(System.Convert.ToBoolean(insideChange) ? true : false))
     {
         insideChange = true;
-        FinishAnnotation finishannotation = (FinishAnnotation) ((AnnotationMediator) mediator).getAnnotation();
+        FinishAnnotation finishannotation = (FinishAnnotation)mediator.getAnnotation();
         bool wasJIS = (finishannotation.getStandard() == 2 ? true : false) ? true : false;
         FlatRadioButton flatradiobutton = (FlatRadioButton) source;
         if (flatradiobutton.getChecked())
@@ -551,7 +551,7 @@ private void  standard_checkedChanged(System.Object source, Event e)
         // The symbol list is rebuilt only when moving into or out of JIS. Moving between ANSI and
         // ISO keeps the same list and the chosen symbol. On a rebuild the first symbol is selected
         // and stored, as 0 or JIS_INDEX_OFFSET.
-        if (System.Convert.ToBoolean(!((System.Boolean) wasJIS == (System.Boolean) isJIS)))
+        if (System.Convert.ToBoolean(!(wasJIS == isJIS)))
         {
             symbolComBox.setItems(!(System.Convert.ToBoolean(isJIS) ? true : false)
                             ? ANSI_SYMBOLS
@@ -563,9 +563,9 @@ private void  standard_checkedChanged(System.Object source, Event e)
         }
         if (!populate)
         {
-            ((AnnotationMediator) mediator).setIsEdited(true);
+                    mediator.setIsEdited(true);
         }
-        ((Notable) mediator).noteChanges();
+                mediator.noteChanges();
         insideChange = false;
     }
 }

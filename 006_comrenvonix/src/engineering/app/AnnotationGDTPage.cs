@@ -348,7 +348,7 @@ namespace com.renvonix.engineering.app
 			surfaceList.addOnDrawItem(new DrawItemEventHandler(this, "onDrawItem"));
 			// owner has to be assigned before initForm runs, because the leader box is built from
 			// the workspace type: the flag passed is true when the workspace is not 2D.
-			this.leaderBox = new LeaderBox(!(((EngineeringBrowser)(this.owner)).is2DWorkspace()));
+			this.leaderBox = new LeaderBox(!(this.owner.is2DWorkspace()));
 			this.leaderBox.setLocation(new Point(326, 185));
 			this.leaderBox.setSize(new Point(164, 118));
 			this.leaderBox.setTabIndex(25);

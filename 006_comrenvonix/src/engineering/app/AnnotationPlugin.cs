@@ -121,11 +121,11 @@ namespace com.renvonix.engineering.app
             if (!annotation.hasLeader())
             {
                 annotation.setAnchorPoint(newAnchor);
-                ((IBlockDefinitionSessionReplicated)this.getSession()).setAnnotationOwner(getListener().getContext().getAnnotationOwner());
+                this.getSession().setAnnotationOwner(getListener().getContext().getAnnotationOwner());
             }
             else if (!hasRoot)
             {
-                ((IBlockDefinitionSessionReplicated)this.getSession()).setAnnotationOwner(getListener().getContext().getAnnotationOwner());
+                this.getSession().setAnnotationOwner(getListener().getContext().getAnnotationOwner());
                 ((Leader) annotation.getLeaders().front()).setToPoint(newAnchor);
                 // Pick-start mode was switched on at the top of this method and is switched off
                 // only after the leader end point has been placed.
@@ -182,7 +182,7 @@ namespace com.renvonix.engineering.app
 				// of the layer line style.
 				if (headerProperties != null)
 				{
-					result = headerProperties.getLineStyle(((EngineeringContext)_hts.getListener().getContext()).getLayerManager()).getColor();
+					result = headerProperties.getLineStyle(_hts.getListener().getContext().getLayerManager()).getColor();
 				}
 				else
 				{

@@ -177,7 +177,7 @@ namespace com.renvonix.engineering.app
             helper = new ModificationHelper(this, this, mediator);
             // Seeded with the current selection, so a curve selected before the dialog opened
             // shows up right away.
-            helper.updatePageHelper(((EngineeringContext)listener.getContext()).getCurrentSelectedElements());
+            helper.updatePageHelper(listener.getContext().getCurrentSelectedElements());
         }
 
         private void initResources()
@@ -212,7 +212,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         private void onListClearAllItems(object sender, Event @event)
         {
-            ((BlockDefinitionMediator) (mediator)).clearSelectedItems();
+            mediator.clearSelectedItems();
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         private void onListRemoveItems(object sender, Event @event)
         {
-            ((BlockDefinitionMediator) (mediator)).selectAll(AdapterSelector.getAllSources(curveList.getUnselectedItems()));
+            mediator.selectAll(AdapterSelector.getAllSources(curveList.getUnselectedItems()));
         }
 
         private void processChangeSlope()

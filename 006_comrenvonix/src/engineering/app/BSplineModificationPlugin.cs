@@ -212,8 +212,8 @@ namespace com.renvonix.engineering.app
 				setPickStartMode(false);
 				thisplugin.initPreviewColorSchemes(listener.getColorScheme());
 				thisplugin.initMediator();
-				
-				((EngineeringContext) getContext()).addSelectionFilterCallback(this.rolloverCallback);
+
+                getContext().addSelectionFilterCallback(this.rolloverCallback);
 				thisplugin.enablePointPicking();
 			}
 		}
@@ -340,7 +340,7 @@ namespace com.renvonix.engineering.app
 					dragControlPointIndex = - 1;
 					if (isDragTransactionOpen)
 					{
-						((IBlockDefinitionSessionReplicated) getSession()).closeChangeTransaction();
+                        getSession().closeChangeTransaction();
 						isDragTransactionOpen = false;
 					}
                     // The preview is rebuilt after the transaction closes, so the handles reflect
@@ -383,7 +383,7 @@ namespace com.renvonix.engineering.app
 					this.applyCoincidenceAtLocation(coincidencePoint, currentX, currentY);
 					if (isDragTransactionOpen)
 					{
-						((IBlockDefinitionSessionReplicated) getSession()).closeChangeTransaction();
+                        getSession().closeChangeTransaction();
 						isDragTransactionOpen = false;
                     }
                     
@@ -402,7 +402,7 @@ namespace com.renvonix.engineering.app
 				// are removed, the mediator is cancelled, and then the preview is erased.
 				thisplugin.disablePointPicking();
 				mediator.deleteObserver(helper);
-				((EngineeringContext) getContext()).removeSelectionFilterCallback(this.rolloverCallback);
+                getContext().removeSelectionFilterCallback(this.rolloverCallback);
 				
 				mediator.cancel();
 				setPickStartMode(true);
@@ -424,7 +424,7 @@ namespace com.renvonix.engineering.app
 				// escape interrupted.
 				if (isDragTransactionOpen)
 				{
-					((IBlockDefinitionSessionReplicated) getSession()).cancelChangeTransaction();
+                    getSession().cancelChangeTransaction();
 					isDragTransactionOpen = false;
 				}
 				
@@ -453,7 +453,7 @@ namespace com.renvonix.engineering.app
 					// onEscape, so a whole drag is one change.
 					if (!(isDragTransactionOpen))
 					{
-						((IBlockDefinitionSessionReplicated) getSession()).openChangeTransaction();
+                        getSession().openChangeTransaction();
 						isDragTransactionOpen = true;
 					}
 
@@ -464,7 +464,7 @@ namespace com.renvonix.engineering.app
 				{
 					if (!(isDragTransactionOpen))
 					{
-						((IBlockDefinitionSessionReplicated) getSession()).openChangeTransaction();
+                        getSession().openChangeTransaction();
 						isDragTransactionOpen = true;
 					}
 					

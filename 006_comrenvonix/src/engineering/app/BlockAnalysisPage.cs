@@ -250,7 +250,7 @@ namespace com.renvonix.engineering.app
 			initMediator();
 			initUIScheme();
 
-			((com.renvonix.ui.ResourceControl) this).setLayout(0);
+            this.setLayout(0);
 		}
 
 		/// <summary>
@@ -485,7 +485,7 @@ namespace com.renvonix.engineering.app
 			{
 				String title = LString.getLocalizedString("RENVONIX_HEAL_STATUS");
 				String message = LString.getLocalizedString("RENVONIX_UNABLE_TO_HEAL");
-				FlatMessageBox.show((Form) owner.getStandardBrowser(), message, title, MessageBox.ICONEXCLAMATION);
+				FlatMessageBox.show(owner.getStandardBrowser(), message, title, MessageBox.ICONEXCLAMATION);
 			}
 		}
 		

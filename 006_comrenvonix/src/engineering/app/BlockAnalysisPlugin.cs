@@ -52,7 +52,7 @@ namespace com.renvonix.engineering.app {
             // Clears the selection and activates the mediator before the rollover filter is
             // registered.
             this.initMediator();
-            ((EngineeringContext)this.getContext()).addSelectionFilterCallback(this.rolloverCallback);
+            this.getContext().addSelectionFilterCallback(this.rolloverCallback);
         }
         
         public override void initHints() {
@@ -71,7 +71,7 @@ namespace com.renvonix.engineering.app {
             // The observer is detached before cancel so that cancelling does not call
             // updatePreview on a tool that is shutting down.
             this.mediator.deleteObserver(this.helper);
-            ((EngineeringContext)this.getContext()).removeSelectionFilterCallback(this.rolloverCallback);
+            this.getContext().removeSelectionFilterCallback(this.rolloverCallback);
             this.mediator.cancel();
             // Removes hot spots and preview figures while the listener is still valid, before
             // base.terminate.
@@ -90,7 +90,7 @@ namespace com.renvonix.engineering.app {
             for (; !frameIterator.atEnd(); ) {
                 HotSpotUV hotSpot = ((HotSpotUV)frameIterator.nextElement());
                 if (hotSpot != null) {
-                    ((FigureOverlayAdapter)hotSpot).remove();
+                    hotSpot.remove();
                 }
             }
             this.pointPreviewFrames.clear();
@@ -103,7 +103,7 @@ namespace com.renvonix.engineering.app {
         /// </summary>
         private void createPointsPreview(Sequence points, int color) {
             HashSet uniquePoints = new HashSet();
-            ForwardIterator pointIterator = ((Container)points).start();
+            ForwardIterator pointIterator = points.start();
             for (; !pointIterator.atEnd(); ) {
                 uniquePoints.add(pointIterator.nextElement());
             }
@@ -128,7 +128,7 @@ namespace com.renvonix.engineering.app {
         /// </summary>
         private void createPointsPreview(PointUV point1, PointUV point2, int color) {
             Sequence points = new Array(1, point1);
-            ((Container)points).add(point2);
+            points.add(point2);
             this.createPointsPreview(points, color);
         }
         
@@ -138,7 +138,7 @@ namespace com.renvonix.engineering.app {
         }
         
         private void initMediator() {
-            ((EngineeringContext)this.getContext()).clearSelection();
+            this.getContext().clearSelection();
             this.mediator = this.getContext().getBlockAnalysisMediator();
             this.mediator.activate();
             this.helper = new MediatorHelper(this, this.mediator);
@@ -187,7 +187,7 @@ namespace com.renvonix.engineering.app {
                 if (data is BlockAnalysisMediator.DisjointEndsAnalysisData) {
                     BlockAnalysisMediator.DisjointEndsAnalysisData disjointEndsData = ((BlockAnalysisMediator.DisjointEndsAnalysisData)data);
                     Sequence pointsToShow = new Array();
-                    ForwardIterator referencePoints = ((Container)(disjointEndsData.getDisjointReferencePoints())).start();
+                    ForwardIterator referencePoints = disjointEndsData.getDisjointReferencePoints().start();
                     for (; !referencePoints.atEnd(); ) {
                         pointsToShow.add(((IReferencePointUV)referencePoints.nextElement()).getPoint());
                     }
@@ -220,32 +220,32 @@ namespace com.renvonix.engineering.app {
                 }
                 else if (data is BlockAnalysisMediator.IntersectionAnalysisData) {
                     BlockAnalysisMediator.IntersectionAnalysisData intersectionData = ((BlockAnalysisMediator.IntersectionAnalysisData)data);
-                    problemFigures.add(((IBlockComponent)intersectionData.getFirstPrimitive()).getFigure());
+                    problemFigures.add(intersectionData.getFirstPrimitive().getFigure());
                     // The second primitive can be null, for example when a figure intersects
                     // itself.
                     if (intersectionData.getSecondPrimitive() != null) {
-                        problemFigures.add(((IBlockComponent)intersectionData.getSecondPrimitive()).getFigure());
+                        problemFigures.add(intersectionData.getSecondPrimitive().getFigure());
                     }
                     this.createPointsPreview(intersectionData.getIntersectionPoints(), BlockAnalysisPlugin.PROBLEM_COLOR);
                 }
                 else if (data is BlockAnalysisMediator.PolyvalentNodeAnalysisData) {
                     BlockAnalysisMediator.PolyvalentNodeAnalysisData polyvalentNodeData = ((BlockAnalysisMediator.PolyvalentNodeAnalysisData)data);
-                    ForwardIterator primitives = ((Container)polyvalentNodeData.getPrimitives()).start();
+                    ForwardIterator primitives = polyvalentNodeData.getPrimitives().start();
                     for (; !primitives.atEnd(); ) {
-                        problemFigures.add(((IBlockComponent)((IBlockPrimitive)primitives.nextElement())).getFigure());
+                        problemFigures.add(((IBlockPrimitive)primitives.nextElement()).getFigure());
                     }
                     this.createPointPreview(polyvalentNodeData.getNode(), BlockAnalysisPlugin.PROBLEM_COLOR);
                 }
                 else if (data is BlockAnalysisMediator.OverlapAnalysisData) {
                     BlockAnalysisMediator.OverlapAnalysisData overlapData = ((BlockAnalysisMediator.OverlapAnalysisData)data);
-                    FigureUV firstFigure = ((IBlockComponent)overlapData.getFirstPrimitive()).getFigure();
-                    FigureUV secondFigure = ((IBlockComponent)overlapData.getSecondPrimitive()).getFigure();
+                    FigureUV firstFigure = overlapData.getFirstPrimitive().getFigure();
+                    FigureUV secondFigure = overlapData.getSecondPrimitive().getFigure();
                     problemFigures.add(firstFigure);
                     problemFigures.add(secondFigure);
                     // Each point collection is one overlap stretch and becomes a separate figure
                     // drawn in the problem colour.
                     Sequence overlapSequence = overlapData.getOverlapPointsCollection();
-                    ForwardIterator collections = ((Container)overlapSequence).start();
+                    ForwardIterator collections = overlapSequence.start();
                     for (; !collections.atEnd(); ) {
                         PointCollectionUV collection = ((PointCollectionUV)collections.nextElement());
                         FigureUV overlapFigure = this.getOverlapRepresentationFigure(firstFigure, secondFigure, collection.getPoints());
@@ -254,7 +254,7 @@ namespace com.renvonix.engineering.app {
                 }
                 else if (data is BlockAnalysisMediator.DegenerateAnalysisData) {
                     BlockAnalysisMediator.DegenerateAnalysisData degenerateData = ((BlockAnalysisMediator.DegenerateAnalysisData)data);
-                    FigureUV degenerateFigure = ((IBlockComponent)degenerateData.getPrimitive()).getFigure();
+                    FigureUV degenerateFigure = degenerateData.getPrimitive().getFigure();
                     // A degenerate figure may have no centroid, so any exception falls back to its
                     // start point.
                     try {

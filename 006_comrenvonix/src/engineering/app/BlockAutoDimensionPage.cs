@@ -81,7 +81,7 @@ namespace com.renvonix.engineering.app {
         private void initMediator() {
             this.mediator = this.listener.getContext().getBlockAutoDimensionMediator();
             this.helper = new AutoDimensionHelper(this, this, this.mediator);
-            this.helper.updatePageHelper(((EngineeringContext)this.listener.getContext()).getCurrentSelectedElements());
+            this.helper.updatePageHelper(this.listener.getContext().getCurrentSelectedElements());
         }
         
         private void initResources() {

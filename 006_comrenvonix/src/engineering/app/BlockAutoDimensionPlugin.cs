@@ -32,7 +32,7 @@ namespace com.renvonix.engineering.app {
             base.initialize(listener, "");
             this.setPickStartMode(false);
             this.initMediator();
-            ((EngineeringContext)this.getContext()).addSelectionFilterCallback(this.rolloverCallback);
+            this.getContext().addSelectionFilterCallback(this.rolloverCallback);
         }
         
         public override void initHints() {
@@ -49,14 +49,14 @@ namespace com.renvonix.engineering.app {
             // Detaches before cancel so the cancel notification does not reach this tool while it
             // shuts down.
             this.mediator.deleteObserver(this.helper);
-            ((EngineeringContext)this.getContext()).removeSelectionFilterCallback(this.rolloverCallback);
+            this.getContext().removeSelectionFilterCallback(this.rolloverCallback);
             this.mediator.cancel();
             this.setPickStartMode(true);
             base.terminate();
         }
         
         private void initMediator() {
-            ((EngineeringContext)this.getContext()).clearSelection();
+            this.getContext().clearSelection();
             this.mediator = this.getContext().getBlockAutoDimensionMediator();
             this.mediator.activate();
             this.helper = new MediatorHelper(this, this.mediator);

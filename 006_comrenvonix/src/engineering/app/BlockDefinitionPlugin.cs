@@ -413,7 +413,7 @@ namespace com.renvonix.engineering.app
                     for (java.util.Enumeration alt = ptarray.elements(); alt.hasMoreElements(); ) {
                         object candidate = alt.nextElement();
                         if (candidate is IReferencePointUV) {
-                            constrainedFigures = session.findPrimitivesRelatedTo((IReferenceFigureUV)(IReferencePointUV) candidate);
+                            constrainedFigures = session.findPrimitivesRelatedTo((IReferencePointUV)candidate);
 
                             if (!constrainedFigures.isEmpty()) {
                                 ptarray.remove(constrainedFigures.front());
@@ -597,7 +597,7 @@ namespace com.renvonix.engineering.app
         public virtual void removeConstrainedPoint(IReferencePointUV constrainedPoint) {
             // Null means there is nothing to remove. The constraints are removed inside whatever
             // transaction is currently open.
-            Sequence constraints = listener.getSession().findConstraints((IReferenceFigureUV) constrainedPoint);
+            Sequence constraints = listener.getSession().findConstraints(constrainedPoint);
             if (constraints != null) {
                 for (ForwardIterator cItr = constraints.start(); !cItr.atEnd(); cItr.advance()) {
                     IConstraintUV constraint = (IConstraintUV) cItr.get();
@@ -853,7 +853,7 @@ namespace com.renvonix.engineering.app
         }
 
         public virtual void setMMPerPixel() {
-            GeometryCanvas canvas = (GeometryCanvas) getListener().getActiveCanvas();
+            GeometryCanvas canvas = getListener().getActiveCanvas();
             Point size = canvas.getSize();
             ExtentUV screenExtents = canvas.getViewportExtents();
 
@@ -882,9 +882,9 @@ namespace com.renvonix.engineering.app
                 setMMPerPixel();
                 // The starting text point is kept so that modifyDimensionTextPoint receives both
                 // the old and the new position.
-                dragDimensionStartPoint = ((IDimensionProducer) dragDimension).getDimension().getTextPoint();
+                dragDimensionStartPoint = dragDimension.getDimension().getTextPoint();
 
-                previewDimension = ((IDimensionProducer) dragDimension).getDimension();
+                previewDimension = dragDimension.getDimension();
                 getContext().addSelectionFilterCallback(dragRolloverCallback);
                 listener.setDimensionPreview(previewDimension, true, true);
             }
@@ -913,7 +913,7 @@ namespace com.renvonix.engineering.app
                     TransformXYZ viewTransform = TransformXYZ.IDENTITY_TRANSFORM;
                     IBlockDefinitionOwner owner = dragDimension.getDefinition().getOwner();
                     if (owner is com.renvonix.drawing.IDrawingView) {
-                        viewTransform = ((com.renvonix.drawing.ISheetInhabitant) (com.renvonix.drawing.IDrawingView) owner).viewToSheet().asXYZ();
+                        viewTransform = ((com.renvonix.drawing.IDrawingView)owner).viewToSheet().asXYZ();
                     }
 
                     // in drawings, a change to dimension text requires us to re-draw it's render frame in master to move the blue outline
@@ -926,7 +926,7 @@ namespace com.renvonix.engineering.app
 
                     // The old and new text points are sent together, so the move becomes one
                     // session change.
-                    getSession().modifyDimensionTextPoint(dragDimension, dragDimensionStartPoint, ((IDimensionProducer) dragDimension).getDimension().getTextPoint(), false);
+                    getSession().modifyDimensionTextPoint(dragDimension, dragDimensionStartPoint, dragDimension.getDimension().getTextPoint(), false);
 
                     cancelDimensionDragging();
                     resetMMPerPixel();
@@ -965,7 +965,7 @@ namespace com.renvonix.engineering.app
 
                 // draw the lasso
                 if (startLassoPoint != null) {
-                    GeometryCanvas canvas = (GeometryCanvas) getListener().getActiveCanvas();
+                    GeometryCanvas canvas = getListener().getActiveCanvas();
 
                     listener.removeAlignmentVisuals();
 

@@ -355,7 +355,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
         com.fenvovio.jgl.ForwardIterator iter = getInferences().start();
         while (!iter.atEnd())
         {
-            com.renvonix.engineering.client.BlockInference bi = (com.renvonix.engineering.client.BlockInference) ((java.util.Enumeration) iter).nextElement();
+            com.renvonix.engineering.client.BlockInference bi = (com.renvonix.engineering.client.BlockInference)iter.nextElement();
             if (bi.getSnapPoint().equals(pickPoint, worldThreshold))
             {
                 ret = true;
@@ -594,7 +594,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
     /// </summary>
     private com.renvonix.geometry.FigureUV getBestHintFromPrimitive(IBlockPrimitive primitive, com.renvonix.geometry.PointUV pickPoint, double worldThreshold, com.renvonix.geometry.FigureUV hint1, com.fenvovio.jgl.Sequence projectPointHolder)
     {
-        com.renvonix.geometry.FigureUV figure = ((IBlockComponent) primitive).getFigure();
+        com.renvonix.geometry.FigureUV figure = primitive.getFigure();
         com.renvonix.geometry.LineUV lineHint1 = null;
         com.renvonix.geometry.CircularArcUV arcHint1 = null;
         if (hint1 != null)
@@ -636,7 +636,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
         {
             com.renvonix.geometry.CircularArcUV arcFigure = (com.renvonix.geometry.CircularArcUV) figure;
             if (pickPoint.isWithinDistance(arcFigure, worldThreshold)) return null;
-            com.renvonix.geometry.PointUV arcCenter = ((com.renvonix.geometry.CircularFigureUV) arcFigure).getCenter();
+            com.renvonix.geometry.PointUV arcCenter = arcFigure.getCenter();
             // A pick within the threshold of the arc's centre gets no hint, because a direction
             // through the centre would be undefined there.
             if ((pickPoint.u - arcCenter.u) * (pickPoint.u - arcCenter.u) + (pickPoint.v - arcCenter.v) * (pickPoint.v - arcCenter.v) < worldThreshold * worldThreshold) return null;
@@ -750,7 +750,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
     }
     private com.renvonix.geometry.CircularArcUV getValidHintArc(com.renvonix.geometry.CircularArcUV sourceArc, com.renvonix.geometry.FigureUV otherHint, com.renvonix.geometry.PointUV pickPoint, double worldThreshold, com.fenvovio.jgl.Sequence projectPointHolder)
     {
-        com.renvonix.geometry.PointUV arcCenter = ((com.renvonix.geometry.CircularFigureUV) sourceArc).getCenter();
+        com.renvonix.geometry.PointUV arcCenter = sourceArc.getCenter();
         com.renvonix.geometry.PointUV arcStart = sourceArc.getStart();
         com.renvonix.geometry.PointUV arcEnd = sourceArc.getEnd();
         // Start and end are swapped so that this arc covers the part of the circle the source arc
@@ -826,7 +826,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
     /// </summary>
     private com.fenvovio.jgl.Sequence inferBSplinePrimitiveConstraint(IBlockPrimitive sourcePrimitive, int nCurrentControlPoints, com.fenvovio.jgl.Sequence controlPoints, com.renvonix.geometry.PointUV pickPoint, double worldThreshold, IBlockPrimitive coincidencePrimitive, bool[] suppressConstraintAtStartEnd)
     {
-        com.renvonix.geometry.FigureUV figure = ((IBlockComponent) sourcePrimitive).getFigure();
+        com.renvonix.geometry.FigureUV figure = sourcePrimitive.getFigure();
         com.fenvovio.jgl.Sequence ret = new com.fenvovio.jgl.Array();
         // horizontal/vertical/PR/collinear only defined for lines
         // so check here
@@ -862,7 +862,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                             com.fenvovio.jgl.ForwardIterator iter = cInferenceSequence.start();
                             while (!iter.atEnd())
                             {
-                                com.renvonix.engineering.client.BlockInference possibleCollinearInference = (com.renvonix.engineering.client.BlockInference) ((java.util.Enumeration) iter).nextElement();
+                                com.renvonix.engineering.client.BlockInference possibleCollinearInference = (com.renvonix.engineering.client.BlockInference)iter.nextElement();
                                 if (possibleCollinearInference.getConstraintType() == COLLINEAR)
                                 {
                                     collinearInference = possibleCollinearInference;
@@ -885,7 +885,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
     }
     private com.fenvovio.jgl.Sequence inferCirclePrimitiveConstraint(IBlockPrimitive sourcePrimitive, com.renvonix.geometry.PointUV center, com.renvonix.geometry.PointUV pickPoint, double worldThreshold, IBlockPrimitive coincidencePrimitive, com.fenvovio.jgl.Sequence coincidentPoints)
     {
-        com.renvonix.geometry.FigureUV figure = ((IBlockComponent) sourcePrimitive).getFigure();
+        com.renvonix.geometry.FigureUV figure = sourcePrimitive.getFigure();
         com.fenvovio.jgl.Sequence ret = null;
         if (figure is com.renvonix.geometry.LineUV)
         {
@@ -928,7 +928,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 com.renvonix.geometry.CircleUV targetCircle = new com.renvonix.geometry.CircleUV(sourceCenter, sourceRadius);
                 if (coincidencePrimitive != null && coincidencePrimitive != sourcePrimitive)
                 {
-                    projectedPickPoint = getValidIntersectionBetween2Hints(targetCircle, ((IBlockComponent) coincidencePrimitive).getFigure(), projectedPickPoint, worldThreshold);
+                    projectedPickPoint = getValidIntersectionBetween2Hints(targetCircle, coincidencePrimitive.getFigure(), projectedPickPoint, worldThreshold);
                 }
                 if (projectedPickPoint != null)
                 {
@@ -941,7 +941,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 com.renvonix.geometry.CircleUV candidate = new com.renvonix.geometry.CircleUV(sourceCenter, targetRadius);
                 if (coincidencePrimitive != null && coincidencePrimitive != sourcePrimitive)
                 {
-                    projectPickPoint = getValidIntersectionBetween2Hints(candidate, ((IBlockComponent) coincidencePrimitive).getFigure(), projectPickPoint, worldThreshold);
+                    projectPickPoint = getValidIntersectionBetween2Hints(candidate, coincidencePrimitive.getFigure(), projectPickPoint, worldThreshold);
                 }
                 if (projectPickPoint != null)
                 {
@@ -997,7 +997,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 com.fenvovio.jgl.ForwardIterator iter = coincidentPoints.start();
                 while (!iter.atEnd())
                 {
-                    com.renvonix.geometry.PointUV allowPoint = (com.renvonix.geometry.PointUV) ((java.util.Enumeration) iter).nextElement();
+                    com.renvonix.geometry.PointUV allowPoint = (com.renvonix.geometry.PointUV)iter.nextElement();
                     if (inferenceTangentPoint.equals(allowPoint, worldThreshold))
                     {
                         if (System.Math.Abs(sourceRadius - allowPoint.distance(sourceCenter)) <= worldThreshold)
@@ -1029,7 +1029,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 com.renvonix.geometry.CircleUV targetCircle = new com.renvonix.geometry.CircleUV(actualTargetCenterAlongLine, targetRadius);
                 if (coincidencePrimitive != null && coincidencePrimitive != sourcePrimitive)
                 {
-                    projectedPickPoint = getValidIntersectionBetween2Hints(targetCircle, ((IBlockComponent) coincidencePrimitive).getFigure(), projectedPickPoint, worldThreshold);
+                    projectedPickPoint = getValidIntersectionBetween2Hints(targetCircle, coincidencePrimitive.getFigure(), projectedPickPoint, worldThreshold);
                 }
                 if (projectedPickPoint != null)
                 {
@@ -1044,7 +1044,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
             com.renvonix.geometry.PointUV projectedPickPoint = new com.renvonix.geometry.PointUV(targetCenter.u + tempVector.u * sourceRadius, targetCenter.v + tempVector.v * sourceRadius);
             if (coincidencePrimitive != null && coincidencePrimitive != sourcePrimitive)
             {
-                projectedPickPoint = getValidIntersectionBetween2Hints(targetCircle, ((IBlockComponent) coincidencePrimitive).getFigure(), projectedPickPoint, worldThreshold);
+                projectedPickPoint = getValidIntersectionBetween2Hints(targetCircle, coincidencePrimitive.getFigure(), projectedPickPoint, worldThreshold);
             }
             if (projectedPickPoint != null)
             {
@@ -1060,7 +1060,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
     /// </summary>
     private com.fenvovio.jgl.Sequence inferLinePrimitiveConstraint(IBlockPrimitive sourcePrimitive, com.renvonix.geometry.PointUV rootPoint, com.renvonix.geometry.PointUV pickPoint, double worldThreshold, bool supressParallelPerp, bool suppressCollinear, bool supressEqual, IBlockPrimitive coincidencePrimitive)
     {
-        com.renvonix.geometry.FigureUV figure = ((IBlockComponent) sourcePrimitive).getFigure();
+        com.renvonix.geometry.FigureUV figure = sourcePrimitive.getFigure();
         if (figure is com.renvonix.geometry.LineUV)
         {
             com.renvonix.geometry.LineUV lineFigure = (com.renvonix.geometry.LineUV) figure;
@@ -1142,7 +1142,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 // threshold. If it does not, no parallel or collinear inference is added.
                 if (coincidencePrimitive != null)
                 {
-                    pickPoint2 = getValidIntersectionBetween2Hints(allowedLine, ((IBlockComponent) coincidencePrimitive).getFigure(), projectedPickPoint, worldThreshold);
+                    pickPoint2 = getValidIntersectionBetween2Hints(allowedLine, coincidencePrimitive.getFigure(), projectedPickPoint, worldThreshold);
                 }
                 else
                 {
@@ -1173,7 +1173,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                     allowedLine = new com.renvonix.geometry.LineUV(targetStart, (new com.renvonix.geometry.VectorUV(targetStart, projectedPickPoint)).scale(1.5));
                     if (coincidencePrimitive != null)
                     {
-                        pickPoint2 = getValidIntersectionBetween2Hints(allowedLine, ((IBlockComponent) coincidencePrimitive).getFigure(), pickPoint2, worldThreshold);
+                        pickPoint2 = getValidIntersectionBetween2Hints(allowedLine, coincidencePrimitive.getFigure(), pickPoint2, worldThreshold);
                     }
                     // process new point
                     if (pickPoint2 != null)
@@ -1273,11 +1273,11 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                         com.fenvovio.jgl.ForwardIterator iter = coincidentPoints.start();
                         while (!iter.atEnd())
                         {
-                            com.renvonix.geometry.PointUV ch = (com.renvonix.geometry.PointUV) ((java.util.Enumeration) iter).nextElement();
+                            com.renvonix.geometry.PointUV ch = (com.renvonix.geometry.PointUV)iter.nextElement();
                             // The cast assumes that a source primitive is a line whenever
                             // lineIsSource is true, which holds because only line figures reach
                             // here with that flag.
-                            if (tangentPoint.equals(ch, worldThreshold) && ch.isOnLine((com.renvonix.geometry.LineUV) ((IBlockComponent) sourcePrimitive).getFigure()))
+                            if (tangentPoint.equals(ch, worldThreshold) && ch.isOnLine((com.renvonix.geometry.LineUV)sourcePrimitive.getFigure()))
                             {
                                 // should check some tolerance in perpendicularity
                                 com.renvonix.geometry.PointUV centerPoint = getValidIntersectionBetween2Hints(allowedLine, new com.renvonix.geometry.LineUV(ch, ch.offset(directionVectorFromLine.scale(-2 * targetRadius))), center, worldThreshold);
@@ -1302,7 +1302,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                         com.renvonix.geometry.CircleUV hintCircle = new com.renvonix.geometry.CircleUV(circleCenterPoint, distanceFromCenterToTangentPoint);
                         if (coincidencePrimitive != null && sourcePrimitive != coincidencePrimitive)
                         {
-                            tangentPoint = getValidIntersectionBetween2Hints(hintCircle, ((IBlockComponent) coincidencePrimitive).getFigure(), tangentPoint, worldThreshold);
+                            tangentPoint = getValidIntersectionBetween2Hints(hintCircle, coincidencePrimitive.getFigure(), tangentPoint, worldThreshold);
                         }
                         if (tangentPoint != null)
                         {
@@ -1346,7 +1346,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                             com.renvonix.geometry.LineUV possibleTangentPerpendicularLine = new com.renvonix.geometry.LineUV(lineStart, (new com.renvonix.geometry.VectorUV(lineStart, lineEndOnTangentLine)).scale(1.5));
                             if (coincidencePrimitive != null && sourcePrimitive != coincidencePrimitive)
                             {
-                                lineEndOnTangentLine = getValidIntersectionBetween2Hints(possibleTangentPerpendicularLine, ((IBlockComponent) coincidencePrimitive).getFigure(), lineEndOnTangentLine, worldThreshold);
+                                lineEndOnTangentLine = getValidIntersectionBetween2Hints(possibleTangentPerpendicularLine, coincidencePrimitive.getFigure(), lineEndOnTangentLine, worldThreshold);
                             }
                             // if all is true, infer constraints for the primitive
                             if (lineEndOnTangentLine != null)
@@ -1415,7 +1415,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
         com.fenvovio.jgl.ForwardIterator inferences = blockInferences.start();
         while (!inferences.atEnd())
         {
-            com.renvonix.engineering.client.BlockInference nextInference = (com.renvonix.engineering.client.BlockInference) ((java.util.Enumeration) inferences).nextElement();
+            com.renvonix.engineering.client.BlockInference nextInference = (com.renvonix.engineering.client.BlockInference)inferences.nextElement();
             int nextInferenceType = nextInference.getConstraintType();
             com.fenvovio.jgl.HashMapIterator listOfPrecedents = mapToIterateFirst.begin();
             while (!listOfPrecedents.atEnd())
@@ -1430,7 +1430,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                     com.fenvovio.jgl.ForwardIterator precedentSequenceCandidates = listOfSequences.start();
                     while (!precedentSequenceCandidates.atEnd())
                     {
-                        java.lang.Integer nextInferenceTypeSuperseded = (java.lang.Integer) ((java.util.Enumeration) precedentSequenceCandidates).nextElement();
+                        java.lang.Integer nextInferenceTypeSuperseded = (java.lang.Integer)precedentSequenceCandidates.nextElement();
                         // In the first pass a superseded type is removed when its precedent is
                         // enabled, or when the superseded type is itself disabled in the sketch
                         // options.
@@ -1447,7 +1447,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
         com.fenvovio.jgl.ForwardIterator inferences2 = blockInferences.start();
         while (!inferences2.atEnd())
         {
-            com.renvonix.engineering.client.BlockInference nextInference = (com.renvonix.engineering.client.BlockInference) ((java.util.Enumeration) inferences2).nextElement();
+            com.renvonix.engineering.client.BlockInference nextInference = (com.renvonix.engineering.client.BlockInference)inferences2.nextElement();
             int nextInferenceType = nextInference.getConstraintType();
             com.fenvovio.jgl.HashMapIterator listOfPrecedents = mapToIterateSecond.begin();
             while (!listOfPrecedents.atEnd())
@@ -1461,7 +1461,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                     com.fenvovio.jgl.ForwardIterator precedentSequenceCandidates = listOfSequences.start();
                     while (!precedentSequenceCandidates.atEnd())
                     {
-                        java.lang.Integer nextInferenceTypeSuperseded = (java.lang.Integer) ((java.util.Enumeration) precedentSequenceCandidates).nextElement();
+                        java.lang.Integer nextInferenceTypeSuperseded = (java.lang.Integer)precedentSequenceCandidates.nextElement();
                         removeBlockInferences(nextInferenceTypeSuperseded.intValue());
                     }
                 }
@@ -1479,7 +1479,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
         com.fenvovio.jgl.ForwardIterator iter = blockInferences.start();
         while (!iter.atEnd())
         {
-            com.renvonix.engineering.client.BlockInference candidate = (com.renvonix.engineering.client.BlockInference) ((java.util.Enumeration) iter).nextElement();
+            com.renvonix.engineering.client.BlockInference candidate = (com.renvonix.engineering.client.BlockInference)iter.nextElement();
             if (candidate.getConstraintType() == constraintType)
             {
                 blockInferences.remove(candidate);

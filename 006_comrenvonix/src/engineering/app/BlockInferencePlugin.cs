@@ -33,17 +33,17 @@ namespace com.renvonix.engineering.app
 			// always added last. A source shared by several inferences is added more than once.
 			Sequence sequence = new Array();
 			Sequence sequence2 = getListener().getInferenceConsort().getInferences();
-			java.util.Enumeration enumerator = ((Container)sequence2).elements();
+			java.util.Enumeration enumerator = sequence2.elements();
 			while (enumerator.hasMoreElements())
 			{
 				BlockInference blockInference = (BlockInference)enumerator.nextElement();
 				IBlockPrimitive sourcePrimitive = blockInference.getSourcePrimitive();
 				if (null != sourcePrimitive)
 				{
-					((Container)sequence).add(sourcePrimitive);
+                    sequence.add(sourcePrimitive);
 				}
 			}
-			((Container)sequence).add(newPrimitive);
+            sequence.add(newPrimitive);
 			return sequence;
 		}
 
@@ -119,10 +119,10 @@ namespace com.renvonix.engineering.app
 				BlockListener listener = getListener();
 				IBlockDefinitionSession session = listener.getSession();
 				BlockInferenceConsort inferenceConsort = listener.getInferenceConsort();
-				ForwardIterator start = ((Container)hintLines).start();
-				while (!((InputIterator)start).atEnd())
+				ForwardIterator start = hintLines.start();
+				while (!start.atEnd())
 				{
-					LineUV lineUV = (LineUV)((java.util.Enumeration)start).nextElement();
+					LineUV lineUV = (LineUV)start.nextElement();
 					// Only hint lines whose start point maps to a session reference point can add
 					// a constraint.
 					IReferencePointUV referencePoint = session.getReferencePoint(lineUV.getStart());
@@ -142,9 +142,9 @@ namespace com.renvonix.engineering.app
 								if (inferenceConsort.shouldApplyInference(lineConstraintType, true))
 								{
 									Sequence sequence = new Array();
-									((Container)sequence).add(referencePt);
-									((Container)sequence).add(referencePoint);
-									((IBlockDefinitionSessionReplicated)session).addBlockRelations(lineConstraintType, sequence, false);
+                                    sequence.add(referencePt);
+                                    sequence.add(referencePoint);
+                                    session.addBlockRelations(lineConstraintType, sequence, false);
 								}
 							}
 						}
@@ -223,10 +223,10 @@ namespace com.renvonix.engineering.app
 			ConstraintSymbolFrameBuilder constraintSymbolFrameBuilder = listener.getConstraintSymbolFrameBuilder();
 			BlockInferenceConsort inferenceConsort = listener.getInferenceConsort();
 			Sequence inferences = inferenceConsort.getInferences();
-			ForwardIterator forwardIterator = ((Container)inferences).start();
-			while (!((InputIterator)forwardIterator).atEnd())
+			ForwardIterator forwardIterator = inferences.start();
+			while (!forwardIterator.atEnd())
 			{
-				BlockInference blockInference = (BlockInference)((java.util.Enumeration)forwardIterator).nextElement();
+				BlockInference blockInference = (BlockInference)forwardIterator.nextElement();
 				IBlockPrimitive sourcePrimitive = blockInference.getSourcePrimitive();
 				if (null != sourcePrimitive)
 				{
@@ -238,7 +238,7 @@ namespace com.renvonix.engineering.app
 					else
 					{
 						Sequence sequence3 = (Sequence)hashMapIterator.value();
-						((Container)sequence3).add(blockInference);
+                        sequence3.add(blockInference);
 					}
 				}
 				else
@@ -251,7 +251,7 @@ namespace com.renvonix.engineering.app
 						// An inference that will not be applied is shown in the grey colour value;
 						// one that will be applied uses -1.
 						int iconColor = (!inferenceConsort.shouldApplyInference(constraintType)) ? -8355712 : -1;
-						((Container)sequence2).add(new Pair(new Integer(imageID_UV), new Integer(iconColor)));
+                        sequence2.add(new Pair(new Integer(imageID_UV), new Integer(iconColor)));
 					}
 				}
 			}
@@ -261,13 +261,13 @@ namespace com.renvonix.engineering.app
 				IBlockPrimitive blockPrimitive = (IBlockPrimitive)hashMapIterator2.key();
 				Sequence value = (Sequence)hashMapIterator2.value();
 				Sequence availablePositionsOnSource = constraintSymbolFrameBuilder.getAvailablePositionsOnSource(blockPrimitive);
-				DisplaySymbol previewSolidSymbol = getPreviewSolidSymbol(((IBlockComponent)blockPrimitive).getFigure());
+				DisplaySymbol previewSolidSymbol = getPreviewSolidSymbol(blockPrimitive.getFigure());
 				Sequence sequence4 = new Array();
 				int sourceSlotNumber = 0;
-				ForwardIterator forwardIterator3 = ((Container)value).start();
-				while (!((InputIterator)forwardIterator3).atEnd())
+				ForwardIterator forwardIterator3 = value.start();
+				while (!forwardIterator3.atEnd())
 				{
-					BlockInference blockInference2 = (BlockInference)((java.util.Enumeration)forwardIterator3).nextElement();
+					BlockInference blockInference2 = (BlockInference)forwardIterator3.nextElement();
 					// The counter goes up even when an inference has no icon, so such an inference
 					// still uses up a slot position.
 					sourceSlotNumber++;
@@ -276,15 +276,15 @@ namespace com.renvonix.engineering.app
 					// Icons are matched to the free slots on the source in order. Once the
 					// inferences for a source outnumber its slots, the extra ones are left out.
 					// For example, 3 inferences on a source with 2 slots show only the first two.
-					if (-1 != imageID_UV2 && sourceSlotNumber <= ((Container)availablePositionsOnSource).size())
+					if (-1 != imageID_UV2 && sourceSlotNumber <= availablePositionsOnSource.size())
 					{
 						int slotIconColor = (!inferenceConsort.shouldApplyInference(constraintType2)) ? -8355712 : -1;
-						((Container)sequence4).add(new Pair(new Integer(imageID_UV2), new Pair(availablePositionsOnSource.at(sourceSlotNumber - 1), new Integer(slotIconColor))));
-						((Container)sequence2).add(new Pair(new Integer(imageID_UV2), new Integer(slotIconColor)));
+                        sequence4.add(new Pair(new Integer(imageID_UV2), new Pair(availablePositionsOnSource.at(sourceSlotNumber - 1), new Integer(slotIconColor))));
+                        sequence2.add(new Pair(new Integer(imageID_UV2), new Integer(slotIconColor)));
 					}
 				}
 				previewSolidSymbol.setImages(sequence4);
-				((Container)sequence).add(previewSolidSymbol);
+                sequence.add(previewSolidSymbol);
 				hashMapIterator2.advance();
 			}
 			// With no new figure, only the source symbols are returned, and any icons gathered for
@@ -305,27 +305,27 @@ namespace com.renvonix.engineering.app
 				newFigurePreviewSymbol.setPenWidth(0);
 			}
 			Sequence sequence5 = new Array();
-			if (!((Container)sequence2).isEmpty())
+			if (!sequence2.isEmpty())
 			{
 				int newFigureSlotNumber = 0;
 				Sequence availablePositionsOnSource2 = constraintSymbolFrameBuilder.getAvailablePositionsOnSource(newFigure);
-				ForwardIterator forwardIterator2 = ((Container)sequence2).start();
-				while (!((InputIterator)forwardIterator2).atEnd())
+				ForwardIterator forwardIterator2 = sequence2.start();
+				while (!forwardIterator2.atEnd())
 				{
-					Pair pair = (Pair)((java.util.Enumeration)forwardIterator2).nextElement();
+					Pair pair = (Pair)forwardIterator2.nextElement();
 					Integer imageIDValue = (Integer)pair.first;
 					Integer iconColorValue = (Integer)pair.second;
 					newFigureSlotNumber++;
 					// Icons that do not fit the new figure's slots are dropped, following the same
 					// positional rule as for the sources.
-					if (newFigureSlotNumber <= ((Container)availablePositionsOnSource2).size())
+					if (newFigureSlotNumber <= availablePositionsOnSource2.size())
 					{
-						((Container)sequence5).add(new Pair(imageIDValue, new Pair(availablePositionsOnSource2.at(newFigureSlotNumber - 1), iconColorValue)));
+                        sequence5.add(new Pair(imageIDValue, new Pair(availablePositionsOnSource2.at(newFigureSlotNumber - 1), iconColorValue)));
 					}
 				}
 			}
 			newFigurePreviewSymbol.setImages(sequence5);
-			((Container)sequence).add(newFigurePreviewSymbol);
+            sequence.add(newFigurePreviewSymbol);
 			return sequence;
 		}
 
@@ -337,9 +337,9 @@ namespace com.renvonix.engineering.app
 			Sequence inferences = inferenceConsort.getInferences();
 			Sequence sequence = new Array();
 			// If either sequence is empty, nothing is applied.
-			if (!((Container)primitives).isEmpty() && !((Container)inferences).isEmpty())
+			if (!primitives.isEmpty() && !inferences.isEmpty())
 			{
-				java.util.Enumeration enumerator = ((Container)inferences).elements();
+				java.util.Enumeration enumerator = inferences.elements();
 				while (enumerator.hasMoreElements())
 				{
 					BlockInference blockInference = (BlockInference)enumerator.nextElement();
@@ -357,15 +357,15 @@ namespace com.renvonix.engineering.app
 						// own.
 						if (null == sourcePrimitive && null == referenceFigureUV)
 						{
-							((IBlockDefinitionSessionReplicated)session).addBlockRelations(constraintType, primitives, true);
+                            session.addBlockRelations(constraintType, primitives, true);
 						}
 						else
 						{
-							((IBlockDefinitionSessionReplicated)session).openChangeTransaction();
-							((Container)sequence).clear();
+                            session.openChangeTransaction();
+                            sequence.clear();
 							if (null != sourcePrimitive)
 							{
-								((Container)sequence).add(new Pair(sourcePrimitive, blockInference.getHelpPoint()));
+                                sequence.add(new Pair(sourcePrimitive, blockInference.getHelpPoint()));
 								// The source figure is pushed to the front only for this one call
 								// and popped again right after, so the caller's sequence comes
 								// back unchanged. primitives.back() is therefore still the
@@ -375,22 +375,22 @@ namespace com.renvonix.engineering.app
 							}
 							else
 							{
-								((Container)sequence).add(new Pair(referenceFigureUV, blockInference.getHelpPoint()));
+                                sequence.add(new Pair(referenceFigureUV, blockInference.getHelpPoint()));
 								primitives.pushFront(referenceFigureUV);
 							}
-							((Container)sequence).add(new Pair((IBlockPrimitive)primitives.back(), blockInference.getHelpPoint()));
+                            sequence.add(new Pair((IBlockPrimitive)primitives.back(), blockInference.getHelpPoint()));
 							// Each inference that has a source gets its own change transaction. If
 							// adding the relations returns false, only that transaction is
 							// cancelled, and the inferences before it stay committed.
-							bool relationsAdded = ((IBlockDefinitionSessionReplicated)session).addBlockRelations(constraintType, primitives, sequence, true, true);
+							bool relationsAdded = session.addBlockRelations(constraintType, primitives, sequence, true, true);
 							primitives.popFront();
 							if (!relationsAdded)
 							{
-								((IBlockDefinitionSessionReplicated)session).cancelChangeTransaction();
+                                session.cancelChangeTransaction();
 							}
 							else
 							{
-								((IBlockDefinitionSessionReplicated)session).closeChangeTransaction();
+                                session.closeChangeTransaction();
 							}
 						}
 					}

@@ -84,7 +84,7 @@ namespace com.renvonix.engineering.app
 				IBlockDimension blockDimension = (IBlockDimension)instance;
 				// Every dimension is selected, but only a driving dimension opens the edit
 				// command. Driven dimensions stay selected with no dialog.
-				if (((IDimensionProducer)blockDimension).getDimension().isDriving())
+				if (blockDimension.getDimension().isDriving())
 				{
 					com.renvonix.ui.StandardBrowser standardBrowser = this.listener.getEditor().getStandardBrowser();
 					standardBrowser.getCommandMap().getCommand(standardBrowser, "EDIT_DIMENSION").execute();
@@ -210,7 +210,7 @@ namespace com.renvonix.engineering.app
 				com.renvonix.ui.StandardBrowser standardBrowser = this.listener.getEditor().getStandardBrowser();
 				SketchTextMediator sketchTextMediator = this.listener.getContext().getSketchTextMediator();
 				ITextPrimitive editingPrimitive = (ITextPrimitive)instance;
-				((com.renvonix.utils.Mediator)sketchTextMediator).activate();
+                sketchTextMediator.activate();
 				sketchTextMediator.setEditingPrimitive(editingPrimitive);
 				this.listener.setPlugin(new SketchTextPlugin());
 				SketchTextPage.show(standardBrowser, this.listener, this.listener.context, true);
@@ -256,7 +256,7 @@ namespace com.renvonix.engineering.app
 				BlockDefinitionContext context = this.listener.getContext();
 				SketchPatternMediator sketchPatternMediator = context.getSketchPatternMediator();
 				IBlockPatternPrimitive editingPrimitive = (IBlockPatternPrimitive)instance;
-				((com.renvonix.utils.Mediator)sketchPatternMediator).activate();
+                sketchPatternMediator.activate();
 				sketchPatternMediator.setEditingPrimitive(editingPrimitive);
 				Standard2DShape shape = editingPrimitive.getPattern().getShape();
 				if (shape is RoundShape) { this.listener.setPlugin(new HoleRoundPlugin()); HoleRoundPage.show(standardBrowser, this.listener, context, true); }
@@ -387,7 +387,7 @@ namespace com.renvonix.engineering.app
 			{
 				// The source is cast to both primitive and block component, and the cursor is
 				// chosen by the component's figure.
-				return this.listener.rolloverHelper.getCursor(((IBlockComponent)(IPrimitive)source).getFigure());
+				return this.listener.rolloverHelper.getCursor(((IPrimitive)source).getFigure());
 			}
 
 			public BlockComponentCursorSponsor(BlockListener listener, Class type) : base(type)
@@ -436,9 +436,9 @@ namespace com.renvonix.engineering.app
 				// in the container, and the full container is still passed to the layer page. So
 				// the page may see more items than get changed; with none collected, the page
 				// still opens.
-				while (!((InputIterator)forwardIterator).atEnd())
+				while (!forwardIterator.atEnd())
 				{
-					object obj = ((Enumeration)forwardIterator).nextElement();
+					object obj = forwardIterator.nextElement();
 					if (obj is IHeaderPropertiesOwner)
 					{
 						((Sequence)array).add(obj);
@@ -468,7 +468,7 @@ namespace com.renvonix.engineering.app
 					// next layer page then opens without override, whether or not this delta
 					// carried the override values.
 					entityLayerOptionsMediator.setOverRideCheck(false);
-					((IBlockDefinitionSessionReplicated)this.listener.context.getSession()).modifyHeaderProperties(array, entityHeaderPropertiesDelta);
+                    this.listener.context.getSession().modifyHeaderProperties(array, entityHeaderPropertiesDelta);
 				}
 			}
 
@@ -729,7 +729,7 @@ namespace com.renvonix.engineering.app
 			public override com.renvonix.geometry.LineStyle getLineStyle(object @object)
 			{
 				IBlockDimension blockDimension = (IBlockDimension)@object;
-				return ((IDimensionProducer)blockDimension).getDimension().getHeaderProperties().getLineStyle(this.listener.getEntityLayerManager());
+				return blockDimension.getDimension().getHeaderProperties().getLineStyle(this.listener.getEntityLayerManager());
 			}
 
 			/// <summary>
@@ -875,9 +875,9 @@ namespace com.renvonix.engineering.app
 					// All fields are written into the same tagged-field frame of the sub-scene,
 					// and the canvas is invalidated once after the loop. An empty sequence still
 					// triggers one invalidate.
-					this.listener.getSceneBuilder().updateFrame(elements.nextElement(), subScene.taggedFieldSetFrame, false, (OrderedMap)null, fieldSpecializer);
+					this.listener.getSceneBuilder().updateFrame(elements.nextElement(), subScene.taggedFieldSetFrame, false, null, fieldSpecializer);
 				}
-				((com.ms.wfc.ui.Control)subScene.canvas).invalidate();
+                subScene.canvas.invalidate();
 			}
 
 			public TaggedFieldUpdateFunction(BlockListener listener, Sequence fields)

@@ -189,8 +189,8 @@ namespace com.renvonix.engineering.app
 			{
 				updateAllWithGridChange(clearViewport);
 			}
-			((Alerter)ClientContext.getSingleton().
-				getUserProfile()).addObserver(profileObserver);
+            ClientContext.getSingleton().
+                getUserProfile().addObserver(profileObserver);
 			// A new default plugin is created and initialized on every activation. The assertion
 			// requires that initialize bind the plugin to a listener.
 			defaultPlugin = getInitialPlugin();
@@ -199,7 +199,7 @@ namespace com.renvonix.engineering.app
 			ErrorHandling.assert(activePlugin.getListener() != null);
 			constraintSymbolFrameBuilder.activate();
 			inferenceConsort.activate();
-			((Alerter)context).addObserver(contextObserver);
+            context.addObserver(contextObserver);
 			MeasurementFormat measurementFormat = getContext().getDefaultDistanceFormat();
 			// The status bar shows distances with two trailing digits.
 			measurementFormat.setTrailingPrecision(2);
@@ -232,9 +232,9 @@ namespace com.renvonix.engineering.app
 		{
 			BlockListener localThis = this;
 			positionAlerter.deleteObserver(positionObserver);
-			((Alerter)ClientContext.getSingleton().
-				getUserProfile()).deleteObserver(profileObserver);
-			((Alerter)context).deleteObserver(contextObserver);
+            ClientContext.getSingleton().
+                getUserProfile().deleteObserver(profileObserver);
+            context.deleteObserver(contextObserver);
 			if (owner.isPointPageShowing())
 			{
 				owner.showPointPage(false);
@@ -245,7 +245,7 @@ namespace com.renvonix.engineering.app
 			IEngineeringWorkspaceEditor workspace = owner;
 			if (workspace is CollaborationBrowser && ((CollaborationBrowser)workspace).getCollaborating())
 			{
-				((Notable)((CollaborationBrowser)workspace).getCollaborationAlerter()).noteChanges();
+                ((CollaborationBrowser)workspace).getCollaborationAlerter().noteChanges();
 			}
 			// The plugin is terminated before the context commits, and it must be unbound from the
 			// listener afterwards. Observers are removed first, so teardown changes do not trigger
@@ -495,9 +495,9 @@ namespace com.renvonix.engineering.app
 			PointUV nearPoint = localThis.getPoint(screenX, screenY);
 			if (leaveConstrained)
 			{
-				((IBlockDefinitionSessionReplicated)session).openChangeTransaction();
+                session.openChangeTransaction();
 			}
-			@ref = ((IBlockDefinitionSessionReplicated)session).newCoincidentPoint(pickedObject1.getPrimaryReferenceFigure(), pickedObject2.getPrimaryReferenceFigure(), nearPoint, leaveConstrained);
+			@ref = session.newCoincidentPoint(pickedObject1.getPrimaryReferenceFigure(), pickedObject2.getPrimaryReferenceFigure(), nearPoint, leaveConstrained);
 			if (@ref != null)
 			{
 				PointUV intersection = @ref.getPoint();
@@ -518,11 +518,11 @@ namespace com.renvonix.engineering.app
 			{
 				if (@ref == null)
 				{
-					((IBlockDefinitionSessionReplicated)session).cancelChangeTransaction();
+                    session.cancelChangeTransaction();
 				}
 				else
 				{
-					((IBlockDefinitionSessionReplicated)session).closeChangeTransaction();
+                    session.closeChangeTransaction();
 				}
 			}
 			return @ref;
@@ -540,7 +540,7 @@ namespace com.renvonix.engineering.app
 			if (inferenceHotSpot.isHit(screenX, screenY))
 			{
 				setDesiredCursorId("MIDPOINT_CURSOR");
-				@ref = ((IBlockDefinitionSessionReplicated)session).newMidpoint(pickedObject, leaveConstrained);
+				@ref = session.newMidpoint(pickedObject, leaveConstrained);
 			}
 			else
 			{
@@ -723,7 +723,7 @@ namespace com.renvonix.engineering.app
 				}
 				else
 				{
-					FigureUV figure = ((IBlockComponent)(IBlockPrimitive)rolloverObject).getFigure();
+					FigureUV figure = ((IBlockPrimitive)rolloverObject).getFigure();
 					PointUV startPoint = figure.getStart();
 					PointUV endPoint = figure.getEnd();
 					if (startPoint != null)

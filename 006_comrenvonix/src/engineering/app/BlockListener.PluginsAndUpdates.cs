@@ -112,16 +112,16 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public virtual void  removeAlignmentVisuals()
 		{
-			java.util.Enumeration overlays = ((com.fenvovio.jgl.Container) figureOverlayAdapters).elements();
+			java.util.Enumeration overlays = figureOverlayAdapters.elements();
 			while (overlays.hasMoreElements())
 			{
 				((com.renvonix.ui.directX.FigureOverlayAdapter) overlays.nextElement()).remove();
 			}
-			((com.fenvovio.jgl.Container) figureOverlayAdapters).clear();
+            figureOverlayAdapters.clear();
 		}
 		public virtual void  removeHintLines()
 		{
-			((com.fenvovio.jgl.Container) hintLines).clear();
+            hintLines.clear();
 		}
 		public virtual void  registerFrame(com.renvonix.ui.directX.FrameAdapter frame)
 		{
@@ -136,7 +136,7 @@ namespace com.renvonix.engineering.app
 		{
 			BlockListener that = this;
 			getRolloverHelper().rolloverLocation(currentX, currentY);
-			object entity = ((com.renvonix.engineering.client.EngineeringContext) context).getRollover();
+			object entity = context.getRollover();
 			// The rollover must be read from the context after the helper has run, or the end
 			// points would be highlighted for the entity from the previous rollover.
 			that.highlightEndPoints(entity, currentX, currentY);
@@ -155,13 +155,13 @@ namespace com.renvonix.engineering.app
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public  void  select(object selectedObject, bool clearFirst, com.renvonix.geometry.PointUV helperPoint)
 		{
-			updateVisuals((com.fenvovio.jgl.Sequence) null);
+			updateVisuals(null);
 			connectDisjointObject(selectedObject, true);
 			if (substitutePoint != null)
 			{
 				// This cast assumes the selection is an IBlockPrimitive whenever substitutePoint
 				// is set. Any other object throws here.
-				com.renvonix.constraint.IReferencePointUV pt = ((IPrimitive) ((IBlockPrimitive) selectedObject)).getReferencePoint(substitutePoint);
+				com.renvonix.constraint.IReferencePointUV pt = ((IBlockPrimitive)selectedObject).getReferencePoint(substitutePoint);
 				if (pt != null)
 				{
 					selectedObject = pt;
@@ -179,10 +179,10 @@ namespace com.renvonix.engineering.app
 				}
 				else if (selectedObject is IBlockPrimitive)
 				{
-					com.renvonix.geometry.FigureUV fig = ((IBlockComponent) ((IBlockPrimitive) selectedObject)).getFigure();
+					com.renvonix.geometry.FigureUV fig = ((IBlockPrimitive)selectedObject).getFigure();
 					if (fig is com.renvonix.geometry.NodeUV)
 					{
-						hp = ((com.renvonix.geometry.IPointProducerUV) ((com.renvonix.geometry.NodeUV) fig).getNodeHolder()).getPoint();
+						hp = ((com.renvonix.geometry.NodeUV)fig).getNodeHolder().getPoint();
 					}
 				}
 			}
@@ -532,18 +532,18 @@ namespace com.renvonix.engineering.app
 					// Collects the tagged-field instances of all block instances. Each one is
 					// paired with its transform by walking both sequences in step, so the two
 					// lists must have matching lengths.
-					com.fenvovio.jgl.ForwardIterator itr = ((com.fenvovio.jgl.Container) instances).start();
-					while (!((com.fenvovio.jgl.InputIterator) itr).atEnd())
+					com.fenvovio.jgl.ForwardIterator itr = instances.start();
+					while (!itr.atEnd())
 					{
-						IBlockInstance instance = (IBlockInstance) ((com.fenvovio.jgl.InputIterator) itr).get();
+						IBlockInstance instance = (IBlockInstance)itr.get();
 						com.fenvovio.jgl.Sequence taggedFieldInstances = instance.getAllTaggedFieldInstances();
 						com.fenvovio.jgl.Sequence transforms = instance.getTransformsForTaggedFieldInstances();
-						com.fenvovio.jgl.ForwardIterator transformItr = ((com.fenvovio.jgl.Container) transforms).start();
-						com.fenvovio.jgl.ForwardIterator taggedFieldInstanceItr = ((com.fenvovio.jgl.Container) taggedFieldInstances).start();
-						while (!((com.fenvovio.jgl.InputIterator) taggedFieldInstanceItr).atEnd())
+						com.fenvovio.jgl.ForwardIterator transformItr = transforms.start();
+						com.fenvovio.jgl.ForwardIterator taggedFieldInstanceItr = taggedFieldInstances.start();
+						while (!taggedFieldInstanceItr.atEnd())
 						{
-							((com.fenvovio.jgl.Container) taggedFieldInstanceSet).add(taggedFieldInstanceItr.nextElement());
-							((com.fenvovio.jgl.Container) taggedFieldTransformSet).add(transformItr.nextElement());
+                            taggedFieldInstanceSet.add(taggedFieldInstanceItr.nextElement());
+                            taggedFieldTransformSet.add(transformItr.nextElement());
 						}
 						itr.advance();
 					}
@@ -571,8 +571,8 @@ namespace com.renvonix.engineering.app
 				that.updateAllDimensions(cache);
 				if (notifyListeners)
 				{
-					((com.renvonix.engineering.client.EngineeringContext) context).getChangeAlerter().check();
-					((com.renvonix.engineering.client.EngineeringContext) context).getEditAlerter().noteChanges();
+                    context.getChangeAlerter().check();
+                    context.getEditAlerter().noteChanges();
 				}
 				if (getSession() is com.renvonix.drawing.IDraftingSession)
 				{
@@ -655,7 +655,7 @@ namespace com.renvonix.engineering.app
 		public  void  updateConstraintSymbols()
 		{
 			BlockListener that = this;
-			if (((com.renvonix.engineering.client.EngineeringContext) getContext()).getShowStatus("Show Constraints"))
+			if (getContext().getShowStatus("Show Constraints"))
 			{
 				IBlockDefinition definition = context.getDefinition();
 				if (definition == null)
@@ -733,15 +733,15 @@ namespace com.renvonix.engineering.app
 		public  void  updatePreview(com.renvonix.geometry.FigureUV previewFigure)
 		{
 			int count = getSceneBuilder().getFigureSegmentCount();
-			((com.renvonix.geometry.Figure) previewFigure).setSegmentCount(2 * count);
+            previewFigure.setSegmentCount(2 * count);
 			DisplaySymbol ds = new DisplaySymbol(previewFigure);
-			updatePreview(new com.fenvovio.jgl.Array(1, (com.renvonix.engineering.app.DisplaySymbol) ds));
+			updatePreview(new com.fenvovio.jgl.Array(1, ds));
 		}
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public  void  updatePreview(DisplaySymbol displaySymbol)
 		{
 			int count = getSceneBuilder().getFigureSegmentCount();
-			((com.renvonix.geometry.Figure) displaySymbol.getFigure()).setSegmentCount(2 * count);
+            displaySymbol.getFigure().setSegmentCount(2 * count);
 			updatePreview(new com.fenvovio.jgl.Array(1, displaySymbol));
 		}
 		[com.ms.vjsharp.cor.JavaFlags(17)]
@@ -771,10 +771,10 @@ namespace com.renvonix.engineering.app
 			scene.selectionSetFrame.removeAllVisuals();
 			if (symbolList != null)
 			{
-				com.fenvovio.jgl.ForwardIterator itr = ((com.fenvovio.jgl.Container) symbolList).start();
-				while (!((com.fenvovio.jgl.InputIterator) itr).atEnd())
+				com.fenvovio.jgl.ForwardIterator itr = symbolList.start();
+				while (!itr.atEnd())
 				{
-					DisplaySymbol symbol = (DisplaySymbol) ((com.fenvovio.jgl.InputIterator) itr).get();
+					DisplaySymbol symbol = (DisplaySymbol)itr.get();
 					com.renvonix.ui.directX.FrameAdapter childFrame = scene.selectionSetFrame.newChild();
 					symbol.updateFrame(childFrame);
 					itr.advance();
@@ -792,8 +792,8 @@ namespace com.renvonix.engineering.app
 				// are added, so hints never build up from one call to the next.
 				getSubSceneForCanvas(getLastCanvas()).updatePointHintsFrame(null);
 				getSubSceneForCanvas(getLastCanvas()).pointHintsFrame.setColor(ROLLOVER_COLOR);
-				com.fenvovio.jgl.ForwardIterator itr = ((com.fenvovio.jgl.Container) highlightPoints).start();
-				while (!((com.fenvovio.jgl.InputIterator) itr).atEnd())
+				com.fenvovio.jgl.ForwardIterator itr = highlightPoints.start();
+				while (!itr.atEnd())
 				{
 					getSubSceneForCanvas(getLastCanvas()).updatePointHintsFrame((com.renvonix.geometry.PointXYZ) itr.nextElement(), true);
 				}
@@ -813,7 +813,7 @@ namespace com.renvonix.engineering.app
 			removeAlignmentVisuals();
 			if (hints != null)
 			{
-				java.util.Enumeration itr = ((com.fenvovio.jgl.Container) hints).elements();
+				java.util.Enumeration itr = hints.elements();
 				while (itr.hasMoreElements())
 				{
 					com.renvonix.geometry.FigureUV helper = that.getScreenHelper((com.renvonix.geometry.FigureUV) itr.nextElement());
@@ -823,7 +823,7 @@ namespace com.renvonix.engineering.app
 						com.renvonix.ui.directX.FigureOverlayAdapter overlay = that.getLastCanvas().newFigureOverlayForObject(helper);
 						overlay.setColor(getColorScheme().getColor(40));
 						overlay.setPenStyle(2);
-						((com.fenvovio.jgl.Container) figureOverlayAdapters).add(overlay);
+                        figureOverlayAdapters.add(overlay);
 					}
 				}
 			}
@@ -861,7 +861,7 @@ namespace com.renvonix.engineering.app
 			BlockListener that = this;
 			that.removeAdaptedFrames(getSubSceneForCanvas(that.getActiveCanvas()).hotSpotFrame);
 			that.removeAdaptedFrames(getSubSceneForCanvas(that.getActiveCanvas()).fullyDefinedHotSpotFrame);
-			((com.fenvovio.jgl.Container) constraintHotSpots).clear();
+            constraintHotSpots.clear();
 		}
 		public virtual BlockInferenceConsort getInferenceConsort()
 		{
@@ -896,7 +896,7 @@ namespace com.renvonix.engineering.app
 		{
 			// Only primitives without a primary reference figure get connected. Everything else
 			// returns at once.
-			if (!(@object is IBlockPrimitive) || ((IPrimitive) ((IBlockPrimitive) @object)).getPrimaryReferenceFigure() != null)
+			if (!(@object is IBlockPrimitive) || ((IBlockPrimitive)@object).getPrimaryReferenceFigure() != null)
 			{
 				return ;
 			}
@@ -906,7 +906,7 @@ namespace com.renvonix.engineering.app
 			try
 			{
 				getActiveCanvas().setCursor(com.ms.wfc.ui.Cursor.WAIT);
-				((IBlockDefinitionSessionReplicated) getSession()).connectAdjacentEnds((IBlockPrimitive) @object, ((com.renvonix.net.collaboration.IReplicatingSession) ((com.renvonix.engineering.client.EngineeringContext) context).getEngineeringSession()).getBusyBodyContext(), updateOnlyReferenceNodes);
+                getSession().connectAdjacentEnds((IBlockPrimitive) @object, context.getEngineeringSession().getBusyBodyContext(), updateOnlyReferenceNodes);
 			}
 			finally
 			{

@@ -202,9 +202,9 @@ namespace com.renvonix.engineering.app
 				{
 					string className = popupPairs[i].getName();
 					if (com.ms.vjsharp.lang.StringImpl.equals(className, "null"))
-						context.registerPopupConnector((java.lang.Class)null, (com.renvonix.utils.IRouteConnector)(new com.renvonix.ui.PopupMenu.Connector(popupAdapters)));
+						context.registerPopupConnector(null, new com.renvonix.ui.PopupMenu.Connector(popupAdapters));
 					else
-						context.registerPopupConnector(java.lang.Class.forName(className), (com.renvonix.utils.IRouteConnector)(new com.renvonix.ui.PopupMenu.Connector(popupAdapters)));
+						context.registerPopupConnector(java.lang.Class.forName(className), new com.renvonix.ui.PopupMenu.Connector(popupAdapters));
 				}
 				catch ( java.lang.ClassNotFoundException ignored)
 				{
@@ -266,7 +266,7 @@ namespace com.renvonix.engineering.app
 						com.fenvovio.jgl.ForwardIterator iterator = layerInhabitants.start();
 						while (!iterator.atEnd())
 						{
-							object layerInhabitant = (object)iterator.get();
+							object layerInhabitant = iterator.get();
 							if (layerInhabitant is com.renvonix.engineering.IHeaderPropertiesOwner)
 							{
 								tempLayerID = (( com.renvonix.engineering.IHeaderPropertiesOwner)layerInhabitant).getHeaderProperties().getLayerID();
@@ -372,7 +372,7 @@ namespace com.renvonix.engineering.app
 				com.fenvovio.jgl.ForwardIterator iterator = hotSpots.start();
 				while (!iterator.atEnd())
 				{
-					object item = (object)iterator.get();
+					object item = iterator.get();
 					if (item is com.renvonix.constraint.IReferencePointUV)
 					{
 						// Only a DOF status of zero counts as fully defined. Items that are not
@@ -478,7 +478,7 @@ namespace com.renvonix.engineering.app
 
 		private string updateLocationText(com.renvonix.geometry.PointUV location)
 		{
-			return com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_LOCATION_TEXT", (object)getFormattedMeasurement(location.u, false), (object)getFormattedMeasurement(location.v, false));
+			return com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_LOCATION_TEXT", getFormattedMeasurement(location.u, false), getFormattedMeasurement(location.v, false));
 		} //updateLocationText
 
 		private void setLastPoint(com.renvonix.geometry.PointUV lastPoint)
@@ -502,7 +502,7 @@ namespace com.renvonix.engineering.app
 			com.fenvovio.jgl.ForwardIterator iterator = objects.start();
 			while (!iterator.atEnd())
 			{
-				object obj = (object)iterator.get();
+				object obj = iterator.get();
 				// Only the first block primitive in the container is used.
 				if (obj is com.renvonix.engineering.IBlockPrimitive)
 				{
@@ -655,7 +655,7 @@ namespace com.renvonix.engineering.app
 				com.renvonix.engineering.TaggedFieldInstance taggedFieldInstance = (com.renvonix.engineering.TaggedFieldInstance)instancesIterator.nextElement();
 				// The transform is read only for visible instances, so a hidden instance leaves
 				// its transform unread. The next visible instance then takes that transform.
-				if (((com.renvonix.engineering.IHeaderPropertiesOwner)taggedFieldInstance.getBlockInstance()).getHeaderProperties().isVisible(getEntityLayerManager()))
+				if (taggedFieldInstance.getBlockInstance().getHeaderProperties().isVisible(getEntityLayerManager()))
 				{
 					com.renvonix.engineering.ui.TaggedFieldInstanceAdapter taggedFieldInstanceAdapter = ( com.renvonix.engineering.ui.TaggedFieldInstanceAdapter)canvas.forceVisualForObject(taggedFieldInstance);
 					taggedFieldInstanceAdapter.setDefaultMeshID(33554432);
@@ -709,7 +709,7 @@ namespace com.renvonix.engineering.app
 		public virtual void exitRelativePointPickMode()
 		{
 			if (activePlugin is com.renvonix.engineering.app.BlockDefinitionPlugin)
-				((com.renvonix.engineering.app.BlockDefinitionPlugin)activePlugin).exitRelativePointPickMode();
+                activePlugin.exitRelativePointPickMode();
 		} //exitRelativePointPickMode
 		//BlockListener
 	}

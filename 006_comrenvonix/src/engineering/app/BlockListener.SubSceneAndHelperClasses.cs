@@ -156,7 +156,7 @@ namespace com.renvonix.engineering.app
 
 				// The info is a nested pair: first is the image id, second is a pair of width and
 				// height in pixels.
-				Pair pair = (Pair)listener.getSketchNodeImageIdInfo(useMediumNodeSize);
+				Pair pair = listener.getSketchNodeImageIdInfo(useMediumNodeSize);
 				int wID = ((java.lang.Integer)pair.first).intValue();
 				Pair dimens = (Pair)pair.second;
 				int imageWidth = ((java.lang.Integer)dimens.first).intValue();
@@ -532,7 +532,7 @@ namespace com.renvonix.engineering.app
             if (sender is Profile && argument is NameValuePair)
             {
                 NameValuePair nvp = (NameValuePair)argument;
-                if (nvp.getName().Equals(((EngineeringContext)Enclosing_Instance.context).getUserProfileKey()) || nvp.getName().Equals(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY))
+                if (nvp.getName().Equals(Enclosing_Instance.context.getUserProfileKey()) || nvp.getName().Equals(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY))
                 {
                     Enclosing_Instance.updateListener(argument);
                 }
@@ -570,7 +570,7 @@ namespace com.renvonix.engineering.app
             {
                 if (Enclosing_Instance.isBlockEvent(argument))
                 {
-                    ((Notable)Enclosing_Instance.constraintSymbolAlerter).noteChanges(argument);
+                        Enclosing_Instance.constraintSymbolAlerter.noteChanges(argument);
                 }
                 Enclosing_Instance.updateListener(argument);
                 if (Enclosing_Instance.owner != null && Enclosing_Instance.shouldUpdateStatusDOFText(argument))
@@ -658,7 +658,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         public virtual void execute(BlockListener.BlockSubScene subScene)
         {
-            subScene.updatePointHintsFrame((PointXYZ)null);
+            subScene.updatePointHintsFrame(null);
 
             FrameAdapter fa = subScene.previewToolSetFrame;
             if (fa.countChildren() != 0)

@@ -532,7 +532,7 @@ namespace com.renvonix.engineering.app {
 						// The figure is drawn with twice the scene builder's segment count. For
 						// example, a count of 32 gives 64 segments for preview symbols.
 						int segCnt = this.listener.getSceneBuilder().getFigureSegmentCount();
-						((Figure) ds.getFigure()).setSegmentCount(2 * segCnt);
+                        ds.getFigure().setSegmentCount(2 * segCnt);
 						com.renvonix.ui.directX.FrameAdapter f = subScene.previewToolSetFrame.newChild();
 						ds.updateFrame(f);
 						fi.advance();

@@ -287,7 +287,7 @@ namespace com.renvonix.engineering.app
 			// they agree.
 			Cursor defaultCursor = (Cursor)com.renvonix.executive.locale.LImage.getLocalizedImage(this.getCurrentCursorId() != null ? this.getCurrentCursorId() : "EDITSKETCH_CURSOR");
 			this.rolloverHelper.setDefaultCursor(defaultCursor);
-			((com.ms.wfc.ui.Control)(this.getActiveCanvas())).setCursor(defaultCursor);
+            this.getActiveCanvas().setCursor(defaultCursor);
 			this.rolloverHelper.setBrowser(this.owner.getStandardBrowser());
 		}
 
@@ -349,7 +349,7 @@ namespace com.renvonix.engineering.app
 			BlockListener me = this;
 			if (this.inferenceHotSpot != null)
 			{
-				((com.renvonix.ui.directX.FigureOverlayAdapter)inferenceHotSpot).remove();
+                inferenceHotSpot.remove();
 				inferenceHotSpot = null;
 				me.processAllSubScenes(new BlockListener.AnonymousClassIBlockSubSceneFunction1(this));
 			}
@@ -374,7 +374,7 @@ namespace com.renvonix.engineering.app
 				object sceneObject = sceneObjects.nextElement();
 				if (this.context.canSelectObject(sceneObject))
 				{
-					((com.fenvovio.jgl.Container)engineeringPrimitives).add(sceneObject);
+                    engineeringPrimitives.add(sceneObject);
 				}
 			}
 			return engineeringPrimitives;
@@ -460,7 +460,7 @@ namespace com.renvonix.engineering.app
 				{
 					if (onlySelectables && !this.context.canSelectObject(engPrim))
 						continue;
-					((com.fenvovio.jgl.Container)returnValue).add(engPrim);
+                    returnValue.add(engPrim);
 				}
 			}
 			return returnValue;
@@ -539,7 +539,7 @@ namespace com.renvonix.engineering.app
 				{
 					if (onlySelectables && !this.context.canSelectObject(refPoint))
 						continue;
-					((com.fenvovio.jgl.Container)refPoints).add(refPoint);
+                    refPoints.add(refPoint);
 				}
 			}
 			return refPoints;
@@ -591,12 +591,12 @@ namespace com.renvonix.engineering.app
 			{
 				com.renvonix.engineering.IBlockPrimitive firstPrimitive = null;
 				com.renvonix.engineering.IBlockPrimitive secondPrimitive = null;
-				firstPrimitive = (com.renvonix.engineering.IBlockPrimitive)((System.Object)primitives.at(0));
-				secondPrimitive = (com.renvonix.engineering.IBlockPrimitive)((System.Object)primitives.at(1));
+				firstPrimitive = (com.renvonix.engineering.IBlockPrimitive)primitives.at(0);
+				secondPrimitive = (com.renvonix.engineering.IBlockPrimitive)primitives.at(1);
 				if (!(firstPrimitive.getFigure() is com.renvonix.geometry.SplineUV) && !(secondPrimitive.getFigure() is com.renvonix.geometry.SplineUV))
 				{
 					com.renvonix.constraint.IReferencePointUV intersectionPoint = me.createIntersectionPoint(firstPrimitive, secondPrimitive, screenX, screenY, leaveConstrained);
-					if ((object)intersectionPoint != null)
+					if (intersectionPoint != null)
 					{
 						return intersectionPoint;
 					}
@@ -614,13 +614,13 @@ namespace com.renvonix.engineering.app
 			}
 			else if (size == 1)
 			{
-				referencedPrimitive = (com.renvonix.engineering.IBlockPrimitive)((System.Object)primitives.front());
+				referencedPrimitive = (com.renvonix.engineering.IBlockPrimitive)primitives.front();
 				if (referencedPrimitive.getFigure() is com.renvonix.geometry.SplineUV)
 				{
 					referencedPrimitive = null;
 				}
 			}
-			if ((object)referencedPrimitive != null)
+			if (referencedPrimitive != null)
 			{
 				com.renvonix.constraint.IReferencePointUV nearestPoint = null;
 				if (referencedPrimitive.getFigure().hasMidpoint())
@@ -629,9 +629,9 @@ namespace com.renvonix.engineering.app
 				}
 				// Falls back to a plain coincident point when there is no midpoint or none was
 				// created. The cursor is switched to show a nearest-point snap.
-				if ((object)nearestPoint == null)
+				if (nearestPoint == null)
 				{
-					nearestPoint = ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)session).newCoincidentPoint(referencedPrimitive.getPrimaryReferenceFigure(), (com.renvonix.constraint.IReferenceFigureUV)null, me.getPoint(screenX, screenY), leaveConstrained);
+					nearestPoint = session.newCoincidentPoint(referencedPrimitive.getPrimaryReferenceFigure(), null, me.getPoint(screenX, screenY), leaveConstrained);
 					this.setDesiredCursorId("NEAREST_CURSOR");
 				}
 				returnValue = nearestPoint;
@@ -780,9 +780,9 @@ namespace com.renvonix.engineering.app
 			com.renvonix.constraint.IReferencePointUV newReference = this.session.newReferencePoint(refPoint.getPoint());
 			// The Array(1, x) constructor builds a one-element sequence holding refPoint. The new
 			// point is appended to it as the second element.
-			com.fenvovio.jgl.Sequence pointPair = new com.fenvovio.jgl.Array(1, (System.Object)refPoint);
-			((com.fenvovio.jgl.Container)pointPair).add(newReference);
-			((com.renvonix.engineering.IBlockDefinitionSessionReplicated)session).addBlockRelations(16, pointPair, true);
+			com.fenvovio.jgl.Sequence pointPair = new com.fenvovio.jgl.Array(1, refPoint);
+            pointPair.add(newReference);
+            session.addBlockRelations(16, pointPair, true);
 			return newReference;
 		}
 
@@ -845,7 +845,7 @@ namespace com.renvonix.engineering.app
 			{
 				referencePoint = this.findFirstReferencePoint(objects);
 			}
-			if ((object)referencePoint == null)
+			if (referencePoint == null)
 			{
 				// The substitute object is only consulted when nothing real lies under the cursor.
 				// It is connected first so that its reference point at substitutePoint can be
@@ -862,7 +862,7 @@ namespace com.renvonix.engineering.app
 			// Ctrl+Shift together take the raw cursor position, skipping grid snapping,
 			// coincidence and inference. Inferences are reset so stale alignment hints are not
 			// applied to this point.
-			if ((object)referencePoint == null && isControlKeyDown && isShiftKeyDown)
+			if (referencePoint == null && isControlKeyDown && isShiftKeyDown)
 			{
 				tempReference = this.session.newReferencePoint(sceneBuilder.getUnsnappedGridPoint(screenX, screenY));
 				if (addHotSpot)
@@ -871,7 +871,7 @@ namespace com.renvonix.engineering.app
 				}
 				inferenceConsort.resetInferences();
 			}
-			else if ((object)referencePoint == null && (isControlKeyDown ^ ignoreGrid))
+			else if (referencePoint == null && (isControlKeyDown ^ ignoreGrid))
 			{
 				tempReference = getGridReferencePoint(screenX, screenY, leaveConstrained);
 				if (addHotSpot)
@@ -888,7 +888,7 @@ namespace com.renvonix.engineering.app
 			}
 			else
 			{
-				if ((object)referencePoint == null)
+				if (referencePoint == null)
 				{
 					com.fenvovio.jgl.Sequence engPrimitives = findAnyPrimitives(objects, true);
 					if (!engPrimitives.isEmpty())
@@ -900,11 +900,11 @@ namespace com.renvonix.engineering.app
 						int primarySearchType = me.detectValidCoincidenceOnPrimitives(engPrimitives, screenX, screenY, referencesToSearch);
 						if (primarySearchType == 16)
 						{
-							com.renvonix.engineering.IBlockPrimitive primitive = (com.renvonix.engineering.IBlockPrimitive)((System.Object)referencesToSearch.front());
+							com.renvonix.engineering.IBlockPrimitive primitive = (com.renvonix.engineering.IBlockPrimitive)referencesToSearch.front();
 							com.renvonix.geometry.PointUV projectedPoint = me.getProjectedPoint(screenX, screenY, primitive, highlightPoints);
-							if ((object)projectedPoint != null)
+							if (projectedPoint != null)
 							{
-								tempReference = ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)session).newCoincidentPoint(primitive.getPrimaryReferenceFigure(), (com.renvonix.constraint.IReferenceFigureUV)null, projectedPoint, leaveConstrained);
+								tempReference = session.newCoincidentPoint(primitive.getPrimaryReferenceFigure(), null, projectedPoint, leaveConstrained);
 								this.setDesiredCursorId("NEAREST_CURSOR");
 								// Marks the point as already coincident with a primitive, so the
 								// inference step further down is skipped for it.
@@ -915,7 +915,7 @@ namespace com.renvonix.engineering.app
 						{
 							tempReference = me.getConstrainedPoint(engPrimitives, screenX, screenY, leaveConstrained);
 						}
-						if ((object)tempReference != null)
+						if (tempReference != null)
 						{
 							if (addHotSpot)
 							{
@@ -927,33 +927,33 @@ namespace com.renvonix.engineering.app
 						// produced.
 						if (isShiftKeyDown)
 						{
-							inferenceConsort.pushAlignmentPrimitive((com.renvonix.engineering.IBlockPrimitive)((System.Object)engPrimitives.front()));
+							inferenceConsort.pushAlignmentPrimitive((com.renvonix.engineering.IBlockPrimitive)engPrimitives.front());
 						}
 					}
 				}
 				// An existing reference point is reused directly only when the caller does not
 				// want a constrained copy. Otherwise a new coincident point is made from it below.
-				if ((object)referencePoint != null && !leaveConstrained)
+				if (referencePoint != null && !leaveConstrained)
 				{
 					tempReference = referencePoint;
 				}
-				if ((object)tempReference == null)
+				if (tempReference == null)
 				{
 					// leaveConstrained asks for a fresh point tied to the existing one by a
 					// relation, rather than for the existing point itself.
-					if ((object)referencePoint != null && leaveConstrained == true)
+					if (referencePoint != null && leaveConstrained == true)
 					{
 						tempReference = getCoincidentReferencePoint(referencePoint);
 					}
 					else
 					{
 						com.renvonix.geometry.PointUV projectedPoint = me.getProjectedPoint(screenX, screenY, null, highlightPoints);
-						if ((object)projectedPoint != null)
+						if (projectedPoint != null)
 						{
 							tempReference = session.newReferencePoint(projectedPoint);
 						}
 					}
-					if ((object)tempReference != null)
+					if (tempReference != null)
 					{
 						if (addHotSpot)
 						{
@@ -971,7 +971,7 @@ namespace com.renvonix.engineering.app
 			}
 			// The last point is only updated for constrained picks. Plain hover queries do not
 			// move it.
-			if (leaveConstrained && (object)tempReference != null)
+			if (leaveConstrained && tempReference != null)
 			{
 				me.setLastPoint(new com.renvonix.geometry.PointUV(tempReference.getPoint().u, tempReference.getPoint().v));
 			}
@@ -986,7 +986,7 @@ namespace com.renvonix.engineering.app
 		public virtual com.renvonix.engineering.IBlockPrimitive getReferencePrimitive(IBlockPrimitive primitive, com.renvonix.geometry.LineUV refLine)
 		{
 			com.renvonix.geometry.LineUV line = (com.renvonix.geometry.LineUV)primitive.getFigure();
-			return ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)this.getSession()).newLinePrimitive(this.getSession().newReferencePoint(refLine.getEnd()), primitive.getReferencePoint(line.getStart()), false, false, true, new com.renvonix.engineering.EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties)null));
+			return this.getSession().newLinePrimitive(this.getSession().newReferencePoint(refLine.getEnd()), primitive.getReferencePoint(line.getStart()), false, false, true, new com.renvonix.engineering.EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), null));
 		}
 
 		public virtual com.renvonix.engineering.client.BlockDefinitionContext getContext()

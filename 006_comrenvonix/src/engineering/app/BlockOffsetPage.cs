@@ -52,8 +52,8 @@ namespace com.renvonix.engineering.app
 			BlockOffsetPage page=new BlockOffsetPage(listener, offsetMediator);
 			// The page is shown first, then filled from the current primitive selection so the
 			// list is populated on open.
-			com.renvonix.ui.PageHelper.showPageInDialog((com.ms.wfc.ui.Form) (owner), page, page.helper, 67);
-			page.helper.updatePageHelper(((com.renvonix.engineering.client.BlockDefinitionMediator) (offsetMediator)).getContext().getPrimitiveSelection());
+			com.renvonix.ui.PageHelper.showPageInDialog(owner, page, page.helper, 67);
+			page.helper.updatePageHelper(offsetMediator.getContext().getPrimitiveSelection());
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -68,11 +68,11 @@ namespace com.renvonix.engineering.app
 		private BlockOffsetPage(BlockListener listener, com.renvonix.engineering.client.BlockOffsetMediator mediator) : base()
 		{
 			InitBlock();
-			((com.renvonix.ui.ResourceControl) (this)).setLocalizationMode(2);
+            this.setLocalizationMode(2);
 			this.listener = listener;
 			// The edit needs the block context before initMediator prepares its measurement
 			// format.
-			distanceEdit.setContext(((com.renvonix.engineering.client.BlockDefinitionMediator) (mediator)).getContext());
+			distanceEdit.setContext(mediator.getContext());
 			initForm();
 			initResources();
 			initUIScheme();
@@ -83,13 +83,13 @@ namespace com.renvonix.engineering.app
 			setValidValues();
 			setFlipCheck(mediator.getIsFlip());
 			setGapType(mediator.getGapType());
-			((com.renvonix.ui.ResourceControl) (this)).setLayout(0);
+            this.setLayout(0);
 		}
 		
 		private void  initMediator(com.renvonix.engineering.client.BlockOffsetMediator mediator)
 		{
 			this.mediator = mediator;
-			((com.renvonix.engineering.client.EngineeringContext) (listener.getContext())).prepareDistanceMeasurementFormat(distanceEdit.getFormat());
+            listener.getContext().prepareDistanceMeasurementFormat(distanceEdit.getFormat());
 			helper=new BlockOffsetPage.OffsetPageHelper(this, this, mediator, mediator);
 		}
 		
@@ -116,7 +116,7 @@ namespace com.renvonix.engineering.app
 		
 		private void  onClearAllItems(object sender, com.ms.wfc.core.Event @event)
 		{
-			((com.renvonix.engineering.client.BlockDefinitionMediator) (mediator)).clearSelectedItems();
+            mediator.clearSelectedItems();
 			// The preview is cleared together with the selection so no stale offset stays on
 			// screen.
 			listener.clearPreview();
@@ -133,7 +133,7 @@ namespace com.renvonix.engineering.app
 		
 		private void  onRemoveItems(object sender, com.ms.wfc.core.Event @event)
 		{
-			((com.renvonix.engineering.client.BlockDefinitionMediator) (mediator)).selectAll(com.renvonix.utils.AdapterSelector.getAllSources((com.fenvovio.jgl.Container) (primitiveList.getUnselectedItems())));
+            mediator.selectAll(com.renvonix.utils.AdapterSelector.getAllSources(primitiveList.getUnselectedItems()));
 		}
 		
 		private void  onTextChangeForDistance(object sender, com.ms.wfc.core.Event @event)
@@ -190,12 +190,12 @@ namespace com.renvonix.engineering.app
 			// The list is rebuilt from scratch on every selection change, so removed primitives
 			// never linger.
 			primitiveList.removeAll();
-			com.fenvovio.jgl.ForwardIterator iterator=((com.fenvovio.jgl.Container) (primitives)).start();
-			while (!((com.fenvovio.jgl.InputIterator) (iterator)).atEnd())
+			com.fenvovio.jgl.ForwardIterator iterator= primitives.start();
+			while (!iterator.atEnd())
 			{
 				// Each primitive is wrapped by the listener's adapter so the list can show its
 				// icon and caption.
-				primitiveList.addItem(listener.adaptObject((object) ((com.fenvovio.jgl.InputIterator) (iterator)).get()));
+				primitiveList.addItem(listener.adaptObject(iterator.get()));
 				iterator.advance();
 			}
 		}
@@ -214,26 +214,26 @@ namespace com.renvonix.engineering.app
 			this.setText(com.renvonix.executive.locale.LString.getLocalizedString("Offset"));
 
 			distanceLabel.setControlID("distanceLabel");
-			((com.ms.wfc.ui.Control) (distanceLabel)).setLocation(new com.ms.wfc.ui.Point(8, 73));
-			((com.ms.wfc.ui.Control) (distanceLabel)).setSize(new com.ms.wfc.ui.Point(56, 16));
-			((com.ms.wfc.ui.Control) (distanceLabel)).setTabIndex(2);
-			((com.ms.wfc.ui.Control) (distanceLabel)).setTabStop(false);
-			((com.ms.wfc.ui.Control) (distanceLabel)).setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_ChamferADPage_336"));
+            distanceLabel.setLocation(new com.ms.wfc.ui.Point(8, 73));
+            distanceLabel.setSize(new com.ms.wfc.ui.Point(56, 16));
+            distanceLabel.setTabIndex(2);
+            distanceLabel.setTabStop(false);
+            distanceLabel.setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_ChamferADPage_336"));
 			distanceLabel.setTextAlign(17);
 			label5.setControlID("label5");
-			((com.ms.wfc.ui.Control) (label5)).setLocation(new com.ms.wfc.ui.Point(8, 2));
-			((com.ms.wfc.ui.Control) (label5)).setSize(new com.ms.wfc.ui.Point(136, 16));
-			((com.ms.wfc.ui.Control) (label5)).setTabIndex(1);
-			((com.ms.wfc.ui.Control) (label5)).setTabStop(false);
-			((com.ms.wfc.ui.Control) (label5)).setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_BlockOffsetPage_977"));
+            label5.setLocation(new com.ms.wfc.ui.Point(8, 2));
+            label5.setSize(new com.ms.wfc.ui.Point(136, 16));
+            label5.setTabIndex(1);
+            label5.setTabStop(false);
+            label5.setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_BlockOffsetPage_977"));
 			label5.setTextAlign(17);
-			((com.renvonix.ui.LocalizableUserControl) (distanceEdit)).setControlID("distanceEdit");
-			((com.ms.wfc.ui.Control) (distanceEdit)).setBackColor(com.ms.wfc.ui.Color.CONTROL);
-			((com.ms.wfc.ui.Control) (distanceEdit)).setCursor(com.ms.wfc.ui.Cursor.DEFAULT);
-			((com.ms.wfc.ui.Control) (distanceEdit)).setLocation(new com.ms.wfc.ui.Point(72, 73));
-			((com.ms.wfc.ui.Control) (distanceEdit)).setSize(new com.ms.wfc.ui.Point(117, 20));
-			((com.ms.wfc.ui.Control) (distanceEdit)).setTabIndex(3);
-			((com.ms.wfc.ui.Control) (distanceEdit)).setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_FeatureLinearPatternPage_536"));
+            distanceEdit.setControlID("distanceEdit");
+            distanceEdit.setBackColor(com.ms.wfc.ui.Color.CONTROL);
+            distanceEdit.setCursor(com.ms.wfc.ui.Cursor.DEFAULT);
+            distanceEdit.setLocation(new com.ms.wfc.ui.Point(72, 73));
+            distanceEdit.setSize(new com.ms.wfc.ui.Point(117, 20));
+            distanceEdit.setTabIndex(3);
+            distanceEdit.setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_FeatureLinearPatternPage_536"));
 			distanceEdit.setSpinnerWidth(16);
 			distanceEdit.setValue(0d);
 			distanceEdit.setShowEquationForError(true);
@@ -241,35 +241,35 @@ namespace com.renvonix.engineering.app
 			// live preview.
 			distanceEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForDistance"));
 			primitiveList.setControlID("primitiveList");
-			((com.ms.wfc.ui.Control) (primitiveList)).setLocation(new com.ms.wfc.ui.Point(8, 18));
-			((com.ms.wfc.ui.Control) (primitiveList)).setSize(new com.ms.wfc.ui.Point(249, 50));
-			((com.ms.wfc.ui.Control) (primitiveList)).setTabIndex(0);
-			((com.ms.wfc.ui.Control) (primitiveList)).setText("");
+            primitiveList.setLocation(new com.ms.wfc.ui.Point(8, 18));
+            primitiveList.setSize(new com.ms.wfc.ui.Point(249, 50));
+            primitiveList.setTabIndex(0);
+            primitiveList.setText("");
 			primitiveList.setSelectionMode(3);
 			primitiveList.setUseTabStops(true);
 			primitiveList.addOnRemoveItems(new com.ms.wfc.core.EventHandler(this, "onRemoveItems"));
 			primitiveList.addOnClearAllItems(new com.ms.wfc.core.EventHandler(this, "onClearAllItems"));
 			flipCheck.setControlID("flipCheck");
-			((com.ms.wfc.ui.Control) (flipCheck)).setLocation(new com.ms.wfc.ui.Point(72, 96));
-			((com.ms.wfc.ui.Control) (flipCheck)).setSize(new com.ms.wfc.ui.Point(100, 18));
-			((com.ms.wfc.ui.Control) (flipCheck)).setTabIndex(4);
-			((com.ms.wfc.ui.Control) (flipCheck)).setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_BlockOffsetPage_978"));
+            flipCheck.setLocation(new com.ms.wfc.ui.Point(72, 96));
+            flipCheck.setSize(new com.ms.wfc.ui.Point(100, 18));
+            flipCheck.setTabIndex(4);
+            flipCheck.setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_BlockOffsetPage_978"));
 			flipCheck.setCheckState(0);
 			flipCheck.setChecked(false);
 			flipCheck.setThreeState(false);
-			((com.ms.wfc.ui.Control) (flipCheck)).addOnClick(new com.ms.wfc.core.EventHandler(this, "onClickForFlip"));
+            flipCheck.addOnClick(new com.ms.wfc.core.EventHandler(this, "onClickForFlip"));
 			gapTypeLabel.setControlID("gapTypeLabel");
-			((com.ms.wfc.ui.Control) (gapTypeLabel)).setLocation(new com.ms.wfc.ui.Point(8, 116));
-			((com.ms.wfc.ui.Control) (gapTypeLabel)).setSize(new com.ms.wfc.ui.Point(59, 21));
-			((com.ms.wfc.ui.Control) (gapTypeLabel)).setTabIndex(5);
-			((com.ms.wfc.ui.Control) (gapTypeLabel)).setTabStop(false);
-			((com.ms.wfc.ui.Control) (gapTypeLabel)).setText(com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_GAP_TYPE"));
+            gapTypeLabel.setLocation(new com.ms.wfc.ui.Point(8, 116));
+            gapTypeLabel.setSize(new com.ms.wfc.ui.Point(59, 21));
+            gapTypeLabel.setTabIndex(5);
+            gapTypeLabel.setTabStop(false);
+            gapTypeLabel.setText(com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_GAP_TYPE"));
 			gapTypeLabel.setTextAlign(17);
 			gapTypeCombo.setControlID("gapTypeCombo");
-			((com.ms.wfc.ui.Control) (gapTypeCombo)).setLocation(new com.ms.wfc.ui.Point(72, 116));
-			((com.ms.wfc.ui.Control) (gapTypeCombo)).setSize(new com.ms.wfc.ui.Point(117, 21));
-			((com.ms.wfc.ui.Control) (gapTypeCombo)).setTabIndex(6);
-			((com.ms.wfc.ui.Control) (gapTypeCombo)).setText("");
+            gapTypeCombo.setLocation(new com.ms.wfc.ui.Point(72, 116));
+            gapTypeCombo.setSize(new com.ms.wfc.ui.Point(117, 21));
+            gapTypeCombo.setTabIndex(6);
+            gapTypeCombo.setText("");
 			gapTypeCombo.setMaxDropDownItems(4);
 			gapTypeCombo.setStyle(2);
 			// The combo holds three gap types; setGapType relies on the mediator's index lying in
@@ -301,9 +301,9 @@ namespace com.renvonix.engineering.app
 			{
 				// An inactive mediator means the operation ended elsewhere, so the dialog closes
 				// itself.
-				if (!((com.renvonix.utils.Mediator) offsetMediator).isActive())
+				if (!offsetMediator.isActive())
 				{
-					((com.renvonix.ui.PageHelper) (this)).processCancel(getDialog());
+                    this.processCancel(getDialog());
 				}
 				else if (argument is com.renvonix.utils.Selection)
 				{

@@ -46,14 +46,14 @@ namespace com.renvonix.engineering.app
 		{
 			// Pushes the initial mediator state once, so pick mode and preview match before any
 			// user action.
-			helper.updateMediatorObserver((com.renvonix.utils.Mediator) (mediator), null);
+			helper.updateMediatorObserver(mediator, null);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void  terminate()
 		{
-			((com.renvonix.utils.Mediator) (mediator)).deleteObserver(helper);
-			((com.renvonix.utils.Mediator) (mediator)).cancel();
+            mediator.deleteObserver(helper);
+            mediator.cancel();
 			// The selection is marked invalid so a later use of the shared mediator does not reuse
 			// this tool's selection.
 			mediator.setIsSelectionValid(false);
@@ -65,7 +65,7 @@ namespace com.renvonix.engineering.app
 			// The mediator is shared through the context and is activated here; terminate cancels
 			// it.
 			mediator = getContext().getBlockOffsetMediator();
-			((com.renvonix.utils.Mediator) (mediator)).activate();
+            mediator.activate();
 			helper=new BlockOffsetPlugin.OffsetMediatorObserver(this, mediator);
 		}
 
@@ -80,14 +80,14 @@ namespace com.renvonix.engineering.app
 			{
 				// When the mediator is no longer active the listener falls back to its default
 				// tool.
-				if (!((com.renvonix.utils.Mediator) plugin.mediator).isActive())
+				if (!plugin.mediator.isActive())
 				{
 					plugin.getListener().setDefaultPlugin();
 				}
 				else
 				{
 					// Start picking is on only while nothing is selected yet.
-					plugin.setPickStartMode(((com.fenvovio.jgl.Container) (plugin.mediator.getFilteredSelectedPrimitives())).isEmpty());
+					plugin.setPickStartMode(plugin.mediator.getFilteredSelectedPrimitives().isEmpty());
 					try
 					{
 						com.renvonix.geometry.FigureUV offsetFigure=plugin.mediator.getOffsetFigure();

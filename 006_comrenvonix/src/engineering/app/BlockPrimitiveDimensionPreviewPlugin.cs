@@ -145,12 +145,12 @@ namespace com.renvonix.engineering.app
 			com.fenvovio.jgl.ForwardIterator it = hintLines.start();
 			while (!it.atEnd())
 			{
-				previewFigures.@add((object)((com.renvonix.geometry.FigureUV)it.nextElement()));
+				previewFigures.@add((com.renvonix.geometry.FigureUV)it.nextElement());
 			}
 			java.util.Enumeration entries = this.previewConsortsMap.elements();
-			while (((java.util.Enumeration)entries).hasMoreElements())
+			while (entries.hasMoreElements())
 			{
-				com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort consort = (com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort)((java.util.Enumeration)entries).nextElement();
+				com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort consort = (com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort)entries.nextElement();
 				// The edit box update builds the consort's figures, so it must run before
 				// getPreviewLines reads them.
 				consort.updateParameterEditBox(updateEditBoxLocation, forceFindRightHandRule);
@@ -172,21 +172,21 @@ namespace com.renvonix.engineering.app
 		{
 			bool constrained = true;
 			com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin _dst = this;
-			com.renvonix.geometry.LineUV previewPrimitive = (com.renvonix.geometry.LineUV) ((com.renvonix.engineering.IBlockComponent)primitive).getFigure();
-			com.renvonix.constraint.IReferenceAxisUV refEntAxis1 = (com.renvonix.constraint.IReferenceAxisUV) ((com.renvonix.engineering.IPrimitive)primitive).getPrimaryReferenceFigure();
+			com.renvonix.geometry.LineUV previewPrimitive = (com.renvonix.geometry.LineUV)primitive.getFigure();
+			com.renvonix.constraint.IReferenceAxisUV refEntAxis1 = (com.renvonix.constraint.IReferenceAxisUV)primitive.getPrimaryReferenceFigure();
 			com.renvonix.geometry.AxisUV axis1 = refEntAxis1.getAxis();
 			// The first dimension point is the line's end and the second is the reference line's
 			// start, matching the arc drawn in the angle preview.
-			com.renvonix.constraint.IReferencePointUV refDimPoint1 = ((com.renvonix.engineering.IPrimitive)primitive).getReferencePoint(previewPrimitive.getEnd());
+			com.renvonix.constraint.IReferencePointUV refDimPoint1 = primitive.getReferencePoint(previewPrimitive.getEnd());
 			com.renvonix.geometry.LineUV refLine;
 			if (refPrimitive == null)
 			{
 				refLine = this.getPreviewConsort(parameter).getReferenceLine();
 				refPrimitive = this.getListener().getReferencePrimitive(primitive, refLine);
 			}
-			com.renvonix.constraint.IReferenceAxisUV refEntAxis2 = (com.renvonix.constraint.IReferenceAxisUV) ((com.renvonix.engineering.IPrimitive)refPrimitive).getPrimaryReferenceFigure();
+			com.renvonix.constraint.IReferenceAxisUV refEntAxis2 = (com.renvonix.constraint.IReferenceAxisUV)refPrimitive.getPrimaryReferenceFigure();
 			com.renvonix.geometry.AxisUV axis2 = refEntAxis2.getAxis();
-			com.renvonix.constraint.IReferencePointUV refDimPoint2 = ((com.renvonix.engineering.IPrimitive)refPrimitive).getReferencePoint(((com.renvonix.geometry.LineUV) ((com.renvonix.engineering.IBlockComponent)refPrimitive).getFigure()).getStart());
+			com.renvonix.constraint.IReferencePointUV refDimPoint2 = refPrimitive.getReferencePoint(((com.renvonix.geometry.LineUV)refPrimitive.getFigure()).getStart());
 			com.renvonix.geometry.PointUV dimensionPoint = this.getPreviewConsort(parameter).getDimensionPoint();
 			com.renvonix.geometry.PointUV dimensionLocation = this.getPreviewConsort(parameter).getDimensionLocation();
 			// If the session can constrain the angle between the two axes, the dimension is
@@ -196,7 +196,7 @@ namespace com.renvonix.engineering.app
 			com.renvonix.engineering.client.BlockDefinitionContext definitionContext = this.getListener().getContext();
 			com.renvonix.engineering.DimensionStyle dimensionStyle = definitionContext.getDefaultDimensionStyle();
 			com.renvonix.engineering.Tolerance tolerance = new com.renvonix.engineering.Tolerance(dimensionStyle, true);
-			com.renvonix.engineering.Measurement angularMeasurement = new com.renvonix.engineering.Measurement(0.0, ((com.renvonix.engineering.client.EngineeringContext) this.getContext()).getDefaultAngleFormat(), tolerance);
+			com.renvonix.engineering.Measurement angularMeasurement = new com.renvonix.engineering.Measurement(0.0, this.getContext().getDefaultAngleFormat(), tolerance);
 			com.renvonix.engineering.DimensionAnnotation.updateForModifiedDimensionStyle(angularMeasurement, 2, definitionContext.getUnitOptions(), false, dimensionStyle, false);
 			com.renvonix.engineering.DimensionAnnotation annotation = new com.renvonix.engineering.DimensionAnnotation(dimensionStyle, definitionContext.getUnitOptions(), this.getHeaderProperties(), angularMeasurement, new com.renvonix.utils.TextBundle(dimensionStyle.dimTextFont));
 			annotation.setShowAsReference(showAsReferenceAngle ^ constrained);
@@ -208,15 +208,15 @@ namespace com.renvonix.engineering.app
 			if (dimensionStyle.showDualDimensions)
 			{
 				com.renvonix.engineering.DimensionAnnotation dualAnnotation = annotation.createDualDimensionAnnotation(annotation.getUnitOptions(), angularDimensionUV);
-				((com.renvonix.engineering.DimensionUV) angularDimensionUV).setDualAnnotation(dualAnnotation);
+                angularDimensionUV.setDualAnnotation(dualAnnotation);
 				dualAnnotation.updateForModifiedDimensionStyle(angularDimensionUV);
 			}
-			com.renvonix.engineering.IBlockDimension dim = ((com.renvonix.engineering.IBlockDefinitionSessionReplicated) this.getSession()).newAngularDimension(angularDimensionUV, refEntAxis1, refEntAxis2, refDimPoint1, refDimPoint2, showAsReferenceAngle, true);
+			com.renvonix.engineering.IBlockDimension dim = this.getSession().newAngularDimension(angularDimensionUV, refEntAxis1, refEntAxis2, refDimPoint1, refDimPoint2, showAsReferenceAngle, true);
 			// A typed equation is applied after the dimension exists; a null pair keeps the
 			// measured value.
 			if (parameterValue != null)
 			{
-				((com.renvonix.engineering.IBlockDefinitionSessionReplicated) this.getSession()).modifyDimensionValue(dim, (System.Object) parameterValue);
+                this.getSession().modifyDimensionValue(dim, parameterValue);
 			}
 		}
 		
@@ -250,7 +250,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private com.renvonix.engineering.EntityHeaderProperties getHeaderProperties()
 		{
-			return new com.renvonix.engineering.EntityHeaderProperties(((com.renvonix.engineering.client.EngineeringContext) this.getListener().getContext()).getCurrentDimensionEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties) null);
+			return new com.renvonix.engineering.EntityHeaderProperties(this.getListener().getContext().getCurrentDimensionEntityLayerId(), null);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -270,7 +270,7 @@ namespace com.renvonix.engineering.app
 			com.renvonix.engineering.IEngineeringSession paramSession = this.getSession().getParameterSession();
 			if (paramSession.getCurrentParameterTransaction() != null)
 			{
-				((com.renvonix.engineering.IEngineeringSessionReplicated) paramSession).cancelParameterTransaction();
+                paramSession.cancelParameterTransaction();
 			}
 		}
 		
@@ -323,13 +323,13 @@ namespace com.renvonix.engineering.app
 		{
 			com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort pc = this.getPreviewConsort(parameterType);
 			com.renvonix.parametrics.IParameter parameter = ((pc == null))?null:pc.getParameter();
-			return (parameter == null || !(parameter.hasEquation()))?null:new com.fenvovio.jgl.Pair((System.Object) parameter.getEquation(), (System.Object) parameter.getExpression());
+			return (parameter == null || !(parameter.hasEquation()))?null:new com.fenvovio.jgl.Pair(parameter.getEquation(), parameter.getExpression());
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort getPreviewConsort(java.lang.Integer parameter)
 		{
-			return (com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort) this.previewConsortsMap.get((System.Object) parameter);
+			return (com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort) this.previewConsortsMap.get(parameter);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -363,23 +363,23 @@ namespace com.renvonix.engineering.app
 		{
 			this.parameterTypeMap.clear();
 			this.parameterConsortTypeMap.clear();
-			this.parameterTypeMap.@add((System.Object) LINE_LENGTH, (System.Object) DISTANCE_TYPE);
-			this.parameterTypeMap.@add((System.Object) LINE_ANGLE, (System.Object) ANGLE_TYPE);
-			this.parameterTypeMap.@add((System.Object) CIRCLE_DIAMETER, (System.Object) DISTANCE_TYPE);
-			this.parameterTypeMap.@add((System.Object) ARC_RADIUS, (System.Object) DISTANCE_TYPE);
-			this.parameterConsortTypeMap.@add((System.Object) LINE_LENGTH, (System.Object) LINE_LENGTH_CONSORT);
-			this.parameterConsortTypeMap.@add((System.Object) LINE_ANGLE, (System.Object) LINE_ANGLE_CONSORT);
-			this.parameterConsortTypeMap.@add((System.Object) CIRCLE_DIAMETER, (System.Object) CIRCLE_DIAMETER_CONSORT);
-			this.parameterConsortTypeMap.@add((System.Object) ARC_RADIUS, (System.Object) ARC_RADIUS_CONSORT);
+			this.parameterTypeMap.@add(LINE_LENGTH, DISTANCE_TYPE);
+			this.parameterTypeMap.@add(LINE_ANGLE, ANGLE_TYPE);
+			this.parameterTypeMap.@add(CIRCLE_DIAMETER, DISTANCE_TYPE);
+			this.parameterTypeMap.@add(ARC_RADIUS, DISTANCE_TYPE);
+			this.parameterConsortTypeMap.@add(LINE_LENGTH, LINE_LENGTH_CONSORT);
+			this.parameterConsortTypeMap.@add(LINE_ANGLE, LINE_ANGLE_CONSORT);
+			this.parameterConsortTypeMap.@add(CIRCLE_DIAMETER, CIRCLE_DIAMETER_CONSORT);
+			this.parameterConsortTypeMap.@add(ARC_RADIUS, ARC_RADIUS_CONSORT);
 		}
 		
 		private void  prepareTabOrderMap()
 		{
 			this.tabOrderMap.clear();
-			this.tabOrderMap.@add((System.Object) LINE_LENGTH, (System.Object) LINE_ANGLE);
-			this.tabOrderMap.@add((System.Object) LINE_ANGLE, (System.Object) LINE_LENGTH);
-			this.tabOrderMap.@add((System.Object) CIRCLE_DIAMETER, (System.Object) CIRCLE_DIAMETER);
-			this.tabOrderMap.@add((System.Object) ARC_RADIUS, (System.Object) ARC_RADIUS);
+			this.tabOrderMap.@add(LINE_LENGTH, LINE_ANGLE);
+			this.tabOrderMap.@add(LINE_ANGLE, LINE_LENGTH);
+			this.tabOrderMap.@add(CIRCLE_DIAMETER, CIRCLE_DIAMETER);
+			this.tabOrderMap.@add(ARC_RADIUS, ARC_RADIUS);
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -399,9 +399,9 @@ namespace com.renvonix.engineering.app
 			if (keyEvent.keyData == com.ms.wfc.ui.Keys.TAB || keyEvent.keyData == com.ms.wfc.ui.Keys.RETURN)
 			{
 				java.util.Enumeration entries = this.editBoxesMap.elements();
-				while (((java.util.Enumeration) entries).hasMoreElements())
+				while (entries.hasMoreElements())
 				{
-					com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit) ((java.util.Enumeration) entries).nextElement();
+					com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit)entries.nextElement();
 					if (!measurementEdit.valueIsValid())
 					{
 						// Alert the user to the fact that the edit box value isn't valid
@@ -457,43 +457,43 @@ namespace com.renvonix.engineering.app
 		public virtual void prepareParameterEditBoxes(java.lang.Integer[] parameters)
 		{
 			com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin _dst = this;
-			((com.renvonix.engineering.IEngineeringSessionReplicated) this.getSession().getParameterSession()).openParameterTransaction();
+            this.getSession().getParameterSession().openParameterTransaction();
 			com.renvonix.ui.directX.GeometryCanvas activeCanvas = this.getListener().getActiveCanvas();
 			for (int i = 0; i < parameters.Length; i++)
 			{
-				java.lang.Integer parameterType = (java.lang.Integer) this.parameterTypeMap.get((System.Object) parameters[i]);
+				java.lang.Integer parameterType = (java.lang.Integer) this.parameterTypeMap.get(parameters[i]);
 				com.renvonix.engineering.ui.MeasurementEdit measurementEdit = null;
 				// measurementEdit stays null for any other type, and setEditBoxProperties would
 				// then fail.
-				if (parameterType.Equals((System.Object) DISTANCE_TYPE))
+				if (parameterType.Equals(DISTANCE_TYPE))
 				{
 					measurementEdit = new com.renvonix.engineering.ui.DistanceEdit();
 				}
-				else if (parameterType.Equals((System.Object) ANGLE_TYPE))
+				else if (parameterType.Equals(ANGLE_TYPE))
 				{
 					measurementEdit = new com.renvonix.engineering.ui.AngleEdit();
 				}
 				_dst.setEditBoxProperties(measurementEdit);
-				java.lang.Integer parameterConsortType = (java.lang.Integer) this.parameterConsortTypeMap.get((System.Object) parameters[i]);
+				java.lang.Integer parameterConsortType = (java.lang.Integer) this.parameterConsortTypeMap.get(parameters[i]);
 				// Reference comparison on Integer objects. It works because the map stores these
 				// same static instances.
 				if (parameterConsortType == LINE_LENGTH_CONSORT)
 				{
-					this.previewConsortsMap.@add((System.Object) parameters[i], (System.Object) new com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.LineLengthPreviewConsort(this, measurementEdit));
+					this.previewConsortsMap.@add(parameters[i], new com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.LineLengthPreviewConsort(this, measurementEdit));
 				}
 				else if (parameterConsortType == LINE_ANGLE_CONSORT)
 				{
-					this.previewConsortsMap.@add((System.Object) parameters[i], (System.Object) new com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.LineAnglePreviewConsort(this, measurementEdit));
+					this.previewConsortsMap.@add(parameters[i], new com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.LineAnglePreviewConsort(this, measurementEdit));
 				}
 				else if (parameterConsortType == CIRCLE_DIAMETER_CONSORT)
 				{
-					this.previewConsortsMap.@add((System.Object) parameters[i], (System.Object) new com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.CircleDiameterPreviewConsort(this, measurementEdit));
+					this.previewConsortsMap.@add(parameters[i], new com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.CircleDiameterPreviewConsort(this, measurementEdit));
 				}
 				else if (parameterConsortType == ARC_RADIUS_CONSORT)
 				{
-					this.previewConsortsMap.@add((System.Object) parameters[i], (System.Object) new com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.ArcRadiusPreviewConsort(this, measurementEdit));
+					this.previewConsortsMap.@add(parameters[i], new com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.ArcRadiusPreviewConsort(this, measurementEdit));
 				}
-				this.editBoxesMap.@add((System.Object) parameters[i], (System.Object) measurementEdit);
+				this.editBoxesMap.@add(parameters[i], measurementEdit);
 			}
 			// The first consort in hash order starts active, so its box is selected when the boxes
 			// are first shown.
@@ -515,11 +515,11 @@ namespace com.renvonix.engineering.app
 		private void  addParameterEditBoxes()
 		{
 			java.util.Enumeration entries = this.editBoxesMap.elements();
-			while (((java.util.Enumeration) entries).hasMoreElements())
+			while (entries.hasMoreElements())
 			{
-				com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit) ((java.util.Enumeration) entries).nextElement();
-				((com.ms.wfc.ui.Control) this.getListener().getActiveCanvas()).@add((com.ms.wfc.ui.Control) measurementEdit);
-				((com.ms.wfc.ui.Control) measurementEdit).setWidth(DEFAULT_WIDTH);
+				com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit)entries.nextElement();
+                this.getListener().getActiveCanvas().@add(measurementEdit);
+                measurementEdit.setWidth(DEFAULT_WIDTH);
 			}
 			this.editBoxesAdded = true;
 		}
@@ -541,11 +541,11 @@ namespace com.renvonix.engineering.app
 			{
 				com.renvonix.ui.directX.GeometryCanvas activeCanvas = this.getListener().getActiveCanvas();
 				java.util.Enumeration entries = this.editBoxesMap.elements();
-				while (((java.util.Enumeration) entries).hasMoreElements())
+				while (entries.hasMoreElements())
 				{
-					com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit) ((java.util.Enumeration) entries).nextElement();
+					com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit)entries.nextElement();
 					measurementEdit.setNotifyOnLeave(false);
-					((com.ms.wfc.ui.Control) activeCanvas).@remove((com.ms.wfc.ui.Control) measurementEdit);
+                    activeCanvas.@remove(measurementEdit);
 				}
 				this.editBoxesMap.clear();
 				this.previewConsortsMap.clear();
@@ -572,7 +572,7 @@ namespace com.renvonix.engineering.app
 			editBox.setContext(this.getContext());
 			editBox.setBorderStyle(com.ms.wfc.ui.BorderStyle.FIXED_SINGLE);
 			editBox.setAcceptEquations(true);
-			((com.ms.wfc.ui.Control) editBox).setVisible(false);
+            editBox.setVisible(false);
 			editBox.setShowSpinner(false);
 			editBox.setNotifyOnReturn(false);
 			editBox.setSelectOnFocus(false);
@@ -580,7 +580,7 @@ namespace com.renvonix.engineering.app
 			editControl.setProcessInputKey(true);
 			editControl.setBorderStyle(com.ms.wfc.ui.BorderStyle.FIXED_SINGLE);
 			editControl.setTextAlign(0x02);
-			((com.ms.wfc.ui.Control) editControl).addOnKeyDown(new com.ms.wfc.ui.KeyEventHandler(this, "onKeyDown"));
+            editControl.addOnKeyDown(new com.ms.wfc.ui.KeyEventHandler(this, "onKeyDown"));
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -601,9 +601,9 @@ namespace com.renvonix.engineering.app
 		public virtual void unfixParameters()
 		{
 			java.util.Enumeration entries = this.previewConsortsMap.elements();
-			while (((java.util.Enumeration) entries).hasMoreElements())
+			while (entries.hasMoreElements())
 			{
-				com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort pc = (com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort) ((java.util.Enumeration) entries).nextElement();
+				com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort pc = (com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort)entries.nextElement();
 				pc.unfixParameter();
 			}
 		}
@@ -616,15 +616,15 @@ namespace com.renvonix.engineering.app
 		{
 			if (parameterLostFocus != null)
 			{
-				java.lang.Integer newFocusParameter = (java.lang.Integer) this.tabOrderMap.get((System.Object) parameterLostFocus);
+				java.lang.Integer newFocusParameter = (java.lang.Integer) this.tabOrderMap.get(parameterLostFocus);
 				if (this.getPreviewConsort(newFocusParameter) == null)
 				{
 					newFocusParameter = parameterLostFocus;
 				}
 				this.getPreviewConsort(parameterLostFocus).setIsActive(false);
 				this.getPreviewConsort(newFocusParameter).setIsActive(true);
-				com.renvonix.engineering.ui.MeasurementEdit editBox = (com.renvonix.engineering.ui.MeasurementEdit) this.getEditBoxesMap().get((System.Object) newFocusParameter);
-				((com.ms.wfc.ui.Control) editBox).focus();
+				com.renvonix.engineering.ui.MeasurementEdit editBox = (com.renvonix.engineering.ui.MeasurementEdit) this.getEditBoxesMap().get(newFocusParameter);
+                editBox.focus();
 			}
 		}
 		
@@ -721,17 +721,17 @@ namespace com.renvonix.engineering.app
 				com.renvonix.engineering.IBlockDefinitionSession session = _outer.getListener().getContext().getSession();
 				if (parameterType == com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.DISTANCE_TYPE)
 				{
-					this.parameter = ((com.renvonix.engineering.IEngineeringSessionReplicated) session.getParameterSession()).newDistanceParameter((System.String) null, new java.lang.Double(0.0));
+					this.parameter = session.getParameterSession().newDistanceParameter(null, new java.lang.Double(0.0));
 				}
 				else if (parameterType == com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.ANGLE_TYPE)
 				{
-					this.parameter = ((com.renvonix.engineering.IEngineeringSessionReplicated) session.getParameterSession()).newAngleParameter((System.String) null, com.renvonix.geometry.AngleUV.ZERO);
+					this.parameter = session.getParameterSession().newAngleParameter(null, com.renvonix.geometry.AngleUV.ZERO);
 				}
 				// The decorator links the edit box to this consort's parameter. It is created here
 				// and kept hidden.
 				com.renvonix.engineering.ui.EquationDecorator decorator = new com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort.ParameterDecorator(this, _outer.getListener().getEditor(), measurementEdit, session);
-				((com.renvonix.ui.LocalizableUserControl) decorator).setControlID("diameterDecorator");
-				((com.ms.wfc.ui.Control) decorator).setVisible(false);
+                decorator.setControlID("diameterDecorator");
+                decorator.setVisible(false);
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(1024)]
@@ -835,7 +835,7 @@ namespace com.renvonix.engineering.app
 				// Adding or subtracting TWO_PI normalises the difference. For the left-hand side
 				// the angle is then taken from the other direction: a difference of 30° gives
 				// 330°.
-				if (!difference.Equals((System.Object) com.renvonix.geometry.AngleUV.ZERO))
+				if (!difference.Equals(geometry.AngleUV.ZERO))
 				{
 					this.includedAngle = (this.rightHandRule)?difference.add(com.renvonix.geometry.AngleUV.TWO_PI):difference.subtract(com.renvonix.geometry.AngleUV.TWO_PI);
 					if (!this.rightHandRule)
@@ -867,10 +867,10 @@ namespace com.renvonix.engineering.app
 					editBox.getMainEditor().setForeColor(com.ms.wfc.ui.Color.RED);
 					editBox.getMainEditor().setBackColor(com.ms.wfc.ui.Color.CYAN);
 				}
-				((com.ms.wfc.ui.Control) editBox).setVisible(true);
+                editBox.setVisible(true);
 				if (this.isActive)
 				{
-					((com.ms.wfc.ui.Control) editBox).select();
+                    editBox.select();
 					((com.renvonix.ui.FlatEdit) editBox.getMainEditor()).selectAll();
 				}
 			}
@@ -878,11 +878,11 @@ namespace com.renvonix.engineering.app
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public virtual void  updateEditBoxWidth(com.renvonix.engineering.ui.MeasurementEdit editBox)
 			{
-				com.ms.wfc.ui.Graphics g = ((com.ms.wfc.ui.Control) editBox).createGraphics();
+				com.ms.wfc.ui.Graphics g = editBox.createGraphics();
 				// Fits the box to its text plus one average character and 2 pixels of margin.
 				// Example: 60 px of text with a 7 px average gives 69 px.
 				int editBoxWidth = g.getTextSize(editBox.getText()).x + g.getFont().getFontMetrics().averageWidth + 2;
-				((com.ms.wfc.ui.Control) editBox).setWidth(editBoxWidth);
+                editBox.setWidth(editBoxWidth);
 				g.dispose();
 			}
 			
@@ -915,7 +915,7 @@ namespace com.renvonix.engineering.app
 				{
 					if (value != null)
 					{
-						((com.renvonix.engineering.IEngineeringSessionReplicated) this.session.getParameterSession()).setParameterValue(this.consort.parameter, value, false);
+                        this.session.getParameterSession().setParameterValue(this.consort.parameter, value, false);
 						if (!value.Equals(this.consort.parameterValue))
 						{
 							this.consort.parameterFixed = true;
@@ -980,7 +980,7 @@ namespace com.renvonix.engineering.app
 			public override void  updateParameterEditBox(bool updateLocation, bool forceFindRightHandRule)
 			{
 				com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.LineLengthPreviewConsort _dst = this;
-				com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit) this.plugin.getEditBoxesMap().get((System.Object) com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.LINE_LENGTH);
+				com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit) this.plugin.getEditBoxesMap().get(LINE_LENGTH);
 				measurementEdit.setValue(((com.renvonix.geometry.LineUV) this.plugin.getPreviewPrimitiveFigure()).getLength());
 				base.updateEditBoxWidth(measurementEdit);
 				_dst.preparePreviewFigures(forceFindRightHandRule);
@@ -988,7 +988,7 @@ namespace com.renvonix.engineering.app
 				{
 					com.renvonix.geometry.PointXYZ dimLocation3D = this.plugin.getContext().getTransform().transform(this.previewLength.getCentroid().asXYZ());
 					com.ms.wfc.ui.Point pixelLoc = this.plugin.getListener().getActiveCanvas().worldToScreen(dimLocation3D);
-					((com.ms.wfc.ui.Control) measurementEdit).setLocation(pixelLoc.x - ((com.ms.wfc.ui.Control) measurementEdit).getWidth() / 2, pixelLoc.y - ((com.ms.wfc.ui.Control) measurementEdit).getHeight() / 2);
+                    measurementEdit.setLocation(pixelLoc.x - measurementEdit.getWidth() / 2, pixelLoc.y - measurementEdit.getHeight() / 2);
 					base.updateEditBoxProperties(measurementEdit);
 				}
 			}
@@ -1083,7 +1083,7 @@ namespace com.renvonix.engineering.app
 			{
 				// With a zero angle there is no arc to show, and the temporary reference line is
 				// drawn only when no real reference exists.
-				if (!this.includedAngle.Equals((System.Object) com.renvonix.geometry.AngleUV.ZERO))
+				if (!this.includedAngle.Equals(geometry.AngleUV.ZERO))
 				{
 					if (this.plugin.getReferencePrimitiveFigure() == null)
 					{
@@ -1119,12 +1119,12 @@ namespace com.renvonix.engineering.app
 				com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit) this.plugin.getEditBoxesMap().get((System.Object) com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.LINE_ANGLE);
 				measurementEdit.setValue((System.Object) this.includedAngle);
 				// Keeps the previous width for a zero angle.
-				if (!this.includedAngle.Equals((System.Object) com.renvonix.geometry.AngleUV.ZERO))
+				if (!this.includedAngle.Equals(geometry.AngleUV.ZERO))
 				{
 					base.updateEditBoxWidth(measurementEdit);
 				}
-				this.editBoxWidth = ((com.ms.wfc.ui.Control) measurementEdit).getWidth();
-				this.editBoxHeight = ((com.ms.wfc.ui.Control) measurementEdit).getHeight();
+				this.editBoxWidth = measurementEdit.getWidth();
+				this.editBoxHeight = measurementEdit.getHeight();
 				_dst.preparePreviewFigures();
 				if (updateLocation)
 				{
@@ -1143,7 +1143,7 @@ namespace com.renvonix.engineering.app
 						// lies away from the arc.
 						if (this.rightHandRule)
 						{
-							if (this.refLine.getAngle().Equals((System.Object) com.renvonix.geometry.AngleUV.PI) || this.refLine.getAngle().isInThirdOrFourthQuadrant())
+							if (this.refLine.getAngle().Equals(geometry.AngleUV.PI) || this.refLine.getAngle().isInThirdOrFourthQuadrant())
 							{
 								horizontalShift = pixelLoc2.x - this.editBoxWidth;
 								verticalShift = pixelLoc2.y - this.editBoxHeight;
@@ -1154,7 +1154,7 @@ namespace com.renvonix.engineering.app
 								verticalShift = pixelLoc2.y;
 							}
 						}
-						else if (this.refLine.getAngle().Equals((System.Object) com.renvonix.geometry.AngleUV.PI) || this.refLine.getAngle().isInThirdOrFourthQuadrant())
+						else if (this.refLine.getAngle().Equals(geometry.AngleUV.PI) || this.refLine.getAngle().isInThirdOrFourthQuadrant())
 						{
 							horizontalShift = pixelLoc2.x;
 							verticalShift = pixelLoc2.y;
@@ -1165,7 +1165,7 @@ namespace com.renvonix.engineering.app
 							verticalShift = pixelLoc2.y - this.editBoxHeight;
 						}
 					}
-					((com.ms.wfc.ui.Control) measurementEdit).setLocation(horizontalShift, verticalShift);
+                    measurementEdit.setLocation(horizontalShift, verticalShift);
 					base.updateEditBoxProperties(measurementEdit);
 				}
 			}
@@ -1258,7 +1258,7 @@ namespace com.renvonix.engineering.app
 			public override void  updateParameterEditBox(bool updateLocation, bool forceFindRightHandRule)
 			{
 				com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.CircleDiameterPreviewConsort _dst = this;
-				com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit) this.plugin.getEditBoxesMap().get((System.Object) com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.CIRCLE_DIAMETER);
+				com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit) this.plugin.getEditBoxesMap().get(CIRCLE_DIAMETER);
 				measurementEdit.setValue(2.0 * ((com.renvonix.geometry.CircleUV) this.plugin.getPreviewPrimitiveFigure()).getRadius());
 				base.updateEditBoxWidth(measurementEdit);
 				_dst.preparePreviewFigures();
@@ -1266,7 +1266,7 @@ namespace com.renvonix.engineering.app
 				{
 					com.renvonix.geometry.PointXYZ dimLocation3D = this.plugin.getContext().getTransform().transform(this.previewDiameter.getCentroid().asXYZ());
 					com.ms.wfc.ui.Point pixelLoc = this.plugin.getListener().getActiveCanvas().worldToScreen(dimLocation3D);
-					((com.ms.wfc.ui.Control) measurementEdit).setLocation(pixelLoc.x - ((com.ms.wfc.ui.Control) measurementEdit).getWidth() / 2, pixelLoc.y - ((com.ms.wfc.ui.Control) measurementEdit).getHeight() / 2);
+                    measurementEdit.setLocation(pixelLoc.x - measurementEdit.getWidth() / 2, pixelLoc.y - measurementEdit.getHeight() / 2);
 					base.updateEditBoxProperties(measurementEdit);
 				}
 			}
@@ -1340,7 +1340,7 @@ namespace com.renvonix.engineering.app
 			public override void  updateParameterEditBox(bool updateLocation, bool forceFindRightHandRule)
 			{
 				com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.ArcRadiusPreviewConsort _dst = this;
-				com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit) this.plugin.getEditBoxesMap().get((System.Object) com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.ARC_RADIUS);
+				com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit) this.plugin.getEditBoxesMap().get(ARC_RADIUS);
 				measurementEdit.setValue(((com.renvonix.geometry.CircularArcUV) this.plugin.getPreviewPrimitiveFigure()).getRadius());
 				base.updateEditBoxWidth(measurementEdit);
 				_dst.preparePreviewFigures();
@@ -1348,7 +1348,7 @@ namespace com.renvonix.engineering.app
 				{
 					com.renvonix.geometry.PointXYZ dimLocation3D = this.plugin.getContext().getTransform().transform(this.previewRadius.getEnd().asXYZ());
 					com.ms.wfc.ui.Point pixelLoc = this.plugin.getListener().getActiveCanvas().worldToScreen(dimLocation3D);
-					((com.ms.wfc.ui.Control) measurementEdit).setLocation(pixelLoc.x - ((com.ms.wfc.ui.Control) measurementEdit).getWidth() / 2, pixelLoc.y - ((com.ms.wfc.ui.Control) measurementEdit).getHeight() / 2);
+                    measurementEdit.setLocation(pixelLoc.x - measurementEdit.getWidth() / 2, pixelLoc.y - measurementEdit.getHeight() / 2);
 					base.updateEditBoxProperties(measurementEdit);
 				}
 			}

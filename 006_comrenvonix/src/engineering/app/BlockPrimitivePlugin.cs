@@ -78,7 +78,7 @@ namespace com.renvonix.engineering.app
         {
             applyInferredConstraints(primitive);
             BlockListener blockListener = getListener();
-            applyCoincidenceAtLocation(((IPrimitive)primitive).getPrimaryReferenceFigure(), blockListener.getCurrentX(), blockListener.getCurrentY());
+            applyCoincidenceAtLocation(primitive.getPrimaryReferenceFigure(), blockListener.getCurrentX(), blockListener.getCurrentY());
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -86,7 +86,7 @@ namespace com.renvonix.engineering.app
         {
             // Inferences are processed for just this primitive. It is then pushed to the inference
             // consort so that later picks can infer against it.
-            processInferences(new com.fenvovio.jgl.Array(1, (object) primitive));
+            processInferences(new com.fenvovio.jgl.Array(1, primitive));
             getListener().getInferenceConsort().pushInferencePrimitive(primitive);
         }
 
@@ -191,33 +191,33 @@ namespace com.renvonix.engineering.app
 
             com.fenvovio.jgl.Container found = getListener().findObjectsAtLocation(currentX, currentY);
             com.fenvovio.jgl.ForwardIterator foundIterator = found.start();
-            while (!((com.fenvovio.jgl.InputIterator)foundIterator).atEnd())
+            while (!foundIterator.atEnd())
             {
-                object item = ((java.util.Enumeration)foundIterator).nextElement();
+                object item = foundIterator.nextElement();
                 // Only primitives in the definition's display list are kept. Other hits are kept
                 // only if they are reference points.
                 if (item is IBlockPrimitive && displayPrimitives.contains(item))
                 {
-                    ((com.fenvovio.jgl.Container)primitives).add(item);
+                    primitives.add(item);
                 }
                 else if (item is com.renvonix.constraint.IReferencePointUV)
                 {
-                    ((com.fenvovio.jgl.Container)points).add(item);
+                    points.add(item);
                 }
             }
 
-            com.fenvovio.jgl.ForwardIterator pointIterator = ((com.fenvovio.jgl.Container)points).start();
-            while (!((com.fenvovio.jgl.InputIterator)pointIterator).atEnd())
+            com.fenvovio.jgl.ForwardIterator pointIterator = points.start();
+            while (!pointIterator.atEnd())
             {
-                com.renvonix.constraint.IReferencePointUV point = (com.renvonix.constraint.IReferencePointUV)((java.util.Enumeration)pointIterator).nextElement();
+                com.renvonix.constraint.IReferencePointUV point = (com.renvonix.constraint.IReferencePointUV)pointIterator.nextElement();
                 // The related list is cached per point so the end-point check below doesn't query
                 // the session again.
-                com.fenvovio.jgl.Sequence related = getSession().findPrimitivesRelatedTo((com.renvonix.constraint.IReferenceFigureUV)point);
+                com.fenvovio.jgl.Sequence related = getSession().findPrimitivesRelatedTo(point);
                 relatedByPoint.add(point, related);
-                com.fenvovio.jgl.ForwardIterator relatedIterator = ((com.fenvovio.jgl.Container)related).start();
-                while (!((com.fenvovio.jgl.InputIterator)relatedIterator).atEnd())
+                com.fenvovio.jgl.ForwardIterator relatedIterator = related.start();
+                while (!relatedIterator.atEnd())
                 {
-                    IBlockPrimitive primitive = (IBlockPrimitive)((java.util.Enumeration)relatedIterator).nextElement();
+                    IBlockPrimitive primitive = (IBlockPrimitive)relatedIterator.nextElement();
                     // A primitive reached through a hit point is dropped from the direct hits, so
                     // touching a shape's point is judged by the point rules below rather than as a
                     // hit on the shape.
@@ -230,38 +230,38 @@ namespace com.renvonix.engineering.app
             }
 
             // Any display primitive left over was hit away from its points and counts at once.
-            if (!((com.fenvovio.jgl.Container)primitives).isEmpty())
+            if (!primitives.isEmpty())
             {
                 return true;
             }
             // No points, or points tied only to non-display primitives, means no figure.
-            if (((com.fenvovio.jgl.Container)points).isEmpty() || !relatedToDisplay)
+            if (points.isEmpty() || !relatedToDisplay)
             {
                 return false;
             }
 
-            com.fenvovio.jgl.ForwardIterator checkIterator = ((com.fenvovio.jgl.Container)points).start();
-            while (!((com.fenvovio.jgl.InputIterator)checkIterator).atEnd())
+            com.fenvovio.jgl.ForwardIterator checkIterator = points.start();
+            while (!checkIterator.atEnd())
             {
-                com.renvonix.constraint.IReferencePointUV point = (com.renvonix.constraint.IReferencePointUV)((java.util.Enumeration)checkIterator).nextElement();
-                com.fenvovio.jgl.Sequence constraints = getSession().findExternalConstraints((com.renvonix.constraint.IReferenceFigureUV)point);
-                com.fenvovio.jgl.ForwardIterator constraintIterator = ((com.fenvovio.jgl.Container)constraints).start();
-                while (!((com.fenvovio.jgl.InputIterator)constraintIterator).atEnd())
+                com.renvonix.constraint.IReferencePointUV point = (com.renvonix.constraint.IReferencePointUV)checkIterator.nextElement();
+                com.fenvovio.jgl.Sequence constraints = getSession().findExternalConstraints(point);
+                com.fenvovio.jgl.ForwardIterator constraintIterator = constraints.start();
+                while (!constraintIterator.atEnd())
                 {
-                    com.renvonix.constraint.IConstraintUV constraint = (com.renvonix.constraint.IConstraintUV)((java.util.Enumeration)constraintIterator).nextElement();
+                    com.renvonix.constraint.IConstraintUV constraint = (com.renvonix.constraint.IConstraintUV)constraintIterator.nextElement();
                     // A single type-6 external constraint on any hit point makes the whole answer
                     // false, whatever the other points are.
-                    if (((com.renvonix.constraint.IConstraint)constraint).getType() == 6)
+                    if (constraint.getType() == 6)
                     {
                         return false;
                     }
                 }
                 com.fenvovio.jgl.Sequence related = (com.fenvovio.jgl.Sequence)relatedByPoint.get(point);
-                com.fenvovio.jgl.ForwardIterator relatedIterator = ((com.fenvovio.jgl.Container)related).start();
-                while (!((com.fenvovio.jgl.InputIterator)relatedIterator).atEnd())
+                com.fenvovio.jgl.ForwardIterator relatedIterator = related.start();
+                while (!relatedIterator.atEnd())
                 {
-                    IBlockPrimitive primitive = (IBlockPrimitive)((java.util.Enumeration)relatedIterator).nextElement();
-                    com.fenvovio.jgl.Sequence endPoints = ((IBlockComponent)primitive).getFigure().getEndPoints();
+                    IBlockPrimitive primitive = (IBlockPrimitive)relatedIterator.nextElement();
+                    com.fenvovio.jgl.Sequence endPoints = primitive.getFigure().getEndPoints();
                     // Matches the point's position against the figure's end points. Primitives
                     // with no end points (null) never match.
                     if (endPoints != null && endPoints.contains(point.getPoint()))

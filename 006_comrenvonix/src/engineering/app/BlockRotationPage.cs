@@ -129,7 +129,7 @@ namespace com.renvonix.engineering.app
         {
             BlockRotationPage page = new BlockRotationPage(owner, listener);
             // The helper is valid here because the constructor has already run initMediator.
-            PageHelper.showPageInDialog((StandardBrowser) owner, (StandardPage) page, page.helper, 76);
+            PageHelper.showPageInDialog((StandardBrowser) owner, page, page.helper, 76);
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -138,7 +138,7 @@ namespace com.renvonix.engineering.app
             base.childGotFocus(child);
             // Focusing the angle field moves the mediator to angle entry, so cursor picks feed the
             // angle rather than items or centre.
-            if ((object)child == (object)angleEdit)
+            if (child == angleEdit)
             {
                 mediator.setCurrentInterestArea(com.renvonix.engineering.client.BlockRotationMediator.SELECT_ANGLE);
             }
@@ -237,7 +237,7 @@ namespace com.renvonix.engineering.app
         {
             string title = com.renvonix.executive.locale.LString.getLocalizedString("DLG_BlockRotation_Title");
             string message = com.renvonix.executive.locale.LString.getLocalizedString("DLG_BlockRotation_MSG_ERROR");
-            FlatMessageBox.show((com.ms.wfc.ui.Form) owner.getStandardBrowser(), message, title, 48);
+            FlatMessageBox.show(owner.getStandardBrowser(), message, title, 48);
         }
 
         private void setStates()

@@ -150,7 +150,7 @@ namespace com.renvonix.engineering.app
 			// draws the centre crosshair with CENTER_POINT_COLOR.
 			@this.initPreviewColorSchemes(listener.getColorScheme());
 			@this.initMediator();
-			((EngineeringContext)getContext()).addSelectionFilterCallback(this.rolloverCallback);
+            getContext().addSelectionFilterCallback(this.rolloverCallback);
 		}
 
 		public override void initHints()
@@ -182,7 +182,7 @@ namespace com.renvonix.engineering.app
 			@this.erasePreview();
 			this.mediator.deleteObserver(this.helper);
 			this.mediator.cancel();
-			((EngineeringContext)getContext()).removeSelectionFilterCallback(this.rolloverCallback);
+            getContext().removeSelectionFilterCallback(this.rolloverCallback);
 			getListener().includeReferencePointsInSelectionArea(this.originalRefPointSelection);
 			base.terminate();
 		}
@@ -265,7 +265,7 @@ namespace com.renvonix.engineering.app
 			}
 			if(null != this.mediator.getCenterPoint())
 			{
-				this.centerPointCrossHair = (HotSpotUV)getListener().newHotSpotUV(null, this.mediator.getCenterPoint());
+				this.centerPointCrossHair = getListener().newHotSpotUV(null, this.mediator.getCenterPoint());
 				this.centerPointCrossHair.setColor(CENTER_POINT_COLOR);
 				this.centerPointCrossHair.setHotSpotType(1);
 			}

@@ -52,13 +52,13 @@ namespace com.renvonix.engineering.app
 
         public new virtual object MemberwiseClone()
         {
-            ObjectImpl.clone((object)this);
-            return (object)base.MemberwiseClone();
+            ObjectImpl.clone(this);
+            return base.MemberwiseClone();
         }
 
         public override string ToString()
         {
-            return ObjectImpl.jloToString((object)this);
+            return ObjectImpl.jloToString(this);
         }
 
         private sealed class UpdateListenerInvoker : Delegate
@@ -76,7 +76,7 @@ namespace com.renvonix.engineering.app
 
             public override string ToString()
             {
-                return ObjectImpl.jloToString((object)this);
+                return ObjectImpl.jloToString(this);
             }
 
             [EditorBrowsable(EditorBrowsableState.Never)]

@@ -134,7 +134,7 @@ namespace com.renvonix.engineering.app
 			helper = new TranslationPageHelper(this, this, this.mediator);
 			// The first update sets the control states from the current selection before the page
 			// is shown.
-			helper.updatePageHelper(((EngineeringContext)listener.getContext()).getCurrentSelectedElements());
+			helper.updatePageHelper(listener.getContext().getCurrentSelectedElements());
 		}
 
 		private void initResources()

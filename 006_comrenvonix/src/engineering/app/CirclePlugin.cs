@@ -53,7 +53,7 @@ namespace com.renvonix.engineering.app {
                     // Hint lines are tried only when nothing snapped and no primitive lies under
                     // the cursor, so they never override a snap.
                     if (!tangentInferenced && coincidencePrimitive == null && alignmentHints != null) {
-                        com.renvonix.geometry.PointUV hintPoint = consort.calculateHintLines(inferredPoint, ((com.renvonix.geometry.FigureUV)(null)), worldThreshold, alignmentHints);
+                        com.renvonix.geometry.PointUV hintPoint = consort.calculateHintLines(inferredPoint, null, worldThreshold, alignmentHints);
                         if (hintPoint != null) {
                             inferredPoint = hintPoint;
                         }
@@ -65,7 +65,7 @@ namespace com.renvonix.engineering.app {
                 // there is one.
                 if (alignmentHints != null) {
                     com.renvonix.geometry.FigureUV inFig = ((coincidencePrimitive != null) 
-                                ? ((IBlockComponent)(coincidencePrimitive)).getFigure() : null);
+                                ? coincidencePrimitive.getFigure() : null);
                     com.renvonix.geometry.PointUV hintPoint = consort.calculateHintLines(pickPoint, inFig, worldThreshold, alignmentHints);
                     if (hintPoint != null) {
                         pickPoint = hintPoint;
@@ -123,7 +123,7 @@ namespace com.renvonix.engineering.app {
         public override void editPrimitive(java.lang.Integer parameterEdited) {
             CirclePlugin me = this;
             me.modifyCircle(parameterEdited);
-            this.getListener().updatePreview(this.getPreviewDisplaySymbols(((com.renvonix.geometry.FigureUV)(this.circle))));
+            this.getListener().updatePreview(this.getPreviewDisplaySymbols(this.circle));
             base.editPrimitive(parameterEdited);
         }
         
@@ -156,7 +156,7 @@ namespace com.renvonix.engineering.app {
                         && (currentArea == BlockPrimitivePlugin.PICK_RADIUS_POINT)) {
                 this.refRadius = refPoint;
                 this.circle.modifyCircle(this.refCenter.getPoint(), this.refRadius.getPoint());
-                this.getListener().updatePreview(this.getPreviewDisplaySymbols(((com.renvonix.geometry.FigureUV)(this.circle))));
+                this.getListener().updatePreview(this.getPreviewDisplaySymbols(this.circle));
             }
             this.getListener().updateHint(currentArea);
         }
@@ -244,7 +244,7 @@ namespace com.renvonix.engineering.app {
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override void updatePrimitivePreview() {
-            this.getListener().updatePreview(this.getPreviewDisplaySymbols(((com.renvonix.geometry.FigureUV)(this.circle))));
+            this.getListener().updatePreview(this.getPreviewDisplaySymbols(this.circle));
         }
         
         private com.renvonix.ui.directX.HotSpotUV createCrossHair(com.renvonix.constraint.IReferencePointUV refPoint) {
@@ -275,7 +275,7 @@ namespace com.renvonix.engineering.app {
                 // The dimension flag is sticky: once a typed diameter differs from the drawn one
                 // (for example 10 typed over a radius of 4), it stays set until reset.
                 me.addDiameterDimension = this.addDiameterDimension 
-                            || (previewDiameter != (2 * ((com.renvonix.geometry.CircularFigureUV)(this.circle)).getRadius()));
+                            || (previewDiameter != (2 * this.circle.getRadius()));
                 if (this.addDiameterDimension) {
                     this.filterInferredConstraints(BlockPrimitiveDimensionPreviewPlugin.CIRCLE, BlockPrimitiveDimensionPreviewPlugin.CIRCLE_DIAMETER);
                 }
@@ -291,7 +291,7 @@ namespace com.renvonix.engineering.app {
             // cancelling would discard it.
             com.fenvovio.jgl.Pair diameterPair = this.getParamterValue(BlockPrimitiveDimensionPreviewPlugin.CIRCLE_DIAMETER);
             this.cancelParameterTransaction();
-            IBlockPrimitive circle0 = ((IBlockDefinitionSessionReplicated)this.getSession()).newCirclePrimitive(this.refCenter, ((com.renvonix.geometry.CircularFigureUV)(this.circle)).getRadius(), this.isDisplay(), false, new EntityHeaderProperties(((com.renvonix.engineering.client.EngineeringContext)(this.getContext())).getCurrentEntityLayerId(), ((EntityHeaderProperties)(null))));
+            IBlockPrimitive circle0 = this.getSession().newCirclePrimitive(this.refCenter, this.circle.getRadius(), this.isDisplay(), false, new EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), null));
             if ((circle0 != null)) {
                 if (this.addDiameterDimension) {
                     // Inferred constraints that would conflict with the diameter dimension are

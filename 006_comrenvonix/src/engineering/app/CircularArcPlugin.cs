@@ -118,7 +118,7 @@ namespace com.renvonix.engineering.app
 				
 				if (alignmentHints != null)
 				{
-					FigureUV ignoredFigure = coincidencePrimitive != null ? ((IBlockComponent)coincidencePrimitive).getFigure() : null;
+					FigureUV ignoredFigure = coincidencePrimitive != null ? coincidencePrimitive.getFigure() : null;
 					
 					PointUV alignmentHintPt = getListener().getInferenceConsort().calculateHintLines(getPreviewRadiusEndPt(pickPoint), ignoredFigure, worldThreshold, alignmentHints);
 					if (anglePoint == null && alignmentHintPt != null)
@@ -516,7 +516,7 @@ namespace com.renvonix.engineering.app
 			// change transaction is closed after the constraints and dimension are added.
 			cancelParameterTransaction();
 			
-			IBlockPrimitive resultPrimitive = ((IBlockDefinitionSessionReplicated)getSession()).newCircularArcPrimitive(refCenter, refStart, refEnd, useRightHandRule, isDisplay(), false, new EntityHeaderProperties(((EngineeringContext)getContext()).getCurrentEntityLayerId(), null));
+			IBlockPrimitive resultPrimitive = getSession().newCircularArcPrimitive(refCenter, refStart, refEnd, useRightHandRule, isDisplay(), false, new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null));
 			
 			if (resultPrimitive != null)
 			{

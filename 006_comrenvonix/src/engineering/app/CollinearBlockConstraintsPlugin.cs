@@ -126,7 +126,7 @@ namespace com.renvonix.engineering.app
 			bool status;
 			// Only block primitives whose figure is a LineUV are accepted; anything else,
 			// including a null entity, fails the type test and is rejected.
-			if (entity is IBlockPrimitive && ((IBlockComponent)(IBlockPrimitive)entity).getFigure() is LineUV)
+			if (entity is IBlockPrimitive && ((IBlockPrimitive)entity).getFigure() is LineUV)
 			{
 				status = true;
 			}

@@ -81,7 +81,7 @@ namespace com.renvonix.engineering.app
 
             // The mask is a one-bit-per-pixel bitmap of the same size as the preview. changeColor
             // relies on drawing into it to reduce the image to two colours.
-            this.mask = new Bitmap(this.previewSize.x, this.previewSize.y, 1, 1, (short[])null);
+            this.mask = new Bitmap(this.previewSize.x, this.previewSize.y, 1, 1, null);
 
             this.EMPTY = "";
 
@@ -704,11 +704,11 @@ namespace com.renvonix.engineering.app
 
             // Each step is the total difference divided by 16 and converted to an int. For
             // example, with red 0 at the top and 160 at the bottom, redStep is 10.
-            int redStep = com.ms.vjsharp.util.Utilities.floatToInt((float)(bottomColor.getRed() - red) / (float)steps);
+            int redStep = com.ms.vjsharp.util.Utilities.floatToInt((bottomColor.getRed() - red) / (float)steps);
 
-            int greenStep = com.ms.vjsharp.util.Utilities.floatToInt((float)(bottomColor.getGreen() - green) / (float)steps);
+            int greenStep = com.ms.vjsharp.util.Utilities.floatToInt((bottomColor.getGreen() - green) / (float)steps);
 
-            int blueStep = com.ms.vjsharp.util.Utilities.floatToInt((float)(bottomColor.getBlue() - blue) / (float)steps);
+            int blueStep = com.ms.vjsharp.util.Utilities.floatToInt((bottomColor.getBlue() - blue) / (float)steps);
 
             for (int step = 0; step < innerSteps; step++)
             {

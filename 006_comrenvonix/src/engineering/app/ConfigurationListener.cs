@@ -12,7 +12,7 @@ namespace com.renvonix.engineering.app
         private int        lastSelectionFilter;
 
         public ConfigurationListener (DesignSceneViewer viewer)
-            : this(viewer, (ConfigurationMediator)viewer.getContext().getConfigurationMediator())
+            : this(viewer, viewer.getContext().getConfigurationMediator())
         {
         }
 
@@ -26,7 +26,7 @@ namespace com.renvonix.engineering.app
         public override void onActivate ()
         {
             // Saved before activation so onDeactivate can put the user's filter back.
-            lastSelectionFilter = ((SceneViewer)getViewer()).getSelectionFilter();
+            lastSelectionFilter = getViewer().getSelectionFilter();
             base.onActivate();
             getActiveCanvas().enableRemedialRendering(true);
         }
@@ -38,7 +38,7 @@ namespace com.renvonix.engineering.app
             getViewer().setSelectionFilter(lastSelectionFilter);
             setMultiSelecting (false);
             base.onDeactivate();
-            ((EngineeringContext)getContext()).clearSelection();
+            getContext().clearSelection();
             getActiveCanvas().enableRemedialRendering(false);
         }
 

@@ -43,14 +43,14 @@ namespace com.renvonix.engineering.app {
         private com.ms.wfc.ui.ColumnHeader columnHeader3 = new com.ms.wfc.ui.ColumnHeader();
         
         public ConfirmSaveAsPage(SaveWorkspaceMediator mediator) {
-            ((com.renvonix.ui.ResourceControl)(this)).setLocalizationMode(2);
+            this.setLocalizationMode(2);
             this.mediator = mediator;
             // initForm must run before initUIScheme, because the list's columns and image lists
             // have to exist before rows are added.
             this.initForm();
             this.initUIScheme();
             this.setHelpID("Confirm");
-            ((com.renvonix.ui.ResourceControl)(this)).setLayout(0);
+            this.setLayout(0);
         }
         
         public virtual bool canEnableOk(com.renvonix.ui.StandardDialog dialog) {
@@ -150,10 +150,10 @@ namespace com.renvonix.engineering.app {
             {
                 // Sub-sessions are listed in the order the mediator's container yields them. An
                 // empty container leaves only the root row.
-                com.fenvovio.jgl.ForwardIterator iter = ((com.fenvovio.jgl.Container)this.mediator.getSubSessions()).start();
+                com.fenvovio.jgl.ForwardIterator iter = this.mediator.getSubSessions().start();
                 
-                while (!((com.fenvovio.jgl.InputIterator)(iter)).atEnd()) {
-                    IEngineeringSession session = (IEngineeringSession)((java.util.Enumeration)(iter)).nextElement();
+                while (!iter.atEnd()) {
+                    IEngineeringSession session = (IEngineeringSession)iter.nextElement();
                     // The status wording and icon come from each session's own save data, so each
                     // sub-document row can differ from the root row.
                     SaveWorkspaceData SubSaveData = this.mediator.getSaveData(session);
@@ -208,10 +208,10 @@ namespace com.renvonix.engineering.app {
             this.columnHeader3.setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_ConfirmSaveAsPage_1016"));
             this.columnHeader3.setWidth(98);
             this.statusList.setControlID("statusList");
-            ((com.ms.wfc.ui.Control)(this.statusList)).setLocation(new com.ms.wfc.ui.Point(8, 8));
-            ((com.ms.wfc.ui.Control)(this.statusList)).setSize(new com.ms.wfc.ui.Point(471, 200));
-            ((com.ms.wfc.ui.Control)(this.statusList)).setTabIndex(0);
-            ((com.ms.wfc.ui.Control)(this.statusList)).setText("");
+            this.statusList.setLocation(new com.ms.wfc.ui.Point(8, 8));
+            this.statusList.setSize(new com.ms.wfc.ui.Point(471, 200));
+            this.statusList.setTabIndex(0);
+            this.statusList.setText("");
             this.statusList.setAutoArrange(true);
             this.statusList.setBorderStyle(1);
             this.statusList.setMultiSelect(false);

@@ -43,41 +43,41 @@ namespace com.renvonix.engineering.app {
         /// </summary>
         private static void initializeConflictingConstraints() {
             Sequence conflictingCircleConstraints = new com.fenvovio.jgl.Array();
-            conflictingCircleConstraints.add((object)new Integer(512));
+            conflictingCircleConstraints.add(new Integer(512));
             // The key pairs LINE with LINE_LENGTH, whatever the local variable's name suggests.
             // The value holds a single code.
-            ConflictingInferredConstraints.conflictingConstraintsMap.add((object)new Pair(ConflictingInferredConstraints.LINE, (object)ConflictingInferredConstraints.LINE_LENGTH), (object)conflictingCircleConstraints);
+            ConflictingInferredConstraints.conflictingConstraintsMap.add(new Pair(ConflictingInferredConstraints.LINE, LINE_LENGTH), conflictingCircleConstraints);
             Sequence conflictingArcConstraints = new com.fenvovio.jgl.Array();
-            conflictingArcConstraints.add((object)new Integer(4));
-            conflictingArcConstraints.add((object)new Integer(128));
-            conflictingArcConstraints.add((object)new Integer(64));
-            conflictingArcConstraints.add((object)new Integer(16384));
-            conflictingArcConstraints.add((object)new Integer(256));
-            ConflictingInferredConstraints.conflictingConstraintsMap.add((object)new Pair(ConflictingInferredConstraints.LINE, (object)ConflictingInferredConstraints.LINE_ANGLE), (object)conflictingArcConstraints);
+            conflictingArcConstraints.add(new Integer(4));
+            conflictingArcConstraints.add(new Integer(128));
+            conflictingArcConstraints.add(new Integer(64));
+            conflictingArcConstraints.add(new Integer(16384));
+            conflictingArcConstraints.add(new Integer(256));
+            ConflictingInferredConstraints.conflictingConstraintsMap.add(new Pair(ConflictingInferredConstraints.LINE, LINE_ANGLE), conflictingArcConstraints);
             Sequence conflictingLineConstraints = new com.fenvovio.jgl.Array();
-            conflictingLineConstraints.add((object)new Integer(512));
-            conflictingLineConstraints.add((object)new Integer(256));
-            conflictingLineConstraints.add((object)new Integer(8));
-            ConflictingInferredConstraints.conflictingConstraintsMap.add((object)new Pair(ConflictingInferredConstraints.CIRCLE, (object)ConflictingInferredConstraints.CIRCLE_DIAMETER), (object)conflictingLineConstraints);
+            conflictingLineConstraints.add(new Integer(512));
+            conflictingLineConstraints.add(new Integer(256));
+            conflictingLineConstraints.add(new Integer(8));
+            ConflictingInferredConstraints.conflictingConstraintsMap.add(new Pair(ConflictingInferredConstraints.CIRCLE, CIRCLE_DIAMETER), conflictingLineConstraints);
             Sequence circleConflictingLineConstraints = new com.fenvovio.jgl.Array();
-            circleConflictingLineConstraints.add((object)new Integer(512));
-            circleConflictingLineConstraints.add((object)new Integer(8));
+            circleConflictingLineConstraints.add(new Integer(512));
+            circleConflictingLineConstraints.add(new Integer(8));
             // ARC_CENTER_START_END is paired here with LINE_LENGTH, not with an arc parameter.
             // Lookups must pass exactly these two values to get this list.
-            ConflictingInferredConstraints.conflictingConstraintsMap.add((object)new Pair(ConflictingInferredConstraints.ARC_CENTER_START_END, (object)ConflictingInferredConstraints.LINE_LENGTH), (object)circleConflictingLineConstraints);
+            ConflictingInferredConstraints.conflictingConstraintsMap.add(new Pair(ConflictingInferredConstraints.ARC_CENTER_START_END, LINE_LENGTH), circleConflictingLineConstraints);
             Sequence sESRFArcConflictingArcConstraints = new com.fenvovio.jgl.Array();
-            sESRFArcConflictingArcConstraints.add((object)new Integer(512));
-            sESRFArcConflictingArcConstraints.add((object)new Integer(256));
-            sESRFArcConflictingArcConstraints.add((object)new Integer(8));
-            sESRFArcConflictingArcConstraints.add((object)new Integer(32));
-            sESRFArcConflictingArcConstraints.add((object)new Integer(16384));
+            sESRFArcConflictingArcConstraints.add(new Integer(512));
+            sESRFArcConflictingArcConstraints.add(new Integer(256));
+            sESRFArcConflictingArcConstraints.add(new Integer(8));
+            sESRFArcConflictingArcConstraints.add(new Integer(32));
+            sESRFArcConflictingArcConstraints.add(new Integer(16384));
             // ARC_START_END_RADIUS and ARC_TANGENT_START_END both key on ARC_RADIUS. They get
             // different lists: five codes here and two in the next entry.
-            ConflictingInferredConstraints.conflictingConstraintsMap.add((object)new Pair(ConflictingInferredConstraints.ARC_START_END_RADIUS, (object)ConflictingInferredConstraints.ARC_RADIUS), (object)sESRFArcConflictingArcConstraints);
+            ConflictingInferredConstraints.conflictingConstraintsMap.add(new Pair(ConflictingInferredConstraints.ARC_START_END_RADIUS, ARC_RADIUS), sESRFArcConflictingArcConstraints);
             Sequence tESRFArcConflictingArcConstraints = new com.fenvovio.jgl.Array();
-            tESRFArcConflictingArcConstraints.add((object)new Integer(512));
-            tESRFArcConflictingArcConstraints.add((object)new Integer(8));
-            ConflictingInferredConstraints.conflictingConstraintsMap.add((object)new Pair(ConflictingInferredConstraints.ARC_TANGENT_START_END, (object)ConflictingInferredConstraints.ARC_RADIUS), (object)tESRFArcConflictingArcConstraints);
+            tESRFArcConflictingArcConstraints.add(new Integer(512));
+            tESRFArcConflictingArcConstraints.add(new Integer(8));
+            ConflictingInferredConstraints.conflictingConstraintsMap.add(new Pair(ConflictingInferredConstraints.ARC_TANGENT_START_END, ARC_RADIUS), tESRFArcConflictingArcConstraints);
         }
         
         /// <summary>
@@ -95,7 +95,7 @@ namespace com.renvonix.engineering.app {
                 
                 // Both conditions must hold. A key with the right figure type but another
                 // parameter does not match, and neither does the reverse.
-                if (((object)(pairKey.first)).Equals((object)figureType) && ((object)(pairKey.second)).Equals((object)parameter)) {
+                if (pairKey.first.Equals(figureType) && pairKey.second.Equals(parameter)) {
                     retval = (Sequence)iter.value();
                     // Each key is added only once in the shown table, so the first match is the
                     // only one and the scan can stop.
@@ -114,7 +114,7 @@ namespace com.renvonix.engineering.app {
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone() {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             object clone = base.MemberwiseClone();
             
             return clone;

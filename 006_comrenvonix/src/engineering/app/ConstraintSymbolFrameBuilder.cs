@@ -65,12 +65,12 @@ namespace com.renvonix.engineering.app
 				{
 					ObservationSummary summary = (ObservationSummary) argument;
 					Sequence notes = summary.getAllNotes();
-					IBlockDefinitionSession session =(IBlockDefinitionSession)((BlockListener) Owner.listener).getContext().getSession();
+					IBlockDefinitionSession session = ((BlockListener)Owner.listener).getContext().getSession();
 					HashSet filter = new HashSet();
 					ForwardIterator iterator = notes.start();
 					while (!iterator.atEnd())
 					{
-						ObservationNote note = (ObservationNote) ((Enumeration) iterator).nextElement();
+						ObservationNote note = (ObservationNote)iterator.nextElement();
 						
 						Object notedObject = note.getObject();
 						Object parent = note.getParent();
@@ -131,12 +131,12 @@ namespace com.renvonix.engineering.app
 				{
 					com.renvonix.utils.ObservationSummary summary = (com.renvonix.utils.ObservationSummary) argument;
 					Sequence notes = summary.getAllNotes();
-					com.renvonix.design.sketchXYZ.ISketchXYZSession session = (com.renvonix.design.sketchXYZ.ISketchXYZSession) ((com.renvonix.design.app.sketchXYZ.SketchXYZListener) Owner.listener).getContext().getSession();
+					com.renvonix.design.sketchXYZ.ISketchXYZSession session = ((com.renvonix.design.app.sketchXYZ.SketchXYZListener)Owner.listener).getContext().getSession();
 					HashSet filter = new HashSet();
 					ForwardIterator iterator = notes.start();
 					while (!iterator.atEnd())
 					{
-						com.renvonix.utils.ObservationNote note = (com.renvonix.utils.ObservationNote) ((Enumeration) iterator).nextElement();
+						com.renvonix.utils.ObservationNote note = (com.renvonix.utils.ObservationNote)iterator.nextElement();
 						
 						Object notedObject = note.getObject();
 						Object parent = note.getParent();
@@ -247,7 +247,7 @@ namespace com.renvonix.engineering.app
 			ForwardIterator i = allPrimitives.start();
 			while (!i.atEnd())
 			{
-				Object primitiveObject = ((Enumeration) i).nextElement();
+				Object primitiveObject = i.nextElement();
 				FrameAdapter symbolRootFrame = getSymbolRootFrame(primitiveObject);
 				removeFrame(symbolRootFrame);
 			}
@@ -477,7 +477,7 @@ namespace com.renvonix.engineering.app
 			{
 				ConstraintSymbol htSymbol = (ConstraintSymbol) e.nextElement();
 				IBlockPrimitive primitive = (IBlockPrimitive) htSymbol.getPrimitive();
-				FigureUV figure = ((IBlockComponent) primitive).getFigure();
+				FigureUV figure = primitive.getFigure();
 				
 				// Fixed symbols are replaced by the specific point named in their placement zone.
 				// Any other zone falls back to the whole primitive, either its reference point for
@@ -488,29 +488,29 @@ namespace com.renvonix.engineering.app
 					{
 						
 						case IConstraintSymbol.FIXED_POINT_1:  
-							substitutes.add(((IPrimitive) primitive).getReferencePoint(figure.getStart()));
+							substitutes.add(primitive.getReferencePoint(figure.getStart()));
 							break;
 						
 						case IConstraintSymbol.FIXED_POINT_2:  
-							substitutes.add(((IPrimitive) primitive).getReferencePoint(figure.getEnd()));
+							substitutes.add(primitive.getReferencePoint(figure.getEnd()));
 							break;
 
 						case IConstraintSymbol.FIXED_CENTER_POINT:  
-							substitutes.add(((IPrimitive) primitive).getReferencePoint(figure.getCentroid()));
+							substitutes.add(primitive.getReferencePoint(figure.getCentroid()));
 							break;
 						
 						case IConstraintSymbol.CURVE_START:  
-							substitutes.add(((IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint()));
+							substitutes.add(primitive.getReferencePoint(figure.getMajorRadiusPoint()));
 							break;
 						
 						case IConstraintSymbol.CURVE_END:  
-							substitutes.add(((IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint()));
+							substitutes.add(primitive.getReferencePoint(figure.getMinorRadiusPoint()));
 							break;
 						
 						default:  
 							if (figure is NodeUV)
 							{
-								substitutes.add(((IPrimitive) primitive).getPrimaryReferenceFigure());
+								substitutes.add(primitive.getPrimaryReferenceFigure());
 							}
 							else
 							{
@@ -537,7 +537,7 @@ namespace com.renvonix.engineering.app
 							substitutes.add(membership);
 							if (figure is NodeUV)
 							{
-								substitutes.add(((IPrimitive) primitive).getPrimaryReferenceFigure());
+								substitutes.add(primitive.getPrimaryReferenceFigure());
 							}
 							else
 							{
@@ -548,7 +548,7 @@ namespace com.renvonix.engineering.app
 				}
 				else if (figure is NodeUV)
 				{
-					substitutes.add(((IPrimitive) primitive).getPrimaryReferenceFigure());
+					substitutes.add(primitive.getPrimaryReferenceFigure());
 				}
 				else
 				{
@@ -587,7 +587,7 @@ namespace com.renvonix.engineering.app
 			{
 				ConstraintSymbol htSymbol = (ConstraintSymbol) e.nextElement();
 				IFigurePrimitiveXYZ primitive = (IFigurePrimitiveXYZ) htSymbol.getPrimitive();
-				FigureXYZ figure = ((ISketchXYZComponent) primitive).getFigure();
+				FigureXYZ figure = primitive.getFigure();
 				if (htSymbol.getConstraintType() == IConstraintSymbolXYZ.FIXED)
 				{
 					switch (htSymbol.getPlacementZone())
@@ -695,11 +695,11 @@ namespace com.renvonix.engineering.app
 			}
 			else if (source is IBlockPrimitive)
 			{
-				figure = ((IBlockComponent) ((IBlockPrimitive) source)).getFigure();
+				figure = ((IBlockPrimitive)source).getFigure();
 			}
 			else if (source is IFigurePrimitiveXYZ)
 			{
-				figure = ((ISketchXYZComponent) ((IFigurePrimitiveXYZ) source)).getFigure();
+				figure = ((IFigurePrimitiveXYZ)source).getFigure();
 			}
 			// Any source that is not a UV figure, including one that matches none of the types
 			// above, goes to the XYZ path.
@@ -940,8 +940,8 @@ namespace com.renvonix.engineering.app
 		{
 			if (frame != null)
 			{
-				((FrameAdapter) frame).clearRecursive();
-				((FrameAdapter) frame).remove();
+                frame.clearRecursive();
+                frame.remove();
 			}
 		}
 		
@@ -951,7 +951,7 @@ namespace com.renvonix.engineering.app
 		{
 			GeometryCanvas activeCanvas = listener.getActiveCanvas();
 			// get the list of constraint for associations and fixes
-			Sequence assocSymbols = (Sequence) consort.getAssociatedSymbols(constraintSymbol);
+			Sequence assocSymbols = consort.getAssociatedSymbols(constraintSymbol);
 			// Fixed symbols are tested against their complementary fix symbols, not against the
 			// symbols they are associated with.
 			if (constraintSymbol.getConstraintType() == IConstraintSymbol.FIXED || constraintSymbol.getConstraintType() == IConstraintSymbolXYZ.FIXED)
@@ -964,12 +964,12 @@ namespace com.renvonix.engineering.app
 				// instead of using the associated symbols for fixes, gets the complement fix symbols.
 				Copying.copy(consort.getRelatedFixSymbols(constraintSymbol), assocSymbols);
 			}
-			Enumeration ite = ((Container) assocSymbols).elements();
+			Enumeration ite = assocSymbols.elements();
 			while (ite.hasMoreElements())
 			{
 				ConstraintSymbol enumSymbol = (ConstraintSymbol) ite.nextElement();
 				// The symbol itself is skipped, so it never counts as the one already on display.
-				if ((object) constraintSymbol != (object) enumSymbol)
+				if (constraintSymbol != enumSymbol)
 				{
 					// first we find the frame assoc with the constraint symbol
 					ConstraintSymbolFrameAdapter symbolFrame = (ConstraintSymbolFrameAdapter) activeCanvas.findVisualForObject(enumSymbol);
@@ -1025,22 +1025,22 @@ namespace com.renvonix.engineering.app
 									ConstraintSymbol symbol = (ConstraintSymbol) child.getSource();
 									Sequence linkedSymbols = consort.getAssociatedSymbols(symbol);
 									HashSet targets = new HashSet();
-									ForwardIterator it2 = ((Container) linkedSymbols).start();
+									ForwardIterator it2 = linkedSymbols.start();
 									while (!it2.atEnd())
 									{
-										ConstraintSymbol linkedSymbol = (ConstraintSymbol) ((Enumeration) it2).nextElement();
+										ConstraintSymbol linkedSymbol = (ConstraintSymbol)it2.nextElement();
 										System.Object entity = linkedSymbol.getPrimitive();
 										if (entity is IBlockPrimitive)
 										{
 											IBlockPrimitive primitive = (IBlockPrimitive) entity;
 											targets.add(primitive);
-											ForwardIterator it3 = ((Container) ((IPrimitive) primitive).getReferenceFigures()).start();
+											ForwardIterator it3 = primitive.getReferenceFigures().start();
 											while (!it3.atEnd())
 											{
-												IReferenceFigureUV p = (IReferenceFigureUV) ((Enumeration) it3).nextElement();
+												IReferenceFigureUV p = (IReferenceFigureUV)it3.nextElement();
 												if (p is IReferencePointUV && p.isFixed())
 												{
-													Enumeration related = ((Container) ((IBlockDefinitionSession) session).findPrimitivesRelatedTo(p)).elements();
+													Enumeration related = ((IBlockDefinitionSession)session).findPrimitivesRelatedTo(p).elements();
 													while (related.hasMoreElements())
 													{
 														IBlockPrimitive relatedPrimitive = (IBlockPrimitive) related.nextElement();
@@ -1053,13 +1053,13 @@ namespace com.renvonix.engineering.app
 										{
 											IFigurePrimitiveXYZ primitive = (IFigurePrimitiveXYZ) entity;
 											targets.add(primitive);
-											ForwardIterator it3 = ((Container) primitive.getReferenceFigures()).start();
+											ForwardIterator it3 = primitive.getReferenceFigures().start();
 											while (!it3.atEnd())
 											{
-												IReferenceFigureXYZ p = (IReferenceFigureXYZ) ((Enumeration) it3).nextElement();
+												IReferenceFigureXYZ p = (IReferenceFigureXYZ)it3.nextElement();
 												if (p is IReferencePointXYZ && p.isFixed())
 												{
-													Enumeration related = ((Container) ((ISketchXYZSession) session).findPrimitivesRelatedTo(p)).elements();
+													Enumeration related = ((ISketchXYZSession)session).findPrimitivesRelatedTo(p).elements();
 													while (related.hasMoreElements())
 													{
 														IFigurePrimitiveXYZ relatedPrimitive = (IFigurePrimitiveXYZ) related.nextElement();
@@ -1085,14 +1085,14 @@ namespace com.renvonix.engineering.app
 					IConstraint constraint = (IConstraint) obj;
 					Sequence referenceFigures = constraint.getReferenceFigures();
 					HashSet refPrimitives = new HashSet();
-					Enumeration e2 = ((Container) referenceFigures).elements();
+					Enumeration e2 = referenceFigures.elements();
 					while (e2.hasMoreElements())
 					{
 						System.Object obji = e2.nextElement();
 						// Each reference figure is looked up in the session matching its own type,
 						// so a constraint is expected to hold only UV or only XYZ figures.
 						Sequence primitives = ((obji is IReferenceFigureUV) ? ((IBlockDefinitionSession) session).findPrimitivesRelatedTo((IReferenceFigureUV) obji) : ((ISketchXYZSession) session).findPrimitivesRelatedTo((IReferenceFigureXYZ) obji));
-						Enumeration e3 = ((Container) primitives).elements();
+						Enumeration e3 = primitives.elements();
 						while (e3.hasMoreElements())
 						{
 							System.Object p = e3.nextElement();
@@ -1109,7 +1109,7 @@ namespace com.renvonix.engineering.app
 				{
 					// A reference figure's type decides which session lookup runs. UV figures go
 					// through the block session, and all others are treated as XYZ figures.
-					Enumeration relatedPrimitives = ((obj is IReferenceFigureUV) ? ((Container) ((IBlockDefinitionSession) session).findPrimitivesRelatedTo((IReferenceFigureUV) obj)).elements() : ((Container) ((ISketchXYZSession) session).findPrimitivesRelatedTo((IReferenceFigureXYZ) obj)).elements());
+					Enumeration relatedPrimitives = ((obj is IReferenceFigureUV) ? ((IBlockDefinitionSession)session).findPrimitivesRelatedTo((IReferenceFigureUV)obj).elements() : ((ISketchXYZSession)session).findPrimitivesRelatedTo((IReferenceFigureXYZ)obj).elements());
 					HashSet pho = new HashSet();
 					while (relatedPrimitives.hasMoreElements())
 					{
@@ -1162,8 +1162,8 @@ namespace com.renvonix.engineering.app
 		{
 			Sequence substitutes = new Array();
 			IBlockDefinitionSession session = (IBlockDefinitionSession) listener.getSketchConstraintSession();
-			Sequence referenceFigures = ((IConstraint) constraint).getReferenceFigures();
-			Enumeration e = ((Container) referenceFigures).elements();
+			Sequence referenceFigures = constraint.getReferenceFigures();
+			Enumeration e = referenceFigures.elements();
 			while (e.hasMoreElements())
 			{
 				IReferenceFigureUV referenceFigure = (IReferenceFigureUV) e.nextElement();
@@ -1173,20 +1173,20 @@ namespace com.renvonix.engineering.app
 				}
 				else
 				{
-					Enumeration it1 = ((Container) session.findPrimitivesRelatedTo(referenceFigure)).elements();
+					Enumeration it1 = session.findPrimitivesRelatedTo(referenceFigure).elements();
 					while (it1.hasMoreElements())
 					{
 						IBlockPrimitive primitive = (IBlockPrimitive) it1.nextElement();
 						// Only the primitive whose primary reference figure is this one stands in
 						// for it, and the first such match ends the search.
-						if (((IPrimitive) primitive).getPrimaryReferenceFigure() == referenceFigure)
+						if (primitive.getPrimaryReferenceFigure() == referenceFigure)
 						{
 							// Node figures are substituted by their reference point, and all other
 							// figures by their canvas frame. A primitive with no frame adds
 							// nothing.
-							if (((IBlockComponent) primitive).getFigure() is NodeUV)
+							if (primitive.getFigure() is NodeUV)
 							{
-								substitutes.add(((IPrimitive) primitive).getPrimaryReferenceFigure());
+								substitutes.add(primitive.getPrimaryReferenceFigure());
 							}
 							else
 							{
@@ -1212,8 +1212,8 @@ namespace com.renvonix.engineering.app
 		{
 			Sequence substitutes = new Array();
 			ISketchXYZSession session = (ISketchXYZSession) listener.getSketchConstraintSession();
-			Sequence referenceFigures = ((IConstraint) constraint).getReferenceFigures();
-			Enumeration e = ((Container) referenceFigures).elements();
+			Sequence referenceFigures = constraint.getReferenceFigures();
+			Enumeration e = referenceFigures.elements();
 			while (e.hasMoreElements())
 			{
 				IReferenceFigureXYZ referenceFigure = (IReferenceFigureXYZ) e.nextElement();
@@ -1223,7 +1223,7 @@ namespace com.renvonix.engineering.app
 				}
 				else
 				{
-					Enumeration it1 = ((Container) session.findPrimitivesRelatedTo(referenceFigure)).elements();
+					Enumeration it1 = session.findPrimitivesRelatedTo(referenceFigure).elements();
 					while (it1.hasMoreElements())
 					{
 						IFigurePrimitiveXYZ primitive = (IFigurePrimitiveXYZ) it1.nextElement();
@@ -1232,7 +1232,7 @@ namespace com.renvonix.engineering.app
 						// their point and others their frame.
 						if (primitive.getPrimaryReferenceFigure() == referenceFigure)
 						{
-							if (((ISketchXYZComponent) primitive).getFigure() is NodeXYZ)
+							if (primitive.getFigure() is NodeXYZ)
 							{
 								substitutes.add(primitive.getPrimaryReferenceFigure());
 							}
@@ -1353,7 +1353,7 @@ namespace com.renvonix.engineering.app
 							// keeps its current transform.
 							if (index != - 1)
 							{
-								Sequence figureList = ((IPrimitive) ((IBlockPrimitive) primitive)).getReferenceFigures();
+								Sequence figureList = ((IBlockPrimitive)primitive).getReferenceFigures();
 								IReferenceFigureUV refFigure = (IReferenceFigureUV) figureList.at(symbol.getNodeIndex());
 								// Only DCM reference points yield a node to anchor on. Any other
 								// reference figure leaves the symbol where it is.
@@ -1361,12 +1361,12 @@ namespace com.renvonix.engineering.app
 							}
 							if (node != null)
 							{
-								anchorPoint = consort.getAnchorPoint((FigureUV) node, symbolOffset, symbol.getPlacementParameter(), symbol.getIsNormalFlipped(), symbol.getPlacementZone());
+								anchorPoint = consort.getAnchorPoint(node, symbolOffset, symbol.getPlacementParameter(), symbol.getIsNormalFlipped(), symbol.getPlacementZone());
 							}
 						}
 						else
 						{
-							anchorPoint = consort.getAnchorPoint(((IBlockComponent) ((IBlockPrimitive) primitive)).getFigure(), symbolOffset, symbol.getPlacementParameter(), symbol.getIsNormalFlipped(), symbol.getPlacementZone());
+							anchorPoint = consort.getAnchorPoint(((IBlockPrimitive)primitive).getFigure(), symbolOffset, symbol.getPlacementParameter(), symbol.getIsNormalFlipped(), symbol.getPlacementZone());
 						}
 						if (anchorPoint != null)
 						{
@@ -1377,7 +1377,7 @@ namespace com.renvonix.engineering.app
 					}
 					else
 					{
-						FigureXYZ figure = ((ISketchXYZComponent) ((IFigurePrimitiveXYZ) primitive)).getFigure();
+						FigureXYZ figure = ((IFigurePrimitiveXYZ)primitive).getFigure();
 						PointXYZ anchorPoint = consort.getAnchorPoint(figure, symbolOffset, symbol.getPlacementParameter(), symbol.getIsNormalFlipped(), symbol.getPlacementZone());
 						symbolFrame.setTransform(TransformXYZ.newTranslation(anchorPoint));
 					}
@@ -1412,10 +1412,10 @@ namespace com.renvonix.engineering.app
 		{
 			// Any primitive that is not a block primitive is treated as a 3D figure primitive.
 			Sequence results = (!(primitiveObject is IBlockPrimitive))?consort.regenerateSymbols((IFigurePrimitiveXYZ) primitiveObject):consort.regenerateSymbols((IBlockPrimitive) primitiveObject);
-			ForwardIterator i = ((Container) results).start();
+			ForwardIterator i = results.start();
 			while (!i.atEnd())
 			{
-				Pair pair = (Pair) ((Enumeration) i).nextElement();
+				Pair pair = (Pair)i.nextElement();
 				ConstraintSymbol constraintSymbol = (ConstraintSymbol) pair.first;
 				// Each result pairs a symbol with its visual preference, stored as an Integer.
 				int visualPreference = ((java.lang.Integer) pair.second).intValue();
@@ -1505,7 +1505,7 @@ namespace com.renvonix.engineering.app
 							int index = constraintSymbol.getNodeIndex();
 							if (index != - 1)
 							{
-								Sequence figureList = ((IPrimitive) ((IBlockPrimitive) primitive)).getReferenceFigures();
+								Sequence figureList = ((IBlockPrimitive)primitive).getReferenceFigures();
 								IReferenceFigureUV refFigure = (IReferenceFigureUV) figureList.at(constraintSymbol.getNodeIndex());
 								node = (!(refFigure is DCMReferencePointUV))?null:new NodeUV(((DCMReferencePointUV) refFigure).getPoint());
 							}
@@ -1513,12 +1513,12 @@ namespace com.renvonix.engineering.app
 							// previous transform.
 							if (node != null)
 							{
-								anchorPoint = consort.getAnchorPoint((FigureUV) node, symbolOffset, constraintSymbol.getPlacementParameter(), constraintSymbol.getIsNormalFlipped(), constraintSymbol.getPlacementZone());
+								anchorPoint = consort.getAnchorPoint(node, symbolOffset, constraintSymbol.getPlacementParameter(), constraintSymbol.getIsNormalFlipped(), constraintSymbol.getPlacementZone());
 							}
 						}
 						else
 						{
-							anchorPoint = consort.getAnchorPoint(((IBlockComponent) ((IBlockPrimitive) primitive)).getFigure(), symbolOffset, constraintSymbol.getPlacementParameter(), constraintSymbol.getIsNormalFlipped(), constraintSymbol.getPlacementZone());
+							anchorPoint = consort.getAnchorPoint(((IBlockPrimitive)primitive).getFigure(), symbolOffset, constraintSymbol.getPlacementParameter(), constraintSymbol.getIsNormalFlipped(), constraintSymbol.getPlacementZone());
 						}
 						if (anchorPoint != null)
 						{
@@ -1528,7 +1528,7 @@ namespace com.renvonix.engineering.app
 					}
 					else if (primitive is IPrimitiveXYZ)
 					{
-						FigureXYZ figure = ((ISketchXYZComponent) ((IPrimitiveXYZ) primitive)).getFigure();
+						FigureXYZ figure = ((IPrimitiveXYZ)primitive).getFigure();
 						PointXYZ anchorPoint = consort.getAnchorPoint(figure, symbolOffset, constraintSymbol.getPlacementParameter(), constraintSymbol.getIsNormalFlipped(), constraintSymbol.getPlacementZone());
 						symbolFrame.setTransform(TransformXYZ.newTranslation(anchorPoint));
 					}

@@ -122,7 +122,7 @@ namespace com.renvonix.engineering.app
 			Constraints2DPlugin _this = this;
 			enableLassoDragging(false);
 			base.initialize(listener, actionTextResourceID);
-			((Container) entities).clear();
+            entities.clear();
 			helpPointsMap.clear();
 			_this.setUpGeometryStatusMap();
 			_this.initMediator();
@@ -130,8 +130,8 @@ namespace com.renvonix.engineering.app
 			// projectedEntities to be non-null, so initialize must not follow terminate on the
 			// same instance.
 			_this.removeProjectedEntities(projectedEntities);
-			((EngineeringContext) getContext()).addCurrentSelectionObserver(selectionObserver);
-			((EngineeringContext) getContext()).addSelectionFilterCallback(rolloverCallback);
+            getContext().addCurrentSelectionObserver(selectionObserver);
+            getContext().addSelectionFilterCallback(rolloverCallback);
 		}
 		
 		[JavaFlags(4)]
@@ -152,7 +152,7 @@ namespace com.renvonix.engineering.app
 		[JavaFlags(4)]
 		public virtual bool isNodePrimitive(object @object)
 		{
-			return @object is com.renvonix.engineering.IBlockPrimitive && ((com.renvonix.engineering.IBlockComponent) (com.renvonix.engineering.IBlockPrimitive) @object).getFigure() is com.renvonix.geometry.NodeUV;
+			return @object is com.renvonix.engineering.IBlockPrimitive && ((com.renvonix.engineering.IBlockPrimitive)@object).getFigure() is com.renvonix.geometry.NodeUV;
 		}
 		
 		[JavaFlags(4)]
@@ -187,8 +187,8 @@ namespace com.renvonix.engineering.app
 			// construction.
 			onFirstTime = true;
 			selectionObserver.reset(getContext().getPrimitiveSelection());
-			_this.updateOnSelectionChanged(((EngineeringContext) getContext()).getCurrentSelectedElements());
-			((EngineeringContext) getContext()).clearSelection();
+			_this.updateOnSelectionChanged(getContext().getCurrentSelectedElements());
+            getContext().clearSelection();
 			onFirstTime = false;
 		}
 		
@@ -210,8 +210,8 @@ namespace com.renvonix.engineering.app
 			geometryStatusMap = null;
 			_this.removeProjectedEntities(projectedEntities);
 			projectedEntities = null;
-			((EngineeringContext) getContext()).removeCurrentSelectionObserver(selectionObserver);
-			((EngineeringContext) getContext()).removeSelectionFilterCallback(rolloverCallback);
+            getContext().removeCurrentSelectionObserver(selectionObserver);
+            getContext().removeSelectionFilterCallback(rolloverCallback);
 			// The mediator must already be set by initialize, otherwise this call throws.
 			mediator.cancel();
 			base.terminate();
@@ -227,7 +227,7 @@ namespace com.renvonix.engineering.app
 		{
 			Constraints2DPlugin _this = this;
 			base.updateMoveLocation(currentX, currentY);
-			object rollover = ((EngineeringContext) getContext()).getRollover();
+			object rollover = getContext().getRollover();
 			// The substitute is highlighted in place of the rollover. When the rollover is a
 			// reference point, its location is also shown as a helper hot spot.
 			object substituteSelection = getSubstituteSelection(rollover);
@@ -247,7 +247,7 @@ namespace com.renvonix.engineering.app
 					// Primitives with no primary reference figure get an empty status string.
 					// Because that string is not in geometryStatusMap, the hint falls back to the
 					// current interest area.
-					if (((com.renvonix.engineering.IPrimitive) ((com.renvonix.engineering.IBlockPrimitive) rollover)).getPrimaryReferenceFigure() != null)
+					if (((com.renvonix.engineering.IBlockPrimitive)rollover).getPrimaryReferenceFigure() != null)
 						statusString = mediator.getGeometryStatus((com.renvonix.engineering.IBlockPrimitive) rollover);
 					else
 					    statusString = System.String.Empty;
@@ -279,9 +279,9 @@ namespace com.renvonix.engineering.app
 			mediator.setHelpPoints(getHelpPoints());
 			if (mediator.canCommit() && mediator.commitConstraint())
 			{
-				((Container) projectedEntities).clear();
+                projectedEntities.clear();
 				reInitialize();
-				((Container) entities).clear();
+                entities.clear();
 				helpPointsMap.clear();
 			}
 			else
@@ -301,7 +301,7 @@ namespace com.renvonix.engineering.app
 				object entity = key.key();
 				object point = key.value();
 				if (point != null)
-					((Container) retVal).add(new Pair(entity, point));
+                    retVal.add(new Pair(entity, point));
 			}
 			return retVal;
 		}
@@ -309,11 +309,11 @@ namespace com.renvonix.engineering.app
 		private Sequence getPreviewDisplaySymbols()
 		{
 			Sequence temp = new Array();
-			for (java.util.Enumeration enumer = ((Container) getEntities()).elements(); enumer.hasMoreElements(); )
+			for (java.util.Enumeration enumer = getEntities().elements(); enumer.hasMoreElements(); )
 			{
 				object o = enumer.nextElement();
 				if (o is com.renvonix.engineering.IBlockPrimitive)
-					((Container) temp).add(getPreviewSolidSymbol(((com.renvonix.engineering.IBlockComponent) ((com.renvonix.engineering.IBlockPrimitive) o)).getFigure()));
+                    temp.add(getPreviewSolidSymbol(((com.renvonix.engineering.IBlockPrimitive)o).getFigure()));
 			}
 			return temp;
 		}
@@ -366,7 +366,7 @@ namespace com.renvonix.engineering.app
 			// After the message box, the picked entities and helper points are dropped, so the
 			// user starts picking again from nothing.
 			_this.reInitialize();
-			((Container) entities).clear();
+            entities.clear();
 			helpPointsMap.clear();
 		}
 		
@@ -374,10 +374,10 @@ namespace com.renvonix.engineering.app
 		{
 			// The removal works on the same sequence it clears, so callers that pass
 			// projectedEntities empty the tracking list. Passing an empty sequence does nothing.
-			if (!((Container) entitiesToRemove).isEmpty())
+			if (!entitiesToRemove.isEmpty())
 			{
-				((IBlockDefinitionSessionReplicated) getSession()).removePrimitives((Container) entitiesToRemove, true, false);
-				((Container) entitiesToRemove).clear();
+                getSession().removePrimitives(entitiesToRemove, true, false);
+                entitiesToRemove.clear();
 			}
 		}
 		
@@ -399,14 +399,14 @@ namespace com.renvonix.engineering.app
 		{
 			Constraints2DPlugin _this = this;
 			// A null or empty selection discards all picks and all projections made for them.
-			if (currentSelectedElements == null || ((Container) currentSelectedElements).size() == 0)
+			if (currentSelectedElements == null || currentSelectedElements.size() == 0)
 			{
-				((Container) entities).clear();
+                entities.clear();
 				_this.removeProjectedEntities(projectedEntities);
 			}
 			else
 			{
-				for (java.util.Enumeration cse = ((Container) currentSelectedElements).elements(); cse.hasMoreElements(); )
+				for (java.util.Enumeration cse = currentSelectedElements.elements(); cse.hasMoreElements(); )
 				{
 					object selectedElement = cse.nextElement();
 					object entity = null;
@@ -418,9 +418,9 @@ namespace com.renvonix.engineering.app
 						com.renvonix.constraint.IReferencePointUV refPt = getSession().getDefinition().getSnapReferencePoint();
 						// The snap reference point gets a new node primitive only if it has none
 						// yet. Other reference points are used as they are.
-						if (selectedElement == (object) refPt && !getSession().getDefinition().hasNodePrimitiveForRefPoint(refPt))
+						if (selectedElement == refPt && !getSession().getDefinition().hasNodePrimitiveForRefPoint(refPt))
 						{
-							entity = ((IBlockDefinitionSessionReplicated) getSession()).newNodePrimitive(refPt, false, true);
+							entity = getSession().newNodePrimitive(refPt, false, true);
 							entityProjected = true;
 						}
 						else
@@ -449,8 +449,8 @@ namespace com.renvonix.engineering.app
 							if (!onFirstTime)
 								isLastSelectionValid = true;
 							if (entityProjected)
-								((Container) projectedEntities).add(entity);
-							((Container) entities).add(entity);
+                                projectedEntities.add(entity);
+                            entities.add(entity);
 						}
 						else
 						{
@@ -463,19 +463,19 @@ namespace com.renvonix.engineering.app
 				}
 			}
 			// Pick-start mode stays on until at least one entity is held.
-			base.setPickStartMode(((Container) entities).isEmpty());
+			base.setPickStartMode(entities.isEmpty());
 		}
 		
 		private void  updateHelpPoints()
 		{
-			if (((Container) entities).isEmpty())
+			if (entities.isEmpty())
 				helpPointsMap.clear();
 			else
 			{
-				ForwardIterator start = ((Container) entities).start();
-				while (!((InputIterator) start).atEnd())
+				ForwardIterator start = entities.start();
+				while (!start.atEnd())
 				{
-					object entity = ((java.util.Enumeration) start).nextElement();
+					object entity = start.nextElement();
 					// Helper points are computed once per entity and cached.
 					if (helpPointsMap.get(entity) == null)
 					{
@@ -501,7 +501,7 @@ namespace com.renvonix.engineering.app
 			// passing null only clears it.
 			if (helperPointFrame != null)
 			{
-				((FigureOverlayAdapter) helperPointFrame).remove();
+                helperPointFrame.remove();
 				helperPointFrame = null;
 			}
 			if (point != null)

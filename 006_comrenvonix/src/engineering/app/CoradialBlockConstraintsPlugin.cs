@@ -50,7 +50,7 @@ namespace com.renvonix.engineering.app
         {
           // Applies only at exactly two entities; one pick is not enough and a third is never
           // meant to be added.
-          return 2 == ((com.fenvovio.jgl.Container) this.getEntities()).size()? true : false;
+          return 2 == this.getEntities().size()? true : false;
         }
 
         [JavaFlags(4)]
@@ -84,8 +84,8 @@ namespace com.renvonix.engineering.app
           // a centre to share; anything else is refused.
           if (entity is IBlockPrimitive)
           {
-            FigureUV figure = ((IBlockComponent) (IBlockPrimitive) entity).getFigure();
-            if ((object) figure is CircleUV || (object) figure is CircularArcUV)
+            FigureUV figure = ((IBlockPrimitive)entity).getFigure();
+            if (figure is CircleUV || figure is CircularArcUV)
               return true;
           }
           return false;
@@ -96,7 +96,7 @@ namespace com.renvonix.engineering.app
         {
           // With nothing picked the hint asks for the first entity; with any entity already held
           // it asks for the second.
-          if (((com.fenvovio.jgl.Container) this.getEntities()).size() == 0)
+          if (this.getEntities().size() == 0)
             base.setCurrentInterestArea(CoradialBlockConstraintsPlugin.PICK_FIRST);
           else
             base.setCurrentInterestArea(CoradialBlockConstraintsPlugin.PICK_SECOND);

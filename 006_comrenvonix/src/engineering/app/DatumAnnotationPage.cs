@@ -58,11 +58,11 @@ namespace com.renvonix.engineering.app
       DatumAnnotationPage page = new DatumAnnotationPage(owner);
       // Editing an existing annotation and creating a new one open the dialog differently; the
       // new-annotation path passes an extra option of 12.
-      bool isModifying = ((AnnotationMediator) ((IEngineeringWorkspaceEditor) owner).getEngineeringContext().getDatumMediator()).isModifyingAnnotation();
+      bool isModifying = ((IEngineeringWorkspaceEditor)owner).getEngineeringContext().getDatumMediator().isModifyingAnnotation();
       if (isModifying)
-        PageHelper.showPageInDialog((Form) owner, (StandardPage) page, page.helper);
+        PageHelper.showPageInDialog(owner, page, page.helper);
       else
-        PageHelper.showPageInDialog((Form) owner, (StandardPage) page, page.helper, 12);
+        PageHelper.showPageInDialog(owner, page, page.helper, 12);
     }
 
     public override void dispose()
@@ -71,8 +71,8 @@ namespace com.renvonix.engineering.app
       this.components.dispose();
       // Drops the references to the mediator and the owning browser so the closed page does not
       // keep them reachable.
-      this.mediator = (DatumMediator) null;
-      this.owner = (EngineeringBrowser) null;
+      this.mediator = null;
+      this.owner = null;
     }
 
     [JavaFlags(4)]
@@ -119,7 +119,7 @@ namespace com.renvonix.engineering.app
       string name = ((DatumAnnotation) (object) ((AnnotationMediator) this.mediator).getAnnotation()).getName();
       // The text is rewritten only when it differs, and the selection is restored afterwards, so a
       // refresh during typing does not move the caret. If the text is unchanged it is left alone.
-      if (!StringImpl.equals(this.datumEdit.getText(), (object) name))
+      if (!StringImpl.equals(this.datumEdit.getText(), name))
       {
         int selectionStart = this.datumEdit.getSelectionStart();
         int selectionEnd = this.datumEdit.getSelectionEnd();

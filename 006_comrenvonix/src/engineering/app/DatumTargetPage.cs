@@ -184,7 +184,7 @@ namespace com.renvonix.engineering.app
                 }
                 else if (source.Equals(bentArrowCheck))
                 {
-                    ((Annotation)datumTargetAnnotation).setBentLeader(bentArrowCheck.getChecked());
+                    datumTargetAnnotation.setBentLeader(bentArrowCheck.getChecked());
                 }
                 else if (source.Equals(outsideCheck))
                 {
@@ -266,7 +266,7 @@ namespace com.renvonix.engineering.app
             rectangularButton = new com.renvonix.ui.FlatRadioButton();
             surfaceList = new com.renvonix.ui.FlatListBox();
             insideChange = false;
-            ((com.renvonix.ui.ResourceControl)this).setLocalizationMode(2);
+            this.setLocalizationMode(2);
             this.owner = owner;
             datumTargetPage.initForm();
             datumTargetPage.initUIScheme();
@@ -274,7 +274,7 @@ namespace com.renvonix.engineering.app
             // constructor having completed.
             datumTargetPage.initMediator();
             setHelpID("Datum_Target");
-            ((com.renvonix.ui.ResourceControl)this).setLayout(0);
+            this.setLayout(0);
         }
         [com.ms.vjsharp.cor.InnerAttribute]
         [com.ms.vjsharp.cor.JavaFlags(32)]
@@ -290,7 +290,7 @@ namespace com.renvonix.engineering.app
             /// </summary>
             public override void updatePageHelper(object argument)
             {
-                if (!((com.renvonix.utils.Mediator)page.mediator).isActive())
+                if (!page.mediator.isActive())
                 {
                     processCancel(getDialog());
                 }
@@ -381,7 +381,7 @@ namespace com.renvonix.engineering.app
 				sizeEdit2.setText(targetArea[1]);
 				areaCheck.setChecked(datumTargetAnnotation.isAreaDisplay());
 				outsideCheck.setChecked(datumTargetAnnotation.isDisplayOutside());
-				bentArrowCheck.setChecked(((Annotation)datumTargetAnnotation).bentLeader());
+				bentArrowCheck.setChecked(datumTargetAnnotation.bentLeader());
 				int newNumber = datumTargetAnnotation.getTargetType();
 				pointButton.setChecked(newNumber == 0);
 				circularButton.setChecked(newNumber == 1);

@@ -80,14 +80,14 @@ namespace com.renvonix.engineering.app
 			// the current value. onClosing cancels that transaction, but only on the owned path.
 			if (blockDimension != null)
 			{
-				this.parameter = ((IDimensionProducer) blockDimension).getParameter();
+				this.parameter = blockDimension.getParameter();
 			}
 			else if (annotation != null)
 			{
 				com.renvonix.engineering.client.BlockDefinitionContext context = listener.getBlockDefinitionContext();
 				IEngineeringSession session = context.getSession().getParameterSession();
-				((IEngineeringSessionReplicated) session).openParameterTransaction();
-				this.parameter = ((IEngineeringSessionReplicated) session).newDistanceParameter((System.String) null, (java.lang.Double) edit.getValue());
+                session.openParameterTransaction();
+				this.parameter = session.newDistanceParameter(null, (java.lang.Double) edit.getValue());
 			}
 			this.decorator = new DimensionWindow.DimensionEquationDecorator(this, listener.getEditor(), edit, blockDimension, listener, annotation);
 			this.decorator.resetValue();
@@ -117,7 +117,7 @@ namespace com.renvonix.engineering.app
 		{
 			// Busy handling is turned off while the box is up and turned back on in onDeactivate.
 			// The two calls must stay paired.
-			com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject = ((com.renvonix.net.collaboration.IReplicatingSession)(((com.renvonix.engineering.client.EngineeringContext) listener.getBlockDefinitionContext()).getEngineeringSession())).getBusyBodyContext();
+			com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject = listener.getBlockDefinitionContext().getEngineeringSession().getBusyBodyContext();
 			com.renvonix.utils.BusyBodyManager.disable(busyBodyContextObject);
 			int posX = !showCentered?location.x:location.x - this.getWidth() / 2;
 			int posY = !showCentered?location.y:location.y - this.getHeight() / 2;
@@ -172,7 +172,7 @@ namespace com.renvonix.engineering.app
 			}
 			close();
 			showError();
-			com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject = ((com.renvonix.net.collaboration.IReplicatingSession)(((com.renvonix.engineering.client.EngineeringContext) listener.getBlockDefinitionContext()).getEngineeringSession())).getBusyBodyContext();
+			com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject = listener.getBlockDefinitionContext().getEngineeringSession().getBusyBodyContext();
 			com.renvonix.utils.BusyBodyManager.enable(busyBodyContextObject);
 		}
 
@@ -199,7 +199,7 @@ namespace com.renvonix.engineering.app
 					IBlockDefinitionSession session = listener.getBlockDefinitionContext().getSession();
 					if (annotation != null)
 					{
-						((IEngineeringSessionReplicated) session.getParameterSession()).cancelParameterTransaction();
+                        session.getParameterSession().cancelParameterTransaction();
 					}
 					// An accepted value is committed first and then written through the path that
 					// matches the target. A new dimension (not isEditing) whose write returned an
@@ -209,7 +209,7 @@ namespace com.renvonix.engineering.app
 						edit.commitCurrentValue();
 						if (this.blockDimension != null && blockDimension.isProjectedDesignDimension())
 						{
-							this.editStatus = ((IBlockDefinitionSessionReplicated) session).modifyDimensionValue(this.blockDimension, this.decorator.getNewParameterValue());
+							this.editStatus = session.modifyDimensionValue(this.blockDimension, this.decorator.getNewParameterValue());
 						}
 						else if (annotation != null)
 						{
@@ -217,15 +217,15 @@ namespace com.renvonix.engineering.app
 						}
 						if (!this.isEditing && this.editStatus != 0)
 						{
-							((com.renvonix.utils.IStandardEditHandler) session).deleteObjects(new com.fenvovio.jgl.Array(1, blockDimension));
+                            session.deleteObjects(new com.fenvovio.jgl.Array(1, blockDimension));
 						}
 					}
 					else if (this.blockDimension != null)
 					{
-						this.editStatus = ((IBlockDefinitionSessionReplicated) session).modifyDimensionValue(this.blockDimension, defaultValue);
+						this.editStatus = session.modifyDimensionValue(this.blockDimension, defaultValue);
 						if (!this.isEditing)
 						{
-							((com.renvonix.utils.IStandardEditHandler) session).deleteObjects(new com.fenvovio.jgl.Array(1, blockDimension));
+                            session.deleteObjects(new com.fenvovio.jgl.Array(1, blockDimension));
 						}
 					}
 					listener.resetEditingDimension();
@@ -381,7 +381,7 @@ namespace com.renvonix.engineering.app
 				if (blockDimension != null && !blockDimension.isProjectedDesignDimension())
 				{
 					com.renvonix.engineering.client.BlockDefinitionContext blockDefinitionContext = listener.getBlockDefinitionContext();
-					window.editStatus = ((IBlockDefinitionSessionReplicated) blockDefinitionContext.getSession()).modifyDimensionValue(blockDimension, value);
+					window.editStatus = blockDefinitionContext.getSession().modifyDimensionValue(blockDimension, value);
 				}
 				else if (annotation != null)
 				{
@@ -392,7 +392,7 @@ namespace com.renvonix.engineering.app
 			public DimensionEquationDecorator(DimensionWindow enclosingInstance, com.renvonix.engineering.ui.IEngineeringWorkspaceEditor editor, com.renvonix.engineering.ui.MeasurementEdit edit, IBlockDimension blockDimension, PropertyAnnotationListener outerListener, PropertyAnnotation annotation):base(editor, edit)
 			{
 				window = enclosingInstance;
-				if ((System.Object) enclosingInstance == null)
+				if (enclosingInstance == null)
 				{
 					throw new System.NullReferenceException();
 				}

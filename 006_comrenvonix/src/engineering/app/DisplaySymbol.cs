@@ -49,7 +49,7 @@ namespace com.renvonix.engineering.app
 			{
 				frame.setLinePattern(getLinePattern());
 			}
-			com.renvonix.ui.directX.MeshAdapter mesh1 = frame.newWireMesh((com.renvonix.utils.IMeshProducer) getFigure(), true);
+			com.renvonix.ui.directX.MeshAdapter mesh1 = frame.newWireMesh(getFigure(), true);
 			addImageFrames(frame);
 		}
 
@@ -64,7 +64,7 @@ namespace com.renvonix.engineering.app
 			// FIGURE_COLOR (-1) keeps the inherited colour.
 			for (com.fenvovio.jgl.ForwardIterator i = images.start(); !i.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair imagePair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration)i).nextElement();
+				com.fenvovio.jgl.Pair imagePair = (com.fenvovio.jgl.Pair)i.nextElement();
 				int id = ((java.lang.Integer) imagePair.first).intValue();
 				com.fenvovio.jgl.Pair positionColorPair = (com.fenvovio.jgl.Pair) imagePair.second;
 				com.renvonix.geometry.PointXYZ position = (com.renvonix.geometry.PointXYZ) positionColorPair.first;
@@ -176,13 +176,13 @@ namespace com.renvonix.engineering.app
 
 		public new virtual object  MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 		
 		public override System.String ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object) this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

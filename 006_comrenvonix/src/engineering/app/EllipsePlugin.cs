@@ -390,7 +390,7 @@ namespace com.renvonix.engineering.app
                                             refMinorRadius,
                                             isDisplay(),
                                             false,
-                                            new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), (EntityHeaderProperties)null));
+                                            new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null));
             }
             else
             {
@@ -399,7 +399,7 @@ namespace com.renvonix.engineering.app
                                             this.constrainedRadiusPoint,
                                             isDisplay(),
                                             false,
-                                            new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), (EntityHeaderProperties)null));
+                                            new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null));
             }
             addConstrainToInference();
 

@@ -70,7 +70,7 @@ namespace com.renvonix.engineering.app
 				while (enumeration.hasMoreElements())
 				{
 					// Each inference overwrites the snap point and figure, so the last one wins.
-					BlockInference blockInference = (BlockInference)((java.util.Enumeration)enumeration).nextElement();
+					BlockInference blockInference = (BlockInference)enumeration.nextElement();
 					figureUV = blockInference.getFigure();
 					snapPoint = blockInference.getSnapPoint();
 					fixingConstraintCount++;
@@ -253,7 +253,7 @@ namespace com.renvonix.engineering.app
 		{
 			if (crossHair != null)
 			{
-				((FigureOverlayAdapter)crossHair).remove();
+                crossHair.remove();
 				// Returns null so callers can clear their field by assigning the result.
 				crossHair = null;
 			}
@@ -465,11 +465,11 @@ namespace com.renvonix.engineering.app
 			// the inferred relation attaches to it. 1E-06 is the coincidence tolerance.
 			if (this.constrainedRadiusPoint.distance(this.refMinorRadius) > 1E-06)
 			{
-				((IBlockDefinitionSessionReplicated)this.getSession()).newEllipticalArcPrimitive(this.constrainedRefCenter, this.constrainedRadiusPoint, this.refMinorRadius, this.refStart, this.refEnd, this.useRightHandRule, this.isDisplay(), false, new EntityHeaderProperties(((EngineeringContext)this.getContext()).getCurrentEntityLayerId(), (EntityHeaderProperties)null));
+                this.getSession().newEllipticalArcPrimitive(this.constrainedRefCenter, this.constrainedRadiusPoint, this.refMinorRadius, this.refStart, this.refEnd, this.useRightHandRule, this.isDisplay(), false, new EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), null));
 			}
 			else
 			{
-				((IBlockDefinitionSessionReplicated)this.getSession()).newEllipticalArcPrimitive(this.constrainedRefCenter, this.refMajorRadius, this.constrainedRadiusPoint, this.refStart, this.refEnd, this.useRightHandRule, this.isDisplay(), false, new EntityHeaderProperties(((EngineeringContext)this.getContext()).getCurrentEntityLayerId(), (EntityHeaderProperties)null));
+                this.getSession().newEllipticalArcPrimitive(this.constrainedRefCenter, this.refMajorRadius, this.constrainedRadiusPoint, this.refStart, this.refEnd, this.useRightHandRule, this.isDisplay(), false, new EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), null));
 			}
 			// Relations are added after the primitive exists and before the change transaction
 			// closes.

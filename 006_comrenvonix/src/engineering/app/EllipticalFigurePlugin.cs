@@ -32,7 +32,7 @@ namespace com.renvonix.engineering.app
 				}
 				if (!sequence.isEmpty())
 				{
-					((IBlockDefinitionSessionReplicated)this.getSession()).addBlockRelations(this.constraintType, sequence, true);
+                    this.getSession().addBlockRelations(this.constraintType, sequence, true);
 				}
 			}
 		}

@@ -1413,9 +1413,9 @@ namespace com.renvonix.engineering.app
                   // session.
                   if (((HoleAnnotation) annot).getDesignPart() == null)
                   {
-                    IDrawingView view = (IDrawingView) (((IAbstractAnnotationHolder) ((IAnnotationHolder) tester)).getOwner());
+                    IDrawingView view = (IDrawingView) (((IAnnotationHolder)tester).getOwner());
                     IDrawingSession ds = (IDrawingSession) browser.getEngineeringContext().getEngineeringSession();
-                    ((IDrawingSessionReplicated) ds).updateHoleAnnotations((IAnnotationHolder) tester, view);
+                            ds.updateHoleAnnotations((IAnnotationHolder) tester, view);
                   }
                   medi.setupForModification((IAnnotationHolder) tester);
                   browser.activateAnnotationPlugin(medi);

@@ -33,7 +33,7 @@ namespace com.renvonix.engineering.app
             {
                 return false;
             }
-            Object selectedObj = ((EngineeringContext)editorIn.getContext()).getCurrentFirstSelectedElement();
+            Object selectedObj = editorIn.getContext().getCurrentFirstSelectedElement();
             DesignInstance selectedDesignInst = null;
             // A selected topology is resolved to its part, so picking a face or edge behaves like
             // picking the part itself.
@@ -241,7 +241,7 @@ namespace com.renvonix.engineering.app
                         {
                             // This cast assumes every selected TopologyInstance is also a
                             // MatingInstance. Any other kind would throw here.
-                            DesignInstance owner = ((MatingInstance)((TopologyInstance)selectedElement)).getOwner();
+                            DesignInstance owner = ((TopologyInstance)selectedElement).getOwner();
                             if (owner.isCurrent())
                             {
                                 continue;
@@ -266,7 +266,7 @@ namespace com.renvonix.engineering.app
             {
                 if (this.browser is DesignEditor)
                 {
-                    Object selectedElement = ((EngineeringContext)((DesignEditor)this.browser).getContext()).getCurrentFirstSelectedElement();
+                    Object selectedElement = ((DesignEditor)this.browser).getContext().getCurrentFirstSelectedElement();
                     if (!(selectedElement is DesignConfigurationInstance))
                     {
                         return true;
@@ -329,7 +329,7 @@ namespace com.renvonix.engineering.app
             {
                 if (this.browser is DesignEditor)
                 {
-                    Object selectedElement = ((EngineeringContext)((DesignEditor)this.browser).getContext()).getCurrentFirstSelectedElement();
+                    Object selectedElement = ((DesignEditor)this.browser).getContext().getCurrentFirstSelectedElement();
                     if (!(selectedElement is DesignConfigurationInstance))
                     {
                         return true;
@@ -573,12 +573,12 @@ namespace com.renvonix.engineering.app
                 /// </summary>
                 virtual public void beginExecution()
                 {
-                    ((IEngineeringSessionReplicated)this.owner.browser.getEngineeringContext().getEngineeringSession()).startChangingSession();
+                    this.owner.browser.getEngineeringContext().getEngineeringSession().startChangingSession();
                 }
 
                 virtual public void endExecution()
                 {
-                    ((IEngineeringSessionReplicated)this.owner.browser.getEngineeringContext().getEngineeringSession()).stopChangingSession();
+                    this.owner.browser.getEngineeringContext().getEngineeringSession().stopChangingSession();
                 }
 
                 virtual public bool execute(RepositoryVersionReference rvr)
@@ -588,7 +588,7 @@ namespace com.renvonix.engineering.app
                         BlockDefinitionContext ctx = this.owner.browser.getBlockDefinitionContext();
                         StoredBlockMediator mediator = ctx.getStoredBlockMediator();
                         UserContext uCtx = this.owner.browser.getEngineeringContext().getEngineeringSession().getRepositoryUserContext(rvr.getRepositoryIdentifier());
-                        IBlockDefinition blockDef = ((IEngineeringWorkspace)ctx.getSession().getWorkspace()).getBlockDefinitionForVersion(rvr, uCtx);
+                        IBlockDefinition blockDef = ctx.getSession().getWorkspace().getBlockDefinitionForVersion(rvr, uCtx);
                         mediator.setBlockDefinition(blockDef);
                         // If the symbol's workspace carries no customSymbolUnits property, its
                         // geometry is treated as millimetres.
@@ -888,7 +888,7 @@ namespace com.renvonix.engineering.app
             override public void execute()
             {
                 BlockDefinitionContext blockCtx = this.browser.getBlockDefinitionContext();
-                ((IBlockDefinitionSessionReplicated)blockCtx.getSession()).convertBlockPrimitives(blockCtx.getCurrentSelectedElements(), BlockPrimitiveConversionMode.GUIDE_TO_DISPLAY);
+                blockCtx.getSession().convertBlockPrimitives(blockCtx.getCurrentSelectedElements(), BlockPrimitiveConversionMode.GUIDE_TO_DISPLAY);
             }
 
             override public bool isRequired()
@@ -942,7 +942,7 @@ namespace com.renvonix.engineering.app
             override public void execute()
             {
                 BlockDefinitionContext blockCtx = this.browser.getBlockDefinitionContext();
-                ((IBlockDefinitionSessionReplicated)blockCtx.getSession()).convertBlockPrimitives(blockCtx.getCurrentSelectedElements(), BlockPrimitiveConversionMode.DISPLAY_TO_GUIDE);
+                blockCtx.getSession().convertBlockPrimitives(blockCtx.getCurrentSelectedElements(), BlockPrimitiveConversionMode.DISPLAY_TO_GUIDE);
             }
 
             override public bool isRequired()
@@ -1697,7 +1697,7 @@ namespace com.renvonix.engineering.app
                     {
                         Sequence dimensions = blockCtx.getCurrentSelectedBlockDimensions();
                         // The markup-only flag is XORed with true, so this passes its negation.
-                        engCtx.getDimensionPropertiesMediator().setCurrentDimensions(dimensions, blockCtx.dimensionStylesEnabled(), (blockCtx.isMarkupOnly() ^ inSketch), (IModifyDimensionSession)blockCtx.getSession());
+                        engCtx.getDimensionPropertiesMediator().setCurrentDimensions(dimensions, blockCtx.dimensionStylesEnabled(), (blockCtx.isMarkupOnly() ^ inSketch), blockCtx.getSession());
                         DimensionPropertiesPage.show(this.browser, engCtx);
                         // The selection is cleared only after the properties page is shown for the
                         // selected dimensions.
@@ -2154,7 +2154,7 @@ namespace com.renvonix.engineering.app
                     }
                 }
 
-                ((Notable)this.browser.getEditAlerter()).noteChanges();
+                this.browser.getEditAlerter().noteChanges();
             }
 
             override public bool isAvailable()

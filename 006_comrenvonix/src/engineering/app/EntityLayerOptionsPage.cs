@@ -290,7 +290,7 @@ namespace com.renvonix.engineering.app
 			comboBoxCurrentLayerLabel.setControlID( "comboBoxCurrentLayerLabel" );
 			comboBoxCurrentLayerLabel.setText(LString.getLocalizedString("DLG_CURRENT_LAYER"));
 			comboBoxCurrentLayerLabel.setLocation(new com.ms.wfc.ui.Point(8, 23));
-			comboBoxCurrentLayerLabel.setSize((int) (70), (int) (15));
+			comboBoxCurrentLayerLabel.setSize(70, 15);
 			comboBoxCurrentLayerLabel.setTabStop(false);
 			comboBoxCurrentLayerLabel.setAnchor ( AnchorStyles.BOTTOM | AnchorStyles.LEFT );
 
@@ -312,7 +312,7 @@ namespace com.renvonix.engineering.app
 			comboBoxCurrentDimLayerLabel.setControlID( "comboBoxCurrentDimLayerLabel" );
 			comboBoxCurrentDimLayerLabel.setText(LString.getLocalizedString("DLG_CURRENT_DIMENSION_LAYER"));
 			comboBoxCurrentDimLayerLabel.setLocation(new com.ms.wfc.ui.Point(222, 23));
-			comboBoxCurrentDimLayerLabel.setSize((int) (122), (int) (15));
+			comboBoxCurrentDimLayerLabel.setSize(122, 15);
 			comboBoxCurrentDimLayerLabel.setTabStop(false);
 			comboBoxCurrentDimLayerLabel.setAnchor ( AnchorStyles.BOTTOM | AnchorStyles.LEFT );
 

@@ -76,7 +76,7 @@ namespace com.renvonix.engineering.app
 		}
 		public virtual int showPageModal(EngineeringBrowser owner)
 		{
-			StandardDialog dlg = new StandardDialog((Form)owner, this);
+			StandardDialog dlg = new StandardDialog(owner, this);
 
 			int rc = dlg.showDialog();
 			dlg.dispose();

@@ -362,7 +362,7 @@ namespace com.renvonix.engineering.app
                 this.uSpacingEdit.setText("");
                 this.uSpacingEdit.setSpinnerWidth(16);
                 this.uSpacingEdit.setAcceptEquations(false);
-                this.uSpacingEdit.addOnValueChanged(new EventHandler((object)this, "onUSpacingEditValueChanged"));
+                this.uSpacingEdit.addOnValueChanged(new EventHandler(this, "onUSpacingEditValueChanged"));
                 // The initial 0 fills the field before the mediator values arrive through
                 // updatePageHelper.
                 this.uSpacingEdit.setValue(0d);
@@ -374,7 +374,7 @@ namespace com.renvonix.engineering.app
                 this.vSpacingEdit.setText("");
                 this.vSpacingEdit.setSpinnerWidth(16);
                 this.vSpacingEdit.setAcceptEquations(false);
-                this.vSpacingEdit.addOnValueChanged(new EventHandler((object)this, "onVSpacingEditValueChanged"));
+                this.vSpacingEdit.addOnValueChanged(new EventHandler(this, "onVSpacingEditValueChanged"));
                 this.vSpacingEdit.setValue(0d);
                 this.wSpacingEdit.setControlID("wSpacingEdit");
 
@@ -384,7 +384,7 @@ namespace com.renvonix.engineering.app
                 this.wSpacingEdit.setText("");
                 this.wSpacingEdit.setSpinnerWidth(16);
                 this.wSpacingEdit.setAcceptEquations(false);
-                this.wSpacingEdit.addOnValueChanged(new EventHandler((object)this, "onWSpacingEditValueChanged"));
+                this.wSpacingEdit.addOnValueChanged(new EventHandler(this, "onWSpacingEditValueChanged"));
                 this.wSpacingEdit.setValue(0d);
                 this.showGridCheck.setControlID("showGridCheck");
 
@@ -399,7 +399,7 @@ namespace com.renvonix.engineering.app
                 this.showGridCheck.setCheckState(CheckState.UNCHECKED);
                 // The handler is attached to Click rather than to a state-change event, so
                 // setChecked calls from updateVisible do not echo back into the mediator.
-                this.showGridCheck.addOnClick(new EventHandler((object)this, "onShowGridChanged"));
+                this.showGridCheck.addOnClick(new EventHandler(this, "onShowGridChanged"));
                 this.snapToGridCheck.setControlID("snapToGridCheck");
 
                 this.snapToGridCheck.setLocation(new Point(210, 50));
@@ -409,7 +409,7 @@ namespace com.renvonix.engineering.app
                 this.snapToGridCheck.setChecked(false);
                 this.snapToGridCheck.setThreeState(false);
                 this.snapToGridCheck.setCheckState(CheckState.UNCHECKED);
-                this.snapToGridCheck.addOnClick(new EventHandler((object)this, "onSnapToGridChanged"));
+                this.snapToGridCheck.addOnClick(new EventHandler(this, "onSnapToGridChanged"));
                 // The group and the spacing box are siblings on the page. spacingBox is placed by
                 // offsetting from gridGroup's position instead of being nested inside it.
                 this.setNewControls(new Control[] {
@@ -455,7 +455,7 @@ namespace com.renvonix.engineering.app
                 this.showGridCheck.setChecked(false);
                 this.showGridCheck.setThreeState(false);
                 this.showGridCheck.setCheckState(CheckState.UNCHECKED);
-                this.showGridCheck.addOnClick(new EventHandler((object)this, "onShowGridChanged"));
+                this.showGridCheck.addOnClick(new EventHandler(this, "onShowGridChanged"));
                 this.flatLabel2.setControlID("flatLabel2_Overlay");
 
                 this.flatLabel2.setLocation(new Point(105, 6));
@@ -472,7 +472,7 @@ namespace com.renvonix.engineering.app
                 this.uSpacingEdit.setText("");
                 this.uSpacingEdit.setSpinnerWidth(16);
                 this.uSpacingEdit.setAcceptEquations(false);
-                this.uSpacingEdit.addOnValueChanged(new EventHandler((object)this, "onUSpacingEditValueChanged"));
+                this.uSpacingEdit.addOnValueChanged(new EventHandler(this, "onUSpacingEditValueChanged"));
                 this.uSpacingEdit.setValue(0d);
                 this.flatLabel1.setControlID("flatLabel1_Overlay");
 
@@ -490,7 +490,7 @@ namespace com.renvonix.engineering.app
                 this.vSpacingEdit.setText("");
                 this.vSpacingEdit.setSpinnerWidth(16);
                 this.vSpacingEdit.setAcceptEquations(false);
-                this.vSpacingEdit.addOnValueChanged(new EventHandler((object)this, "onVSpacingEditValueChanged"));
+                this.vSpacingEdit.addOnValueChanged(new EventHandler(this, "onVSpacingEditValueChanged"));
                 this.vSpacingEdit.setValue(0d);
                 this.snapToGridCheck.setControlID("snapToGridCheck_Overlay");
 
@@ -501,7 +501,7 @@ namespace com.renvonix.engineering.app
                 this.snapToGridCheck.setChecked(false);
                 this.snapToGridCheck.setThreeState(false);
                 this.snapToGridCheck.setCheckState(CheckState.UNCHECKED);
-                this.snapToGridCheck.addOnClick(new EventHandler((object)this, "onSnapToGridChanged"));
+                this.snapToGridCheck.addOnClick(new EventHandler(this, "onSnapToGridChanged"));
                 this.gridGroupForOverlay.setNewControls(new Control[] {
                     this.uSpacingEdit,
                     this.vSpacingEdit,

@@ -70,7 +70,7 @@ namespace com.renvonix.engineering.app
 
 		public override void dispose()
 		{
-			com.ms.wfc.win32.Windows.SystemParametersInfo( SPI_SETBEEP, isBeeperOnBefore, (com.ms.win32.RECT)null, 0);
+			com.ms.wfc.win32.Windows.SystemParametersInfo( SPI_SETBEEP, isBeeperOnBefore, null, 0);
 			base.dispose();
 			components.dispose();
 		}
@@ -90,8 +90,8 @@ namespace com.renvonix.engineering.app
 			helper.checkDialogOk();
 			// The beeper is turned off while the page is open, presumably so that edits the
 			// control rejects in protected text stay silent. dispose writes isBeeperOnBefore back.
-			com.ms.wfc.win32.Windows.SystemParametersInfo( SPI_GETBEEP, isBeeperOnBefore, (com.ms.win32.RECT)null, 0);
-			com.ms.wfc.win32.Windows.SystemParametersInfo( SPI_SETBEEP, 0, (com.ms.win32.RECT)null, 0  );
+			com.ms.wfc.win32.Windows.SystemParametersInfo( SPI_GETBEEP, isBeeperOnBefore, null, 0);
+			com.ms.wfc.win32.Windows.SystemParametersInfo( SPI_SETBEEP, 0, null, 0  );
 		}
 
 		public override void onInsertSymbolButtonClicked(object source, Event @event)
@@ -606,7 +606,7 @@ namespace com.renvonix.engineering.app
 			Sequence calloutStructure = mediator.getCalloutStructure();
 			HoleAnnotation note = (HoleAnnotation)mediator.getAnnotation();
 			ForwardIterator iter;
-			iter = (ForwardIterator)calloutStructure.start();
+			iter = calloutStructure.start();
 			while(!iter.atEnd())
 			{
 				int offset = ((java.lang.Integer)iter.nextElement()).intValue();
@@ -619,7 +619,7 @@ namespace com.renvonix.engineering.app
 			Sequence termStructure = note.prepareCalloutStructure(true);
 			HashMap termMap = HoleAnnotation.getAllTerms();
 			holeInfoComboBox.removeAll();
-			ForwardIterator iterator = (ForwardIterator)termStructure.start();
+			ForwardIterator iterator = termStructure.start();
 			while(!iterator.atEnd())
 			{
 				object key = iterator.nextElement();

@@ -113,13 +113,13 @@ namespace com.renvonix.engineering.app
             // DesignEditor fails here with an invalid cast at construction time.
             lengthDecorator=
                 new HoleDoubleDPage.LengthEquationDecorator(this, (DesignEditor)(object)this.owner, this.lengthEdit, sketchPatternMediator);
-                ((LocalizableUserControl)lengthDecorator).setControlID("holeDoubleD_lengthDecorator");
+            lengthDecorator.setControlID("holeDoubleD_lengthDecorator");
             widthDecorator=
                 new HoleDoubleDPage.WidthEquationDecorator(this, (DesignEditor)(object)this.owner, this.widthEdit, sketchPatternMediator);
-                ((LocalizableUserControl)widthDecorator).setControlID("holeDoubleD_widthDecorator");
+            widthDecorator.setControlID("holeDoubleD_widthDecorator");
             angleDecorator=
                 new HoleDoubleDPage.AngleEquationDecorator(this, (DesignEditor)(object)this.owner, this.angleEdit, sketchPatternMediator);
-                ((LocalizableUserControl)angleDecorator).setControlID("holeDoubleD_angleDecorator");
+            angleDecorator.setControlID("holeDoubleD_angleDecorator");
             // Called once all three decorators exist, so the refresh can read every bound value.
             updateStandardHoleDialog();
         }

@@ -106,13 +106,13 @@ namespace com.renvonix.engineering.app
             // at construction time.
             lengthDecorator=
                 new HoleObRoundPage.LengthEquationDecorator(this, (DesignEditor)(object)this.owner, this.lengthEdit, sketchPatternMediator);
-                ((LocalizableUserControl)lengthDecorator).setControlID("holeObRound_lengthDecorator");
+            lengthDecorator.setControlID("holeObRound_lengthDecorator");
             widthDecorator=
                 new HoleObRoundPage.WidthEquationDecorator(this, (DesignEditor)(object)this.owner, this.widthEdit, sketchPatternMediator);
-                ((LocalizableUserControl)widthDecorator).setControlID("holeObRound_widthDecorator");
+            widthDecorator.setControlID("holeObRound_widthDecorator");
             angleDecorator=
                 new HoleObRoundPage.AngleEquationDecorator(this, (DesignEditor)(object)this.owner, this.angleEdit, sketchPatternMediator);
-                ((LocalizableUserControl)angleDecorator).setControlID("holeObRound_angleDecorator");
+            angleDecorator.setControlID("holeObRound_angleDecorator");
 			// Runs only after all three decorators are created, so every bound field can be
 			// refreshed.
 			updateStandardHoleDialog();

@@ -154,7 +154,7 @@ namespace com.renvonix.engineering.app
 			this.pictureBox.setTabIndex(1);
 			this.pictureBox.setTabStop(false);
 			this.pictureBox.setText("");
-			this.pictureBox.setSizeMode((short) (2));
+			this.pictureBox.setSizeMode(2);
 			this.lengthLabel.setControlID("holeRCorner_LengthLabel");
 			this.lengthLabel.setLocation(new Point(150, 10));
 			this.lengthLabel.setSize(new Point(100, 30));
@@ -172,7 +172,7 @@ namespace com.renvonix.engineering.app
 			this.lengthEdit.setSize(new Point(80, 20));
 			this.lengthEdit.setTabIndex(3);
 			this.lengthEdit.setText("");
-			this.lengthEdit.setSpinnerWidth((short) (16));
+			this.lengthEdit.setSpinnerWidth(16);
 			this.lengthEdit.setVisible(true);
 			this.lengthEdit.setValue(0);
 			this.widthLabel.setControlID("holeRCorner_WidthLabel");
@@ -190,7 +190,7 @@ namespace com.renvonix.engineering.app
 			this.widthEdit.setSize(new Point(80, 20));
 			this.widthEdit.setTabIndex(5);
 			this.widthEdit.setText("");
-			this.widthEdit.setSpinnerWidth((short) (16));
+			this.widthEdit.setSpinnerWidth(16);
 			this.widthEdit.setVisible(true);
 			this.widthEdit.setValue(0);
 			this.radiusLabel.setControlID("holeRCorner_RadiusLabel");
@@ -212,7 +212,7 @@ namespace com.renvonix.engineering.app
 			this.radiusEdit.setSize(new Point(80, 20));
 			this.radiusEdit.setTabIndex(7);
 			this.radiusEdit.setText("");
-			this.radiusEdit.setSpinnerWidth((short) (16));
+			this.radiusEdit.setSpinnerWidth(16);
 			this.radiusEdit.setVisible(true);
 			this.radiusEdit.setValue(0);
 			this.angleLabel.setControlID("holeRCorner_AngleLabel");
@@ -230,7 +230,7 @@ namespace com.renvonix.engineering.app
 			this.angleEdit.setSize(new Point(80, 20));
 			this.angleEdit.setTabIndex(9);
 			this.angleEdit.setText("");
-			this.angleEdit.setSpinnerWidth((short) (16));
+			this.angleEdit.setSpinnerWidth(16);
 			this.angleEdit.setVisible(true);
 			this.angleEdit.setValue(0);
 			// The controls are handed to the base page as one set, in this order.

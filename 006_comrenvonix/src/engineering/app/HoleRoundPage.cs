@@ -103,7 +103,7 @@ namespace com.renvonix.engineering.app
 			this.pictureBox.setTabIndex(1);
 			this.pictureBox.setTabStop(false);
 			this.pictureBox.setText("");
-			this.pictureBox.setSizeMode((short) (2));
+			this.pictureBox.setSizeMode(2);
 			this.diameterLabel.setControlID("holeRound_DiameterLabel");
 			this.diameterLabel.setLocation(new Point(120, 50));
 			this.diameterLabel.setSize(new Point(100, 30));
@@ -119,7 +119,7 @@ namespace com.renvonix.engineering.app
 			this.diameterEdit.setSize(new Point(80, 20));
 			this.diameterEdit.setTabIndex(3);
 			this.diameterEdit.setText("");
-			this.diameterEdit.setSpinnerWidth((short) (16));
+			this.diameterEdit.setSpinnerWidth(16);
 			this.diameterEdit.setVisible(true);
 			this.diameterEdit.setValue(0);
 			this.setNewControls(new Control[]{this.pictureBox, this.diameterLabel, this.diameterEdit});

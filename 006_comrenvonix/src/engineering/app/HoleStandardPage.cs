@@ -445,10 +445,10 @@ namespace com.renvonix.engineering.app {
     	
 		void initResources() {
 			com.ms.wfc.ui.Bitmap bitmap;
-			bitmap = (com.ms.wfc.ui.Bitmap)getTransparentBitmap("HOLE_ARC_SEGMENT_BMP");
+			bitmap = getTransparentBitmap("HOLE_ARC_SEGMENT_BMP");
 			patternTypesPictureBox.setImage(bitmap);
 		
-			bitmap = (com.ms.wfc.ui.Bitmap)getTransparentBitmap("FIRST_SHAPE_ANCHOR_BMP");
+			bitmap = getTransparentBitmap("FIRST_SHAPE_ANCHOR_BMP");
 			offsetTypesPictureBox.setImage(bitmap);
 		    
 			ImageList pictureList = com.renvonix.executive.locale.LImageList.getLocalizedImageList("HOLE_SEGMENT_ICONS");

@@ -103,7 +103,7 @@ namespace com.renvonix.engineering.app
         void onUnitsComboSelectionChanged(object source, Event e) {
             // Reads the Integer value stored in the ComboBoxHelper, not the index, so the stored
             // unit stays tied to the entry's value.
-            acadUnit = ((java.lang.Integer)((NameValuePair)(ComboBoxHelper)unitComboBox.getSelectedItem()).getValue()).intValue();
+            acadUnit = ((java.lang.Integer)((ComboBoxHelper)unitComboBox.getSelectedItem()).getValue()).intValue();
         }
         
         private void initForm() {

@@ -378,7 +378,7 @@ namespace com.renvonix.engineering.app
 				if (assemblyContext != null && assemblyContext.getCurrentDesign().isAssembly() && importFileOptions.getFileType() != ImportFileOperationOptions.DXF_FILE_TYPE && importFileOptions.getFileType() != ImportFileOperationOptions.DWG_FILE_TYPE && allowImportAsInclusion != false)
                 {
                     //new inclusion
-                    IDesignSessionReplicated dSession = (IDesignSessionReplicated)assemblyContext.getCurrentSession();                    
+                    IDesignSessionReplicated dSession = assemblyContext.getCurrentSession();                    
                     dSession.newImportedInclusion(ClientContext.getSingleton().getUserProfile(), remoteFile, importFileOptions, tempOut);
                     FeatureCommandFactory.checkLicenseKeyForAssemblyRestriction((DesignEditor)browser);
                 }
@@ -720,7 +720,7 @@ FlatMessageBox.ICONWARNING);
             // The lookup happens only once per process. After that, saveDirectoryPath keeps the
             // cached value current.
             if (initialDirectory == null) {
-	            MRUHelper helper = new MRUHelper((com.renvonix.utils.User)ClientContext.getSingleton().getUserContext().getUser());
+	            MRUHelper helper = new MRUHelper(ClientContext.getSingleton().getUserContext().getUser());
 	            initialDirectory = helper.getValueFromOthersKey("lastImportFolderReference");
 	            if (initialDirectory == null) {
 	                initialDirectory = ApplicationContext.getMyDocumentsDirectoryPath();
@@ -759,7 +759,7 @@ FlatMessageBox.ICONWARNING);
 	            }		        			
 
 				// persist last data source path
-				MRUHelper helper = new MRUHelper((com.renvonix.utils.User)ClientContext.getSingleton().getUserContext().getUser());
+				MRUHelper helper = new MRUHelper(ClientContext.getSingleton().getUserContext().getUser());
                 helper.setValueInOthersKey("lastImportFolderReference", initialDirectory);
             }
             

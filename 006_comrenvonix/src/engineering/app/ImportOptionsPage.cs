@@ -204,32 +204,32 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private void initResources()
 		{
-			unitsComboBox.setItems((Object[])(new String[] {
-				LString.getLocalizedString("MILLIMETERS"),
-				LString.getLocalizedString("CENTIMETERS"),
-				LString.getLocalizedString("METERS"),
-				LString.getLocalizedString("INCHES"),
-				LString.getLocalizedString("FEET")
-			}));
-			stitchOptionComboBox.setItems((Object[])(new String[] {
-			  LString.getLocalizedString("DLG_IMPORT_FILE_STITCH"),
-			LString.getLocalizedString("DLG_IMPORT_FILE_UNSTITCH"),
-			LString.getLocalizedString("DLG_IMPORT_FILE_NONE")
-			}));
-			surfaceStitchOptionComboBox.setItems((Object[])(new String[] {
-			  LString.getLocalizedString("DLG_InsertSurface_StitchAdjoiningFaces"),
-			LString.getLocalizedString("DLG_InsertSurface_UnStitchFaces"),
-			LString.getLocalizedString("DLG_InsertSurface_None")
-			}));
+			unitsComboBox.setItems(new String[] {
+                LString.getLocalizedString("MILLIMETERS"),
+                LString.getLocalizedString("CENTIMETERS"),
+                LString.getLocalizedString("METERS"),
+                LString.getLocalizedString("INCHES"),
+                LString.getLocalizedString("FEET")
+            });
+			stitchOptionComboBox.setItems(new String[] {
+              LString.getLocalizedString("DLG_IMPORT_FILE_STITCH"),
+            LString.getLocalizedString("DLG_IMPORT_FILE_UNSTITCH"),
+            LString.getLocalizedString("DLG_IMPORT_FILE_NONE")
+            });
+			surfaceStitchOptionComboBox.setItems(new String[] {
+              LString.getLocalizedString("DLG_InsertSurface_StitchAdjoiningFaces"),
+            LString.getLocalizedString("DLG_InsertSurface_UnStitchFaces"),
+            LString.getLocalizedString("DLG_InsertSurface_None")
+            });
 			// This list must stay identical in order to unitsComboBox, because both combos are
 			// read through the same mapUnitsToComboIndex and mapComboToUnitsIndex.
-			surfaceUnitsComboBox.setItems((Object[])(new String[] {
-				LString.getLocalizedString("MILLIMETERS"),
-				LString.getLocalizedString("CENTIMETERS"),
-				LString.getLocalizedString("METERS"),
-				LString.getLocalizedString("INCHES"),
-				LString.getLocalizedString("FEET")
-			}));
+			surfaceUnitsComboBox.setItems(new String[] {
+                LString.getLocalizedString("MILLIMETERS"),
+                LString.getLocalizedString("CENTIMETERS"),
+                LString.getLocalizedString("METERS"),
+                LString.getLocalizedString("INCHES"),
+                LString.getLocalizedString("FEET")
+            });
 			// check body
 			this.checkLevelComboBox.addItem(LString.getLocalizedString("DLG_IMPORT_FILE_LOW"));
 			// The check levels run from low to very high. Combo indices 0 through 3 are converted

@@ -72,10 +72,10 @@ namespace com.renvonix.engineering.app
 				// Existing instances are mapped before initList runs. Otherwise
 				// getInstanceForDefinition would replace the block's current values with
 				// definition defaults.
-				ForwardIterator instancesIt = ((com.fenvovio.jgl.Container)blockInstance.getTaggedFieldInstances()).start();
-				while (!(((InputIterator)instancesIt).atEnd()))
+				ForwardIterator instancesIt = blockInstance.getTaggedFieldInstances().start();
+				while (!(instancesIt.atEnd()))
 				{
-					TaggedFieldInstance instance = (TaggedFieldInstance)((Enumeration)instancesIt).nextElement();
+					TaggedFieldInstance instance = (TaggedFieldInstance)instancesIt.nextElement();
 					taggedDefinitionInstanceMap.add(instance.getTaggedFieldDefinition(), instance);
 
 				}
@@ -85,12 +85,12 @@ namespace com.renvonix.engineering.app
 			{
 				taggedFieldDefinitions = mediator.getBlockDefinition().getTaggedFieldDefinitions();
 			}
-			int distancePrecision = ((EngineeringContext)((BlockDefinitionMediator)mediator).getContext()).getDistanceFactory().getCurrentPrecision();
+			int distancePrecision = mediator.getContext().getDistanceFactory().getCurrentPrecision();
 			this.xScaleEdit.setPrecision(distancePrecision);
 			this.yScaleEdit.setPrecision(distancePrecision);
-			this.xScaleEdit.setContext(((BlockDefinitionMediator)mediator).getContext());
-			this.yScaleEdit.setContext(((BlockDefinitionMediator)mediator).getContext());
-			this.symbolRotationAngleEdit.setContext(((BlockDefinitionMediator)mediator).getContext());
+			this.xScaleEdit.setContext(mediator.getContext());
+			this.yScaleEdit.setContext(mediator.getContext());
+			this.symbolRotationAngleEdit.setContext(mediator.getContext());
 			// The symbol receiver is set after initForm, once the rich edit has been configured.
 			this.initForm();
 			this.setSymbolReceiver(this.taggedFieldRichEdit);
@@ -221,10 +221,10 @@ namespace com.renvonix.engineering.app
 				return ;
 			insideChange = true;
 			this.taggedFieldListBox.removeAll();
-			ForwardIterator instancesIt = ((com.fenvovio.jgl.Container)taggedFieldDefinitions).start();
-			while (((Enumeration)instancesIt).hasMoreElements())
+			ForwardIterator instancesIt = taggedFieldDefinitions.start();
+			while (instancesIt.hasMoreElements())
 			{
-				ITaggedFieldDefinition definition = (ITaggedFieldDefinition) ((Enumeration)instancesIt).nextElement();
+				ITaggedFieldDefinition definition = (ITaggedFieldDefinition)instancesIt.nextElement();
 				TaggedFieldInstance instance = this.getInstanceForDefinition(definition);
 				if (!definition.isPreset())
 				{

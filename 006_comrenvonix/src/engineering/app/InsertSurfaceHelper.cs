@@ -120,7 +120,7 @@ namespace com.renvonix.engineering.app
 			java.lang.Boolean boolVal = (java.lang.Boolean)ClientContext.getSingleton().getUserProfile().getValue("ImportFileOptions" + '\\' + "Show Insert Options Dialog");
 			// A missing profile value counts as true, so the options dialog is shown until the
 			// user turns it off.
-			bool showOptionsDialog = (((object) boolVal) != null? boolVal.booleanValue():true);
+			bool showOptionsDialog = (boolVal != null? boolVal.booleanValue():true);
 			
 			String fileExtension = FileHelper.getFileExtension(fileName);
 			// The extension picks the file type code (sat 0, igs 1, 3dm 2), compared without
@@ -145,7 +145,7 @@ namespace com.renvonix.engineering.app
 				if (showOptionsDialog) 
 				{
 					InsertSurfaceOptionsPage insertSurfaceOptionsPage = new InsertSurfaceOptionsPage(options, new java.io.File(fileName), (DesignEditor)browser);
-					StandardDialog dialog = new StandardDialog((Form)browser, insertSurfaceOptionsPage, StandardDialog.OKCANCEL);
+					StandardDialog dialog = new StandardDialog(browser, insertSurfaceOptionsPage, StandardDialog.OKCANCEL);
 					
 					// Sets the OK button state before the dialog opens.
 					dialog.checkOk();
@@ -228,7 +228,7 @@ namespace com.renvonix.engineering.app
 		{
 			// Returns null when the profile has no "ImportFileOptions" entry or it is not a
 			// Profile.
-			Object profileAsObject = (Object)ClientContext.getSingleton().getUserProfile().getValue("ImportFileOptions");
+			Object profileAsObject = ClientContext.getSingleton().getUserProfile().getValue("ImportFileOptions");
 			
 			Profile interoperabilityProfile = null;
 			if(profileAsObject is Profile)
@@ -250,7 +250,7 @@ namespace com.renvonix.engineering.app
 					initialDirectory = fileName.Substring(0,lastPos);
 				}
 				// Store initial directory
-				MRUHelper mruHelper = new MRUHelper((User)ClientContext.getSingleton().getUserContext().getUser());
+				MRUHelper mruHelper = new MRUHelper(ClientContext.getSingleton().getUserContext().getUser());
 				mruHelper.setValueInOthersKey("lastInsertSurfaceFolderReference", initialDirectory);		
 			}
 		}
@@ -261,7 +261,7 @@ namespace com.renvonix.engineering.app
 			// Documents.
 			if (initialDirectory == null) 
 			{
-				MRUHelper mruHelper = new MRUHelper((User)ClientContext.getSingleton().getUserContext().getUser());
+				MRUHelper mruHelper = new MRUHelper(ClientContext.getSingleton().getUserContext().getUser());
 				initialDirectory = mruHelper.getValueFromOthersKey("lastInsertSurfaceFolderReference");
 				
 				// If still null, default to the users My Documents folder.

@@ -124,7 +124,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private static Profile getInteroperabilityProfile() 
 		{
-			object profileAsObject = (object)ClientContext.getSingleton().getUserProfile().getValue("ImportFileOptions");
+			object profileAsObject = ClientContext.getSingleton().getUserProfile().getValue("ImportFileOptions");
 			
 			Profile interoperabilityProfile = null;
 			if(profileAsObject is Profile)

@@ -106,7 +106,7 @@ namespace com.renvonix.engineering.app
 				{
 					isPickableLine = ((EdgeInstance) @object).getEdge().isStraight();
 				}
-				if (isPickableLine && ((EngineeringContext) getContext()).canSelectObject(@object))
+				if (isPickableLine && getContext().canSelectObject(@object))
 				{
 					getListener().getRolloverHelper().rolloverObject(@object);
 				}
@@ -195,7 +195,7 @@ namespace com.renvonix.engineering.app
 			InterestArea interestArea = getCurrentInterestArea();
 			if (interestArea == PICK_START_VECTOR || interestArea == PICK_END_VECTOR)
 			{
-				thisPlugin.processEndCondition(((EngineeringContext) getContext()).getRollover());
+				thisPlugin.processEndCondition(getContext().getRollover());
 				return;
 			}
 
@@ -488,7 +488,7 @@ namespace com.renvonix.engineering.app
 						if (componentsObject is IBlockPrimitive && ((IBlockPrimitive)componentsObject).getFigure() is LineUV)
 						{
 							sideVector = ((LineUV)((IBlockPrimitive)componentsObject).getFigure()).asVector();
-							((IBlockDefinitionSessionReplicated)getSession()).removePrimitives(new com.fenvovio.jgl.Array(1, componentsObject), true, false);
+                            getSession().removePrimitives(new com.fenvovio.jgl.Array(1, componentsObject), true, false);
 						}
 					}
 				}

@@ -74,7 +74,7 @@ namespace com.renvonix.engineering.app
             listener.updateAll(true, null, false, false);
             clearPreview();
             reInitialize();
-            ((EngineeringContext) listener.getContext()).clearSelection();
+            listener.getContext().clearSelection();
         }
 
         public override void editPrimitive(Integer parameterEdited)
@@ -82,11 +82,11 @@ namespace com.renvonix.engineering.app
             LinePlugin _this = this;
             _this.modifyLine(parameterEdited);
             getListener().updatePreview(
-                                    getPreviewDisplaySymbols((FigureUV) line)
+                                    getPreviewDisplaySymbols(line)
                     );
 
             base.editPrimitive(
-                    (Integer) parameterEdited
+                     parameterEdited
                 );
         }
 
@@ -129,7 +129,7 @@ namespace com.renvonix.engineering.app
                 )
                 {
                     mate =
-                     (LineUV) ((LineUV) ((IBlockComponent) lastLinePrimitive)
+                     (LineUV) ((LineUV)lastLinePrimitive
                         .getFigure())
                        .copy();
                     mate.reverse();
@@ -182,7 +182,7 @@ namespace com.renvonix.engineering.app
                 if (coincidencePrimitive != null)
                 {
                     numFigs++;
-                    fig = ((IBlockComponent) coincidencePrimitive).getFigure();
+                    fig = coincidencePrimitive.getFigure();
                 }
 
                 while (inferences.hasMoreElements())
@@ -264,11 +264,11 @@ namespace com.renvonix.engineering.app
 
             BlockListener listener = getListener();
             listener.addHintString(
-                            (InterestArea) BlockPrimitivePlugin.PICK_FIRST_POINT,
+                             PICK_FIRST_POINT,
                             LString.getLocalizedString("DLG_LinePlugin_997")
                         );
             listener.addHintString(
-                            (InterestArea) BlockPrimitivePlugin.PICK_NEXT_POINT,
+                             PICK_NEXT_POINT,
                             LString.getLocalizedString("DLG_LinePlugin_998")
                         );
 
@@ -441,7 +441,7 @@ namespace com.renvonix.engineering.app
         {
             if (getCurrentInterestArea() == BlockPrimitivePlugin.PICK_NEXT_POINT)
                 getListener().updatePreview(
-                                        getPreviewDisplaySymbols((FigureUV) line)
+                                        getPreviewDisplaySymbols(line)
                         );
         }
 
@@ -451,7 +451,7 @@ namespace com.renvonix.engineering.app
             if (getListener().showingPointPage())
             {
                 tmp = getListener().newHotSpotUV(null, point);
-                tmp.setHotSpotType((short) 1);
+                tmp.setHotSpotType(1);
             }
             return tmp;
         }
@@ -628,7 +628,7 @@ namespace com.renvonix.engineering.app
                 );
 
                 getListener().updatePreview(
-                    getPreviewDisplaySymbols((FigureUV) line)
+                    getPreviewDisplaySymbols(line)
                 );
             }
         }

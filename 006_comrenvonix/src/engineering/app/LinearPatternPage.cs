@@ -246,7 +246,7 @@ namespace com.renvonix.engineering.app
 		public static void  show(StandardBrowser owner, BlockListener listener, BlockDefinitionContext context)
 		{
             LinearPatternPage p = new LinearPatternPage(listener, context.getLinearPatternMediator());
-			PageHelper.showPageInDialog((com.ms.wfc.ui.Form) owner, p, p.helper);
+			PageHelper.showPageInDialog(owner, p, p.helper);
 			if (p.getHelper() != null)
 				p.getHelper().updatePageHelper(null);
 		}
@@ -270,8 +270,8 @@ namespace com.renvonix.engineering.app
 		
 		private void  initMediator(LinearPatternMediator mediator)
 		{
-			((com.renvonix.engineering.client.EngineeringContext) listener.getContext()).prepareDistanceMeasurementFormat(firstDirSpace.getFormat());
-			((com.renvonix.engineering.client.EngineeringContext) listener.getContext()).prepareDistanceMeasurementFormat(secondDirSpace.getFormat());
+            listener.getContext().prepareDistanceMeasurementFormat(firstDirSpace.getFormat());
+            listener.getContext().prepareDistanceMeasurementFormat(secondDirSpace.getFormat());
 			
             helper = new PatternPageHelper(this, this, mediator, mediator);
 		}

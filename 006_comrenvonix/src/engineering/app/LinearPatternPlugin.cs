@@ -129,7 +129,7 @@ namespace com.renvonix.engineering.app {
         private void initMediator() {
             mediator = getContext().getLinearPatternMediator();
             mediator.activate();
-            helper = new PatternObserver(this, (Mediator)mediator);
+            helper = new PatternObserver(this, mediator);
         }
     }
 }

@@ -81,7 +81,7 @@ namespace com.renvonix.engineering.app {
 		}
 		
 		private void  submitNode() {
-			((IBlockDefinitionSessionReplicated)this.getSession()).newNodePrimitive(this.refNode, true, false);
+            this.getSession().newNodePrimitive(this.refNode, true, false);
 			this.closeChangeTransaction();
 			this.getListener().clearPreview();
 			this.reInitialize();

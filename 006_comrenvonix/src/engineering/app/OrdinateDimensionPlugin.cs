@@ -141,7 +141,7 @@ namespace com.renvonix.engineering.app
 			BlockListener listener = getListener();
 			lastPoint = listener.getUnsnappedPoint(activeX, activeY);
 			Object tiPickedObject = null;
-			tiPickedObject = (Object) listener.getSceneBuilder().findBestObject(activeX, activeY);
+			tiPickedObject = listener.getSceneBuilder().findBestObject(activeX, activeY);
 			// The transaction opens before the pick is handled so that anything created while
 			// processing it can be kept or rolled back as one unit.
 			listener.getSession().openChangeTransaction();
@@ -252,7 +252,7 @@ namespace com.renvonix.engineering.app
 					// text moves only along that line.
 					lastPoint = baseDimensionLineAxis.getPointProjection(pickedPoint);
 					activeDimension.setAlignedBaseTextPoint(1, lastPoint);
-					getListener().setDimensionPreview((DimensionUV) activeDimension, true, false);
+					getListener().setDimensionPreview(activeDimension, true, false);
 				}
 				else
 				{
@@ -378,7 +378,7 @@ namespace com.renvonix.engineering.app
 		
 		private IBlockDimension makeNewDimension(bool isDriving)
 		{
-			IBlockDimension newDimension = getSession().newCartesianDimension((CartesianDimensionUV) activeDimension, baseDimensionBasePoint, dependentDimensionBasePoint, null, null, isDriving);
+			IBlockDimension newDimension = getSession().newCartesianDimension(activeDimension, baseDimensionBasePoint, dependentDimensionBasePoint, null, null, isDriving);
 			getListener().updateDimension(newDimension);
 			return newDimension;
 		}
@@ -473,7 +473,7 @@ namespace com.renvonix.engineering.app
 				activeDimension = thisPlugin.createDimension(dependentDimensionBasePoint.getPoint());
 				if (activeDimension != null)
 				{
-					((CartesianDimensionUV) activeDimension).alignTextPointThroughPoint(ordinateDimensionAlignmentPoint);
+                    activeDimension.alignTextPointThroughPoint(ordinateDimensionAlignmentPoint);
 					// Each dependent commits right away and clears the preview, so the step stays
 					// on PICK_DEPENDENT_DIMENSION_POINT for further picks.
 					thisPlugin.makeNewDimension(thisPlugin.isDrivingDimension(activeDimension));
@@ -514,7 +514,7 @@ namespace com.renvonix.engineering.app
 			// The base ordinate is always created as non-driving.
 			baseDimension = thisPlugin.makeNewDimension(false);
 			// Its text point becomes the alignment target for every dependent added afterwards.
-			ordinateDimensionAlignmentPoint = (((IDimensionProducer) baseDimension).getDimension()).getTextPoint();
+			ordinateDimensionAlignmentPoint = (baseDimension.getDimension()).getTextPoint();
 			cancelTransaction = false;
 			thisPlugin.setActiveDimension(null);
 			setCurrentInterestArea(PICK_DEPENDENT_DIMENSION_POINT);

@@ -72,7 +72,7 @@ namespace com.renvonix.engineering.app
 		{
 			if (entity is IBlockPrimitive)
 			{
-				FigureUV figureUV = ((IBlockComponent) (IBlockPrimitive) entity).getFigure();
+				FigureUV figureUV = ((IBlockPrimitive)entity).getFigure();
 				// Only lines, ellipses and elliptical arcs can take part in a parallel constraint.
 				if (figureUV is LineUV || figureUV is EllipseUV || figureUV is EllipticalArcUV)
 					return true;

@@ -37,7 +37,7 @@ namespace com.renvonix.engineering.app
 		public override bool canApply()
 		{
 			// Apply only with exactly two entities picked.
-			return (((Container)getEntities()).size() == 2 ? true : false);
+			return (getEntities().size() == 2 ? true : false);
 		}
 	
         [JavaFlags(0x4)]
@@ -47,9 +47,9 @@ namespace com.renvonix.engineering.app
 
             // Two LineUV figures get type 64; any other pair, or a count other than two, gets
             // 0x4000.
-            if (((Container)entities).size() == 2
-                && ((IBlockComponent)(IBlockPrimitive)entities.front()).getFigure() is LineUV
-                && ((IBlockComponent)(IBlockPrimitive)entities.back()).getFigure() is LineUV)
+            if (entities.size() == 2
+                && ((IBlockPrimitive)entities.front()).getFigure() is LineUV
+                && ((IBlockPrimitive)entities.back()).getFigure() is LineUV)
             {
                 return ( 64 );
             }
@@ -66,35 +66,35 @@ namespace com.renvonix.engineering.app
 
                 BlockListener listener = getListener();
                
-                Sequence sequence = new com.fenvovio.jgl.Array(1, (object)referencePointUV);
+                Sequence sequence = new com.fenvovio.jgl.Array(1, referencePointUV);
                 // Project the point's UV position back to screen space so the scene can be picked
                 // again there, finding other reference points that lie under the same click.
                 com.ms.wfc.ui.Point screenPoint = listener.getScreenPoint(getContext().getDisplayPlane().mapUVtoXYZ(referencePointUV.getPoint()));
-                java.util.Enumeration enumeration = ((Container)listener.getSceneBuilder().findPickDataAtLocation(screenPoint.x, screenPoint.y)).elements();
+                java.util.Enumeration enumeration = listener.getSceneBuilder().findPickDataAtLocation(screenPoint.x, screenPoint.y).elements();
                 while (enumeration.hasMoreElements())
                 {
                     object nextElement = enumeration.nextElement();
                     // Only other reference points are gathered; the clicked one is already the
                     // first element, so skipping it avoids searching it twice.
-                    if (nextElement is IReferencePointUV && !((object)referencePointUV).Equals(nextElement))
+                    if (nextElement is IReferencePointUV && !referencePointUV.Equals(nextElement))
                     {
-                        ((Container)sequence).add(nextElement);
+                        sequence.add(nextElement);
                     }
                 }
-                ForwardIterator iter = ((Container)sequence).start();
+                ForwardIterator iter = sequence.start();
                 
                 // Points are tried in order, clicked point first, and the first related primitive
                 // whose figure is a BSplineCurveUV wins; if none has one, null is returned.
-                while (!((InputIterator)iter).atEnd())
+                while (!iter.atEnd())
                 {
-                    IReferencePointUV referencePointUV2 = (IReferencePointUV)((java.util.Enumeration)iter).nextElement();
+                    IReferencePointUV referencePointUV2 = (IReferencePointUV)iter.nextElement();
                     IBlockDefinitionSession engineeringSession = getSession();
-                    Sequence sequence2 = engineeringSession.findPrimitivesRelatedTo((IReferenceFigureUV)referencePointUV2);
-                    ForwardIterator iter2 = ((Container)sequence2).start();
-                    while (!((InputIterator)iter2).atEnd())
+                    Sequence sequence2 = engineeringSession.findPrimitivesRelatedTo(referencePointUV2);
+                    ForwardIterator iter2 = sequence2.start();
+                    while (!iter2.atEnd())
                     {
-                        IBlockPrimitive blockPrimitive = (IBlockPrimitive)((java.util.Enumeration)iter2).nextElement();
-                        if (((IBlockComponent)blockPrimitive).getFigure() is BSplineCurveUV)
+                        IBlockPrimitive blockPrimitive = (IBlockPrimitive)iter2.nextElement();
+                        if (blockPrimitive.getFigure() is BSplineCurveUV)
                         {
                             return (blockPrimitive);
                         }
@@ -110,7 +110,7 @@ namespace com.renvonix.engineering.app
 		public override void initialize(BlockListener listener)
 		{
 			base.initialize(listener, "ACTION_PerpendicularBlockConstraintsPlugin");
-			((EngineeringContext)getContext()).registerSelectionConnector(java.lang.Class.FromType(typeof(IReferencePointUV)), (IRouteConnector)new ReferencePointSelectionConnector(this, ((EngineeringContext)getContext()).getCurrentSelection(), false));
+            getContext().registerSelectionConnector(java.lang.Class.FromType(typeof(IReferencePointUV)), new ReferencePointSelectionConnector(this, getContext().getCurrentSelection(), false));
 		}
 
         public class ReferencePointSelectionConnector : SelectionConnector
@@ -152,13 +152,13 @@ namespace com.renvonix.engineering.app
 		{
 			// Spline figures are rejected as picks, while the substitution can still yield a
 			// B-spline curve through the connector.
-			return ((entity is IBlockPrimitive && !(((IBlockComponent)(IBlockPrimitive)entity).getFigure() is SplineUV)) ? true : false);
+			return ((entity is IBlockPrimitive && !(((IBlockPrimitive)entity).getFigure() is SplineUV)) ? true : false);
 		}
 
         [JavaFlags(0x4)]
 		public override void terminate()
 		{
-			((EngineeringContext)getContext()).registerSelectionConnector(java.lang.Class.FromType(typeof(IReferencePointUV)), (IRouteConnector)new SelectionConnector(((EngineeringContext)getContext()).getCurrentSelection(), false));
+            getContext().registerSelectionConnector(java.lang.Class.FromType(typeof(IReferencePointUV)), new SelectionConnector(getContext().getCurrentSelection(), false));
 			base.terminate();
 		}
 
@@ -167,7 +167,7 @@ namespace com.renvonix.engineering.app
 		{
 			// The hint follows the pick count: none picked asks for the first entity, otherwise
 			// for the second.
-			if (((Container)getEntities()).isEmpty())
+			if (getEntities().isEmpty())
 			{
 				setCurrentInterestArea(PICK_FIRST);
 			}

@@ -87,7 +87,7 @@ namespace com.renvonix.engineering.app
 			this.polarRelRadio = new FlatRadioButton();
 			this.cartesianModeGroupBox = new FlatGroupBox();
 			this.polarModeGroupBox = new FlatGroupBox();
-			((ResourceControl)this).setLocalizationMode(2);
+            this.setLocalizationMode(2);
 			this.owner = owner;
 			EngineeringContext context = owner.getEngineeringContext();
 			this.distanceXEdit.setContext(context);
@@ -100,7 +100,7 @@ namespace com.renvonix.engineering.app
 			// The helper is built after the controls are initialised because it holds this page
 			// for OK and Cancel handling.
 			this.helper = new PointPageHelper(this, this, null);
-			((ResourceControl)this).setLayout(0);
+            this.setLayout(0);
 		}
 		/// <summary>
 		/// Focus goes back to the owner browser once the page is disposed.
@@ -178,9 +178,9 @@ namespace com.renvonix.engineering.app
 			// listener's context to prepare the distance formats.
 			this.reInitializeState();
 			this.owner.getViewer().getAlerter().addObserver(this);
-			((Alerter)ClientContext.getSingleton().getUserProfile()).addObserver(this);
+            ClientContext.getSingleton().getUserProfile().addObserver(this);
 			Profile generalOptions = (Profile)ClientContext.getSingleton().getUserProfile().getValue(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY);
-			((Alerter)generalOptions).addObserver(this);
+            generalOptions.addObserver(this);
 			// The dialog reference stays set until onClosing clears it.
 			this.dialog = PageHelper.showPageInDialog(null, this, this.helper, 76);
 		}
@@ -341,9 +341,9 @@ namespace com.renvonix.engineering.app
 		{
 			this.setVisible(false);
 			this.owner.getViewer().getAlerter().deleteObserver(this);
-			((Alerter)ClientContext.getSingleton().getUserProfile()).deleteObserver(this);
+            ClientContext.getSingleton().getUserProfile().deleteObserver(this);
 			Profile generalOptions = (Profile)ClientContext.getSingleton().getUserProfile().getValue(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY);
-			((Alerter)generalOptions).deleteObserver(this);
+            generalOptions.deleteObserver(this);
 			// Only the position alerter is detached here; the inference alerter added in showPage
 			// and update is left registered.
 			if (this.getBlockListener() != null)
@@ -583,11 +583,11 @@ namespace com.renvonix.engineering.app
 			BlockListener bl = this.getBlockListener();
 			if (bl != null)
 			{
-				((EngineeringContext)bl.getContext()).prepareDistanceMeasurementFormat(
+                bl.getContext().prepareDistanceMeasurementFormat(
 					this.distanceXEdit.getFormat());
-				((EngineeringContext)bl.getContext()).prepareDistanceMeasurementFormat(
+                bl.getContext().prepareDistanceMeasurementFormat(
 					this.distanceYEdit.getFormat());
-				((EngineeringContext)bl.getContext()).prepareDistanceMeasurementFormat(
+                bl.getContext().prepareDistanceMeasurementFormat(
 					this.radiusEdit.getFormat());
 			}
 		}

@@ -151,7 +151,7 @@ namespace com.renvonix.engineering.app
     this.helper.checkDialogOk();
     // Passing the page itself matches no list, so this only re-sends the current interest area to
     // the mediator.
-    this.childGotFocus((Control) this);
+    this.childGotFocus(this);
   }
 
   /// <summary>
@@ -229,7 +229,7 @@ namespace com.renvonix.engineering.app
   /// </summary>
   public override void onLeave(Event @event) {
     base.onLeave(@event);
-    this.childGotFocus((Control) this);
+    this.childGotFocus(this);
   }
 
   /// <summary>

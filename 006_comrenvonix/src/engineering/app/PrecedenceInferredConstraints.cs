@@ -29,8 +29,8 @@ namespace com.renvonix.engineering.app
 		private static void setPrecedenceConstraints()
 		{
 			com.fenvovio.jgl.Sequence precedenceTwoConstraints = new com.fenvovio.jgl.Array();
-			((com.fenvovio.jgl.Container)precedenceTwoConstraints).add(new java.lang.Integer(1));
-			((com.fenvovio.jgl.Container)precedenceTwoConstraints).add(new java.lang.Integer(2));
+            precedenceTwoConstraints.add(new java.lang.Integer(1));
+            precedenceTwoConstraints.add(new java.lang.Integer(2));
 			
 			// Every key in this map shares one sequence instance, so changing the list for one key
 			// changes it for all of them.
@@ -41,9 +41,9 @@ namespace com.renvonix.engineering.app
 			// The two maps mirror each other: a key in one map is listed as a value under every
 			// key of the other map.
 			com.fenvovio.jgl.Sequence precedenceOneConstraints = new com.fenvovio.jgl.Array();
-			((com.fenvovio.jgl.Container)precedenceOneConstraints).add(new java.lang.Integer(128));
-			((com.fenvovio.jgl.Container)precedenceOneConstraints).add(new java.lang.Integer(64));
-			((com.fenvovio.jgl.Container)precedenceOneConstraints).add(new java.lang.Integer(4));
+            precedenceOneConstraints.add(new java.lang.Integer(128));
+            precedenceOneConstraints.add(new java.lang.Integer(64));
+            precedenceOneConstraints.add(new java.lang.Integer(4));
 			
 			secondPrecedenceConstraintsMap.add(new java.lang.Integer(1), precedenceOneConstraints);
 			secondPrecedenceConstraintsMap.add(new java.lang.Integer(2), precedenceOneConstraints);

@@ -60,9 +60,9 @@ namespace com.renvonix.engineering.app
 			ProjectToSketchPage page = new ProjectToSketchPage(owner, listener);
 			// The dialog is shown before the helper is fed the current selection, so the list is
 			// filled from picks made before the command opened.
-			PageHelper.showPageInDialog((Form)(StandardBrowser)owner, page, page.helper, 67);
+			PageHelper.showPageInDialog((StandardBrowser)owner, page, page.helper, 67);
 			
-			EngineeringContext engineeringContext = (EngineeringContext)listener.getContext();
+			EngineeringContext engineeringContext = listener.getContext();
 			page.helper.updatePageHelper(engineeringContext.getCurrentSelectedElements());
 		}
 

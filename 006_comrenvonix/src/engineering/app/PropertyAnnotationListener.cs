@@ -84,7 +84,7 @@ namespace com.renvonix.engineering.app
             
             if (radial)
             {
-                dimensionUV = CircularDimensionUV.newRadialDimension(dimStyle, annotation, this.getHeaderProperties(), primaryReferenceCircle.getCenter(), primaryReferenceCircle.getRadius(), textPoint, (IPlanarFigureProducer) primitive);
+                dimensionUV = CircularDimensionUV.newRadialDimension(dimStyle, annotation, this.getHeaderProperties(), primaryReferenceCircle.getCenter(), primaryReferenceCircle.getRadius(), textPoint, primitive);
             }
             else if (linear)
             {
@@ -216,7 +216,7 @@ namespace com.renvonix.engineering.app
         {
             // Walks up the WFC parent chain until it reaches the workspace editor. If no ancestor
             // implements the interface, getParent eventually returns null and the cast throws.
-            com.ms.wfc.ui.Control parentWnd = ((com.ms.wfc.ui.Control) this.getActiveCanvas()).getParent();
+            com.ms.wfc.ui.Control parentWnd = this.getActiveCanvas().getParent();
             
             while (!(parentWnd is IEngineeringWorkspaceEditor))
             {
@@ -233,7 +233,7 @@ namespace com.renvonix.engineering.app
             GeometryCanvas activeCanvas = this.getActiveCanvas();
             // Model units per pixel along x. For example, a viewport 200 units wide in an
             // 800-pixel control gives 0.25, so 40 pixels becomes 10 units.
-            double xRatio = activeCanvas.getViewportExtents().getWidth() / ((com.ms.wfc.ui.Control) activeCanvas).getSize().x;
+            double xRatio = activeCanvas.getViewportExtents().getWidth() / activeCanvas.getSize().x;
             VectorUV gapVectorInModelSpace = direction.scale(distanceInPixels * xRatio);
             // The gap is computed in view space. It is then mapped back through the inverse of the
             // corrective plane transform, so the offset stays visually constant on a transformed
@@ -252,9 +252,9 @@ namespace com.renvonix.engineering.app
         public virtual bool updateDimension(IBlockDimension blockDimension, DOFPropertyAnnotation annotation, bool isEditing)
         {
             this.setEditingDimension(blockDimension);
-            DimensionUV dimension = (blockDimension != null) ? ((IDimensionProducer) blockDimension).getDimension() : null;
+            DimensionUV dimension = (blockDimension != null) ? blockDimension.getDimension() : null;
             // Angular dimensions get an angle editor; every other value is a distance.
-            MeasurementEdit edit = (dimension is AngularDimensionUV) ? (MeasurementEdit) new AngleEdit() : new DistanceEdit();
+            MeasurementEdit edit = (dimension is AngularDimensionUV) ? new AngleEdit() : new DistanceEdit();
             edit.setContext(this.getBlockDefinitionContext());
             if (edit is DistanceEdit)
             {
@@ -454,13 +454,13 @@ namespace com.renvonix.engineering.app
         {
             Object value = null;
 
-            if (((PropertyAnnotation) annotation).getPropertyType() == 0)
+            if (annotation.getPropertyType() == 0)
             {
                 // -1.0 is a sentinel meaning "no value". It is left as is for an ellipse whose
                 // status is neither 3 nor 4, and for unsupported figures, and in those cases null
                 // is returned.
                 double valueInWorksUnits = -1.0;
-                FigureUV figureUV = ((IBlockComponent) annotation.getPrimitive()).getFigure();
+                FigureUV figureUV = annotation.getPrimitive().getFigure();
                 
                 if (figureUV is LineUV)
                 {
@@ -478,7 +478,7 @@ namespace com.renvonix.engineering.app
                 }
                 else if (figureUV is EllipticalFigureUV)
                 {
-                    int status = ((PropertyAnnotation) annotation).getStatus();
+                    int status = annotation.getStatus();
 
                     if (status == 3)
                     {

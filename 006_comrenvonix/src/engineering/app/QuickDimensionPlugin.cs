@@ -178,7 +178,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 	
 	private void applyConstraint(int constraintType,Sequence itemsSet)
 	{
-		((IBlockDefinitionSessionReplicated)getListener().getSession()).addBlockRelations(constraintType,itemsSet,true);
+            getListener().getSession().addBlockRelations(constraintType,itemsSet,true);
 	}		
 		
 	private void clearExclusions()
@@ -202,14 +202,14 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 	{
 		if (closePendingTransactions)
 		{
-			((IBlockDefinitionSessionReplicated)getSession()).closeChangeTransaction();
-			((IBlockDefinitionSessionReplicated)getSession()).closeChangeTransaction();
+                getSession().closeChangeTransaction();
+                getSession().closeChangeTransaction();
 		}
 		getListener().connectDisjointObject(pickedObject,true);
 		if (closePendingTransactions)
 		{
-			((IBlockDefinitionSessionReplicated)getSession()).openChangeTransaction();
-			((IBlockDefinitionSessionReplicated)getSession()).openChangeTransaction();
+                getSession().openChangeTransaction();
+                getSession().openChangeTransaction();
 		}
 	}
 
@@ -230,7 +230,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 			// starts from a known state.
 			cancelChangeTransaction();
 			setupChangeTransaction();
-			((IBlockDefinitionSessionReplicated)getListener().getSession()).openChangeTransaction();
+                getListener().getSession().openChangeTransaction();
 			// Every increment here must be matched by a decrement in stop or by resetTransaction,
 			// which cancels whatever is still counted.
 			isChangeTransactionOpened++;
@@ -267,7 +267,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 		
 	private IReferencePointUV createReferencePoint(IReferenceFigureUV figure,PointUV pointOnTheFigure)
 	{
-		IReferencePointUV result=(IReferencePointUV)(((IBlockDefinitionSessionReplicated)getListener().getSession()).newCoincidentPoint(figure,null,pointOnTheFigure,true));
+		IReferencePointUV result= getListener().getSession().newCoincidentPoint(figure, null, pointOnTheFigure, true);
 		return(result);
 	}
 	
@@ -322,8 +322,8 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 				IDesignAssembly assembly=(IDesignAssembly)design;
 				IDesignMember siblingMember=assembly.getMemberByGuid(memberGuid);
 				memberTF=siblingMember.getTransform();
-				double assemblyUnitConversion=((IEngineeringWorkspace)(((IDesignComponent)design).getOwner())).getDefaultUnitConversionFactor();
-				double siblingMemberUnitConversion=((IEngineeringWorkspace)(((IDesignComponent)(siblingMember.getPart()))).getOwner()).getDefaultUnitConversionFactor();
+				double assemblyUnitConversion= design.getOwner().getDefaultUnitConversionFactor();
+				double siblingMemberUnitConversion= siblingMember.getPart().getOwner().getDefaultUnitConversionFactor();
 				figureScale=TransformUV.newScale(siblingMemberUnitConversion/assemblyUnitConversion);
 			}
 			PlaneXYZ planeInAssemblySpace=memberTF.invert().transform(view.getPlane());
@@ -368,7 +368,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 		{
 			IReferencePointUV substituteSnapPoint=getContext().getSession().newReferencePoint(substitutePoint);
 			Cursor cursor=getListener().getRolloverHelper().implementGetCursor(substituteSnapPoint);
-			((Control)getListener().getActiveCanvas()).setCursor(cursor);
+                getListener().getActiveCanvas().setCursor(cursor);
 			getListener().updateVisuals(new Array(1,substitutePoint.asXYZ()));
 			// Remembering the owner lets the next click use this object without a new hit test.
 			substituteRolledOverObject=rolledOverObject;
@@ -444,14 +444,14 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 
 	private void removeProjectedEntities(Sequence entitiesToRemove)
 	{
-		((IBlockDefinitionSessionReplicated)getSession()).removePrimitives((Container)entitiesToRemove,true,false);
+            getSession().removePrimitives(entitiesToRemove, true,false);
 		entitiesToRemove.clear();
 	}		
 					
 	private void resetDimensionCursor()
 	{
 		Cursor cursor=(Cursor)LImage.getLocalizedImage(getDefaultCursorID());
-		((Control)getListener().getActiveCanvas()).setCursor(cursor);
+            getListener().getActiveCanvas().setCursor(cursor);
 	}		
 	
 	private void resetDimensionStatus()
@@ -471,7 +471,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 	{
 		while (isChangeTransactionOpened>0) 
 		{
-			((IBlockDefinitionSessionReplicated)getSession()).cancelChangeTransaction();
+                getSession().cancelChangeTransaction();
 			isChangeTransactionOpened--;
 		}
 	}		
@@ -529,7 +529,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 			refPoint=(refFigure is IReferencePointUV) ? (IReferencePointUV)refFigure:null;
 			refCircle=(refFigure is IReferenceCircleUV) ? (IReferenceCircleUV)refFigure:null;
 			refCenter=(refCircle==null) ? null:primitive.findNearestReferencePoint(refCircle.getCenter());
-			figure=(primitive==null) ? null:((IBlockComponent)primitive).getFigure();
+			figure=(primitive==null) ? null: primitive.getFigure();
 			if (figure is LineUV) line=(LineUV)figure;
 			else if (primitive is IDecoratorPrimitive && refAxis!=null) line=makeLineFromRefPointsOnRefAxis(refAxis,(IDecoratorPrimitive)primitive);
 			else line=null;
@@ -558,8 +558,8 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 		/// </summary>
 		public IPrimitive createPrimitive()
 		{
-			((IBlockDefinitionSessionReplicated)plugin.getSession()).closeChangeTransaction();
-			((IBlockDefinitionSessionReplicated)plugin.getSession()).openChangeTransaction();
+                plugin.getSession().closeChangeTransaction();
+                plugin.getSession().openChangeTransaction();
 			IPrimitive result=null;
 			if (pickedObject is IBlockPrimitive)
 			{
@@ -603,8 +603,8 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 				}
 				replacePickedObject(result);
 			}
-			((IBlockDefinitionSessionReplicated)plugin.getSession()).closeChangeTransaction();
-			((IBlockDefinitionSessionReplicated)plugin.getSession()).openChangeTransaction();
+                plugin.getSession().closeChangeTransaction();
+                plugin.getSession().openChangeTransaction();
 			return(result);
 		}
 
@@ -649,7 +649,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 			IReferencePointUV secondRef=null;
 			bool hasFirst=false;
 			bool hasSecond=false;
-			Sequence figures=((IPrimitive)decoratorPrimitive).getReferenceFigures();
+			Sequence figures= decoratorPrimitive.getReferenceFigures();
 			java.util.Enumeration elements=figures.elements();
 			while (elements.hasMoreElements())
 			{
@@ -763,7 +763,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 				currentDimension.fixQuadrantDirection();
 				if (currentDimension.isRemovedByClipping(listener.getClipperSet(),listener.getArrowScaleFactor()))
 				{
-					((IBlockDefinitionSessionReplicated)listener.getSession()).cancelChangeTransaction();
+                        listener.getSession().cancelChangeTransaction();
 					plugin.resetDimensionStatus();
 					plugin.canPickObjectToDimension=true;
 					plugin.isChangeTransactionOpened--;
@@ -773,7 +773,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 				double value=currentDimension.getDoubleValue();
 				if (!listener.isControlling() && allowEditing)
 				{
-					bool isUpdated=listener.updateDimension(dimension,(DOFPropertyAnnotation)null,false);
+					bool isUpdated=listener.updateDimension(dimension, null, false);
 					if (isUpdated && !plugin.isTerminated)
 					{
 						// If the user changed the value, everything is recomputed; otherwise only
@@ -788,7 +788,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 			// transaction is not closed here.
 			if (!plugin.isTerminated)
 			{
-				((IBlockDefinitionSessionReplicated)listener.getSession()).closeChangeTransaction();
+                    listener.getSession().closeChangeTransaction();
 				plugin.resetDimensionStatus();
 			}
 			plugin.canPickObjectToDimension=true;
@@ -879,7 +879,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
     	
 		public override IBlockDimension newDimension(DimensionUV currentDimension,bool isDriving)
 		{
-			IBlockDimension result=(IBlockDimension)(((IBlockDefinitionSessionReplicated)session).newAngularDimension((AngularDimensionUV)currentDimension,firstRefAxis,secondRefAxis,firstAnchor,secondAnchor,isDriving));
+			IBlockDimension result= session.newAngularDimension((AngularDimensionUV)currentDimension, firstRefAxis, secondRefAxis, firstAnchor, secondAnchor, isDriving);
 			return(result);
 		}
 
@@ -1049,7 +1049,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 				IReferencePointUV fOffsetL2Ref=plugin.createReferencePoint(firstCircle,fOffsetL2);
 				IReferencePointUV sOffsetL2Ref=plugin.createReferencePoint(secondCircle,sOffsetL2);
 				IReferencePointUV sOffsetL1Ref=plugin.createReferencePoint(secondCircle,sOffsetL1);
-    			IBlockPrimitive midLine=(IBlockPrimitive)(((IBlockDefinitionSessionReplicated)listener.getSession()).newLinePrimitive(fRef,sRef,false,false,new EntityHeaderProperties(plugin.getContext().getCurrentEntityLayerId(),null)));
+    			IBlockPrimitive midLine= listener.getSession().newLinePrimitive(fRef, sRef, false, false, new EntityHeaderProperties(plugin.getContext().getCurrentEntityLayerId(), null));
 
     			plugin.applyConstraint(16,new Array(new object[]{fOffsetL1Ref,midLine}));
     			plugin.applyConstraint(16,new Array(new object[]{fOffsetL2Ref,midLine}));
@@ -1064,10 +1064,10 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
     					break;
     				case 1:
     					firstRef=fOffsetL1Ref;
-    					secondRef=((IBlockDefinitionSessionReplicated)listener.getSession()).newMidpoint(midLine,true);
+    					secondRef= listener.getSession().newMidpoint(midLine,true);
     					break;
     				case 2:
-    					firstRef=((IBlockDefinitionSessionReplicated)listener.getSession()).newMidpoint(midLine,true);
+    					firstRef= listener.getSession().newMidpoint(midLine,true);
     					secondRef=sOffsetL1Ref;
     					break;
     				case 4:
@@ -1076,10 +1076,10 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
     					break;
     				case 5:
     					firstRef=fOffsetL2Ref;
-    					secondRef=((IBlockDefinitionSessionReplicated)listener.getSession()).newMidpoint(midLine,true);
+    					secondRef= listener.getSession().newMidpoint(midLine,true);
     					break;
     				case 6:
-    					firstRef=((IBlockDefinitionSessionReplicated)listener.getSession()).newMidpoint(midLine,true);
+    					firstRef= listener.getSession().newMidpoint(midLine,true);
     					secondRef=sOffsetL2Ref;
     					break;
     				case 7:
@@ -1126,7 +1126,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
     	 
     	public override IBlockDimension newDimension(DimensionUV currentDimension,bool isDriving)
     	{
-			IBlockDimension result=(IBlockDimension)(((IBlockDefinitionSessionReplicated)session).newCircularDimension((CircularDimensionUV)currentDimension,info.refCircle,info.refCenter,isDriving));
+			IBlockDimension result= session.newCircularDimension((CircularDimensionUV)currentDimension, info.refCircle, info.refCenter, isDriving);
 			return(result);
 		}
 
@@ -1157,7 +1157,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
     		CircularDimensionUV circularDim;
     		if(isRadial || forceRadial)
     		{
-    			circularDim=CircularDimensionUV.newRadialDimension(dimStyle,annotation,properties,center,radius,textPoint,(IPlanarFigureProducer)((IBlockPrimitive)info.primitive));
+    			circularDim=CircularDimensionUV.newRadialDimension(dimStyle,annotation,properties,center,radius,textPoint, (IBlockPrimitive)info.primitive);
     		}
     		else if(isLinear)
     		{
@@ -1336,7 +1336,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 			// separate anchor.
 			if (firstFigure is IReferencePointUV) firstAnchor=null;
 			if (secondFigure is IReferencePointUV) secondAnchor=null;
-			IBlockDimension result=(IBlockDimension)(((IBlockDefinitionSessionReplicated)session).newCartesianDimension((CartesianDimensionUV)currentDimension,firstFigure,secondFigure,firstAnchor,secondAnchor,isDriving));
+			IBlockDimension result= session.newCartesianDimension((CartesianDimensionUV)currentDimension, firstFigure, secondFigure, firstAnchor, secondAnchor, isDriving);
 			return(result);
 		}
 
@@ -1550,8 +1550,8 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 						IReferencePointUV forwardOffsetRef=plugin.createReferencePoint(circle,forwardOffset);
 						IReferencePointUV reverseOffsetRef=plugin.createReferencePoint(circle,reverseOffset);
     					IBlockPrimitive midLine;
-    					if (!isCenterOnAxis) midLine=(IBlockPrimitive)(((IBlockDefinitionSessionReplicated)listener.getSession()).newLinePrimitive(sRef,footPointRef,false,false,properties));
-    					else midLine=(IBlockPrimitive)(((IBlockDefinitionSessionReplicated)listener.getSession()).newLinePrimitive(sRef,forwardOffsetRef,false,false,properties));
+    					if (!isCenterOnAxis) midLine= listener.getSession().newLinePrimitive(sRef, footPointRef, false, false, properties);
+    					else midLine= listener.getSession().newLinePrimitive(sRef, forwardOffsetRef, false, false, properties);
 
     					if (midLine!=null)
     					{
@@ -1574,7 +1574,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
     			PointUV intersection=thisAxis.findIntersection(nextAxis);
     			// Axes that are parallel, or that meet more than 100000000 units from either
     			// origin, are treated as parallel and get a distance instead of an angle.
-    			result=( intersection==null || Math.max(intersection.distance(thisAxis.origin),intersection.distance(nextAxis.origin))>100000000) ? (DimensionContext)new ParallelContext(plugin,info,next):new AngularContext(plugin,info,next);
+    			result=( intersection==null || Math.max(intersection.distance(thisAxis.origin),intersection.distance(nextAxis.origin))>100000000) ? new ParallelContext(plugin, info, next) : new AngularContext(plugin,info,next);
 			}
     		return(result);
     	}
@@ -1659,7 +1659,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 					{
 						IReferencePointUV reverseOffsetRef=plugin.createReferencePoint(circle,reverseOffset);
 						IReferencePointUV forwardOffsetRef=plugin.createReferencePoint(circle,forwardOffset);
-    					IBlockPrimitive midLine=(IBlockPrimitive)(((IBlockDefinitionSessionReplicated)listener.getSession()).newLinePrimitive(sRef,fRef,false,false,new EntityHeaderProperties(plugin.getContext().getCurrentEntityLayerId(),null)));
+    					IBlockPrimitive midLine= listener.getSession().newLinePrimitive(sRef, fRef, false, false, new EntityHeaderProperties(plugin.getContext().getCurrentEntityLayerId(), null));
 
     					plugin.applyConstraint(16,new Array(new object[]{reverseOffsetRef,midLine}));
     					plugin.applyConstraint(16,new Array(new object[]{forwardOffsetRef,midLine}));

@@ -197,7 +197,7 @@ namespace com.renvonix.engineering.app
     /// </summary>
     private void submitFigure()
     {
-      ((IBlockDefinitionSessionReplicated) getSession()).addRectangle(refStart, refEnd, isDisplay(), false, new EntityHeaderProperties(((EngineeringContext) getContext()).getCurrentEntityLayerId(), (EntityHeaderProperties) null));
+            getSession().addRectangle(refStart, refEnd, isDisplay(), false, new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null));
       closeChangeTransaction();
       getListener().clearPreview();
       reInitialize();

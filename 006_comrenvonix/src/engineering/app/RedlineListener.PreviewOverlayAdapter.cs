@@ -30,7 +30,7 @@ namespace com.renvonix.engineering.app
 				return r.getTransformedFigure();
 			}
 
-			public PreviewOverlayAdapter(RedlineListener listener, GeometryCanvas canvas, Redline source) : base(canvas, (Object) source, false)
+			public PreviewOverlayAdapter(RedlineListener listener, GeometryCanvas canvas, Redline source) : base(canvas, source, false)
 			{
 				this.listener = listener;
 			}

@@ -64,7 +64,7 @@ namespace com.renvonix.engineering.app
         _this.erasePreview();
         activePlugin = plugin;
         mediator.setRequiresText(plugin != null && plugin.getRequiresText());
-        ((Notable) sceneProvider.getListenerContext().alerter).noteChanges();
+                sceneProvider.getListenerContext().alerter.noteChanges();
       }
     }
 
@@ -232,7 +232,7 @@ namespace com.renvonix.engineering.app
           redlineListener.updatePreview();
           redlineListener.invalidateAllCanvases();
         }
-        redlineListener.updateHint(((Mediator) redlineMediator).getCurrentInterestArea());
+        redlineListener.updateHint(redlineMediator.getCurrentInterestArea());
       }
 
       public PreviewMediatorObserver(RedlineListener redlineListener, Mediator source, RedlineMediator redlineMediator)

@@ -61,7 +61,7 @@ namespace com.renvonix.engineering.app
 				RepositoryFolderViewer v = saveAsPage.getRepositoryFolderViewer();
 				// Unavailable repositories are shown only on a plain Save while the root session
 				// runs under an impersonation context.
-				v.showUnavailableRepositories(!mediator.isSaveAs() && mediator.getRootSession().getRepositoryUserContext((RepositoryIdentifier) null) is ImpersonationContext);
+				v.showUnavailableRepositories(!mediator.isSaveAs() && mediator.getRootSession().getRepositoryUserContext(null) is ImpersonationContext);
 				saveAsTreeView = new SaveAsTreeView(mediator);
 				// The first node is selected when the tree has items but none is selected, so the
 				// page never opens with an empty selection; an empty tree is left alone.
@@ -429,7 +429,7 @@ namespace com.renvonix.engineering.app
 					}
 					else
 					{
-						MRUHelper helper = new MRUHelper((User) ClientContext.getSingleton().getUserContext().getUser());
+						MRUHelper helper = new MRUHelper(ClientContext.getSingleton().getUserContext().getUser());
 						
 
 						// For new documents or Save As, the last used tab is read from the user's

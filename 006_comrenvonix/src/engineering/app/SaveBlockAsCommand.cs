@@ -290,7 +290,7 @@ namespace com.renvonix.engineering.app
 
             ISerializedWorkspace serializedWorkspace = getSerializedWorkspace();
 
-            newItem = repository.createItem(userContext, newItemReference, (ISerializedWorkspace)serializedWorkspace, comment);
+            newItem = repository.createItem(userContext, newItemReference, serializedWorkspace, comment);
 
             RepositoryReference refs = newItem.getRepositoryReference();
             // A missing secureObjectType skips the profile update. Types other than 4 and 2 record

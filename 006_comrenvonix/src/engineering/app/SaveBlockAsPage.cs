@@ -61,7 +61,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 			this.owner = owner;
 			this.saveAsPage = saveAsPage;
 			this.saveAsFilePage = saveAsFilePage;
-			mruHelper = new MRUHelper((User)ClientContext.getSingleton().getUserContext().getUser());
+			mruHelper = new MRUHelper(ClientContext.getSingleton().getUserContext().getUser());
 			initForm();
 			
 			this.setHelpID("SAVE");
@@ -207,7 +207,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 			if (this.tabControl.getSelectedTab() == this.fileTab)
 			{
 				this.currentSelectedFolderReference = RepositoryReference.createReferenceFromFilePath(this.saveAsFilePage.getSelectedFolderReference()).ToString();
-				this.currentSelectedName = ((SaveAsPropertiesPage)this.saveAsFilePage.getPropertiesPage()).getName();
+				this.currentSelectedName = this.saveAsFilePage.getPropertiesPage().getName();
 			} // end of if
 			else if (this.tabControl.getSelectedTab() == this.repositoryTab)
 			{
@@ -272,7 +272,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 			if (tabControl.getSelectedIndex() == SaveBlockAsPage.FILE_TAB)
 			{
 				this.currentSelectedFolderReference = (RepositoryReference.createReferenceFromFilePath(this.saveAsFilePage.getSelectedFolderReference())).ToString();
-				this.currentSelectedName = ((SaveAsPropertiesPage)this.saveAsFilePage.getPropertiesPage()).getName();
+				this.currentSelectedName = this.saveAsFilePage.getPropertiesPage().getName();
 			} // end of if
 			else
 			{
@@ -294,11 +294,11 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 				if ((!(this.isFileTabInitialized) )&&(this.fileTab.getEnabled()))
 				{
 					// Read the last user selected folder reference from the last session
-					String inputFolderPath = (String)this.mruHelper.getValueFromOthersKey("lastSaveFileFolderReference");
+					String inputFolderPath = this.mruHelper.getValueFromOthersKey("lastSaveFileFolderReference");
 					// If there is no folder information, use the default folder.
-					if ((inputFolderPath == (null))||(((String)(inputFolderPath.Trim())).Length == 0))
+					if ((inputFolderPath == (null))||(inputFolderPath.Trim().Length == 0))
 					{
-						inputFolderPath = (String)(ApplicationContext.getMyDocumentsDirectoryPath());
+						inputFolderPath = ApplicationContext.getMyDocumentsDirectoryPath();
 						this.setInitialFileFolderPath(inputFolderPath);
 					} // end of if
 					else
@@ -310,7 +310,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 				// The name is carried across from the other tab's properties page so that
 				// switching tabs keeps what the user typed.
 				String selectedName = saveAsPage.getPropertiesPage().getName();
-				((SaveAsPropertiesPage)this.saveAsFilePage.getPropertiesPage()).setName(selectedName);
+                this.saveAsFilePage.getPropertiesPage().setName(selectedName);
 				// The on-disk path is converted to a repository reference so that both tabs store
 				// folders in the same reference format that isWritable parses.
 				this.currentSelectedFolderReference = (RepositoryReference.createReferenceFromFilePath(this.saveAsFilePage.getSelectedFolderReference())).ToString();
@@ -318,7 +318,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 			} // end of if
 			else if (this.tabControl.getSelectedTab() == this.repositoryTab)
 			{
-				String selectedName = ((SaveAsPropertiesPage)this.saveAsFilePage.getPropertiesPage()).getName();
+				String selectedName = this.saveAsFilePage.getPropertiesPage().getName();
 				(this.saveAsPage.getPropertiesPage()).setName(selectedName);
 				this.currentSelectedFolderReference = this.saveAsPage.getSelectedFolderReference();
 				this.currentSelectedName = selectedName;
@@ -352,7 +352,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 					String inputFolderReference = null;
 					if (reference != (null))
 					{
-						inputFolderReference = (String)reference.ToString();
+						inputFolderReference = reference.ToString();
 					} // end of if
 					// isWritable creates and deletes a temp file, so saving the settings touches
 					// the disk once more.
@@ -392,7 +392,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 		{
 			try
 			{
-				String tabStr = (String)this.mruHelper.getValueFromOthersKey("lastSaveTab");
+				String tabStr = this.mruHelper.getValueFromOthersKey("lastSaveTab");
 				// Falls back to the file tab when no tab was ever stored. A stored value that is
 				// not a number throws and the catch leaves the tab control's current selection as
 				// it is.

@@ -424,7 +424,7 @@ namespace com.renvonix.engineering.app
             newRow.Cells[COLUMN_STATUS_INDEX].Value = status;
             if (bitmap != null)
             {
-                newRow.Cells[COLUMN_WARNING_INDEX].Value = (Bitmap)bitmap;
+                newRow.Cells[COLUMN_WARNING_INDEX].Value = bitmap;
                 newRow.Cells[COLUMN_WARNING_INDEX].Tag = bitmap.Tag.ToString();
             }
             else
@@ -517,7 +517,7 @@ namespace com.renvonix.engineering.app
                 // then 1, 2, ...). Lookups read the same Integer back from the RowIndex cell, so
                 // the two numberings must never drift apart.
                 saveDataMap.Add(new Integer(rows - 1), mediator.getRootSession());
-                ForwardIterator e = (ForwardIterator)mediator.getSubSessions().start();
+                ForwardIterator e = mediator.getSubSessions().start();
                 while (!e.atEnd())
                 {
                     IEngineeringSession session = (IEngineeringSession)e.nextElement();
@@ -671,13 +671,13 @@ namespace com.renvonix.engineering.app
             this.grdSaveAsData.AllowUserToAddRows = false;
             this.grdSaveAsData.AllowUserToDeleteRows = false;
             this.grdSaveAsData.AllowUserToResizeRows = false;
-            this.grdSaveAsData.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.grdSaveAsData.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.grdSaveAsData.BackgroundColor = System.Drawing.Color.White;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Control;
-            dataGridViewCellStyle1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             dataGridViewCellStyle1.ForeColor = System.Drawing.SystemColors.WindowText;
             dataGridViewCellStyle1.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle1.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -697,7 +697,7 @@ namespace com.renvonix.engineering.app
             this.RowIndex});
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
-            dataGridViewCellStyle2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             dataGridViewCellStyle2.ForeColor = System.Drawing.SystemColors.ControlText;
             dataGridViewCellStyle2.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -707,7 +707,7 @@ namespace com.renvonix.engineering.app
             this.grdSaveAsData.Name = "grdSaveAsData";
             dataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle3.BackColor = System.Drawing.SystemColors.Control;
-            dataGridViewCellStyle3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             dataGridViewCellStyle3.ForeColor = System.Drawing.SystemColors.WindowText;
             dataGridViewCellStyle3.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle3.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -802,7 +802,7 @@ namespace com.renvonix.engineering.app
             this.RowIndex.Name = "RowIndex";
             this.RowIndex.Visible = false;
 
-            this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnOK.Location = new System.Drawing.Point(320, 250);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(70, 23);
@@ -813,7 +813,7 @@ namespace com.renvonix.engineering.app
             // 
             // btnCancel
             // 
-            this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnCancel.Location = new System.Drawing.Point(408, 250);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
@@ -824,7 +824,7 @@ namespace com.renvonix.engineering.app
             // 
             // selectAll
             // 
-            this.selectAll.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.selectAll.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.selectAll.Location = new System.Drawing.Point(408, 220);
             this.selectAll.Name = "selectAll";
             this.selectAll.Size = new System.Drawing.Size(75, 23);
@@ -857,7 +857,7 @@ namespace com.renvonix.engineering.app
             // 
             // lblWarning
             // 
-            this.lblWarning.Anchor = ((AnchorStyles)(AnchorStyles.Bottom));
+            this.lblWarning.Anchor = AnchorStyles.Bottom;
             this.lblWarning.AutoSize = true;
             this.lblWarning.ForeColor = Color.FromArgb(192, 0, 0);
             this.lblWarning.Location = new System.Drawing.Point(30, 225);
@@ -907,7 +907,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             sav.DialogResult = DialogResult.Cancel;
         }
         /// <summary>
@@ -918,7 +918,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             sav.DialogResult = DialogResult.OK;
             
             //set the DialogResult to OK so executive will know the Save As modal dialog returned successfully if no action is taken until ok
@@ -1116,7 +1116,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         private void updateDestinationLocations()
         {
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             for (int i = 0; i < grdSaveAsData.RowCount; i++)
             {
                 sav.setCurrentLocation(i, grdSaveAsData[COLUMN_LOCATION_INDEX, i].Value.ToString());
@@ -1278,7 +1278,7 @@ namespace com.renvonix.engineering.app
         /// <param name="rowIndex"></param>
         private void showSaveDialog(SaveWorkspaceData saveData, int rowIndex)
         {
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             try
             {
                 string fileLocation = grdSaveAsData.CurrentRow.Cells[COLUMN_LOCATION].Value.ToString();
@@ -1400,7 +1400,7 @@ namespace com.renvonix.engineering.app
         /// <param name="selectedPath"></param>
         private void setCurrentLocation(int rowIndex, String selectedPath)
         {
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             try
             {
                 Integer intKey = (Integer)grdSaveAsData[COLUMN_ROW_INDEX, rowIndex].Value;
@@ -1453,7 +1453,7 @@ namespace com.renvonix.engineering.app
         /// <returns></returns>
         private bool setCurrentFileName(int rowIndex, string fileName)
         {
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             try
             {
                 Integer intKey = (Integer)grdSaveAsData[COLUMN_ROW_INDEX, rowIndex].Value;
@@ -1492,7 +1492,7 @@ namespace com.renvonix.engineering.app
             }
             catch (RepositoryException e)
             {
-                ApplicationContext.getSingleton().getProblemReporter().report((java.lang.Throwable)e);
+                ApplicationContext.getSingleton().getProblemReporter().report(e);
                 return false;
             }
             return true;
@@ -1501,7 +1501,7 @@ namespace com.renvonix.engineering.app
 		//Location if does not exist asking to create new location 
 		private void ValidateCell(object sender, DataGridViewCellValidatingEventArgs e)
 		{
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             try
             {
                 // Sorting moves cell values, which would otherwise trigger name and location
@@ -1587,7 +1587,7 @@ namespace com.renvonix.engineering.app
         /// </summary>
         private void validated(object sender, DataGridViewCellEventArgs e)
         {
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             if (!SaveInvault && !sorting)
             {
                 sav.updateDestinationLocations();
@@ -1598,13 +1598,13 @@ namespace com.renvonix.engineering.app
         /// </summary>
         private void onformLoad(object sender, EventArgs e)
         {
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             base.onCreateHandle(sender, e);
             int gridheight = sav.resizeGridStructure();
             // The buttons sit controlSpace (15 px) below the grid, and the warning label sits 10
             // px above them.
             int controlBase = grdSaveAsData.Top + gridheight + controlSpace;
-            SaveFilePage thisform = (SaveFilePage)this;
+            SaveFilePage thisform = this;
             thisform.ClientSize = new Size(sav.ClientSize.Width, controlBase + btnOK.Height + 50);
             sav.Height = controlBase + btnOK.Height + 50;
             btnCancel.Top = controlBase;
@@ -1615,13 +1615,13 @@ namespace com.renvonix.engineering.app
         }
         private void resize(object sender, EventArgs e)
         {
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             base.onResize(sender, e);
             sav.adjustCheckBox();
         }
         private void resized(object sender, DataGridViewColumnEventArgs e)
         {
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             sav.adjustCheckBox();
         }
         /// <summary>
@@ -1758,7 +1758,7 @@ namespace com.renvonix.engineering.app
 
         private void btnCopy_Click(object sender, EventArgs e)
         {
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             if (!SaveInvault)
             {
                 // Row 0 is whatever row is on top. After any sort, grdSortedDone keeps the root
@@ -1792,7 +1792,7 @@ namespace com.renvonix.engineering.app
         }
 		private void btnApply_Click(object sender, EventArgs e)
 		{
-            SaveFilePage sav = (SaveFilePage)this;
+            SaveFilePage sav = this;
             try
             {
                 string strColumn = grdSaveAsData.Rows[0].Cells[COLUMN_LOCATION].FormattedValue.ToString();

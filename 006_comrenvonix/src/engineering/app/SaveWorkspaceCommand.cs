@@ -55,8 +55,8 @@ namespace com.renvonix.engineering.app{
 		public override void execute() {
 			// for non-root applicable assemblies - don't allow save
 			if((editor is com.renvonix.design.app.DesignEditor) && com.renvonix.client.ClientContext.getSingleton().isAssemblyUniquePartRestricted()){
-				com.renvonix.design.IDesignSession designSession = (com.renvonix.design.IDesignSession)((IEngineeringSession)((com.renvonix.design.app.DesignEditor)editor).getCurrentSession()).getRootSession();
-				com.renvonix.design.IDesignWorkspace designWorkspace = (com.renvonix.design.IDesignWorkspace)designSession.getWorkspace();
+				com.renvonix.design.IDesignSession designSession = (com.renvonix.design.IDesignSession)((com.renvonix.design.app.DesignEditor)editor).getCurrentSession().getRootSession();
+				com.renvonix.design.IDesignWorkspace designWorkspace = designSession.getWorkspace();
 				com.renvonix.design.IDesign iOwnedDesign = designWorkspace.getOwnedDesign();
 				// The unique-part limit applies only when the root owns an assembly, and the check
 				// is strictly greater-than, so a count equal to the limit can still be saved.
@@ -383,19 +383,19 @@ namespace com.renvonix.engineering.app{
 			
 			// Width is divided by the work area's right edge rather than its width, then capped at
 			// 1; 1200 over 1920 gives 0.625.
-			double browserWidth = (double)size.x/(double)right;
+			double browserWidth = size.x / (double)right;
 			browserWidth = (browserWidth > 1)?1:browserWidth;
 			
-			double browserHeight = (double)size.y/(double)bottom;
+			double browserHeight = size.y / (double)bottom;
 			browserHeight = (browserHeight > 1)?1:browserHeight;
 
 			// An origin left of or above the work area is clamped to its edge before scaling.
 			double x = (location.x >= left)?location.x:left;
-			x = ((x - left)/(double)right);	
+			x = ((x - left)/ right);	
 			x = (x > 1)?1:x;
 			
 			double y = (location.y >= top)?location.y:top;
-			y = ((y - top)/(double)bottom);
+			y = ((y - top)/ bottom);
 			// An overflowing y becomes 0.99 instead of 1, while an overflowing x is capped at 1.
 			y = (y > 1)?0.99:y;
 			

@@ -365,7 +365,7 @@ namespace com.renvonix.engineering.app
 		{
 			CompositeFigureUV figure = new CompositeFigureUV();
 			for (java.util.Enumeration e = dragPrimitives.start(); !((InputIterator)e).atEnd(); ((ForwardIterator)e).advance())			
-				figure.addFigure((FigureUV)((IBlockPrimitive)((InputIterator)e).get()).getFigure());					
+				figure.addFigure(((IBlockPrimitive)((InputIterator)e).get()).getFigure());					
 			return figure;
 		}
 	    
@@ -445,7 +445,7 @@ namespace com.renvonix.engineering.app
 		    				listener.connectDisjointObject(rollover, true);
 							if (!primitive.getPrimaryReferenceFigure().isFixed())
 						    	dragRefFigure = primitive.getPrimaryReferenceFigure();
-						listener.updateVisuals((Sequence)null);
+						listener.updateVisuals(null);
 			    		}
 					}
 				}
@@ -457,7 +457,7 @@ namespace com.renvonix.engineering.app
 		    		IReferencePointUV refPoint = ((IBlockPrimitive)substitute).getReferencePoint(listener.getSubstitutePoint());
 		    		if (!refPoint.isFixed())
 						dragRefFigure = refPoint;
-					listener.updateVisuals((Sequence)null);
+					listener.updateVisuals(null);
 				}
 			}
 			
@@ -485,7 +485,7 @@ namespace com.renvonix.engineering.app
 							{	// create primitive ref markers and connect
 								listener.connectDisjointObject(primitive, true);
 								dragRefFigure = primitive.getPrimaryReferenceFigure();
-								listener.updateVisuals((Sequence)null);
+								listener.updateVisuals(null);
 							}
 						}
 					}

@@ -131,7 +131,7 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 		setLocalizationMode(2);
 		// Create measurement KeyDwgEdit format objects, so if either KeyDwgEdit gets a setValueString, during intializeOverrideControls,
 		// at least it will get the proper unit format.
-		MeasurementFormat dummyScaleFormat = ((EngineeringPropertiesMediator) mediator).getEngineeringContext().getUnitOptionsMediator().getDistanceFormat().copy();
+		MeasurementFormat dummyScaleFormat = mediator.getEngineeringContext().getUnitOptionsMediator().getDistanceFormat().copy();
 		dummyScaleFormat.setShowLeadingZero(true);
 		dummyScaleFormat.setTrailingZerosStatus(MeasurementFormat.TRAILING_ZEROS);
 		dummyScaleFormat.setPrimaryUnitString(null);
@@ -139,9 +139,9 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 		dummyScaleFormat.setLeadingPrecision(1);
 		dummyScaleFormat.setConversionFactor(1);
 		dummyScaleFormat.setDisplayUnitConversionFactor(1);
-		scaleEdit.setContext(((EngineeringPropertiesMediator) mediator).getEngineeringContext());
+		scaleEdit.setContext(mediator.getEngineeringContext());
 		scaleEdit.setFormat(dummyScaleFormat);
-		weightEdit.setContext(((EngineeringPropertiesMediator) mediator).getEngineeringContext());
+		weightEdit.setContext(mediator.getEngineeringContext());
 		weightEdit.setFormat(dummyScaleFormat);
 		//---------------------------------------------------------------------//
 
@@ -178,7 +178,7 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 		components.dispose();
 	}
 	public virtual bool hasChanged() {
-		return ((EngineeringPropertiesMediator) mediator).hasChanged();
+		return mediator.hasChanged();
 	}
 
 	/// <summary>
@@ -691,7 +691,7 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 					// Scale and weight are shown as plain numbers: two decimals, a leading zero,
 					// no unit string and a conversion factor of 1. For example, 1 is shown as
 					// "1.00".
-					MeasurementFormat scaleWeightFormat = ((com.renvonix.engineering.client.EngineeringPropertiesMediator) parent.mediator).getEngineeringContext().getUnitOptionsMediator().getDistanceFormat().copy();
+					MeasurementFormat scaleWeightFormat = parent.mediator.getEngineeringContext().getUnitOptionsMediator().getDistanceFormat().copy();
 					scaleWeightFormat.setShowLeadingZero(true);
 					scaleWeightFormat.setTrailingZerosStatus(MeasurementFormat.TRAILING_ZEROS);
 					scaleWeightFormat.setPrimaryUnitString(null);
@@ -799,13 +799,13 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 				string cmp2;
 				switch (this.presenter.parent.sortCol) {
 				case 0:
-					cmp1 = ((string) ((EntityLayer) first).getName()).ToUpper();
-					cmp2 = ((string) ((EntityLayer) second).getName()).ToUpper();
+					cmp1 = ((EntityLayer)first).getName().ToUpper();
+					cmp2 = ((EntityLayer)second).getName().ToUpper();
 					less = StringUtil.compare(cmp1, cmp2) < 0;
 					break;
 				case 3:
-					cmp1 = ((string) ((EntityLayer) first).getILinePattern().getName()).ToUpper();
-					cmp2 = ((string) ((EntityLayer) second).getILinePattern().getName()).ToUpper();
+					cmp1 = ((EntityLayer)first).getILinePattern().getName().ToUpper();
+					cmp2 = ((EntityLayer)second).getILinePattern().getName().ToUpper();
 					less = StringUtil.compare(cmp1, cmp2) < 0;
 					break;
 				case 4:
@@ -818,8 +818,8 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 					less = ((EntityLayer) first).getWeight() > ((EntityLayer) second).getWeight();
 					break;
 				case 7:
-					cmp1 = ((string) ((EntityLayer) first).getComment()).ToUpper();
-					cmp2 = ((string) ((EntityLayer) second).getComment()).ToUpper();
+					cmp1 = ((EntityLayer)first).getComment().ToUpper();
+					cmp2 = ((EntityLayer)second).getComment().ToUpper();
 					less = StringUtil.compare(cmp1, cmp2) < 0;
 					break;
 				case 2:

@@ -36,7 +36,7 @@ namespace com.renvonix.engineering.app
         public override void postInitialize()
         {
             // Forces one update so pick mode and the view match the mediator's starting selection.
-            helper.updateMediatorObserver((Mediator)mediator, null);
+            helper.updateMediatorObserver(mediator, null);
         }
 
 
@@ -45,7 +45,7 @@ namespace com.renvonix.engineering.app
             // The observer is removed before cancelling, so the cancel does not trigger
             // updateMediatorObserver and reset the plugin while it is terminating.
             mediator.deleteObserver(helper);
-            ((Mediator)mediator).cancel();
+            mediator.cancel();
             base.terminate();
         }
 
@@ -77,7 +77,7 @@ namespace com.renvonix.engineering.app
             {
                 // When the mediator goes inactive, for example after commit or cancel, the
                 // listener falls back to the default plugin.
-                if (!((Mediator)enclosingInstance.mediator).isActive())
+                if (!enclosingInstance.mediator.isActive())
                 {
                     enclosingInstance.getListener().setDefaultPlugin();
                     return;

@@ -88,7 +88,7 @@ namespace com.renvonix.engineering.app
 			// e.g. reference (2,1), factor 10 and pick (50,30) give offset (30,20).
 			PointUV offset = destinationPointUV.getPoint().subtract(this.referencePoint.scale(this.conversionFactor));
 			TransformUV t = TransformUV.newTranslation(offset);
-			IReferencePointUV pastedReferencePoint = ((IBlockDefinitionSessionReplicated)getSession()).pasteSketch(blockClipboardWorkspace, t, destinationPointUV, conversionFactor);
+			IReferencePointUV pastedReferencePoint = getSession().pasteSketch(blockClipboardWorkspace, t, destinationPointUV, conversionFactor);
 			applyHorzVertContraints(pastedReferencePoint);
 			closeChangeTransaction();
 		}

@@ -116,7 +116,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public override void terminate()
 		{
-			sketchPatternMediator.deleteObserver((java.util.Observer)helper);
+			sketchPatternMediator.deleteObserver(helper);
 			sketchPatternMediator.cancel();
 			base.terminate();
 		}

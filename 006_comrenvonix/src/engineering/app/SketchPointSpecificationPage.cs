@@ -36,8 +36,8 @@ namespace com.renvonix.engineering.app
 		{
             SketchPointSpecificationPage page = new SketchPointSpecificationPage(listener);
             PageHelper.showPageInDialog(
-                (com.ms.wfc.ui.Form)(StandardBrowser)owner,
-                (StandardPage)page,
+                (StandardBrowser)owner,
+                page,
                 page.getPageHelper(),
                 67);
         }

@@ -107,7 +107,7 @@ namespace com.renvonix.engineering.app
             tempAngleEdit = null;   // Delete the temp angle edit
             // The mediator holds the list of angles, and the list box is rebuilt from it, so only
             // the mediator is changed here.
-            mediator.addAddtnlAngleSnap((AngleUV) angleValue);
+            mediator.addAddtnlAngleSnap(angleValue);
             insideChange = false;
         }
         

@@ -275,7 +275,7 @@ namespace com.renvonix.engineering.app
 					while (cfevcvk.hasMoreElements())
 					{
 						System.String t;
-						t = (System.String) cfevcvk.nextElement().ToString();
+						t = cfevcvk.nextElement().ToString();
 						//if is not whitespace, then this is our last color set (undefined) so it without a number
 						if (!java.lang.Character.isWhitespace(t[0]))
 						{

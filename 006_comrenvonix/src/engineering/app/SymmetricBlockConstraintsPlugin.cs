@@ -113,7 +113,7 @@ namespace com.renvonix.engineering.app
 			if (collection.isEmpty())
 			{
 				// Only a block primitive whose figure is a line can serve as the axis.
-				returnBool = (entity is IBlockPrimitive && ((IBlockPrimitive)((System.Object)entity)).getFigure() is LineUV);
+				returnBool = (entity is IBlockPrimitive && ((IBlockPrimitive)entity).getFigure() is LineUV);
 			}
 			else
 			{
@@ -147,11 +147,11 @@ namespace com.renvonix.engineering.app
 					}
 					else
 					{
-						FigureUV figure = ((IBlockPrimitive)((System.Object)entity)).getFigure();
+						FigureUV figure = ((IBlockPrimitive)entity).getFigure();
 						// The cast assumes the first item is a block primitive, since it passed
 						// this same check when it was picked; any other non-node item would throw
 						// here.
-						FigureUV firstFigure = ((IBlockPrimitive)((System.Object)first)).getFigure();
+						FigureUV firstFigure = ((IBlockPrimitive)first).getFigure();
 						// Exact runtime type match, so a subclass of a figure type does not pair
 						// with its base type or with a sibling subclass.
 						returnBool = figure.GetType() == firstFigure.GetType();
@@ -183,7 +183,7 @@ namespace com.renvonix.engineering.app
 					System.Object secondEntity = getEntities().at(1);
 					if (secondEntity is IBlockPrimitive)
 					{
-						FigureUV figure = ((IBlockPrimitive)((System.Object)secondEntity)).getFigure();
+						FigureUV figure = ((IBlockPrimitive)secondEntity).getFigure();
 						// Node figures are checked first so a point picked as a primitive gets the
 						// point hint, the same as a reference point.
 						if (figure is NodeUV)

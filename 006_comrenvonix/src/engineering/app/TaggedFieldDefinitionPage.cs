@@ -144,7 +144,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
             EngineeringProperty engineeringProperty = (EngineeringProperty)it.nextElement();
             string id = engineeringProperty.getID();
             string designName = LString.getLocalizedString(id);
-            if (designName != (string)null) {
+            if (designName != null) {
                 this.designPropDisplayNames.add(id, designName);
             }
         }
@@ -175,7 +175,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
             }
             // Properties without an entry in designPropDisplayNames never appear in the combo.
             string designName = (string)this.designPropDisplayNames.get(prop.getID());
-            if (designName == (string)null) {
+            if (designName == null) {
                 continue;
             }
             com.renvonix.utils.ComboBoxHelper cbh = new com.renvonix.utils.ComboBoxHelper(designName, prop);
@@ -335,7 +335,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
         string rtf = com.renvonix.utils.RichTextHelper.simpleMakeRichText(this.nameTagPlainEdit.getText(), this.mediator.getHorizontalAlignment(), mediator.getTextBundle().getFont());
         // This compares object references, not string contents, so the rich edit is rewritten
         // whenever the two calls return different instances.
-        if ((object)this.nameTagEdit.getText() != (object)this.nameTagPlainEdit.getText()) {
+        if (this.nameTagEdit.getText() != (object)this.nameTagPlainEdit.getText()) {
             this.nameTagEdit.setRTF(rtf);
         }
         this.mediator.setTag(rtf);
@@ -438,7 +438,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
             this.nameTagEdit.setSelFont(newFont);
             // The new color is applied when the old selection color was null and the new one is
             // not, or when the old one is not null and the two differ.
-            if (selColor == (com.ms.wfc.ui.Color)null && color != (com.ms.wfc.ui.Color)null || selColor != (com.ms.wfc.ui.Color)null && !selColor.Equals(color)) {
+            if (selColor == null && color != null || selColor != null && !selColor.Equals(color)) {
                 this.defaultValueEdit.setSelColor(color);
                 this.nameTagEdit.setSelColor(color);
             }
@@ -471,7 +471,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
         }
         this.insideChange = true;
         string rtf = com.renvonix.utils.RichTextHelper.simpleMakeRichText(this.nameTagPlainEdit.getText(), this.mediator.getHorizontalAlignment(), mediator.getTextBundle().getFont());
-        if ((object)this.nameTagEdit.getText() != (object)this.nameTagPlainEdit.getText()) {
+        if (this.nameTagEdit.getText() != (object)this.nameTagPlainEdit.getText()) {
             this.nameTagEdit.setRTF(rtf);
         }
         this.mediator.setTag(rtf);
@@ -878,7 +878,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
         public override void processCancel(com.renvonix.ui.StandardDialog dialog) {
             this.page.mediator.deleteObserver(this);
             this.page.mediator.cancelApply();
-            if (dialog != (com.renvonix.ui.StandardDialog)null) {
+            if (dialog != null) {
                 dialog.close();
             }
         }

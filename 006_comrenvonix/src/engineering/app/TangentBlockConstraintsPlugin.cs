@@ -101,7 +101,7 @@ namespace com.renvonix.engineering.app
 			// While this plugin is active, reference point picks go through the tangent connector
 			// so that a spline can be substituted.
 			base.initialize(listener, "ACTION_TangentBlockConstraintsPlugin");
-			((EngineeringContext)getContext()).registerSelectionConnector(java.lang.Class.FromType(typeof(IReferencePointUV)), new TangentSelectionConnector(this, ((EngineeringContext)getContext()).getCurrentSelection(), false));
+            getContext().registerSelectionConnector(java.lang.Class.FromType(typeof(IReferencePointUV)), new TangentSelectionConnector(this, getContext().getCurrentSelection(), false));
 		}
 		
 		public override void initHints()
@@ -136,7 +136,7 @@ namespace com.renvonix.engineering.app
 
 		public override void terminate()
 		{
-			((EngineeringContext)getContext()).registerSelectionConnector(java.lang.Class.FromType(typeof(IReferencePointUV)), new SelectionConnector(((EngineeringContext)getContext()).getCurrentSelection(), false));
+            getContext().registerSelectionConnector(java.lang.Class.FromType(typeof(IReferencePointUV)), new SelectionConnector(getContext().getCurrentSelection(), false));
 			base.terminate();
 		}
 

@@ -211,7 +211,7 @@ namespace com.renvonix.engineering.app
 				if (isRadiusFixed() == false) {
 					modifyArc(getCenter(refEnd.getPoint()), refEnd.getPoint());
 				} else {
-					((IBlockDefinitionSessionReplicated)getSession()).setReferencePoint(refEnd, getArcEnd());
+                    getSession().setReferencePoint(refEnd, getArcEnd());
 				}
 				
 				// Runs again so useRightHandRule matches the final end point before the primitive
@@ -294,7 +294,7 @@ namespace com.renvonix.engineering.app
 			
 			if (interestArea == PICK_SOURCE) {
 				object tempObj = listener.getSceneBuilder().findBestObject(currentX, currentY);
-				if (tempObj is IBlockPrimitive && ((EngineeringContext)listener.getContext()).canSelectObject(tempObj)) {
+				if (tempObj is IBlockPrimitive && listener.getContext().canSelectObject(tempObj)) {
 					FigureUV figure = ((IBlockPrimitive)tempObj).getFigure();
 					if (figure is LineUV || figure is CircularArcUV) {
 						listener.rolloverLocation(currentX, currentY);
@@ -364,7 +364,7 @@ namespace com.renvonix.engineering.app
 				normal = (LineUV)tangentFigure.copy();
 				normal.applyTransform(TransformUV.newRotationAboutPoint(AngleUV.HALF_PI, refStart.getPoint()));
 			} else if (tangentFigure is CircularArcUV) {
-				normal = new LineUV(((FigureUV)tangentFigure).getCentroid(), refStart.getPoint());
+				normal = new LineUV(tangentFigure.getCentroid(), refStart.getPoint());
 			}
 			return normal;
 		}
@@ -501,14 +501,14 @@ namespace com.renvonix.engineering.app
 			// transaction opened by click.
 			cancelParameterTransaction();
 			
-			IBlockPrimitive tempPrimitive = ((IBlockDefinitionSessionReplicated)getSession()).newCircularArcPrimitive(
+			IBlockPrimitive tempPrimitive = getSession().newCircularArcPrimitive(
 					refCenter,
 			        refStart,
 			        refEnd,
 			        useRightHandRule,
 			        isDisplay(),
 			        false,
-					new EntityHeaderProperties(((EngineeringContext)getContext()).getCurrentEntityLayerId(), (EntityHeaderProperties)null)
+					new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null)
 			);
 			
 			if (tempPrimitive != null) {

@@ -54,7 +54,7 @@ namespace com.renvonix.engineering.app {
                // Snaps are looked for on the circle through the current pick, with the chord end
                // points passed as candidate constraint points. Only the first inference is used.
                client_consort.inferConstraintsOnCircle(center, pickPoint, worldThreshold, coincidencePrimitive, constraint_points);
-               com.fenvovio.jgl.Sequence inferences = (com.fenvovio.jgl.Sequence)client_consort.getInferences();
+               com.fenvovio.jgl.Sequence inferences = client_consort.getInferences();
                if (inferences.size() > 0) {
                   pickPoint = ((com.renvonix.engineering.client.BlockInference)inferences.at(0)).getSnapPoint();
                }
@@ -81,7 +81,7 @@ namespace com.renvonix.engineering.app {
                }
             }
             if (alignmentHints != null) {
-               figure = ((coincidencePrimitive != null) ? ((IBlockComponent)(coincidencePrimitive)).getFigure() : null);
+               figure = ((coincidencePrimitive != null) ? coincidencePrimitive.getFigure() : null);
                com.renvonix.geometry.PointUV hintPoint = client_consort.calculateHintLines(getChordEndPt(pickPoint), figure, worldThreshold, alignmentHints);
                // An angle snap takes precedence over alignment hints.
                if (angleSnapPoint == null && hintPoint != null) {
@@ -199,7 +199,7 @@ namespace com.renvonix.engineering.app {
             // With a typed length, the clicked end point is moved onto the chord end so the chord
             // keeps that length.
             if (isLengthFixed()) {
-               ((IBlockDefinitionSessionReplicated) getSession()).setReferencePoint(this.refEnd, this.chord.getEnd());
+                    getSession().setReferencePoint(this.refEnd, this.chord.getEnd());
             }
             if (this.endPtCrosshair != null) {
                this.endPtCrosshair.remove();
@@ -271,7 +271,7 @@ namespace com.renvonix.engineering.app {
          // chord. Every other inference is removed.
          if (blockInference.getConstraintType() == PERPENDICULAR_CONSTRAINT_TYPE) {
             IBlockPrimitive sourcePrimitive = blockInference.getSourcePrimitive();
-            com.renvonix.geometry.FigureUV figure = ((IBlockComponent) sourcePrimitive).getFigure();
+            com.renvonix.geometry.FigureUV figure = sourcePrimitive.getFigure();
             if (figure is com.renvonix.geometry.LineUV && ((com.renvonix.geometry.LineUV) figure).isPerpendicular(this.chord)) {
                toReturn = false;
             }
@@ -531,9 +531,9 @@ namespace com.renvonix.engineering.app {
          com.fenvovio.jgl.Pair parameterValue = getParamterValue(parameterEdited);
          cancelParameterTransaction();
          IBlockDefinitionSession session = getSession();
-         EntityHeaderProperties propLayer = new EntityHeaderProperties(((com.renvonix.engineering.client.EngineeringContext) getContext()).getCurrentEntityLayerId(), null);
-         IBlockPrimitive addedCircularArc = 
-            ((IBlockDefinitionSessionReplicated) session).newCircularArcPrimitive(
+         EntityHeaderProperties propLayer = new EntityHeaderProperties(getContext().getCurrentEntityLayerId(), null);
+         IBlockPrimitive addedCircularArc =
+            session.newCircularArcPrimitive(
                refCenter, refStart, refEnd, 
                useRightHandRule, isDisplay(), false, propLayer);
          if (addedCircularArc != null) {

@@ -54,7 +54,7 @@ namespace com.renvonix.engineering.app
             if (mediator.canCommit())
             {
                 IBlockDefinitionSession session = getSession();
-                Sequence externalConstraints = (Sequence)session
+                Sequence externalConstraints = session
                     .findExternalConstraints(primitive);
                 bool isConstrained = session.hasMidPointConstraint(primitive) ||
                     session.hasEqualSizeConstraint(primitive);
@@ -192,7 +192,7 @@ namespace com.renvonix.engineering.app
             previewFigure = null;
             if (solCase == 3)
             {
-                previewFigure = new CircleUV(((CircularFigureUV)circle).getCenter(), ((CircularFigureUV)circle).getRadius());
+                previewFigure = new CircleUV(circle.getCenter(), circle.getRadius());
             }
             else if (solCase == 0)
             {
@@ -218,7 +218,7 @@ namespace com.renvonix.engineering.app
                         {
                             bool isRightHanded = mediator.isSolutionRightHanded();
                             //Create preview figure here
-                            previewFigure = new CircularArcUV(((CircularFigureUV)circle).getCenter(), tempIntersect, start, isRightHanded);
+                            previewFigure = new CircularArcUV(circle.getCenter(), tempIntersect, start, isRightHanded);
                             break;
                         }
                     }
@@ -236,7 +236,7 @@ namespace com.renvonix.engineering.app
             PointUV end = null;
             if (solCase == 3)
             {
-                previewFigure = new CircularArcUV(((CircularFigureUV)arc).getCenter(), arc.getStart(), arc.getEnd(), isRightHanded);
+                previewFigure = new CircularArcUV(arc.getCenter(), arc.getStart(), arc.getEnd(), isRightHanded);
             }
             else if (solCase == 0)
             {
@@ -249,7 +249,7 @@ namespace com.renvonix.engineering.app
                     {
                         start = (PointUV)mediator.getSolutionStartPair().first;
                         end = (PointUV)mediator.getSolutionEndPair().first;
-                        previewFigure = new CircularArcUV(((CircularFigureUV)arc).getCenter(), start, end, isRightHanded);
+                        previewFigure = new CircularArcUV(arc.getCenter(), start, end, isRightHanded);
                     }
                 }
             }
@@ -273,7 +273,7 @@ namespace com.renvonix.engineering.app
                         start = arc.getStart();
                         end = inter;
                     }
-                    previewFigure = new CircularArcUV(((CircularFigureUV)arc).getCenter(), start, end, isRightHanded);
+                    previewFigure = new CircularArcUV(arc.getCenter(), start, end, isRightHanded);
                 }
             }
         }
@@ -285,7 +285,7 @@ namespace com.renvonix.engineering.app
 
             if (solCase == 3)
             {
-                previewFigure = new EllipseUV(((EllipticalFigureUV)ellipse).getCenter(), ((EllipticalFigureUV)ellipse).getMajorRadius(), ((EllipticalFigureUV)ellipse).getMinorRadius(), ((EllipticalFigureUV)ellipse).getMajorAxisAngle());
+                previewFigure = new EllipseUV(ellipse.getCenter(), ellipse.getMajorRadius(), ellipse.getMinorRadius(), ellipse.getMajorAxisAngle());
             }
             else if (solCase == 0)
             {
@@ -310,11 +310,11 @@ namespace com.renvonix.engineering.app
                         {
                             bool isRightHanded = mediator.isSolutionRightHanded();
 
-                            PointUV majorRadiusPoint = ((EllipticalFigureUV)ellipse).getMajorRadiusPoint();
-                            PointUV minorRadiusPoint = ((EllipticalFigureUV)ellipse).getMinorRadiusPoint();
+                            PointUV majorRadiusPoint = ellipse.getMajorRadiusPoint();
+                            PointUV minorRadiusPoint = ellipse.getMinorRadiusPoint();
 
                             //Create preview figure here
-                            previewFigure = new EllipticalArcUV(((EllipticalFigureUV)ellipse).getCenter(), majorRadiusPoint, minorRadiusPoint, tempIntersect, start, isRightHanded);
+                            previewFigure = new EllipticalArcUV(ellipse.getCenter(), majorRadiusPoint, minorRadiusPoint, tempIntersect, start, isRightHanded);
                             break;
                         }
                     }
@@ -332,7 +332,7 @@ namespace com.renvonix.engineering.app
 
             if (solCase == 3)
             {
-                previewFigure = new EllipticalArcUV(((EllipticalFigureUV)arc).getCenter(), ((EllipticalFigureUV)arc).getMajorRadiusPoint(), ((EllipticalFigureUV)arc).getMinorRadiusPoint(), arc.getStart(), arc.getEnd(), isRightHanded);
+                previewFigure = new EllipticalArcUV(arc.getCenter(), arc.getMajorRadiusPoint(), arc.getMinorRadiusPoint(), arc.getStart(), arc.getEnd(), isRightHanded);
             }
             else if (solCase == 0)
             {
@@ -353,18 +353,18 @@ namespace com.renvonix.engineering.app
                         }
                         if (tempIntersect != null)
                         {
-                            PointUV majorRadiusPoint = ((EllipticalFigureUV)arc).getMajorRadiusPoint();
-                            PointUV minorRadiusPoint = ((EllipticalFigureUV)arc).getMinorRadiusPoint();
+                            PointUV majorRadiusPoint = arc.getMajorRadiusPoint();
+                            PointUV minorRadiusPoint = arc.getMinorRadiusPoint();
 
                             // The endpoint order flips with handedness, so the kept piece is the
                             // same stretch in either direction.
                             if (isRightHanded)
                             {
-                                previewFigure = new EllipticalArcUV(((EllipticalFigureUV)arc).getCenter(), majorRadiusPoint, minorRadiusPoint, tempIntersect, start, isRightHanded);
+                                previewFigure = new EllipticalArcUV(arc.getCenter(), majorRadiusPoint, minorRadiusPoint, tempIntersect, start, isRightHanded);
                             }
                             else
                             {
-                                previewFigure = new EllipticalArcUV(((EllipticalFigureUV)arc).getCenter(), majorRadiusPoint, minorRadiusPoint, start, tempIntersect, isRightHanded);
+                                previewFigure = new EllipticalArcUV(arc.getCenter(), majorRadiusPoint, minorRadiusPoint, start, tempIntersect, isRightHanded);
                             }
                             break;
                         }
@@ -378,8 +378,8 @@ namespace com.renvonix.engineering.app
                 {
                     Pair pair = (Pair)it.nextElement();
                     PointUV inter = new PointUV(((PointUV)pair.first).u, ((PointUV)pair.first).v);
-                    PointUV majorRadiusPoint = ((EllipticalFigureUV)arc).getMajorRadiusPoint();
-                    PointUV minorRadiusPoint = ((EllipticalFigureUV)arc).getMinorRadiusPoint();
+                    PointUV majorRadiusPoint = arc.getMajorRadiusPoint();
+                    PointUV minorRadiusPoint = arc.getMinorRadiusPoint();
 
                     // Case 2 keeps the end side when right-handed and the start side when
                     // left-handed. Case 1 does the opposite.
@@ -387,22 +387,22 @@ namespace com.renvonix.engineering.app
                     {
                         if (isRightHanded)
                         {
-                            previewFigure = new EllipticalArcUV(((EllipticalFigureUV)arc).getCenter(), majorRadiusPoint, minorRadiusPoint, inter, arc.getEnd(), isRightHanded);
+                            previewFigure = new EllipticalArcUV(arc.getCenter(), majorRadiusPoint, minorRadiusPoint, inter, arc.getEnd(), isRightHanded);
                         }
                         else
                         {
-                            previewFigure = new EllipticalArcUV(((EllipticalFigureUV)arc).getCenter(), majorRadiusPoint, minorRadiusPoint, arc.getStart(), inter, isRightHanded);
+                            previewFigure = new EllipticalArcUV(arc.getCenter(), majorRadiusPoint, minorRadiusPoint, arc.getStart(), inter, isRightHanded);
                         }
                     }
                     else
                     {
                         if (isRightHanded)
                         {
-                            previewFigure = new EllipticalArcUV(((EllipticalFigureUV)arc).getCenter(), majorRadiusPoint, minorRadiusPoint, arc.getStart(), inter, isRightHanded);
+                            previewFigure = new EllipticalArcUV(arc.getCenter(), majorRadiusPoint, minorRadiusPoint, arc.getStart(), inter, isRightHanded);
                         }
                         else
                         {
-                            previewFigure = new EllipticalArcUV(((EllipticalFigureUV)arc).getCenter(), majorRadiusPoint, minorRadiusPoint, inter, arc.getEnd(), isRightHanded);
+                            previewFigure = new EllipticalArcUV(arc.getCenter(), majorRadiusPoint, minorRadiusPoint, inter, arc.getEnd(), isRightHanded);
                         }
                     }
                 }
@@ -515,7 +515,7 @@ namespace com.renvonix.engineering.app
             if (previewIntersections.isEmpty()) { return; }
             Sequence previewIndexes = mediator.getIndexes();
             //clone of originial spline
-            previewFigure = (FigureUV)spline.copy();
+            previewFigure = spline.copy();
 
             PointUV v1 = (PointUV)((Pair)previewIntersections.front()).first;
             // The index list is read in step with the intersections. Its front and back match the
@@ -538,12 +538,12 @@ namespace com.renvonix.engineering.app
             }
             else if (solCase == 2)
             {
-                ((SplineUV)previewFigure).setDisplayInterval(0, ((PolyPointUV)spline).getPoint(0), vi1, v1);
+                ((SplineUV)previewFigure).setDisplayInterval(0, spline.getPoint(0), vi1, v1);
             }
             else if (solCase == 1)
             {
                 ((SplineUV)previewFigure).setDisplayInterval(vi1, v1,
-                        spline.getMeshPoints().size() - 2, ((PolyPointUV)spline).getPoint(1));
+                        spline.getMeshPoints().size() - 2, spline.getPoint(1));
             }
             else if (solCase == 0)
             {

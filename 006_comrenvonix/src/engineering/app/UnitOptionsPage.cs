@@ -200,7 +200,7 @@ namespace com.renvonix.engineering.app
 		
 		public virtual void cancelChanges()
 		{
-	    	((Mediator)mediator).cancel();
+            mediator.cancel();
 		}
 		
 		/// <summary>
@@ -215,11 +215,11 @@ namespace com.renvonix.engineering.app
 			//	 unaffected.
 			if ( canUpdateUnits )
 			{
-		    	((Mediator)mediator).commit();
+                mediator.commit();
 			}
 			else
 			{
-		    	((Mediator)mediator).cancel();
+                mediator.cancel();
 			}
 		}
 		
@@ -229,7 +229,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public virtual bool hasChanged()
 		{
-		    return ((EngineeringPropertiesMediator)mediator).hasDataChanged();
+		    return mediator.hasDataChanged();
 		}
 		
 		public virtual bool canCommit()

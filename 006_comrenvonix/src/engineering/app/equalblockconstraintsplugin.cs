@@ -66,7 +66,7 @@ public override Sequence getConstrainingEntities()
 	com.fenvovio.jgl.Array source = new com.fenvovio.jgl.Array();
 	source.add(getEntities().at(size - 2));
 	source.add(getEntities().at(size - 1));
-	return (Sequence)source;
+	return source;
 }
 //=========================================================================
 /** 

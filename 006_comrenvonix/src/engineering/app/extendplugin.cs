@@ -121,8 +121,8 @@ public override void updateMoveLocation(int currentX, int currentY)
 		// A figure with no primary reference figure has its adjacent ends joined first, so the
 		// extension check sees connected geometry.
 		if (primitive.getPrimaryReferenceFigure() == null)
-			((IBlockDefinitionSessionReplicated)getSession()).connectAdjacentEnds(primitive,
-					((IReplicatingSession)getContext().getEngineeringSession()).getBusyBodyContext(), true);
+                    getSession().connectAdjacentEnds(primitive,
+                    getContext().getEngineeringSession().getBusyBodyContext(), true);
 
 		mediator.checkExtension(primitive, listener.getPoint(currentX, currentY));
 		if (mediator.canCommit())

@@ -48,7 +48,7 @@ public class Fillet2DPage : StandardPage
 	{
 		Fillet2DMediator mediator = context.getFillet2DMediator();
 		Fillet2DPage page = new Fillet2DPage(owner, listener, mediator);
-		PageHelper.showPageInDialog((com.ms.wfc.ui.Form)(StandardBrowser)owner, page, page.helper, 12);
+		PageHelper.showPageInDialog((StandardBrowser)owner, page, page.helper, 12);
 	}
 
 	public override void onCreateHandle(Event @event)

@@ -73,7 +73,7 @@ namespace com.renvonix.engineering.ui
 		{
 			// Targets already held are ignored by the HashSet. As with a single add, updateCache
 			// must run before the new targets can match.
-			Enumeration e = ((Container) targetsToAdd).elements();
+			Enumeration e = targetsToAdd.elements();
 			while (e.hasMoreElements())
 			{
 				alignmentTargets.add(e.nextElement());
@@ -220,9 +220,9 @@ namespace com.renvonix.engineering.ui
 		private void  debugDumpCacheArray(Array cachePairsArray, System.String prefix)
 		{
 			ForwardIterator f = cachePairsArray.start();
-			while (((Enumeration) f).hasMoreElements())
+			while (f.hasMoreElements())
 			{
-				Pair p = (Pair) ((InputIterator) f).get();
+				Pair p = (Pair)f.get();
 				double d = ((java.lang.Double) p.first).doubleValue();
 				System.Console.Out.WriteLine(prefix + ApplicationContext.formatNumber(d, 2, 10) + ", " + ApplicationContext.getShortClassNameAndHash(p.second));
 				f.advance();
@@ -425,9 +425,9 @@ namespace com.renvonix.engineering.ui
 			int count = 0;
 			
 			ForwardIterator fi = targetPoints.start();
-			while (((Enumeration) fi).hasMoreElements())
+			while (fi.hasMoreElements())
 			{
-				PointUV nextPoint = (PointUV) ((InputIterator) fi).get();
+				PointUV nextPoint = (PointUV)fi.get();
 				double targetValue = 0;
 				if (matchHorizontal)
 				{
@@ -578,7 +578,7 @@ namespace com.renvonix.engineering.ui
 				targetValue = targetPoint.v;
 			}
 			
-			Enumeration e = ((Container) candidates).elements();
+			Enumeration e = candidates.elements();
 			while (e.hasMoreElements())
 			{
 				double alignmentValue = ((java.lang.Double) e.nextElement()).doubleValue();
@@ -609,7 +609,7 @@ namespace com.renvonix.engineering.ui
 			// range, or none at all, delta stays 0 and the target counts as touching.
 			double proximity = 9999.99;
 			double delta = 0;
-			Enumeration e = ((Container) candidates).elements();
+			Enumeration e = candidates.elements();
 			while (e.hasMoreElements())
 			{
 				double alignmentValue = ((java.lang.Double) e.nextElement()).doubleValue();
@@ -659,15 +659,15 @@ namespace com.renvonix.engineering.ui
 			{
 				int index = 0;
 				ForwardIterator gitDatum = matchInfos.start();
-				while (((Enumeration) gitDatum).hasMoreElements())
+				while (gitDatum.hasMoreElements())
 				{
-					MatchInfo gitMatch = (MatchInfo) ((InputIterator) gitDatum).get();
+					MatchInfo gitMatch = (MatchInfo)gitDatum.get();
 					// Only the first entry that equals the priority match by target identity and
 					// exact value is moved to the front. Any other copies keep their sorted
 					// places.
 					if (gitMatch.matchTarget == priMatchInfo.matchTarget && gitMatch.alignmentValue == priMatchInfo.alignmentValue)
 					{
-						if ((object) gitMatch == (object) matchInfos.front())
+						if (gitMatch == matchInfos.front())
 						{
 							break;
 						}
@@ -705,7 +705,7 @@ namespace com.renvonix.engineering.ui
 				
 				// Add candidates vertically for alignment.
 				Sequence vertBounds = nextTarget.getVerticalBoundaryValues();
-                Enumeration e = ((Container)vertBounds).elements();
+                Enumeration e = vertBounds.elements();
 				while (e.hasMoreElements())
 				{
 					// Each value a target reports becomes its own pair, so one target can appear
@@ -714,21 +714,21 @@ namespace com.renvonix.engineering.ui
 				}
 				
 				Sequence horzBounds = nextTarget.getHorizontalBoundaryValues();
-			    e = ((Container) horzBounds).elements();
+			    e = horzBounds.elements();
 				while (e.hasMoreElements())
 				{
 					horizontalBoundaryPairs.add(new Pair(e.nextElement(), nextTarget));
 				}
 				
 				Sequence vertCenters = nextTarget.getVerticalCenterValues();
-                e = ((Container)vertCenters).elements();
+                e = vertCenters.elements();
 				while (e.hasMoreElements())
 				{
 					verticalCenterPairs.add(new Pair(e.nextElement(), nextTarget));
 				}
 
 				Sequence horzCenters = nextTarget.getHorizontalCenterValues();
-                e = ((Container) horzCenters).elements();
+                e = horzCenters.elements();
 				while (e.hasMoreElements())
 				{
 					horizontalCenterPairs.add(new Pair(e.nextElement(), nextTarget));

@@ -178,7 +178,7 @@ using System.Windows.Forms;
 			// default delimiter set; any other key uses 1.
 			if (curUnitKey == 0 || curUnitKey == 1 || curUnitKey == 2)
 			{
-				conversionFactor = ((DelimiterSet)AngleDelimiterSet.DEFAULT_SET).getConversionFactor(DelimiterSet.RADIANS_STRING);
+				conversionFactor = AngleDelimiterSet.DEFAULT_SET.getConversionFactor(DelimiterSet.RADIANS_STRING);
 			}
 			else
 			{

@@ -35,7 +35,7 @@ namespace com.renvonix.engineering.ui
 			Annotation annotation = getAnnotation();
 			if (annotation.hasLeader() == false)
 			{
-				return (Figure)null;
+				return null;
 			}
 			CompositeFigureXYZ leaderFigure = new CompositeFigureXYZ();
 			JGL.ForwardIterator leaderIter = getAnnotation().getLeaders().start();

@@ -25,7 +25,7 @@ namespace com.renvonix.engineering.ui
 		/// <summary>
 		/// A component frame always has no parent frame and uses the component as its source.
 		/// </summary>
-		public ComponentFrameAdapter(GeometryCanvas canvas, IBlockComponent component) : base(canvas, (object)component, (FrameAdapter)null)
+		public ComponentFrameAdapter(GeometryCanvas canvas, IBlockComponent component) : base(canvas, component, null)
 		{
 			this.component = component;
 		}
@@ -38,7 +38,7 @@ namespace com.renvonix.engineering.ui
 		{
 			// Children are cleared and the component is released before the base removal runs.
 			clearRecursive(deferComCalls);
-			this.component = (IBlockComponent)null;
+			this.component = null;
 			base.onFrameRemove (deferComCalls);
 		}
 		public override void updateSource()
@@ -47,7 +47,7 @@ namespace com.renvonix.engineering.ui
 			// nothing.
 			releaseAllMeshes();
 			FigureUV tempFigure = component.getFigure();
-			if (tempFigure != (FigureUV)null)
+			if (tempFigure != null)
 			{
 				// Constraint symbols are refreshed only when a figure exists.
 				updateConstraintSymbols();
@@ -62,7 +62,7 @@ namespace com.renvonix.engineering.ui
 					// for smoother curves.
 					copiedFigure.setSegmentCount(2 * numSegments);
 				}
-				newWireMesh((IMeshProducer) copiedFigure, true);
+				newWireMesh(copiedFigure, true);
 			}
 		}
 		[JavaFlags(4)]
@@ -82,7 +82,7 @@ namespace com.renvonix.engineering.ui
 					{
 						// The listener's context is cast to EngineeringContext with no type check,
 						// so another context type throws here.
-						if (((EngineeringContext) blockListener.getContext()).getShowConstraints())
+						if (blockListener.getContext().getShowConstraints())
 						{
 						ConstraintSymbolFrameBuilder constraintBuilder = blockListener.getConstraintSymbolFrameBuilder();
 						constraintBuilder.generateSymbols(cfa, (IBlockPrimitive) component);
@@ -122,7 +122,7 @@ namespace com.renvonix.engineering.ui
 					}
 				}
 			}
-			return (FrameAdapter)null;
+			return null;
 		}
 
         public virtual void setOwner(IRemoteNameProducer owner)

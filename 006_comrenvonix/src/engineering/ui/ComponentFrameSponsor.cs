@@ -28,7 +28,7 @@ namespace com.renvonix.engineering.ui
 		{
 			FrameAdapter frame = new ComponentFrameAdapter(canvas, (IBlockComponent) source);
 			// Only a BlockListener registers frames; other listeners get none.
-			if (((Object)(this.listener) is BlockListener))
+			if ((this.listener is BlockListener))
 				((BlockListener) this.listener).registerFrame(frame);
 			// Pen width is set after registration, the same for every frame this sponsor creates.
 			frame.setPenWidth(this.penWidth);

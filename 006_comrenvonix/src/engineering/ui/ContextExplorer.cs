@@ -455,7 +455,7 @@ namespace com.renvonix.engineering.ui {
       try {
         // Drag event coordinates are screen based and must be turned into client coordinates
         // before node lookup.
-        TreeNode node = treeView.getNodeAt(((Control)treeView).pointToClient(new Point(@event.x, @event.y)));
+        TreeNode node = treeView.getNodeAt(treeView.pointToClient(new Point(@event.x, @event.y)));
         
         if (node is AdaptedTreeNode) {
           implementTreeDragDrop(@event, ((AdaptedTreeNode)node).getAdapter());
@@ -478,7 +478,7 @@ namespace com.renvonix.engineering.ui {
 		
     private void onTreeDragOver(System.Object sender, DragEvent @event) {
       try {
-        TreeNode node = treeView.getNodeAt(((Control)treeView).pointToClient(new Point(@event.x, @event.y)));
+        TreeNode node = treeView.getNodeAt(treeView.pointToClient(new Point(@event.x, @event.y)));
         
         dragOverNode = node;
         
@@ -550,7 +550,7 @@ namespace com.renvonix.engineering.ui {
           // An assignment, not a comparison: the rename succeeds only if the unwrapped object can
           // take a name.
           if (editSuccessful = candidate is IRemoteNameProducer) {
-            ((IEngineeringSessionReplicated)getEngineeringContext().getEngineeringSession()).setName((IRemoteNameProducer)candidate, @event.label);
+                        getEngineeringContext().getEngineeringSession().setName((IRemoteNameProducer)candidate, @event.label);
           }
           
           getEngineeringContext().select(candidate);
@@ -762,7 +762,7 @@ namespace com.renvonix.engineering.ui {
 
           // When the root object is unchanged the nodes are updated in place; a new root builds a
           // fresh tree from its adapter, and no adapter leaves the tree as it was.
-          if (currentRoot != null && ((System.Object)currentRoot.getAdapter().getSource()).Equals(rootObject)) {
+          if (currentRoot != null && currentRoot.getAdapter().getSource().Equals(rootObject)) {
             treeView.updateAdaptedRoot();
             
             bool performOnFocusSelection = false;

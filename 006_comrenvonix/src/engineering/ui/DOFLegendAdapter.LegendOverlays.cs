@@ -16,7 +16,7 @@ namespace com.renvonix.engineering.ui
 		{
 			private DOFLegendAdapter legend;
 
-			public DOFLegendBoxAdapter(DOFLegendAdapter legend, GeometryCanvas canvas, FigureUV figure) : base(canvas, (Object) figure)
+			public DOFLegendBoxAdapter(DOFLegendAdapter legend, GeometryCanvas canvas, FigureUV figure) : base(canvas, figure)
 			{
 				this.legend = legend;
 				this.setPenStyle(PenStyle.SOLID_PEN);
@@ -52,7 +52,7 @@ namespace com.renvonix.engineering.ui
 				catch (System.Exception exception)
 				{
 					java.lang.System.@out.println("Exception in DOFLegendOverlayAdapter.getFont () - " + exception.Message);
-					ApplicationContext.logException((System.Exception) exception);
+					ApplicationContext.logException(exception);
 				}
 				return font;
 			}

@@ -68,7 +68,7 @@ namespace com.renvonix.engineering.ui
                 Leader        leader;
                 PointXYZ      anchorPoint;
                   
-                leader = (Leader) ((java.util.Enumeration) outer).nextElement();
+                leader = (Leader)outer.nextElement();
                 anchorPoint = null;
 
                 if (note.deriveSmartAnchorPoint ())
@@ -190,9 +190,9 @@ namespace com.renvonix.engineering.ui
          {
            ForwardIterator  iter = leaders.start();
 
-        while (((java.util.Enumeration) iter).hasMoreElements())
+        while (iter.hasMoreElements())
         {
-            Leader ldr = (Leader) ((java.util.Enumeration) iter).nextElement();
+            Leader ldr = (Leader)iter.nextElement();
             
             if (ldr.getArrowHead().isFilled())
             {

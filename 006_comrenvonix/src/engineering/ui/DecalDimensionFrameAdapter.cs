@@ -128,7 +128,7 @@ namespace com.renvonix.engineering.ui
 			arrowheadFrame.setRequireRemedial(false);
 			// Without a window handle the old meshes are already released and nothing new is
 			// built.
-			if (!((Control) this.getCanvas()).getHandleCreated())
+			if (!this.getCanvas().getHandleCreated())
 				return ;
 			// Update the meshes
 			DimensionUV dim = this.getDimension();

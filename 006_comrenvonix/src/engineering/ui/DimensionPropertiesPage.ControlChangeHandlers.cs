@@ -227,7 +227,7 @@ namespace com.renvonix.engineering.ui
 			}
 			else
 			{
-				restorePrecision = ((EngineeringMediator) mediator).getEngineeringContext().getDistanceFactory().getCurrentPrecision();
+				restorePrecision = mediator.getEngineeringContext().getDistanceFactory().getCurrentPrecision();
 			}
 			
 			// The denominator is applied only to linear dimensions. For any other dimension the

@@ -82,7 +82,7 @@ namespace com.renvonix.engineering.ui
 				System.Object[] args_CS_ComVisible_Temp = (System.Object[])Array.CreateInstance(typeof(System.Object), args.Length);
 				al dummy = (al)__sysDelegate;
 				args_CS_ComVisible_Temp[0] = args[0];
-				return (System.Object)dummy.DynamicInvoke(args_CS_ComVisible_Temp);
+				return dummy.DynamicInvoke(args_CS_ComVisible_Temp);
 			}
 
 			[EditorBrowsable(EditorBrowsableState.Never)]

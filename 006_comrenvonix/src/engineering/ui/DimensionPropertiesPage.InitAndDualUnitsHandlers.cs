@@ -632,7 +632,7 @@ namespace com.renvonix.engineering.ui
 			// The selected denominator is turned into its power of two; with nothing selected the
 			// distance factory's current precision is used. The result is stored only for linear
 			// dimensions.
-			int pow2 =  (tmpObj != null) ? UnitOptions.getThePowerofTwo(((java.lang.Integer) tmpObj).intValue()) : ((EngineeringMediator)mediator).getEngineeringContext().getDistanceFactory().getCurrentPrecision();
+			int pow2 =  (tmpObj != null) ? UnitOptions.getThePowerofTwo(((java.lang.Integer) tmpObj).intValue()) : mediator.getEngineeringContext().getDistanceFactory().getCurrentPrecision();
 			
 			if(isLinear)
 			{

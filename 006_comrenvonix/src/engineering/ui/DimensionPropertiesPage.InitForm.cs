@@ -14,7 +14,7 @@ namespace com.renvonix.engineering.ui
         {
             this.setText(LString.getLocalizedString("Dimension_Properties"));
             this.setClientSize(new Point(0x253, 0x170 + this.headerOffset));
-            ((LocalizableControl)useDimStyleCheckBox).setControlID("useDimStyleCheckBox");
+            useDimStyleCheckBox.setControlID("useDimStyleCheckBox");
             this.useDimStyleCheckBox.setLocation(new Point(10, 0));
             this.useDimStyleCheckBox.setSize(new Point(90, 20));
             this.useDimStyleCheckBox.setTabIndex(1);

@@ -175,17 +175,17 @@ namespace com.renvonix.engineering.ui
 			// This value is read but not used below.
 			long modifiedPropertiesFlags = mediator.getModifiedDimPropBits();		
 		
-			setControlBackColor((Control)firstArrowTypeFigureComboBox, (differentPropertiesFlags & 8L) > 0);
-			setControlBackColor((Control)secondArrowTypeFigureComboBox, (differentPropertiesFlags & 16L) > 0);
-			setControlBackColor((MeasurementEdit)arrowWidthEdit, (differentPropertiesFlags & 4L) > 0);
-			setControlBackColor((MeasurementEdit)arrowLengthEdit, (differentPropertiesFlags & 2L) > 0);
-			setControlBackColor((Control)arrowPositionCombo, (differentPropertiesFlags & 32L) > 0);
-			setControlBackColor((Control)circularDimensionCombo, (differentPropertiesFlags & 64L) > 0);
-			setControlBackColor((MeasurementEdit)textGapEdit, (differentPropertiesFlags & 2048L) > 0);
-			setControlBackColor((MeasurementEdit)extensionOvershootEdit, (differentPropertiesFlags & 512L) > 0);
-			setControlBackColor((MeasurementEdit)dimLineOvershootEdit, (differentPropertiesFlags & 128L) > 0);
-			setControlBackColor((MeasurementEdit)extensionGapEdit, (differentPropertiesFlags & 256L) > 0);
-			setControlBackColor((MeasurementEdit)shoulderLengthEdit, (differentPropertiesFlags & 1024L) > 0);
+			setControlBackColor(firstArrowTypeFigureComboBox, (differentPropertiesFlags & 8L) > 0);
+			setControlBackColor(secondArrowTypeFigureComboBox, (differentPropertiesFlags & 16L) > 0);
+			setControlBackColor(arrowWidthEdit, (differentPropertiesFlags & 4L) > 0);
+			setControlBackColor(arrowLengthEdit, (differentPropertiesFlags & 2L) > 0);
+			setControlBackColor(arrowPositionCombo, (differentPropertiesFlags & 32L) > 0);
+			setControlBackColor(circularDimensionCombo, (differentPropertiesFlags & 64L) > 0);
+			setControlBackColor(textGapEdit, (differentPropertiesFlags & 2048L) > 0);
+			setControlBackColor(extensionOvershootEdit, (differentPropertiesFlags & 512L) > 0);
+			setControlBackColor(dimLineOvershootEdit, (differentPropertiesFlags & 128L) > 0);
+			setControlBackColor(extensionGapEdit, (differentPropertiesFlags & 256L) > 0);
+			setControlBackColor(shoulderLengthEdit, (differentPropertiesFlags & 1024L) > 0);
 			setControlBackColor(suppressDimLine1CheckBox, (differentPropertiesFlags & 17592186044416L) > 0);
 			setControlBackColor(suppressDimLine2CheckBox, (differentPropertiesFlags & 70368744177664L) > 0);
 			setControlBackColor(suppressExtLine1CheckBox, (differentPropertiesFlags & 35184372088832L) > 0);
@@ -346,24 +346,24 @@ namespace com.renvonix.engineering.ui
 
 			long differentPropertiesFlags = mediator.getDifferentDimPropBits();		
 		
-			setControlBackColor((Control)primaryUnitsComboBox, (differentPropertiesFlags & 1048576L) > 0);
-			setControlBackColor((Control)primaryUnitsFormatComboBox, (differentPropertiesFlags & 2097152L) > 0);
+			setControlBackColor(primaryUnitsComboBox, (differentPropertiesFlags & 1048576L) > 0);
+			setControlBackColor(primaryUnitsFormatComboBox, (differentPropertiesFlags & 2097152L) > 0);
 			// The denominator and decimal precision pickers share bit 524288, since only one of
 			// them is shown at a time.
-			setControlBackColor((Control)primaryUnitsDenominatorComboBox, (differentPropertiesFlags & 524288L) > 0);
-			setControlBackColor((Control)primaryUnitsDistancePrecisionComboBox, (differentPropertiesFlags & 524288L) > 0);
-			setControlBackColor((Control)primaryUnitsAngleComboBox, (differentPropertiesFlags & 16777216L) > 0);
-			setControlBackColor((Control)primaryUnitsAnglePrecisionComboBox, (differentPropertiesFlags & 4194304L) > 0);
+			setControlBackColor(primaryUnitsDenominatorComboBox, (differentPropertiesFlags & 524288L) > 0);
+			setControlBackColor(primaryUnitsDistancePrecisionComboBox, (differentPropertiesFlags & 524288L) > 0);
+			setControlBackColor(primaryUnitsAngleComboBox, (differentPropertiesFlags & 16777216L) > 0);
+			setControlBackColor(primaryUnitsAnglePrecisionComboBox, (differentPropertiesFlags & 4194304L) > 0);
 			setControlBackColor(suppressPrimaryDimLeadingZerosCheckBox, (differentPropertiesFlags & 33554432L) > 0);
 			setControlBackColor(suppressPrimaryDimTrailingZerosCheckBox, (differentPropertiesFlags & 67108864L) > 0);
 			setControlBackColor(showPrimaryDimUnitsCheckBox, (differentPropertiesFlags & 268435456L) > 0);
 			setControlBackColor(showAsReferenceDimCheckBox, (differentPropertiesFlags & 134217728L) > 0);
-			setControlBackColor((Control)toleranceMethodsComboBox, (differentPropertiesFlags & 536870912L) > 0);
-			setControlBackColor((MeasurementEdit)toleranceUpperValueEdit, (differentPropertiesFlags & 2147483648L) > 0);
-			setControlBackColor((MeasurementEdit)toleranceLowerValueEdit, (differentPropertiesFlags & 1073741824L) > 0);
-			setControlBackColor((MeasurementEdit)toleranceUpperValueAngleEdit, (differentPropertiesFlags & 8589934592L) > 0);
-			setControlBackColor((MeasurementEdit)toleranceLowerValueAngleEdit, (differentPropertiesFlags & 4294967296L) > 0);
-			setControlBackColor((Control)toleranceDimTextFontButton, (differentPropertiesFlags & 17179869184L) > 0);
+			setControlBackColor(toleranceMethodsComboBox, (differentPropertiesFlags & 536870912L) > 0);
+			setControlBackColor(toleranceUpperValueEdit, (differentPropertiesFlags & 2147483648L) > 0);
+			setControlBackColor(toleranceLowerValueEdit, (differentPropertiesFlags & 1073741824L) > 0);
+			setControlBackColor(toleranceUpperValueAngleEdit, (differentPropertiesFlags & 8589934592L) > 0);
+			setControlBackColor(toleranceLowerValueAngleEdit, (differentPropertiesFlags & 4294967296L) > 0);
+			setControlBackColor(toleranceDimTextFontButton, (differentPropertiesFlags & 17179869184L) > 0);
 		}
 
 		private void populateTextTab()
@@ -435,19 +435,19 @@ namespace com.renvonix.engineering.ui
 			}
 			long differentPropertiesFlags = mediator.getDifferentDimPropBits();
 
-			setControlBackColor((Control)dimTextFontButton, (differentPropertiesFlags & 8192L) > 0);
-			setControlBackColor((Control)dimTextPlacementComboBox, (differentPropertiesFlags & 4096L) > 0);
-			setControlBackColor((Control)diameterSymbolEdit, (differentPropertiesFlags & 16384L) > 0);
-			setControlBackColor((Control)radiusSymbolEdit, (differentPropertiesFlags & 32768L) > 0);
-			setControlBackColor((Control)thruSymbolEdit, (differentPropertiesFlags & 65536L) > 0);
-			setControlBackColor((Control)minSymbolEdit, (differentPropertiesFlags & 131072L) > 0);
-			setControlBackColor((Control)maxSymbolEdit, (differentPropertiesFlags & 262144L) > 0);
+			setControlBackColor(dimTextFontButton, (differentPropertiesFlags & 8192L) > 0);
+			setControlBackColor(dimTextPlacementComboBox, (differentPropertiesFlags & 4096L) > 0);
+			setControlBackColor(diameterSymbolEdit, (differentPropertiesFlags & 16384L) > 0);
+			setControlBackColor(radiusSymbolEdit, (differentPropertiesFlags & 32768L) > 0);
+			setControlBackColor(thruSymbolEdit, (differentPropertiesFlags & 65536L) > 0);
+			setControlBackColor(minSymbolEdit, (differentPropertiesFlags & 131072L) > 0);
+			setControlBackColor(maxSymbolEdit, (differentPropertiesFlags & 262144L) > 0);
 			setControlBackColor(overridePrimaryDimValueCheckBox, (differentPropertiesFlags & 4503599627370496L) > 0);
-			setControlBackColor((Control)primaryDimUpperTextRichEdit, (differentPropertiesFlags & 281474976710656L) > 0);
-			setControlBackColor((Control)primaryDimPrefixRichEdit, (differentPropertiesFlags & 562949953421312L) > 0);
-			setControlBackColor((Control)primaryDimOverrideTextEdit, (differentPropertiesFlags & 9007199254740992L) > 0);
-			setControlBackColor((Control)primaryDimSuffixRichEdit, (differentPropertiesFlags & 1125899906842624L) > 0);
-			setControlBackColor((Control)primaryDimLowerTextRichEdit, (differentPropertiesFlags & 2251799813685248L) > 0);
+			setControlBackColor(primaryDimUpperTextRichEdit, (differentPropertiesFlags & 281474976710656L) > 0);
+			setControlBackColor(primaryDimPrefixRichEdit, (differentPropertiesFlags & 562949953421312L) > 0);
+			setControlBackColor(primaryDimOverrideTextEdit, (differentPropertiesFlags & 9007199254740992L) > 0);
+			setControlBackColor(primaryDimSuffixRichEdit, (differentPropertiesFlags & 1125899906842624L) > 0);
+			setControlBackColor(primaryDimLowerTextRichEdit, (differentPropertiesFlags & 2251799813685248L) > 0);
 		}
 
 		/// <summary>
@@ -498,7 +498,7 @@ namespace com.renvonix.engineering.ui
 
 			// The use-style flag is bit 1 and the style combo is bit 2^60.
 			setControlBackColor(useDimStyleCheckBox, (differentPropertiesFlags & 1L) > 0);
-			setControlBackColor((Control)dimStyleComboBox, (differentPropertiesFlags & 1152921504606846976L) > 0);
+			setControlBackColor(dimStyleComboBox, (differentPropertiesFlags & 1152921504606846976L) > 0);
 		}
 
 		/// <summary>

@@ -127,7 +127,7 @@ namespace com.renvonix.engineering.ui
                 page = b;
                 // A null owner page goes through getClass, which throws the Java null-reference
                 // error right here.
-                if ((System.Object) b == null)
+                if (b == null)
                 {
                     com.ms.vjsharp.lang.ObjectImpl.getClass(b);
                 }
@@ -170,7 +170,7 @@ namespace com.renvonix.engineering.ui
             public NewDimStyleDialogObserver(DimensionStylesPage b, NewDimensionStylePage c)
             {
                 page = b;
-                if ((System.Object) b == null)
+                if (b == null)
                 {
                     com.ms.vjsharp.lang.ObjectImpl.getClass(b);
                 }
@@ -219,7 +219,7 @@ namespace com.renvonix.engineering.ui
             public NewDimStyleResultHandler(DimensionStylesPage b, NewDimensionStylePage c)
             {
                 page = b;
-                if ((System.Object) b == null)
+                if (b == null)
                 {
                     com.ms.vjsharp.lang.ObjectImpl.getClass(b);
                 }

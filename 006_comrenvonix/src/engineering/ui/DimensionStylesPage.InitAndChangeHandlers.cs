@@ -758,7 +758,7 @@ namespace com.renvonix.engineering.ui
                 {
                     // The text is converted to a Unicode string before storing, and edits other
                     // than the five symbol boxes are ignored.
-                    string unicodeString = CharacterEncoder.getUnicodeString(((Control)(Edit)sender).getText());
+                    string unicodeString = CharacterEncoder.getUnicodeString(((Edit)sender).getText());
                     if (sender == this.diameterSymbolEdit)
                     {
                         this.mediator.setDiameterSymbol(unicodeString);
@@ -805,7 +805,7 @@ namespace com.renvonix.engineering.ui
 
                 // The mediator is written only when the font actually differs, and the start and
                 // stop calls around setFont bracket that single change.
-                if (!description.Equals((Object)this.mediator.getFont()))
+                if (!description.Equals(this.mediator.getFont()))
                 {
                     ((Mediator)this.mediator).startChanging();
                     this.mediator.setFont(description);
@@ -822,7 +822,7 @@ namespace com.renvonix.engineering.ui
 
                 // The write is skipped when the tolerance font is unchanged, which avoids a
                 // redundant change notification.
-                if (!description.Equals((Object)this.mediator.getToleranceFont()))
+                if (!description.Equals(this.mediator.getToleranceFont()))
                 {
                     ((Mediator)this.mediator).startChanging();
                     this.mediator.setToleranceFont(description);

@@ -147,7 +147,7 @@ namespace com.renvonix.engineering.ui
 
 			// The placement picture below is chosen from the same value. An unknown placement
 			// leaves the previous picture in place.
-			arrowPositionCombo.setSelectedHelper(((System.Int32)mediator.getDimLinePlacement()));
+			arrowPositionCombo.setSelectedHelper(mediator.getDimLinePlacement());
 			switch (mediator.getDimLinePlacement())
 			{
 				case 2:
@@ -165,7 +165,7 @@ namespace com.renvonix.engineering.ui
 
 			// circular dimension options    
 			circularDimensionOptionsGroupBox.setVisible(mediator.getAllowDiametricDisplayOption());
-			circularDimensionCombo.setSelectedHelper(((System.Int32)mediator.getDiametricDisplayOption()));
+			circularDimensionCombo.setSelectedHelper(mediator.getDiametricDisplayOption());
 
 
 
@@ -240,7 +240,7 @@ namespace com.renvonix.engineering.ui
 
 			// The value is boxed to Int32 for setSelectedHelper, as for the other placement
 			// combos.
-			dimTextPlacementComboBox.setSelectedHelper(((System.Int32)alignment));
+			dimTextPlacementComboBox.setSelectedHelper(alignment);
 					
 			// alignment cannot be edited if not enabled -- typically new dimStyles and synced DimStyles
 			if (!mediator.getAllowAlignmentChange())
@@ -285,7 +285,7 @@ namespace com.renvonix.engineering.ui
 
 			// As with arrow placement, an unknown value leaves the picture unchanged.
 			int alignment = mediator.getDualDimToPrimaryDimPosition();
-			dualDimensionPlacementComboBox.setSelectedHelper(((System.Int32)alignment));
+			dualDimensionPlacementComboBox.setSelectedHelper(alignment);
 
 			switch (alignment)
 			{

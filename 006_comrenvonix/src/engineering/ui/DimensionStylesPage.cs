@@ -250,7 +250,7 @@ namespace com.renvonix.engineering.ui
         {
             // The shared mediator is cast to its concrete type and initialized before the page
             // helper wraps it, because the helper receives the mediator instance directly.
-            mediator = (DimensionStylesMediator)owner.getEngineeringContext().getDimensionStylesMediator();
+            mediator = owner.getEngineeringContext().getDimensionStylesMediator();
             mediator.initialize();
 
             helper = new DimStylesPageHelper(this, this, mediator);
@@ -473,7 +473,7 @@ namespace com.renvonix.engineering.ui
         {
             // This requires a selected ComboBoxHelper item holding an Integer. With no selection,
             // or with an item of another type, the casts or the dereference throw.
-            return ((Integer)((NameValuePair)((ComboBoxHelper)comboBox.getSelectedItem())).getValue()).intValue();
+            return ((Integer)((ComboBoxHelper)comboBox.getSelectedItem()).getValue()).intValue();
         }
         #endregion
 

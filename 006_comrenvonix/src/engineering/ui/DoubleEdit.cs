@@ -94,7 +94,7 @@ namespace com.renvonix.engineering.ui
             public DoubleMeasurementParser(DoubleEdit b)
             {
                 owner = b;
-                if ((System.Object) b == null)
+                if (b == null)
                 {
                     com.ms.vjsharp.lang.ObjectImpl.getClass(b);
                 }

@@ -140,7 +140,7 @@ namespace com.renvonix.engineering.ui
 			}
 			return !missingXRefParameters.isEmpty();
 		}
-		public EquationEditorPage(IEngineeringWorkspaceEditor owner) : this(owner, (EquationEditorMediator)null)
+		public EquationEditorPage(IEngineeringWorkspaceEditor owner) : this(owner, null)
 		{
 		}
 
@@ -227,7 +227,7 @@ namespace com.renvonix.engineering.ui
 				// that was already open is left for its owner.
 				if (hasOpenedNewParameterTransaction)
 				{
-					((IEngineeringSessionReplicated)session).closeParameterTransaction();
+                    session.closeParameterTransaction();
 					hasOpenedNewParameterTransaction = false;
 				}
 				return true;
@@ -243,7 +243,7 @@ namespace com.renvonix.engineering.ui
 		{
 			if (hasOpenedNewParameterTransaction)
 			{
-				((IEngineeringSessionReplicated)session).cancelParameterTransaction();
+                session.cancelParameterTransaction();
 				hasOpenedNewParameterTransaction = false;
 			}
 		}
@@ -469,7 +469,7 @@ namespace com.renvonix.engineering.ui
 		/// </summary>
 		private void submitEquation(IParameter parameter, object val)
 		{
-			((IEngineeringSessionReplicated)session).setParameterValue(parameter, val);
+            session.setParameterValue(parameter, val);
 		}
 
 		/// <summary>This is the essential method for the update of a parameter. It sets up 
@@ -487,12 +487,12 @@ namespace com.renvonix.engineering.ui
 				IEquationPreprocessor preprocessor = thisPage.getEquationPreprocessorForParameter(parameter, equationString);
 				if (preprocessor.isSyntaxLegal() && preprocessor.isDimensionalityValid())
 				{
-					((IEngineeringSessionReplicated)session).setParameterValue(parameter, new com.fenvovio.jgl.Pair(preprocessor.getFinalNormalizedModelUnitForm(), preprocessor.getUnitCompletedForm()));
+                    session.setParameterValue(parameter, new com.fenvovio.jgl.Pair(preprocessor.getFinalNormalizedModelUnitForm(), preprocessor.getUnitCompletedForm()));
 				}
 			}
 			else if (parameter.getType() == IParametricsConstants.TYPE_SCALE || parameter.getType() == IParametricsConstants.TYPE_INTEGER)
 			{
-				((IEngineeringSessionReplicated)session).setParameterValue(parameter, new com.fenvovio.jgl.Pair(equationString, equationString));
+                session.setParameterValue(parameter, new com.fenvovio.jgl.Pair(equationString, equationString));
 			}
 		}
 
@@ -507,7 +507,7 @@ namespace com.renvonix.engineering.ui
 			}
 			else
 			{
-				((IEngineeringSessionReplicated)session).openParameterTransaction();
+                session.openParameterTransaction();
 				hasOpenedNewParameterTransaction = true;
 			}
 			// This will cause the controls to
@@ -578,7 +578,7 @@ namespace com.renvonix.engineering.ui
 				}
 				else
 				{
-					((IEngineeringSessionReplicated)session).removeParameter(parameter);
+                    session.removeParameter(parameter);
 					presenter.removeRow(new RemoveStripEvent(currentRow, currentRow));
 					int currentColumn = equationGrid.getSelCol();
 					int newColumn, newRow;
@@ -1105,7 +1105,7 @@ namespace com.renvonix.engineering.ui
 					string inputSourceFileID = inputDriver == null ? null : inputDriver.getSourceDocumentID();
 					string inputSourceItemID = inputDriver == null ? null : inputDriver.getSourceItemID();
 					string selectedfile = pg.getSelectedFile();
-					((IEngineeringSessionReplicated)session).setParameterDriver(thisParameter, new ExternalParameterDriver(selectedfile, inputSourceItemID));
+                    session.setParameterDriver(thisParameter, new ExternalParameterDriver(selectedfile, inputSourceItemID));
 					missingXRefParameters.remove(thisParameter);
 					if (linkSiblings)
 					{
@@ -1117,7 +1117,7 @@ namespace com.renvonix.engineering.ui
 							// but we need to get the source item ID from their own driver
 							if (paramSibling.isExternallyDriven() && paramSibling.getExternalDriver() != null && inputSourceFileID.Equals(paramSibling.getExternalDriver().getSourceDocumentID()))
 							{
-								((IEngineeringSessionReplicated)session).setParameterDriver(paramSibling, new ExternalParameterDriver(selectedfile, paramSibling.getExternalDriver().getSourceItemID()));
+                                session.setParameterDriver(paramSibling, new ExternalParameterDriver(selectedfile, paramSibling.getExternalDriver().getSourceItemID()));
 								missingXRefParameters.remove(paramSibling);
 							}
 						}
@@ -1147,7 +1147,7 @@ namespace com.renvonix.engineering.ui
 		{
 			if (workspaceEditor is EngineeringBrowser)
 			{
-				((com.renvonix.utils.Notable)((EngineeringBrowser)workspaceEditor).getChangeAlerter()).noteChanges();
+                ((EngineeringBrowser)workspaceEditor).getChangeAlerter().noteChanges();
 			}
 		}
 
@@ -1352,24 +1352,24 @@ namespace com.renvonix.engineering.ui
 					{
 						if (string.CompareOrdinal(type.ToLower(), "angle") == 0)
 						{
-							p = ((IEngineeringSessionReplicated)session).newAngleParameter(name, AngleUV.ZERO);
+							p = session.newAngleParameter(name, AngleUV.ZERO);
 							// Angles are exported in degrees, so a plain value is read back
 							// through fromDegrees.
 							value = AngleUV.fromDegrees(java.lang.Double.valueOf((string)value).doubleValue());
 						}
 						else if (string.CompareOrdinal(type.ToLower(), "count") == 0)
 						{
-							p = ((IEngineeringSessionReplicated)session).newIntegerParameter(name, new java.lang.Integer(0));
+							p = session.newIntegerParameter(name, new java.lang.Integer(0));
 							value = java.lang.Integer.valueOf((string)value);
 						}
 						else if (string.CompareOrdinal(type.ToLower(), "distance") == 0)
 						{
-							p = ((IEngineeringSessionReplicated)session).newDistanceParameter(name, new java.lang.Double(0.0));
+							p = session.newDistanceParameter(name, new java.lang.Double(0.0));
 							value = java.lang.Double.valueOf((string)value);
 						}
 						else if (string.CompareOrdinal(type.ToLower(), "scale") == 0)
 						{
-							p = ((IEngineeringSessionReplicated)session).newScaleParameter(name, new java.lang.Double(0.0));
+							p = session.newScaleParameter(name, new java.lang.Double(0.0));
 							value = java.lang.Double.valueOf((string)value);
 						}
 						else
@@ -1732,7 +1732,7 @@ namespace com.renvonix.engineering.ui
 						IDesignWorkspace parameterOwner = specifiedPart.getOwner();
 						if (parameterOwner != null)
 						{
-							paramOwner = ((IEngineeringWorkspace)parameterOwner).getName();
+							paramOwner = parameterOwner.getName();
 						}
 					}
 					int type = parameter.getType();
@@ -1986,7 +1986,7 @@ namespace com.renvonix.engineering.ui
 				com.renvonix.ui.grid.Cell cell;
 				if (editorPage.allowCommit && editorPage.session != null)
 				{
-					((IEngineeringSessionReplicated)editorPage.session).setParameterValue(getParameter(), value);
+                    editorPage.session.setParameterValue(getParameter(), value);
 				}
 				// The cell and editor are refreshed from the model after the write, which shows
 				// the stored equation, or blanks it when there is none.
@@ -2000,7 +2000,7 @@ namespace com.renvonix.engineering.ui
 				{
 					cell = editorPage.equationGrid.getCell(editorPage.equationGrid.getSelRow(), EQUATION_COLUMN);
 					buddy.setValue(null);
-					cell.setText((string)null);
+					cell.setText(null);
 				}
 				editorPage.allowCommit = true;
 			}
@@ -2082,7 +2082,7 @@ namespace com.renvonix.engineering.ui
 						// stays.
 						if (ParametricsHelper.isNameValid(newName))
 						{
-							((IEngineeringSessionReplicated)editorPage.session).setParameterName(thisParameter, newName);
+                            editorPage.session.setParameterName(thisParameter, newName);
 							editorPage.updateValidityMap();
 						}
 						else
@@ -2772,10 +2772,10 @@ namespace com.renvonix.engineering.ui
 				{
 					unitString = currentEditor.getEditor().getText();
 					currentEditor.getEditor().setText("");
-					((ui.Control)currentEditor).setVisible(false);
+                    currentEditor.setVisible(false);
 					currentEditor.setCaptionLabel(null);
 				}
-				((ui.Control)newEditor).setVisible(true);
+                newEditor.setVisible(true);
 				newEditor.setValue(unitString);
 				currentEditor = newEditor;
 				currentEditor.setTabIndex(2);
@@ -2903,60 +2903,60 @@ namespace com.renvonix.engineering.ui
 						{
 							if (value is AngleUV)
 							{
-								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newAngleParameter(newParamName, (AngleUV)value);
+								newParam = panel.editorPage.session.newAngleParameter(newParamName, (AngleUV)value);
 							}
 							else if (value is com.fenvovio.jgl.Pair)
 							{
-								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newAngleParameter(newParamName, (string)((com.fenvovio.jgl.Pair)value).first, (string)((com.fenvovio.jgl.Pair)value).second);
+								newParam = panel.editorPage.session.newAngleParameter(newParamName, (string)((com.fenvovio.jgl.Pair)value).first, (string)((com.fenvovio.jgl.Pair)value).second);
 							}
 							else
 							{
-								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newAngleParameter(newParamName, AngleUV.ZERO);
+								newParam = panel.editorPage.session.newAngleParameter(newParamName, AngleUV.ZERO);
 							}
 						}
 						else if (panel.getCurrentParameterType() == IParametricsConstants.TYPE_INTEGER)
 						{
 							if (value is java.lang.Integer)
 							{
-								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newIntegerParameter(newParamName, (java.lang.Integer)value);
+								newParam = panel.editorPage.session.newIntegerParameter(newParamName, (java.lang.Integer)value);
 							}
 							else if (value is com.fenvovio.jgl.Pair)
 							{
-								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newIntegerParameter(newParamName, (string)((com.fenvovio.jgl.Pair)value).first, (string)((com.fenvovio.jgl.Pair)value).second);
+								newParam = panel.editorPage.session.newIntegerParameter(newParamName, (string)((com.fenvovio.jgl.Pair)value).first, (string)((com.fenvovio.jgl.Pair)value).second);
 							}
 							else
 							{
-								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newIntegerParameter(newParamName, new java.lang.Integer(0));
+								newParam = panel.editorPage.session.newIntegerParameter(newParamName, new java.lang.Integer(0));
 							}
 						}
 						else if (panel.getCurrentParameterType() == IParametricsConstants.TYPE_DISTANCE)
 						{
 							if (value is java.lang.Double)
 							{
-								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newDistanceParameter(newParamName, (java.lang.Double)value);
+								newParam = panel.editorPage.session.newDistanceParameter(newParamName, (java.lang.Double)value);
 							}
 							else if (value is com.fenvovio.jgl.Pair)
 							{
-								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newDistanceParameter(newParamName, (string)((com.fenvovio.jgl.Pair)value).first, (string)((com.fenvovio.jgl.Pair)value).second);
+								newParam = panel.editorPage.session.newDistanceParameter(newParamName, (string)((com.fenvovio.jgl.Pair)value).first, (string)((com.fenvovio.jgl.Pair)value).second);
 							}
 							else
 							{
-								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newDistanceParameter(newParamName, new java.lang.Double(0.0));
+								newParam = panel.editorPage.session.newDistanceParameter(newParamName, new java.lang.Double(0.0));
 							}
 						}
 						else if (panel.getCurrentParameterType() == IParametricsConstants.TYPE_SCALE)
 						{
 							if (value is java.lang.Double)
 							{
-								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newScaleParameter(newParamName, (java.lang.Double)value);
+								newParam = panel.editorPage.session.newScaleParameter(newParamName, (java.lang.Double)value);
 							}
 							else if (value is com.fenvovio.jgl.Pair)
 							{
-								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newScaleParameter(newParamName, (string)((com.fenvovio.jgl.Pair)value).first, (string)((com.fenvovio.jgl.Pair)value).second);
+								newParam = panel.editorPage.session.newScaleParameter(newParamName, (string)((com.fenvovio.jgl.Pair)value).first, (string)((com.fenvovio.jgl.Pair)value).second);
 							}
 							else
 							{
-								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newScaleParameter(newParamName, new java.lang.Double(0.0));
+								newParam = panel.editorPage.session.newScaleParameter(newParamName, new java.lang.Double(0.0));
 							}
 						}
 						// When creation returns null, the form stays filled with the name selected
@@ -2969,7 +2969,7 @@ namespace com.renvonix.engineering.ui
 						}
 						else
 						{
-							((IEngineeringSessionReplicated)panel.editorPage.session).setParameterValue(newParam, value);
+                            panel.editorPage.session.setParameterValue(newParam, value);
 							panel.editorPage.submitComment(newParam, panel.getParameterComment());
 							// A row is added only if the new parameter passes the current view
 							// filter.
@@ -2981,15 +2981,15 @@ namespace com.renvonix.engineering.ui
 							// straight away.
 							panel.nameEdit.setText("");
 							panel.currentEditor.setValue(null);
-							panel.currentEditor.getEditor().setText((string)null);
+							panel.currentEditor.getEditor().setText(null);
 							panel.commentEdit.setText("");
 							panel.nameEdit.select();
 						}
 					}
 					else if (panel.editingParameter != null)
 					{
-						((IEngineeringSessionReplicated)panel.editorPage.session).setParameterName(panel.editingParameter, panel.getParameterName());
-						((IEngineeringSessionReplicated)panel.editorPage.session).setParameterValue(panel.editingParameter, value);
+                        panel.editorPage.session.setParameterName(panel.editingParameter, panel.getParameterName());
+                        panel.editorPage.session.setParameterValue(panel.editingParameter, value);
 						panel.editorPage.submitComment(panel.editingParameter, panel.getParameterComment());
 						// In modify mode, one commit ends the edit and unlocks the grid.
 						panel.editorPage.isAddModifyDialogVisible = false;
@@ -3232,7 +3232,7 @@ namespace com.renvonix.engineering.ui
 			/// </summary>
 			public override void updatePageHelper(object argument)
 			{
-				if (((com.renvonix.utils.Mediator)editorPage.mediator).isActive() == false)
+				if (editorPage.mediator.isActive() == false)
 				{
 					editorPage.processCancel(editorPage.helperDialog);
 					base.processCancel(editorPage.helperDialog);

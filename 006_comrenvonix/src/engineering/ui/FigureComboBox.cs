@@ -30,25 +30,25 @@ namespace com.renvonix.engineering.ui
         /// negative vertical size flips the figure so its v axis points up on screen.
         /// </summary>
         public virtual void drawFigure(com.renvonix.geometry.FigureUV figure, com.ms.wfc.ui.DrawItemEvent @event, bool hasTail, bool filled) {
-            double texSize = 0.9 * (double)@event.rect.height;
-            System.Int32 xPos = com.ms.vjsharp.util.Utilities.doubleToInt(0.2 * (double)@event.rect.width);
+            double texSize = 0.9 * @event.rect.height;
+            System.Int32 xPos = com.ms.vjsharp.util.Utilities.doubleToInt(0.2 * @event.rect.width);
             xPos = (xPos <= 10) ? xPos : 10;
             // State bit 1 marks a selected row; only unselected rows get the back colour fill, so
             // a selected row keeps its highlight.
             if ((@event.state & 1) != 1) {
                 com.renvonix.ui.FigureBox.drawFillColor(@event, this.getBackColor());
             }
-            com.renvonix.ui.FigureBox.drawFigure(@event.graphics, figure, new com.ms.wfc.ui.Point(xPos, com.ms.vjsharp.util.Utilities.doubleToInt((double)@event.rect.y + (0.5 * (double)@event.rect.height))), texSize, -texSize
+            com.renvonix.ui.FigureBox.drawFigure(@event.graphics, figure, new com.ms.wfc.ui.Point(xPos, com.ms.vjsharp.util.Utilities.doubleToInt(@event.rect.y + (0.5 * @event.rect.height))), texSize, -texSize
                 );
             if (filled) {
-                com.renvonix.ui.FigureBox.drawFilledFigure(@event.graphics, figure, new com.ms.wfc.ui.Point(xPos, com.ms.vjsharp.util.Utilities.doubleToInt((double)@event.rect.y + (0.5 * (double)@event.rect.height))), texSize, -texSize
+                com.renvonix.ui.FigureBox.drawFilledFigure(@event.graphics, figure, new com.ms.wfc.ui.Point(xPos, com.ms.vjsharp.util.Utilities.doubleToInt(@event.rect.y + (0.5 * @event.rect.height))), texSize, -texSize
                     );
             }
             // The tail runs from the figure centre to 70% of the row width at the same height,
             // e.g. width 200 ends at x 140.
             if (hasTail) {
-                @event.graphics.drawLine(new com.ms.wfc.ui.Point(xPos, com.ms.vjsharp.util.Utilities.doubleToInt((double)@event.rect.y + (0.5 * (double)@event.rect.height))), 
-                    new com.ms.wfc.ui.Point(com.ms.vjsharp.util.Utilities.doubleToInt((double)@event.rect.width - (0.3 * (double)@event.rect.width)), com.ms.vjsharp.util.Utilities.doubleToInt((double)@event.rect.y + (0.5 * (double)@event.rect.height)))
+                @event.graphics.drawLine(new com.ms.wfc.ui.Point(xPos, com.ms.vjsharp.util.Utilities.doubleToInt(@event.rect.y + (0.5 * @event.rect.height))), 
+                    new com.ms.wfc.ui.Point(com.ms.vjsharp.util.Utilities.doubleToInt(@event.rect.width - (0.3 * @event.rect.width)), com.ms.vjsharp.util.Utilities.doubleToInt(@event.rect.y + (0.5 * @event.rect.height)))
                     );
             }
         }
@@ -85,7 +85,7 @@ namespace com.renvonix.engineering.ui
             if (figureItem.ToString() != null) {
                 // Text starts at 1.8 times the row height so it clears the figure, e.g. height 20
                 // puts the text at x 36.
-                @event.graphics.drawString(figureItem.ToString(), com.ms.vjsharp.util.Utilities.doubleToInt(1.8 * (double)@event.rect.height), 
+                @event.graphics.drawString(figureItem.ToString(), com.ms.vjsharp.util.Utilities.doubleToInt(1.8 * @event.rect.height), 
                     @event.rect.y + 1);
             }
         }

@@ -152,7 +152,7 @@ namespace com.renvonix.engineering.ui
 					Pair pair = (Pair) itr.get();
 					// Each entry carries the style id as its helper object, and the initial id is
 					// passed with every entry.
-					copyFromCombo.addHelperEntry((String)pair.first, pair.second, (Integer)initialCopyFromId);
+					copyFromCombo.addHelperEntry((String)pair.first, pair.second, initialCopyFromId);
 					itr.advance();
 				}
 

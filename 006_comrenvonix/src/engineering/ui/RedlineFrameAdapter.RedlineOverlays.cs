@@ -76,7 +76,7 @@ namespace com.renvonix.engineering.ui
                 RtfToMetafile rtftometafile1 = rtftometafile;
                 string s = text.getString();
                 Graphics graphics = redlineText.getGraphics();
-                float zoomScale = (float) REDLINE_ZOOM_FACTOR;
+                float zoomScale = REDLINE_ZOOM_FACTOR;
                 GeometryCanvas geometrycanvas = base.getCanvas();
                 rtftometafile1.rtfToGraphics(s, graphics, zoomScale, GeometryCanvas.getColor(color));
             }

@@ -84,14 +84,14 @@ namespace com.renvonix.engineering.ui
 
 			// One text overlay per redline text; the list is created lazily, so it stays null when
 			// the redline has no texts.
-			ForwardIterator itr = (ForwardIterator) texts.start();
+			ForwardIterator itr = texts.start();
 			while (!itr.atEnd())
 			{
 				Text text = (Text) itr.get();
 				if (textOverlays == null)
 					textOverlays = new Array();
 
-				((Sequence) textOverlays).add((Object) new RedlineTextOverlay(this, text, this.getCanvas(), this.getSource(), this.getDefaultMeshID()));
+                textOverlays.add(new RedlineTextOverlay(this, text, this.getCanvas(), this.getSource(), this.getDefaultMeshID()));
 
 				itr.advance();
 			}
@@ -161,7 +161,7 @@ namespace com.renvonix.engineering.ui
 			while (itr.hasMoreElements())
 			{
 				Text text = (Text)itr.nextElement();
-				((Sequence) textOverlays).add((Object) new RedlineTextOverlay(this, text, this.getCanvas(), this.getSource(), this.getDefaultMeshID()));
+                textOverlays.add(new RedlineTextOverlay(this, text, this.getCanvas(), this.getSource(), this.getDefaultMeshID()));
 			}
 
 		}

@@ -45,7 +45,7 @@ namespace com.renvonix.engineering.ui
 			Cursor cursor = this.implementGetCursor(object_Renamed);
 			// Falls back to the default cursor when no registered sponsor supplies one for the
 			// object.
-			return (Object) cursor != null ? cursor : this.defaultCursor;
+			return cursor != null ? cursor : this.defaultCursor;
 		}
 
 
@@ -130,7 +130,7 @@ namespace com.renvonix.engineering.ui
 			{
 				long delta = java.lang.System.currentTimeMillis() - start;
 				// Shows the pick time in milliseconds at the bottom left of the canvas.
-				canvas.setStatusText(RolloverHelper.ROLLOVER_TEXT_ID, GeometryCanvas.STATUS_BOTTOM_LEFT, 30, GeometryCanvas.STATUS_MODE_TEXT_ONLY, this.builder.getColorScheme().getColor(GeometryCanvas.STATUS_COLOR), -1, StringImpl.createString(LString.getLocalizedString("RENVONIX_PICK_", (Object) (new Long(delta)))));
+				canvas.setStatusText(RolloverHelper.ROLLOVER_TEXT_ID, GeometryCanvas.STATUS_BOTTOM_LEFT, 30, GeometryCanvas.STATUS_MODE_TEXT_ONLY, this.builder.getColorScheme().getColor(GeometryCanvas.STATUS_COLOR), -1, StringImpl.createString(LString.getLocalizedString("RENVONIX_PICK_", new Long(delta))));
 			}
 		}
 
@@ -248,7 +248,7 @@ namespace com.renvonix.engineering.ui
 			}
 
 			Cursor cursor = this.implementGetCursor(object_Renamed);
-			if ((Object) cursor == null)
+			if (cursor == null)
 			{
 				cursor = this.defaultCursor;
 				// An object with no cursor is treated as no object, so the context and the hints

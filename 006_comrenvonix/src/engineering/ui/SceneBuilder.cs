@@ -90,7 +90,7 @@ public partial class SceneBuilder : FrameBuilder {
                 ParticipantArrow arrow = (ParticipantArrow)getSource();
                 // Arrow size follows the visible span, so arrows keep the same on-screen size at
                 // any zoom; for example a span of 200 with a factor of 50 gives a scale of 4.
-                double scaling = ((GeometryCanvas)getCanvas()).getVisibleSpan() / SceneBuilder.ARROW_SCALE_FACTOR;
+                double scaling = getCanvas().getVisibleSpan() / SceneBuilder.ARROW_SCALE_FACTOR;
                 TransformXYZ scale = TransformXYZ.newScale(scaling);
                 TransformXYZ translate = TransformXYZ.newTranslation(arrow.getInterestPoint());
                 // Orientation is applied before scaling and then translation to the interest
@@ -266,7 +266,7 @@ public partial class SceneBuilder : FrameBuilder {
             public override DimensionUV getDimension() {
                 if (dimension == null) {
                     IBlockDimension blockDimension = (IBlockDimension)getSource();
-                    dimension = ((IDimensionProducer)blockDimension).getDimension();
+                    dimension = blockDimension.getDimension();
                     // The dimension is cached on first use; updateSource replaces it so later
                     // reads see the latest source.
                     dimension.setParameterString(getParameterString());
@@ -284,7 +284,7 @@ public partial class SceneBuilder : FrameBuilder {
 
             public override void updateSource() {
                 IBlockDimension blockDimension = (IBlockDimension)getSource();
-                dimension = ((IDimensionProducer)blockDimension).getDimension();
+                dimension = blockDimension.getDimension();
                 dimension.setParameterString(getParameterString());
                 setForDrawings(sponsor.sceneBuilder.isForDrawings());
                 base.updateSource();
@@ -293,7 +293,7 @@ public partial class SceneBuilder : FrameBuilder {
             private String getParameterString() {
                 IBlockDimension blockDimension = (IBlockDimension)getSource();
                 bool showEquations = sponsor.sceneBuilder.getContext().getUnitOptions().getShowEquations();
-                IParameter parameter = showEquations ? ((IDimensionProducer)blockDimension).getParameter() : null;
+                IParameter parameter = showEquations ? blockDimension.getParameter() : null;
                 // Without equations enabled or without a parameter, no parameter string is
                 // attached to the dimension.
                 if (parameter == null) {
@@ -382,7 +382,7 @@ public partial class SceneBuilder : FrameBuilder {
 
             public override DimensionUV getDimension() {
                 IDimensionXYZ dimensionXYZ = (IDimensionXYZ)getSource();
-                DimensionUV dimension = ((IDimensionProducer)dimensionXYZ).getDimension();
+                DimensionUV dimension = dimensionXYZ.getDimension();
                 dimension.setParameterString(getParameterString());
                 return dimension;
             }
@@ -404,7 +404,7 @@ public partial class SceneBuilder : FrameBuilder {
                 // overwritten by it.
                 base.updateSource();
                 IDimensionXYZ dimensionXYZ = (IDimensionXYZ)getSource();
-                DimensionUV dimension = ((IDimensionProducer)dimensionXYZ).getDimension();
+                DimensionUV dimension = dimensionXYZ.getDimension();
                 dimension.setParameterString(getParameterString());
                 setTransform(((IDimensionXYZ)getSource()).getPlane().asTransform());
             }
@@ -412,8 +412,8 @@ public partial class SceneBuilder : FrameBuilder {
             private String getParameterString() {
                 IDimensionXYZ dimensionXYZ = (IDimensionXYZ)getSource();
                 bool showEquations = sponsor.sceneBuilder.getContext().getUnitOptions().getShowEquations();
-                DimensionUV dimension = ((IDimensionProducer)dimensionXYZ).getDimension();
-                IParameter parameter = showEquations ? ((IDimensionProducer)dimensionXYZ).getParameter() : null;
+                DimensionUV dimension = dimensionXYZ.getDimension();
+                IParameter parameter = showEquations ? dimensionXYZ.getParameter() : null;
                 if (parameter == null) {
                     return null;
                 }

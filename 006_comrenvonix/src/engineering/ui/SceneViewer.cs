@@ -104,7 +104,7 @@ namespace com.renvonix.engineering.ui
             // viewer.selectionFilter when the function runs. Listeners are told only after all
             // canvases have it.
             this.getListenerContext().processAllCanvases(new SelectionFilterFunction(this));
-            ((com.renvonix.utils.Notable)this.getAlerter()).noteChanges();
+            this.getAlerter().noteChanges();
         }
         
         public virtual void startChangingView()
@@ -151,7 +151,7 @@ namespace com.renvonix.engineering.ui
                 this.viewer = viewer;
                 // If viewer is null, getClass(viewer) throws right away, so a missing outer viewer
                 // fails at construction instead of in executeCanvas.
-                if ((object)viewer == null)
+                if (viewer == null)
                 {
                     lang.ObjectImpl.getClass(viewer);
                 }
@@ -169,15 +169,15 @@ namespace com.renvonix.engineering.ui
             
             public override void executeCanvas(com.renvonix.ui.directX.GeometryCanvas canvas)
             {
-                ((com.ms.wfc.ui.Control)canvas).invalidate();
-                ((com.ms.wfc.ui.Control)canvas).update();
+                canvas.invalidate();
+                canvas.update();
             }
             
             public RepaintFunction(SceneViewer viewer)
             {
                 this.viewer = viewer;
                 // Same null check as in SelectionFilterFunction: a null viewer throws here.
-                if ((object)viewer == null)
+                if (viewer == null)
                 {
                     lang.ObjectImpl.getClass(viewer);
                 }

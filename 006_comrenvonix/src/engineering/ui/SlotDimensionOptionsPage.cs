@@ -84,12 +84,12 @@ namespace com.renvonix.engineering.ui
             this.pointToCircularSlotDimensionOptionsComboBox = new FlatComboBox();
             this.slotDimensionPictureBox = new FlatPictureBox();
             this.slotDimensionStyleGroupBox = new FlatGroupBox();
-            ((ResourceControl)this).setLocalizationMode(2);
+            this.setLocalizationMode(2);
             this.mediator = mediator;
             this.initForm();
             this.initResources();
             this.setHelpID("Slot_Dimension_Options");
-            ((ResourceControl)this).setLayout(0);
+            this.setLayout(0);
         }
         
         public static int show(StandardBrowser browser, com.renvonix.engineering.client.BlockDefinitionContext blockDefinitionContext, int slotType)
@@ -130,7 +130,7 @@ namespace com.renvonix.engineering.ui
         private Bitmap getTransparentBitmap(string bitmapName)
         {
             Bitmap localizedBmp = (Bitmap)com.renvonix.executive.locale.LImage.getLocalizedImage(bitmapName);
-            localizedBmp.setTransparentColor(((Color)Color.WHITE));
+            localizedBmp.setTransparentColor(Color.WHITE);
             localizedBmp.setTransparent(true);
             return localizedBmp;
         }
@@ -209,7 +209,7 @@ namespace com.renvonix.engineering.ui
         /// </summary>
         private void initForm()
         {
-            this.setText(((LString.getLocalizedString("Slot_Dimension_Options") as string)));
+            this.setText(LString.getLocalizedString("Slot_Dimension_Options"));
             this.setAutoScaleBaseSize(new Point(5, 13));
             this.setClientSize(new Point(572, 333));
             this.slotDimensionStyleGroupBox.setControlID("slotDimensionStyleGroupBox");
@@ -306,7 +306,7 @@ namespace com.renvonix.engineering.ui
             public NameValuePair(SlotDimensionOptionsPage page, string name, int value)
             {
                 this.page = page;
-                if ((object)page == null)
+                if (page == null)
                 {
                     lang.ObjectImpl.getClass(page);
                 }

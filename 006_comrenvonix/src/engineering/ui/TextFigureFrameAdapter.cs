@@ -65,7 +65,7 @@ namespace com.renvonix.engineering.ui
 				{
 					// for each of the text line strings in the figure             
 					string textString;
-					textString = (string) (System.Object) textStrings.at(lineIndex);					
+					textString = (string)textStrings.at(lineIndex);					
 					// First if the current cache has that entry then
 					if (textLineAdapters.size() > lineIndex)
 					{
@@ -73,7 +73,7 @@ namespace com.renvonix.engineering.ui
 						textLineFrameAdapterPair = (com.fenvovio.jgl.Pair) textLineAdapters.at(lineIndex);
 
 						string cachedTextLineString;
-						cachedTextLineString = (string) (System.Object) (textLineFrameAdapterPair.first);
+						cachedTextLineString = (string)textLineFrameAdapterPair.first;
 						// that is get the cached text line string
 						if (string.CompareOrdinal(cachedTextLineString, textString) != 0)
 						{
@@ -93,8 +93,8 @@ namespace com.renvonix.engineering.ui
 					{
 						FrameAdapter newFrameAdapter;
 						newFrameAdapter = thisFlyWeight.updateTextLineFrameAdapter(lineIndex, null);
-						com.fenvovio.jgl.Pair textLineAdapterPair = new com.fenvovio.jgl.Pair((System.Object) textString, (System.Object) newFrameAdapter);
-						textLineAdapters.pushBack((System.Object) textLineAdapterPair);
+						com.fenvovio.jgl.Pair textLineAdapterPair = new com.fenvovio.jgl.Pair(textString, newFrameAdapter);
+						textLineAdapters.pushBack(textLineAdapterPair);
 					}
 				}
 			}
@@ -191,7 +191,7 @@ namespace com.renvonix.engineering.ui
 				charOffset = charOffsets[i];
 				TransformUV glyphFrameTransform;
 				// The offset moves the glyph along the line only; v stays zero.
-				glyphFrameTransform = TransformUV.newTranslation((double) charOffset, 0);
+				glyphFrameTransform = TransformUV.newTranslation(charOffset, 0);
 
 				newGlyphFrame.setTransform(glyphFrameTransform.asXYZ());
 				newGlyphFrame.addVisualFrame(cachedFrameAdapter);
