@@ -33,8 +33,8 @@ namespace com.renvonix.home.app {
       // The watermark is both the page background and, through onButtonBackgroundPaint, the
       // backdrop behind every button, so all drawing depends on this one bitmap.
       this.watermarkBmp = ((Bitmap) LImage.getLocalizedImage("HOME_WINDOW_BACKGROUND"));
-      this.pageBackgroundPainter = new com.ms.wfc.ui.PaintEventHandler((object) this, "onPageBackgroundPaint");
-      this.buttonBackgroundPainter = new com.ms.wfc.ui.PaintEventHandler((object) this, "onButtonBackgroundPaint");
+      this.pageBackgroundPainter = new com.ms.wfc.ui.PaintEventHandler(this, "onPageBackgroundPaint");
+      this.buttonBackgroundPainter = new com.ms.wfc.ui.PaintEventHandler(this, "onButtonBackgroundPaint");
       this.onButton = false;
       this.newPartButton = new FlatImageButton(LImage.getLocalizedImage("NEW_PART_NORMAL_ICON"), LImage.getLocalizedImage("NEW_PART_HOVER_ICON"), LImage.getLocalizedImage("NEW_PART_NORMAL_ICON"), LImage.getLocalizedImage("NEW_PART_DISABLED_ICON"), false);
       this.newAssemblyButton = new FlatImageButton(LImage.getLocalizedImage("NEW_ASSEMBLY_NORMAL_ICON"), LImage.getLocalizedImage("NEW_ASSEMBLY_HOVER_ICON"), LImage.getLocalizedImage("NEW_ASSEMBLY_NORMAL_ICON"), LImage.getLocalizedImage("NEW_ASSEMBLY_DISABLED_ICON"), false);
@@ -101,11 +101,11 @@ namespace com.renvonix.home.app {
       textBmp.setTransparentColor(Color.WHITE);
       g.setBackColor(Color.WHITE);
       Brush bgBrush = new Brush(Color.WHITE);
-      g.fill(0, 0, (int) messageLabelSize.x, (int) messageLabelSize.y, bgBrush);
+      g.fill(0, 0, messageLabelSize.x, messageLabelSize.y, bgBrush);
       // SINGLELINE with both centerings keeps the hint on one line in the middle of the 500 x 22
       // strip; longer text is clipped rather than wrapped.
-      g.drawString(this.messageString, new com.ms.wfc.ui.Rectangle(0, 0, (int) messageLabelSize.x, (int) messageLabelSize.y), TextFormat.HORIZONTALCENTER | TextFormat.VERTICALCENTER | TextFormat.SINGLELINE);
-      e.graphics.drawImage((Image) textBmp, messageLocation);
+      g.drawString(this.messageString, new com.ms.wfc.ui.Rectangle(0, 0, messageLabelSize.x, messageLabelSize.y), TextFormat.HORIZONTALCENTER | TextFormat.VERTICALCENTER | TextFormat.SINGLELINE);
+      e.graphics.drawImage(textBmp, messageLocation);
       // The graphics and bitmap are made on every paint, so both are released here to avoid
       // leaking GDI objects.
       g.dispose();
@@ -275,61 +275,61 @@ namespace com.renvonix.home.app {
       // Every button shares one background painter, which copies the watermark so the flat images
       // look transparent over the page.
       newPartButton.setBackgroundPainter(buttonBackgroundPainter);
-      ((LocalizableControl) newPartButton).setControlID("newPartButton");
+            newPartButton.setControlID("newPartButton");
       newPartButton.setSize(new com.ms.wfc.ui.Point(149, 156));
       newPartButton.setTabIndex(1);
-      newPartButton.addOnClick(new com.ms.wfc.core.EventHandler((object) this, "onNewPartButtonClick"));
+      newPartButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onNewPartButtonClick"));
       // Hint handlers are tied to mouse enter, so the hint changes once per entry rather than on
       // each pixel moved.
-      newPartButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler((object) this, "onNewPartMouseMove"));
+      newPartButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler(this, "onNewPartMouseMove"));
       newPartButton.setBackColor(backgroundColor);
 
       newSheetmetalButton.setBackgroundPainter(buttonBackgroundPainter);
-      ((LocalizableControl) newSheetmetalButton).setControlID("newSheetmetalButton");
+            newSheetmetalButton.setControlID("newSheetmetalButton");
       newSheetmetalButton.setSize(new com.ms.wfc.ui.Point(133, 156));
       newSheetmetalButton.setTabIndex(2);
-      newSheetmetalButton.addOnClick(new com.ms.wfc.core.EventHandler((object) this, "onNewSheetmetalButtonClick"));
-      newSheetmetalButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler((object) this, "onNewSheetmetalMouseMove"));
+      newSheetmetalButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onNewSheetmetalButtonClick"));
+      newSheetmetalButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler(this, "onNewSheetmetalMouseMove"));
       newSheetmetalButton.setBackColor(backgroundColor);
 
       newAssemblyButton.setBackgroundPainter(buttonBackgroundPainter);
-      ((LocalizableControl) newAssemblyButton).setControlID("newAssemblyButton");
+            newAssemblyButton.setControlID("newAssemblyButton");
       newAssemblyButton.setSize(new com.ms.wfc.ui.Point(144, 156));
       newAssemblyButton.setTabIndex(3);
-      newAssemblyButton.addOnClick(new com.ms.wfc.core.EventHandler((object) this, "onNewAssemblyButtonClick"));
-      newAssemblyButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler((object) this, "onNewAssemblyMouseMove"));
+      newAssemblyButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onNewAssemblyButtonClick"));
+      newAssemblyButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler(this, "onNewAssemblyMouseMove"));
       newAssemblyButton.setBackColor(backgroundColor);
 
       newBOMButton.setBackgroundPainter(buttonBackgroundPainter);
-      ((LocalizableControl) newBOMButton).setControlID("newBOMButton");
+            newBOMButton.setControlID("newBOMButton");
       newBOMButton.setSize(new com.ms.wfc.ui.Point(124, 156));
       newBOMButton.setTabIndex(4);
-      newBOMButton.addOnClick(new com.ms.wfc.core.EventHandler((object) this, "onNewBOMButtonClick"));
-      newBOMButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler((object) this, "onNewBOMMouseMove"));
+      newBOMButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onNewBOMButtonClick"));
+      newBOMButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler(this, "onNewBOMMouseMove"));
       newBOMButton.setBackColor(backgroundColor);
 
       newDrawingButton.setBackgroundPainter(buttonBackgroundPainter);
-      ((LocalizableControl) newDrawingButton).setControlID("newDrawingButton");
+            newDrawingButton.setControlID("newDrawingButton");
       newDrawingButton.setSize(new com.ms.wfc.ui.Point(161, 156));
       newDrawingButton.setTabIndex(5);
-      newDrawingButton.addOnClick(new com.ms.wfc.core.EventHandler((object) this, "onNewDrawingButtonClick"));
-      newDrawingButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler((object) this, "onNewDrawingMouseMove"));
+      newDrawingButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onNewDrawingButtonClick"));
+      newDrawingButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler(this, "onNewDrawingMouseMove"));
       newDrawingButton.setBackColor(backgroundColor);
 
       newOpenButton.setBackgroundPainter(buttonBackgroundPainter);
-      ((LocalizableControl) newOpenButton).setControlID("newOpenButton");
+            newOpenButton.setControlID("newOpenButton");
       newOpenButton.setSize(new com.ms.wfc.ui.Point(18, 18));
       newOpenButton.setTabIndex(6);
-      newOpenButton.addOnClick(new com.ms.wfc.core.EventHandler((object) this, "onNewOpenButtonClick"));
-      newOpenButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler((object) this, "onNewOpenMouseMove"));
+      newOpenButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onNewOpenButtonClick"));
+      newOpenButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler(this, "onNewOpenMouseMove"));
       newOpenButton.setBackColor(backgroundColor);
 
       newImportButton.setBackgroundPainter(buttonBackgroundPainter);
-      ((LocalizableControl) newImportButton).setControlID("newImportButton");
+            newImportButton.setControlID("newImportButton");
       newImportButton.setSize(new com.ms.wfc.ui.Point(18, 18));
       newImportButton.setTabIndex(7);
-      newImportButton.addOnClick(new com.ms.wfc.core.EventHandler((object) this, "onNewImportButtonClick"));
-      newImportButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler((object) this, "onNewImportMouseMove"));
+      newImportButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onNewImportButtonClick"));
+      newImportButton.addOnMouseEnter(new com.ms.wfc.core.EventHandler(this, "onNewImportMouseMove"));
       newImportButton.setBackColor(backgroundColor);
 
       // This size is used both for centering in customizePage and for the off-screen text bitmap
