@@ -136,14 +136,14 @@ namespace com.renvonix.printing
 				item.state = 4096;
 			}
 
-			com.ms.win32.User32.SendMessage(hwnd, 4139, itemIndex, (object)item);
+			com.ms.win32.User32.SendMessage(hwnd, 4139, itemIndex, item);
 		}
 
 		public static void setText(int hDlg, int controlID, string text)
 		{
 			int hwnd;
 			hwnd = com.ms.win32.User32.GetDlgItem(hDlg, controlID);
-			com.ms.win32.User32.SendMessage(hwnd, 12, 0, (object)text);
+			com.ms.win32.User32.SendMessage(hwnd, 12, 0, text);
 		}
 
 		/// <summary>
