@@ -96,16 +96,16 @@ namespace com.renvonix.repository.app
             com.ms.wfc.ui.TreeNode childNode;
             string nodeText;
             ForwardIterator i = constituents.start();
-            while (!((InputIterator)i).atEnd())
+            while (!i.atEnd())
             {
-                RepositoryVersionReference constRepoRef = (RepositoryVersionReference)(System.Object)((java.util.Enumeration)i).nextElement();
+                RepositoryVersionReference constRepoRef = (RepositoryVersionReference)i.nextElement();
                 childNode = null;
                 // The map returns either a Sequence of constituents or some other status object;
                 // only the Sequence case is expanded.
                 object constituentAttachmentInfo = constituentMap.getConstituents(constRepoRef);
                 if (constituentAttachmentInfo is Sequence)
                 {
-                    nodeText = LString.getLocalizedString("Node_Text", getStringToDisplay(constRepoRef), new java.lang.Integer(constRepoRef.getVersionNumber()), getStringRepofItemType(((RepositoryReference)constRepoRef).getItemType()));
+                    nodeText = LString.getLocalizedString("Node_Text", getStringToDisplay(constRepoRef), new java.lang.Integer(constRepoRef.getVersionNumber()), getStringRepofItemType(constRepoRef.getItemType()));
                     Sequence constituentsOfConstituent = (Sequence)constituentAttachmentInfo;
                     childNode = new com.renvonix.repository.ui.GenericTreeNode(null, nodeText);
                     // An empty sequence adds no children, so determineImageIndex leaves this node
@@ -122,7 +122,7 @@ namespace com.renvonix.repository.app
                 }
                 else
                 {
-                    nodeText = LString.getLocalizedString("Node_Text_Not_Applicable", getStringToDisplay(constRepoRef), new java.lang.Integer(constRepoRef.getVersionNumber()), getStringRepofItemType(((RepositoryReference)constRepoRef).getItemType()));
+                    nodeText = LString.getLocalizedString("Node_Text_Not_Applicable", getStringToDisplay(constRepoRef), new java.lang.Integer(constRepoRef.getVersionNumber()), getStringRepofItemType(constRepoRef.getItemType()));
                     childNode = new com.renvonix.repository.ui.GenericTreeNode(null, nodeText);
                     int imageIndex = LInteger.getLocalizedInteger("REPO_CONST_RED_ICON");
                     childNode.setImageIndex(imageIndex);
@@ -254,7 +254,7 @@ namespace com.renvonix.repository.app
                 Sequence constituentAttachmentInfo = (Sequence)constituentAttachmentInfo1;
                 // The root node text is built directly as "name [version] [type]", not through the
                 // localized Node_Text pattern that child nodes use.
-                string nodeText = new java.lang.StringBuffer().append(this.getStringToDisplay(repoVersionRef)).append(" [").append(repoVersionRef.getVersionNumber()).append("]").append(" [").append(this.getStringRepofItemType(((RepositoryReference)repoVersionRef).getItemType())).append("]").ToString();
+                string nodeText = new java.lang.StringBuffer().append(this.getStringToDisplay(repoVersionRef)).append(" [").append(repoVersionRef.getVersionNumber()).append("]").append(" [").append(this.getStringRepofItemType(repoVersionRef.getItemType())).append("]").ToString();
                 this.rootNode = new com.renvonix.repository.ui.GenericTreeNode(null, nodeText);
                 this.tree.addNode(this.rootNode);
                 this.addNodes(this.rootNode, constituentAttachmentInfo);
@@ -300,8 +300,8 @@ namespace com.renvonix.repository.app
             else
             {
                 {
-                    displayString = ((RepositoryReference)rvr).toDisplayString();
-                    if (((RepositoryReference)rvr).isFileReference())
+                    displayString = rvr.toDisplayString();
+                    if (rvr.isFileReference())
                     {
                         displayString = com.ms.vjsharp.lang.StringImpl.replace(displayString, FORWARDSLASH, BACKSLASH);
                     }

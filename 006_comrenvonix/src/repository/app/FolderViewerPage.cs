@@ -33,10 +33,10 @@ namespace com.renvonix.repository.app
         public FlatLabel              editLabel = new FlatLabel();
         #endregion
 
-        public FolderViewerPage() : this((RepositoryIdentifier) null, true)
+        public FolderViewerPage() : this(null, true)
         { }
 
-        public FolderViewerPage(bool showEditControl) : this((RepositoryIdentifier) null, showEditControl)
+        public FolderViewerPage(bool showEditControl) : this(null, showEditControl)
         { }
 
 		public FolderViewerPage(RepositoryIdentifier identifier) : this(identifier, true)

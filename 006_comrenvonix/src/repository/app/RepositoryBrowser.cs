@@ -785,7 +785,7 @@ namespace com.renvonix.repository.app
 				.getLocalizedString("DLG_RepositoryBrowser_1230");
 			com.renvonix.utils.BusyBodyManager.consume(busyBodyContextObject);
 			RepositoryProfilePrototype prot =
-				 (RepositoryProfilePrototype)RepositoryProfilePrototype.getSingleton();
+                 RepositoryProfilePrototype.getSingleton();
 			Object popupMenus =
 				 prot.getValue(IRepositoryProfileKeys.REPOSITORY_PREFIX + "POPUP_MENUS");
 			// Popup menus are read from the prototype singleton, not from the user profile, so
@@ -797,9 +797,9 @@ namespace com.renvonix.repository.app
 					(com.renvonix.utils.NameValuePair[]) popupMenus;
 				for (int i = 0; i < mapping.Length; ++i)
 				{
-					com.renvonix.utils.NameValuePair entry = (com.renvonix.utils.NameValuePair) mapping[i];
+					com.renvonix.utils.NameValuePair entry = mapping[i];
 					Object[] menuData = (Object[]) (entry.getValue());
-					String popupId = (String) (entry.getName());
+					String popupId = entry.getName();
 					// Unknown popup IDs are ignored. Only ITEM goes through wrapCommands and may
 					// hold submenus; the other four kinds accept only flat string IDs and leave
 					// null slots null.

@@ -350,7 +350,7 @@ namespace com.renvonix.repository.app
                 {
                     try 
                     {
-                        ((Control)command.browser).setCursor(Cursor.WAIT);
+                        command.browser.setCursor(Cursor.WAIT);
                         string selectedFolderReference = this.page.folderViewer.getSelectedFolderReference();
                         // The target repository is resolved from the destination folder the user
                         // picked, not from the source folder, so a copy can cross repositories.
@@ -398,7 +398,7 @@ namespace com.renvonix.repository.app
                 {
                     try 
                     {
-                        ((Control)command.browser).setCursor(Cursor.WAIT);
+                        command.browser.setCursor(Cursor.WAIT);
                         string selectedFolderReference = page.folderViewer.getSelectedFolderReference();
                         ReferenceParser referenceParser = new ReferenceParser(selectedFolderReference);
                         // As with folders, the repository comes from the chosen destination
@@ -659,7 +659,7 @@ namespace com.renvonix.repository.app
                 {
                     try 
                     {
-                        ((Control)command.browser).setCursor(Cursor.WAIT);
+                        command.browser.setCursor(Cursor.WAIT);
                         string selectedFolderReference = command.browser.getSelectedFolderReference();
                         if (selectedFolderReference != null) 
                         {

@@ -169,7 +169,7 @@ namespace com.renvonix.repository.app
                                         RepositoryReference[] recycledItemReferences = new RepositoryReference[sList.size()];
                                         int referenceIndex = 0;
                                         com.fenvovio.jgl.ForwardIterator forwardIterator = sList.start();
-                                        while (!((com.fenvovio.jgl.InputIterator)forwardIterator).atEnd())
+                                        while (!forwardIterator.atEnd())
                                         {
                                             RecycledItemThumbnail recycledItemThumbnail = (RecycledItemThumbnail)forwardIterator.nextElement();
                                             recycledItemReferences[referenceIndex++] = recycledItemThumbnail.getRepositoryReference();
@@ -177,7 +177,7 @@ namespace com.renvonix.repository.app
                                         string[] recycledFolderReferences = new string[sList2.size()];
                                         referenceIndex = 0;
                                         com.fenvovio.jgl.ForwardIterator forwardIterator2 = sList2.start();
-                                        while (!((com.fenvovio.jgl.InputIterator)forwardIterator2).atEnd())
+                                        while (!forwardIterator2.atEnd())
                                         {
                                             RecycledFolderThumbnail recycledFolderThumbnail = (RecycledFolderThumbnail)forwardIterator2.nextElement();
                                             recycledFolderReferences[referenceIndex++] = recycledFolderThumbnail.getReference();

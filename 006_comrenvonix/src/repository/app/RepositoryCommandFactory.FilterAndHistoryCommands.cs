@@ -680,13 +680,13 @@ public abstract partial class RepositoryCommandFactory
             // popFront drains each list in insertion order, so the arrays keep the selection
             // order; the count is read before draining because size falls as items are removed.
             RecycledItemThumbnail recycledItemThumbnail = (RecycledItemThumbnail)sList.popFront();
-            arrrepositoryReference[n4] = ((ItemThumbnail)recycledItemThumbnail).getRepositoryReference();
+            arrrepositoryReference[n4] = recycledItemThumbnail.getRepositoryReference();
           }
           n = sList2.size();
           string[] arrstring = new string[n];
           for (int n7 = 0; n7 < n; n7++) {
             RecycledFolderThumbnail recycledFolderThumbnail = (RecycledFolderThumbnail)sList2.popFront();
-            arrstring[n7] = ((Thumbnail)recycledFolderThumbnail).getReference();
+            arrstring[n7] = recycledFolderThumbnail.getReference();
           }
           RestoreChangeItem restoreChangeItem = new RestoreChangeItem(this.browser.getBrowserID(), LString.getLocalizedString("DLG_RepositoryCommandFactory_1288", name), LString.getLocalizedString("DLG_RepositoryCommandFactory_1289", name), arrrepositoryReference, arrstring, iRepository);
           ChangeContext changeContext = this.browser.getChangeContext();

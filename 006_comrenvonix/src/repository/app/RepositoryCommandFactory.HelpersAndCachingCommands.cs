@@ -360,7 +360,7 @@ namespace com.renvonix.repository.app
             // not what is searched for.
             RepositoryVersionReference versionReference = new RepositoryVersionReference(selectedItem.getRepositoryReference(), selectedItem.getCurrentVersionID());
 
-            RepositorySearchPage searchPage = new RepositorySearchPage((Sequence)null, true);
+            RepositorySearchPage searchPage = new RepositorySearchPage(null, true);
             com.renvonix.ui.StandardDialog dialog = new StandardDialog(editorIn, searchPage);
 
             // receives the search criteria chosen in the dialog
@@ -479,7 +479,7 @@ namespace com.renvonix.repository.app
             // secureObjectType decides the path: 32 is a plain stored document; 2, 4 and 64 are
             // the types that reopen their saved workspace directly. Any other type falls through
             // and nothing happens.
-            java.lang.Integer itemType = (java.lang.Integer)(object)itemToUse.getProfile().getValue("secureObjectType");
+            java.lang.Integer itemType = (java.lang.Integer)itemToUse.getProfile().getValue("secureObjectType");
 
             // plain document
             if (itemType.intValue() == 32)
@@ -492,7 +492,7 @@ namespace com.renvonix.repository.app
                     {
                         // The last argument asks for a writable open. The catch blocks below retry
                         // with false after the user agrees to a read-only open.
-                        client.RepositoryAppLauncher.launchApp(itemToUse, (java.lang.Integer)null, true);
+                        client.RepositoryAppLauncher.launchApp(itemToUse, null, true);
                     }
                     catch (LockedByOtherUserException le)
                     {
@@ -507,7 +507,7 @@ namespace com.renvonix.repository.app
                         if (userResponse == 6)
                         {
                             // Open the item in read-only mode.
-                            client.RepositoryAppLauncher.launchApp(itemToUse, (java.lang.Integer)null, false);
+                            client.RepositoryAppLauncher.launchApp(itemToUse, null, false);
                         }
                     }
                     catch (DoNotHaveWritePermissionException)
@@ -518,7 +518,7 @@ namespace com.renvonix.repository.app
                         if (userResponse == 6)
                         {
                             // Open the item in read-only mode.
-                            client.RepositoryAppLauncher.launchApp(itemToUse, (java.lang.Integer)null, false);
+                            client.RepositoryAppLauncher.launchApp(itemToUse, null, false);
                         }
                     } 
                 }
@@ -588,7 +588,7 @@ namespace com.renvonix.repository.app
                     // session stays null or unmatched and no editor opens.
                     if (session is IDesignSession)
                     {
-                        ((ClientShell)editorIn.getCommandShell()).launchDesignEditorOnExistingSession(busyBody, (IDesignSession)session, false, readWrite, readWrite, (UnaryPredicate)null);
+                        ((ClientShell)editorIn.getCommandShell()).launchDesignEditorOnExistingSession(busyBody, (IDesignSession)session, false, readWrite, readWrite, null);
                     }
                     else if (session is IDrawingSession)
                     {

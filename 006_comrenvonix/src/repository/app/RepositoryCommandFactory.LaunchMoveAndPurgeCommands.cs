@@ -66,7 +66,7 @@ namespace com.renvonix.repository.app
 							// application. A null version means the current one.
 							if (!RepositoryCommandFactory.itemRenvonixSupported(selectedItem))
 							{
-								RepositoryAppLauncher.launchApp(selectedItem, (Integer)null, false);
+								RepositoryAppLauncher.launchApp(selectedItem, null, false);
 							}
 							else
 							{
@@ -77,7 +77,7 @@ namespace com.renvonix.repository.app
 								IEngineeringSession session = RepositoryCommandFactory.createImportedSession(selectedItem.getRepositoryReference(), false, browser.getBusyBodyContextObject());
 								if (session is IDesignSession)
 								{
-									((ClientShell)browser.getCommandShell()).launchDesignEditorOnExistingSession(browser.getBusyBodyContextObject(), (IDesignSession)session, false, false, false, (UnaryPredicate)null);
+									((ClientShell)browser.getCommandShell()).launchDesignEditorOnExistingSession(browser.getBusyBodyContextObject(), (IDesignSession)session, false, false, false, null);
 								}
 								else if (session is IDrawingSession)
 								{
@@ -118,7 +118,7 @@ namespace com.renvonix.repository.app
 								IEngineeringSession session = RepositoryCommandFactory.createImportedSession(versionRef, true, browser.getBusyBodyContextObject());
 								if (session is IDesignSession)
 								{
-									((ClientShell)browser.getCommandShell()).launchDesignEditorOnExistingSession(browser.getBusyBodyContextObject(), (IDesignSession)session, false, false, false, (UnaryPredicate)null);
+									((ClientShell)browser.getCommandShell()).launchDesignEditorOnExistingSession(browser.getBusyBodyContextObject(), (IDesignSession)session, false, false, false, null);
 								}
 								else if (session is IDrawingSession)
 								{

@@ -162,11 +162,11 @@ public abstract partial class RepositoryCommandFactory {
                 SList changes = new SList();
                 if (page.hasDescriptionChanged()) {
                     String description = page.getDescription();
-                    changes.add((System.Object)(new Pair("description", description)));
+                    changes.add(new Pair("description", description));
                 }
                 if (page.hasNumberChanged()) {
                     String number = page.getNumber();
-                    changes.add((System.Object)(new Pair("number", number)));
+                    changes.add(new Pair("number", number));
                 }
                 if (page.haveCustomPropertiesChanged()) {
                     HashMap customProperties = page.getCustomProperties();
@@ -177,11 +177,11 @@ public abstract partial class RepositoryCommandFactory {
                         for (HashMapIterator original = originalCustomProperties.begin(); !original.atEnd(); original.advance()) {
                             String name = (String)original.key();
                             HashMapIterator found = null;
-                            found = customProperties.find((System.Object)name);
+                            found = customProperties.find(name);
                             // A failed lookup can come back either as null or as an iterator
                             // already at the end, so both count as "not present".
                             if (found == null || found.atEnd()) {
-                                customProperties.add((System.Object)name, (System.Object)StringImpl.createString(""));
+                                customProperties.add(name, StringImpl.createString(""));
                             }
                         }
                         // Every custom property is sent, changed or not, each under a
@@ -190,7 +190,7 @@ public abstract partial class RepositoryCommandFactory {
                         for (HashMapIterator property = customProperties.begin(); !property.atEnd(); property.advance()) {
                             String name = (String)property.key();
                             System.String key = "Custom_Property_" + name;
-                            changes.add((System.Object)(new Pair(key, property.value())));
+                            changes.add(new Pair(key, property.value()));
                         }
                     }
                 }
@@ -242,12 +242,12 @@ public abstract partial class RepositoryCommandFactory {
                 browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 if (page.hasCommentChanged()) {
                     SList changes = new SList();
-                    changes.add((System.Object)(new Pair("Version_Comment", page.getComment())));
+                    changes.add(new Pair("Version_Comment", page.getComment()));
                     UserContext userContext = ClientContext.getSingleton().getUserContext();
                     RepositoryContext repositoryContext = RepositoryContext.getSingleton();
                     // The cast selects the version reference rather than an item reference, so the
                     // write targets this version and not its item.
-                    RepositoryVersionReference reference = ((HistoryThumbnail)version).getRepositoryReference();
+                    RepositoryVersionReference reference = version.getRepositoryReference();
                     RepositoryIdentifier identifier = reference.getRepositoryIdentifier();
                     IRepository repository = repositoryContext.getRepository(identifier);
                     // Setting version properties hands back the owning item, which replaces the
@@ -283,7 +283,7 @@ public abstract partial class RepositoryCommandFactory {
             try {
                 browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 browser.showProperties(browser.isPropertiesVisible() ^ toggle);
-                ((com.renvonix.utils.Notable)getAlerter()).noteChanges();
+                    getAlerter().noteChanges();
             }
                 catch (Exception ex) {
                     java.lang.Throwable problem = ThrowableWrapper.wrapThrowable(ex);
@@ -387,7 +387,7 @@ public abstract partial class RepositoryCommandFactory {
             try {
                 browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 browser.showVersionHistory(browser.isVersionHistoryVisible() ^ toggle);
-                ((com.renvonix.utils.Notable)getAlerter()).noteChanges();
+                    getAlerter().noteChanges();
             }
                 catch (Exception ex) {
                     java.lang.Throwable problem = ThrowableWrapper.wrapThrowable(ex);

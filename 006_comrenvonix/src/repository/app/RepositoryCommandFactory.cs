@@ -397,7 +397,7 @@ namespace com.renvonix.repository.app
                     // not opened.
                     if (ownerSession is IDesignSession)
                     {
-                        ((ClientShell)(editorIn.getCommandShell())).launchDesignEditorOnExistingSession(busyBody, (IDesignSession)ownerSession, false, bReadOnly && isCurrentVersion && !openReadOnly, bReadOnly && isCurrentVersion && !openReadOnly, (UnaryPredicate)null);
+                        ((ClientShell)(editorIn.getCommandShell())).launchDesignEditorOnExistingSession(busyBody, (IDesignSession)ownerSession, false, bReadOnly && isCurrentVersion && !openReadOnly, bReadOnly && isCurrentVersion && !openReadOnly, null);
                     }
 					else if (ownerSession is IDrawingSession)
 					{
@@ -1002,17 +1002,17 @@ namespace com.renvonix.repository.app
             RepositoryContext repContext = RepositoryContext.getSingleton();
 			
 					// get client copy of itemData
-			ISerializedWorkspace serializedWorkspace = (ISerializedWorkspace)(repContext.getSerializedWorkspace(rvr, forUpdate));
+			ISerializedWorkspace serializedWorkspace = repContext.getSerializedWorkspace(rvr, forUpdate);
             
             Orb orb = Orb.getSingleton();
             // The workspace is first moved into the local process and then narrowed to the
             // concrete SerializedWorkspace type. The narrow cast relies on the object already
             // being local.
-            orb.moveObjectLocal((IRemote)serializedWorkspace);
-            SerializedWorkspace workspace = (SerializedWorkspace)orb.narrow((IRemote)serializedWorkspace);
+            orb.moveObjectLocal(serializedWorkspace);
+            SerializedWorkspace workspace = (SerializedWorkspace)orb.narrow(serializedWorkspace);
 
 					// get a client session for the imported item
-			IEngineeringSession aSession = (IEngineeringSession)(getImportedSession(workspace, rvr, busyBody));
+			IEngineeringSession aSession = getImportedSession(workspace, rvr, busyBody);
 
             return aSession;
         }

@@ -666,7 +666,7 @@ namespace com.renvonix.repository.app
             /// </summary>
             public virtual object execute(object @object)
             {
-                return new com.renvonix.app.ApplicationExitCommand((com.renvonix.ui.StandardBrowser)((com.renvonix.repository.app.RepositoryBrowser)@object));
+                return new com.renvonix.app.ApplicationExitCommand((com.renvonix.repository.app.RepositoryBrowser)@object);
             }
 
             public ExitApplicationFunction(RepositoryCommandMap repositorycommandmap)

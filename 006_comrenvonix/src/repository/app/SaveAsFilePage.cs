@@ -134,7 +134,7 @@ namespace com.renvonix.repository.app
 
 				// Assumes the properties page is never null here. getName is trimmed before
 				// validation, so surrounding spaces do not fail the check.
-				String fileName = ((SaveAsPropertiesPage)getPropertiesPage()).getName();
+				String fileName = getPropertiesPage().getName();
 
 				// check the name for validity
 				ReferenceParser.isNameValid(fileName.Trim());

@@ -166,7 +166,7 @@ namespace com.renvonix.repository.app
             // Setting items and then selecting index 0 can raise the selection-changed handler.
             // That handler sets the save format and rewrites the name with the format's extension,
             // so the name must already be loaded from the save data above.
-            this.fileOptionsComboBox.setItems((Object[])mediator.getExportOptions());
+            this.fileOptionsComboBox.setItems(mediator.getExportOptions());
             this.fileOptionsComboBox.setSelectedIndex(0);
         }
         
@@ -253,7 +253,7 @@ namespace com.renvonix.repository.app
                 {
                     com.renvonix.ui.SingleEditPage page = new com.renvonix.ui.SingleEditPage(com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1245"));
                     page.setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_NEW_FOLDER"));
-                    com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(this.getForm(), (com.renvonix.ui.StandardPage)page, com.renvonix.ui.StandardDialog.OKCANCEL);
+                    com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(this.getForm(), page, com.renvonix.ui.StandardDialog.OKCANCEL);
                     dialog.checkOk();
                     if (dialog.showDialog() == com.ms.wfc.ui.DialogResult.OK)
                     {
@@ -264,7 +264,7 @@ namespace com.renvonix.repository.app
                         parser.addFolderToPath(page.getEditText());
                         // The new folder's reference is the selected folder's reference with the
                         // typed name appended. No Guid is supplied.
-                        FolderThumbnail thumbnail = repository.createFolder(com.renvonix.client.ClientContext.getSingleton().getUserContext(), (com.renvonix.utils.Guid)null, parser.getReference());
+                        FolderThumbnail thumbnail = repository.createFolder(com.renvonix.client.ClientContext.getSingleton().getUserContext(), null, parser.getReference());
                         // Adds the created folder under its parent reference in the client-side
                         // repository context, so views of that folder can show it.
                         com.renvonix.repository.client.RepositoryContext.getSingleton().addFolder(currentFolderRef, thumbnail);
@@ -424,7 +424,7 @@ namespace com.renvonix.repository.app
             public override void updateMediatorObserver(com.renvonix.utils.Mediator target, object argument)
             {
                 com.renvonix.engineering.client.SaveWorkspaceData data = saveMediator.getCurrentSaveData();
-                if (isInside || data == null || (object)data == (object)page.lastSaveData)
+                if (isInside || data == null || data == page.lastSaveData)
                 {
                     return;
                 }

@@ -384,7 +384,7 @@ namespace com.renvonix.repository.app
 			public override void updateMediatorObserver(com.renvonix.utils.Mediator target, object argument)
 			{
 				com.renvonix.engineering.client.SaveWorkspaceData data = saveMediator.getCurrentSaveData();
-				if (isInside || data == null || (object)data == (object)page.lastSaveData)
+				if (isInside || data == null || data == page.lastSaveData)
 				{
 					return;
 				}

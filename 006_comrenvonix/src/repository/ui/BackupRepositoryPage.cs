@@ -511,20 +511,20 @@ namespace com.renvonix.repository.ui
 				}
 
 				SaveFileDialog dialog = new SaveFileDialog();
-				((FileDialog)dialog).setAddExtension(true);
-				((FileDialog)dialog).setValidateNames(true);
-				((FileDialog)dialog).setDefaultExt(com.renvonix.repository.ui.BackupRepositoryPage.DEFAULT_BACKUP_EXTENSION_FILTER);
-				((FileDialog)dialog).setFilter(com.renvonix.repository.ui.BackupRepositoryPage.DEFAULT_BACKUP_FILTER);
+                dialog.setAddExtension(true);
+                dialog.setValidateNames(true);
+                dialog.setDefaultExt(com.renvonix.repository.ui.BackupRepositoryPage.DEFAULT_BACKUP_EXTENSION_FILTER);
+                dialog.setFilter(com.renvonix.repository.ui.BackupRepositoryPage.DEFAULT_BACKUP_FILTER);
 				if (null != file)
 				{
-					((FileDialog)dialog).setFileName(file.getAbsolutePath());
+                    dialog.setFileName(file.getAbsolutePath());
 				}
 				else if (null != dir)
 				{
-					((FileDialog)dialog).setInitialDir(dir.getAbsolutePath());
+                    dialog.setInitialDir(dir.getAbsolutePath());
 				}
 
-				if (DialogResult.OK == ((CommonDialog)dialog).showDialog())
+				if (DialogResult.OK == dialog.showDialog())
 				{
 					name = ((FileDialog)dialog).getFileName();
 					((Control)this.backupFileEdit).setText(name);

@@ -142,7 +142,7 @@ namespace com.renvonix.repository.ui
 			if (parentNode != null)
 			{
 				GenericTreeNode subNode = new GenericTreeNode(folderToAdd, folderToAdd.getName());
-				((TreeNode)parentNode).addNode(subNode);
+                parentNode.addNode(subNode);
 
 				determineImageIndexes(subNode);
 
@@ -1584,7 +1584,7 @@ namespace com.renvonix.repository.ui
 				// get the drop node - only set the selected one if the user
 				// hovers over a node.
 				Point p = tree.pointToClient(getMousePosition());
-				TreeNode node = (TreeNode)tree.getNodeAt(p);
+				TreeNode node = tree.getNodeAt(p);
 				if (node != null)
 				{
 					tree.setSelectedNode(node);

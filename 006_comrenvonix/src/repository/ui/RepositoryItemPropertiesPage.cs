@@ -113,11 +113,11 @@ namespace com.renvonix.repository.ui
 				// Empty or whitespace-only text becomes null, and a null new value never counts as
 				// a change, so clearing the description leaves the original in place.
 				string trimmedDescription = StringImpl.trim(descriptionEdit.getText());
-				newDescription = (StringImpl.length(trimmedDescription) <= 0 ? (string) null : trimmedDescription);
+				newDescription = (StringImpl.length(trimmedDescription) <= 0 ? null : trimmedDescription);
 				
 				// Number follows the same rule: trimmed, and blank becomes null.
 				trimmedDescription = StringImpl.trim(numberEdit.getText());
-				newNumber = (StringImpl.length(trimmedDescription) <= 0 ? (string) null : trimmedDescription);
+				newNumber = (StringImpl.length(trimmedDescription) <= 0 ? null : trimmedDescription);
 				
 				// The grid is read back only when onCustomPropertyValueChanged or
 				// removePropertiesFromGrid has set the change flag; otherwise getCustomProperties
@@ -322,7 +322,7 @@ namespace com.renvonix.repository.ui
 					this.sizeValue.setText(ControlTextFormatter.getStringFromBytes(sizeNum));
 				}
 		
-				this.numberOfVersionsValue.setText(((int) numberofVersions).ToString());
+				this.numberOfVersionsValue.setText(numberofVersions.ToString());
 				this.fileTypeValue.setText(fileTypeDescription);
 			}
 
@@ -608,10 +608,10 @@ namespace com.renvonix.repository.ui
 		    
 		    // True only when the global list is non-empty and fewer names have been added than it
 		    // holds; a null added list counts as none added.
-		    if(this.GLOBAL_CUSTOM_PROPERTIES != null && ((Container)GLOBAL_CUSTOM_PROPERTIES).size() > 0)
+		    if(this.GLOBAL_CUSTOM_PROPERTIES != null && GLOBAL_CUSTOM_PROPERTIES.size() > 0)
 		    {
                 if(this.currentlyAddedProperties == null ||
-                   ((Container)currentlyAddedProperties).size() < ((Container)GLOBAL_CUSTOM_PROPERTIES).size())
+                   currentlyAddedProperties.size() < GLOBAL_CUSTOM_PROPERTIES.size())
                 {
                     returnVal = true;
                 }
@@ -628,7 +628,7 @@ namespace com.renvonix.repository.ui
 		    {
                 // With nothing added yet, every global name is copied as is, including null or
                 // empty ones; otherwise empty names and names already added are left out.
-                if(((Container)currentlyAddedProperties).size() == 0)
+                if(currentlyAddedProperties.size() == 0)
                 {
                     for(ForwardIterator fiGlobalProps = GLOBAL_CUSTOM_PROPERTIES.start();!fiGlobalProps.atEnd();)
                     {
@@ -656,10 +656,10 @@ namespace com.renvonix.repository.ui
 		{
 		    // Each non-empty name becomes a key with an empty value, then goes through the map
 		    // overload; null, empty or empty-named input adds nothing.
-		    if(customPropKeys != null && ((Container)customPropKeys).size() > 0)
+		    if(customPropKeys != null && customPropKeys.size() > 0)
 		    {
     		    HashMap customPropKeyValuePairs = new HashMap();
-    		    for(ForwardIterator fiCustomPropKeyNames = ((Container)customPropKeys).start();!fiCustomPropKeyNames.atEnd();)
+    		    for(ForwardIterator fiCustomPropKeyNames = customPropKeys.start();!fiCustomPropKeyNames.atEnd();)
     		    {
                     String customPropKeyName = (String) fiCustomPropKeyNames.nextElement();
                     if(customPropKeyName != null && StringImpl.length(customPropKeyName) > 0)
@@ -713,10 +713,10 @@ namespace com.renvonix.repository.ui
 		{
             // Does nothing when there are no keys or nothing has been added, so only names shown
             // through addNewPropertiesToGrid can be removed.
-            if(propertyKeys != null && ((Container)propertyKeys).size() > 0 &&
-               currentlyAddedProperties != null && ((Container)currentlyAddedProperties).size() > 0)
+            if(propertyKeys != null && propertyKeys.size() > 0 &&
+               currentlyAddedProperties != null && currentlyAddedProperties.size() > 0)
 		    {
-		        for(ForwardIterator fiKeys = ((Container)propertyKeys).start();!fiKeys.atEnd();)
+		        for(ForwardIterator fiKeys = propertyKeys.start();!fiKeys.atEnd();)
 		        {
 		            String keyName = (String) fiKeys.nextElement();
 		            if(keyName != null && StringImpl.length(keyName) > 0 && currentlyAddedProperties.contains(keyName))

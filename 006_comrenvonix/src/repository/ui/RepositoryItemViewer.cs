@@ -425,7 +425,7 @@ namespace com.renvonix.repository.ui
 
         public virtual HistoryThumbnail getSelectedVersion()
         {
-            return (HistoryThumbnail)versionHistoryPage.getSelectedVersion();
+            return versionHistoryPage.getSelectedVersion();
         }
 
         public virtual int getSubtypeFilterMask()
@@ -779,7 +779,7 @@ namespace com.renvonix.repository.ui
                 // without copying the values.
                 if ( snapshot is sbyte[] )
                 {
-                    Stream imgStream = new MemoryStream( (byte[]) (object) snapshot );
+                    Stream imgStream = new MemoryStream( (byte[])snapshot);
                     bitmap = new Bitmap( new System.Drawing.Bitmap( imgStream ) );
                 }
             }
@@ -1462,7 +1462,7 @@ namespace com.renvonix.repository.ui
         /// </summary>
         private int getCachedIconIndex(String extension)
         {
-            Enumeration enumeration = (Enumeration)iconIndexCache.start();
+            Enumeration enumeration = iconIndexCache.start();
             while (enumeration.hasMoreElements())
             {
                 IconIndexHolder holder = (IconIndexHolder)enumeration.nextElement();
@@ -2124,7 +2124,7 @@ namespace com.renvonix.repository.ui
                 bool enableWhereUsed = false;
                 if (havSelection)
                 {
-                    ItemThumbnail thumbnail = (ItemThumbnail)itemThumbnails[0];
+                    ItemThumbnail thumbnail = itemThumbnails[0];
                     enableWhereUsed =
                         RepositoryCommandFactory.canEnableWhereUsed(thumbnail);
                 }
@@ -2252,7 +2252,7 @@ namespace com.renvonix.repository.ui
                             RepositoryContext.getSingleton().getFolder( viewer.currentFolderReference );
                         IRepository repository =
                             RepositoryContext.getSingleton().getRepository( folderThumb.getRepositoryIdentifier() );
-                        repositories.pushBack( (Object) repository );
+                        repositories.pushBack(repository);
                     }
                     {
                         Sequence results = RepositoryContext.getSingleton().searchRepositories(repositories, new Array(new NameValuePair[] { new NameValuePair("__ItemName", searchString) } ), null, viewer.browserID, -1, true, true);

@@ -111,7 +111,7 @@ namespace com.renvonix.repository.ui
 		            
 		            ItemThumbnail itemThumbnail = (ItemThumbnail)listItems[v].getObject();
 		            String itemName = listItems[v].getText();
-			        String[] subItems = (String[])listItems[v].getSubItems();
+			        String[] subItems = listItems[v].getSubItems();
 			
 			        // One slot longer than the sub-items so that index 0 can hold the name. With 5
 			        // sub-items, the array has 6 slots, and sub-item i-1 goes to slot i.
@@ -351,7 +351,7 @@ namespace com.renvonix.repository.ui
 		    }
 		    else 
 		    {
-			    searchDialog = new StandardDialog((Form)null, this, StandardDialog.CLOSE);
+			    searchDialog = new StandardDialog(null, this, StandardDialog.CLOSE);
 		    }
 		    
             // The result handler caches this viewer's rows on both OK and Cancel, so the last
@@ -1040,7 +1040,7 @@ namespace com.renvonix.repository.ui
             {
 		        try
 		        {
-			        com.fenvovio.jgl.algorithms.Sorting.sort((Sequence)genericSearchListItems, new ListItemComparator(this, ascendingLocal, column));
+			        com.fenvovio.jgl.algorithms.Sorting.sort(genericSearchListItems, new ListItemComparator(this, ascendingLocal, column));
 		        }
 		        catch(Exception e) 
 		        {

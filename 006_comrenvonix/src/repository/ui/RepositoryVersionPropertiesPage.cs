@@ -210,7 +210,7 @@ namespace com.renvonix.repository.ui{
 
             // A null result from dateToTime shows UNKNOWN. Otherwise the Time's own ToString is
             // displayed.
-            if ((object)creationTime == null)
+            if (creationTime == null)
             {
                 (this).creationTimeValue.setText((this).UNKNOWN);
             }
@@ -271,7 +271,7 @@ namespace com.renvonix.repository.ui{
 
             com.ms.wfc.app.Time lastAccessTime = com.renvonix.utils.TimeHelper.dateToTime(date);
 
-            if ((object)lastAccessTime == null)
+            if (lastAccessTime == null)
             {
                 (this).lastAccessTimeValue.setText((this).UNKNOWN);
             }
@@ -473,8 +473,8 @@ namespace com.renvonix.repository.ui{
             this.commentEdit.setBorderStyle(1);
             // Relies on showReadOnly having been assigned before initForm runs.
             this.commentEdit.setReadOnly(this.showReadOnly);
-            this.commentEdit.addOnKeyUp(new com.ms.wfc.ui.KeyEventHandler((object)this, "onKeyUp"));
-            this.commentEdit.addOnKeyPress(new com.ms.wfc.ui.KeyPressEventHandler((object)this, "onKeyPress"));
+            this.commentEdit.addOnKeyUp(new com.ms.wfc.ui.KeyEventHandler(this, "onKeyUp"));
+            this.commentEdit.addOnKeyPress(new com.ms.wfc.ui.KeyPressEventHandler(this, "onKeyPress"));
             this.commentLabel.setControlID("commentLabel");
             this.commentLabel.setLocation(new com.ms.wfc.ui.Point(0, 8));
             this.commentLabel.setSize(new com.ms.wfc.ui.Point(184, 16));

@@ -277,7 +277,7 @@ namespace com.renvonix.repository.ui
 			restoreLable.setSize(392, 30);
 			restoreLable.setText(LString.getLocalizedString("DLG_RECOVER_SELECT_FILES"));
 
-			fileList.setView((int)com.ms.wfc.ui.View.DETAILS);
+			fileList.setView(View.DETAILS);
 			fileList.setLocation(4, 40);
 			fileList.setSize(520, 120);
 			// Multi-select is on by default; setMultiSelect can turn it off.

@@ -29,7 +29,7 @@ namespace com.renvonix.repository.ui
 			this.setHelpID("Select_Repository");
 			
 			folderViewer.refresh();
-			((ResourceControl) this).setLayout(0);
+            this.setLayout(0);
 		}
 		
 		/// <summary>OK needs a repository selected in the viewer.</summary>

@@ -232,7 +232,7 @@ namespace com.renvonix.repository.ui
 			if (!canReplaceVersion(versionStatus.getParentReference(), newRvr)
 				|| !canReplaceVersion(mediator.getRootVersionStatus().getActual(), newRvr))
 			{
-				string name = (newRvr as RepositoryReference).getItemName();
+				string name = newRvr.getItemName();
 				String message = LString.getLocalizedString("MSG_UNABLE_TO_INSERT", name);
 				FlatMessageBox.show(message, LString.getLocalizedString("ERROR"), com.ms.wfc.ui.MessageBox.ICONERROR);
 				return;
@@ -272,8 +272,8 @@ namespace com.renvonix.repository.ui
 				}
 				else if (versionStatus.getOriginal().isTemporaryReference()
 					&& thisVersionStatus.getOriginal().isTemporaryReference()
-					&& String.Equals(((RepositoryReference)versionStatus.getOriginal()).getItemName(),
-					((RepositoryReference)thisVersionStatus.getOriginal()).getItemName()))
+					&& String.Equals(versionStatus.getOriginal().getItemName(),
+                    thisVersionStatus.getOriginal().getItemName()))
 				{
 					if (thisVersionStatus.getStatus() == VersionStatus.STATUS_FILENOTFOUND
 						|| thisVersionStatus.getStatus() == VersionStatus.STATUS_RESOLVED)
@@ -364,13 +364,13 @@ namespace com.renvonix.repository.ui
 			Sequence rvrChildList = new com.fenvovio.jgl.Array();
 			try
 			{
-				RepositoryIdentifier repoIdentifier = (newRvr as RepositoryReference).getRepositoryIdentifier();
+				RepositoryIdentifier repoIdentifier = newRvr.getRepositoryIdentifier();
 				IRepository repo = RepositoryProviderManager.getSingleton().getRepository(mediator.userContext, repoIdentifier);
 				constituentSeq = repo.getConstituents(mediator.userContext, newRvr);
 
 				// Constituent lists may mix version references with name/value pairs whose name is
 				// the string form of a reference. Both are turned into references.
-				if((constituentSeq as Sequence) != null)
+				if(constituentSeq != null)
 				{
 					ForwardIterator iter = constituentSeq.start();
 					Object thisConstituent;
@@ -384,7 +384,7 @@ namespace com.renvonix.repository.ui
 						else if ((thisConstituent as NameValuePair) != null)
 						{
 							NameValuePair nvPair = (NameValuePair)thisConstituent;
-							String rvrString = (String)nvPair.getName();
+							String rvrString = nvPair.getName();
 							rvrChildList.add(RepositoryVersionReference.fromString(rvrString));
 						}
 					}
@@ -430,7 +430,7 @@ namespace com.renvonix.repository.ui
 				// are used for them, and no minor-version comparison is made.
 				if (!rvr.isTemporaryReference())
 				{
-					RepositoryIdentifier repoIdentifier = (rvr as RepositoryReference).getRepositoryIdentifier();
+					RepositoryIdentifier repoIdentifier = rvr.getRepositoryIdentifier();
 					IRepository repo = RepositoryProviderManager.getSingleton().getRepository(mediator.userContext, repoIdentifier);
 					// A null entry, or an Integer status code such as
 					// STATUS_VERSION_DOES_NOT_EXIST, means no constituent list is cached. The list
@@ -474,10 +474,10 @@ namespace com.renvonix.repository.ui
 						else if (thisObject as NameValuePair != null)
 						{
 							nvPair = (NameValuePair)thisObject;
-							rvrString = (String)nvPair.getName();
+							rvrString = nvPair.getName();
 							thisRvr = RepositoryVersionReference.fromString(rvrString);
 						}
-						if (thisRvr as RepositoryVersionReference != null)
+						if (thisRvr != null)
 						{
 							thisStatus = null;
 							//  find the VersionStatus object associated with this constituent
@@ -738,7 +738,7 @@ namespace com.renvonix.repository.ui
 				case (com.renvonix.server.SecureObject.REPOSITORY_CONFIGURABLE) :
 					return com.renvonix.server.SecureObject.REPOSITORY_CONFIGURABLE_REF;
 				default :
-					return (int) 0;
+					return 0;
 			}
 		}
 
@@ -758,7 +758,7 @@ namespace com.renvonix.repository.ui
 				case RepositoryReference.TYPE_BOM:
 					return com.renvonix.server.SecureObject.REPOSITORY_BOM;
 				default :
-					return (int)0;
+					return 0;
 			}
 		}
 
@@ -1267,12 +1267,12 @@ namespace com.renvonix.repository.ui
 			}
 			else if (inputVersionStatus.getOriginal().isTemporaryReference())
 			{
-				returnName = (inputVersionStatus.getOriginal() as RepositoryReference).getItemName();
+				returnName = inputVersionStatus.getOriginal().getItemName();
 			}
 			else
 			{
 				returnName =
-					(inputVersionStatus.getOriginal() as RepositoryReference).getItemName() +
+					inputVersionStatus.getOriginal().getItemName() +
 					"_UNAVAILABLE";
 			}
 			if (inputVersionStatus.isFileReference())
@@ -1588,11 +1588,11 @@ namespace com.renvonix.repository.ui
 							int ver = rvr.getVersionNumber();
 							int destver = destRvr.getVersionNumber();
 							RepositoryVersionReference nextVersionRvr =
-								new RepositoryVersionReference((RepositoryReference)destRvr, rvr.getVersionNumber());
+								new RepositoryVersionReference(destRvr, rvr.getVersionNumber());
 							if (ver == destver)
 							{
 								thisStatus.setActual(nextVersionRvr, VersionStatus.STATUS_RESOLVED);
-								if ((rvr as RepositoryReference).canHaveConstituents())
+								if (rvr.canHaveConstituents())
 								{
 									searchNewlyResolved.add(thisStatus);
 
@@ -1614,7 +1614,7 @@ namespace com.renvonix.repository.ui
 								{
 									page.doUpdate(thisStatus);
 								}
-								if ((rvr as RepositoryReference).canHaveConstituents())
+								if (rvr.canHaveConstituents())
 								{
 									searchNewlyResolved.add(thisStatus);
 								}
@@ -1626,7 +1626,7 @@ namespace com.renvonix.repository.ui
 							RepositoryVersionReference destRvr = (RepositoryVersionReference)(thisPair.first);
 							int destver = destRvr.getVersionNumber();
 							RepositoryVersionReference nextVersionRvr =
-								new RepositoryVersionReference((RepositoryReference)destRvr, rvr.getVersionNumber());
+								new RepositoryVersionReference(destRvr, rvr.getVersionNumber());
 							thisStatus.setActual(nextVersionRvr, VersionStatus.STATUS_FILENOTFOUND);
 							page.constituentMap.setStatus(rvr, ConstituentMap.STATUS_NO_READ_ACCESS);
 						}
