@@ -127,7 +127,7 @@ namespace com.renvonix.tools
             FlatControls b = this;
             // Key code 13 is Enter. Only key-up is handled, so holding Enter copies once, on
             // release.
-            if (@event.getKeyCode() == 13 && sender == (object)edit1) {
+            if (@event.getKeyCode() == 13 && sender == edit1) {
                 // The key event is passed through as the click event. menuItem27_click ignores
                 // both arguments, so this is harmless.
                 b.menuItem27_click(sender, @event);
@@ -150,8 +150,8 @@ namespace com.renvonix.tools
             richEdit1.setText(b);
             // addItem returns the new entry's index, and selecting it makes the just-added text
             // the visible selection.
-            listBox1.setSelectedIndex(listBox1.addItem((object)b));
-            comboBox1.setSelectedIndex(comboBox1.addItem((object)b));
+            listBox1.setSelectedIndex(listBox1.addItem(b));
+            comboBox1.setSelectedIndex(comboBox1.addItem(b));
             button1.setText(b);
             statusBar1.setText(b);
         }
@@ -168,11 +168,11 @@ namespace com.renvonix.tools
         /// This appends a new entry on every click, even when the same text is already in the list.
         /// </summary>
         private void menuItem5_click(object source, com.ms.wfc.core.Event e) {
-            listBox1.setSelectedIndex(listBox1.addItem((object)edit1.getText()));
+            listBox1.setSelectedIndex(listBox1.addItem(edit1.getText()));
         }
 
         private void menuItem4_click(object source, com.ms.wfc.core.Event e) {
-            comboBox1.setSelectedIndex(comboBox1.addItem((object)edit1.getText()));
+            comboBox1.setSelectedIndex(comboBox1.addItem(edit1.getText()));
         }
 
         private void menuItem19_click(object source, com.ms.wfc.core.Event e) {
@@ -221,11 +221,11 @@ namespace com.renvonix.tools
         }
 
         private void menuItem13_click(object source, com.ms.wfc.core.Event e) {
-            listBox1.setSelectedIndex(listBox1.addItem((object)richEdit1.getText()));
+            listBox1.setSelectedIndex(listBox1.addItem(richEdit1.getText()));
         }
 
         private void menuItem14_click(object source, com.ms.wfc.core.Event e) {
-            comboBox1.setSelectedIndex(comboBox1.addItem((object)richEdit1.getText()));
+            comboBox1.setSelectedIndex(comboBox1.addItem(richEdit1.getText()));
         }
 
         private void menuItem22_click(object source, com.ms.wfc.core.Event e) {
@@ -287,8 +287,8 @@ namespace com.renvonix.tools
             string b = richEdit1.getText();
             label1.setText(b);
             edit1.setText(b);
-            listBox1.setSelectedIndex(listBox1.addItem((object)b));
-            comboBox1.setSelectedIndex(comboBox1.addItem((object)b));
+            listBox1.setSelectedIndex(listBox1.addItem(b));
+            comboBox1.setSelectedIndex(comboBox1.addItem(b));
             button1.setText(b);
             statusBar1.setText(b);
         }

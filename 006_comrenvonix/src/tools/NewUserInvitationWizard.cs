@@ -347,7 +347,7 @@ namespace com.renvonix.tools
 		private bool sendEmail()
 		{
 			Email email = new Email();
-			((AddressableMessage)email).setSubject(emailSubject);
+            email.setSubject(emailSubject);
 			email.setBody(this.getEmailMessage());
 			// A trailing ';' makes sure the last address is flushed by the separator branch below.
 			// Without it, the final recipient would never be added.
@@ -362,7 +362,7 @@ namespace com.renvonix.tools
 				{
 					if (address != null)
 					{
-						((AddressableMessage)email).addRecipient(address.ToString());
+                        email.addRecipient(address.ToString());
 						// recipientList is a space-separated copy of the addresses that goes into
 						// the audit entry. It adds no separator before the first address.
 						if (first)
@@ -496,7 +496,7 @@ namespace com.renvonix.tools
 				setLocation(0, (int)((double)(TOP_MARGIN * 
 					LOGICAL_SCALE_Y)));
 				setSize((int)((double)((WIDTH + LEFT_MARGIN) * LOGICAL_SCALE_X)), 
-					(int)((double)((double)(HEIGHT - BOTTOM_MARGIN) * 
+					(int)((double)((HEIGHT - BOTTOM_MARGIN) * 
 					LOGICAL_SCALE_Y)));
 			}
 
