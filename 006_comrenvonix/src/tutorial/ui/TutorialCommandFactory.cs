@@ -196,7 +196,7 @@ namespace com.renvonix.tutorial.ui
                             if (this.command.userRequested) // user requested?
                             {
                                 BinaryFunction currentMessage = new TutorialCommandFactory.CheckForUpdatesCommand.ManifestDownloader.ManifestCurrentMessage(this);
-                                this.broker.execute(null, currentMessage, (c)null, null);
+                                this.broker.execute(null, currentMessage, null, null);
                             }
                             return;
                         }
@@ -231,7 +231,7 @@ namespace com.renvonix.tutorial.ui
                         if (this.command.userRequested) // user requested?
                         {
                             BinaryFunction updatedMessage = new TutorialCommandFactory.CheckForUpdatesCommand.ManifestDownloader.ManifestUpdatedMessage(this);
-                            this.broker.execute(null, updatedMessage, (c)null, null);
+                            this.broker.execute(null, updatedMessage, null, null);
                         }
                     }
                     catch (System.Exception whoaaa)
@@ -480,7 +480,7 @@ namespace com.renvonix.tutorial.ui
                         // is updated only for embedded files.
                         request = new NetFileDownloadRequest
                         (
-                            this.url, directory, (INetDownloadProgress)null,
+                            this.url, directory, null,
                             false, true, true
                         );
 
@@ -817,7 +817,7 @@ namespace com.renvonix.tutorial.ui
                 TutorialPropertiesPage page = new TutorialPropertiesPage(tutorial);
                 // The browser is cast to a Form to serve as the dialog's owner. This assumes the
                 // browser is a Form.
-                StandardDialog dialog = new StandardDialog((com.ms.wfc.ui.Form)this.tutorialProvider.getBrowser(), page, 65);
+                StandardDialog dialog = new StandardDialog(this.tutorialProvider.getBrowser(), page, 65);
                 dialog.showDialog(this.tutorialProvider.getBrowser(), null);
             }
 

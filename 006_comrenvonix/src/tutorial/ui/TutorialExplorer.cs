@@ -463,7 +463,7 @@ namespace com.renvonix.tutorial.ui
 			treeView.addOnKeyDown(new KeyEventHandler(this, "onTreeViewKeyDown"));
 			treeView.addOnKeyUp(new KeyEventHandler(this, "onTreeViewKeyUp"));
 			treeView.addOnDoubleClick(new EventHandler(this, "onTreeViewDoubleClick"));
-			setNewControls(new Control[] { (Control) treeView });
+			setNewControls(new Control[] { treeView });
 		}
 
 		private sealed class OpenTutorialInvoker : com.ms.lang.Delegate
@@ -513,11 +513,11 @@ namespace com.renvonix.tutorial.ui
 	            // The popup for tutorials is keyed by the full class name of TutorialWrapper,
 	            // which addPopups loads back with Class.forName. The null entry puts a separator
 	            // before Properties.
-	            return new NameValuePair[] { new NameValuePair(java.lang.Class.FromType(typeof(TutorialWrapper)).getName(), (object)new string[] { "TUTORIAL_OPEN", 
-	                                                                                                                                       "TUTORIAL_DOWNLOAD", 
-	                                                                                                                                       "TUTORIAL_DELETE", 
-	                                                                                                                                       null, 
-	                                                                                                                                       "TUTORIAL_PROPERTIES" }) };
+	            return new NameValuePair[] { new NameValuePair(java.lang.Class.FromType(typeof(TutorialWrapper)).getName(), new string[] { "TUTORIAL_OPEN",
+                                                                                                                                           "TUTORIAL_DOWNLOAD",
+                                                                                                                                           "TUTORIAL_DELETE",
+                                                                                                                                           null,
+                                                                                                                                           "TUTORIAL_PROPERTIES" }) };
 
 			}
 		}
