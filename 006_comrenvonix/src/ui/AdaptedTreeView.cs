@@ -195,7 +195,7 @@ namespace com.renvonix.ui
 		public virtual void setAdaptedRoot(ITreeAdapter root, bool expand)
 		{
 			com.fenvovio.jgl.Sequence nodeAdapters = new com.fenvovio.jgl.Array();
-			nodeAdapters.add((System.Object)root);
+			nodeAdapters.add(root);
 
 			setAdaptedRoots(nodeAdapters, expand);
 		}

@@ -59,7 +59,7 @@ namespace com.renvonix.ui
 
         public override void dispose()
         {
-            ((com.renvonix.utils.ExtendedObservable)com.renvonix.net.NetworkMonitor.getSingleton()).deleteObserver(this.networkObserver);
+            com.renvonix.net.NetworkMonitor.getSingleton().deleteObserver(this.networkObserver);
             base.dispose();
         }
 
@@ -135,7 +135,7 @@ namespace com.renvonix.ui
             // Forces the ad control's handle to exist as soon as this control's handle does,
             // before any network change can trigger a load.
             this.adControl.getHandle();
-            ((com.renvonix.utils.ExtendedObservable)com.renvonix.net.NetworkMonitor.getSingleton()).addObserver(this.networkObserver);
+            com.renvonix.net.NetworkMonitor.getSingleton().addObserver(this.networkObserver);
         }
 
         private bool isUrlAccessible(string url)
@@ -149,7 +149,7 @@ namespace com.renvonix.ui
             {
                 // The shown call downloads into the user's non-roaming cache folder, and any
                 // exception counts as not accessible.
-                com.renvonix.net.NetFileDownloadRequest netFileDownloadRequest = new com.renvonix.net.NetFileDownloadRequest(url, cacheDir, (com.renvonix.net.INetDownloadProgress)null, false, false, true);
+                com.renvonix.net.NetFileDownloadRequest netFileDownloadRequest = new com.renvonix.net.NetFileDownloadRequest(url, cacheDir, null, false, false, true);
                 new com.renvonix.net.NetFileDownloader(netFileDownloadRequest).downloadFile();
             }
             catch (Exception ex)
@@ -324,7 +324,7 @@ namespace com.renvonix.ui
                         // hides the strip.
                         java.lang.Throwable[] throwableArray = new java.lang.Throwable[strArray.Length];
 
-                        string[] urls = com.renvonix.executive.Disco.getSingleton().lookupResources(strArray, (string[][])null, throwableArray);
+                        string[] urls = com.renvonix.executive.Disco.getSingleton().lookupResources(strArray, null, throwableArray);
 
                         for (int index = 0; index < throwableArray.Length; ++index)
                         {

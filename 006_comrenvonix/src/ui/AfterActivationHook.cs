@@ -27,22 +27,22 @@ namespace com.renvonix.ui
         {
             // Duplicates are allowed, and the same handler added twice is invoked twice. Each
             // remove takes out one entry.
-            this.activationListeners.addElement((object)eventHandler);
+            this.activationListeners.addElement(eventHandler);
         }
 
         public virtual void removeOnActivate(com.ms.wfc.core.EventHandler eventHandler)
         {
-            this.activationListeners.removeElement((object)eventHandler);
+            this.activationListeners.removeElement(eventHandler);
         }
 
         public virtual void addOnDeactivate(com.ms.wfc.core.EventHandler eventHandler)
         {
-            this.deactivationListeners.addElement((object)eventHandler);
+            this.deactivationListeners.addElement(eventHandler);
         }
 
         public virtual void removeOnDeactivate(com.ms.wfc.core.EventHandler eventHandler)
         {
-            this.deactivationListeners.removeElement((object)eventHandler);
+            this.deactivationListeners.removeElement(eventHandler);
         }
 
         public override int callback(int code, int wParam, int lParam)
@@ -60,7 +60,7 @@ namespace com.renvonix.ui
                     if (highWord == 0)
                     {
                         // Low word of wParam nonzero means activation. Zero means deactivation.
-                        if ((structure.wParam & (int)ushort.MaxValue) > 0)
+                        if ((structure.wParam & ushort.MaxValue) > 0)
                             this.onActivate();
                         else
                             this.onDeactivate();
@@ -82,7 +82,7 @@ namespace com.renvonix.ui
 
                 // Null entries are skipped rather than failing the whole dispatch.
                 if (eventHandler != null)
-                    eventHandler.invoke((object)this, AfterActivationHook.activationEvent);
+                    eventHandler.invoke(this, AfterActivationHook.activationEvent);
             }
         }
 
@@ -95,7 +95,7 @@ namespace com.renvonix.ui
                 com.ms.wfc.core.EventHandler eventHandler = (com.ms.wfc.core.EventHandler)enumeration.nextElement();
 
                 if (eventHandler != null)
-                    eventHandler.invoke((object)this, AfterActivationHook.activationEvent);
+                    eventHandler.invoke(this, AfterActivationHook.activationEvent);
             }
         }
 

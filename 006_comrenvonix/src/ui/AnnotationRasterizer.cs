@@ -79,7 +79,7 @@ namespace com.renvonix.ui
                 // Forces the native metafile handle into existence before drawing begins.
                 metafile.getHandle();
 
-                drawText(metafile.getGraphics(), new com.fenvovio.jgl.Array(1, (System.Object)text), Color.BLACK, false, false, useFontScaleFactor);
+                drawText(metafile.getGraphics(), new com.fenvovio.jgl.Array(1, text), Color.BLACK, false, false, useFontScaleFactor);
 
                 return new PositionedBitmap(metafile, getPositionedOrigin(textExtents));
             }
@@ -233,10 +233,10 @@ namespace com.renvonix.ui
 
                 // Vertices are packed as x, y, z floats; z is skipped. Each x and y is rounded
                 // half up to the nearest whole unit.
-                float[] data = ((Figure)figure).getVertexData().get();
-                int[] intData = ((Figure)figure).getFaceData().get();
+                float[] data = figure.getVertexData().get();
+                int[] intData = figure.getFaceData().get();
 
-                Point[] points = new Point[((Figure)figure).getVertexCount()];
+                Point[] points = new Point[figure.getVertexCount()];
 
                 for (int i = 0, j = 0; i < points.Length; i++)
                 {
@@ -390,7 +390,7 @@ namespace com.renvonix.ui
 			for (int i = 0; i < charCount; i++)
 			{
 				int position = DllLib.read4(lpDx, i * 4);
-				positions[i] = (int) position;
+				positions[i] = position;
                 width = width + position;
 			}
 
@@ -399,7 +399,7 @@ namespace com.renvonix.ui
 
             // The memory DC and the HGLOBAL are freed only on this path; an exception thrown
             // earlier leaks both.
-            Gdi32.DeleteDC((int)hDCmem);
+            Gdi32.DeleteDC(hDCmem);
 			if (lpDx != 0)
 			{
 				DllLib.freeHGlobal(lpDx);
@@ -426,7 +426,7 @@ namespace com.renvonix.ui
                 return;
             }
 
-            leading = (int)(abc.abcA * 1);
+            leading = abc.abcA * 1;
 
             int index = text.Length - 1;
             if (!Gdi32.GetCharABCWidths(graphics.getHandle(), text[index], text[index], abc))
@@ -434,7 +434,7 @@ namespace com.renvonix.ui
                 return;
             }
 
-            trailing = (int)(abc.abcC * 1);
+            trailing = abc.abcC * 1;
         }
         
         /// <include file='doc\AnnotationRasterizer.uex' path='docs/doc[@for="AnnotationRasterizer.AnnotationRasterizer"]/*' />

@@ -1144,7 +1144,7 @@ namespace com.renvonix.ui
             {
                 // Checked each time the menu state is evaluated. The entry shows only while the
                 // current user has restore items.
-                RestoreIndexHelper restoreIndexHelper = new RestoreIndexHelper( (User) ClientContext.getSingleton().getUserContext().getUser() );
+                RestoreIndexHelper restoreIndexHelper = new RestoreIndexHelper(ClientContext.getSingleton().getUserContext().getUser());
                 return restoreIndexHelper.restoreItemsPresent();
             }
 
@@ -1174,7 +1174,7 @@ namespace com.renvonix.ui
             /// </summary>
             public override void execute()
             {
-                executeWithCallback( (UnaryPredicate)null );
+                executeWithCallback(null);
             }
 
             public override void executeWithCallback( UnaryPredicate callback )
@@ -1224,7 +1224,7 @@ namespace com.renvonix.ui
 
             public override void execute()
             {
-                executeWithCallback( (UnaryPredicate)null );
+                executeWithCallback(null);
             }
 
             public override void executeWithCallback( UnaryPredicate callback )
@@ -1278,7 +1278,7 @@ namespace com.renvonix.ui
 
             public override void execute()
             {
-                executeWithCallback( (UnaryPredicate)null );
+                executeWithCallback(null);
             }
 
             public override void executeWithCallback( UnaryPredicate callback )
@@ -1327,7 +1327,7 @@ namespace com.renvonix.ui
 
             public override void execute()
             {
-                executeWithCallback( (UnaryPredicate)null );
+                executeWithCallback(null);
             }
 
             public override void executeWithCallback( UnaryPredicate callback )
@@ -1377,7 +1377,7 @@ namespace com.renvonix.ui
 
             public override void execute()
             {
-                executeWithCallback( (UnaryPredicate)null );
+                executeWithCallback(null);
             }
 
             public override void executeWithCallback( UnaryPredicate callback )
@@ -1390,7 +1390,7 @@ namespace com.renvonix.ui
                     // Only a design editor supplies a current version for the new drawing. From
                     // any other browser the drawing starts with a null version reference.
                     if( editor is DesignEditor )
-                        repositoryVersionReference = ( (IEngineeringSession)( (DesignEditor)editor ).getContext().getRootSession() ).getCurrentVersion();
+                        repositoryVersionReference = ((DesignEditor)editor).getContext().getRootSession().getCurrentVersion();
                     ClientShell clientShell = (ClientShell) editor.getCommandShell();
                     clientShell.launchEmptyDrawingBrowser( repositoryVersionReference, editor.getBusyBodyContextObject(), callback );
                     lock( typeof( BrowserCommandFactory ) )
@@ -1632,28 +1632,28 @@ namespace com.renvonix.ui
                     // saved when one of the loops fails.
                     PublishingPolicy publishingPolicy = admin.getRepositoryPublishingPolicy( clientContext.getUserContext(), repositoryIdentifier );
                     Sequence selectedTeams = selectedPolicy.getTeamNames();
-                    ForwardIterator forwardIterator1 = ( (Container)selectedTeams ).start();
-                    while( !( (InputIterator)forwardIterator1 ).atEnd() )
+                    ForwardIterator forwardIterator1 = selectedTeams.start();
+                    while( !forwardIterator1.atEnd() )
                     {
-                        String team = (String) ( (InputIterator) forwardIterator1 ).get();
+                        String team = (String)forwardIterator1.get();
                         publishingPolicy.addTeamName( team );
                         forwardIterator1.advance();
                     }
 
                     Sequence selectedUsers = selectedPolicy.getUsers();
-                    ForwardIterator forwardIterator2 = ( (Container)selectedUsers ).start();
-                    while( !( (InputIterator)forwardIterator2 ).atEnd() )
+                    ForwardIterator forwardIterator2 = selectedUsers.start();
+                    while( !forwardIterator2.atEnd() )
                     {
-                        BoundUser user = (BoundUser) ( (InputIterator) forwardIterator2 ).get();
+                        BoundUser user = (BoundUser)forwardIterator2.get();
                         publishingPolicy.addUser( user );
                         forwardIterator2.advance();
                     }
 
                     Sequence selectedRoles = selectedPolicy.getRoles();
-                    ForwardIterator forwardIterator3 = ( (Container)selectedRoles ).start();
-                    while( !( (InputIterator)forwardIterator3 ).atEnd() )
+                    ForwardIterator forwardIterator3 = selectedRoles.start();
+                    while( !forwardIterator3.atEnd() )
                     {
-                        Role role = (Role) ( (InputIterator) forwardIterator3 ).get();
+                        Role role = (Role)forwardIterator3.get();
                         publishingPolicy.addRole( role );
                         forwardIterator3.advance();
                     }
@@ -1752,7 +1752,7 @@ namespace com.renvonix.ui
                     Sequence workspaceBrowsers = clientShell.getWorkspaceBrowsers();
                     // With zero or one workspace browser there is nothing to switch to, and the
                     // counter stays as it is.
-                    if( ( (Container)workspaceBrowsers ).size() > 1 )
+                    if(workspaceBrowsers.size() > 1 )
                     {
                         // At most two steps are tried. When the next browser is already the
                         // foreground window, the loop moves one more step so the toggle visibly
@@ -1768,7 +1768,7 @@ namespace com.renvonix.ui
                             lock( typeof( BrowserCommandFactory ) )
                             {
                                 BrowserCommandFactory.currentWorkspaceOpen++;
-                                if( BrowserCommandFactory.currentWorkspaceOpen >= ( (Container)workspaceBrowsers ).size() || BrowserCommandFactory.currentWorkspaceOpen < 0 )
+                                if( BrowserCommandFactory.currentWorkspaceOpen >= workspaceBrowsers.size() || BrowserCommandFactory.currentWorkspaceOpen < 0 )
                                     BrowserCommandFactory.currentWorkspaceOpen = 0;
                                 browser = (StandardBrowser) workspaceBrowsers.at( BrowserCommandFactory.currentWorkspaceOpen );
                             }
@@ -1794,7 +1794,7 @@ namespace com.renvonix.ui
             {
                 ClientShell clientShell = (ClientShell) editor.getCommandShell();
                 Sequence workspaceBrowsers = clientShell.getWorkspaceBrowsers();
-                int count = ( (Container)workspaceBrowsers ).size();
+                int count = workspaceBrowsers.size();
                 // The command is shown only while the shared index is below the number of open
                 // workspace browsers. A negative value also counts as below.
                 return BrowserCommandFactory.currentWorkspaceOpen < count;
@@ -1833,7 +1833,7 @@ namespace com.renvonix.ui
                 Sequence workspaceBrowsers = clientShell.getWorkspaceBrowsers();
                 // The full window list is offered only when more than six workspace browsers are
                 // open.
-                return ( (Container)workspaceBrowsers ).size() > 6;
+                return workspaceBrowsers.size() > 6;
             }
         }
 
@@ -1922,7 +1922,7 @@ namespace com.renvonix.ui
                 Sequence workspaceBrowsers = clientShell.getWorkspaceBrowsers();
                 // A menu slot beyond the current number of browsers gets the localized placeholder
                 // text instead of failing.
-                if( ( (Container)workspaceBrowsers ).size() <= index )
+                if(workspaceBrowsers.size() <= index )
                     return LString.getLocalizedString( "DLG_BrowserCommandFactory_1402" );
                 StandardBrowser browser = (StandardBrowser) workspaceBrowsers.at( index );
                 String windowText = browser.getText();
@@ -1948,7 +1948,7 @@ namespace com.renvonix.ui
             {
                 if( editorIn is DesignEditor )
                 {
-                    DesignInstance instance = (DesignInstance) ( (DesignEditor)editorIn ).getContext().getRootDesign();
+                    DesignInstance instance = ((DesignEditor)editorIn).getContext().getRootDesign();
                     if( instance.isPart() )
                     {
                         if( instance.isSheetMetal() )
@@ -1973,14 +1973,14 @@ namespace com.renvonix.ui
                 ClientShell clientShell = (ClientShell) editor.getCommandShell();
                 Sequence workspaceBrowsers = clientShell.getWorkspaceBrowsers();
                 // The range test comes first, so at() is never called with an index past the end.
-                return index < ( (Container)workspaceBrowsers ).size() && workspaceBrowsers.at( index ).Equals( editor );
+                return index < workspaceBrowsers.size() && workspaceBrowsers.at( index ).Equals( editor );
             }
 
             public override bool isRequired()
             {
                 ClientShell clientShell = (ClientShell) editor.getCommandShell();
                 Sequence workspaceBrowsers = clientShell.getWorkspaceBrowsers();
-                int count = ( (Container)workspaceBrowsers ).size();
+                int count = workspaceBrowsers.size();
                 return index < count;
             }
         }

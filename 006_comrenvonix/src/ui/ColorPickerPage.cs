@@ -580,7 +580,7 @@ namespace com.renvonix.ui
 			}
 
 			this.setText(title);
-			this.setIcon((Icon)null);
+			this.setIcon(null);
 			this.setAutoScaleBaseSize(new Point(5, 13));
 			// Height is 317 + previewTop + extraHeight. With LAYOUT_MEMBER this is 317 + 60 = 377.
 			// With LAYOUT_PART_WITH_SET_DEFAULT it is 317 + 20 + 30 = 367, and the extra 30 makes

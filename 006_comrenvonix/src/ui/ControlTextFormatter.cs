@@ -42,7 +42,7 @@ namespace com.renvonix.ui
             b.setMaximumFractionDigits(2);
             // Floating division keeps the fraction, so 1536 bytes gives 1.5 before formatting with
             // at most two decimals.
-            double kilobytes = (double)bytes / KILOBYTES_DOUBLE;
+            double kilobytes = bytes / KILOBYTES_DOUBLE;
             // Anything from 1024 KB upward is shown in megabytes, so 1048576 bytes gives "1".
             if (kilobytes < KILOBYTES_DOUBLE)
             {

@@ -12,7 +12,7 @@ namespace com.renvonix.ui
         private string key;
         private Profile userProfile;
         public CustomToolbarsMediator(string key)
-            : base((MediatorContext)null)
+            : base(null)
         {
             this.key = key;
             userProfile = ClientContext.getSingleton().getUserProfile();
@@ -78,7 +78,7 @@ namespace com.renvonix.ui
                 {
                     // A missing or non-Boolean "visible" entry counts as hidden.
                     bool isVisible = java.lang.Boolean.TRUE.Equals(toolbar.getValue("visible"));
-                    sequence.add(new Pair((string)names[i], new java.lang.Boolean(isVisible)));
+                    sequence.add(new Pair(names[i], new java.lang.Boolean(isVisible)));
                 }
             }
 

@@ -101,7 +101,7 @@ namespace com.renvonix.ui
                 {
                     com.fenvovio.jgl.Pair p;
                     com.fenvovio.jgl.Pair nextElement = (com.fenvovio.jgl.Pair)enumeration.nextElement();
-                    p = (com.fenvovio.jgl.Pair)nextElement;
+                    p = nextElement;
                     string key = ((System.String)p.first);
                     Toolbar toolbar = (Toolbar)p.second;
 
@@ -231,7 +231,7 @@ namespace com.renvonix.ui
 
             int width_no_gaps = page_width - 174;
             // Integer division. An odd remainder pixel is dropped.
-            int tree_width = ((int)(width_no_gaps / 2));
+            int tree_width = width_no_gaps / 2;
 
             treAvailable.Size = new System.Drawing.Size(tree_width, page_height - 173);
             treCurrent.Size = new System.Drawing.Size(tree_width, page_height - 173);
@@ -662,7 +662,7 @@ namespace com.renvonix.ui
                         // does not exist yet, a one-slot array is made. Example: 5 existing IDs
                         // and a new toolbar give 6 slots, with the new ID last.
                         int newCount = (currentUndefinedToolbarIDS != null) ?
-                            ((int)(currentUndefinedToolbarIDS.Length + (newToolbar ? 1 : 0))) : 1;
+                            currentUndefinedToolbarIDS.Length + (newToolbar ? 1 : 0) : 1;
                         String[] tempList2 = new String[newCount];
 
                         if (currentUndefinedToolbarIDS != null)
@@ -1018,7 +1018,7 @@ namespace com.renvonix.ui
             {
 
                 // Iterate over the features and build the image list with the icons
-                com.ms.wfc.ui.ImageList smallIcons = (com.ms.wfc.ui.ImageList)owner.getToolbarIcons();
+                com.ms.wfc.ui.ImageList smallIcons = owner.getToolbarIcons();
                 com.fenvovio.jgl.HashMap features = owner.getFeatures();
                 Enumeration fnames = features.keys();
                 int imgIdx = 0;
@@ -1042,7 +1042,7 @@ namespace com.renvonix.ui
 
                     for (int i = 0; i < toolbarIDS.Length; i++)
                     {
-                        string custProf = (String)toolbarIDS[i];
+                        string custProf = toolbarIDS[i];
                         // A null ID entry is skipped.
                         if (custProf == null) continue;
                         Profile profile = (Profile)definedtoolbar.getValue(custProf);

@@ -904,7 +904,7 @@ namespace com.renvonix.ui {
             EnumChildWindows(getHandle(), com.ms.dll.DllLib.addrOf(root), 0);
             com.ms.dll.Root.free(root);
             if (enumChildren.hwndFound != 0) {
-               com.ms.wfc.win32.Windows.InvalidateRect(enumChildren.hwndFound, (com.ms.win32.RECT)null, true);
+               com.ms.wfc.win32.Windows.InvalidateRect(enumChildren.hwndFound, null, true);
                com.ms.wfc.win32.Windows.UpdateWindow(enumChildren.hwndFound);
             }
          }

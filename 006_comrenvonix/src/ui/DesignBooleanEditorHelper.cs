@@ -110,7 +110,7 @@ namespace com.renvonix.ui
                
                 // A null workspace means a new operation; a non-null one reopens the assembly that
                 // an existing operation was committed with.
-                IDesignSession das = ((IDesignSessionReplicated)editor.getCurrentSession()).createDedicatedAssemblySession(c.getUserProfile(), 
+                IDesignSession das = editor.getCurrentSession().createDedicatedAssemblySession(c.getUserProfile(), 
                     opName, dedicatedAssemblyWorkspace);
                 
 
@@ -130,14 +130,14 @@ namespace com.renvonix.ui
 
                 // If editing fails the new session is cleaned up with false, the same path cancel
                 // uses, so no half-built dedicated assembly stays open.
-                if (((IDesignSessionReplicated)editor.getCurrentSession()).editDedicatedAssemblySession(das.getWorkspace(),
+                if (editor.getCurrentSession().editDedicatedAssemblySession(das.getWorkspace(),
                     operation,
                     isEditingOperation(),
                     getName(),
                     getOperatorType(), true) == false)
                 {
                     ApplicationContext.getSingleton().getProblemReporter().log("editDedicatedAssemblySession::Failed to edit dedicated assembly session.");
-                    ((IDesignSessionReplicated)editor.getCurrentSession()).cleanupDedicatedAssemblySession(false);
+                    editor.getCurrentSession().cleanupDedicatedAssemblySession(false);
                     return;
                 }
 
@@ -160,7 +160,7 @@ namespace com.renvonix.ui
                 // rather than left open.
                 Exception exception = e;
                 ApplicationContext.getSingleton().getProblemReporter().report(ThrowableWrapper.wrapThrowable(exception));
-                ((IDesignSessionReplicated) editor.getCurrentSession()).cleanupDedicatedAssemblySession(false);
+                editor.getCurrentSession().cleanupDedicatedAssemblySession(false);
             }
             finally
             {
@@ -185,7 +185,7 @@ namespace com.renvonix.ui
                 // The info holder is read before cleanup(true), because the operation, assembly,
                 // name and operator are taken from it after the session is closed.
                 IDesignBooleanInfoHolder das = editor.getCurrentSession().getCurrentDesignBooleanInfoHolder();
-                ((IDesignSessionReplicated)editor.getCurrentSession()).cleanupDedicatedAssemblySession(true);
+                editor.getCurrentSession().cleanupDedicatedAssemblySession(true);
 
                 mediator.setCurrentOperation(das.getOperation());
                 mediator.setAssemblyWorkspace(das.getDedicatedAssembly().getOwner());
@@ -233,7 +233,7 @@ namespace com.renvonix.ui
 
                 IDesignBooleanInfoHolder das = editor.getCurrentSession().getCurrentDesignBooleanInfoHolder();
 
-                ((IDesignSessionReplicated)editor.getCurrentSession()).cleanupDedicatedAssemblySession(false);
+                editor.getCurrentSession().cleanupDedicatedAssemblySession(false);
 
                 // Only an edit of an existing operation has something to restore, so the mediator
                 // is pointed at it and cancelled. A new operation is just discarded.

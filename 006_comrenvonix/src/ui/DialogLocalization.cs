@@ -287,7 +287,7 @@ namespace com.renvonix.ui
       private bool isEditingDialogWorker(ILocalizableDialog dialog)
       {
          // Reference comparison: a different instance of the same dialog class does not match.
-         return (object)editingDialog == (object)dialog;
+         return editingDialog == dialog;
       }
       [MethodImpl(MethodImplOptions.Synchronized)]
       private bool isEditingParentDialogWorker(ILocalizableDialog dialog)
@@ -299,7 +299,7 @@ namespace com.renvonix.ui
             com.ms.wfc.ui.Control control = (com.ms.wfc.ui.Control)dialog;
             for (com.ms.wfc.ui.Control parent = control.getParent(); parent != null; parent = parent.getParent())
             {
-               if ((object)parent == (object)editingDialog)
+               if (parent == editingDialog)
                {
                   return true;
                }
@@ -337,7 +337,7 @@ namespace com.renvonix.ui
       {
          // Turning editing off clears the dialog unconditionally, even when another dialog is the
          // one being edited.
-         editingDialog = !isEditing ? (ILocalizableDialog)null : dialog;
+         editingDialog = !isEditing ? null : dialog;
          noteChanges(new Note(1, null));
       }
       [MethodImpl(MethodImplOptions.Synchronized)]

@@ -434,11 +434,11 @@ public class DirectionChooser
 		PointHolderXYZ holder = new PointHolderXYZ(PointXYZ.ORIGIN_XYZ);
 
 		//make sure we really pick surfaces 
-		IFace face = (IFace)selectedInstance.getFace();
+		IFace face = selectedInstance.getFace();
 
 		//Take the selection vector and transform it into local coordinates, since that is where
 		//it must be intersected by the surface geometry.
-		TransformXYZ transHolder = ((MatingInstance)selectedInstance).getTransform();
+		TransformXYZ transHolder = selectedInstance.getTransform();
 		// The face intersection is computed in the face's local coordinates, so the ray goes in
 		// through the inverse transform and every result coming out (points, planes, directions)
 		// is mapped back with the forward transform.
@@ -473,18 +473,18 @@ public class DirectionChooser
 			if (face.hasNormalPlane())
 			{
 				basePoint = pickPoint;
-				PlaneXYZ normalPlane = transHolder.transform(((IPlaneProducerXYZ)face).getPlane());
+				PlaneXYZ normalPlane = transHolder.transform(face.getPlane());
 				zVector = normalPlane.normal;
 				xVector = normalPlane.getUvector();
 			}
-			else if (face.isCylindrical() || ((IGeometrySource)face).isConical() || face.isToroidal())
+			else if (face.isCylindrical() || face.isConical() || face.isToroidal())
 			{
 				//We know that a satisfactory point exists on the axis that represents this face -
 				//so work out a vector normal.
 				//There is a special case where the axis - could be ZERO.  We can get around this by
 				//covering this special case, or the axis could be approaching H-LINE, which can only
 				//happen when the center is not at the origin.  We will run with this for now.
-				AxisXYZ faceAxis = ((IGeometrySource)face).getSymmetryAxis();
+				AxisXYZ faceAxis = face.getSymmetryAxis();
 				// For cylinders, cones and tori the origin is moved onto the symmetry axis, not
 				// left at the picked surface point, and the Z arrow follows the axis direction.
 				PointXYZ axisPickPoint = faceAxis.getPointProjection(holder.getPoint());
@@ -526,7 +526,7 @@ public class DirectionChooser
 
 		//if we have an edge image, then pick a point that is the intersection of the ray
 		//with the edge
-		IEdge edge = (IEdge)selectedInstance.getEdge();
+		IEdge edge = selectedInstance.getEdge();
 		AxisXYZ edgeAxis = edge.getAxis();
 
 		//Conical and Toroidal surfaces cannot be selected here
@@ -539,7 +539,7 @@ public class DirectionChooser
 		if (edgeAxis == null)
 			return false;
 
-		TransformXYZ transHolder = ((MatingInstance)selectedInstance).getTransform();
+		TransformXYZ transHolder = selectedInstance.getTransform();
 		edgeAxis = transHolder.transform(edgeAxis);
 		
 		PointXYZ lastPick = listener.getContext().getLastPickedPoint();
@@ -552,7 +552,7 @@ public class DirectionChooser
 		{
 			//planar sheet and neighboring surface transform this as a straight edge.
 			//The plane will support better refinement of the normal plane in this case.
-			Sequence edgeFaceSource = ((IFaceSource)edge).getFaces();
+			Sequence edgeFaceSource = edge.getFaces();
 			// Assumes every straight edge has at least one face; the first planar face supplies
 			// the normal, then the second if there is one.
 			IFace currentFace = (IFace)edgeFaceSource.at(0);
@@ -564,7 +564,7 @@ public class DirectionChooser
 			}
 			if (currentFace.hasNormalPlane())
 			{
-				normalPlane = transHolder.transform(((IPlaneProducerXYZ)currentFace).getPlane());
+				normalPlane = transHolder.transform(currentFace.getPlane());
 			}
 
 			//these conditions may not hold on straight edges
@@ -572,7 +572,7 @@ public class DirectionChooser
 			{
 				if (boundingFace != null && boundingFace.hasNormalPlane())
 				{
-					normalPlane = transHolder.transform(((IPlaneProducerXYZ)boundingFace).getPlane());
+					normalPlane = transHolder.transform(boundingFace.getPlane());
 				}
 			}
 		}

@@ -387,7 +387,7 @@ namespace com.renvonix.ui
                 System.Diagnostics.Debug.WriteLine("file separatiion mark:************" + java.io.File.separator);
 				if (tokenizer.hasMoreTokens())
 				{
-					System.String drive = (System.String) tokenizer.nextToken();
+					System.String drive = tokenizer.nextToken();
 					System.Object[] drives = driveList.getItems();
 					for (int i = 0; i < drives.Length; i++)
 					{
@@ -407,7 +407,7 @@ namespace com.renvonix.ui
 					{
 						if (!curNode.isExpanded())
 							curNode.expand();
-						System.String nextToken = (System.String) tokenizer.nextToken();
+						System.String nextToken = tokenizer.nextToken();
 						TreeNode nodeToMove = null;
 						TreeNode[] nodes = curNode.getNodes();
 						for (int i = 0; i < nodes.Length; i++)
@@ -597,7 +597,7 @@ namespace com.renvonix.ui
 		[JavaFlags(0x4)]
 		public virtual void  addSubdirectories(TreeNode parentNode, java.util.Stack folderPath)
 		{
-			System.String parentStr = (folderPath == null || ((java.util.Vector) folderPath).isEmpty())?null:(System.String) folderPath.pop();
+			System.String parentStr = (folderPath == null || folderPath.isEmpty())?null:(System.String) folderPath.pop();
 			Cursor originalCursor = this.getCursor();
 			this.setCursor(Cursor.WAIT);
 			try 
@@ -644,7 +644,7 @@ namespace com.renvonix.ui
 									// Segments remain, so recursion continues down the path. At
 									// the last segment the node is selected and its own children
 									// are listed one level deep, each with a placeholder.
-									if (((java.util.Vector) folderPath).size() > 0)
+									if (folderPath.size() > 0)
 										addSubdirectories(node, folderPath);
 									else
 									{
@@ -698,7 +698,7 @@ namespace com.renvonix.ui
 			
 			// True only when a stack was given and nothing remains below the root after the share
 			// has been popped. In that case the root itself becomes the selection.
-			bool root = (folderPath != null && ((java.util.Vector) folderPath).size() == 0)?true:false;
+			bool root = (folderPath != null && folderPath.size() == 0)?true:false;
 			
 			TreeNode node = new DirectoryPage.DirectoryTreeNode(this, drive);
 			directoryTree.addNode(node);
@@ -1231,7 +1231,7 @@ namespace com.renvonix.ui
 		}
 		private void  onPathKeyUp(System.Object sender, KeyEvent event_Renamed)
 		{
-			if (event_Renamed.keyData == ((int) Keys.RETURN))
+			if (event_Renamed.keyData == Keys.RETURN)
 			{
 				onPathChanged(sender, event_Renamed);
 			}
@@ -1414,14 +1414,14 @@ namespace com.renvonix.ui
 				[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
 				public virtual System.Object MemberwiseClone()
 				{
-					com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+					com.ms.vjsharp.lang.ObjectImpl.clone(this);
 					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override System.String ToString()
 				{
-					return ObjectImpl.jloToString((System.Object) this);
+					return ObjectImpl.jloToString(this);
 				}
 
 				public SHITEMIDHelper()
@@ -1443,14 +1443,14 @@ namespace com.renvonix.ui
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
 			public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x408001)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 
 			[JavaFlags(0x8001), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]
@@ -1564,14 +1564,14 @@ namespace com.renvonix.ui
 				[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
 				public virtual System.Object MemberwiseClone()
 				{
-					com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+					com.ms.vjsharp.lang.ObjectImpl.clone(this);
 					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override System.String ToString()
 				{
-					return ObjectImpl.jloToString((System.Object) this);
+					return ObjectImpl.jloToString(this);
 				}
 
 				public SHFILEINFOHelper()
@@ -1601,14 +1601,14 @@ namespace com.renvonix.ui
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
 			public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x408001)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 
 			[JavaFlags(0x8001), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]
@@ -1716,14 +1716,14 @@ namespace com.renvonix.ui
 				[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
 				public virtual System.Object MemberwiseClone()
 				{
-					com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+					com.ms.vjsharp.lang.ObjectImpl.clone(this);
 					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override System.String ToString()
 				{
-					return ObjectImpl.jloToString((System.Object) this);
+					return ObjectImpl.jloToString(this);
 				}
 
 				public ITEMIDLISTHelper()
@@ -1743,14 +1743,14 @@ namespace com.renvonix.ui
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
 			public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x408001)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 
 			[JavaFlags(0x8001), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]
@@ -1861,14 +1861,14 @@ namespace com.renvonix.ui
 				[JavaFlags(0x408005), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 				public virtual System.Object MemberwiseClone()
 				{
-					com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+					com.ms.vjsharp.lang.ObjectImpl.clone(this);
 					return base.MemberwiseClone();
 				}
 
 				[JavaFlags(0x408001)]
 				public override System.String ToString()
 				{
-					return ObjectImpl.jloToString((System.Object) this);
+					return ObjectImpl.jloToString(this);
 				}
 
 				public BROWSEINFOHelper()
@@ -1896,14 +1896,14 @@ namespace com.renvonix.ui
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
 			public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x408001)]
 			public override System.String ToString()
 			{
-				return ObjectImpl.jloToString((System.Object) this);
+				return ObjectImpl.jloToString(this);
 			}
 
 			[JavaFlags(0x8001), ComponentModel.EditorBrowsable(ComponentModel.EditorBrowsableState.Never)]
@@ -1926,7 +1926,7 @@ namespace com.renvonix.ui
 					this.displayName = com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToJavaString(_helper_struct.displayName);
 					this.iImage = _helper_struct.iImage;
 					this.lParam = _helper_struct.lParam;
-					this.lpfnCallBack = (com.ms.dll.Callback) _helper_struct.lpfnCallBack;
+					this.lpfnCallBack = _helper_struct.lpfnCallBack;
 					this.ownerHandle = _helper_struct.ownerHandle;
 					// An existing pidlRoot is updated where it is, so other references to it see
 					// the new value. Otherwise a new one is built from the helper.
@@ -2050,7 +2050,7 @@ namespace com.renvonix.ui
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
 			public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
@@ -2105,7 +2105,7 @@ namespace com.renvonix.ui
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
 			public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 

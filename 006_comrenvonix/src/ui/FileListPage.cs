@@ -672,7 +672,7 @@ namespace com.renvonix.ui
         _profile = ClientContext.getSingleton().getUserProfile();
         if (null != _profile)
         {
-          int[] _columnWidthsInProfile = (int[])(object)_profile.getValue("fileListColumnWidths");
+          int[] _columnWidthsInProfile = (int[])_profile.getValue("fileListColumnWidths");
           // Saved widths are used only when they hold exactly one value per column, so a stored
           // array of another length falls back to the defaults.
           if (null != _columnWidthsInProfile && _columnWidthsInProfile.Length == _columnWidths.Length)

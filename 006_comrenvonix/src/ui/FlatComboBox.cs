@@ -171,7 +171,7 @@ namespace com.renvonix.ui
             {
                 com.renvonix.utils.ComboBoxHelper comboBoxHelper = (com.renvonix.utils.ComboBoxHelper)this.getItem(i);
 
-                if (((Object)comboBoxHelper.getValue()).Equals(value))
+                if (comboBoxHelper.getValue().Equals(value))
                 {
                     this.setSelectedIndex(i);
                     return i;

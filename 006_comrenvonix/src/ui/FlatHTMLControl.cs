@@ -31,7 +31,7 @@ namespace com.renvonix.ui
         public virtual int getAttributes()
         {
             // The HTML view always reports itself as multiline to localization.
-            int attributes = (int)ILocalizableControl.ATTRIBUTE_CAN_RESIZE_VERTICAL;
+            int attributes = ILocalizableControl.ATTRIBUTE_CAN_RESIZE_VERTICAL;
 
             return attributes;
         }

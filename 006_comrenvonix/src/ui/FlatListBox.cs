@@ -32,7 +32,7 @@ namespace com.renvonix.ui
 
 		public virtual int getAttributes()
 		{
-			return (int)0x02;
+			return 0x02;
 		}
 
 		public virtual string getControlID()
@@ -208,9 +208,9 @@ namespace com.renvonix.ui
 
 					// The tooltip shows only when the item text is wider than its row, that is,
 					// only for truncated entries.
-					if (GraphicsHelper.getTextSize(this, ((System.Object)getItem(i)).ToString()).x > displayRect.width)
+					if (GraphicsHelper.getTextSize(this, getItem(i).ToString()).x > displayRect.width)
 					{
-						toolTip.setToolTip(this, ((System.Object)getItem(i)).ToString());
+						toolTip.setToolTip(this, getItem(i).ToString());
 						toolTip.setPosition(displayRect);
 						activateToolTip(true);
 					}

@@ -110,7 +110,7 @@ namespace com.renvonix.ui
 
 		public virtual int getAttributes()
 		{
-			return (int)0x02;
+			return 0x02;
 		}
 
 		public virtual string getControlID()

@@ -236,7 +236,7 @@ namespace com.renvonix.ui
                         // only by dropped adapters never appears.
                         if (pendingSeparator)
                         {
-                            arrsResult.add((object)null);
+                            arrsResult.add(null);
                             pendingSeparator = false;
                         }
                         arrsResult.add(adapter);

@@ -263,7 +263,7 @@ public class ClassInfo : LocalizableUserControl.ClassInfo
             {
                 // Fill width is proportional to the value, e.g. width 200, range 0..50, value 25
                 // gives 100 pixels.
-                fillWidth = Utilities.floatToInt(point.x * ((float)(progress - minimum) / (float)progressRange));
+                fillWidth = Utilities.floatToInt(point.x * ((progress - minimum) / (float)progressRange));
             }
             graphics.drawRect(inset, inset, fillWidth - 2 * inset, point.y - 2 * inset);
             paintEvent.graphics.drawImage(bitmap, 0, 0);

@@ -182,7 +182,7 @@ public class ClassInfo : RichEdit.ClassInfo
             int hGlobal = DllLib.allocHGlobal(SIZEOF_FORMATRANGE);
             for (int i = 0; i < SIZEOF_FORMATRANGE; i++)
             {
-                DllLib.write1(hGlobal, i, (sbyte) 0);
+                DllLib.write1(hGlobal, i, 0);
             }
             DllLib.write4(hGlobal, 0, targetGraphics.getHandle());
             DllLib.write4(hGlobal, 4, hdcTarget);
@@ -223,7 +223,7 @@ public class ClassInfo : RichEdit.ClassInfo
             CHARFORMATA pvObject = new CHARFORMATA();
             pvObject.cbSize = SIZE_OF_CHARFORMAT_STRUCT;
             pvObject.dwMask = -2147483633;
-            pvObject.yHeight = (int) (Utilities.floatToInt(newSizeInPoints) * 20);
+            pvObject.yHeight = Utilities.floatToInt(newSizeInPoints) * 20;
             pvObject.dwEffects = 0;
             if (bold)
             {
@@ -271,7 +271,7 @@ public class ClassInfo : RichEdit.ClassInfo
             CHARFORMATA pvObject = new CHARFORMATA();
             pvObject.cbSize = SIZE_OF_CHARFORMAT_STRUCT;
             pvObject.dwMask = -2147483648;
-            pvObject.yHeight = (int) (Utilities.floatToInt(newSizeInPoints) * 20);
+            pvObject.yHeight = Utilities.floatToInt(newSizeInPoints) * 20;
             this.sendMessage(0x444, 1, pvObject);
         }
     

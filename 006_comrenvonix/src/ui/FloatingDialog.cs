@@ -24,7 +24,7 @@ namespace com.renvonix.ui
 		/// A page that is itself an IDialogObserver observes its own dialog; otherwise the default
 		/// observer accepts every action.
 		/// </summary>
-		public FloatingDialog(Form owner, StandardPage page): this(owner, (StandardPage) (page), (IDialogObserver) ((page is IDialogObserver)?(IDialogObserver) (page):new FloatingDialog.DefaultDialogObserver()))
+		public FloatingDialog(Form owner, StandardPage page): this(owner, page, (page is IDialogObserver) ? (IDialogObserver)(page) : new FloatingDialog.DefaultDialogObserver())
 		{
 		}
 

@@ -101,7 +101,7 @@ namespace com.renvonix.ui
         {
             if (this.m_FontChanged != null)
             {
-                this.m_FontChanged.invoke((object)this, @event);
+                this.m_FontChanged.invoke(this, @event);
             }
         }
 
@@ -163,7 +163,7 @@ namespace com.renvonix.ui
             this.fontButton.setTabIndex(0);
             this.fontButton.setFont(GLYPH_FONT);
             this.fontButton.setText(GLYPH);
-            this.fontButton.addOnClick(new EventHandler((object)this, "onFontButtonClick"));
+            this.fontButton.addOnClick(new EventHandler(this, "onFontButtonClick"));
             
             this.fontDisplayLabel.setDock(ControlDock.FILL);
             this.fontDisplayLabel.setSize(new Point(168, 22));

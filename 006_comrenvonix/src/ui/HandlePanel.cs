@@ -23,10 +23,10 @@ namespace com.renvonix.ui
             setDock(ControlDock.FILL);
             setBackColor(BACKGROUND_COLOR);
             
-            addOnPaint(new PaintEventHandler((object)this, "onPaintHandle"));
+            addOnPaint(new PaintEventHandler(this, "onPaintHandle"));
             // Ties the panel to an application-wide event; dispose removes the handler so the
             // panel is not kept reachable.
-            Application.addOnSettingChange(new EventHandler((object)this, "refreshStyleSheetSettings"));
+            Application.addOnSettingChange(new EventHandler(this, "refreshStyleSheetSettings"));
         }
 
         public override int GetHashCode()
@@ -42,7 +42,7 @@ namespace com.renvonix.ui
         /// </summary>
         public override void dispose()
         {
-            Application.removeOnSettingChange(new EventHandler((object)this, "refreshStyleSheetSettings"));
+            Application.removeOnSettingChange(new EventHandler(this, "refreshStyleSheetSettings"));
             base.dispose();
         }
 

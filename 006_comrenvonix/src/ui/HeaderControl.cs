@@ -83,11 +83,11 @@ namespace com.renvonix.ui
    /// <summary>
    /// The unchecked cast lets 0x8000 be declared as an int constant.
    /// </summary>
-   public const int  HDF_OWNERDRAW	  = unchecked((int)0x8000);
+   public const int  HDF_OWNERDRAW	  = unchecked(0x8000);
 
    public const int  HDFT_ISTRING 	= 0x0000;
    public const int  HDFT_ISNUMBER 	= 0x0001;
-   public const int	HDFT_HASNOVALUE = unchecked((int)0x8000);
+   public const int	HDFT_HASNOVALUE = unchecked(0x8000);
 
    // The hit test values (used with HDM_HITTEST).
 

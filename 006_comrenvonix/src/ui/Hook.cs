@@ -35,7 +35,7 @@ namespace com.renvonix.ui
 		{
 			// The hook is tied to this module and to the calling thread only, so messages of other
 			// threads are never seen.
-			hookHandle = SetWindowsHookEx(hookType, this, Kernel32.GetModuleHandle((string)null), OSAdapter.getSingleton().getCurrentThreadID());
+			hookHandle = SetWindowsHookEx(hookType, this, Kernel32.GetModuleHandle(null), OSAdapter.getSingleton().getCurrentThreadID());
 		}
 
 		public virtual int callback(int code, int wParam, int lParam)
@@ -60,7 +60,7 @@ namespace com.renvonix.ui
 		{
 			// The delegate comes from createCallbackHelper via getUrtCallback, which binds the
 			// native hook to callback.
-			return SetWindowsHookExNative(hookType, (hookCallback == null) ? null : ((Delegate)hookCallback.getUrtCallback()), hMod, dwThreadId);
+			return SetWindowsHookExNative(hookType, (hookCallback == null) ? null : hookCallback.getUrtCallback(), hMod, dwThreadId);
 		}
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

@@ -64,14 +64,14 @@ namespace com.renvonix.ui
 				// Example: a 200x100 image (ratio 2) in a 100x100 client gives height 50, so it is
 				// drawn 100x50 at offset (0,25).
 				aspectRatio = imageWidth / imageHeight;
-				drawnHeight = (double)clientSize.x / aspectRatio;
+				drawnHeight = clientSize.x / aspectRatio;
 				// Too tall at full width, so fit by height instead; width is then ratio times
 				// client height.
-				if (drawnHeight > (double)clientSize.y)
+				if (drawnHeight > clientSize.y)
 				{
 					drawnHeight = 0.0;
-					drawnWidth = aspectRatio * (double)clientSize.y;
-					if (drawnWidth > (double)clientSize.x)
+					drawnWidth = aspectRatio * clientSize.y;
+					if (drawnWidth > clientSize.x)
 					{
 						drawnWidth = 0.0;
 					}

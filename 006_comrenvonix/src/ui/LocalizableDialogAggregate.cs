@@ -212,7 +212,7 @@ namespace com.renvonix.ui {
 			function.execute(control);
 			if (!(control is ILocalizableCompoundControl))
 				for (System.Collections.IEnumerator container = control.getControls().GetEnumerator(); container.MoveNext(); ) {
-					com.ms.wfc.ui.Control child = (com.ms.wfc.ui.Control)(com.ms.wfc.ui.Control)container.Current;
+					com.ms.wfc.ui.Control child = (com.ms.wfc.ui.Control)container.Current;
 					if (!(child is ILocalizableDialog))
 						this_0.forEachControl(child, function);
 				}
@@ -278,7 +278,7 @@ namespace com.renvonix.ui {
 			com.fenvovio.jgl.HashMap controlMap = new com.fenvovio.jgl.HashMap();
 			this_0.forEachControl(this_0.getDialogAsControl(), new CollectControlFunction(this, controlMap));
 			for (System.Collections.IEnumerator arrElIDs = dialogResource.getControlIDs().GetEnumerator(); arrElIDs.MoveNext(); ) {
-				System.Object arrElID = (System.Object)arrElIDs.Current;
+				System.Object arrElID = arrElIDs.Current;
 				System.String controlID = (System.String)arrElID;
 				ILocalizableControl localizableControl = (ILocalizableControl)controlMap.get(controlID);
 				// An ID stored in the resource but no longer present on any control is dropped.

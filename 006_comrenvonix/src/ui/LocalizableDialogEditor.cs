@@ -546,7 +546,7 @@ namespace com.renvonix.ui
           if (isDialog) {
             set.enableLocation(false);
           } //if
-          if (set.showDialog() == (int) DialogResult.OK) {
+          if (set.showDialog() == DialogResult.OK) {
             var loc = set.getControlLocation();
             var size = set.getControlSize();
             if (loc != null) {

@@ -138,7 +138,7 @@ namespace com.renvonix.ui
 					if ((eventType & unchecked((int) (0x80000000))) != 0)
 					{
 						logLevelChange = true;
-						eventType &= unchecked((int) (0x7FFFFFFF));
+						eventType &= unchecked(0x7FFFFFFF);
 					}
 					// Kinds not listed below are still added, drawn in black.
 					com.ms.wfc.ui.Color color = com.ms.wfc.ui.Color.BLACK;

@@ -56,7 +56,7 @@ namespace com.renvonix.ui
                             {
                                 // The null end point means this process, so the local monitor
                                 // singleton is used; any other end point is looked up remotely.
-                                monitor = monitoredPeerEndPoint.Equals(com.renvonix.net.PeerEndPoint.NULL_PEER_END_POINT) ? (com.renvonix.utils.IApplicationMonitor)com.renvonix.utils.ApplicationMonitor.getSingleton() : (com.renvonix.utils.IApplicationMonitor)com.renvonix.net.Orb.getSingleton().lookup(monitoredPeerEndPoint, "ApplicationMonitor");
+                                monitor = monitoredPeerEndPoint.Equals(com.renvonix.net.PeerEndPoint.NULL_PEER_END_POINT) ? com.renvonix.utils.ApplicationMonitor.getSingleton() : (com.renvonix.utils.IApplicationMonitor)com.renvonix.net.Orb.getSingleton().lookup(monitoredPeerEndPoint, "ApplicationMonitor");
                             }
                         }
 

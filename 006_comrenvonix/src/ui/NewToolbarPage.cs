@@ -69,7 +69,7 @@ namespace com.renvonix.ui
 			InputIterator itr = allToolbars.start();
 			while (!itr.atEnd())
 			{
-				Pair aPair = (Pair) ((java.util.Enumeration) itr).nextElement();
+				Pair aPair = (Pair)itr.nextElement();
 				System.String aName = (System.String) aPair.first;
 				Toolbar tb = (Toolbar) aPair.second;
 				// Null entries are skipped, so they are neither offered for copying nor counted as
@@ -270,7 +270,7 @@ namespace com.renvonix.ui
 			InputIterator itr = allToolbars.start();
 			while (!itr.atEnd())
 			{
-				Pair aPair = (Pair) ((java.util.Enumeration) itr).nextElement();
+				Pair aPair = (Pair)itr.nextElement();
 				// This checks the map keys ignoring case, while the typing check uses toolbar
 				// texts. Each match shows the message, and any match keeps the dialog open.
 				if (aPair.second is Toolbar && System.String.Compare(aPair.first.ToString(), aName, System.StringComparison.OrdinalIgnoreCase) == 0)

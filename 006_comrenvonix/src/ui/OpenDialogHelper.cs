@@ -30,7 +30,7 @@ namespace com.renvonix.ui
 		public OpenDialogHelper(com.ms.wfc.ui.Form owner, IVersionThumbnailPredicate predicate)
 		{
 			this.predicate = predicate;
-			mruHelper = new MRUHelper((User) ClientContext.getSingleton().getUserContext().getUser());
+			mruHelper = new MRUHelper(ClientContext.getSingleton().getUserContext().getUser());
 			try
 			{
 				openDlg = new System.Windows.Forms.OpenFileDialog();
@@ -142,7 +142,7 @@ namespace com.renvonix.ui
 					// are still processed.
 					if (!predicate.execute(rvr))
 					{
-						System.String message = LString.getLocalizedString("MSG_UNABLE_TO_INSERT", (System.Object) sRvrName);
+						System.String message = LString.getLocalizedString("MSG_UNABLE_TO_INSERT", sRvrName);
 						FlatMessageBox.show(message, LString.getLocalizedString("ERROR"), ICON_ERROR);
 					}
 				}

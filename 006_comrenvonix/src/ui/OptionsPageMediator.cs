@@ -11,13 +11,13 @@ namespace com.renvonix.ui
 	{
 		private IOptionsPage[] pages;
 		
-		public OptionsPageMediator():this((IOptionsPage[]) null)
+		public OptionsPageMediator():this(null)
 		{
 		}
 
 		// added to make generic to other office types
 		// could not overload constructor in maintainable way...
-		public OptionsPageMediator(IOptionsPage[] pages):base((com.renvonix.utils.MediatorContext) null)
+		public OptionsPageMediator(IOptionsPage[] pages):base(null)
 		{
 			this.pages = pages;
 		}

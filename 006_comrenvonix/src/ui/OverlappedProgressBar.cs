@@ -152,7 +152,7 @@ namespace com.renvonix.ui
 				if (range == 0)
 					width = size.x - 2;
 				else
-					width = Utilities.floatToInt(size.x * ((float)(p2.progress - p2.minimum) / (float)range));
+					width = Utilities.floatToInt(size.x * ((p2.progress - p2.minimum) / (float)range));
 				graphicsOriginal.drawRect(t, t, width - 2 * t, size.y - 2 * t);
 				b2.dispose();
 			}

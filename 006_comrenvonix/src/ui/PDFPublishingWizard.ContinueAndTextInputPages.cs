@@ -286,7 +286,7 @@ namespace com.renvonix.ui {
                     if (wizard.pdfSaveLocation == null ||
                         wizard.pdfSaveLocation.Length <= 0) {
 
-                        MessageBox.show((string)null, com.renvonix.executive.locale.LString.getLocalizedString("DLG_PDFPublishingWizard_Continue_Publishing_Invalid_File_Error"), 0);
+                        MessageBox.show(null, com.renvonix.executive.locale.LString.getLocalizedString("DLG_PDFPublishingWizard_Continue_Publishing_Invalid_File_Error"), 0);
                     }
                     else {
                         string[] folder = new string[1];

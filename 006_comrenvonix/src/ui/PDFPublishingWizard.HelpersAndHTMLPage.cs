@@ -83,7 +83,7 @@ namespace com.renvonix.ui
                     string itemText = null;
                     // Each element is cast to string, so a non-string item in the list throws
                     // InvalidCastException.
-                    object obj = ((java.util.Enumeration)enumeration).nextElement();
+                    object obj = enumeration.nextElement();
                     itemText = (string) obj;
                     messageLines[nextIndex++] = itemText;
                 }
@@ -120,93 +120,93 @@ namespace com.renvonix.ui
     		public virtual void initStepPage()
     		{
     			chooseLocationLabel.setControlID("chooseLocationLabel");
-    			((com.ms.wfc.ui.Control) chooseLocationLabel).setEnabled(true);
+                chooseLocationLabel.setEnabled(true);
     			setControlLocation(chooseLocationLabel, new com.ms.wfc.ui.Point(12, 18));
     			setControlSize(chooseLocationLabel, new com.ms.wfc.ui.Point(250, 13));
-    			((com.ms.wfc.ui.Control) chooseLocationLabel).setVisible(true);
-    			((com.ms.wfc.ui.Control) chooseLocationLabel).setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_Choose_Location"));
+                chooseLocationLabel.setVisible(true);
+                chooseLocationLabel.setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_Choose_Location"));
     			saveLocationLabel.setControlID("saveLocationLabel");
-    			((com.ms.wfc.ui.Control) saveLocationLabel).setEnabled(true);
+                saveLocationLabel.setEnabled(true);
     			setControlLocation(saveLocationLabel, new com.ms.wfc.ui.Point(12, 57));
     			setControlSize(saveLocationLabel, new com.ms.wfc.ui.Point(89, 13));
-    			((com.ms.wfc.ui.Control) saveLocationLabel).setVisible(true);
-    			((com.ms.wfc.ui.Control) saveLocationLabel).setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_SaveLocation"));
+                saveLocationLabel.setVisible(true);
+                saveLocationLabel.setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_SaveLocation"));
     			directoryEdit.setControlID("directoryEdit");
-    			((com.ms.wfc.ui.Control) directoryEdit).setEnabled(true);
+                directoryEdit.setEnabled(true);
     			directoryEdit.setAutoSize(false);
     			setControlLocation(directoryEdit, new com.ms.wfc.ui.Point(12, 83));
     			setControlSize(directoryEdit, new com.ms.wfc.ui.Point(246, 25));
-    			((com.ms.wfc.ui.Control) directoryEdit).setVisible(true);
+                directoryEdit.setVisible(true);
     			directoryEdit.setMultiline(false);
     			directoryEdit.setReadOnly(false);
-    			((com.ms.wfc.ui.Control) directoryEdit).setText("");
+                directoryEdit.setText("");
     			// Handlers are bound by method name through reflection, so renaming
     			// onDirectoryTextChanged or the other handlers breaks the binding at run time, not
     			// at compile time.
     			directoryEdit.addOnTextChanged(new com.ms.wfc.core.EventHandler(this, "onDirectoryTextChanged"));
     			browseButton.setControlID("browseButton");
-    			((com.ms.wfc.ui.Control) browseButton).setEnabled(true);
+                browseButton.setEnabled(true);
     			setControlLocation(browseButton, new com.ms.wfc.ui.Point(267, 83));
     			setControlSize(browseButton, new com.ms.wfc.ui.Point(85, 25));
-    			((com.ms.wfc.ui.Control) browseButton).setVisible(true);
-    			((com.ms.wfc.ui.Control) browseButton).setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_Browse"));
-    			((com.ms.wfc.ui.Control) browseButton).addOnClick(new com.ms.wfc.core.EventHandler(this, "onBrowseClicked"));
+                browseButton.setVisible(true);
+                browseButton.setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_Browse"));
+                browseButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onBrowseClicked"));
     			fileNamesLabel.setControlID("fileNamesLabel");
-    			((com.ms.wfc.ui.Control) fileNamesLabel).setEnabled(true);
+                fileNamesLabel.setEnabled(true);
     			setControlLocation(fileNamesLabel, new com.ms.wfc.ui.Point(12, 132));
     			setControlSize(fileNamesLabel, new com.ms.wfc.ui.Point(69, 13));
-    			((com.ms.wfc.ui.Control) fileNamesLabel).setVisible(true);
-    			((com.ms.wfc.ui.Control) fileNamesLabel).setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_FileNames"));
+                fileNamesLabel.setVisible(true);
+                fileNamesLabel.setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_FileNames"));
     			PDFFileNameEdit.setControlID("PDFFileNameEdit");
-    			((com.ms.wfc.ui.Control) PDFFileNameEdit).setEnabled(true);
+                PDFFileNameEdit.setEnabled(true);
     			PDFFileNameEdit.setAutoSize(false);
     			setControlLocation(PDFFileNameEdit, new com.ms.wfc.ui.Point(12, 161));
     			setControlSize(PDFFileNameEdit, new com.ms.wfc.ui.Point(112, 24));
-    			((com.ms.wfc.ui.Control) PDFFileNameEdit).setVisible(true);
+                PDFFileNameEdit.setVisible(true);
     			PDFFileNameEdit.setMultiline(false);
     			PDFFileNameEdit.setReadOnly(false);
-    			((com.ms.wfc.ui.Control) PDFFileNameEdit).setText("");
+                PDFFileNameEdit.setText("");
     			PDFFileNameEdit.addOnTextChanged(new com.ms.wfc.core.EventHandler(this, "onPDFNameChanged"));
-    			((com.ms.wfc.ui.Control) PDFFileNameEdit).addOnLostFocus(new com.ms.wfc.core.EventHandler(this, "onPDFNameEditLostFocus"));
+                PDFFileNameEdit.addOnLostFocus(new com.ms.wfc.core.EventHandler(this, "onPDFNameEditLostFocus"));
     			PDFExtensionLabel.setControlID("PDFExtensionLabel");
-    			((com.ms.wfc.ui.Control) PDFExtensionLabel).setEnabled(true);
+                PDFExtensionLabel.setEnabled(true);
     			setControlLocation(PDFExtensionLabel, new com.ms.wfc.ui.Point(130, 172));
     			setControlSize(PDFExtensionLabel, new com.ms.wfc.ui.Point(29, 13));
-    			((com.ms.wfc.ui.Control) PDFExtensionLabel).setVisible(true);
-    			((com.ms.wfc.ui.Control) PDFExtensionLabel).setText(".pdf");
+                PDFExtensionLabel.setVisible(true);
+                PDFExtensionLabel.setText(".pdf");
     			HTMLFileNameEdit.setControlID("HTMLFileNameEdit");
-    			((com.ms.wfc.ui.Control) HTMLFileNameEdit).setEnabled(true);
+                HTMLFileNameEdit.setEnabled(true);
     			HTMLFileNameEdit.setAutoSize(false);
     			setControlLocation(HTMLFileNameEdit, new com.ms.wfc.ui.Point(12, 205));
     			setControlSize(HTMLFileNameEdit, new com.ms.wfc.ui.Point(112, 24));
-    			((com.ms.wfc.ui.Control) HTMLFileNameEdit).setVisible(true);
+                HTMLFileNameEdit.setVisible(true);
     			HTMLFileNameEdit.setMultiline(false);
     			HTMLFileNameEdit.setReadOnly(false);
-    			((com.ms.wfc.ui.Control) HTMLFileNameEdit).setText("");
+                HTMLFileNameEdit.setText("");
     			HTMLFileNameEdit.addOnTextChanged(new com.ms.wfc.core.EventHandler(this, "onHTMLNameChanged"));
     			HTMLExtensionLabel.setControlID("HTMLExtensionLabel");
-    			((com.ms.wfc.ui.Control) HTMLExtensionLabel).setEnabled(true);
+                HTMLExtensionLabel.setEnabled(true);
     			setControlLocation(HTMLExtensionLabel, new com.ms.wfc.ui.Point(130, 216));
     			setControlSize(HTMLExtensionLabel, new com.ms.wfc.ui.Point(34, 13));
-    			((com.ms.wfc.ui.Control) HTMLExtensionLabel).setVisible(true);
-    			((com.ms.wfc.ui.Control) HTMLExtensionLabel).setText(".html");
+                HTMLExtensionLabel.setVisible(true);
+                HTMLExtensionLabel.setText(".html");
     			noteLabel.setControlID("noteLabel");
-    			((com.ms.wfc.ui.Control) noteLabel).setEnabled(true);
+                noteLabel.setEnabled(true);
     			setControlLocation(noteLabel, new com.ms.wfc.ui.Point(12, 258));
     			setControlSize(noteLabel, new com.ms.wfc.ui.Point(351, 41));
-    			((com.ms.wfc.ui.Control) noteLabel).setVisible(true);
-    			((com.ms.wfc.ui.Control) noteLabel).setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_Note"));
+                noteLabel.setVisible(true);
+                noteLabel.setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_Note"));
     			setNewControls((new com.ms.wfc.ui.Control[] {
-    				(com.ms.wfc.ui.Control) chooseLocationLabel,
-    				(com.ms.wfc.ui.Control) saveLocationLabel,
-    				(com.ms.wfc.ui.Control) directoryEdit,
-    				(com.ms.wfc.ui.Control) browseButton,
-    				(com.ms.wfc.ui.Control) fileNamesLabel,
-    				(com.ms.wfc.ui.Control) PDFFileNameEdit,
-    				(com.ms.wfc.ui.Control) PDFExtensionLabel,
-    				(com.ms.wfc.ui.Control) HTMLFileNameEdit,
-    				(com.ms.wfc.ui.Control) HTMLExtensionLabel,
-    				(com.ms.wfc.ui.Control) noteLabel }));
+                     chooseLocationLabel,
+                     saveLocationLabel,
+                     directoryEdit,
+                     browseButton,
+                     fileNamesLabel,
+                     PDFFileNameEdit,
+                     PDFExtensionLabel,
+                     HTMLFileNameEdit,
+                     HTMLExtensionLabel,
+                     noteLabel }));
     		}
             private void onBrowseClicked(object source, Event e)
             {

@@ -129,7 +129,7 @@ namespace com.renvonix.ui
         {
             // this method tries to manipulate image w.r.t. margins also ..
             // i.e. image should be created with the actual dimensions that are to be used for the pdf page ...
-            double aspectRatio = (double)canvasHeight / (double)canvasWidth;
+            double aspectRatio = canvasHeight / (double)canvasWidth;
             int maxImageWidth, maxImageHeight;
             switch (selectedTemplate)
             {
@@ -426,7 +426,7 @@ namespace com.renvonix.ui
         private string getExplodedViewName() {
            if (isExplodedView())
            {
-               return ((com.renvonix.utils.INameProducer)((com.renvonix.design.IDesignSession)ownerBrowser.getEngineeringContext().getEngineeringSession()).getCurrentAssemblyExplodedView()).getName();
+               return ((com.renvonix.design.IDesignSession)ownerBrowser.getEngineeringContext().getEngineeringSession()).getCurrentAssemblyExplodedView().getName();
            }
            else
                return null;
@@ -477,7 +477,7 @@ namespace com.renvonix.ui
             // cached value even if the stored MRU value changes.
             if (initialDirectory == null)
             {
-                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
+                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
                 initialDirectory = mruHelper.getValueFromOthersKey("lastPDFPublishFolderReference");
 
                 //If not found use the current user's My Documents folder
@@ -495,7 +495,7 @@ namespace com.renvonix.ui
         private string getLastPDFFileName()
         {
             string lastPDFfile = null;
-            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
+            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
             lastPDFfile = mruHelper.getValueFromOthersKey("lastPDFPublishFileNameReference");
             mruHelper = null;
             return lastPDFfile;
@@ -521,7 +521,7 @@ namespace com.renvonix.ui
                 if (folderPath[0] != null && chosenFileNameWithoutExtension[0] != null && fileExtension[0] != null)
                 {
                     initialDirectory = folderPath[0];
-                    com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
+                    com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
                     //Save the path and filename so we can get it the next time the user publishes
                     mruHelper.setValueInOthersKey("lastPDFPublishFolderReference", initialDirectory);
                     // The name is rebuilt with the dot that the split removed.
@@ -538,12 +538,12 @@ namespace com.renvonix.ui
             // skipped so an earlier stored path is not cleared.
             if (logoImagePath != null && logoImagePath.Length > 0)
             {
-                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
+                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
                 mruHelper.setValueInOthersKey("lastPDFLogoImageFileReference", logoImagePath);
             }
             if (imageToBePublished != null && imageToBePublished.Length > 0)
             {
-                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
+                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
                 mruHelper.setValueInOthersKey("lastPDFImageTemplateFileReference", imageToBePublished);
             }
         }
@@ -566,7 +566,7 @@ namespace com.renvonix.ui
                 getFolderPathFileNameAndExtensionFromCompletePath(pdfSaveLocation, folderPath, chosenFileNameWithoutExtension, fileExtension);
                 if (folderPath[0] != null && chosenFileNameWithoutExtension[0] != null && fileExtension[0] != null)
                 {
-                    com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
+                    com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
                     mruHelper.setValueInOthersKey("lastHTMLFileReference", folderPath[0]);
                 }
             }
@@ -575,7 +575,7 @@ namespace com.renvonix.ui
         private string getLastHTMLFilePath()
         {
             string lastHTMLfilePath = null;
-            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
+            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
             lastHTMLfilePath = mruHelper.getValueFromOthersKey("lastHTMLFileReference");
             mruHelper = null;
             return lastHTMLfilePath;
@@ -585,7 +585,7 @@ namespace com.renvonix.ui
         private string getLastImageFilePath(bool logo)
         {
             string lastImagefilePath = null;
-            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
+            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
             if (logo) {
                 lastImagefilePath = mruHelper.getValueFromOthersKey("lastPDFLogoImageFileReference");
             }

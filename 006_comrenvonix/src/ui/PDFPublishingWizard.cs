@@ -572,7 +572,7 @@ namespace com.renvonix.ui
 			// Set by checkForValidFileName so the error can tell a bad folder apart from a bad
 			// file name or extension.
 			bool [] isFolder = {false};
-			nameValid = (bool) checkForValidFileName( isFolder);
+			nameValid = checkForValidFileName(isFolder);
 
 			if (!nameValid)
 			{
@@ -690,7 +690,7 @@ namespace com.renvonix.ui
 					if (finalList == null)
 						finalList = new Array();
 
-					EngineeringContext context = (EngineeringContext)((DesignEditor)this.ownerBrowser).getContext();
+					EngineeringContext context = ((DesignEditor)this.ownerBrowser).getContext();
 					IEngineeringSession engSession = context.getEngineeringSession();
 					getConstituents(engSession, finalList);
 				}

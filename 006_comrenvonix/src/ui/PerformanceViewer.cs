@@ -162,7 +162,7 @@ namespace com.renvonix.ui
 					int maxlistheight = (height - (height / 4));
 					if (listHeight > maxlistheight)
 					{
-						int toplevel =(int) java.lang.Math.max(maxlistheight,splitter.getMinSize());
+						int toplevel = java.lang.Math.max(maxlistheight, splitter.getMinSize());
 						int newPos = toplevel - 10;
 						splitter.setSplitPosition(newPos);
 					}

@@ -21,11 +21,11 @@ namespace com.renvonix.ui {
         /// Shared by every PlacedDialog and keyed by window title, so two dialogs with the same
         /// caption share one saved position.
         /// </summary>
-        private static java.util.Hashtable dialogPositions = (java.util.Hashtable)null;
-        private static java.util.Hashtable dialogSizes = (java.util.Hashtable)null;
+        private static java.util.Hashtable dialogPositions = null;
+        private static java.util.Hashtable dialogSizes = null;
         private bool isResizable = false;
         private bool ignorePlacement = false;
-        private com.ms.wfc.ui.Point customLocation = (com.ms.wfc.ui.Point)null;
+        private com.ms.wfc.ui.Point customLocation = null;
         /// <summary>
         /// Writes the shared tables back to the user profile on every dispose, so the last closed
         /// dialog saves the state of all of them.

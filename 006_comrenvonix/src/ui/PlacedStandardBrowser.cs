@@ -17,8 +17,8 @@ namespace com.renvonix.ui {
         /// Shared across all browsers and keyed by window title; one table for positions and one
         /// for sizes.
         /// </summary>
-        private static Hashtable browserPositions = (Hashtable)null;
-        private static Hashtable browserSizes = (Hashtable)null;
+        private static Hashtable browserPositions = null;
+        private static Hashtable browserSizes = null;
         
         /// <summary>
         /// Saves both tables to the profile on every dispose, no matter which browser closes.

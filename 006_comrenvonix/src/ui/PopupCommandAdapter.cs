@@ -6,7 +6,7 @@ namespace com.renvonix.ui {
     /// Menu adapter for popup menus that builds its commands from the browser's command map.
     /// </summary>
     public class PopupCommandAdapter : com.renvonix.ui.MenuCommandAdapter {
-        private com.renvonix.ui.StandardBrowser browser = (com.renvonix.ui.StandardBrowser)null;
+        private com.renvonix.ui.StandardBrowser browser = null;
         
         public PopupCommandAdapter(String resourceID, com.renvonix.ui.StandardBrowser browser) : this(resourceID,null,browser) {
             

@@ -28,8 +28,8 @@ namespace com.renvonix.ui
 			this.failedString = LString.getLocalizedString("RENVONIX_FAILED_TO_INSERT");
 			this.insertString = LString.getLocalizedString("RENVONIX_EACH_MOUSE_CLICK");
 			this.showString = LString.getLocalizedString("RENVONIX_SHOW_PREVIEW");
-			this.onCreateHandler = new com.ms.wfc.core.EventHandler((Object)this, "onCreate");
-			this.onDestroyHandler = new com.ms.wfc.core.EventHandler((Object)this, "onDestroy");
+			this.onCreateHandler = new com.ms.wfc.core.EventHandler(this, "onCreate");
+			this.onDestroyHandler = new com.ms.wfc.core.EventHandler(this, "onDestroy");
 			this.setLocalizationMode(1);
 			this.owner = owner;
 			this.modeContext = modeContext;
@@ -92,7 +92,7 @@ namespace com.renvonix.ui
 		{
 			// The handler is attached before the checkbox is set from the context. If setChecked
 			// raises the changed event, the value is pushed back to the context and the mediator.
-			this.showPreviewCheckBox.addOnCheckedChanged(new com.ms.wfc.core.EventHandler((Object) this, "onShowPreview"));
+			this.showPreviewCheckBox.addOnCheckedChanged(new com.ms.wfc.core.EventHandler(this, "onShowPreview"));
 			this.showPreviewCheckBox.setChecked(this.modeContext.getShowPreview());
 		}
 		

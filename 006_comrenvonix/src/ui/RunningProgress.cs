@@ -252,7 +252,7 @@ namespace com.renvonix.ui
 				{
 					Long progress = (Long) update;
 					// Cancel state is refreshed only with a progress value, not with text changes.
-					progressDialog.setProgress((long) progress.longValue());
+					progressDialog.setProgress(progress.longValue());
 					progressDialog.updateCancel();
 				}
                 else if (update is string)

@@ -300,8 +300,8 @@ namespace com.renvonix.ui
 				{
 					if (upperBound == 0)
 					{
-						upperBound = (long) upperLimits[i];
-						baseUnit = (int) baseUnits[i];
+						upperBound = upperLimits[i];
+						baseUnit = baseUnits[i];
 					}
 					else if (upperBound != upperLimits[i])
 					{
@@ -320,8 +320,8 @@ namespace com.renvonix.ui
 				{
 					if (!haveBaseUnit)
 					{
-						upperBound = (long) upperLimits[i];
-						baseUnit = (int) baseUnits[i];
+						upperBound = upperLimits[i];
+						baseUnit = baseUnits[i];
 						haveBaseUnit = true;
 					}
 					else if (upperBound != upperLimits[i])
@@ -371,7 +371,7 @@ namespace com.renvonix.ui
 					bool selected = ((attributes[i] & ATTRIBUTE_SELECTED) == 0) ? false : true;
 					// Each item is scaled by its own limit, so a line reaching the top means its
 					// value equals upperLimits for that item.
-					float vScale = (float) graphBounds.height / (float) upperLimits[i];
+					float vScale = graphBounds.height / (float) upperLimits[i];
 					for (int at = 0; at < graphQueueSize; at++)
 					{
 						long[] sample = getSample(start + at);
@@ -423,7 +423,7 @@ namespace com.renvonix.ui
 		{
 			// The logical index counts from the oldest sample and wraps around the ring buffer.
 			int index = (firstAt + at) % MAX_QUEUE_SIZE;
-			return (long[]) sampleQueue[index];
+			return sampleQueue[index];
 		}
 		
 		private void  rescale()

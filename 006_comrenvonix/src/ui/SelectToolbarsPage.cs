@@ -51,7 +51,7 @@ namespace com.renvonix.ui
             columnHeader1 = new com.ms.wfc.ui.ColumnHeader();
             columnHeader2 = new com.ms.wfc.ui.ColumnHeader();
 
-            ((ResourceControl)this).setLocalizationMode(2);
+            this.setLocalizationMode(2);
             this.mediator = mediator;
             this.owner = owner;
             toolbarIdToNameMap = owner.getToolbarUniqueIdToNameMap();
@@ -60,12 +60,12 @@ namespace com.renvonix.ui
             helper = new ToolbarsPageHelper(this, this, mediator);
             // The lists are filled before the layout call that follows.
             populateDialog();
-            ((ResourceControl)this).setLayout(0);
+            this.setLayout(0);
         }
 
         public override void showPage()
         {
-            PageHelper.showPageInResizableDialog((com.ms.wfc.ui.Form)owner, this, helper, 8);
+            PageHelper.showPageInResizableDialog(owner, this, helper, 8);
         }
 
         private void onListClick(System.Object source, com.ms.wfc.core.Event e)

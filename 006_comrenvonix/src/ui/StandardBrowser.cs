@@ -428,9 +428,9 @@ namespace com.renvonix.ui
         {
             ForwardIterator i = this.leftControls.start();
             Control control;
-            while (((Enumeration)i).hasMoreElements())
+            while (i.hasMoreElements())
             {
-                control = (Control)((Enumeration)i).nextElement();
+                control = (Control)i.nextElement();
                 if (this.isChild(control, controlToCheck))
                 {
                     return true;
@@ -615,9 +615,9 @@ namespace com.renvonix.ui
         {
             HashMap hashMap = new HashMap();
             ForwardIterator i = this.toolbars.getValues().start();
-            while (((Enumeration)i).hasMoreElements())
+            while (i.hasMoreElements())
             {
-                Toolbar toolbar = (Toolbar)((ForwardIterator)i).get();
+                Toolbar toolbar = (Toolbar)i.get();
                 string toolbarName = toolbar.getText();
                 string uniqueToolbarID = toolbar.getUniqueToolbarID();
                 hashMap.add(toolbarName, uniqueToolbarID);
@@ -629,9 +629,9 @@ namespace com.renvonix.ui
         {
             HashMap hashMap = new HashMap();
             ForwardIterator i = this.toolbars.getValues().start();
-            while (((Enumeration)i).hasMoreElements())
+            while (i.hasMoreElements())
             {
-                Toolbar toolbar = (Toolbar)((ForwardIterator)i).get();
+                Toolbar toolbar = (Toolbar)i.get();
                 string toolbarName = toolbar.getText();
                 string uniqueToolbarID = toolbar.getUniqueToolbarID();
                 hashMap.add(uniqueToolbarID, toolbarName);
@@ -788,14 +788,14 @@ namespace com.renvonix.ui
         {
             this.commandMap = commandMap;
             ForwardIterator i = this.toolbars.start();
-            while (((Enumeration)i).hasMoreElements())
+            while (i.hasMoreElements())
             {
-                Pair pair = (Pair)((Enumeration)i).nextElement();
+                Pair pair = (Pair)i.nextElement();
                 Toolbar toolbar = (Toolbar)pair.second;
                 ForwardIterator buttonIterator = toolbar.getButtons().start();
-                while (((Enumeration)buttonIterator).hasMoreElements())
+                while (buttonIterator.hasMoreElements())
                 {
-                    ToolButton toolButton = (ToolButton)((Enumeration)buttonIterator).nextElement();
+                    ToolButton toolButton = (ToolButton)buttonIterator.nextElement();
                     ToolbarCommandAdapter toolbarCommandAdapter = toolButton.getAdapter();
                     if (toolbarCommandAdapter != null)
                     {
@@ -1100,9 +1100,9 @@ namespace com.renvonix.ui
                 ToolbarCommandAdapter[] toolbarAdapters = new ToolbarCommandAdapter[sequence.size()];
                 int adapterIndex = 0;
                 ForwardIterator adapterIterator = sequence.start();
-                while (((Enumeration)adapterIterator).hasMoreElements())
+                while (adapterIterator.hasMoreElements())
                 {
-                    toolbarAdapters[adapterIndex] = (ToolbarCommandAdapter)((Enumeration)adapterIterator).nextElement();
+                    toolbarAdapters[adapterIndex] = (ToolbarCommandAdapter)adapterIterator.nextElement();
                     adapterIndex++;
                 }
                 result = toolbarAdapters;
@@ -1185,9 +1185,9 @@ namespace com.renvonix.ui
                 this.topBands.clear();
                 this.rightBands.clear();
                 ForwardIterator i = this.toolbars.start();
-                while (((Enumeration)i).hasMoreElements())
+                while (i.hasMoreElements())
                 {
-                    Pair pair = (Pair)((Enumeration)i).nextElement();
+                    Pair pair = (Pair)i.nextElement();
                     Toolbar toolbar = (Toolbar)pair.second;
                     toolbar.dispose();
                 }
@@ -1409,7 +1409,7 @@ namespace com.renvonix.ui
                         }
                         else
                         {
-                            int highestTopBandIndex = ((Integer)((ForwardIterator)this.topVisibleToolbarBandIndicies.start()).get()).intValue();
+                            int highestTopBandIndex = ((Integer)this.topVisibleToolbarBandIndicies.start().get()).intValue();
                             bandIndex = new Integer(highestTopBandIndex + 1);
                         }
                         this.topVisibleToolbarBandIndicies.add(bandIndex);
@@ -1422,7 +1422,7 @@ namespace com.renvonix.ui
                         }
                         else
                         {
-                            int highestRightBandIndex = ((Integer)((ForwardIterator)this.rightVisibleToolbarBandIndicies.start()).get()).intValue();
+                            int highestRightBandIndex = ((Integer)this.rightVisibleToolbarBandIndicies.start().get()).intValue();
                             bandIndex = new Integer(highestRightBandIndex + 1);
                         }
                         this.rightVisibleToolbarBandIndicies.add(bandIndex);
@@ -1616,16 +1616,16 @@ namespace com.renvonix.ui
                 if (!@event.cancel)
                 {
                     ForwardIterator i = this.toolbarButtons.start();
-                    while (((Enumeration)i).hasMoreElements())
+                    while (i.hasMoreElements())
                     {
-                        Pair pair = (Pair)((Enumeration)i).nextElement();
+                        Pair pair = (Pair)i.nextElement();
                         ToolbarCommandAdapter toolbarCommandAdapter = (ToolbarCommandAdapter)pair.second;
                         toolbarCommandAdapter.remove();
                     }
                     ForwardIterator buddyButtonIterator = this.buddyButtons.start();
-                    while (!((InputIterator)buddyButtonIterator).atEnd())
+                    while (!buddyButtonIterator.atEnd())
                     {
-                        Pair pair = (Pair)((Enumeration)buddyButtonIterator).nextElement();
+                        Pair pair = (Pair)buddyButtonIterator.nextElement();
                         ToolbarCommandAdapter toolbarCommandAdapter = (ToolbarCommandAdapter)pair.second;
                         ToolbarCommandAdapter buddyAdapter = toolbarCommandAdapter.getBuddyAdapter();
                         ToolbarCommandAdapter[] subAdapters = toolbarCommandAdapter.getSubAdapters();
@@ -1789,9 +1789,9 @@ namespace com.renvonix.ui
         public virtual void removeLeftDockingBarSplitContent(Control principalControl, Control controlToRemove)
         {
             ForwardIterator i = this.leftControls.start();
-            while (((Enumeration)i).hasMoreElements())
+            while (i.hasMoreElements())
             {
-                Control control = (Control)((Enumeration)i).nextElement();
+                Control control = (Control)i.nextElement();
                 if (control is SplitViewer)
                 {
                     SplitViewer splitViewer = (SplitViewer)control;
@@ -2101,9 +2101,9 @@ namespace com.renvonix.ui
                 rebarBand = new RebarBand();
                 rebarBand.setVisible(true);
                 Panel panel = new Panel();
-                ((Control)panel).setBackColor(StyleSheet.getSingleton().getToolbarColor());
+                panel.setBackColor(StyleSheet.getSingleton().getToolbarColor());
                 rebarBand.setBackColor(StyleSheet.getSingleton().getToolbarColor());
-                ((Control)panel).setControls(new Control[]
+                panel.setControls(new Control[]
 				{
 					toolbar
 				});
@@ -2113,22 +2113,22 @@ namespace com.renvonix.ui
                 // the width and height are swapped, because that rebar is vertical.
                 if (toolbar.getDock() == 1)
                 {
-                    ((Control)panel).setSize(toolbar.getWidth() + 16, toolbar.getHeight());
+                    panel.setSize(toolbar.getWidth() + 16, toolbar.getHeight());
                     minChildWidth = toolbar.getWidth();
                 }
                 else
                 {
-                    ((Control)panel).setSize(toolbar.getHeight() + 16, toolbar.getWidth());
+                    panel.setSize(toolbar.getHeight() + 16, toolbar.getWidth());
                     minChildWidth = toolbar.getHeight();
                 }
-                ((Control)panel).setText(toolbar.getUniqueToolbarID());
-                rebarBand.setChildControl((Control)panel);
+                panel.setText(toolbar.getUniqueToolbarID());
+                rebarBand.setChildControl(panel);
                 rebarBand.setWidth(width);
                 rebarBand.setMinChildWidth(minChildWidth);
                 rebarBand.setBandBreak(newLine);
                 rebarBand.setIndex(index);
-                ((Control)panel).setDock(toolbar.getDock());
-                ((Control)panel).addOnMouseUp(new MouseEventHandler(this, "onToolbarRightClick"));
+                panel.setDock(toolbar.getDock());
+                panel.addOnMouseUp(new MouseEventHandler(this, "onToolbarRightClick"));
             }
             toolbar.addOnButtonRollover(new ToolbarCommandAdapterEventHandler(this, "onButtonRollover"));
             toolbar.addOnButtonRollOff(new ToolbarCommandAdapterEventHandler(this, "onButtonRollOff"));
@@ -2262,9 +2262,9 @@ namespace com.renvonix.ui
             else
             {
                 ForwardIterator i = this.leftControls.start();
-                while (((Enumeration)i).hasMoreElements())
+                while (i.hasMoreElements())
                 {
-                    ((Control)((Enumeration)i).nextElement()).setParent(null);
+                    ((Control)i.nextElement()).setParent(null);
                 }
                 ((Control)this.mainSplit).hide();
                 this.mainSplit.setExplorer(this.tabifyControls(this.leftControls));
@@ -2287,9 +2287,9 @@ namespace com.renvonix.ui
         private void addBands(Rebar rebar, OrderedSet bands)
         {
             ForwardIterator i = bands.start();
-            while (((Enumeration)i).hasMoreElements())
+            while (i.hasMoreElements())
             {
-                rebar.addBand((RebarBand)((Enumeration)i).nextElement());
+                rebar.addBand((RebarBand)i.nextElement());
             }
         }
         /// <summary>
@@ -2311,10 +2311,10 @@ namespace com.renvonix.ui
                     break;
                 default:
                     {
-                        Sequence controls2 = (Sequence)((Sequence)controls).MemberwiseClone();
+                        Sequence controls2 = (Sequence)controls.MemberwiseClone();
                         Control control = (Control)controls.front();
                         controls2.remove(control);
-                        result = new SplitViewer(control, this.splitControls(controls2), -100 / ((Container)controls).size(), 1);
+                        result = new SplitViewer(control, this.splitControls(controls2), -100 / controls.size(), 1);
                         break;
                     }
             }
@@ -2326,7 +2326,7 @@ namespace com.renvonix.ui
         /// </summary>
         private Control tabifyControls(Sequence controls)
         {
-            int controlCount = ((Container)controls).size();
+            int controlCount = controls.size();
             Control result;
             if (controlCount == 1)
             {
@@ -2335,7 +2335,7 @@ namespace com.renvonix.ui
             else
             {
                 TabPage[] tabPages = new TabPage[controlCount];
-                Enumeration enumeration = ((Container)controls).elements();
+                Enumeration enumeration = controls.elements();
                 for (int i = 0; i < controlCount; i++)
                 {
                     Control control = (Control)enumeration.nextElement();
@@ -2436,7 +2436,7 @@ namespace com.renvonix.ui
                 int workAreaHeight = workArea[3];
                 int windowWidth = 0;
                 int windowHeight = 0;
-                double aspectRatio = 1.0 * (double)workAreaWidth / (1.0 * (double)workAreaHeight);
+                double aspectRatio = 1.0 * workAreaWidth / (1.0 * workAreaHeight);
                 if (aspectRatio < 1.3)
                 {
                     windowWidth = (int)java.lang.Math.round(workAreaWidth * 0.85);

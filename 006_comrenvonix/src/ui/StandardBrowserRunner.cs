@@ -20,7 +20,7 @@ namespace com.renvonix.ui {
         public volatile java.lang.Error error;
 
         public StandardBrowserRunner(com.renvonix.app.ClientShell shell)
-            : this(shell, (java.lang.Class[]) null) {
+            : this(shell, null) {
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace com.renvonix.ui {
             // Acts on thisBrowser, not the browser argument.
             thisBrowser.setCommandShell(shell);
             thisBrowser.setVisible(true);
-            ((com.ms.wfc.ui.Control)thisBrowser).bringToFront();
+            thisBrowser.bringToFront();
         }
     }
 }

@@ -104,7 +104,7 @@ namespace com.renvonix.ui {
 			// The page is inset by the 3D border size inside the socket. onPageResize adds the
 			// same border on every side.
 			page.setLocation(point.x, point.y);
-			pageSocket.add((com.ms.wfc.ui.Control)page);
+			pageSocket.add(page);
 			pageSocket.setVisible(true);
 			checkOk();
 			checkApply();
@@ -559,7 +559,7 @@ namespace com.renvonix.ui {
 			// With only the OK side there is no cancel button for Escape, and with only the cancel
 			// side Return must press cancel, because the OK button is hidden.
 			if (showOk && !showCancel) {
-				setCancelButton((com.ms.wfc.ui.IButtonControl)((com.ms.wfc.ui.IButtonControl)null));
+				setCancelButton((com.ms.wfc.ui.IButtonControl)null);
 			} else {
 				if (!showOk) {
 					if (showCancel) {

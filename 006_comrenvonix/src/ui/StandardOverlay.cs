@@ -944,12 +944,12 @@ namespace com.renvonix.ui{
             public virtual bool execute(Object argument)
             {
                 int pos = ((java.lang.Integer)argument).intValue();
-                if (currDisplacement == 0) initialY = ((Control)_StandardOverlay).getLocation().y;
+                if (currDisplacement == 0) initialY = _StandardOverlay.getLocation().y;
                 currDisplacement += 3;
                 if (currDisplacement >= maxMovement)
                 {
                     currDisplacement = maxMovement;
-                    ((Control)_StandardOverlay).setLocation(0, initialY + pos * currDisplacement);
+                    _StandardOverlay.setLocation(0, initialY + pos * currDisplacement);
                     // Sliding up ends by closing and removing the overlay. Sliding down ends with
                     // it left in place.
                     if (pos == -1)
@@ -959,7 +959,7 @@ namespace com.renvonix.ui{
 
                 else
                 {
-                    ((Control)_StandardOverlay).setLocation(0, initialY + pos * currDisplacement);
+                    _StandardOverlay.setLocation(0, initialY + pos * currDisplacement);
                 }
 
                 return true;
@@ -988,21 +988,21 @@ namespace com.renvonix.ui{
             {
                 int pos = ((java.lang.Integer)argument).intValue();
                 if (currDisplacement == 0)
-                    initialY = ((Control)_StandardOverlay).getHeight();
+                    initialY = _StandardOverlay.getHeight();
 
                 currDisplacement += 3;
                 if (currDisplacement >= maxMovement)
                 {
                     currDisplacement = maxMovement;
                     _StandardOverlay.OverlayHeight = initialY + pos * currDisplacement;
-                    ((Control)_StandardOverlay).setHeight(_StandardOverlay.OverlayHeight);
-                    ((Control)_StandardOverlay.pageSocket).setHeight(_StandardOverlay.OverlayHeight - 6);
+                    _StandardOverlay.setHeight(_StandardOverlay.OverlayHeight);
+                    _StandardOverlay.pageSocket.setHeight(_StandardOverlay.OverlayHeight - 6);
                     _StandardOverlay.slidetimer.stopTimer();
                 }
 
                 else
                 {
-                    ((Control)_StandardOverlay).setHeight(initialY + pos * currDisplacement);
+                    _StandardOverlay.setHeight(initialY + pos * currDisplacement);
                 }
 
                 return true;

@@ -69,15 +69,15 @@ namespace com.renvonix.ui {
 		
 		/** Add a tab page. */
 		public virtual void addTabPage(StandardTabbedBrowserPage page, CommandMap pageCommandMap, Object[] pageMenu) {
-			((Control) page).setDock(com.ms.wfc.ui.DockStyle.FILL);
+            page.setDock(com.ms.wfc.ui.DockStyle.FILL);
 			// Each tab page is keyed in tabPageToInfoMap; a page added twice gets two separate tab
 			// pages and entries.
-			TabPage tabPage = new TabPage(((Control) page).getText());
+			TabPage tabPage = new TabPage(page.getText());
 			
 			tabPageToInfoMap.put(tabPage, new Pair(pageCommandMap, pageMenu));
-			
-			((Control) tabPage).add((Control) page);
-			tabControl.add((Control) tabPage);
+
+            tabPage.add(page);
+			tabControl.add(tabPage);
 		}
 		
 		/** Set menu info for specifying the menu for the 'File' menu of this browser. */
@@ -178,7 +178,7 @@ namespace com.renvonix.ui {
 				initialize("ViewCommandAdapter" + tabPage.GetHashCode(), null);
 			}
 			public override String getMenuText() {
-				return ((Control) tabPage).getText();
+				return tabPage.getText();
 			}
 			public override MenuCommand newCommand(String resourceID) {
 				return new SelectTabCommand(this);
@@ -212,7 +212,7 @@ namespace com.renvonix.ui {
 				initialize("TabCommandAdapter" + tabPage.GetHashCode(), subAdapters);
 			}
 			public override String getMenuText() {
-				return ((Control) tabPage).getText();
+				return tabPage.getText();
 			}
 		}
  

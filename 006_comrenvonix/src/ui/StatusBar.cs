@@ -70,7 +70,7 @@ namespace com.renvonix.ui
       {
         // Re-inserting a panel already held here only logs a mismatch when the index differs; the
         // list is left unchanged.
-        if( panels.at( index ) != (object)panel )
+        if( panels.at( index ) != panel)
           ApplicationContext.logException( new java.lang.Exception( "The status bar panel is already in this status bar at a different index." ) );
       }
       else

@@ -505,7 +505,7 @@ namespace com.renvonix.ui {
 				} else {
 					// A raw pointer is first marshalled into a helper. Any other object is treated
 					// as a helper already, and a cast failure throws.
-					GRADIENT_RECT result = new GRADIENT_RECT(null, (GRADIENT_RECTHelper)((_obj is IntPtr) ? (object)JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(GRADIENT_RECT)), (IntPtr)_obj) : _obj));
+					GRADIENT_RECT result = new GRADIENT_RECT(null, (GRADIENT_RECTHelper)((_obj is IntPtr) ? JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(GRADIENT_RECT)), (IntPtr)_obj) : _obj));
 					result.copyToJavaStruct(result._helper_struct);
 					return result;
 				}
@@ -636,7 +636,7 @@ namespace com.renvonix.ui {
 				if (_obj == null) {
 					return null;
 				} else {
-					TRIVERTEX result = new TRIVERTEX(null, (TRIVERTEXHelper)((_obj is IntPtr) ? (object)JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(TRIVERTEX)), (IntPtr)_obj) : _obj));
+					TRIVERTEX result = new TRIVERTEX(null, (TRIVERTEXHelper)((_obj is IntPtr) ? JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(TRIVERTEX)), (IntPtr)_obj) : _obj));
 					result.copyToJavaStruct(result._helper_struct);
 					return result;
 				}

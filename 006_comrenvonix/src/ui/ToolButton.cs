@@ -307,15 +307,15 @@ public class ToolButton
 				// embossed grey look. The temporary bitmap is disposed on every paint.
 				Bitmap bmOff = new Bitmap(BUTTON_WIDTH, BUTTON_HEIGHT);
 				Graphics g = bmOff.getGraphics();
-				g.drawImage((Image)icon, 0, 0);
+				g.drawImage(icon, 0, 0);
 				bmOff.setTransparent(true);
 				
 				Brush oldBrush = graphics.getBrush();
 				graphics.setBrush(HIGHLIGHT_BRUSH);
-				graphics.drawImage((Image)bmOff, new Point(location.x+3, location.y+3), RasterOp.BRUSH);
+				graphics.drawImage(bmOff, new Point(location.x+3, location.y+3), RasterOp.BRUSH);
 
 				graphics.setBrush(SELECTED_BRUSH);
-				graphics.drawImage((Image)bmOff, new Point(location.x+2, location.y+2), RasterOp.BRUSH);
+				graphics.drawImage(bmOff, new Point(location.x+2, location.y+2), RasterOp.BRUSH);
 				g.dispose();
 				bmOff.dispose();
 				graphics.setBrush(oldBrush);

@@ -53,9 +53,9 @@ namespace com.renvonix.ui {
 		/// </summary>
 		public virtual void addButton(ToolbarCommandAdapter adapter) {
 			if (adapter == null) {
-				((com.fenvovio.jgl.Container)buttons).add(new Toolbar.Separator(this));
+                buttons.add(new Toolbar.Separator(this));
 			} else {
-				((com.fenvovio.jgl.Container)buttons).add(adapter.getButton());
+                buttons.add(adapter.getButton());
 				adapter.getButton().setToolbar(this);
 			}
 		}
@@ -72,7 +72,7 @@ namespace com.renvonix.ui {
 			bool dockable;
 			// The toolbar can dock only on its owner or on a form whose parent is the owner;
 			// dockSite is not consulted.
-			dockable = (!(targetForm == owner || ((com.ms.wfc.ui.Control)targetForm).getParent() == owner))?false:true;
+			dockable = (!(targetForm == owner || targetForm.getParent() == owner))?false:true;
 			return dockable;
 		}
 
@@ -85,7 +85,7 @@ namespace com.renvonix.ui {
 						// A null entry in adapters is paired with the button at the same index, so
 						// this relies on buttons still lining up with adapters. Entries skipped by
 						// isRequired shift that pairing.
-						if (buttons != null && ((com.fenvovio.jgl.Container)buttons).size() > i) {
+						if (buttons != null && buttons.size() > i) {
 							ToolButton button = (ToolButton)buttons.at(i);
 							if (button != null) {
 								button.dispose();
@@ -107,8 +107,8 @@ namespace com.renvonix.ui {
 		}
 
 		public virtual ToolButton getButtonAt(com.ms.wfc.ui.Point point) {
-			com.fenvovio.jgl.ForwardIterator buttonIt = ((com.fenvovio.jgl.Container)buttons).start();
-			while (!((com.fenvovio.jgl.InputIterator)buttonIt).atEnd()) {
+			com.fenvovio.jgl.ForwardIterator buttonIt = buttons.start();
+			while (!buttonIt.atEnd()) {
 				ToolButton button = (ToolButton)buttonIt.nextElement();
 				// Returns the first button whose rectangle holds the point; null when the point is
 				// over no button, including on an empty toolbar.
@@ -146,7 +146,7 @@ namespace com.renvonix.ui {
 		/// kept, and the others only when their command is required.
 		/// </summary>
 		public virtual void setButtons(ToolbarCommandAdapter[] adapters) {
-			((com.fenvovio.jgl.Container)buttons).clear();
+            buttons.clear();
 			for (int i = 0; i < adapters.Length; i++) {
 				ToolbarCommandAdapter adapter = adapters[i];
 				if (isRequired(adapter)) {
@@ -190,8 +190,8 @@ namespace com.renvonix.ui {
 			int count = 0;
 			int right = 0;
 			int bottom = 0;
-			com.fenvovio.jgl.ForwardIterator buttonIt = ((com.fenvovio.jgl.Container)buttons).start();
-			while (!((com.fenvovio.jgl.InputIterator)buttonIt).atEnd()) {
+			com.fenvovio.jgl.ForwardIterator buttonIt = buttons.start();
+			while (!buttonIt.atEnd()) {
 				ToolButton button = (ToolButton)buttonIt.nextElement();
 				// Each button starts where the previous one ended, beginning at BORDER_OFFSET. A
 				// horizontal row keeps y at 1 and advances x to the last right edge.
@@ -368,8 +368,8 @@ namespace com.renvonix.ui {
 			com.ms.wfc.ui.PaintEvent devicePaintEvent = new com.ms.wfc.ui.PaintEvent(graphics, @event.clipRect);
 			com.ms.wfc.ui.Brush deviceBrush = devicePaintEvent.graphics.getBrush();
 			com.ms.wfc.ui.Pen devicePen = devicePaintEvent.graphics.getPen();
-			com.fenvovio.jgl.ForwardIterator buttonIt = ((com.fenvovio.jgl.Container)buttons).start();
-			while (!((com.fenvovio.jgl.InputIterator)buttonIt).atEnd()) {
+			com.fenvovio.jgl.ForwardIterator buttonIt = buttons.start();
+			while (!buttonIt.atEnd()) {
 				ToolButton button = (ToolButton)buttonIt.nextElement();
 				button.paint(devicePaintEvent, button == focusedButton?true:false);
 				if (button.getBuddyButton() != null) {
@@ -470,7 +470,7 @@ namespace com.renvonix.ui {
 					if (adapter != null) {
 						adapter.remove();
 						adapters[i] = null;
-					} else if (buttons != null && ((com.fenvovio.jgl.Container)buttons).size() > i) {
+					} else if (buttons != null && buttons.size() > i) {
 						ToolButton button = (ToolButton)buttons.at(i);
 						if (button != null) {
 							button.dispose();
@@ -492,7 +492,7 @@ namespace com.renvonix.ui {
 			private Toolbar toolbar;
 
 			[JavaFlags(0)]
-			public Separator(Toolbar toolbar) : base((ToolbarCommandAdapter)null) {
+			public Separator(Toolbar toolbar) : base(null) {
 				this.toolbar = toolbar;
 				// This starting size is replaced in setLocation, where the separator is stretched
 				// across the toolbar's current height or width.

@@ -180,7 +180,7 @@ namespace com.renvonix.ui
 
 			for (ForwardIterator it = theMembers.start(); !it.atEnd(); it.advance())
 			{
-				theDescendants.add(((AdapterSelector)adapterSelector).getAdapter(it.get()));
+				theDescendants.add(adapterSelector.getAdapter(it.get()));
 			}
 
 			return theDescendants;
@@ -383,7 +383,7 @@ public partial class UIThreadBroker
 				// A worker is requested only when the queue goes from empty to non-empty. run
 				// keeps popping until the queue is empty, so each broker has at most one worker
 				// started per batch.
-				com.renvonix.utils.ApplicationContext.getSingleton().getThreadPool().assignThreadTo((java.lang.Runnable)this);
+				com.renvonix.utils.ApplicationContext.getSingleton().getThreadPool().assignThreadTo(this);
 			}
 		}
 	}

@@ -111,7 +111,7 @@ namespace com.renvonix.ui
 					items.pushBack(new ItemInfo(this, item, itemVerticalHeight));
 					// The oldest entry is trimmed from the front after pushing. Its units are
 					// subtracted so that totalUnits stays the sum of what is kept.
-					if (maximumItems > 0 && (int) (items.size()) > maximumItems)
+					if (maximumItems > 0 && items.size() > maximumItems)
 					{
 						ItemInfo lastItem = (ItemInfo) items.popFront();
 						totalUnits -= lastItem.verticalScrollUnitsRequired;
@@ -259,7 +259,7 @@ namespace com.renvonix.ui
 				// at unit 10 that needs 3 units covers units 10 to 12.
 				int bottomItemPosition = drawingPosition + itemInfo.verticalScrollUnitsRequired - 1;
 				// is this item visible .. if so, let it draw itself !
-				if ((int) bottomItemPosition >= (int) verticalScrollPosition)
+				if (bottomItemPosition >= verticalScrollPosition)
 				{
 					// This converts to pixels relative to the scroll position. For example, an
 					// entry at unit 12 with scroll value 10 and a 16 pixel unit is drawn at y =
@@ -406,7 +406,7 @@ namespace com.renvonix.ui
 			System.Int32 localTotalUnits = totalUnits;
 			// When everything fits, the bar is hidden and reset to the top, and setScrollToEnd is
 			// left unchanged.
-			if ((int) (localTotalUnits - currentHeight) < 0)
+			if (localTotalUnits - currentHeight < 0)
 			{
 				verticalScrollBar.setVisible(false);
 				verticalScrollBar.setValue(0);
@@ -456,11 +456,11 @@ namespace com.renvonix.ui
 				if ((drawingPosition >= verticalScrollPosition && drawingPosition <= bottomPosition) || (bottomItemPosition >= verticalScrollPosition && bottomItemPosition <= bottomPosition))
 				{
 					int physReference = (drawingPosition - verticalScrollPosition) * verticalScrollUnit;
-					if (lastMouseDownEvent.button == (int) MouseButton.LEFT && itemInfo.item.onLeftClick(this, new Rectangle(0, physReference, itemWidth, itemInfo.verticalScrollUnitsRequired * verticalScrollUnit), cursorPosition, properties))
+					if (lastMouseDownEvent.button == MouseButton.LEFT && itemInfo.item.onLeftClick(this, new Rectangle(0, physReference, itemWidth, itemInfo.verticalScrollUnitsRequired * verticalScrollUnit), cursorPosition, properties))
 					{
 						break;
 					}
-					else if (lastMouseDownEvent.button == (int) MouseButton.RIGHT && itemInfo.item.onRightClick(this, new Rectangle(0, physReference, itemWidth, itemInfo.verticalScrollUnitsRequired * verticalScrollUnit), cursorPosition, properties))
+					else if (lastMouseDownEvent.button == MouseButton.RIGHT && itemInfo.item.onRightClick(this, new Rectangle(0, physReference, itemWidth, itemInfo.verticalScrollUnitsRequired * verticalScrollUnit), cursorPosition, properties))
 					{
 						break;
 					}

@@ -82,7 +82,7 @@ namespace com.renvonix.ui.directX
 		{
 			// The hash is the HRESULT, so Equals below compares two ComFailException-wrapping
 			// errors by code alone.
-			return this.exception is com.ms.com.ComFailException ? ((com.ms.com.ComException) ((com.ms.com.ComFailException) this.exception)).getHResult() : base.GetHashCode();
+			return this.exception is com.ms.com.ComFailException ? ((com.ms.com.ComFailException)this.exception).getHResult() : base.GetHashCode();
 		}
 		
 		public override bool Equals(Object that)

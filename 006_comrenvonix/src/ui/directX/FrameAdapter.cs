@@ -276,7 +276,7 @@ namespace com.renvonix.ui.directX
         public virtual bool hasLineStyle(com.renvonix.geometry.LineStyle lineStyle)
         {
             bool has = false;
-            if ((System.Object) lineStyle == null)
+            if (lineStyle == null)
                 has = false;
             else
                 has = (getColor() == lineStyle.getColor()) && (lineStyleScale == lineStyle.getLineScale()) && (getLinePattern() != null) && getLinePattern().Equals(lineStyle.getILinePattern()) && java.lang.Math.abs(getPenWidthMM() - lineStyle.getWeight()) < 0.01;
@@ -469,7 +469,7 @@ namespace com.renvonix.ui.directX
             RayXYZ ray = canvas.getSelectionRay(x, y);
 
             double frontCheck, backCheck;
-            PointUV p = (PointUV)canvas.getFrontPoint(x, y);
+            PointUV p = canvas.getFrontPoint(x, y);
             // The pick tolerance is the front-plane distance covered by 4 screen pixels
             // vertically, and it is used for both the front and back checks.
             frontCheck = p.distance(canvas.getFrontPoint(x, y + 4));
@@ -541,7 +541,7 @@ namespace com.renvonix.ui.directX
                 {
                     com.fenvovio.jgl.ForwardIterator iter = viewers.start();
                     while (!iter.atEnd())
-                        ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).removeVisualFrame(this);
+                        ((FrameAdapter)iter.nextElement()).removeVisualFrame(this);
                 }
                 viewers = null;
                 if (canvas != null)
@@ -641,7 +641,7 @@ namespace com.renvonix.ui.directX
             com.fenvovio.jgl.ForwardIterator iter = visualMeshes.start();
             while (!iter.atEnd())
             {
-                MeshAdapter mesh = (MeshAdapter)((java.util.Enumeration)iter).nextElement();
+                MeshAdapter mesh = (MeshAdapter)iter.nextElement();
                 if (canvas != null)
                     canvas.removeVisualMapping(mesh);
                 mesh.release(deferComCalls);
@@ -668,7 +668,7 @@ namespace com.renvonix.ui.directX
             {
                 com.fenvovio.jgl.ForwardIterator iter = frames.start();
                 while (!iter.atEnd())
-                    ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).removeViewer(this);
+                    ((FrameAdapter)iter.nextElement()).removeViewer(this);
                 invalidate();
             }
             return frames;
@@ -883,7 +883,7 @@ namespace com.renvonix.ui.directX
         
         public virtual void setReflectivity(int reflectivity)
         {
-            dxContext.frameSetReflectivity(handle, (float) reflectivity);
+            dxContext.frameSetReflectivity(handle, reflectivity);
             invalidate();
         }
         
@@ -1001,13 +1001,13 @@ namespace com.renvonix.ui.directX
                 {
                     com.fenvovio.jgl.ForwardIterator iter = childFrames.start();
                     while (!iter.atEnd())
-                        ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).connect();
+                        ((FrameAdapter)iter.nextElement()).connect();
                 }
                 if (visualFrames != null)
                 {
                     com.fenvovio.jgl.ForwardIterator iter = visualFrames.start();
                     while (!iter.atEnd())
-                        ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).connect();
+                        ((FrameAdapter)iter.nextElement()).connect();
                 }
             }
         }
@@ -1042,13 +1042,13 @@ namespace com.renvonix.ui.directX
                 {
                     com.fenvovio.jgl.ForwardIterator iter = childFrames.start();
                     while (!iter.atEnd())
-                        ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).disconnect();
+                        ((FrameAdapter)iter.nextElement()).disconnect();
                 }
                 if (visualFrames != null)
                 {
                     com.fenvovio.jgl.ForwardIterator iter = visualFrames.start();
                     while (!iter.atEnd())
-                        ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).disconnect();
+                        ((FrameAdapter)iter.nextElement()).disconnect();
                 }
                 onDisconnect();
             }
@@ -1256,19 +1256,19 @@ namespace com.renvonix.ui.directX
             {
                 com.fenvovio.jgl.ForwardIterator iter = childFrames.start();
                 while (!iter.atEnd())
-                    ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).internalDump(prefix);
+                    ((FrameAdapter)iter.nextElement()).internalDump(prefix);
             }
             if (visualFrames != null)
             {
                 com.fenvovio.jgl.ForwardIterator iter = visualFrames.start();
                 while (!iter.atEnd())
-                    ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).internalDump(prefix);
+                    ((FrameAdapter)iter.nextElement()).internalDump(prefix);
             }
             if (visualMeshes != null)
             {
                 com.fenvovio.jgl.ForwardIterator iter = visualMeshes.start();
                 while (!iter.atEnd())
-                    java.lang.System.@out.println(prefix + ((java.util.Enumeration)iter).nextElement());
+                    java.lang.System.@out.println(prefix + iter.nextElement());
             }
         }
 
@@ -1324,7 +1324,7 @@ namespace com.renvonix.ui.directX
                     while (!iter.atEnd())
                     {
                          
-                        MeshAdapter mesh = (MeshAdapter)((java.util.Enumeration) iter).nextElement();
+                        MeshAdapter mesh = (MeshAdapter)iter.nextElement();
                         PointXYZ point = mesh.pick(handle, viewport, newX, newY, newRay, front, back);
                         if (point != null)
                         {
@@ -1344,13 +1344,13 @@ namespace com.renvonix.ui.directX
                 {
                     com.fenvovio.jgl.ForwardIterator iter = visualFrames.start();
                     while (!iter.atEnd())
-                        ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).pick(pickPaths, currentPath, viewport, newTransform, ignoreZ, x, y, ray, frontCheck, backCheck);
+                        ((FrameAdapter)iter.nextElement()).pick(pickPaths, currentPath, viewport, newTransform, ignoreZ, x, y, ray, frontCheck, backCheck);
                 }
                 if (childFrames != null)
                 {
                     com.fenvovio.jgl.ForwardIterator iter = childFrames.start();
                     while (!iter.atEnd())
-                        ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).pick(pickPaths, currentPath, viewport, newTransform, ignoreZ, x, y, ray, frontCheck, backCheck);
+                        ((FrameAdapter)iter.nextElement()).pick(pickPaths, currentPath, viewport, newTransform, ignoreZ, x, y, ray, frontCheck, backCheck);
                 }
             }
             currentPath.popBack();
@@ -1377,7 +1377,7 @@ namespace com.renvonix.ui.directX
                 com.fenvovio.jgl.ForwardIterator iter = visualFrames.start();
                 while (!iter.atEnd())
                 {
-                    ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).countTotalVisualMeshes(remedialEnabled, requireRemedial, remedialPattern);
+                    ((FrameAdapter)iter.nextElement()).countTotalVisualMeshes(remedialEnabled, requireRemedial, remedialPattern);
                 }
                     
             }
@@ -1385,7 +1385,7 @@ namespace com.renvonix.ui.directX
             {
                 com.fenvovio.jgl.ForwardIterator iter = childFrames.start();
                 while (!iter.atEnd())
-                    ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).countTotalVisualMeshes(remedialEnabled, requireRemedial, remedialPattern);
+                    ((FrameAdapter)iter.nextElement()).countTotalVisualMeshes(remedialEnabled, requireRemedial, remedialPattern);
             }
         }
         // Must be modified when backing changes (see code in connectMeshes and disconnectMeshes)
@@ -1440,7 +1440,7 @@ namespace com.renvonix.ui.directX
                             BusyBodyManager.setProgressText(busyBodyContextObj, com.renvonix.executive.locale.LString.getLocalizedString("REDRAWING_VIEWS_PROGRESS", percComplete.ToString()));
                             discreteStepChanged = false;
                         }
-                        MeshAdapter mesh = (MeshAdapter)((java.util.Enumeration) iter).nextElement();
+                        MeshAdapter mesh = (MeshAdapter)iter.nextElement();
                         
                         // Second test here: ImageMeshAdapter could be !iffy, so always render it
                         if (remedialEnabled || mesh is ImageMeshAdapter)
@@ -1468,7 +1468,7 @@ namespace com.renvonix.ui.directX
                 com.fenvovio.jgl.ForwardIterator iter = visualFrames.start();
                 while (!iter.atEnd())
                 {
-                    FrameAdapter frame = (FrameAdapter)((java.util.Enumeration)iter).nextElement();
+                    FrameAdapter frame = (FrameAdapter)iter.nextElement();
                     frame.internalRemedialRender(newTransform, color, penWidth, penWidthMM, remedialPattern, remedialLineStyleScale, forceUpdate, remedialEnabled, renderOffscreenLines, busyBodyContextObj);
                 }
                 
@@ -1478,7 +1478,7 @@ namespace com.renvonix.ui.directX
                 com.fenvovio.jgl.ForwardIterator iter = childFrames.start();
                 while (!iter.atEnd())
                 {
-                    FrameAdapter frame = (FrameAdapter)((java.util.Enumeration)iter).nextElement();
+                    FrameAdapter frame = (FrameAdapter)iter.nextElement();
                     frame.internalRemedialRender(newTransform, color, penWidth, penWidthMM, remedialPattern, remedialLineStyleScale, forceUpdate, remedialEnabled, renderOffscreenLines, busyBodyContextObj);
                 }
             }

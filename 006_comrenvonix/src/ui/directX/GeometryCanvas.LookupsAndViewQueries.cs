@@ -205,7 +205,7 @@ namespace com.renvonix.ui.directX
 				Sequence adapters = findFigureAdapters(x, y);
 				// Copies to an output iterator at the end of the sequence, so it appends and does
 				// not overwrite. The returned iterator chains the next copy after the image hits.
-				OutputIterator iter = Copying.copy(findImageAdapters(x, y), (OutputIterator) ((Container) adapters).finish());
+				OutputIterator iter = Copying.copy(findImageAdapters(x, y), adapters.finish());
 				iter = Copying.copy(findTextAdapters(x, y), iter);
 				return adapters;
 			}
@@ -642,7 +642,7 @@ namespace com.renvonix.ui.directX
 			{
 				// Callers lock on the listener's synchronizer when one exists, otherwise on this
 				// control.
-				return listener == null ? (Object) this : listener.getSynchronizer();
+				return listener == null ? this : listener.getSynchronizer();
 			}
 		}
 		

@@ -85,7 +85,7 @@ namespace com.renvonix.ui.directX
 			com.ms.wfc.ui.Point lowerScreen = this.worldToScreen(lowerWorld);
 			// The result keeps the input order, upper corner first and lower corner second, so
 			// after the Y flip "upper" may no longer be the larger screen value.
-			return new com.renvonix.geometry.ExtentUV(new com.renvonix.geometry.PointUV((double)upperScreen.x, (double)upperScreen.y), new com.renvonix.geometry.PointUV((double)lowerScreen.x, (double)lowerScreen.y));
+			return new com.renvonix.geometry.ExtentUV(new com.renvonix.geometry.PointUV(upperScreen.x, upperScreen.y), new com.renvonix.geometry.PointUV(lowerScreen.x, lowerScreen.y));
 		}
 
 		
@@ -96,7 +96,7 @@ namespace com.renvonix.ui.directX
 			com.renvonix.geometry.PointXYZ endWorld = new com.renvonix.geometry.PointXYZ(lineUV.getEnd().u, lineUV.getEnd().v, 0.0);
 			com.ms.wfc.ui.Point startScreen = this.worldToScreen(startWorld);
 			com.ms.wfc.ui.Point endScreen = this.worldToScreen(endWorld);
-			return new com.renvonix.geometry.LineUV(new com.renvonix.geometry.PointUV((double)startScreen.x, (double)startScreen.y), new com.renvonix.geometry.PointUV((double)endScreen.x, (double)endScreen.y));
+			return new com.renvonix.geometry.LineUV(new com.renvonix.geometry.PointUV(startScreen.x, startScreen.y), new com.renvonix.geometry.PointUV(endScreen.x, endScreen.y));
 		}
 
 
@@ -286,18 +286,18 @@ namespace com.renvonix.ui.directX
 			// The mesh factory handle of the first face is passed for the whole batch, and front()
 			// needs a non-empty sequence.
 			IFace firstFace = (IFace)candidateFaces.front();
-			int shortFaceHandle = ((IHandleMeshProducer)firstFace).getMeshFactoryHandle();
-			int[] faceHandles = new int[((com.fenvovio.jgl.Container)candidateFaces).size()];
+			int shortFaceHandle = firstFace.getMeshFactoryHandle();
+			int[] faceHandles = new int[candidateFaces.size()];
 			com.fenvovio.jgl.HashMap faceMap = new com.fenvovio.jgl.HashMap();
 			int i = 0;
 
-			for (ForwardIterator each = ((com.fenvovio.jgl.Container)candidateFaces).start(); ((Enumeration)(each)).hasMoreElements(); each.advance())
+			for (ForwardIterator each = candidateFaces.start(); each.hasMoreElements(); each.advance())
 			{
-				IFace face = (IFace)((InputIterator)each).get();
-				faceHandles[i] = ((IHandleMeshProducer)face).getHandle();
+				IFace face = (IFace)each.get();
+				faceHandles[i] = face.getHandle();
 				// The map lets the face handles returned by the interface be resolved back to face
 				// objects.
-				faceMap.add(new Integer(((IHandleMeshProducer)face).getHandle()), face);
+				faceMap.add(new Integer(face.getHandle()), face);
 				i++;
 			}
 
@@ -627,7 +627,7 @@ namespace com.renvonix.ui.directX
 
 			// Extents are in the parent's coordinates, from the location to the location plus the
 			// size.
-			this.screenExtents = new com.renvonix.geometry.ExtentUV((double)loc.x, (double)loc.y, (double)(loc.x + size.x), (double)(loc.y + size.y));
+			this.screenExtents = new com.renvonix.geometry.ExtentUV(loc.x, loc.y, loc.x + size.x, loc.y + size.y);
 		}
 		/// <summary> Handle viewChanged events from Canvas</summary>
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -705,7 +705,7 @@ namespace com.renvonix.ui.directX
 				// 3 * count values.
 				short x = (short)com.ms.vjsharp.util.Utilities.floatToInt(data[j++]);
 				short y = (short)com.ms.vjsharp.util.Utilities.floatToInt(data[j++]);
-				points[i] = new com.ms.wfc.ui.Point((int)x, (int)y);
+				points[i] = new com.ms.wfc.ui.Point(x, y);
 				j++;
 			}
 
@@ -809,8 +809,8 @@ namespace com.renvonix.ui.directX
 			this.pixelsPerInch = new com.ms.wfc.ui.Point(graphics.getLogicalSizeX(1.0F), graphics.getLogicalSizeY(1.0F));
 
 			// figure out the number of Logical pixels per distance unit (logical to real size)
-			double logicalXPixelsPerRealMM = ((double)com.ms.wfc.win32.Windows.GetDeviceCaps(graphics.getHandle(), 8)) / ((double)com.ms.wfc.win32.Windows.GetDeviceCaps(graphics.getHandle(), 4)); // HORZRES / HORZSIZE
-			double logicalYPixelsPerRealMM = ((double)com.ms.wfc.win32.Windows.GetDeviceCaps(graphics.getHandle(), 10)) / ((double)com.ms.wfc.win32.Windows.GetDeviceCaps(graphics.getHandle(), 6)); // VERTRES / VERTSIZE
+			double logicalXPixelsPerRealMM = com.ms.wfc.win32.Windows.GetDeviceCaps(graphics.getHandle(), 8) / ((double)com.ms.wfc.win32.Windows.GetDeviceCaps(graphics.getHandle(), 4)); // HORZRES / HORZSIZE
+			double logicalYPixelsPerRealMM = com.ms.wfc.win32.Windows.GetDeviceCaps(graphics.getHandle(), 10) / ((double)com.ms.wfc.win32.Windows.GetDeviceCaps(graphics.getHandle(), 6)); // VERTRES / VERTSIZE
 
 			// Each axis gets logical pixels per inch divided by device pixels per real millimetre,
 			// then divided by MODEL_UNITS_PER_INCH. For example, 96 pixels per inch on a
@@ -822,8 +822,8 @@ namespace com.renvonix.ui.directX
 
 		private void calculateMMPerPixel(com.ms.wfc.ui.Graphics graphics)
 		{
-			double pixelsPerMeter = (double)com.ms.wfc.win32.Windows.GetDeviceCaps(graphics.getHandle(), 8); // HORZRES
-			double mmPerMeter = (double)com.ms.wfc.win32.Windows.GetDeviceCaps(graphics.getHandle(), 4); // HORZSIZE
+			double pixelsPerMeter = com.ms.wfc.win32.Windows.GetDeviceCaps(graphics.getHandle(), 8); // HORZRES
+			double mmPerMeter = com.ms.wfc.win32.Windows.GetDeviceCaps(graphics.getHandle(), 4); // HORZSIZE
 
 			// This is the device size divided by the device resolution. For example, 508 / 1920
 			// gives about 0.265 per pixel.

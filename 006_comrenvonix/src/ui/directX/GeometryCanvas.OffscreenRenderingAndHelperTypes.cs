@@ -304,7 +304,7 @@ namespace com.renvonix.ui.directX
 					return false;
 				}
 				GeometryCanvas.StatusText thatStatusText = (GeometryCanvas.StatusText) that;
-				return thatStatusText.xOffset == xOffset && thatStatusText.width == width && thatStatusText.yOffset == yOffset && thatStatusText.foregroundColor == foregroundColor && thatStatusText.backgroundColor == backgroundColor && com.ms.vjsharp.lang.StringImpl.equals(thatStatusText.text, (System.Object) text);
+				return thatStatusText.xOffset == xOffset && thatStatusText.width == width && thatStatusText.yOffset == yOffset && thatStatusText.foregroundColor == foregroundColor && thatStatusText.backgroundColor == backgroundColor && com.ms.vjsharp.lang.StringImpl.equals(thatStatusText.text, text);
 			}
 			
 			[JavaFlags(0)]
@@ -624,7 +624,7 @@ namespace com.renvonix.ui.directX
 			{
 				// Each call wraps the given source in a new FrameAdapter bound to this sponsor's
 				// canvas.
-				return new FrameAdapter(outerCanvas, source, (FrameAdapter) null);
+				return new FrameAdapter(outerCanvas, source, null);
 			}
 			public FrameAdapterSponsor(GeometryCanvas b, java.lang.Class dummy0):base(dummy0)
 			{

@@ -304,7 +304,7 @@ public sealed partial class GeometryCanvas: TraceableUserControl, IDirectXConsta
 	 */
     [MethodImpl(MethodImplOptions.Synchronized)] 
 	public FrameAdapter newFrameAdapter(Object source) {
-		return(new FrameAdapter(this, source, (FrameAdapter)null));
+		return(new FrameAdapter(this, source, null));
 	} // end of newFrameAdapter() method
 
 
@@ -837,10 +837,10 @@ public sealed partial class GeometryCanvas: TraceableUserControl, IDirectXConsta
 		    // The 3D image takes the control's aspect ratio at the monitor's resolution, limited
 		    // by whichever monitor dimension is tighter, e.g. a 1920x1080 monitor and an 800x400
 		    // control give 1920x960.
-		    if(((double)resolution.x / (double)viewportResolution.x) < ((double)resolution.y / (double)viewportResolution.y)) {
-				print3DViewportSize = new Point(resolution.x, (int)(((double)viewportResolution.y / (double)viewportResolution.x) * resolution.x));
+		    if((resolution.x / (double)viewportResolution.x) < (resolution.y / (double)viewportResolution.y)) {
+				print3DViewportSize = new Point(resolution.x, (int)((viewportResolution.y / (double)viewportResolution.x) * resolution.x));
 			} else {
-				print3DViewportSize = new Point((int)(((double)viewportResolution.x / (double)viewportResolution.y) * resolution.y), resolution.y);
+				print3DViewportSize = new Point((int)((viewportResolution.x / (double)viewportResolution.y) * resolution.y), resolution.y);
 			} // end of if() block
 			
 			if(viewport != 0) {
@@ -856,14 +856,14 @@ public sealed partial class GeometryCanvas: TraceableUserControl, IDirectXConsta
 				// Fits the image to the page by the smaller ratio and centers it along the other
 				// axis, e.g. a 1000x2000 page and a 1920x960 image give scale 0.52 and a y offset
 				// of 750.
-				if(((double)controlPlane.width / (double)viewportWidth) < ((double)controlPlane.height / (double)viewportHeight)) {
-					colorScaleFactor = ((double)controlPlane.width / (double)viewportWidth);
+				if((controlPlane.width / (double)viewportWidth) < (controlPlane.height / (double)viewportHeight)) {
+					colorScaleFactor = (controlPlane.width / (double)viewportWidth);
 					
 					int colorHeight = (int)(colorScaleFactor * viewportHeight);
 					controlPlane.y = (controlPlane.height - colorHeight) / 2;
 					controlPlane.height = colorHeight;
 				} else {
-					colorScaleFactor = ((double)controlPlane.height / (double)viewportHeight);
+					colorScaleFactor = (controlPlane.height / (double)viewportHeight);
 					
 					int colorWidth = (int)(colorScaleFactor * viewportWidth);
 					controlPlane.x = (controlPlane.width - colorWidth) / 2;

@@ -42,25 +42,25 @@ namespace com.renvonix.ui.directX
         [MethodImpl(MethodImplOptions.Synchronized)]
         public void registerVisualSponsor(FactorySponsor sponsor)
         {
-            ((SponsoredFactory)visualSelector).registerSponsor(sponsor);
+            visualSelector.registerSponsor(sponsor);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public void registerFigureOverlaySponsor(FactorySponsor sponsor)
         {
-            ((SponsoredFactory)figureOverlaySelector).registerSponsor(sponsor);
+            figureOverlaySelector.registerSponsor(sponsor);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public void registerImageOverlaySponsor(FactorySponsor sponsor)
         {
-            ((SponsoredFactory)imageOverlaySelector).registerSponsor(sponsor);
+            imageOverlaySelector.registerSponsor(sponsor);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public void registerTextOverlaySponsor(FactorySponsor sponsor)
         {
-            ((SponsoredFactory)textOverlaySelector).registerSponsor(sponsor);
+            textOverlaySelector.registerSponsor(sponsor);
         }
 
         /// <summary>

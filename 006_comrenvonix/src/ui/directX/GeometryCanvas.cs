@@ -398,7 +398,7 @@ namespace com.renvonix.ui.directX
 
         public static void handleException(ComFailException exception)
         {
-            handleException(new DirectXException((java.lang.Exception)exception));
+            handleException(new DirectXException(exception));
         }
 
         public static void handleException(System.Exception exception)
@@ -419,7 +419,7 @@ namespace com.renvonix.ui.directX
                     // about display errors.
                     System.String registryKey = "Display Options" + '\\' + "Alert on Display Errors";
                     WarningPage.show(exception.getMessage(), LString.getLocalizedString("DLG_DISPLAY_ERROR"), registryKey);
-                    ApplicationContext.logException((java.lang.Throwable)exception);
+                    ApplicationContext.logException(exception);
                     hasShownDisplayError = true;
                     lastHandledException = exception;
                 }
@@ -589,7 +589,7 @@ namespace com.renvonix.ui.directX
                     // null. Callers must check for null before drawing.
                     if (numIntersect > 0)
                     {
-                        Enumeration cutPoints = (Enumeration)intersections.start();
+                        Enumeration cutPoints = intersections.start();
 
                         if (!startInBounds && !stopInBounds && (numIntersect >= 2))
                         {
@@ -849,9 +849,9 @@ namespace com.renvonix.ui.directX
             {
                 com.fenvovio.jgl.adapters.IntBuffer handleBuffer = new com.fenvovio.jgl.adapters.IntBuffer();
                 ForwardIterator iterator = visuals.start();
-                while (((Enumeration)iterator).hasMoreElements())
+                while (iterator.hasMoreElements())
                 {
-                    System.Object visualObject = ((Enumeration)iterator).nextElement();
+                    System.Object visualObject = iterator.nextElement();
                     if (visualObject is MeshAdapter)
                     {
                         MeshAdapter visual = (MeshAdapter)visualObject;

@@ -122,7 +122,7 @@ namespace com.renvonix.ui.directX
         public override void remove()
         {
             GeometryCanvas canvas = getCanvas();
-            if (null == (object)canvas)
+            if (null == canvas)
             {
                 return;
             }
@@ -151,7 +151,7 @@ namespace com.renvonix.ui.directX
             }
 
             Image image = getImage();
-            if (!(null == (object)image) && !(null == (object)canvas))
+            if (!(null == image) && !(null == canvas))
             {
                 // Off-screen overlays are skipped, except when printing.
                 if (canvas.isPrinting() || canvas.getScreenExtents().intersects(getExtents()))

@@ -164,7 +164,7 @@ namespace com.renvonix.ui.directX
                     this._helper_struct.libFlag = osHelper.libFlag;
                     this._helper_struct.processID = osHelper.processID;
                     this._helper_struct.transCtl = osHelper.transCtl;
-                    this.exeFile = (string) JavaStructMarshalHelper.marshalToJavaString(this._helper_struct.exeFile);
+                    this.exeFile = JavaStructMarshalHelper.marshalToJavaString(this._helper_struct.exeFile);
                     this.hWnd = this._helper_struct.hWnd;
                     this.libFlag = this._helper_struct.libFlag;
                     this.processID = this._helper_struct.processID;
@@ -1217,7 +1217,7 @@ namespace com.renvonix.ui.directX
                 }
                 else
                 {
-                    SpaceBallController.SiButtonData osObj = new SpaceBallController.SiButtonData((SpaceBallController.SiButtonData.SiButtonDataHelper) (_obj is IntPtr ? (SiButtonDataHelper) JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(SiButtonData)), (IntPtr)_obj):(SiButtonDataHelper)_obj));
+                    SpaceBallController.SiButtonData osObj = new SpaceBallController.SiButtonData(_obj is IntPtr ? (SiButtonDataHelper)JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(SiButtonData)), (IntPtr)_obj) : (SiButtonDataHelper)_obj);
                     osObj.copyToJavaStruct(osObj._helper_struct);
                     retVal = osObj;
                 };
@@ -1412,7 +1412,7 @@ namespace com.renvonix.ui.directX
                 }
                 else
                 {
-                    SpaceBallController.SiSpwData osObj = new SpaceBallController.SiSpwData((SpaceBallController.SiSpwData.SiSpwDataHelper) (_obj is IntPtr ? (SiSpwDataHelper) JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(SiSpwData)), (IntPtr)_obj):(SiSpwDataHelper)_obj));
+                    SpaceBallController.SiSpwData osObj = new SpaceBallController.SiSpwData(_obj is IntPtr ? (SiSpwDataHelper)JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(SiSpwData)), (IntPtr)_obj) : (SiSpwDataHelper)_obj);
                     osObj.copyToJavaStruct(osObj._helper_struct);
                     retVal = osObj;
                 };
@@ -2712,9 +2712,9 @@ namespace com.renvonix.ui.directX
             // Java fields are pushed into the helper, the driver fills the helper, and the results
             // are copied back into the Java fields.
             SpaceBallController.SiOpenData.SiOpenDataHelper openHelper =
-                (SpaceBallController.SiOpenData.SiOpenDataHelper)((object)openData == null ? null : openData.getUrtStruct());
+                (SpaceBallController.SiOpenData.SiOpenDataHelper)(openData == null ? null : openData.getUrtStruct());
             int retVal = SiOpenWinInitNative(openHelper, Spw_hWndMain);
-            if ((object)openData != null)
+            if (openData != null)
             {
                 openData.copyToJavaStruct(openHelper);
             }
@@ -2728,9 +2728,9 @@ namespace com.renvonix.ui.directX
             // runs, and the results come back. Any changes the driver makes to openData are
             // visible to the caller only through this copy-back.
             SpaceBallController.SiOpenData.SiOpenDataHelper openHelper =
-                (SpaceBallController.SiOpenData.SiOpenDataHelper)((object)openData == null ? null : openData.getUrtStruct());
+                (SpaceBallController.SiOpenData.SiOpenDataHelper)(openData == null ? null : openData.getUrtStruct());
             int retVal = SiOpenNative(pAppName, devID, pTMask, mode, openHelper);
-            if ((object)openData != null)
+            if (openData != null)
             {
                 openData.copyToJavaStruct(openHelper);
             }
@@ -2743,9 +2743,9 @@ namespace com.renvonix.ui.directX
             // The helper receives msg, wParam and lParam from the driver, then copyToJavaStruct
             // moves them into data. A null data passes null through and nothing is copied.
             SpaceBallController.SiGetEventData.SiGetEventDataHelper _ihelper =
-                (SpaceBallController.SiGetEventData.SiGetEventDataHelper)((object)data == null ? null : data.getUrtStruct());
+                (SpaceBallController.SiGetEventData.SiGetEventDataHelper)(data == null ? null : data.getUrtStruct());
             SiGetEventWinInitNative(_ihelper, msg, wParam, lParam);
-            if ((object)data != null)
+            if (data != null)
             {
                 data.copyToJavaStruct(_ihelper);
             }
@@ -2758,15 +2758,15 @@ namespace com.renvonix.ui.directX
             // Both structs make the same round trip. Each is copied back only when it was not
             // null, so a caller that passes null for one still gets the other filled in.
             SpaceBallController.SiGetEventData.SiGetEventDataHelper dataHelper =
-                (SpaceBallController.SiGetEventData.SiGetEventDataHelper)((object)data == null ? null : data.getUrtStruct());
+                (SpaceBallController.SiGetEventData.SiGetEventDataHelper)(data == null ? null : data.getUrtStruct());
             SpaceBallController.SiSpwEventFlat.SiSpwEventFlatHelper eventHelper =
-                (SpaceBallController.SiSpwEventFlat.SiSpwEventFlatHelper)((object)@event == null ? null : @event.getUrtStruct());
+                (SpaceBallController.SiSpwEventFlat.SiSpwEventFlatHelper)(@event == null ? null : @event.getUrtStruct());
             int retVal = SiGetEventNative(hdl, flags, dataHelper, eventHelper);
-            if ((object)data != null)
+            if (data != null)
             {
                 data.copyToJavaStruct(dataHelper);
             }
-            if ((object)@event != null)
+            if (@event != null)
             {
                 @event.copyToJavaStruct(eventHelper);
             }
