@@ -20,7 +20,7 @@ namespace com.renvonix.web.app
 			OfflineWebCommandWrapper _this = this;
 			this.command = command;
 			this.@event = @event;
-			if (command != null && (Object)@event != null)
+			if (command != null && @event != null)
 			{
 				 // When readFromRegistry
 				 // reports offline, the user is told the command must wait, but the observer is

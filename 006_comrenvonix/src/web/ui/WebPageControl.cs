@@ -294,7 +294,7 @@ namespace com.renvonix.web.ui
 			try
 			{
 				checkLayout();
-				DhEventInfo eventInfo = (DhEventInfo)((Event)@event).extendedInfo;
+				DhEventInfo eventInfo = (DhEventInfo)@event.extendedInfo;
 				// isLoading stops the fallback URL from being re-redirected while it loads itself.
 				if (StringImpl.equals(@event.state, "loading") && !isLoading && !NetworkMonitor.getSingleton().isNetworkAvailable() && _this.needsInternetConnectivity(eventInfo.getDocument().getDocumentURL()))
 				{
