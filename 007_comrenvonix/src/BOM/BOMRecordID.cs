@@ -42,7 +42,7 @@ namespace com.renvonix.BOM
             java.lang.System.@out.println(prefix + com.renvonix.utils.ApplicationContext.getShortClassNameAndHash(this));
             prefix = prefix + "   ";
             java.lang.System.@out.println(new java.lang.StringBuffer().append(prefix).append("      id = ").append(id).ToString());
-            java.lang.System.@out.println(new java.lang.StringBuffer().append(prefix).append("configID = ").append((object)configID).ToString());
+            java.lang.System.@out.println(new java.lang.StringBuffer().append(prefix).append("configID = ").append(configID).ToString());
             java.lang.System.@out.println(prefix + "itemType = " + itemType);
         }
         public override System.Boolean Equals(System.Object that)
