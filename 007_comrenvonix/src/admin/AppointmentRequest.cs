@@ -11,7 +11,7 @@ namespace com.renvonix.admin
 	/// </summary>
 	public class AppointmentRequest : CalendarEvent
 	{
-		private const System.Int64 serialVersionUID = (System.Int64) 4L;
+		private const System.Int64 serialVersionUID = 4L;
 		private readonly HashMap attendeeStatusMap;
 		public AppointmentRequest(com.renvonix.utils.Guid identifier, CalendarBlock block, PublishingPolicy publishing, int attributes) : 
 			base(identifier, block, publishing, attributes)

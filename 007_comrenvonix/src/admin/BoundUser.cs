@@ -39,7 +39,7 @@ namespace com.renvonix.admin
         }
 		
 		
-		private const long serialVersionUID = (long) 3L;
+		private const long serialVersionUID = 3L;
 		public readonly System.String serverAlias;
 		
 		/// <summary>

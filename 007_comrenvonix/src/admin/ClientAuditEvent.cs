@@ -8,7 +8,7 @@ namespace com.renvonix.admin
 	[Serializable()]
 	public class ClientAuditEvent
 	{
-        private const System.Int64 serialVersionUID = (System.Int64) 4L;
+        private const System.Int64 serialVersionUID = 4L;
 		/// <summary>
 		/// Fields are joined with "~" in a fixed order: time, action, user, amount, success,
 		/// message. A "~" inside a field breaks parsing.

@@ -214,20 +214,20 @@ namespace com.renvonix.admin
 
             // Roles are copied first because addRoleToMember drops any role the copy does not yet
             // define.
-            java.util.Enumeration rolesEnum = ((Container) getRoles()).elements();
+            java.util.Enumeration rolesEnum = getRoles().elements();
             while (rolesEnum.hasMoreElements())
             {
                 string role = (string) rolesEnum.nextElement();
                 userTeamCopy.addRole(role);
             }
 
-            java.util.Enumeration membersEnum = ((Container) getMembers()).elements();
+            java.util.Enumeration membersEnum = getMembers().elements();
             while (membersEnum.hasMoreElements())
             {
                 BoundUser member = (BoundUser) membersEnum.nextElement();
                 userTeamCopy.addMember(member, getPrivileges(member));
 
-                java.util.Enumeration rolesForMemberEnum = ((Container) getRolesForMember(member)).elements();
+                java.util.Enumeration rolesForMemberEnum = getRolesForMember(member).elements();
                 while (rolesForMemberEnum.hasMoreElements())
                 {
                     string role = (string) rolesForMemberEnum.nextElement();

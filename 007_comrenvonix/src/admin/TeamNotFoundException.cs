@@ -10,7 +10,7 @@ namespace com.renvonix.admin
         /// Passes the name as the argument of the message key so it can appear in the message.
         /// </summary>
         public TeamNotFoundException(string teamName)
-            : base("DOM_TEAM_DOES_NOT_EXIST", (object) teamName)
+            : base("DOM_TEAM_DOES_NOT_EXIST", teamName)
         {
             this.teamName = teamName;
         } //TeamNotFoundException()
