@@ -33,7 +33,7 @@ public sealed class MemberOrientation {
 
     public override String ToString() {
         // Only channel and member appear; the active flag and orientation are left out.
-        String text = new java.lang.StringBuffer().append("channel=").append((System.Object)channel).append(",member=").append((System.Object)member).ToString();
+        String text = new java.lang.StringBuffer().append("channel=").append(channel).append(",member=").append(member).ToString();
         return (text);
     }
 }

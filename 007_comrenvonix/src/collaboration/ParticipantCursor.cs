@@ -68,7 +68,7 @@ public class ParticipantCursor {
     }
 
     public override String ToString() {
-        String text = new java.lang.StringBuffer().append("colorIndex=").append(colorIndex).append(",pointXYZ=").append((System.Object)pointXYZ).ToString();
+        String text = new java.lang.StringBuffer().append("colorIndex=").append(colorIndex).append(",pointXYZ=").append(pointXYZ).ToString();
         return (text);
     }
 }
