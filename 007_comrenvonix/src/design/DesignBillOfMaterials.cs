@@ -66,7 +66,7 @@ namespace com.renvonix.design
 			if (design is IDesignPart)
 			{
 				// A part is listed once under its owner workspace, with an empty item reference.
-				addRecord(((IDesignComponent) design).getOwner(), "");
+				addRecord(design.getOwner(), "");
 			}
 			else if (design is IDesignAssembly)
 			{
@@ -81,7 +81,7 @@ namespace com.renvonix.design
 					RawMatlRecord record = findRecord(inclusion.getVersion().getItemReference());
 					if (record == null)
 					{
-						addRecord(((IDesignComponent) inclusion.getIncludedDesign()).getOwner(), inclusion.getVersion().getItemReference());
+						addRecord(inclusion.getIncludedDesign().getOwner(), inclusion.getVersion().getItemReference());
 					}
 					else
 					{

@@ -106,7 +106,7 @@ namespace com.renvonix.design
 			{
 				// If the producer gives no valid plane now, the previous plane is kept and
 				// returned.
-				currentPlane = (com.renvonix.geometry.PlaneXYZ) ((IGeometryProducer) plane).calculateValidGeometry();
+				currentPlane = (com.renvonix.geometry.PlaneXYZ)plane.calculateValidGeometry();
 			}
 			if (currentPlane != null)
 			{

@@ -68,7 +68,7 @@ namespace com.renvonix.design {
         public virtual com.renvonix.geometry.AxisXYZ makeAxis(com.renvonix.net.IRemote @object) {
             com.renvonix.geometry.AxisXYZ returnValue = null;
             if (@object is com.renvonix.geometry.IRemoteAxisProducerXYZ)
-                returnValue = ((com.renvonix.geometry.IAxisProducerXYZ)(com.renvonix.geometry.IRemoteAxisProducerXYZ)(@object)).getAxis();
+                returnValue = ((com.renvonix.geometry.IRemoteAxisProducerXYZ)(@object)).getAxis();
             return returnValue;
         }
         
@@ -76,7 +76,7 @@ namespace com.renvonix.design {
         public virtual com.renvonix.geometry.PlaneXYZ makePlane(com.renvonix.net.IRemote @object) {
             com.renvonix.geometry.PlaneXYZ returnValue = null;
             if (@object is com.renvonix.geometry.IRemotePlaneProducerXYZ)
-                returnValue = ((com.renvonix.geometry.IPlaneProducerXYZ)(com.renvonix.geometry.IRemotePlaneProducerXYZ)(@object)).getPlane();
+                returnValue = ((com.renvonix.geometry.IRemotePlaneProducerXYZ)(@object)).getPlane();
             return returnValue;
         }
         
@@ -84,7 +84,7 @@ namespace com.renvonix.design {
         public virtual com.renvonix.geometry.PointXYZ makePoint(com.renvonix.net.IRemote @object) {
             com.renvonix.geometry.PointXYZ returnValue = null;
             if (@object is com.renvonix.geometry.IRemotePointProducerXYZ)
-                returnValue = ((com.renvonix.geometry.IPointProducerXYZ)(com.renvonix.geometry.IRemotePointProducerXYZ)(@object)).getPoint();
+                returnValue = ((com.renvonix.geometry.IRemotePointProducerXYZ)(@object)).getPoint();
             return returnValue;
         }
 

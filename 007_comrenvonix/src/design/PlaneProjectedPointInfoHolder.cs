@@ -92,8 +92,8 @@ namespace com.renvonix.design
             PlaneProjectedPointInfoHolder eg = this;
             CompositeFigureXYZ cf = new CompositeFigureXYZ();
             eg.calculateUVCoordinateSystem(extent);
-            cf.addFigure((FigureXYZ) eg.uLine);
-            cf.addFigure((FigureXYZ) eg.vLine);
+            cf.addFigure(eg.uLine);
+            cf.addFigure(eg.vLine);
             return cf;
         }
 

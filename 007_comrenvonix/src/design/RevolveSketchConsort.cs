@@ -58,11 +58,11 @@ namespace com.renvonix.design
             com.fenvovio.jgl.Array dims = new com.fenvovio.jgl.Array();
             if (revolveDimensionXYZ != null)
             {
-                ((Sequence)dims).add((object)revolveDimensionXYZ);
+                ((Sequence)dims).add(revolveDimensionXYZ);
             }
             if (thinDimensionXYZ != null)
             {
-                ((Sequence)dims).add((object)thinDimensionXYZ);
+                ((Sequence)dims).add(thinDimensionXYZ);
             }
             return dims;
         }
@@ -197,9 +197,9 @@ namespace com.renvonix.design
                     if (dimStyle.showDualDimensions)
                     {
                         DimensionAnnotation dualAnnot = null;
-                        dualAnnot = annotation.createDualDimensionAnnotation(annotation.getUnitOptions(), (DimensionUV)revolveDimensionUV);
+                        dualAnnot = annotation.createDualDimensionAnnotation(annotation.getUnitOptions(), revolveDimensionUV);
                         revolveDimensionUV.setDualAnnotation(dualAnnot);
-                        dualAnnot.updateForModifiedDimensionStyle((DimensionUV)revolveDimensionUV);
+                        dualAnnot.updateForModifiedDimensionStyle(revolveDimensionUV);
                     }
 
                     // Revolve angles may exceed 180 degrees, so the dimension must be allowed to
@@ -211,7 +211,7 @@ namespace com.renvonix.design
                     revolveDimensionUV.setFormat(angleFormat);
 
                     revolveDimensionXYZ = new AngularDimensionXYZ(revolveDimensionUV, dimensionPlane,
-                        (com.renvonix.parametrics.IParameter)producer.getRevolveAngle());
+                        producer.getRevolveAngle());
 
                 }
 
@@ -241,7 +241,7 @@ namespace com.renvonix.design
                         Measurement meas = new Measurement(0d, distanceFormat);
                         DimensionAnnotation.updateForModifiedDimensionStyle(meas,
                             0,
-                            (UnitOptions)null, false, dimStyle, false);
+                            null, false, dimStyle, false);
 
                         DimensionAnnotation annotation = null;
                         annotation = new DimensionAnnotation(dimStyle, unitOptions, new EntityHeaderProperties(0, null), meas, new TextBundle(dimStyle.dimTextFont));
@@ -251,14 +251,14 @@ namespace com.renvonix.design
                             DimensionAnnotation dualAnnot = null;
                             dualAnnot = annotation.createDualDimensionAnnotation(annotation.getUnitOptions(), thinDimensionUV);
                             thinDimensionUV.setDualAnnotation(dualAnnot);
-                            dualAnnot.updateForModifiedDimensionStyle((DimensionUV)thinDimensionUV);
+                            dualAnnot.updateForModifiedDimensionStyle(thinDimensionUV);
 
                         }
                         thinDimensionUV.setFormat(distanceFormat);
 
                         // The thin dimension has no driving parameter, so it only displays the
                         // thickness.
-                        thinDimensionXYZ = new LinearDimensionXYZ(thinDimensionUV, dimensionPlane, (com.renvonix.parametrics.IParameter)null);
+                        thinDimensionXYZ = new LinearDimensionXYZ(thinDimensionUV, dimensionPlane, null);
                     }
                     thinDimensionUV.setParallel(dimStartLineUV.perpendicular());
                     thinDimensionXYZ.setPlane(dimensionPlane);
@@ -315,7 +315,7 @@ namespace com.renvonix.design
             LineUV upLineUV = new LineUV(sketchCentroid, sketchCentroid.offset(v.scale(offset)));
             RectangleUV sketchRectangle = new RectangleUV(sketchExtents);
             Sequence intersectionPts = upLineUV.getIntersections(sketchRectangle);
-            if (!((Container)intersectionPts).isEmpty())
+            if (!intersectionPts.isEmpty())
             {
                 // Intersections are computed a second time here. The first hit in the result is
                 // the one used.

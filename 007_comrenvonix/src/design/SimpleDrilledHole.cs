@@ -43,7 +43,7 @@ namespace com.renvonix.design
 
             if (getBoundaryCondition() is IBlindEndCondition)
             {
-                ((com.fenvovio.jgl.Container)holeSteps).add(getDrillTipHoleStep(getBoundaryCondition().getActualDepth(), getDiameter(), drillAngle));
+                holeSteps.add(getDrillTipHoleStep(getBoundaryCondition().getActualDepth(), getDiameter(), drillAngle));
             }
 
             return holeSteps;

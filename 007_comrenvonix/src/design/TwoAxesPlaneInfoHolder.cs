@@ -34,7 +34,7 @@ namespace com.renvonix.design
 				a2 = axis2Member.getTransform().transform(a2);
 			}
 			// Can commit a TwoAxesPlane only if the axes are planar and non collinear
-			return (object) a1 != null && (object) a2 != null && a1.isPlanarWith(a2) && !a1.isCollinear(a2);
+			return a1 != null && a2 != null && a1.isPlanarWith(a2) && !a1.isCollinear(a2);
 		}
 		/// <returns>
 		/// com.renvonix.net.IRemote

@@ -30,10 +30,10 @@ namespace com.renvonix.design
 			{
 				// Unlike the plane holder, member transforms are not applied, so both axes are
 				// compared as the producers return them.
-				com.renvonix.geometry.AxisXYZ ax = ((com.renvonix.geometry.IAxisProducerXYZ) axis1Remote).getAxis();
-				com.renvonix.geometry.AxisXYZ ax2 = ((com.renvonix.geometry.IAxisProducerXYZ) axis2Remote).getAxis();
+				com.renvonix.geometry.AxisXYZ ax = axis1Remote.getAxis();
+				com.renvonix.geometry.AxisXYZ ax2 = axis2Remote.getAxis();
 				// Check both axes for parallel, nonplanar and intersecting
-				return (object) ax != null && (object) ax2 != null && !((ax.direction.isParallel(ax2.direction))) && ax.isPlanarWith(ax2);
+				return ax != null && ax2 != null && !((ax.direction.isParallel(ax2.direction))) && ax.isPlanarWith(ax2);
 			}
 		}
 		/// <returns> com.renvonix.geometry.IRemoteAxisProducerXYZ

@@ -13,10 +13,10 @@ namespace com.renvonix.design
 		public override bool canCommit()
 		{
 			// Both primitives must be block components, or the casts throw.
-			com.renvonix.geometry.FigureUV f1 = ((com.renvonix.engineering.IBlockComponent) primitive1).getFigure();
-			com.renvonix.geometry.FigureUV f2 = ((com.renvonix.engineering.IBlockComponent) primitive2).getFigure();
+			com.renvonix.geometry.FigureUV f1 = primitive1.getFigure();
+			com.renvonix.geometry.FigureUV f2 = primitive2.getFigure();
 			// Neither should be NodeUV and they should intersect
-			return !((object) f1 is com.renvonix.geometry.NodeUV) && !((object) f2 is com.renvonix.geometry.NodeUV) && !(((com.fenvovio.jgl.Container) f1.getIntersections(f2)).isEmpty());
+			return !(f1 is com.renvonix.geometry.NodeUV) && !(f2 is com.renvonix.geometry.NodeUV) && !(f1.getIntersections(f2).isEmpty());
 		}
 		/// <returns> com.renvonix.engineering.IBlockPrimitive
 		/// </returns>

@@ -16,7 +16,7 @@ namespace com.renvonix.design.SM {
                 return flanges;
             }
             com.renvonix.geometry.PlaneXYZ plane = self.getSketchPlane();
-            com.renvonix.geometry.FigureUV tab = ((com.renvonix.engineering.IBlockComponent)tabPrimitive).getFigure();
+            com.renvonix.geometry.FigureUV tab = tabPrimitive.getFigure();
             com.renvonix.geometry.VectorUV tabDirection = new com.renvonix.geometry.VectorUV(tab.getStart(), tab.getEnd()).normalize();
             com.renvonix.geometry.VectorUV thicknessVector = reverseThickness ? tabDirection.perpendicular().reverse() : tabDirection.perpendicular();
             tabPrimitiveDirection = plane.mapUVtoXYZ(tabDirection);

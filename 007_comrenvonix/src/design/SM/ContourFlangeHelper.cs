@@ -22,7 +22,7 @@ namespace com.renvonix.design.SM {
         /// Passes a null design state, so no settings from an earlier edit are reused.
         /// </summary>
         public ContourFlangeHelper(IDesignWorkspace workspace, IDesignSketch sketch, double radius, double thickness, bool reverseThickness, bool tabAutomatic, com.renvonix.engineering.IBlockPrimitive tabPrimitive, double kFactor, double unfoldLength, bool useUnfoldLength)
-            : this(workspace, sketch, radius, thickness, reverseThickness, tabAutomatic, tabPrimitive, kFactor, unfoldLength, useUnfoldLength, (IDesignState)null) {
+            : this(workspace, sketch, radius, thickness, reverseThickness, tabAutomatic, tabPrimitive, kFactor, unfoldLength, useUnfoldLength, null) {
         }
         public ContourFlangeHelper(IDesignWorkspace workspace, IDesignSketch sketch, double radius, double thickness, bool reverseThickness, bool tabAutomatic, com.renvonix.engineering.IBlockPrimitive tabPrimitive, double kFactor, double unfoldLength, bool useUnfoldLength, IDesignState designState)
             : base() {
@@ -61,7 +61,7 @@ namespace com.renvonix.design.SM {
             com.fenvovio.jgl.ForwardIterator iterator = primitives.start();
             while (!iterator.atEnd()) {
                 com.renvonix.engineering.IBlockPrimitive primitive = (com.renvonix.engineering.IBlockPrimitive)iterator.nextElement();
-                if (((com.renvonix.engineering.IBlockComponent)primitive).getFigure() is com.renvonix.geometry.LineUV) {
+                if (primitive.getFigure() is com.renvonix.geometry.LineUV) {
                     if (firstLine == null) {
                         firstLine = primitive;
                     }
@@ -109,7 +109,7 @@ namespace com.renvonix.design.SM {
                 iterator = primitives.start();
                 while (!iterator.atEnd()) {
                     primitive = (com.renvonix.engineering.IBlockPrimitive)iterator.nextElement();
-                    figure = ((com.renvonix.engineering.IBlockComponent)primitive).getFigure();
+                    figure = primitive.getFigure();
                     if (figure is com.renvonix.geometry.LineUV) {
                         hasLine = true;
                     }
@@ -234,7 +234,7 @@ namespace com.renvonix.design.SM {
                     primitive = (com.renvonix.engineering.IBlockPrimitive)iterator.nextElement();
                     // Nodes are ignored; more than one real primitive at a point means the profile
                     // branches.
-                    if (!(((com.renvonix.engineering.IBlockComponent)primitive).getFigure() is com.renvonix.geometry.NodeUV)) {
+                    if (!(primitive.getFigure() is com.renvonix.geometry.NodeUV)) {
                         if (nextPrimitive == null) {
                             nextPrimitive = primitive;
                         }
@@ -252,14 +252,14 @@ namespace com.renvonix.design.SM {
                 else {
                     // A joint that involves an arc must be tangent, because an arc becomes a bend
                     // with no corner.
-                    if (((com.renvonix.engineering.IBlockComponent)nextPrimitive).getFigure() is com.renvonix.geometry.CircularArcUV || ((com.renvonix.engineering.IBlockComponent)seedPrimitive).getFigure() is com.renvonix.geometry.CircularArcUV) {
+                    if (nextPrimitive.getFigure() is com.renvonix.geometry.CircularArcUV || seedPrimitive.getFigure() is com.renvonix.geometry.CircularArcUV) {
                         blockDefinition = sketch.getBlockDefinition();
                         if (!blockDefinition.arePrimitivesTangential(nextPrimitive, seedPrimitive)) {
                             self.recordErrorAndThrow("CONTOUR_FLANGE_INVALID_SKETCH_ERROR");
                         }
                     }
-                    figure = ((com.renvonix.engineering.IBlockComponent)nextPrimitive).getFigure();
-                    seedFigure = ((com.renvonix.engineering.IBlockComponent)seedPrimitive).getFigure();
+                    figure = nextPrimitive.getFigure();
+                    seedFigure = seedPrimitive.getFigure();
                     startPoint = endPoint;
                     joinPoint = endPoint;
                     farPoint = null;
@@ -421,7 +421,7 @@ namespace com.renvonix.design.SM {
                     arc = (com.renvonix.geometry.CircularArcUV)figure;
                     alignment = 2;
                     lengthType = 2;
-                    arcRadius = ((com.renvonix.geometry.CircularFigureUV)arc).getRadius();
+                    arcRadius = arc.getRadius();
                     angle = arc.getIncludedAngle();
                     // On the inner side, the sketched arc lies on the outer surface, so the
                     // thickness is subtracted to get the bend radius.
@@ -469,7 +469,7 @@ namespace com.renvonix.design.SM {
                     edge = (com.renvonix.topology.IEdge)iterator.nextElement();
                     startPoint = edge.getStartPoint();
                     endPoint = edge.getEndPoint();
-                    center = ((com.renvonix.topology.IGeometrySource)edge).getCenter();
+                    center = edge.getCenter();
                     direction = edge.getDirection();
                     normalVector = new com.renvonix.geometry.VectorXYZ(startRef, offsetPoint);
                     if (normalVector.isParallel(direction)) {
@@ -576,7 +576,7 @@ namespace com.renvonix.design.SM {
         /// </summary>
         private com.renvonix.geometry.FigureUV getBaseFigure(com.renvonix.engineering.IBlockPrimitive primitive, com.renvonix.geometry.PlaneXYZ sketchPlane) {
             ContourFlangeHelper self = this;
-            com.renvonix.geometry.FigureUV figure = ((com.renvonix.engineering.IBlockComponent)primitive).getFigure();
+            com.renvonix.geometry.FigureUV figure = primitive.getFigure();
             com.renvonix.geometry.PointXYZ point = null;
             com.renvonix.geometry.PointXYZ otherPoint = null;
             com.renvonix.geometry.LineUV line;
@@ -644,8 +644,8 @@ namespace com.renvonix.design.SM {
         /// <param name="end">The end point on the arc</param>
         private com.renvonix.geometry.AngleUV computeIncludedAngle(com.renvonix.geometry.CircularArcUV arc, com.renvonix.geometry.PointUV start, com.renvonix.geometry.PointUV end) {
             ContourFlangeHelper self = this;
-            com.renvonix.geometry.VectorUV startVector = new com.renvonix.geometry.VectorUV(((com.renvonix.geometry.CircularFigureUV)arc).getCenter(), start);
-            com.renvonix.geometry.VectorUV endVector = new com.renvonix.geometry.VectorUV(((com.renvonix.geometry.CircularFigureUV)arc).getCenter(), end);
+            com.renvonix.geometry.VectorUV startVector = new com.renvonix.geometry.VectorUV(arc.getCenter(), start);
+            com.renvonix.geometry.VectorUV endVector = new com.renvonix.geometry.VectorUV(arc.getCenter(), end);
             com.renvonix.geometry.AngleUV angle = self.computeAngleBetweenVectors(startVector, endVector);
             return angle;
         }

@@ -281,7 +281,7 @@ namespace com.renvonix.design.SM
 				com.fenvovio.jgl.ForwardIterator it = this.attachedFlanges.start();
 				while (!it.atEnd())
 				{
-					FlangeInfoHolder flange = (FlangeInfoHolder) ((java.util.Enumeration) it).nextElement();
+					FlangeInfoHolder flange = (FlangeInfoHolder)it.nextElement();
 					results.add(flange);
 					com.fenvovio.jgl.Sequence children = flange.getAttachedFlanges(true);
 					if (children != null)

@@ -36,17 +36,17 @@ namespace com.renvonix.design.StepPDM
 		/// </summary>
 		public static Product newProduct(String productName)
 		{
-			Sequence versions = (Sequence) new Array();
+			Sequence versions = new Array();
 
 			ProductVersion pversion = ProductVersion.newProductVersion();
 			versions.add(pversion);
 
-			Product result = new Product( "", productName, IStepPDMDefaultValues.PRODUCT_DESC, versions, (Sequence) new Array());
+			Product result = new Product( "", productName, IStepPDMDefaultValues.PRODUCT_DESC, versions, new Array());
 
 			// The role is given as the exchange identifier "design_owner", not a display text, so
 			// it needs no mapping through mapClientToSTEPRoleName.
 			PersonOrganizationRole poRole = new PersonOrganizationRole("design_owner");
-			Person person = new Person( IStepPDMDefaultValues.PRODUCT_OWNER_ID, IStepPDMDefaultValues.PRODUCT_OWNER_LASTNAME, IStepPDMDefaultValues.PRODUCT_OWNER_FIRSTNAME, (String[]) null, (String[]) null, (String[]) null);
+			Person person = new Person( IStepPDMDefaultValues.PRODUCT_OWNER_ID, IStepPDMDefaultValues.PRODUCT_OWNER_LASTNAME, IStepPDMDefaultValues.PRODUCT_OWNER_FIRSTNAME, null, null, null);
 			Organization organization = new Organization( IStepPDMDefaultValues.PRODUCT_ORG_OWNER_ID, IStepPDMDefaultValues.PRODUCT_ORG_OWNER_NAME, IStepPDMDefaultValues.PRODUCT_ORG_OWNER_DESC);
 			PersonOrganization personOrg = new PersonOrganization( person, organization);
 			result.addPersonOrgAssignment(new PersonOrganizationAssignment( poRole, personOrg));
@@ -121,23 +121,23 @@ namespace com.renvonix.design.StepPDM
 				// sequence.
 				if (versions != null)
 					Applying.inject(
-						(Container) versions,
-						(Object) newProduct.versions, 
-						(BinaryFunction) new Product.VersionCloneFunction(this));
+                         versions,
+                         newProduct.versions,
+                         new Product.VersionCloneFunction(this));
 
 				newProduct.personOrgAssignments = new Array();
 				if (personOrgAssignments != null)
 					Applying.inject(
-						(Container) personOrgAssignments,
-						(Object) newProduct.personOrgAssignments, 
-						(BinaryFunction) new Product.PersonOrgAssignmentCloneFunction(this));
+                         personOrgAssignments,
+                         newProduct.personOrgAssignments,
+                         new Product.PersonOrgAssignmentCloneFunction(this));
 			
 				newProduct.productCategories = new Array();
 				if (productCategories != null)
 					Applying.inject(
-						(Container) productCategories,
-						(Object) newProduct.productCategories, 
-						(BinaryFunction) new Product.CategoryCloneFunction(this));
+                         productCategories,
+                         newProduct.productCategories,
+                         new Product.CategoryCloneFunction(this));
 			
 				return newProduct;
 			}

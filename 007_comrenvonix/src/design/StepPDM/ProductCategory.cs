@@ -82,10 +82,10 @@ namespace com.renvonix.design.StepPDM
 			if (linksToSubcategory != null)
 			{
 				ProductCategoryRelationship rel = null;
-				InputIterator enumerator = (InputIterator) linksToSubcategory.start();
+				InputIterator enumerator = linksToSubcategory.start();
 				while (!enumerator.atEnd())
 				{
-					rel = (ProductCategoryRelationship) ((java.util.Enumeration) enumerator).nextElement();
+					rel = (ProductCategoryRelationship)enumerator.nextElement();
 					if (rel.getSubcategory() == replaced)
 					{
 						rel.setSubcategory(replacing);
