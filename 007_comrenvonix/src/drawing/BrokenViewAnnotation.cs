@@ -405,7 +405,7 @@ namespace com.renvonix.drawing
 			{
 				case STYLE_LINE:
 				{
-					bVFigure.addFigure( (FigureUV)intersectionLine );
+					bVFigure.addFigure(intersectionLine);
 					break;
 				}
 				case STYLE_ZIG:
@@ -415,16 +415,16 @@ namespace com.renvonix.drawing
 					AngleUV angle = intersectionLine.getAngle();
 					// The line is split into quarters. For a length of 40, the step is 10, the
 					// turn points sit at 10 and 30, and the zigzag swings 10 to each side.
-					double width = intersectionLine.getLength() / (double)4;
+					double width = intersectionLine.getLength() / 4;
 					PointUV point1 = start.getRadialPoint( angle, width );
-					PointUV point2 = start.getRadialPoint( angle, width * (double)3 );
+					PointUV point2 = start.getRadialPoint( angle, width * 3);
 					PointUV point3 = point1.getRadialPoint( angle.subtract( AngleUV.HALF_PI ), width );
 					PointUV point4 = point2.getRadialPoint( angle.@add( AngleUV.HALF_PI ), width );
-					bVFigure.addFigure( (FigureUV)new LineUV( start, point1 ) );
-					bVFigure.addFigure( (FigureUV)new LineUV( point1, point3 ) );
-					bVFigure.addFigure( (FigureUV)new LineUV( point3, point4 ) );
-					bVFigure.addFigure( (FigureUV)new LineUV( point4, point2 ) );
-					bVFigure.addFigure( (FigureUV)new LineUV( point2, end ) );
+					bVFigure.addFigure(new LineUV(start, point1));
+					bVFigure.addFigure(new LineUV(point1, point3));
+					bVFigure.addFigure(new LineUV(point3, point4));
+					bVFigure.addFigure(new LineUV(point4, point2));
+					bVFigure.addFigure(new LineUV(point2, end));
 					break;
 				}
 				case STYLE_CURVE:
@@ -434,18 +434,18 @@ namespace com.renvonix.drawing
 					PointUV center = intersectionLine.getCentroid();
 					// The curve passes through the quarter points, lifted by one eighth of the
 					// length on opposite sides, to make an S shape through the centre.
-					PointUV point5 = new PointUV((start.u + center.u) / (double)2, (start.v + center.v) / (double)2);
-					point5 = point5.getRadialPoint( intersectionLine.getAngle().@add( AngleUV.HALF_PI ), intersectionLine.getLength() / (double)8 );
-					PointUV point6 = new PointUV((center.u + end.u) / (double)2, (center.v + end.v) / (double)2);
-					point6 = point6.getRadialPoint( intersectionLine.getAngle().subtract( AngleUV.HALF_PI ), intersectionLine.getLength() / (double)8 );
-					bVFigure.addFigure( (FigureUV)new SplineUV( new PointUV[]
-					{
-						start,
-						point5,
-						center,
-						point6,
-						end
-					} ) );
+					PointUV point5 = new PointUV((start.u + center.u) / 2, (start.v + center.v) / 2);
+					point5 = point5.getRadialPoint( intersectionLine.getAngle().@add( AngleUV.HALF_PI ), intersectionLine.getLength() / 8);
+					PointUV point6 = new PointUV((center.u + end.u) / 2, (center.v + end.v) / 2);
+					point6 = point6.getRadialPoint( intersectionLine.getAngle().subtract( AngleUV.HALF_PI ), intersectionLine.getLength() / 8);
+					bVFigure.addFigure(new SplineUV(new PointUV[]
+                    {
+                        start,
+                        point5,
+                        center,
+                        point6,
+                        end
+                    }));
 					break;
 				}
 			}
@@ -474,21 +474,21 @@ namespace com.renvonix.drawing
 			// An empty break figure leaves its clipper empty.
 			if (!bVFigure1.getFigures().isEmpty())
 			{
-				clipper1.addFigure( (FigureUV)bVFigure1 );
-				clipper1.addFigure( (FigureUV)new LineUV( ((FigureUV)bVFigure1.getFigures().back()).getEnd(), interScetionLineInner1.getEnd() ) );
-				clipper1.addFigure( (FigureUV)interScetionLineInner1 );
-				clipper1.addFigure( (FigureUV)new LineUV( interScetionLineInner1.getStart(), ((FigureUV)bVFigure1.getFigures().front()).getStart() ) );
+				clipper1.addFigure(bVFigure1);
+				clipper1.addFigure(new LineUV(((FigureUV)bVFigure1.getFigures().back()).getEnd(), interScetionLineInner1.getEnd()));
+				clipper1.addFigure(interScetionLineInner1);
+				clipper1.addFigure(new LineUV(interScetionLineInner1.getStart(), ((FigureUV)bVFigure1.getFigures().front()).getStart()));
 			}
 			if (!bVFigure2.getFigures().isEmpty())
 			{
-				clipper2.addFigure( (FigureUV)interScetionLineInner2 );
-				clipper2.addFigure( (FigureUV)new LineUV( interScetionLineInner2.getEnd(), ((FigureUV)bVFigure2.getFigures().back()).getEnd() ) );
-				clipper2.addFigure( (FigureUV)bVFigure2 );
-				clipper2.addFigure( (FigureUV)new LineUV( ((FigureUV)bVFigure2.getFigures().front()).getStart(), interScetionLineInner2.getStart() ) );
+				clipper2.addFigure(interScetionLineInner2);
+				clipper2.addFigure(new LineUV(interScetionLineInner2.getEnd(), ((FigureUV)bVFigure2.getFigures().back()).getEnd()));
+				clipper2.addFigure(bVFigure2);
+				clipper2.addFigure(new LineUV(((FigureUV)bVFigure2.getFigures().front()).getStart(), interScetionLineInner2.getStart()));
 			}
-			ViewClipper viewClipper1 = new ViewClipper( (FigureUV)clipper1, PointUV.ORIGIN_UV );
+			ViewClipper viewClipper1 = new ViewClipper(clipper1, PointUV.ORIGIN_UV );
 			// Only the second clipper is shifted, which closes the gap left by the removed band.
-			ViewClipper viewClipper2 = new ViewClipper( (FigureUV)clipper2, annotation.getViewClipper2Offset().asPoint() );
+			ViewClipper viewClipper2 = new ViewClipper(clipper2, annotation.getViewClipper2Offset().asPoint() );
 			Sequence clippers = new com.fenvovio.jgl.Array( new ViewClipper[]
 			{
 				viewClipper1,
@@ -511,7 +511,7 @@ namespace com.renvonix.drawing
 		{
 			BrokenViewAnnotation annotation = this;
 			LineUV secLine = annotation.getSectionLineAtCtlPoint( viewBoundingBox, offset );
-			Sequence intersections = secLine.getIntersections( (FigureUV)viewBoundingBox );
+			Sequence intersections = secLine.getIntersections(viewBoundingBox);
 			LineUV intersectionLine;
 			// A section line that misses or only touches the box gives no break figure; callers
 			// then get an empty figure.
@@ -525,7 +525,7 @@ namespace com.renvonix.drawing
 				// The two hits can arrive in either order. Reversing keeps every intersection line
 				// pointing the same way as the section line, so both break figures zigzag or curve
 				// in the same sense.
-				if (inLine.getAngle().asVector().dotProduct( secLine.getAngle().asVector() ) < (double)0)
+				if (inLine.getAngle().asVector().dotProduct( secLine.getAngle().asVector() ) < 0)
 				{
 					inLine.reverse();
 				}
@@ -547,7 +547,7 @@ namespace com.renvonix.drawing
 			// Each end is pushed out by twice the cross extent, so the line always spans the whole
 			// box. For example, extents of -30 and 30 give a lift of 120 and a line from -150 to
 			// 150 across the centroid.
-			double liftFigure = (double)2 * (annotation.maxDistanceInCtlVerticalDirection - annotation.minDistanceInCtlVerticalDirection);
+			double liftFigure = 2 * (annotation.maxDistanceInCtlVerticalDirection - annotation.minDistanceInCtlVerticalDirection);
 			PointUV start = cutLineDirection.scale( annotation.minDistanceInCtlVerticalDirection - liftFigure ).asPoint().@add( viewBoundingBox.getCentroid() );
 			PointUV end = cutLineDirection.scale( annotation.maxDistanceInCtlVerticalDirection + liftFigure ).asPoint().@add( viewBoundingBox.getCentroid() );
 			return new LineUV( start, end );
@@ -596,7 +596,7 @@ namespace com.renvonix.drawing
 			VectorUV directionLine2 = new LineUV( intersectionCenter2, intersectionLine2.getAngle().@add( AngleUV.HALF_PI ).asVector() ).getAngle().asVector();
 			PointUV directionOfLine = new LineUV( intersectionLine1.getStart(), intersectionLine2.getStart() ).getMidpoint();
 			bool overlap;
-			if (directionLine1.dotProduct( directionOfLine.subtract( intersectionCenter1 ).asVector() ) > (double)0)
+			if (directionLine1.dotProduct( directionOfLine.subtract( intersectionCenter1 ).asVector() ) > 0)
 			{
 				overlap = true;
 			}
@@ -618,9 +618,9 @@ namespace com.renvonix.drawing
 			if (annotation.getOwnerView() == null)
 			{
 				annotation.setBrokenViewAngle( AngleUV.ZERO );
-				annotation.setBrokenViewWidth( (double)0 );
-				annotation.setFigure1Offset( (double)0, true );
-				annotation.setFigure2Offset( (double)0, true );
+				annotation.setBrokenViewWidth(0);
+				annotation.setFigure1Offset(0, true );
+				annotation.setFigure2Offset(0, true );
 			}
 			else
 			{
@@ -637,8 +637,8 @@ namespace com.renvonix.drawing
 				{
 					annotation.setBrokenViewAngle( AngleUV.ZERO );
 				}
-				annotation.setFigure1Offset( widthVal / (double)(-2), true );
-				annotation.setFigure2Offset( widthVal / (double)2, true );
+				annotation.setFigure1Offset( widthVal / -2, true );
+				annotation.setFigure2Offset( widthVal / 2, true );
 			}
 		}
 

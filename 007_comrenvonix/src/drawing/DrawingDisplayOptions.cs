@@ -60,7 +60,7 @@ namespace com.renvonix.drawing {
 
 			contents = inputProfile.getValue("Enable_FHL");
 			if (contents == null) {
-				inputProfile.setValue("Enable_FHL", (object)new java.lang.Boolean(false));
+				inputProfile.setValue("Enable_FHL", new java.lang.Boolean(false));
 			}
 		}
 

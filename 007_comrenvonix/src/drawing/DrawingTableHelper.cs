@@ -35,7 +35,7 @@ namespace com.renvonix.drawing {
 				ITableCell rowLabelCell = ((ITableDataCell) tableCell).getRowLabelCell();
 				ForwardIterator it = resizeTableCellData.start();
 				while (!it.atEnd()) {
-					Pair tupleData = (Pair) ((java.util.Enumeration) it).nextElement();
+					Pair tupleData = (Pair)it.nextElement();
 					// Entries are matched by reference to the row label cell; the first match wins
 					// and later ones are ignored.
 					if (tupleData.first == rowLabelCell) {
@@ -170,7 +170,7 @@ namespace com.renvonix.drawing {
 				ITableCell columnLabelCell = ((ITableDataCell) tableCell).getColumnLabelCell();
 				ForwardIterator it = resizeTableCellData.start();
 				while (!it.atEnd()) {
-					Pair tupleData = (Pair) ((java.util.Enumeration) it).nextElement();
+					Pair tupleData = (Pair)it.nextElement();
 					if (tupleData.first == columnLabelCell) {
 						columnLabelOffset = ((VectorUV) tupleData.second).u;
 						break;
