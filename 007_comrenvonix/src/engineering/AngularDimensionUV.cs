@@ -96,7 +96,7 @@ namespace com.renvonix.engineering
 			// a mutable style with this dimension.
 			if (targetDimStyle.getId() == null)
 			{
-				dimensionStyle = new DimensionStyle((java.lang.Integer)null, (string)null);
+				dimensionStyle = new DimensionStyle(null, null);
 				dimensionStyle.setEqualTo(targetDimStyle);
 			}
 			else

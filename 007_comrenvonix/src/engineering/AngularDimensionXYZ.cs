@@ -18,20 +18,20 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public AngularDimensionXYZ():base(null, null, null)
 		{
-			startHolderXYZ = new DimensionXYZ.DimensionPointHolderXYZ(this, com.renvonix.geometry.PointXYZ.ORIGIN_XYZ, ((com.renvonix.geometry.IPointHolderUV) null), this);
-			endHolderXYZ = new DimensionXYZ.DimensionPointHolderXYZ(this, com.renvonix.geometry.PointXYZ.ORIGIN_XYZ, ((com.renvonix.geometry.IPointHolderUV) null), this);
-			startAxisHolderXYZ = new DimensionXYZ.DimensionAxisHolderXYZ(this, com.renvonix.geometry.AxisXYZ.AXIS_Z, ((com.renvonix.geometry.IAxisHolderUV) null), this);
-			endAxisHolderXYZ = new DimensionXYZ.DimensionAxisHolderXYZ(this, com.renvonix.geometry.AxisXYZ.AXIS_Z, ((com.renvonix.geometry.IAxisHolderUV) null), this);
+			startHolderXYZ = new DimensionXYZ.DimensionPointHolderXYZ(this, com.renvonix.geometry.PointXYZ.ORIGIN_XYZ, null, this);
+			endHolderXYZ = new DimensionXYZ.DimensionPointHolderXYZ(this, com.renvonix.geometry.PointXYZ.ORIGIN_XYZ, null, this);
+			startAxisHolderXYZ = new DimensionXYZ.DimensionAxisHolderXYZ(this, com.renvonix.geometry.AxisXYZ.AXIS_Z, null, this);
+			endAxisHolderXYZ = new DimensionXYZ.DimensionAxisHolderXYZ(this, com.renvonix.geometry.AxisXYZ.AXIS_Z, null, this);
 		}
 		
 		public AngularDimensionXYZ(AngularDimensionUV angularDimension, com.renvonix.geometry.PlaneXYZ plane, com.renvonix.parametrics.IParameter parameter):base(angularDimension, plane, parameter)
 		{
 			// Each holder starts from its 2D counterpart mapped through the given plane, so plane
 			// and angularDimension must not be null.
-			startAxisHolderXYZ = new DimensionXYZ.DimensionAxisHolderXYZ(this, plane.mapUVtoXYZ(((com.renvonix.geometry.IAxisProducerUV) angularDimension.getStartAxisHolder()).getAxis()), angularDimension.getStartAxisHolder(), this);
-			endAxisHolderXYZ = new DimensionXYZ.DimensionAxisHolderXYZ(this, plane.mapUVtoXYZ(((com.renvonix.geometry.IAxisProducerUV) angularDimension.getEndAxisHolder()).getAxis()), angularDimension.getEndAxisHolder(), this);
-			startHolderXYZ = new DimensionXYZ.DimensionPointHolderXYZ(this, plane.mapUVtoXYZ(((com.renvonix.geometry.IPointProducerUV) angularDimension.getStartPointHolder()).getPoint()), angularDimension.getStartPointHolder(), this);
-			endHolderXYZ = new DimensionXYZ.DimensionPointHolderXYZ(this, plane.mapUVtoXYZ(((com.renvonix.geometry.IPointProducerUV) angularDimension.getEndPointHolder()).getPoint()), angularDimension.getEndPointHolder(), this);
+			startAxisHolderXYZ = new DimensionXYZ.DimensionAxisHolderXYZ(this, plane.mapUVtoXYZ(angularDimension.getStartAxisHolder().getAxis()), angularDimension.getStartAxisHolder(), this);
+			endAxisHolderXYZ = new DimensionXYZ.DimensionAxisHolderXYZ(this, plane.mapUVtoXYZ(angularDimension.getEndAxisHolder().getAxis()), angularDimension.getEndAxisHolder(), this);
+			startHolderXYZ = new DimensionXYZ.DimensionPointHolderXYZ(this, plane.mapUVtoXYZ(angularDimension.getStartPointHolder().getPoint()), angularDimension.getStartPointHolder(), this);
+			endHolderXYZ = new DimensionXYZ.DimensionPointHolderXYZ(this, plane.mapUVtoXYZ(angularDimension.getEndPointHolder().getPoint()), angularDimension.getEndPointHolder(), this);
 			// Runs after all four holders exist because the calculator reads both axis holders.
 			setCalculator();
 		}

@@ -135,7 +135,7 @@ namespace com.renvonix.engineering
 				com.fenvovio.jgl.ForwardIterator leadersOutForwardIter = leaders.start();
 				while (!leadersOutForwardIter.atEnd())
 				{
-					Leader tempLeader = (Leader) ((Leader) ((java.util.Enumeration) leadersOutForwardIter).nextElement()).MemberwiseClone();
+					Leader tempLeader = (Leader) ((Leader)leadersOutForwardIter.nextElement()).MemberwiseClone();
 					annotationLeaders.add(tempLeader);
 				}
 				annotationCopy.setLeaders(annotationLeaders);
@@ -168,7 +168,7 @@ namespace com.renvonix.engineering
 			{
 				// A missing default is reported, but callers still get an empty AnnotationOptions
 				// rather than null.
-				com.renvonix.utils.ErrorHandling.assert((System.Object) defaultAnnotationOptions != (System.Object) null, System.Convert.ToString(new System.Text.StringBuilder("AnnotationOptions not set for ").Append(this.ToString())));
+				com.renvonix.utils.ErrorHandling.assert(defaultAnnotationOptions != null, System.Convert.ToString(new System.Text.StringBuilder("AnnotationOptions not set for ").Append(this.ToString())));
 			}
 			return (defaultAnnotationOptions != null)?defaultAnnotationOptions:new AnnotationOptions();
 		}
@@ -215,7 +215,7 @@ namespace com.renvonix.engineering
 				com.fenvovio.jgl.ForwardIterator it = getLeaders().start();
 				while (!it.atEnd())
 				{
-					Leader leader = (Leader) ((java.util.Enumeration) it).nextElement();
+					Leader leader = (Leader)it.nextElement();
 					annotationPoints.add(leader.getFromPoint().getPoint().get2DPoint());
 					annotationPoints.add(leader.getToPoint().getPoint().get2DPoint());
 				}
@@ -291,10 +291,10 @@ namespace com.renvonix.engineering
 				com.fenvovio.jgl.ForwardIterator iter = leaderOut.start();
 				while (!iter.atEnd())
 				{
-					PointXYZ point = ((Leader) ((java.util.Enumeration) iter).nextElement()).getToPoint().getPoint();
+					PointXYZ point = ((Leader)iter.nextElement()).getToPoint().getPoint();
 					// Each root is a new point, so callers can change it without moving the
 					// leader.
-					results.add((System.Object) new PointXYZ(point.x, point.y, point.z));
+					results.add(new PointXYZ(point.x, point.y, point.z));
 				}
 			}
 			return results;

@@ -46,8 +46,8 @@ namespace com.renvonix.engineering
 			properties.setValue("Annotation Arrow Style", annotationOptions.annotationArrowHead.getArrowStyle());
 			properties.setValue("Aannotation Arrow Width", annotationOptions.annotationArrowHead.getWidth());
 			properties.setValue("Annotation Bent Leader", annotationOptions.annotationBentLeader);
-			properties.setValue("Annotation Font", (object)annotationOptions.annotationFont);
-			properties.setValue("Bom Callout Font", (object)annotationOptions.bomFont);
+			properties.setValue("Annotation Font", annotationOptions.annotationFont);
+			properties.setValue("Bom Callout Font", annotationOptions.bomFont);
 			properties.setValue("Bom Callout Shape", annotationOptions.bomShape);
 			properties.setValue("Callout Diameter", annotationOptions.bomSize);
 			properties.setValue("Datum Arrow Style", annotationOptions.datumArrowStyle);
@@ -127,7 +127,7 @@ namespace com.renvonix.engineering
 				AnnotationOptions annotationOptions = (AnnotationOptions)that;
 				// Fonts compare by reference, not Equals, so two equal but distinct font objects
 				// make the options unequal; datumArrowHead is not part of the comparison.
-				result = (annotationArrowHead.Equals(annotationOptions.annotationArrowHead) && annotationBentLeader == annotationOptions.annotationBentLeader && (object)annotationFont == (object)annotationOptions.annotationFont && bomShape == annotationOptions.bomShape && equalsDoubleValues(bomSize, annotationOptions.bomSize) && (object)bomFont == (object)annotationOptions.bomFont && datumArrowStyle == annotationOptions.datumArrowStyle && equalsDoubleValues(datumArrowWidth, annotationOptions.datumArrowWidth) && equalsDoubleValues(datumTargetPointSize, annotationOptions.datumTargetPointSize) && datumTargetColor == annotationOptions.datumTargetColor && datumTargetDrawArrowhead == annotationOptions.datumTargetDrawArrowhead);
+				result = (annotationArrowHead.Equals(annotationOptions.annotationArrowHead) && annotationBentLeader == annotationOptions.annotationBentLeader && annotationFont == annotationOptions.annotationFont && bomShape == annotationOptions.bomShape && equalsDoubleValues(bomSize, annotationOptions.bomSize) && bomFont == annotationOptions.bomFont && datumArrowStyle == annotationOptions.datumArrowStyle && equalsDoubleValues(datumArrowWidth, annotationOptions.datumArrowWidth) && equalsDoubleValues(datumTargetPointSize, annotationOptions.datumTargetPointSize) && datumTargetColor == annotationOptions.datumTargetColor && datumTargetDrawArrowhead == annotationOptions.datumTargetDrawArrowhead);
 			}
 			return result;
 		}

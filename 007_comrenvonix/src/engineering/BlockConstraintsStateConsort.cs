@@ -165,8 +165,8 @@ namespace com.renvonix.engineering {
                     // type-4 constraint, or any other kind, marks the key as selectable by adding
                     // it to nonConstrained.
                     if (constraint.getType() == 4) {
-                        if (!constraint.matches((com.renvonix.constraint.IReferenceFigureUV) thisTemp.getSystemHorizontal()) &&
-                            !constraint.matches((com.renvonix.constraint.IReferenceFigureUV) thisTemp.getSystemVertical()) &&
+                        if (!constraint.matches(thisTemp.getSystemHorizontal()) &&
+                            !constraint.matches(thisTemp.getSystemVertical()) &&
                             !nonConstrained.contains(key))
 
                             nonConstrained.add(key);
@@ -256,7 +256,7 @@ namespace com.renvonix.engineering {
                     if (constraint.getType() == 6) {
                         // The centres are passed as a pair to the pair-matching overload. The
                         // figures are matched separately below under type 12.
-                        if (constraint.matches((com.renvonix.constraint.IReferenceFigureUV) center1, (com.renvonix.constraint.IReferenceFigureUV) center2))
+                        if (constraint.matches(center1, center2))
                             foundCoradial = true;
                     }
 
@@ -285,7 +285,7 @@ namespace com.renvonix.engineering {
                     com.renvonix.constraint.IConstraintUV constraint = (com.renvonix.constraint.IConstraintUV) elements.nextElement();
 
                     if (constraint.getType() == 6) {
-                        if (constraint.matches((com.renvonix.constraint.IReferenceFigureUV) refCenter))
+                        if (constraint.matches(refCenter))
                             foundCoradial = true;
                     }
 
@@ -359,8 +359,8 @@ namespace com.renvonix.engineering {
                     // that touches either system axis disqualifies the match, because those belong
                     // to horizontal or vertical distance rules and not to length equality.
                     if (thisTemp.equalDistanceMatches(equalContainer, figures) &&
-                        !thisTemp.constraintMatches(13, equalContainer, (com.renvonix.constraint.IReferenceFigureUV) thisTemp.getSystemHorizontal()) &&
-                        !thisTemp.constraintMatches(13, equalContainer, (com.renvonix.constraint.IReferenceFigureUV) thisTemp.getSystemVertical()))
+                        !thisTemp.constraintMatches(13, equalContainer, thisTemp.getSystemHorizontal()) &&
+                        !thisTemp.constraintMatches(13, equalContainer, thisTemp.getSystemVertical()))
 
                         status = ALL_HAVE_SUCH_CONSTRAINT;
                 } else if (fig1 is com.renvonix.constraint.IReferenceCircleUV) {
@@ -400,8 +400,8 @@ namespace com.renvonix.engineering {
                     // equal constraint and neither system axis does.
                     if (thisTemp.constraintMatches(13, equalContainer, fig3) &&
                         thisTemp.constraintMatches(13, equalContainer, fig4) &&
-                        !thisTemp.constraintMatches(13, equalContainer, (com.renvonix.constraint.IReferenceFigureUV) thisTemp.getSystemHorizontal()) &&
-                        !thisTemp.constraintMatches(13, equalContainer, (com.renvonix.constraint.IReferenceFigureUV) thisTemp.getSystemVertical()))
+                        !thisTemp.constraintMatches(13, equalContainer, thisTemp.getSystemHorizontal()) &&
+                        !thisTemp.constraintMatches(13, equalContainer, thisTemp.getSystemVertical()))
 
                         status = ALL_HAVE_SUCH_CONSTRAINT;
                 }
@@ -451,7 +451,7 @@ namespace com.renvonix.engineering {
                     // For lines the check is a type-4 constraint that pairs the figure with the
                     // chosen system axis. Status counts the matches, and countMatched counts the
                     // figures looked at.
-                    if (thisTemp.constraintMatches(4, targetedContainer, figure, (com.renvonix.constraint.IReferenceFigureUV) axis))
+                    if (thisTemp.constraintMatches(4, targetedContainer, figure, axis))
                         status++;
 
                     iterator.advance();
@@ -511,8 +511,8 @@ namespace com.renvonix.engineering {
 
             // A lone point counts only if both the point and the axis appear somewhere in the map.
             // They need not be in the same constraint.
-            if (thisTemp.constraintMatches(13, targetedContainer, (com.renvonix.constraint.IReferenceFigureUV) baseFigure) &&
-                thisTemp.constraintMatches(13, targetedContainer, (com.renvonix.constraint.IReferenceFigureUV) axis))
+            if (thisTemp.constraintMatches(13, targetedContainer, baseFigure) &&
+                thisTemp.constraintMatches(13, targetedContainer, axis))
                 return ALL_HAVE_SUCH_CONSTRAINT;
 
             return NO_SUCH_CONSTRAINT;
@@ -777,13 +777,13 @@ namespace com.renvonix.engineering {
             // status stays NONE.
             if (size == 3) {    // symmetric for 3 points!
                 if (firstItem != null && secondItem != null && thirdItem != null) {
-                    if ((firstItem != null) && (((FigureUV) firstItem.getFigure()) is LineUV))
+                    if ((firstItem != null) && (firstItem.getFigure() is LineUV))
                         status = thisTemp.getSymmetryConstraintStatus(symmetryMap, firstItem, secondItem, thirdItem);
 
-                    else if ((secondItem != null) && (((FigureUV) secondItem.getFigure()) is LineUV))
+                    else if ((secondItem != null) && (secondItem.getFigure() is LineUV))
                         status = thisTemp.getSymmetryConstraintStatus(symmetryMap, secondItem, firstItem, thirdItem);
 
-                    else if ((thirdItem != null) && (((FigureUV) thirdItem.getFigure()) is LineUV))
+                    else if ((thirdItem != null) && (thirdItem.getFigure() is LineUV))
                         status = thisTemp.getSymmetryConstraintStatus(symmetryMap, thirdItem, firstItem, secondItem);
                 } else
                     status = thisTemp.getSymmetryPointConstraintStatus(items, symmetryMap);
@@ -1125,7 +1125,7 @@ namespace com.renvonix.engineering {
 
                     // A constraint matches when it pairs the first two figures or the last two.
                     // This lets the same helper serve every ordering chosen by the caller.
-                    if (((IConstraintPairUV) constraint).matches(figure1, figure2) || ((IConstraintPairUV) constraint).matches(figure2, figure3))
+                    if (constraint.matches(figure1, figure2) || constraint.matches(figure2, figure3))
                         return true;
                 }
             }
@@ -1169,7 +1169,7 @@ namespace com.renvonix.engineering {
                     // request-1024 map.
                     IConstraintMidPointUV constraint = (IConstraintMidPointUV) elements.nextElement();
 
-                    if (((IConstraintPairUV) constraint).matches(refFigure))
+                    if (constraint.matches(refFigure))
                         return true;
                 }
             }
@@ -1213,8 +1213,8 @@ namespace com.renvonix.engineering {
                     // A parallel constraint that involves either system axis is ignored. Only
                     // figure-to-figure parallels count.
                     if (constraint.getType() == 4 &&
-                        !constraint.matches((com.renvonix.constraint.IReferenceFigureUV) x) &&
-                        !constraint.matches((com.renvonix.constraint.IReferenceFigureUV) y) &&
+                        !constraint.matches(x) &&
+                        !constraint.matches(y) &&
                         constraint.matches(figure1, figure2))
 
                         return true;
@@ -1238,8 +1238,8 @@ namespace com.renvonix.engineering {
                     com.renvonix.constraint.IConstraintUV constraint = (com.renvonix.constraint.IConstraintUV) elements.nextElement();
 
                     if (constraint.getType() == 4 &&
-                        !constraint.matches((com.renvonix.constraint.IReferenceFigureUV) x) &&
-                        !constraint.matches((com.renvonix.constraint.IReferenceFigureUV) y) &&
+                        !constraint.matches(x) &&
+                        !constraint.matches(y) &&
                         constraint.matches(refFigure))
 
                         return true;
@@ -1421,7 +1421,7 @@ namespace com.renvonix.engineering {
                     IConstraintSymmetryUV constraint = (IConstraintSymmetryUV) elements.nextElement();
 
                     if (constraint.getType() == 9) {
-                        if (((IConstraintPairUV) constraint).matches(referenceFigure))
+                        if (constraint.matches(referenceFigure))
                             return true;
                     }
                 }

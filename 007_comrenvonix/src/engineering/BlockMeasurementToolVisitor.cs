@@ -145,7 +145,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
         public override object newInstance(object argument) {
             com.renvonix.geometry.CircleUV circle = (CircleUV)argument;
             Object[] args = new Object[] {
-                    new NameValuePair("CIRCLE", circle), new NameValuePair("CENTER", ((CircularFigureUV)circle).getCenter()), new NameValuePair("DIAMETER", new java.lang.Double(((CircularFigureUV)circle).getRadius() * 2.0)), new NameValuePair("CIRCUMFERENCE", new java.lang.Double(circle.getLength())), new NameValuePair("SURFACE AREA", new java.lang.Float(circle.getArea()))};
+                    new NameValuePair("CIRCLE", circle), new NameValuePair("CENTER", circle.getCenter()), new NameValuePair("DIAMETER", new java.lang.Double(circle.getRadius() * 2.0)), new NameValuePair("CIRCUMFERENCE", new java.lang.Double(circle.getLength())), new NameValuePair("SURFACE AREA", new java.lang.Float(circle.getArea()))};
             return new com.fenvovio.jgl.Array(args);
         }
     }
@@ -160,7 +160,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
         public override object newInstance(object argument) {
             CircularArcUV circularArc = (CircularArcUV)argument;
             Object[] args = new Object[] {
-                    new NameValuePair("CIRCULARARC", circularArc), new NameValuePair("CENTER", ((CircularFigureUV)circularArc).getCenter()), new NameValuePair("RADIUS", new java.lang.Double(((CircularFigureUV)circularArc).getRadius())), new NameValuePair("START", circularArc.getStart()), new NameValuePair("END", circularArc.getEnd()), new NameValuePair("LENGTH", new java.lang.Double(circularArc.getLength()))};
+                    new NameValuePair("CIRCULARARC", circularArc), new NameValuePair("CENTER", circularArc.getCenter()), new NameValuePair("RADIUS", new java.lang.Double(circularArc.getRadius())), new NameValuePair("START", circularArc.getStart()), new NameValuePair("END", circularArc.getEnd()), new NameValuePair("LENGTH", new java.lang.Double(circularArc.getLength()))};
             return new com.fenvovio.jgl.Array(args);
         }
     }
@@ -178,7 +178,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
         public override object newInstance(object argument) {
             EllipseUV ellipse = (EllipseUV)argument;
             Object[] args = new Object[] {
-                    new NameValuePair("ELLIPSE", ellipse), new NameValuePair("CENTER", ((EllipticalFigureUV)ellipse).getCenter()), new NameValuePair("MAJOR RADIUS", new java.lang.Double(((EllipticalFigureUV)ellipse).getMajorRadius())), new NameValuePair("MINOR RADIUS", new java.lang.Double(((EllipticalFigureUV)ellipse).getMinorRadius())), new NameValuePair("PERIMETER", new java.lang.Double(ellipse.getLength())), new NameValuePair("SURFACE AREA", new java.lang.Float(ellipse.getArea()))};
+                    new NameValuePair("ELLIPSE", ellipse), new NameValuePair("CENTER", ellipse.getCenter()), new NameValuePair("MAJOR RADIUS", new java.lang.Double(ellipse.getMajorRadius())), new NameValuePair("MINOR RADIUS", new java.lang.Double(ellipse.getMinorRadius())), new NameValuePair("PERIMETER", new java.lang.Double(ellipse.getLength())), new NameValuePair("SURFACE AREA", new java.lang.Float(ellipse.getArea()))};
             return new com.fenvovio.jgl.Array(args);
         }
     }
@@ -193,7 +193,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
         public override object newInstance(object argument) {
             EllipticalArcUV ellipticalArc = (EllipticalArcUV)argument;
             Object[] args = new Object[] {
-                    new NameValuePair("ELLIPTICALARC", ellipticalArc), new NameValuePair("CENTER", ((EllipticalFigureUV)ellipticalArc).getCenter()), new NameValuePair("MAJOR RADIUS", new java.lang.Double(((EllipticalFigureUV)ellipticalArc).getMajorRadius())), new NameValuePair("MINOR RADIUS", new java.lang.Double(((EllipticalFigureUV)ellipticalArc).getMinorRadius())), new NameValuePair("START", ellipticalArc.getStart()), new NameValuePair("END", ellipticalArc.getEnd()), new NameValuePair("LENGTH", new java.lang.Double(ellipticalArc.getLength()))};
+                    new NameValuePair("ELLIPTICALARC", ellipticalArc), new NameValuePair("CENTER", ellipticalArc.getCenter()), new NameValuePair("MAJOR RADIUS", new java.lang.Double(ellipticalArc.getMajorRadius())), new NameValuePair("MINOR RADIUS", new java.lang.Double(ellipticalArc.getMinorRadius())), new NameValuePair("START", ellipticalArc.getStart()), new NameValuePair("END", ellipticalArc.getEnd()), new NameValuePair("LENGTH", new java.lang.Double(ellipticalArc.getLength()))};
             return new com.fenvovio.jgl.Array(args);
         }
     }
@@ -211,7 +211,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
         public override object newInstance(object argument) {
             SplineUV spline = (SplineUV)argument;
             Object[] args = new Object[] {
-                    new NameValuePair("SPLINE", spline), new NameValuePair("START", ((PolyPointUV)spline).getStart()), new NameValuePair("END", ((PolyPointUV)spline).getEnd()), new NameValuePair("LENGTH", new java.lang.Double(MeasurementToolVisitor.getHelperXYZ().getLength(spline)))};
+                    new NameValuePair("SPLINE", spline), new NameValuePair("START", spline.getStart()), new NameValuePair("END", spline.getEnd()), new NameValuePair("LENGTH", new java.lang.Double(MeasurementToolVisitor.getHelperXYZ().getLength(spline)))};
             return new com.fenvovio.jgl.Array(args);
         }
     }
@@ -413,7 +413,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
             }
             else {
                 if (subject is IBlockPrimitive) {
-                    figure = ((IBlockComponent)((IBlockPrimitive)subject)).getFigure();
+                    figure = ((IBlockPrimitive)subject).getFigure();
                 }
                 else {
                     return;
@@ -528,7 +528,7 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
                     // Mode 1 does not check isValidSubject. On the first pass firstPrimary is
                     // null, so that target has no point, axis or figure, and getMeasurement
                     // returns null for it.
-                    java.util.Enumeration measEnum = (java.util.Enumeration)subjects.start();
+                    java.util.Enumeration measEnum = subjects.start();
                     System.Object firstPrimary = null;
                     while (measEnum.hasMoreElements()) {
                         System.Object secondPrimary = measEnum.nextElement();

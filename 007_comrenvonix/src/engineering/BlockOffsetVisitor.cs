@@ -178,7 +178,7 @@ namespace com.renvonix.engineering{
 			while (!p.atEnd()) {
 				
 				IBlockPrimitive primitive = (IBlockPrimitive) p.get();
-				FigureUV figure = ((IBlockComponent)primitive).getFigure().copy();
+				FigureUV figure = primitive.getFigure().copy();
 				// A single primitive is kept even if it is a spline or elliptical arc. Otherwise
 				// those types are dropped. Copies are taken so that offsetting never alters the
 				// source figures.

@@ -20,7 +20,7 @@ namespace com.renvonix.engineering{
 			while (!p.atEnd()) {
 				// nextElement both returns the current dimension producer and advances the
 				// iterator.
-				IDimensionProducer p2 = (IDimensionProducer) ((java.util.Enumeration) p).nextElement();
+				IDimensionProducer p2 = (IDimensionProducer)p.nextElement();
 				p2.getBaseDimension().getDimension().alignTextPointThroughPoint(alignmentPoint);
 			}
 		}

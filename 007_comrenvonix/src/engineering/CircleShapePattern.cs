@@ -34,7 +34,7 @@ namespace com.renvonix.engineering{
 			double radius = getRadius();
 			com.renvonix.geometry.AngleUV startAngle = getStartAngle();
 			// The step is a full turn split evenly. Example: 4 shapes give 90 degrees.
-			com.renvonix.geometry.AngleUV angleDivision = com.renvonix.geometry.AngleUV.TWO_PI.divideBy((double) numShapes);
+			com.renvonix.geometry.AngleUV angleDivision = com.renvonix.geometry.AngleUV.TWO_PI.divideBy(numShapes);
 			com.renvonix.geometry.AngleUV runningAngle = null;
 			Standard2DShape unitShape = getShape();
 			com.renvonix.geometry.VectorUV moveVector = unitShape.computeShapeOriginMoveVector();

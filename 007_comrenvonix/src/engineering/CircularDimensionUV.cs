@@ -136,7 +136,7 @@ namespace com.renvonix.engineering
 					// radial copy is bound to that transformed producer.
 					if (arcProducer is IBlockPrimitive) {
 						IBlockPrimitive blockPrimitive = (IBlockPrimitive) arcProducer;
-						affectedArcProducer = (IPlanarFigureProducer) blockPrimitive.getTransformedCopy(transform);
+						affectedArcProducer = blockPrimitive.getTransformedCopy(transform);
 					}
 					
 					newCircularDimension = newRadialDimension(dimStyle, newAnnotation, getHeaderProperties().copy(), newCenter, newRadius, newTextPoint, affectedArcProducer);
@@ -169,8 +169,8 @@ namespace com.renvonix.engineering
 			java.lang.System.@out.println("==========================");
 			java.lang.System.@out.println(new java.lang.StringBuffer().append("      isRadial = ").append(isRadial()).ToString());
 			java.lang.System.@out.println(new java.lang.StringBuffer().append("      getRadius()                   = ").append(getRadius()).ToString());
-			java.lang.System.@out.println(new java.lang.StringBuffer().append("      getCenterHolder().getPoint () = ").append((object) ((IPointProducerUV) getCenterHolder()).getPoint()).ToString());
-			java.lang.System.@out.println(new java.lang.StringBuffer().append("      arcProducer = ").append((object) arcProducer).ToString());
+			java.lang.System.@out.println(new java.lang.StringBuffer().append("      getCenterHolder().getPoint () = ").append(getCenterHolder().getPoint()).ToString());
+			java.lang.System.@out.println(new java.lang.StringBuffer().append("      arcProducer = ").append(arcProducer).ToString());
 		}
 		
 		public override com.fenvovio.jgl.Sequence getAxisHolders()
@@ -376,7 +376,7 @@ namespace com.renvonix.engineering
 		
 		public override PointUV getTextPoint()
 		{
-			return ((IPointProducerUV) getCenterHolder()).getPoint().add(textOffset);
+			return getCenterHolder().getPoint().add(textOffset);
 		}
 		
 		public virtual bool isLinearDiametric()

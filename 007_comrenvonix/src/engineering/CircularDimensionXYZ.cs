@@ -24,10 +24,10 @@ namespace com.renvonix.engineering
 		/// The base plane is read from the reference circle, so refCircle.getCircle() must be a
 		/// PlanarFigureXYZ or the cast throws before this body runs.
 		/// </summary>
-		public CircularDimensionXYZ(CircularDimensionUV dimension, com.renvonix.constraint.IReferenceCircleXYZ refCircle, com.renvonix.constraint.IReferencePointXYZ refCenter, com.renvonix.parametrics.IParameter parameter):base(dimension, ((com.renvonix.geometry.PlanarFigureXYZ) refCircle.getCircle()).getBasePlane(), parameter)
+		public CircularDimensionXYZ(CircularDimensionUV dimension, com.renvonix.constraint.IReferenceCircleXYZ refCircle, com.renvonix.constraint.IReferencePointXYZ refCenter, com.renvonix.parametrics.IParameter parameter):base(dimension, refCircle.getCircle().getBasePlane(), parameter)
 		{
 			CircularDimensionUV dim = dimension;
-			com.renvonix.geometry.PlaneXYZ plane = ((com.renvonix.geometry.PlanarFigureXYZ) refCircle.getCircle()).getBasePlane();
+			com.renvonix.geometry.PlaneXYZ plane = refCircle.getCircle().getBasePlane();
 			planeHolder = new DimensionPlaneHolderXYZ(this, plane, this);
 			
 			centerHolder = new DimensionPointHolderXYZ(this, refCenter.getPoint(), dim.getCenterHolder(), this);
@@ -132,7 +132,7 @@ namespace com.renvonix.engineering
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public new virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone(((object)(this)));
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			

@@ -77,7 +77,7 @@ namespace com.renvonix.engineering
 		{
 			System.String name = null, imageName = null;	// Default
 			// The primitive must also implement IBlockComponent, or this cast throws.
-			FigureUV figure = ((IBlockComponent) primitive).getFigure();
+			FigureUV figure = primitive.getFigure();
 			if (figure is LineUV)
 			{
 				name = LString.getLocalizedString("LENGTH_UNDEFINED");

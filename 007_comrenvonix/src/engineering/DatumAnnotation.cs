@@ -259,7 +259,7 @@ namespace com.renvonix.engineering
 			
 			Text text = new Text(com.renvonix.geometry.PointUV.ORIGIN_UV, textBundle, name);
 			
-			return new com.fenvovio.jgl.Array(1, (System.Object) text);
+			return new com.fenvovio.jgl.Array(1, text);
 		}
 		
 		private com.renvonix.geometry.PointUV[] getAttachmentPointsArray()

@@ -25,7 +25,7 @@ namespace com.renvonix.engineering
 
 		public DatumTargetAnnotation(AnnotationOptions options, EntityHeaderProperties headerProperties) : base(options, headerProperties)
 		{
-			((com.fenvovio.jgl.Container)getLeaders()).add(new com.renvonix.engineering.Leader(options.annotationArrowHead));
+            getLeaders().add(new com.renvonix.engineering.Leader(options.annotationArrowHead));
 			setHasLeader(true);
 		}
 
@@ -39,7 +39,7 @@ namespace com.renvonix.engineering
 			com.fenvovio.jgl.ForwardIterator forwardIterator = datumRefs.start();
 			while (!forwardIterator.atEnd())
 			{
-				((com.fenvovio.jgl.Container)datumTargetAnnotation.datumRefs).add((string)((java.util.Enumeration)forwardIterator).nextElement());
+                datumTargetAnnotation.datumRefs.add((string)forwardIterator.nextElement());
 			}
 			datumTargetAnnotation.displayOutside = displayOutside;
 			datumTargetAnnotation.targetType = targetType;
@@ -53,7 +53,7 @@ namespace com.renvonix.engineering
 		public override com.renvonix.geometry.FigureUV getAnnotationFigure()
 		{
 			com.renvonix.geometry.CompositeFigureUV compositeFigureUV = new com.renvonix.geometry.CompositeFigureUV();
-			int bubbleCount = ((com.fenvovio.jgl.Container)datumRefs).size();
+			int bubbleCount = datumRefs.size();
 			// Only point targets show one bubble per datum reference; other target types, or an
 			// empty list, still draw exactly one bubble. E.g. a point target with refs A and B
 			// draws a 7.0 long base line and two circles centred at 1.75 and 5.25.
@@ -61,10 +61,10 @@ namespace com.renvonix.engineering
 			{
 				bubbleCount = 1;
 			}
-			compositeFigureUV.addFigure(new com.renvonix.geometry.LineUV(new com.renvonix.geometry.PointUV(0D, 0D), new com.renvonix.geometry.PointUV(3.5D * (double)bubbleCount, 0D)));
+			compositeFigureUV.addFigure(new com.renvonix.geometry.LineUV(new com.renvonix.geometry.PointUV(0D, 0D), new com.renvonix.geometry.PointUV(3.5D * bubbleCount, 0D)));
 			for (int index = 0; index < bubbleCount; ++index)
 			{
-				compositeFigureUV.addFigure(new com.renvonix.geometry.CircleUV(new com.renvonix.geometry.PointUV(3.5D * (double)index + 1.75D, 0D), 1.75D));
+				compositeFigureUV.addFigure(new com.renvonix.geometry.CircleUV(new com.renvonix.geometry.PointUV(3.5D * index + 1.75D, 0D), 1.75D));
 			}
 			// Circular target drawn inside the bubble: a small diameter symbol (circle plus slash)
 			// sits in the upper left of the first bubble, ahead of the area text placed at u 1.2
@@ -99,9 +99,9 @@ namespace com.renvonix.engineering
 			com.renvonix.geometry.PointXYZ point = getAnchorPoint().getPoint();
 			// A leader attachment is only computed when the anchor lies on the XY plane; otherwise
 			// null is returned, which isLeaderToTheRight treats as a left-side leader.
-			if (hasLeader() && point.isOnPlane((com.renvonix.geometry.PlaneXYZ)com.renvonix.geometry.PlaneXYZ.PLANE_XY))
+			if (hasLeader() && point.isOnPlane(geometry.PlaneXYZ.PLANE_XY))
 			{
-				com.renvonix.geometry.PointXYZ point2 = ((com.renvonix.engineering.Leader)((object)getAllLeaders().front())).getToPoint().getPoint();
+				com.renvonix.geometry.PointXYZ point2 = ((com.renvonix.engineering.Leader)getAllLeaders().front()).getToPoint().getPoint();
 				com.renvonix.geometry.PointUV pointUV = new com.renvonix.geometry.PointUV(point2.x - point.x, point2.y - point.y);
 				double scaleFactor = getScale() * MILLIMETER_PER_POINTS;
 				// With a bent leader the attachment is one end of the base line: the right end
@@ -110,14 +110,14 @@ namespace com.renvonix.engineering
 				// factor 1: width 7.0, midpoint 3.5.
 				if (bentLeader())
 				{
-					int bubbleCount = ((com.fenvovio.jgl.Container)datumRefs).size();
+					int bubbleCount = datumRefs.size();
 					if (bubbleCount == 0 || targetType != 0 && bubbleCount > 1)
 					{
 						bubbleCount = 1;
 					}
-					if (3.5D * (double)bubbleCount * scaleFactor / 2D < pointUV.u)
+					if (3.5D * bubbleCount * scaleFactor / 2D < pointUV.u)
 					{
-						return new com.renvonix.geometry.PointUV(3.5D * (double)bubbleCount * scaleFactor, 0D);
+						return new com.renvonix.geometry.PointUV(3.5D * bubbleCount * scaleFactor, 0D);
 					}
 					return com.renvonix.geometry.PointUV.ORIGIN_UV;
 				}
@@ -126,9 +126,9 @@ namespace com.renvonix.engineering
 				com.renvonix.geometry.LineUV lineUV = new com.renvonix.geometry.LineUV(new com.renvonix.geometry.PointUV(1.75D * scaleFactor, 0D), pointUV);
 				com.renvonix.geometry.CircleUV circleUV = new com.renvonix.geometry.CircleUV(new com.renvonix.geometry.PointUV(1.75D * scaleFactor, 0D), 1.75D * scaleFactor);
 				com.fenvovio.jgl.Sequence sequence = circleUV.getIntersectionsWithLine(lineUV, false);
-				if (!((com.fenvovio.jgl.Container)sequence).isEmpty())
+				if (!sequence.isEmpty())
 				{
-					return (com.renvonix.geometry.PointUV)((object)sequence.front());
+					return (com.renvonix.geometry.PointUV)sequence.front();
 				}
 			}
 			return null;
@@ -136,7 +136,7 @@ namespace com.renvonix.engineering
 
 		public virtual com.renvonix.geometry.IPointProducerXYZ getRootPoint()
 		{
-			return ((com.renvonix.engineering.Leader)((object)getLeaders().front())).getToPoint();
+			return ((com.renvonix.engineering.Leader)getLeaders().front()).getToPoint();
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getDatumRefs()
@@ -148,7 +148,7 @@ namespace com.renvonix.engineering
 		{
 			com.fenvovio.jgl.Sequence sequence = new com.fenvovio.jgl.Array();
 			com.renvonix.utils.TextBundle textBundle = new com.renvonix.utils.TextBundle(getFont(), 34);
-			int labelCount = ((com.fenvovio.jgl.Container)datumRefs).size();
+			int labelCount = datumRefs.size();
 			// Non-point targets label only the first datum reference, matching the single bubble
 			// drawn for them. An empty list produces no reference text.
 			if (targetType != 0 && labelCount > 1)
@@ -157,9 +157,9 @@ namespace com.renvonix.engineering
 			}
 			for (int index = 0; index < labelCount; ++index)
 			{
-				com.renvonix.geometry.PointUV pointUV = new com.renvonix.geometry.PointUV(1.75D + 3.5D * (double)index, -0.75D);
+				com.renvonix.geometry.PointUV pointUV = new com.renvonix.geometry.PointUV(1.75D + 3.5D * index, -0.75D);
 				com.renvonix.engineering.Text text = new com.renvonix.engineering.Text(pointUV.scale(getScale()), textBundle, datumRefs.at(index).ToString());
-				((com.fenvovio.jgl.Container)sequence).add(text);
+                sequence.add(text);
 			}
 			if (areaDisplay)
 			{
@@ -173,7 +173,7 @@ namespace com.renvonix.engineering
 							com.renvonix.geometry.PointUV pointUV2 = !displayOutside ? new com.renvonix.geometry.PointUV(1.2D, 0.75D) : new com.renvonix.geometry.PointUV(2.8D, 3D);
 							string areaString = new java.lang.StringBuffer().append(" ").append(targetArea[0]).ToString();
 							com.renvonix.engineering.Text areaText = new com.renvonix.engineering.Text(pointUV2.scale(getScale()), textBundle2, areaString);
-							((com.fenvovio.jgl.Container)sequence).add(areaText);
+                            sequence.add(areaText);
 							break;
 						}
 					// Rectangular area prints as "width x height" from the two targetArea entries.
@@ -182,7 +182,7 @@ namespace com.renvonix.engineering
 							com.renvonix.geometry.PointUV pointUV3 = !displayOutside ? new com.renvonix.geometry.PointUV(1.75D, 0.75D) : new com.renvonix.geometry.PointUV(1.8D, 3D);
 							string sizeString = new java.lang.StringBuffer().append(targetArea[0]).append(" x ").append(targetArea[1]).ToString();
 							com.renvonix.engineering.Text sizeText = new com.renvonix.engineering.Text(pointUV3.scale(getScale()), textBundle, sizeString);
-							((com.fenvovio.jgl.Container)sequence).add(sizeText);
+                            sequence.add(sizeText);
 							break;
 						}
 				}
@@ -193,11 +193,11 @@ namespace com.renvonix.engineering
 		public virtual com.renvonix.engineering.Leader getLeader()
 		{
 			com.fenvovio.jgl.Sequence leaders = getLeaders();
-			if (((com.fenvovio.jgl.Container)leaders).isEmpty())
+			if (leaders.isEmpty())
 			{
 				return null;
 			}
-			return (com.renvonix.engineering.Leader)((object)leaders.front());
+			return (com.renvonix.engineering.Leader)leaders.front();
 		}
 
 		public virtual string[] getTargetArea()
@@ -285,7 +285,7 @@ namespace com.renvonix.engineering
 			com.fenvovio.jgl.ForwardIterator forwardIterator = datumRefs.start();
 			while (!forwardIterator.atEnd())
 			{
-				((com.fenvovio.jgl.Container)sequence).add(com.ms.vjsharp.lang.StringImpl.toString((string)((java.util.Enumeration)forwardIterator).nextElement()));
+                sequence.add(com.ms.vjsharp.lang.StringImpl.toString((string)forwardIterator.nextElement()));
 			}
 			return sequence;
 		}

@@ -124,7 +124,7 @@ namespace com.renvonix.engineering
 			}
 			else
 			{
-				double roundingFactor = System.Math.Pow(10D, (double)trailingPrecision);
+				double roundingFactor = System.Math.Pow(10D, trailingPrecision);
 				// Truncation toward zero, with the nudge of half a unit one digit below the
 				// precision given the value's sign, so that binary error such as 1.2299999 still
 				// gives 1.23 at two decimals.

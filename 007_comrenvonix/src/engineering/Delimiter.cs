@@ -19,7 +19,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public override bool Equals(object @object)
 		{
-			return @object is com.renvonix.engineering.Delimiter && com.ms.vjsharp.lang.StringImpl.equals(unitString, (object)((com.renvonix.engineering.Delimiter)@object).unitString) ? true : false;
+			return @object is com.renvonix.engineering.Delimiter && com.ms.vjsharp.lang.StringImpl.equals(unitString, ((Delimiter)@object).unitString) ? true : false;
 		}
 
 		public double getConversionFactor()

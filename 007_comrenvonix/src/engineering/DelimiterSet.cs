@@ -203,8 +203,8 @@ namespace com.renvonix.engineering
         /// </summary>
         public static double getUnitConversionFactor(int internalUnitIndex)
         {
-            DelimiterSet set = isValidDistanceUnits(internalUnitIndex) ? (DelimiterSet)DistanceDelimiterSet.DEFAULT_SET
-                : isValidAngleUnits(internalUnitIndex) ? (DelimiterSet)AngleDelimiterSet.DEFAULT_SET
+            DelimiterSet set = isValidDistanceUnits(internalUnitIndex) ? DistanceDelimiterSet.DEFAULT_SET
+                : isValidAngleUnits(internalUnitIndex) ? AngleDelimiterSet.DEFAULT_SET
                 : isValidMassUnits(internalUnitIndex) ? (DelimiterSet)MassDelimiterSet.DEFAULT_SET : null;
             Delimiter d = set == null ? null : set.findDelimiter(internalUnitIndex);
             if (d == null && getUnitString(internalUnitIndex) != null)
@@ -312,7 +312,7 @@ namespace com.renvonix.engineering
         {
             // This is a linear scan over every entry. If several entries share an index, whichever
             // one the map yields first is returned.
-            java.util.Enumeration enumeration = (java.util.Enumeration)this.delimiters.start();
+            java.util.Enumeration enumeration = this.delimiters.start();
             while (enumeration.hasMoreElements())
             {
                 Pair pair = (Pair)enumeration.nextElement();

@@ -229,7 +229,7 @@ namespace com.renvonix.engineering
             this.useThirdAngleProjection = DetailingConstants.DEFAULT_USE_THIRD_ANGLE_PROJECTIONS;
             this.centerLineBundle = new CenterLineBundle(2, AngleUV.ZERO, DetailingConstants.DEFAULT_CENTER_LINES_EXTENSION, DetailingConstants.DEFAULT_CENTER_LINES_GAP, 1.0);
             // The hatch has no boundary figure yet, which is why the null is passed in.
-            this.hatch = new Hatch((CompositeFigureUV)null, DetailingConstants.DEFAULT_HATCH_PATTERN, 1.0, 0.0,
+            this.hatch = new Hatch(null, DetailingConstants.DEFAULT_HATCH_PATTERN, 1.0, 0.0,
 					DetailingConstants.DEFAULT_HATCHING_COLOR, DetailingConstants.DEFAULT_HATCHING_WEIGHT, 0.0);
             this.autoOffsetHatchAngle = false;
             this.hatchingAngleOffset = AngleUV.fromDegrees(DetailingConstants.DEFAULT_HATCHING_ANGLE_OFFSET);

@@ -87,7 +87,7 @@ namespace com.renvonix.engineering {
         
         [JavaFlags(4)]
         public DimensionAnnotation() : 
-                base(((com.renvonix.engineering.AnnotationOptions)(null)), ((EntityHeaderProperties)(null))) {
+                base(null, null) {
             this.dimStyleId = null;
             this.isDual = false;
             this.showAsReference = false;
@@ -106,7 +106,7 @@ namespace com.renvonix.engineering {
         /// optional here, and when it is given it also sets show-units on a style with no id.
         /// </summary>
         public DimensionAnnotation(com.renvonix.engineering.DimensionStyle dimStyle, com.renvonix.engineering.UnitOptions unitOptions, EntityHeaderProperties headerProperties, com.renvonix.engineering.Measurement primaryMeasurement, com.renvonix.utils.TextBundle primaryToleranceBundle) : 
-                base(((com.renvonix.engineering.AnnotationOptions)(null)), headerProperties) {
+                base(null, headerProperties) {
             this.dimStyleId = null;
             this.isDual = false;
             this.showAsReference = false;
@@ -133,7 +133,7 @@ namespace com.renvonix.engineering {
         /// style to write it into.
         /// </summary>
         public DimensionAnnotation(com.renvonix.engineering.UnitOptions unitOptions, EntityHeaderProperties headerProperties, com.renvonix.engineering.Measurement primaryMeasurement, com.renvonix.utils.TextBundle primaryToleranceBundle) : 
-                base(((com.renvonix.engineering.AnnotationOptions)(null)), headerProperties) {
+                base(null, headerProperties) {
             this.dimStyleId = null;
             this.isDual = false;
             this.showAsReference = false;
@@ -159,7 +159,7 @@ namespace com.renvonix.engineering {
         /// source.
         /// </summary>
         public DimensionAnnotation(com.renvonix.engineering.DimensionStyle dimStyle, EntityHeaderProperties headerProperties, com.renvonix.engineering.DimensionAnnotation sourceDimensionAnnotation) : 
-                base(((com.renvonix.engineering.AnnotationOptions)(null)), headerProperties) {
+                base(null, headerProperties) {
             this.dimStyleId = null;
             this.isDual = false;
             this.showAsReference = false;
@@ -1094,7 +1094,7 @@ namespace com.renvonix.engineering {
                 com.fenvovio.jgl.Sequence cloneArray = ((com.fenvovio.jgl.Sequence)(this.createTextObjects().MemberwiseClone()));
                 if (((cloneArray == null) 
                             || ((cloneArray is com.fenvovio.jgl.Container) 
-                            && ((com.fenvovio.jgl.Container)(cloneArray)).isEmpty()))) {
+                            && cloneArray.isEmpty()))) {
                     __return_val = com.renvonix.geometry.ExtentUV.EMPTY_UV;
                 }
                 else {

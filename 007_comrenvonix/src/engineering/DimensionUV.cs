@@ -392,7 +392,7 @@ namespace com.renvonix.engineering
 			}
 			else
 			{
-				DimensionStyle dimensionStyle2 = new DimensionStyle((java.lang.Integer)null, "localDimStyle");
+				DimensionStyle dimensionStyle2 = new DimensionStyle(null, "localDimStyle");
 				dimensionStyle2.setEqualTo(dimensionStyle);
 				targetDimension.setDimensionStyle(dimensionStyle2);
 			}

@@ -141,7 +141,7 @@ namespace com.renvonix.engineering
 					global::com.ms.vjsharp.lang.ObjectImpl.getClass(outer);
 			}
 			
-			public DimensionAxisHolderXYZ(DimensionXYZ outer, AxisXYZ axis, IAxisHolderUV dependentAxis, DimensionXYZ owner, bool reverse) : base((ICachedData) owner)
+			public DimensionAxisHolderXYZ(DimensionXYZ outer, AxisXYZ axis, IAxisHolderUV dependentAxis, DimensionXYZ owner, bool reverse) : base(owner)
 			{
 				this.outerDimension = outer;
 				if (outer == null)
@@ -219,7 +219,7 @@ namespace com.renvonix.engineering
 			public IPointHolderUV dependentPoint;
 			private DimensionXYZ outerDimension;
 			
-			public DimensionPointHolderXYZ(DimensionXYZ outer, PointXYZ point, IPointHolderUV dependentPoint, DimensionXYZ owner) : base((ICachedData) owner)
+			public DimensionPointHolderXYZ(DimensionXYZ outer, PointXYZ point, IPointHolderUV dependentPoint, DimensionXYZ owner) : base(owner)
 			{
 				this.outerDimension = outer;
 				if (outer == null)

@@ -25,7 +25,7 @@ namespace com.renvonix.engineering {
 
 			// The explicit object cast makes the font description go to the object-valued setValue
 			// overload.
-			profile.setValue(DrawingTableConstants.DRAWING_TABLE_FONT_DESC_KEY, (object)DrawingTableConstants.DEFAULT_DRAWING_TABLE_FONT_DESC);
+			profile.setValue(DrawingTableConstants.DRAWING_TABLE_FONT_DESC_KEY, DrawingTableConstants.DEFAULT_DRAWING_TABLE_FONT_DESC);
 			profile.setValue(DrawingTableConstants.DRAWING_TABLE_FONT_COLOR_KEY, DrawingTableConstants.DEFAULT_DRAWING_TABLE_FONT_COLOR);
 			profile.setValue(DrawingTableConstants.DRAWING_TABLE_BORDER_KEY, DrawingTableConstants.DEFAULT_DRAWING_TABLE_BORDER);
 			profile.setValue(DrawingTableConstants.DRAWING_TABLE_HORZ_ALIGNMENT_KEY, DrawingTableConstants.DEFAULT_DRAWING_TABLE_HORZ_ALIGNMENT);
@@ -42,7 +42,7 @@ namespace com.renvonix.engineering {
 			// the ones it has.
 			contents = profile.getValue(DrawingTableConstants.DRAWING_TABLE_FONT_DESC_KEY);
 			if (contents == null) {
-				profile.setValue(DrawingTableConstants.DRAWING_TABLE_FONT_DESC_KEY, (object)DrawingTableConstants.DEFAULT_DRAWING_TABLE_FONT_DESC);
+				profile.setValue(DrawingTableConstants.DRAWING_TABLE_FONT_DESC_KEY, DrawingTableConstants.DEFAULT_DRAWING_TABLE_FONT_DESC);
 			}
 
 			contents = profile.getValue(DrawingTableConstants.DRAWING_TABLE_FONT_COLOR_KEY);

@@ -30,7 +30,7 @@ namespace com.renvonix.engineering
             if (that is EngineeringSessionThumbnail)
             {
                 EngineeringSessionThumbnail ethat = (EngineeringSessionThumbnail)that;
-                return ((user.Equals(ethat.user)) && (((System.Object)session).Equals(ethat.session)));
+                return ((user.Equals(ethat.user)) && (session.Equals(ethat.session)));
             }
             else
                 return false;

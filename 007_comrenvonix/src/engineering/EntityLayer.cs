@@ -61,7 +61,7 @@ namespace com.renvonix.engineering
             this.isDeletable = isDeletable;
             this.isLocked = isLocked;
             // The (int) cast on color does nothing, since color is already an int.
-            lineStyle = new geometry.LineStyle((int)color, lineScale, isVisible, weight, linePattern);
+            lineStyle = new geometry.LineStyle(color, lineScale, isVisible, weight, linePattern);
         }
 
         /// <summary>

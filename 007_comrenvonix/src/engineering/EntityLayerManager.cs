@@ -24,7 +24,7 @@ namespace com.renvonix.engineering
         /// <summary>
         /// CONTINUOUS_COLOR is -16777216, which is 0xFF000000 as a 32-bit int.
         /// </summary>
-        public const int CONTINUOUS_COLOR = (int)(-16777216);
+        public const int CONTINUOUS_COLOR = -16777216;
         public const int DEFAULT_COLOR = -1;
         public const double DEFAULT_LINE_WIEGHT = 0.1;
         public const double VISIBLE_LINE_WIEGHT = 0.25;
@@ -138,7 +138,7 @@ namespace com.renvonix.engineering
             java.util.Enumeration iter = headerPropertyOwners.elements();
             while (iter.hasMoreElements())
             {
-                System.Object item = (System.Object)iter.nextElement();
+                System.Object item = iter.nextElement();
                 bool isLocked = (item is IHeaderPropertiesOwner) && ((IHeaderPropertiesOwner)item).getHeaderProperties().isLocked(this);
                 if (isLocked && locked != null)
                 {
@@ -262,10 +262,10 @@ namespace com.renvonix.engineering
             LinePattern center = lm.getPatternById("CENTER");
 
             // define some standard colors for layers
-            int CENTER_COLOR = (int)-8384106;
-            int DASHED_COLOR = (int)-15368176;
-            int HIDDEN_COLOR = (int)-5592406;
-            int PHANTOM_COLOR = (int)-8189936;
+            int CENTER_COLOR = -8384106;
+            int DASHED_COLOR = -15368176;
+            int HIDDEN_COLOR = -5592406;
+            int PHANTOM_COLOR = -8189936;
 
             // create all the standard layers
             EntityLayer continuousLayer =

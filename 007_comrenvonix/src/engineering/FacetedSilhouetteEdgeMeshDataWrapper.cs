@@ -93,7 +93,7 @@ namespace com.renvonix.engineering {
 
 			// The boolean and residue are boxed as Java objects because the JGL Pair holds
 			// objects; callers unbox first for the flag and second for the residue.
-			return new Pair ( (object)new java.lang.Boolean(resultPairCompareResult), (object)new java.lang.Double(resultPairResidue) );
+			return new Pair (new java.lang.Boolean(resultPairCompareResult), new java.lang.Double(resultPairResidue));
 		}
 
 		/// <summary>
@@ -103,7 +103,7 @@ namespace com.renvonix.engineering {
 			if ( prefix == null ) {
 				prefix = "";
 			}
-			java.lang.System.@out.println ( prefix + com.renvonix.utils.ApplicationContext.getShortClassNameAndHash ( (object)this ) );
+			java.lang.System.@out.println ( prefix + com.renvonix.utils.ApplicationContext.getShortClassNameAndHash (this) );
 			prefix += "   ";
 			java.lang.System.@out.println ( prefix + "silhouetteFace    = " + com.renvonix.utils.ApplicationContext.getShortClassNameAndHash ( (object)this.silhouetteFace ) );
 			java.lang.System.@out.println ( prefix + "meshHandle        = " + this.meshHandle );

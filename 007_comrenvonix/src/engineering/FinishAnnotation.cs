@@ -82,7 +82,7 @@ namespace com.renvonix.engineering {
 			result.method = StringImpl.createString ( method );
 			result.flipTextRequired = this.flipTextRequired;
 			result.setAttachmentPointIndex ( this.getAttachmentPointIndex () );
-			return ( Annotation ) result;
+			return result;
 		}
 
 		public override string[] getPossibleAttachmentPoints () {
@@ -160,12 +160,12 @@ namespace com.renvonix.engineering {
 			}
 			// The shoulder line joins the two anchors only when a leader is present.
 			if ( this.hasLeader () ) {
-				cf.addFigure ( ( FigureUV ) new LineUV ( LEFT_ANCHOR, RIGHT_ANCHOR ) );
+				cf.addFigure (new LineUV(LEFT_ANCHOR, RIGHT_ANCHOR));
 			}
 
 			cf.applyTransform ( TransformUV.newScale ( this.getScale () ) );
 			// A null return, not an empty composite, tells callers there is nothing to draw.
-			return ( FigureUV ) ( cf.isFigureEmpty () ? null : cf );
+			return cf.isFigureEmpty() ? null : cf;
 		}
 
 		public virtual int getLay () {
@@ -193,7 +193,7 @@ namespace com.renvonix.engineering {
 		}
 
 		public override PointXYZ getSmartPoint ( PlaneXYZ annotationPlane, bool attachToRight ) {
-			if ( (object)annotationPlane == null ) {
+			if (annotationPlane == null ) {
 				return null;
 			}
 			annotationPlane = TransformXYZ.newRotationAboutZ ( this.getRotationAngle () ).transform ( annotationPlane );
@@ -283,7 +283,7 @@ namespace com.renvonix.engineering {
 			// A blank text is always added, so the sequence is never empty and the null return
 			// below never happens.
 			textObjectsSequence.add ( new Text ( new PointUV ( 0.0, -0.1 ).scale ( scale ), new TextBundle ( this.getFont () ), " " ) );
-			return ( Sequence ) ( textObjectsSequence.isEmpty () ? null : textObjectsSequence );
+			return textObjectsSequence.isEmpty() ? null : textObjectsSequence;
 		}
 
 		public virtual string getWaviness () {

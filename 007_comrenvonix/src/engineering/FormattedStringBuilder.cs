@@ -173,10 +173,10 @@ namespace com.renvonix.engineering
             {
                 inputValue = getRoundedValue(inputValue, 14);
             }
-            double shifted = inputValue * System.Math.Pow(10.0, (double)(precision));
+            double shifted = inputValue * System.Math.Pow(10.0, precision);
             shifted = shifted >= 0 ? (shifted + 0.5) : (shifted - 0.5);
             shifted = shifted >= 0 ? System.Math.Floor(shifted) : System.Math.Ceiling(shifted);
-            double result = shifted / System.Math.Pow(10.0, (double)(precision));
+            double result = shifted / System.Math.Pow(10.0, precision);
             return result;
         }
         [com.ms.vjsharp.cor.JavaFlags(4)]

@@ -47,19 +47,19 @@ namespace com.renvonix.engineering
                 // whole -2 and fraction -0.25.
                 long tempValue = com.ms.vjsharp.util.Utilities.doubleToLong(temp);
                 double fractionalPart = temp - tempValue;
-                setDenominator(com.ms.vjsharp.util.Utilities.doubleToLong(System.Math.Pow(2.0, (double)(format.getTrailingPrecision()))));
+                setDenominator(com.ms.vjsharp.util.Utilities.doubleToLong(System.Math.Pow(2.0, format.getTrailingPrecision())));
                 // Numerator is rounded half away from zero to the nearest 1/2^n: at precision 4,
                 // 0.3 * 16 = 4.8 gives 5/16.
                 setNumerator(fractionalPart >= 0 ? com.ms.vjsharp.util.Utilities.doubleToLong(((fractionalPart * getDenominator()) + 0.5)) : com.ms.vjsharp.util.Utilities.doubleToLong(((fractionalPart * getDenominator()) - 0.5)));
                 simplification(getNumerator(), getDenominator());
-                double displayValue = ((double)getNumerator() / (double)getDenominator());
+                double displayValue = (getNumerator() / (double)getDenominator());
                 // A fraction that rounds up to a whole, like 16/16, is dropped as a fraction but
                 // is still added into the value below, so 2.99 at 1/16 gives 3.
                 if (System.Math.Abs((double)getNumerator()) == System.Math.Abs((double)getDenominator()))
                 {
                     setNumerator(0);
                 }
-                setValue((double)tempValue + displayValue);
+                setValue(tempValue + displayValue);
             }
         }
 

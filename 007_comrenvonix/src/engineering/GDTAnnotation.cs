@@ -126,15 +126,15 @@ namespace com.renvonix.engineering
         /// Clears the three pattern datum lists in place; the frames themselves stay.
         /// </summary>
         public virtual void clearDatumsForPattern() {
-            ((Sequence)getPrimaryDatumForPattern()).clear();
-            ((Sequence)getSecondaryDatumForPattern()).clear();
-            ((Sequence)getTertiaryDatumForPattern()).clear();
+            getPrimaryDatumForPattern().clear();
+            getSecondaryDatumForPattern().clear();
+            getTertiaryDatumForPattern().clear();
         }
 
         public virtual void clearDatumsForRelative() {
-            ((Sequence)getPrimaryDatumForRelative()).clear();
-            ((Sequence)getSecondaryDatumForRelative()).clear();
-            ((Sequence)getTertiaryDatumForRelative()).clear();
+            getPrimaryDatumForRelative().clear();
+            getSecondaryDatumForRelative().clear();
+            getTertiaryDatumForRelative().clear();
         }
 
         /// <summary>

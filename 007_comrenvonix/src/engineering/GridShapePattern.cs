@@ -68,25 +68,25 @@ namespace com.renvonix.engineering
 			base.setIndexedParameters(indexedParameters);
 			// The cast assumes the map stores an IDoubleParameter under this key. Any other type
 			// fails the cast here.
-			IDoubleParameter pitchX = (IDoubleParameter) (System.Object) indexedParameters.get(GRID_PATTERN_PITCH_X_KEY);
+			IDoubleParameter pitchX = (IDoubleParameter)indexedParameters.get(GRID_PATTERN_PITCH_X_KEY);
 			
 			if (pitchX != null)
 			{
 				this.pitchX = pitchX.getDoubleValue();
 			}
-			IDoubleParameter pitchY = (IDoubleParameter) (System.Object) indexedParameters.get(GRID_PATTERN_PITCH_Y_KEY);
+			IDoubleParameter pitchY = (IDoubleParameter)indexedParameters.get(GRID_PATTERN_PITCH_Y_KEY);
 			if (pitchY != null)
 			{
 				this.pitchY = pitchY.getDoubleValue();
 			}
-			IIntegerParameter numberX = (IIntegerParameter) (System.Object) indexedParameters.get(GRID_PATTERN_NUMSHAPES_X_KEY);
+			IIntegerParameter numberX = (IIntegerParameter)indexedParameters.get(GRID_PATTERN_NUMSHAPES_X_KEY);
 			if (numberX != null)
 			{
 				// The count is taken from the parameter's Integer wrapper. The product passed to
 				// the base at construction is not recomputed.
 				this.shapeCountX = numberX.getInteger().intValue();
 			}
-			IIntegerParameter numberY = (IIntegerParameter) (System.Object) indexedParameters.get(GRID_PATTERN_NUMSHAPES_Y_KEY);
+			IIntegerParameter numberY = (IIntegerParameter)indexedParameters.get(GRID_PATTERN_NUMSHAPES_Y_KEY);
 			if (numberY != null)
 			{
 				this.shapeCountY = numberY.getInteger().intValue();

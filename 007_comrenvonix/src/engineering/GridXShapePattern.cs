@@ -21,8 +21,8 @@ namespace com.renvonix.engineering
 			AngleUV patternAngle = getAngle();
 			double pitchX = getPitchX();
 			double pitchY = getPitchY();
-			double shapeCountX = (double) getNumShapesX();
-			double shapeCountY = (double) getNumShapesY();
+			double shapeCountX = getNumShapesX();
+			double shapeCountY = getNumShapesY();
 			
 			Standard2DShape shape = getShape();
 			

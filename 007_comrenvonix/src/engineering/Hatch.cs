@@ -169,7 +169,7 @@ namespace com.renvonix.engineering
 		{
 			try
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return (Hatch) base.MemberwiseClone();
 			}
 			catch (java.lang.CloneNotSupportedException e)
@@ -401,7 +401,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public override System.String ToString()
 		{
-			System.String s = new java.lang.StringBuffer().append(com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this)).append("\n").ToString();
+			System.String s = new java.lang.StringBuffer().append(com.ms.vjsharp.lang.ObjectImpl.jloToString(this)).append("\n").ToString();
 			
 			if (this.figure == null)
 			{

@@ -869,7 +869,7 @@ namespace com.renvonix.engineering
 			}
 			// designPart must be an IDesignComponent with an owner, or the cast or the owner
 			// lookup fails.
-			return value * ((IDesignComponent) designPart).getOwner().getUnitOptions().getCurrentDistanceFactory().getDelimiters().getConversionFactor(distDimensionType);
+			return value * designPart.getOwner().getUnitOptions().getCurrentDistanceFactory().getDelimiters().getConversionFactor(distDimensionType);
 		}
 		
 		/// <returns> String formatted value from model for the holecalloutclass

@@ -73,7 +73,7 @@ namespace com.renvonix.engineering
 		/// 
 		/// </p></summary>
 		[JavaThrownExceptions("1;java/lang/Exception;")]
-		public ImportFileMediator(UserContext userContext, com.renvonix.utils.Profile userProfile, IDesignSessionFactory designFactory, IDrawingSessionFactory drawingFactory, IBusyBodyContextObject busyBodyKey):this((IDesignSession) null, userContext, userProfile, designFactory, drawingFactory, busyBodyKey)
+		public ImportFileMediator(UserContext userContext, com.renvonix.utils.Profile userProfile, IDesignSessionFactory designFactory, IDrawingSessionFactory drawingFactory, IBusyBodyContextObject busyBodyKey):this(null, userContext, userProfile, designFactory, drawingFactory, busyBodyKey)
 		{
 		}
 		

@@ -236,7 +236,7 @@ namespace com.renvonix.engineering {
 			} else {
 				// A copy is returned so changes to the tolerance font leave the main text font as
 				// it was.
-				font = (FontDescription)(this.getFont().copy());
+				font = this.getFont().copy();
 			}
 
 			return font;

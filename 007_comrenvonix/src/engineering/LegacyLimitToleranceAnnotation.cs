@@ -243,7 +243,7 @@ namespace com.renvonix.engineering
 
         public LegacyNoToleranceAnnotation(DimensionOptions dimensionOptions, EntityHeaderProperties headerProperties,
             Measurement measurement, com.renvonix.utils.TextBundle toleranceBundle)
-            : this(dimensionOptions, (UnitOptions)null, headerProperties, measurement, toleranceBundle)
+            : this(dimensionOptions, null, headerProperties, measurement, toleranceBundle)
         {
         }
 
@@ -341,7 +341,7 @@ namespace com.renvonix.engineering
 
         public LegacySimpleDimensionAnnotation(DimensionOptions dimensionOptions, EntityHeaderProperties headerProperties,
             Measurement measurement, com.renvonix.utils.TextBundle toleranceBundle)
-            : base(dimensionOptions, (UnitOptions)null, headerProperties, measurement, toleranceBundle)
+            : base(dimensionOptions, null, headerProperties, measurement, toleranceBundle)
         {
         }
 

@@ -112,7 +112,7 @@ public sealed class LinearDimensionUV : CartesianDimensionUV
     // caller's style object. A style with an id is shared as given.
     if (targetDimStyle.getId () == null)
       {
-        newDimStyle = new DimensionStyle ((java.lang.Integer) null, (string) null);
+        newDimStyle = new DimensionStyle (null, null);
 
         newDimStyle.setEqualTo (targetDimStyle);
       }

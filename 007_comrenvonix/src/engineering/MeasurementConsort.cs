@@ -74,7 +74,7 @@ namespace com.renvonix.engineering
 
 			// Reset promotes the secondary to primary; after this the two share one instance and
 			// the single-object branch runs.
-			if (reset && ((object)primaryTarget != (object)secondaryTarget))
+			if (reset && (primaryTarget != secondaryTarget))
 			{
 				changed = true;
 				primaryTarget = secondaryTarget;
@@ -83,25 +83,25 @@ namespace com.renvonix.engineering
 			if (changed)
 			{
 				// single measure?
-				if ((object)primaryTarget == (object)secondaryTarget)
+				if (primaryTarget == secondaryTarget)
 				{
 					setSingleMeasurement();
 				}
 				 // SOMETHING with PLANE
-				else if ((object)primaryTarget.plane != null)
+				else if (primaryTarget.plane != null)
 				{
 					// PLANE
-					if ((object)secondaryTarget.plane != null)
+					if (secondaryTarget.plane != null)
 					{
 						setPlanePlaneMeasurement(primaryTarget.plane, secondaryTarget.plane);
 					}
 					 // AXIS
-					else if ((object)secondaryTarget.axis != null)
+					else if (secondaryTarget.axis != null)
 					{
 						setPlaneAxisMeasurement(primaryTarget.plane, secondaryTarget.axis);
 					}
 					 // POINT
-					else if ((object)secondaryTarget.point != null)
+					else if (secondaryTarget.point != null)
 					{
 						setPlanePointMeasurement(primaryTarget.plane, secondaryTarget.point);
 					}
@@ -112,22 +112,22 @@ namespace com.renvonix.engineering
 					}
 				}
 				 // SOMETHING with AXIS
-				else if ((object)primaryTarget.axis != null)
+				else if (primaryTarget.axis != null)
 				{
 					// PLANE
-					if ((object)secondaryTarget.plane != null)
+					if (secondaryTarget.plane != null)
 					{
 						// Arguments are swapped so the plane always comes first, making the result
 						// independent of pick order.
 						setPlaneAxisMeasurement(secondaryTarget.plane, primaryTarget.axis);
 					}
 					 // AXIS
-					else if ((object)secondaryTarget.axis != null)
+					else if (secondaryTarget.axis != null)
 					{
 						setAxisAxisMeasurement(primaryTarget.axis, secondaryTarget.axis);
 					}
 					 // POINT
-					else if ((object)secondaryTarget.point != null)
+					else if (secondaryTarget.point != null)
 					{
 						setAxisPointMeasurement(primaryTarget.axis, secondaryTarget.point);
 					}
@@ -138,20 +138,20 @@ namespace com.renvonix.engineering
 					}
 				}
 				 // SOMETHING with POINT
-				else if ((object)primaryTarget.point != null)
+				else if (primaryTarget.point != null)
 				{
 					// PLANE
-					if ((object)secondaryTarget.plane != null)
+					if (secondaryTarget.plane != null)
 					{
 						setPlanePointMeasurement(secondaryTarget.plane, primaryTarget.point);
 					}
 					 // AXIS
-					else if ((object)secondaryTarget.axis != null)
+					else if (secondaryTarget.axis != null)
 					{
 						setAxisPointMeasurement(secondaryTarget.axis, primaryTarget.point);
 					}
 					 // POINT
-					else if ((object)secondaryTarget.point != null)
+					else if (secondaryTarget.point != null)
 					{
 						setPointPointMeasurement(primaryTarget.point, secondaryTarget.point);
 					}
@@ -222,7 +222,7 @@ namespace com.renvonix.engineering
 			}
 			else
 			{
-				if ((object)this.measurement.getFormat() != (object)format)
+				if (this.measurement.getFormat() != format)
 				{
 					this.measurement.setFormat(format);
 				}

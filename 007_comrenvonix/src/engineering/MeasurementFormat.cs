@@ -78,7 +78,7 @@ namespace com.renvonix.engineering
 			internalUnitIndex = -1;
 			// Copies the container's elements by reference, so segment objects are shared with the
 			// caller's sequence.
-			com.fenvovio.jgl.algorithms.Copying.copy((com.fenvovio.jgl.Container) segmentFormats, (com.fenvovio.jgl.Container) this.segmentFormats);
+			com.fenvovio.jgl.algorithms.Copying.copy(segmentFormats, this.segmentFormats);
 			this.prefixString = prefixString;
 			this.suffixString = suffixString;
 			this.showParenthesis = showParenthesis;

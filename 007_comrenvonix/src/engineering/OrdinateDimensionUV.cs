@@ -106,7 +106,7 @@ namespace com.renvonix.engineering
             // that style object with the original.
             if (targetDimStyle.getId() == null)
             {
-                className = new DimensionStyle((java.lang.Integer) null, (string) null);
+                className = new DimensionStyle(null, null);
                 className.setEqualTo(targetDimStyle);
             }
             else
@@ -114,10 +114,10 @@ namespace com.renvonix.engineering
                 className = targetDimStyle;
             }
             
-            com.renvonix.geometry.PointUV point = transform.transform(((com.renvonix.geometry.IPointProducerUV) 
-                base.getStartHolder()).getPoint());
-            com.renvonix.geometry.PointUV point2 = transform.transform(((com.renvonix.geometry.IPointProducerUV) 
-                base.getEndHolder()).getPoint());
+            com.renvonix.geometry.PointUV point = transform.transform(
+                base.getStartHolder().getPoint());
+            com.renvonix.geometry.PointUV point2 = transform.transform(
+                base.getEndHolder().getPoint());
             com.renvonix.geometry.PointUV textPoint = transform.transform(base.getTextPoint());
             com.renvonix.geometry.AxisUV axis = transform.transform(base.getAxis());
             // The measurement is rebuilt from a copy of the primary format with a zero value, then

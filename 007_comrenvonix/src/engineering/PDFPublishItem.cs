@@ -89,13 +89,13 @@ namespace com.renvonix.engineering {
         public static readonly Font DEFAULT_TEXT_FONT = Font.DEFAULT_GUI;
         
         public PDFPublishItem() {
-            this.model3DLeft = ((double) 0);
-            this.model3DTop = ((double) 0);
-            this.model3DRight = ((double) 0);
-            this.model3DBottom = ((double) 0);
+            this.model3DLeft = 0;
+            this.model3DTop = 0;
+            this.model3DRight = 0;
+            this.model3DBottom = 0;
             // 800 x 600 page with 36-unit margins, matching the DEFAULT_ constants.
-            this.pageWidth = ((double) 800);
-            this.pageHeight = ((double) 600);
+            this.pageWidth = 800;
+            this.pageHeight = 600;
             this.posterImageFileName = null;
             this.posterPDFFilePath = null;
             this.marginLeft = 36;
@@ -326,14 +326,14 @@ namespace com.renvonix.engineering {
         
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
         public virtual object MemberwiseClone() {
-            object obj = ((object) (this));
+            object obj = this;
             ObjectImpl.clone(obj);
             return base.MemberwiseClone();
         }
         
         [JavaFlags(4227073)]
         public override string ToString() {
-            return ObjectImpl.jloToString(((object) (this)));
+            return ObjectImpl.jloToString(this);
         }
     }
 }

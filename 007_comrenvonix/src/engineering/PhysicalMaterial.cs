@@ -52,14 +52,14 @@ namespace com.renvonix.engineering {
         
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
         public virtual object MemberwiseClone() {
-            object obj = ((object) (this));
+            object obj = this;
             ObjectImpl.clone(obj);
             return base.MemberwiseClone();
         }
         
         [JavaFlags(4227073)]
         public override string ToString() {
-            return ObjectImpl.jloToString(((object) (this)));
+            return ObjectImpl.jloToString(this);
         }
     }
 }

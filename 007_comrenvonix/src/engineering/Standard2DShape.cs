@@ -96,12 +96,12 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public virtual void setIndexedParameters(HashMap indexedParameters)
 		{
-			IAngleParameter ap = (IAngleParameter) indexedParameters.get((Object) "STANDARD_SHAPE_ANGLE");
+			IAngleParameter ap = (IAngleParameter) indexedParameters.get("STANDARD_SHAPE_ANGLE");
 			if (ap != null)
 			{
 				angle = ap.getAngle();
 			}
-			IIntegerParameter ip = (IIntegerParameter) indexedParameters.get((Object) "STANDARD_SHAPE_OFFSET_TYPE");
+			IIntegerParameter ip = (IIntegerParameter) indexedParameters.get("STANDARD_SHAPE_OFFSET_TYPE");
 			if (ip != null)
 			{
 				offsetType = ip.getInteger().intValue();
@@ -115,7 +115,7 @@ namespace com.renvonix.engineering
 		{
 			try
 			{
-				ObjectImpl.clone((object) this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			catch (java.lang.CloneNotSupportedException)
@@ -169,9 +169,9 @@ namespace com.renvonix.engineering
 			}
 			else
 			{
-				result = new Array(1, (Object) figure);
+				result = new Array(1, figure);
 			}
-			return (Sequence) result;
+			return result;
 		}
 
 		public virtual void setAngle(AngleUV angle)
@@ -195,7 +195,7 @@ namespace com.renvonix.engineering
 			double height = getShapeWidth() * 0.5;
 			AngleUV angle = getAngle();
 			VectorUV vectorUV;
-			switch ((int) offsetType)
+			switch (offsetType)
 			{
 			case 0:
 					vectorUV = new VectorUV(-(width * angle.getCosine() + height * angle.getSine()), -(width * angle.getSine() - height * angle.getCosine()));
@@ -220,7 +220,7 @@ namespace com.renvonix.engineering
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			return ObjectImpl.jloToString((object) this);
+			return ObjectImpl.jloToString(this);
 		}
 
 		object System.ICloneable.Clone()

@@ -55,7 +55,7 @@ namespace com.renvonix.engineering
 			this.shapeCount = shapeCount;
 			// The point holder reports back to this pattern, so moving the pattern point resets
 			// the owner's cache.
-			patternPoint = new OwnedPointHolderUV((ICachedData) this);
+			patternPoint = new OwnedPointHolderUV(this);
 		}
 
 		public abstract HashMap getPatternShapes();
@@ -67,14 +67,14 @@ namespace com.renvonix.engineering
 		public virtual Object MemberwiseClone()
 		{
 			Standard2DShape newPrincipalShape = (Standard2DShape) principalShape.MemberwiseClone();
-			ObjectImpl.clone((object) this);
+			ObjectImpl.clone(this);
 			Standard2DShapePattern result = (Standard2DShapePattern) base.MemberwiseClone();
 			result.owner = null;
 			result.setShape(newPrincipalShape);
 			// A new holder is required here; the copied field would still report to the source
 			// pattern.
-			result.patternPoint = new OwnedPointHolderUV((ICachedData) result);
-			result.setPatternPoint((PointUV) getPatternPointHolder().getPoint());
+			result.patternPoint = new OwnedPointHolderUV(result);
+			result.setPatternPoint(getPatternPointHolder().getPoint());
 			return result;
 		}
 
@@ -96,7 +96,7 @@ namespace com.renvonix.engineering
 			{
 				Standard2DShape shape = (Standard2DShape) e.nextElement();
 				FigureUV currentFigure = shape.getFigure();
-				currentFigure.applyTransform((TransformUV) TransformUV.newTranslation(patternPoint.getPoint()));
+				currentFigure.applyTransform(TransformUV.newTranslation(patternPoint.getPoint()));
 				result.addFigure(currentFigure);
 			}
 			return result;
@@ -157,12 +157,12 @@ namespace com.renvonix.engineering
 
 		public virtual void setIndexedParameters(HashMap indexedParameters)
 		{
-			IAngleParameter ap = (IAngleParameter) indexedParameters.get((Object) "STANDARD_PATTERN_ANGLE");
+			IAngleParameter ap = (IAngleParameter) indexedParameters.get("STANDARD_PATTERN_ANGLE");
 			if (ap != null)
 			{
 				patternAngle = ap.getAngle();
 			}
-			IIntegerParameter ip = (IIntegerParameter) indexedParameters.get((Object) "STANDARD_PATTERN_NUMSHAPES");
+			IIntegerParameter ip = (IIntegerParameter) indexedParameters.get("STANDARD_PATTERN_NUMSHAPES");
 			if (ip != null)
 			{
 				shapeCount = ip.getInteger().intValue();
@@ -198,7 +198,7 @@ namespace com.renvonix.engineering
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			return ObjectImpl.jloToString((object) this);
+			return ObjectImpl.jloToString(this);
 		}
 
 		object System.ICloneable.Clone()

@@ -34,9 +34,9 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public override Annotation copyTransform(Sequence roots, PointXYZ shoulder)
 		{
-			SymbolAnnotation copy = new SymbolAnnotation(getAnnotationOptions(), getHeaderProperties().copy(), (IPointProducerXYZ) new PointHolderXYZ(shoulder), leadersCopyTransform(roots, shoulder));
+			SymbolAnnotation copy = new SymbolAnnotation(getAnnotationOptions(), getHeaderProperties().copy(), new PointHolderXYZ(shoulder), leadersCopyTransform(roots, shoulder));
 			superCopy(copy);
-			copy.figure = (FigureUV) (figure == null?null:figure.copy());
+			copy.figure = figure == null ? null : figure.copy();
 			copy.text = text;
 			return copy;
 		}

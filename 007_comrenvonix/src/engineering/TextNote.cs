@@ -213,9 +213,9 @@ namespace com.renvonix.engineering
                     // Line heights are in pixels and are scaled below by MILLIMETER_PER_POINTS.
                     // The side points are at the middle, first line and last line. For example,
                     // heights [12,12] give topOffset 0 and bottomOffset 12 - 0 - 6 = 6.
-                    double lastLineCenter = 0.5 * (double)lineHeights[len - 1];
-                    double topOffset = (len < 2) ? 0 : (lastLineCenter - 0.5 * (double)lineHeights[0]);
-                    double bottomOffset = (len < 2) ? 0 : (lineHeights[len - 1] - 0.5 * (double)(lineHeights[len - 1] - lineHeights[len - 2]) - lastLineCenter);
+                    double lastLineCenter = 0.5 * lineHeights[len - 1];
+                    double topOffset = (len < 2) ? 0 : (lastLineCenter - 0.5 * lineHeights[0]);
+                    double bottomOffset = (len < 2) ? 0 : (lineHeights[len - 1] - 0.5 * (lineHeights[len - 1] - lineHeights[len - 2]) - lastLineCenter);
                     double delta = 0.5;
                     PointUV[] corners = extents.getCorners();
                     this.attachmentPoints = new PointUV[6];
