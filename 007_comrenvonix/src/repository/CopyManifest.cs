@@ -82,13 +82,13 @@ namespace com.renvonix.repository
 		{
 			for (com.fenvovio.jgl.ForwardIterator i = selectedFolderPairs.start(); !i.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair folderAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) i).nextElement();
+				com.fenvovio.jgl.Pair folderAndPathPair = (com.fenvovio.jgl.Pair)i.nextElement();
 				unloadedSelectedFolders.put(folderAndPathPair.first, folderAndPathPair.second);
 			}
 			
 			for (com.fenvovio.jgl.ForwardIterator i = selectedItemPairs.start(); !i.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) i).nextElement();
+				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair)i.nextElement();
 				unloadedSelectedItems.put(itemAndPathPair.first, itemAndPathPair.second);
 			}
 			
@@ -96,7 +96,7 @@ namespace com.renvonix.repository
 			// them.
 			for (com.fenvovio.jgl.ForwardIterator i = constItemPairs.start(); !i.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) i).nextElement();
+				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair)i.nextElement();
 				// The const items should not contain items already in the
 				// selected item list
 				if (unloadedSelectedItems.get(itemAndPathPair.first) == null)
@@ -349,11 +349,11 @@ namespace com.renvonix.repository
 			addItemsToConflictMap(this.unloadedConstItems, loadedWithNameMap);
 			for (com.fenvovio.jgl.ForwardIterator locationIterator = loadedWithNameMap.start(); !locationIterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair locationPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) locationIterator).nextElement();
+				com.fenvovio.jgl.Pair locationPair = (com.fenvovio.jgl.Pair)locationIterator.nextElement();
 				com.fenvovio.jgl.HashMap nameMap = (com.fenvovio.jgl.HashMap) locationPair.second;
 				for (com.fenvovio.jgl.ForwardIterator nameIterator = nameMap.start(); !nameIterator.atEnd(); )
 				{
-					com.fenvovio.jgl.Pair namePair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) nameIterator).nextElement();
+					com.fenvovio.jgl.Pair namePair = (com.fenvovio.jgl.Pair)nameIterator.nextElement();
 					com.fenvovio.jgl.Sequence items = (com.fenvovio.jgl.Sequence) namePair.second;
 					// More than one item with the same name in the same location
 					if (items.size() > 1)
@@ -376,19 +376,19 @@ namespace com.renvonix.repository
 		{
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.loadedSelectedFolders.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair folderPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair folderPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				this.addLoadedFolder((System.String) folderPathPair.first, (System.String) folderPathPair.second);
 			}
 			
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.loadedChildItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				this.addLoadedChildItem((RepositoryReference) itemPathPair.first, (System.String) itemPathPair.second);
 			}
 			
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.loadedSelectedItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference selectedChildItemReference = (RepositoryReference) itemPathPair.first;
 				// An item that is pending here as a child of a folder stays a child; only its
 				// state moves to loaded, and it keeps this manifest's path.
@@ -416,19 +416,19 @@ namespace com.renvonix.repository
 			
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.loadedConstItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				this.addLoadedConstItem((RepositoryReference) itemPathPair.first, (System.String) itemPathPair.second);
 			}
 			
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.unloadedConstItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				this.addUnloadedConstItem((RepositoryReference) itemPathPair.first, (System.String) itemPathPair.second);
 			}
 			
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.tempLocations.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair identifierLocationPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair identifierLocationPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryIdentifier identifier = (RepositoryIdentifier) identifierLocationPair.first;
 				if (this.tempLocations.get(identifier) == null)
 				{
@@ -439,25 +439,25 @@ namespace com.renvonix.repository
 			
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.subfolders.start(); !iterator.atEnd(); )
 			{
-				System.String subfolder = (System.String) ((java.util.Enumeration) iterator).nextElement();
+				System.String subfolder = (System.String)iterator.nextElement();
 				this.addSubfolder(subfolder);
 			}
 			
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.unavailableSelectedFolders.start(); !iterator.atEnd(); )
 			{
-				System.String unavailableReference = (System.String) ((java.util.Enumeration) iterator).nextElement();
+				System.String unavailableReference = (System.String)iterator.nextElement();
 				this.addUnavailableFolder(unavailableReference);
 			}
 			
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.unavailableSelectedItems.start(); !iterator.atEnd(); )
 			{
-				RepositoryReference unavailableReference = (RepositoryReference) ((java.util.Enumeration) iterator).nextElement();
+				RepositoryReference unavailableReference = (RepositoryReference)iterator.nextElement();
 				this.addUnavailableItem(unavailableReference);
 			}
 			
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.unavailableItems.start(); !iterator.atEnd(); )
 			{
-				RepositoryReference unavailableReference = (RepositoryReference) ((java.util.Enumeration) iterator).nextElement();
+				RepositoryReference unavailableReference = (RepositoryReference)iterator.nextElement();
 				this.addUnavailableItem(unavailableReference);
 			}
 			
@@ -472,21 +472,21 @@ namespace com.renvonix.repository
 		{
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.unloadedSelectedFolders.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair folderPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair folderPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				System.String unavailableReference = (System.String) folderPathPair.first;
 				this.addUnavailableFolder(unavailableReference);
 			}
 			
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.unloadedSelectedItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference unavailableReference = (RepositoryReference) itemPathPair.first;
 				this.addUnavailableItem(unavailableReference);
 			}
 			
 			for (com.fenvovio.jgl.ForwardIterator iterator = thatManifest.unloadedConstItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference unavailableReference = (RepositoryReference) itemPathPair.first;
 				this.addUnavailableItem(unavailableReference);
 			}
@@ -501,15 +501,15 @@ namespace com.renvonix.repository
 			com.fenvovio.jgl.SList items = new com.fenvovio.jgl.SList();
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedChildItems.start(); !iterator.atEnd(); )
 			{
-				items.add(((java.util.Enumeration) iterator).nextElement());
+				items.add(iterator.nextElement());
 			}
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedSelectedItems.start(); !iterator.atEnd(); )
 			{
-				items.add(((java.util.Enumeration) iterator).nextElement());
+				items.add(iterator.nextElement());
 			}
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedConstItems.start(); !iterator.atEnd(); )
 			{
-				items.add(((java.util.Enumeration) iterator).nextElement());
+				items.add(iterator.nextElement());
 			}
 			return items;
 		}
@@ -519,7 +519,7 @@ namespace com.renvonix.repository
 			com.fenvovio.jgl.SList result = new com.fenvovio.jgl.SList();
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedSelectedFolders.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair folderAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair folderAndPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				System.String folderReference = (System.String) folderAndPathPair.first;
 				ReferenceParser parser = new ReferenceParser(folderReference);
 				// A folder reference is a string, so its repository is found by parsing it. Item
@@ -540,7 +540,7 @@ namespace com.renvonix.repository
 			com.fenvovio.jgl.SList result = new com.fenvovio.jgl.SList();
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedSelectedItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryIdentifier repositoryIdentifier = ((RepositoryReference) itemAndPathPair.first).getRepositoryIdentifier();
 				if (identifier.Equals(repositoryIdentifier))
 				{
@@ -549,7 +549,7 @@ namespace com.renvonix.repository
 			}
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedConstItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryIdentifier repositoryIdentifier = ((RepositoryReference) itemAndPathPair.first).getRepositoryIdentifier();
 				if (identifier.Equals(repositoryIdentifier))
 				{
@@ -568,7 +568,7 @@ namespace com.renvonix.repository
 			com.fenvovio.jgl.SList result = new com.fenvovio.jgl.SList();
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedChildItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryIdentifier repositoryIdentifier = ((RepositoryReference) itemAndPathPair.first).getRepositoryIdentifier();
 				if (!identifier.Equals(repositoryIdentifier))
 				{
@@ -577,7 +577,7 @@ namespace com.renvonix.repository
 			}
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedSelectedItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryIdentifier repositoryIdentifier = ((RepositoryReference) itemAndPathPair.first).getRepositoryIdentifier();
 				if (!identifier.Equals(repositoryIdentifier))
 				{
@@ -586,7 +586,7 @@ namespace com.renvonix.repository
 			}
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedConstItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryIdentifier repositoryIdentifier = ((RepositoryReference) itemAndPathPair.first).getRepositoryIdentifier();
 				if (!identifier.Equals(repositoryIdentifier))
 				{
@@ -608,7 +608,7 @@ namespace com.renvonix.repository
 			com.fenvovio.jgl.SList constList = new com.fenvovio.jgl.SList();
 			for (com.fenvovio.jgl.ForwardIterator iterator = unloadedSelectedFolders.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair folderAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair folderAndPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				System.String folderReference = (System.String) folderAndPathPair.first;
 				ReferenceParser parser = new ReferenceParser(folderReference);
 				if (parser.getRepositoryIdentifier().Equals(identifier))
@@ -618,7 +618,7 @@ namespace com.renvonix.repository
 			}
 			for (com.fenvovio.jgl.ForwardIterator iterator = unloadedSelectedItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference itemReference = (RepositoryReference) itemAndPathPair.first;
 				if (itemReference.getRepositoryIdentifier().Equals(identifier))
 				{
@@ -627,7 +627,7 @@ namespace com.renvonix.repository
 			}
 			for (com.fenvovio.jgl.ForwardIterator iterator = unloadedConstItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference itemReference = (RepositoryReference) itemAndPathPair.first;
 				if (itemReference.getRepositoryIdentifier().Equals(identifier))
 				{
@@ -673,7 +673,7 @@ namespace com.renvonix.repository
 			com.fenvovio.jgl.SList result = new com.fenvovio.jgl.SList();
 			for (com.fenvovio.jgl.ForwardIterator iterator = unloadedSelectedFolders.start(); !iterator.atEnd(); )
 			{
-				result.add(((java.util.Enumeration) iterator).nextElement());
+				result.add(iterator.nextElement());
 			}
 			return result;
 		}
@@ -687,7 +687,7 @@ namespace com.renvonix.repository
 			com.fenvovio.jgl.SList result = new com.fenvovio.jgl.SList();
 			for (com.fenvovio.jgl.ForwardIterator iterator = unloadedSelectedItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference itemReference = (RepositoryReference) itemAndPathPair.first;
 				if (itemReference.getRepositoryIdentifier().Equals(identifier))
 				{
@@ -696,7 +696,7 @@ namespace com.renvonix.repository
 			}
 			for (com.fenvovio.jgl.ForwardIterator iterator = unloadedConstItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemAndPathPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference itemReference = (RepositoryReference) itemAndPathPair.first;
 				if (itemReference.getRepositoryIdentifier().Equals(identifier))
 				{
@@ -819,25 +819,25 @@ namespace com.renvonix.repository
 			// Folders
 			for (com.fenvovio.jgl.ForwardIterator iterator = unloadedSelectedFolders.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				System.Console.Out.WriteLine("UNLoaded Folder key=" + keyValuePair.first + " value=" + keyValuePair.second);
 			}
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedSelectedFolders.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				System.Console.Out.WriteLine("LOADED Folder key=" + keyValuePair.first + " value=" + keyValuePair.second);
 			}
 			
 			// Child items
 			for (com.fenvovio.jgl.ForwardIterator iterator = unloadedChildItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference reference = (RepositoryReference) keyValuePair.first;
 				System.Console.Out.WriteLine("UNLoaded Child Item key=" + reference.toDisplayString() + " value=" + keyValuePair.second);
 			}
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedChildItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference reference = (RepositoryReference) keyValuePair.first;
 				System.Console.Out.WriteLine("LOADED Child Item key=" + reference.toDisplayString() + " value=" + keyValuePair.second);
 			}
@@ -845,13 +845,13 @@ namespace com.renvonix.repository
 			// Selected items
 			for (com.fenvovio.jgl.ForwardIterator iterator = unloadedSelectedItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference reference = (RepositoryReference) keyValuePair.first;
 				System.Console.Out.WriteLine("UNLoaded Selected Item key=" + reference.toDisplayString() + " value=" + keyValuePair.second);
 			}
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedSelectedItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference reference = (RepositoryReference) keyValuePair.first;
 				System.Console.Out.WriteLine("LOADED Selected Item key=" + reference.toDisplayString() + " value=" + keyValuePair.second);
 			}
@@ -859,13 +859,13 @@ namespace com.renvonix.repository
 			// Const items
 			for (com.fenvovio.jgl.ForwardIterator iterator = unloadedConstItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference reference = (RepositoryReference) keyValuePair.first;
 				System.Console.Out.WriteLine("UNLoaded Const Item key=" + reference.toDisplayString() + " value=" + keyValuePair.second);
 			}
 			for (com.fenvovio.jgl.ForwardIterator iterator = loadedConstItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference reference = (RepositoryReference) keyValuePair.first;
 				System.Console.Out.WriteLine("LOADED Const Item key=" + reference.toDisplayString() + " value=" + keyValuePair.second);
 			}
@@ -873,7 +873,7 @@ namespace com.renvonix.repository
 			// Temp locations
 			for (com.fenvovio.jgl.ForwardIterator iterator = tempLocations.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair keyValuePair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				System.Console.Out.WriteLine("TEMP LOCATION key=" + keyValuePair.first + " value=" + keyValuePair.second);
 			}
 			
@@ -890,7 +890,7 @@ namespace com.renvonix.repository
 		{
 			for (com.fenvovio.jgl.ForwardIterator iterator = mapOfItems.start(); !iterator.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair itemLocationPair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+				com.fenvovio.jgl.Pair itemLocationPair = (com.fenvovio.jgl.Pair)iterator.nextElement();
 				RepositoryReference reference = (RepositoryReference) itemLocationPair.first;
 				// Name of item with item type
 				System.String compositeName = reference.getItemName() + reference.getItemType();

@@ -339,7 +339,7 @@ namespace com.renvonix.repository
 
         public override void dump()
         {
-            java.lang.System.@out.println(new java.lang.StringBuffer().append("ItemThumbnail:name=").append(name).append(",lockUser=").append((object)lockUser).append(",lockTimestamp=").append((object)lockTimestamp).ToString());
+            java.lang.System.@out.println(new java.lang.StringBuffer().append("ItemThumbnail:name=").append(name).append(",lockUser=").append(lockUser).append(",lockTimestamp=").append(lockTimestamp).ToString());
             if (history != null)
             {
                 SListIterator enumeration = history.begin();

@@ -68,14 +68,14 @@ namespace com.renvonix.repository
 			// First, load the folder stuff
 			for (ForwardIterator itr = folderPairs.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				unloadedSelectedFolders.put(pair.first, pair.second);
 			}
 
 			// Second, load the LNF stuff
 			for (com.fenvovio.jgl.ForwardIterator itr = itemPairs.start(); !itr.atEnd(); )
 			{
-				com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration)itr).nextElement();
+				com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair)itr.nextElement();
 				unloadedSelectedItems.put(pair.first, pair.second);
 			}
 		}
@@ -186,28 +186,28 @@ namespace com.renvonix.repository
 			// First, load the folder stuff
 			for (ForwardIterator itr = thatManifest.loadedSelectedFolders.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				addLoadedFolder((String) pair.first, pair.second);
 			}
 
 			// Second, load the LNF stuff
 			for (ForwardIterator itr = thatManifest.loadedSelectedItems.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				addLoadedItem((com.renvonix.repository.RepositoryReference) pair.first, (String) pair.second);
 			}
 
 			// Third, load the unloaded children stuff
 			for (ForwardIterator itr = thatManifest.loadedChildItems.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				addLoadedChildItem((com.renvonix.repository.RepositoryReference) pair.first, (String) pair.second);
 			}
 
 			// Fourth, load the temporary locations stuff
 			for (ForwardIterator itr = thatManifest.tempLocations.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				RepositoryIdentifier id = (RepositoryIdentifier) (pair.first);
 				// The existing staging location for a store is kept; the other manifest's location
 				// only fills a gap.
@@ -220,14 +220,14 @@ namespace com.renvonix.repository
 			// Fifth, load the null folder stuff
 			for (ForwardIterator itr = thatManifest.subfolders.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				addSubfolder((String) pair.first, pair.second);
 			}
 
 			// Sixth, load the folder mutex stuff
 			for (ForwardIterator itr = thatManifest.folderLockMap.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				// As with staging locations, a lock already held here is never replaced by the
 				// other manifest's lock.
 				if (folderLockMap.get(pair.first) == null)
@@ -239,7 +239,7 @@ namespace com.renvonix.repository
 			// Sixth, load the LNF mutex stuff
 			for (ForwardIterator itr = thatManifest.itemLockMap.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				if (itemLockMap.get(pair.first) == null)
 				{
 					itemLockMap.put(pair.first, pair.second);
@@ -249,14 +249,14 @@ namespace com.renvonix.repository
 			// Fifth, load the unavailable folder stuff
 			for (ForwardIterator itr = thatManifest.unavailableFolders.start(); !itr.atEnd(); )
 			{
-				String folder = (String) ((java.util.Enumeration)itr).nextElement();
+				String folder = (String)itr.nextElement();
 				addUnavailableFolder(folder);
 			}
 
 			// Sixth, load the unavailable LNF stuff
 			for (ForwardIterator itr = thatManifest.unavailableItems.start(); !itr.atEnd(); )
 			{
-				com.renvonix.repository.RepositoryReference reference = (com.renvonix.repository.RepositoryReference) ((java.util.Enumeration)itr).nextElement();
+				com.renvonix.repository.RepositoryReference reference = (com.renvonix.repository.RepositoryReference)itr.nextElement();
 				addUnavailableItem(reference);
 			}
 
@@ -273,7 +273,7 @@ namespace com.renvonix.repository
 			// First, load the unavailable folder stuff
 			for (ForwardIterator itr = thatManifest.unloadedSelectedFolders.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				String folder = (String) pair.first;
 				addUnavailableFolder(folder);
 			}
@@ -281,7 +281,7 @@ namespace com.renvonix.repository
 			// Second, load the unavailable LNF stuff
 			for (ForwardIterator itr = thatManifest.unloadedSelectedItems.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
                 com.renvonix.repository.RepositoryReference reference = (com.renvonix.repository.RepositoryReference)pair.first;
 				addUnavailableItem(reference);
 			}
@@ -296,11 +296,11 @@ namespace com.renvonix.repository
 
 			for (ForwardIterator itr = loadedChildItems.start(); !itr.atEnd(); )
 			{
-				list.add(((java.util.Enumeration)itr).nextElement());
+				list.add(itr.nextElement());
 			}
 			for (ForwardIterator itr = loadedSelectedItems.start(); !itr.atEnd(); )
 			{
-				list.add(((java.util.Enumeration)itr).nextElement());
+				list.add(itr.nextElement());
 			}
 
 			return list;
@@ -313,7 +313,7 @@ namespace com.renvonix.repository
 		{
 			for (ForwardIterator itr = folderLockMap.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				String key = (String) pair.first;
 				if (key.Equals(path))
 				{
@@ -330,7 +330,7 @@ namespace com.renvonix.repository
 
 			for (ForwardIterator itr = folderLockMap.start(); !itr.atEnd(); )
 			{
-				list.add(((java.util.Enumeration)itr).nextElement());
+				list.add(itr.nextElement());
 			}
 
 			return list;
@@ -351,7 +351,7 @@ namespace com.renvonix.repository
 
 			for (ForwardIterator itr = loadedSelectedFolders.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				String folderReference = (String) pair.first;
 				com.renvonix.repository.ReferenceParser rp = new com.renvonix.repository.ReferenceParser(folderReference);
 				if (rp.getRepositoryIdentifier().Equals(identifier))
@@ -369,7 +369,7 @@ namespace com.renvonix.repository
 
 			for (ForwardIterator itr = loadedSelectedFolders.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				String folderReference = (String) pair.first;
 				com.renvonix.repository.ReferenceParser rp = new com.renvonix.repository.ReferenceParser(folderReference);
 				if (!rp.getRepositoryIdentifier().Equals(identifier))
@@ -387,7 +387,7 @@ namespace com.renvonix.repository
 
 			for (ForwardIterator itr = loadedSelectedItems.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				com.renvonix.repository.RepositoryReference reference = (com.renvonix.repository.RepositoryReference) pair.first;
 				com.renvonix.repository.RepositoryIdentifier lnfIdentifier = reference.getRepositoryIdentifier();
 				if (identifier.Equals(lnfIdentifier))
@@ -409,7 +409,7 @@ namespace com.renvonix.repository
 
 			for (ForwardIterator itr = loadedSelectedItems.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				com.renvonix.repository.RepositoryReference reference = (com.renvonix.repository.RepositoryReference) pair.first;
 				com.renvonix.repository.RepositoryIdentifier lnfIdentifier = reference.getRepositoryIdentifier();
 				if (!identifier.Equals(lnfIdentifier))
@@ -419,7 +419,7 @@ namespace com.renvonix.repository
 			}
 			for (ForwardIterator itr = loadedChildItems.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				com.renvonix.repository.RepositoryReference reference = (com.renvonix.repository.RepositoryReference) pair.first;
 				com.renvonix.repository.RepositoryIdentifier lnfIdentifier = reference.getRepositoryIdentifier();
 				if (!identifier.Equals(lnfIdentifier))
@@ -442,7 +442,7 @@ namespace com.renvonix.repository
 
 			for (ForwardIterator itr = unloadedSelectedFolders.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				String folderReference = (String) pair.first;
 				com.renvonix.repository.ReferenceParser rp = new com.renvonix.repository.ReferenceParser(folderReference);
 				if (rp.getRepositoryIdentifier().Equals(identifier))
@@ -452,7 +452,7 @@ namespace com.renvonix.repository
 			}
 			for (ForwardIterator itr = unloadedSelectedItems.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				com.renvonix.repository.RepositoryReference reference = (com.renvonix.repository.RepositoryReference) pair.first;
 				if (reference.getRepositoryIdentifier().Equals(identifier))
 				{
@@ -479,7 +479,7 @@ namespace com.renvonix.repository
 		{
 			for (ForwardIterator itr = loadedSelectedItems.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				com.renvonix.repository.RepositoryReference reference = (com.renvonix.repository.RepositoryReference) pair.first;
 				if (reference.getGuid().Equals(repoReference.getGuid()))
 				{
@@ -489,7 +489,7 @@ namespace com.renvonix.repository
 
 			for (ForwardIterator itr = loadedChildItems.start(); !itr.atEnd(); )
 			{
-				Pair pair = (Pair) ((java.util.Enumeration)itr).nextElement();
+				Pair pair = (Pair)itr.nextElement();
 				com.renvonix.repository.RepositoryReference reference = (com.renvonix.repository.RepositoryReference) pair.first;
 				if (reference.getGuid().Equals(repoReference.getGuid()))
 				{
@@ -536,7 +536,7 @@ namespace com.renvonix.repository
 
 			for (ForwardIterator itr = unloadedSelectedFolders.start(); !itr.atEnd(); )
 			{
-				list.add(((java.util.Enumeration)itr).nextElement());
+				list.add(itr.nextElement());
 			}
 
 			return list;
@@ -548,7 +548,7 @@ namespace com.renvonix.repository
 
 			for (ForwardIterator itr = unloadedSelectedItems.start(); !itr.atEnd(); )
 			{
-				list.add(((java.util.Enumeration)itr).nextElement());
+				list.add(itr.nextElement());
 			}
 
 			return list;
@@ -576,7 +576,7 @@ namespace com.renvonix.repository
 			{
 				com.renvonix.repository.RepositoryReference reference = (com.renvonix.repository.RepositoryReference) itr.nextElement();
 				com.renvonix.repository.RepositoryIdentifier identifier = reference.getRepositoryIdentifier();
-				if (!identifiers.contains((com.renvonix.repository.RepositoryIdentifier) identifier))
+				if (!identifiers.contains(identifier))
 				{
 					identifiers.add(identifier);
 				}

@@ -61,7 +61,7 @@ namespace com.renvonix.repository
 					// property map nor in the excluded built-in IDs listed here, and that has a
 					// non-empty display value.
 					if(dsrvProp == false && vautBuiltInId != 100 && vautBuiltInId != 0 && vautBuiltInId != 22 && vautBuiltInId != 20 && vautBuiltInId != 25 && vautBuiltInId != 21 && vautBuiltInId != 49 && vautBuiltInId != 51 && 
-						vautBuiltInId != 52 && !(((TypedValue) vProp.TypedValue).DisplayValue==null || ((TypedValue) vProp.TypedValue).DisplayValue==""))
+						vautBuiltInId != 52 && !(vProp.TypedValue.DisplayValue==null || vProp.TypedValue.DisplayValue==""))
 						return true;
 				
 				}
@@ -151,7 +151,7 @@ namespace com.renvonix.repository
 							PropertyValue mainProp = mainProps[j];
 							int mainProp_PropertyDef = mainProp.PropertyDef;
 							if(propDef == mainProp_PropertyDef)
-								mainPropValue = ((TypedValue) mainProp.TypedValue).DisplayValue;
+								mainPropValue = mainProp.TypedValue.DisplayValue;
 						}
 						// This reduces to: copy when the destination value is empty or missing, or
 						// when overwrite is true.
@@ -742,8 +742,8 @@ namespace com.renvonix.repository
 				try
 				{
 					// get valuelist
-					PropertyDef propDef = (PropertyDef)((IVaultPropertyDefOperations)vault.PropertyDefOperations).GetPropertyDef(property);
-					int valueListID = (int)propDef.ValueList;
+					PropertyDef propDef = vault.PropertyDefOperations.GetPropertyDef(property);
+					int valueListID = propDef.ValueList;
 
 					// create search conditions
 					SearchConditions conditions = new SearchConditionsClass();
@@ -763,7 +763,7 @@ namespace com.renvonix.repository
 					conditions.Add(0, Condition1);
 		
 					// search
-					return (ValueListItemSearchResults)((IVaultValueListItemOperations)vault.ValueListItemOperations).SearchForValueListItems(valueListID, conditions, true, MFilesAPI.MFExternalDBRefreshType.MFExternalDBRefreshTypeNone);
+					return vault.ValueListItemOperations.SearchForValueListItems(valueListID, conditions, true, MFilesAPI.MFExternalDBRefreshType.MFExternalDBRefreshTypeNone);
 				}
 				catch(System.Exception e)
 				{
@@ -778,12 +778,12 @@ namespace com.renvonix.repository
 			{
 				try
 				{
-					PropertyDef propDef = (PropertyDef)((IVaultPropertyDefOperations)vault.PropertyDefOperations).GetPropertyDef(property);
-					int valueListID = (int)propDef.ValueList;
+					PropertyDef propDef = vault.PropertyDefOperations.GetPropertyDef(property);
+					int valueListID = propDef.ValueList;
 					ValueListItem listItem = new ValueListItemClass();
 					listItem.Name = value;
 					listItem.ValueListID = valueListID;
-					ValueListItem newlistItem = (ValueListItem)((IVaultValueListItemOperations)vault.ValueListItemOperations).AddValueListItem(valueListID, listItem, false);
+					ValueListItem newlistItem = vault.ValueListItemOperations.AddValueListItem(valueListID, listItem, false);
 					return newlistItem.ID;
 				}
 				catch(System.Exception e)
@@ -965,7 +965,7 @@ namespace com.renvonix.repository
 					conditions.Add(1, condition);
 
 					// 
-					ObjectSearchResults objectTypeSearchResults = (ObjectSearchResults)((IVaultObjectSearchOperations)vault.ObjectSearchOperations).SearchForObjectsByConditions(conditions, MFSearchFlags.MFSearchFlagNone, true);
+					ObjectSearchResults objectTypeSearchResults = vault.ObjectSearchOperations.SearchForObjectsByConditions(conditions, MFSearchFlags.MFSearchFlagNone, true);
 					return objectTypeSearchResults.ObjectVersions;
 				}
 				catch(System.Exception e)
@@ -1032,8 +1032,8 @@ namespace com.renvonix.repository
                         int vautBuiltInId = vProp.PropertyDef;
                         // dump crapy metacard stuff away
                         if (vautBuiltInId != 100 && vautBuiltInId != 0 && vautBuiltInId != 22 && vautBuiltInId != 20 && vautBuiltInId != 25 && vautBuiltInId != 21 &&
-                            !(((TypedValue)vProp.TypedValue).DisplayValue == null || ((TypedValue)vProp.TypedValue).DisplayValue == ""))
-                            Props.add(((PropertyDef)((IVaultPropertyDefOperations)vault.PropertyDefOperations).GetPropertyDef(vautBuiltInId)).Name, new java.lang.Integer(vautBuiltInId));
+                            !(vProp.TypedValue.DisplayValue == null || vProp.TypedValue.DisplayValue == ""))
+                            Props.add(vault.PropertyDefOperations.GetPropertyDef(vautBuiltInId).Name, new java.lang.Integer(vautBuiltInId));
                     }
                     return Props;
 
@@ -1175,7 +1175,7 @@ namespace com.renvonix.repository
 					ObjectVersionAndProperties currObjVersionProps = getObjectVersionPropsFromFilePath(ownerFilePath);
 					ObjVer currObjVer = currObjVersionProps.ObjVer;
 					PropertyValue constituentPV = vault.ObjectPropertyOperations.GetProperty(currObjVer, 48);
-					object [,] tv = (object [,])((TypedValue)constituentPV.TypedValue).Value;
+					object [,] tv = (object [,])constituentPV.TypedValue.Value;
 					
 					// The lookup value comes back as a two-dimensional array with four columns per
 					// selected item, so Length/4 is the row count. Column 0 holds the object ID.
@@ -1327,7 +1327,7 @@ namespace com.renvonix.repository
 					ObjectVersionAndProperties objVersionProps = getObjectVersionPropsFromFilePath(filePath);
 					// Replaces every property of the latest version of the object with the given
 					// set.
-					objVersionProps = (ObjectVersionAndProperties) vault.ObjectPropertyOperations.SetAllProperties(objVersionProps.ObjVer, false, (PropertyValues)(PropertyValuesClass)propertyValues);
+					objVersionProps = vault.ObjectPropertyOperations.SetAllProperties(objVersionProps.ObjVer, false, (PropertyValuesClass)propertyValues);
 					return objVersionProps.Properties;
 				}
 				catch(System.Exception e)
@@ -1411,7 +1411,7 @@ namespace com.renvonix.repository
    						string ADPropName = ((string)pair.first);
 						MFDataType dataType = (MFDataType) builtInPropId.second;
 						// convert date
-						if(((System.Enum)dataType).Equals(MFDataType.MFDatatypeDate))
+						if(dataType.Equals(MFDataType.MFDatatypeDate))
 						{
 							com.ms.wfc.app.Time time = new com.ms.wfc.app.Time(value);
 							value = java.lang.Long.toString(time.toLong());
@@ -1535,7 +1535,7 @@ namespace com.renvonix.repository
 			{
 				PropertyValue srcProp = srcProperties.SearchForProperty(propertyDef);
 				if(srcProp != null)
-					return ((TypedValue) srcProp.TypedValue).DisplayValue;
+					return srcProp.TypedValue.DisplayValue;
 			}
 			catch(System.Exception)
 			{
@@ -1557,14 +1557,14 @@ namespace com.renvonix.repository
 
 				// Date values come in as a millisecond count in text form and are stored as a
 				// short date string. copyFromMVaultPropertiesObject converts them back to a long.
-				if(((System.Enum)dataType).Equals(MFilesAPI.MFDataType.MFDatatypeDate))
+				if(dataType.Equals(MFilesAPI.MFDataType.MFDatatypeDate))
 				{
 					java.lang.Long timeStamp = new java.lang.Long(adValue);
 					com.ms.wfc.app.Time time = new com.ms.wfc.app.Time(timeStamp.longValue());
 					adValue = time.formatShortDate();
 					displayTypedValue.SetValue(dataType, adValue);
 				}
-				else if(((System.Enum)dataType).Equals(MFDataType.MFDatatypeMultiSelectLookup))
+				else if(dataType.Equals(MFDataType.MFDatatypeMultiSelectLookup))
 				{
 					// make sure its the junction property
 					ableProp.PropertyDef = propertyDef;
@@ -1648,7 +1648,7 @@ namespace com.renvonix.repository
 				}
 		
 				// property does not exist so just added
-				vaultProperties.Add(-1, (PropertyValue) metaProperty);
+				vaultProperties.Add(-1, metaProperty);
 				return true;
 			}
 			catch(System.Exception)
