@@ -30,7 +30,7 @@ namespace com.renvonix.security
 		private const long serialVersionUID = -2666717682518166028L;
 		public readonly int reason;
 		public readonly string exceptionMessage;
-		public AuthenticationFailure(int reason) : this((string)null, reason)
+		public AuthenticationFailure(int reason) : this(null, reason)
 		{
 		}
 		public AuthenticationFailure(Throwable throwable) : this(throwable.getMessage(), 4)

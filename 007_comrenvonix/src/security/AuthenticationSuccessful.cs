@@ -19,7 +19,7 @@ namespace com.renvonix.security
 			this.userContext = userContext;
 			this.cryptoKey = cryptoKey;
 		}
-		public AuthenticationSuccessful(RequestMessage request) : this(request, (UserContext)null, (CryptoKey)null)
+		public AuthenticationSuccessful(RequestMessage request) : this(request, null, null)
 		{
 		}
 		/// <exception cref="com.renvonix.net.NetException"></exception>

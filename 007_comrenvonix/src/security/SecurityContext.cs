@@ -86,7 +86,7 @@ public System.Object synchronizer;
 			synchronizer = new System.Object();
 			// Runs during base construction, before subclass fields are initialized. A subclass
 			// whose newConnection relies on its own fields must allow for this.
-			ConnectionFactory.setSingleton((IConnectionFactory) this);
+			ConnectionFactory.setSingleton(this);
 		}
 		
 		[JavaThrownExceptions("1;com/renvonix/net/NetException;")]
@@ -130,7 +130,7 @@ public virtual com.renvonix.net.transport.Connection newConnection(com.renvonix.
 		
 		public virtual ResponseMessage deliverRequest(SecureConnection connection, RequestMessage request)
 		{
-			SecurityState securityState = getSecurityState(((Message) request).sourcePeerEndPoint);
+			SecurityState securityState = getSecurityState(request.sourcePeerEndPoint);
 			return securityState.deliverRequest(connection, request);
 		}
 		
@@ -182,7 +182,7 @@ public virtual bool onSecurityResponse(SecureConnection connection, RequestMessa
 			}
 			else
 			{
-				ApplicationContext.advise(new java.lang.StringBuffer().append("Received unexpected security response ").append(response).append(" from peer ").append(((Message) response).destinationPeerEndPoint).append(" regarding request ").append(request).ToString());
+				ApplicationContext.advise(new java.lang.StringBuffer().append("Received unexpected security response ").append(response).append(" from peer ").append(response.destinationPeerEndPoint).append(" regarding request ").append(request).ToString());
 				tempAux = false;
 			}
 			return tempAux;
@@ -192,7 +192,7 @@ public virtual bool onSecurityResponse(SecureConnection connection, RequestMessa
 		[JavaFlags(4)]
 		public virtual bool onAuthenticationRequired(SecureConnection connection, RequestMessage request, AuthenticationRequired response)
 		{
-			ApplicationContext.debug(new java.lang.StringBuffer().append("The peer ").append(((Message) request).destinationPeerEndPoint).append(" demanded authentication ").append(response).append(".  This process could not handle the authentication.").ToString());
+			ApplicationContext.debug(new java.lang.StringBuffer().append("The peer ").append(request.destinationPeerEndPoint).append(" demanded authentication ").append(response).append(".  This process could not handle the authentication.").ToString());
 			return false;
 		}
 		
@@ -202,7 +202,7 @@ public sealed class InsecureState:SecurityState
 			[JavaFlags(4)]
 			public ResponseMessage onSecurityRequest(SecureConnection connection, ISecurityMessage request)
 			{
-				ApplicationContext.advise(new java.lang.StringBuffer().append("The peer ").append(((Message) (RequestMessage) request).sourcePeerEndPoint).append(" sent a security message when this process is not secure and does not require security messages.").ToString());
+				ApplicationContext.advise(new java.lang.StringBuffer().append("The peer ").append(((RequestMessage)request).sourcePeerEndPoint).append(" sent a security message when this process is not secure and does not require security messages.").ToString());
 				return null;
 			}
 		}
