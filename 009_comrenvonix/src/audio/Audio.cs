@@ -51,7 +51,7 @@ namespace com.renvonix.audio
             format.nChannels = NUMBER_OF_CHANNELS;
             format.nSamplesPerSec = SAMPLES_PER_SECOND;
             format.wBitsPerSample = BITS_PER_SAMPLE;
-            format.nBlockAlign = (short)(NUMBER_OF_CHANNELS * BITS_PER_SAMPLE / 8);
+            format.nBlockAlign = NUMBER_OF_CHANNELS * BITS_PER_SAMPLE / 8;
             format.nAvgBytesPerSec = SAMPLES_PER_SECOND * format.nBlockAlign;
             format.cbSize = 0;
             return format;

@@ -27,7 +27,7 @@ namespace com.renvonix.audio
             {
                 // The sample is read as unsigned 0..255 and halved to 0..127, which drops the low
                 // bit. Every delta then lies in -127..127 and fits a signed byte.
-                int halvedSample = (int) deltas[index] & 0xff;
+                int halvedSample = deltas[index] & 0xff;
                 halvedSample /= 2;
                 
                 // The first byte holds the halved sample itself, and later bytes hold the change
@@ -68,14 +68,14 @@ namespace com.renvonix.audio
                     int decodedValue;
                     if (index == 0)
                     {
-                        decodedValue = (int) sByteArray0[index] & 0xff;
+                        decodedValue = sByteArray0[index] & 0xff;
                     }
                     else
                     {
                         // The delta is read unsigned, so -51 becomes 205 and the running value can
                         // go past 127. Doubling and casting to a byte cancels this: 101 + 205 =
                         // 306, 306 * 2 = 612, and 612 mod 256 = 100, the same as 50 * 2.
-                        int unsignedDelta = (int) sByteArray0[index] & 0xff;
+                        int unsignedDelta = sByteArray0[index] & 0xff;
                         decodedValue = runningValue + unsignedDelta;
                     }
                     

@@ -113,7 +113,7 @@ namespace com.renvonix.audio
             
             for (int index = offset; index < endIndex; ++index)
             {
-                int sampleOffset = ((int) buffer[index] & 0xff) - 128;
+                int sampleOffset = (buffer[index] & 0xff) - 128;
                 int sampleLevel = com.ms.vjsharp.util.Utilities.floatToInt(
                              (100f * java.lang.Math.abs(sampleOffset) / 128f) + 0.5f);
                 peakLevel = java.lang.Math.max(peakLevel, sampleLevel);

@@ -84,7 +84,7 @@ namespace com.renvonix.audio
 
         public virtual void addSegment(AudioSegment segment)
         {
-            this.segments.add((object)segment);
+            this.segments.add(segment);
         }
 
         public virtual java.util.Enumeration getSegments()
@@ -144,7 +144,7 @@ namespace com.renvonix.audio
                 segment = (AudioSegment)segmentEnum.nextElement();
                 // Sums recordedBytes, so segments loaded from a wave file or a compressed file
                 // count their recorded length, not their buffer length.
-                total += (System.Int32)(segment.getRecordedCount());
+                total += segment.getRecordedCount();
             }
             return total;
         }
@@ -519,14 +519,14 @@ namespace com.renvonix.audio
                 dos.write(this.stringToByteArray(FMT_VALUE));
                 dos.writeInt(this.reverseIntBytes(WAVE_FORMAT_CHUNK_SIZE));
                 // Format tag 1 (PCM), then 1 channel.
-                dos.writeShort((int)this.reverseShortBytes(1));
-                dos.writeShort((int)this.reverseShortBytes(1));
+                dos.writeShort(this.reverseShortBytes(1));
+                dos.writeShort(this.reverseShortBytes(1));
                 dos.writeInt(this.reverseIntBytes(11025));
                 // Average bytes per second equals the sample rate because each sample is one byte
                 // in one channel.
                 dos.writeInt(this.reverseIntBytes(11025));
-                dos.writeShort((int)this.reverseShortBytes(1));
-                dos.writeShort((int)this.reverseShortBytes(8));
+                dos.writeShort(this.reverseShortBytes(1));
+                dos.writeShort(this.reverseShortBytes(8));
                 dos.write(this.stringToByteArray(DATA_VALUE));
                 dos.writeInt(this.reverseIntBytes(dataSize));
                 for (i = 0; i < this.segments.size(); i++)

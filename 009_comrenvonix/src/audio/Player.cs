@@ -239,7 +239,7 @@ queuedSegment = queue.front();
 continue;
 }
 // We are in the middle of a segment, get the next segment value - convert to a -128 to 127 range.
-int value = ((int) queuedSegment.nextByte() & 0xff) - 128;
+int value = (queuedSegment.nextByte() & 0xff) - 128;
 cumulativeMix += value;
 ++nonEmptyQueueCount;
 break;
@@ -447,7 +447,7 @@ return this.segment.isEndOfTrack();
 public virtual sbyte nextByte() {
 // Past the end, nextByte returns 0 rather than reading beyond the buffer.
 if (this.isDone()) {
-return (sbyte) 0;
+return 0;
 }
 sbyte ret = this.segment.getUncompressedSegmentBuffer()[this.currentPosition];
 this.currentPosition++;

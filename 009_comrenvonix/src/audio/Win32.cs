@@ -208,15 +208,15 @@ namespace com.renvonix.audio
 			com.ms.win32.WAVEHDR header = pwh;
 			// A null header passes a null pointer to WINMM. Otherwise the call works on the
 			// runtime struct taken from the header, not on the header object itself.
-			com.ms.win32.WAVEHDR.WAVEHDRHelper urtHeader = (null == header)?(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object)null:(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object) header.getUrtStruct();
+			com.ms.win32.WAVEHDR.WAVEHDRHelper urtHeader = (null == header)?(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object)null:(com.ms.win32.WAVEHDR.WAVEHDRHelper)header.getUrtStruct();
 			com.ms.win32.WAVEHDR.WAVEHDRHelper helper = urtHeader;
 			// The native call fills the helper, and fields written by WINMM, such as dwFlags, only
 			// reach the caller through the copy below.
 			int result = waveInAddBufferNative(handle, helper, cbwh);
 			// The copy back is skipped when no header was given, so a null argument returns only
 			// the result code.
-			if ((object)pwh != null)
-				pwh.copyToJavaStruct((Object)helper);
+			if (pwh != null)
+				pwh.copyToJavaStruct(helper);
 			return result;
 		}
 		
@@ -229,13 +229,13 @@ namespace com.renvonix.audio
 			com.ms.win32.WAVEINCAPS caps = pwic;
 			// A null caps object reaches WINMM as a null pointer, which makes the native call fail
 			// rather than throw here.
-			com.ms.win32.WAVEINCAPS.WAVEINCAPSHelper urtCaps = (null == caps)?(com.ms.win32.WAVEINCAPS.WAVEINCAPSHelper) (Object)null:(com.ms.win32.WAVEINCAPS.WAVEINCAPSHelper) (Object) caps.getUrtStruct();
+			com.ms.win32.WAVEINCAPS.WAVEINCAPSHelper urtCaps = (null == caps)?(com.ms.win32.WAVEINCAPS.WAVEINCAPSHelper) (Object)null:(com.ms.win32.WAVEINCAPS.WAVEINCAPSHelper)caps.getUrtStruct();
 			com.ms.win32.WAVEINCAPS.WAVEINCAPSHelper helper = urtCaps;
 			// The capabilities are written into the helper, so the caller's object holds them only
 			// after the copy that follows.
 			int result = waveInGetDevCapsNative(deviceId, helper, cbwic);
-			if ((object)pwic != null)
-				pwic.copyToJavaStruct((Object)helper);
+			if (pwic != null)
+				pwic.copyToJavaStruct(helper);
 			return result;
 		}
 		
@@ -271,14 +271,14 @@ namespace com.renvonix.audio
 			com.ms.win32.WAVEFORMATEX format = pwfx;
 			// The format is converted only when it is present. With WAVE_FORMAT_QUERY in fdwOpen,
 			// the call only tests the format and opens nothing.
-			com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper urtFormat = (null == format)?(com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper) (Object)null:(com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper) (Object) format.getUrtStruct();
+			com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper urtFormat = (null == format)?(com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper) (Object)null:(com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper)format.getUrtStruct();
 			com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper helper = urtFormat;
 			// On success the new device handle is stored in handles[0], so the array needs at
 			// least one element.
 			int result = waveInOpenNative(handles, deviceId, helper, dwCallback, dwInstance, fdwOpen);
 			// The format is copied back as well because it is marshalled in both directions.
-			if ((object)pwfx != null)
-				pwfx.copyToJavaStruct((Object)helper);
+			if (pwfx != null)
+				pwfx.copyToJavaStruct(helper);
 			return result;
 		}
 		
@@ -289,13 +289,13 @@ namespace com.renvonix.audio
 		{
 			int handle = hwi;
 			com.ms.win32.WAVEHDR header = pwh;
-			com.ms.win32.WAVEHDR.WAVEHDRHelper urtHeader = (null == header)?(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object)null:(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object) header.getUrtStruct();
+			com.ms.win32.WAVEHDR.WAVEHDRHelper urtHeader = (null == header)?(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object)null:(com.ms.win32.WAVEHDR.WAVEHDRHelper)header.getUrtStruct();
 			com.ms.win32.WAVEHDR.WAVEHDRHelper helper = urtHeader;
 			// Preparing sets WHDR_PREPARED in the helper's flags. Copying it back keeps the header
 			// object's flags matching what WINMM holds.
 			int result = waveInPrepareHeaderNative(handle, helper, cbwh);
-			if ((object)pwh != null)
-				pwh.copyToJavaStruct((Object)helper);
+			if (pwh != null)
+				pwh.copyToJavaStruct(helper);
 			return result;
 		}
 		
@@ -318,13 +318,13 @@ namespace com.renvonix.audio
 		{
 			int handle = hwi;
 			com.ms.win32.WAVEHDR header = pwh;
-			com.ms.win32.WAVEHDR.WAVEHDRHelper urtHeader = (null == header)?(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object)null:(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object) header.getUrtStruct();
+			com.ms.win32.WAVEHDR.WAVEHDRHelper urtHeader = (null == header)?(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object)null:(com.ms.win32.WAVEHDR.WAVEHDRHelper)header.getUrtStruct();
 			com.ms.win32.WAVEHDR.WAVEHDRHelper helper = urtHeader;
 			// After the copy back, WHDR_PREPARED is cleared in the header object only if WINMM
 			// cleared it in the helper.
 			int result = waveInUnprepareHeaderNative(handle, helper, cbwh);
-			if ((object)pwh != null)
-				pwh.copyToJavaStruct((Object)helper);
+			if (pwh != null)
+				pwh.copyToJavaStruct(helper);
 			return result;
 		}
 		
@@ -345,11 +345,11 @@ namespace com.renvonix.audio
 			com.ms.win32.WAVEOUTCAPS caps = pwoc;
 			// This does the same null handling and copy back as the input capabilities wrapper,
 			// but for an output device.
-			com.ms.win32.WAVEOUTCAPS.WAVEOUTCAPSHelper urtCaps = (null == caps)?(com.ms.win32.WAVEOUTCAPS.WAVEOUTCAPSHelper) (Object)null:(com.ms.win32.WAVEOUTCAPS.WAVEOUTCAPSHelper) (Object) caps.getUrtStruct();
+			com.ms.win32.WAVEOUTCAPS.WAVEOUTCAPSHelper urtCaps = (null == caps)?(com.ms.win32.WAVEOUTCAPS.WAVEOUTCAPSHelper) (Object)null:(com.ms.win32.WAVEOUTCAPS.WAVEOUTCAPSHelper)caps.getUrtStruct();
 			com.ms.win32.WAVEOUTCAPS.WAVEOUTCAPSHelper helper = urtCaps;
 			int result = waveOutGetDevCapsNative(deviceId, helper, cbwoc);
-			if ((object)pwoc != null)
-				pwoc.copyToJavaStruct((Object)helper);
+			if (pwoc != null)
+				pwoc.copyToJavaStruct(helper);
 			return result;
 		}
 		
@@ -396,11 +396,11 @@ namespace com.renvonix.audio
 			com.ms.win32.WAVEFORMATEX format = pwfx;
 			// The conversion and copy back match waveInOpen, and on success the output handle is
 			// stored in handles[0].
-			com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper urtFormat = (null == format)?(com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper) (Object)null:(com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper) (Object) format.getUrtStruct();
+			com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper urtFormat = (null == format)?(com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper) (Object)null:(com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper)format.getUrtStruct();
 			com.ms.win32.WAVEFORMATEX.WAVEFORMATEXHelper helper = urtFormat;
 			int result = waveOutOpenNative(handles, deviceId, helper, dwCallback, dwInstance, fdwOpen);
-			if ((object)pwfx != null)
-				pwfx.copyToJavaStruct((Object)helper);
+			if (pwfx != null)
+				pwfx.copyToJavaStruct(helper);
 			return result;
 		}
 		
@@ -415,13 +415,13 @@ namespace com.renvonix.audio
 		{
 			int handle = hwo;
 			com.ms.win32.WAVEHDR header = pwh;
-			com.ms.win32.WAVEHDR.WAVEHDRHelper urtHeader = (null == header)?(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object)null:(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object) header.getUrtStruct();
+			com.ms.win32.WAVEHDR.WAVEHDRHelper urtHeader = (null == header)?(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object)null:(com.ms.win32.WAVEHDR.WAVEHDRHelper)header.getUrtStruct();
 			com.ms.win32.WAVEHDR.WAVEHDRHelper helper = urtHeader;
 			// The header must be prepared before waveOutWrite will accept it, and the copy back
 			// carries WHDR_PREPARED to the caller's object.
 			int result = waveOutPrepareHeaderNative(handle, helper, cbwh);
-			if ((object)pwh != null)
-				pwh.copyToJavaStruct((Object)helper);
+			if (pwh != null)
+				pwh.copyToJavaStruct(helper);
 			return result;
 		}
 		
@@ -452,13 +452,13 @@ namespace com.renvonix.audio
 		{
 			int handle = hwo;
 			com.ms.win32.WAVEHDR header = pwh;
-			com.ms.win32.WAVEHDR.WAVEHDRHelper urtHeader = (null == header)?(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object)null:(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object) header.getUrtStruct();
+			com.ms.win32.WAVEHDR.WAVEHDRHelper urtHeader = (null == header)?(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object)null:(com.ms.win32.WAVEHDR.WAVEHDRHelper)header.getUrtStruct();
 			com.ms.win32.WAVEHDR.WAVEHDRHelper helper = urtHeader;
 			// Copying the result back lets the caller see the cleared prepared flag, so the header
 			// object can be prepared again later.
 			int result = waveOutUnprepareHeaderNative(handle, helper, cbwh);
-			if ((object)pwh != null)
-				pwh.copyToJavaStruct((Object)helper);
+			if (pwh != null)
+				pwh.copyToJavaStruct(helper);
 			return result;
 		}
 		
@@ -469,13 +469,13 @@ namespace com.renvonix.audio
 		{
 			int handle = hwo;
 			com.ms.win32.WAVEHDR header = pwh;
-			com.ms.win32.WAVEHDR.WAVEHDRHelper urtHeader = (null == header)?(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object)null:(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object) header.getUrtStruct();
+			com.ms.win32.WAVEHDR.WAVEHDRHelper urtHeader = (null == header)?(com.ms.win32.WAVEHDR.WAVEHDRHelper) (Object)null:(com.ms.win32.WAVEHDR.WAVEHDRHelper)header.getUrtStruct();
 			com.ms.win32.WAVEHDR.WAVEHDRHelper helper = urtHeader;
 			// WINMM sets WHDR_INQUEUE and, later, WHDR_DONE on the header it holds. The copy here
 			// shows only the flags as they stood when this call returned.
 			int result = waveOutWriteNative(handle, helper, cbwh);
-			if ((object)pwh != null)
-				pwh.copyToJavaStruct((Object)helper);
+			if (pwh != null)
+				pwh.copyToJavaStruct(helper);
 			return result;
 		}
 		
