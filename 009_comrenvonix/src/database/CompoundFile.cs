@@ -70,7 +70,7 @@ namespace com.renvonix.database
 				// Layout of a new file: header (146) + reserved area (1024) + 32 directory slots
 				// of 226 bytes = 8402 bytes before the first block.
 				fileLength = FileHeader.SIZEOF + RESERVED_SPACE + MAX_SUBFILES * SubfileRecord.SIZEOF;
-				this.fileHeader = new FileHeader(VERSION, 0L, 0, BLOCK_SIZE, (short) 0);
+				this.fileHeader = new FileHeader(VERSION, 0L, 0, BLOCK_SIZE, 0);
 				localThis.writeFileHeader(fileLength, fileHeader.subfileCount);
 				localThis.allocateReservedSpace();
 				// The full directory is zero-filled up front, so blocks never get allocated inside
@@ -413,13 +413,13 @@ namespace com.renvonix.database
 			// The arrays grow by one and are kept in step. A subfile's identifier is its index in
 			// both arrays and its directory slot.
 			Subfile[] newSubfiles = new Subfile[length + 1];
-			Array.Copy((System.Array) subfiles, 0, (System.Array) newSubfiles, 0, length);
+			Array.Copy(subfiles, 0, newSubfiles, 0, length);
 			subfiles = newSubfiles;
 			
 			subfiles[length] = newSubfile;
 
 			SubfileRecord[] newSubfileRecords = new SubfileRecord[length + 1];
-			Array.Copy((System.Array) subfileRecords, 0, (System.Array) newSubfileRecords, 0, length);
+			Array.Copy(subfileRecords, 0, newSubfileRecords, 0, length);
 			subfileRecords = newSubfileRecords;
 
 			// The record is written before the header count grows. Zero offsets mark a subfile
@@ -874,7 +874,7 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public object MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 		
@@ -1082,7 +1082,7 @@ namespace com.renvonix.database
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			public virtual object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			

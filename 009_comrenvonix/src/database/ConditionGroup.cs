@@ -42,7 +42,7 @@ public class ConditionGroup : Condition {
     public override void replaceChild(Condition oldChild, Condition newChild) {
         // Reference comparison, so the child is matched by identity rather than by any equality
         // override.
-        if((object)child != (object)oldChild)
+        if(child != oldChild)
             throw new java.lang.RuntimeException("ConditionGroup.replaceChild");
         child = newChild;
     }

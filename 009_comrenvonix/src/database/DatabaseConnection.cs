@@ -138,7 +138,7 @@ namespace com.renvonix.database
 		[com.ms.vjsharp.cor.JavaFlags(0)]
         public override bool inTransaction()
 		{
-            return !((object) transactionDataArray == null);
+            return !(transactionDataArray == null);
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]

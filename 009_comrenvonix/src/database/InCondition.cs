@@ -75,7 +75,7 @@ namespace com.renvonix.database {
             // A valid list must end on a literal. If it ends on a comma (first still true) or the
             // list is empty, it falls through to the subquery check instead.
             if (ok && !first) {
-                this.literalValues = new com.renvonix.utils.OrderedSequence((com.fenvovio.jgl.Sequence)valueBytesSet);
+                this.literalValues = new com.renvonix.utils.OrderedSequence(valueBytesSet);
             } else {
                 // Anything that is not a literal list must begin with SELECT, or parsing fails
                 // with an invalid IN error.
@@ -181,7 +181,7 @@ namespace com.renvonix.database {
                         }
                     }
                 }
-                this.literalValues = new com.renvonix.utils.OrderedSequence((com.fenvovio.jgl.Sequence)valueBytesSet);
+                this.literalValues = new com.renvonix.utils.OrderedSequence(valueBytesSet);
             }
         }
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]

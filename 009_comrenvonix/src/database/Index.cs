@@ -34,7 +34,7 @@ namespace com.renvonix.database {
             if (this.postIndexRowIndexes == null) {
                 this.postIndexRowIndexes = new com.fenvovio.jgl.Array();
             }
-            this.postIndexRowIndexes.add((object)new java.lang.Long(recordIndex));
+            this.postIndexRowIndexes.add(new java.lang.Long(recordIndex));
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
@@ -46,7 +46,7 @@ namespace com.renvonix.database {
                 int length = this.size * 2;
                 for (int i = 0; i < length; i += 2) {
                     if (this.buffer[i + 1] == valueHashCode.longValue()) {
-                        possibleRecordIndexes.add((object)new java.lang.Long(this.buffer[i]));
+                        possibleRecordIndexes.add(new java.lang.Long(this.buffer[i]));
                     }
                 }
             }
@@ -55,19 +55,19 @@ namespace com.renvonix.database {
                     possibleRecordIndexes.add(this.postIndexRowIndexes.at(i));
                 }
             }
-            return (com.fenvovio.jgl.Sequence)possibleRecordIndexes;
+            return possibleRecordIndexes;
         }
         public Index() {
         }
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone() {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

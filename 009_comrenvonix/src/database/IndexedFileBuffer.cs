@@ -218,7 +218,7 @@ namespace com.renvonix.database {
             if (errCode == 32) {
                 throw new com.renvonix.utils.SharingViolationException(this.file);
             }
-            throw new java.io.IOException(com.renvonix.executive.locale.LString.getLocalizedString("ERROR_ON_PARAM_OPERATION_ON_FILE", (object)operation, (object)new java.lang.Integer(errCode)));
+            throw new java.io.IOException(com.renvonix.executive.locale.LString.getLocalizedString("ERROR_ON_PARAM_OPERATION_ON_FILE", operation, new java.lang.Integer(errCode)));
         }
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
         private void seek(long position) {
@@ -258,7 +258,7 @@ namespace com.renvonix.database {
             }
             int handle = CreateFileNative(lpFileName, dwDesiredAccess, dwShareMode, securityAttributes, dwCreationDisposition, dwFlagsAndAttributes, hTemplateFile);
             if (lpSecurityAttributes != null) {
-                lpSecurityAttributes.copyToJavaStruct((object)securityAttributes);
+                lpSecurityAttributes.copyToJavaStruct(securityAttributes);
             }
             return handle;
         }
@@ -272,7 +272,7 @@ namespace com.renvonix.database {
             }
             bool result = ReadFileNative(hFile, pBuffer, nNumberOfBytesToRead, lpNumberOfBytesRead, overlapped);
             if (lpOverlapped != null) {
-                lpOverlapped.copyToJavaStruct((object)overlapped);
+                lpOverlapped.copyToJavaStruct(overlapped);
             }
             return result;
         }
@@ -286,19 +286,19 @@ namespace com.renvonix.database {
             }
             bool result = WriteFileNative(hFile, pBuffer, nNumberOfBytesToWrite, lpNumberOfBytesWritten, overlapped);
             if (lpOverlapped != null) {
-                lpOverlapped.copyToJavaStruct((object)overlapped);
+                lpOverlapped.copyToJavaStruct(overlapped);
             }
             return result;
         }
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone() {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -78,7 +78,7 @@ public class LogicalCondition : Condition {
 			Condition child = (Condition)children.at(i); 
 			// Compares by reference, so only the exact child instance is replaced, in place,
 			// keeping its position. An unknown child throws.
-			if ((object)child == (object)oldChild) {
+			if (child == oldChild) {
 				children.put(i, newChild);
 				return;
 			}

@@ -59,7 +59,7 @@ namespace com.renvonix.database {
 
 		public override void replaceChild(Condition oldChild, Condition newChild) {
 			// Reference comparison: the exact child object must be given, not an equal one.
-			if ((object) child != (object) oldChild) {
+			if (child != oldChild) {
 				throw new java.lang.RuntimeException("RootCondition.replaceChild");
 			}
 			child = newChild;

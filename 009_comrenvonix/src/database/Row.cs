@@ -80,7 +80,7 @@ namespace com.renvonix.database {
 		 */
 		public ColumnDefinition getColumnDefinition(string columnName) {
 			// A null out-array is passed because only the definition is wanted, not the index.
-			return tableDefinition.getColumnDefinition(columnName, (int[]) null);
+			return tableDefinition.getColumnDefinition(columnName, null);
 		}
 
 		/**

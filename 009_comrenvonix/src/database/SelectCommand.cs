@@ -147,7 +147,7 @@ namespace com.renvonix.database
 					Row row = rowIterator.getNextRow();
 					while (row != null)
 					{
-						Long longValue = (Long)((object)row.getField(sourceColumnMap[0]));
+						Long longValue = (Long)row.getField(sourceColumnMap[0]);
 						max = System.Math.Max(max, longValue.longValue());
 						row = rowIterator.getNextRow();
 					}
@@ -231,7 +231,7 @@ namespace com.renvonix.database
 			case STATE_FROM:
 			case STATE_TABLES_SEPARATOR:
 				// Comparison is by reference; null means no table has been named yet.
-				bool hasTable = this.getTableName() != (string)null;
+				bool hasTable = this.getTableName() != null;
 				if (hasTable)
 				{
 					this.throwInvalid("Joins are not currently supported");

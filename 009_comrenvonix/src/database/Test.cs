@@ -87,7 +87,7 @@ namespace com.renvonix.database
 			// Prints every row, then the count, so large row counts make long output.
 			for (int i = 0; i < rows.getRowCount(); i++)
 			{
-				java.lang.System.@out.println((object) rows.getRow(i));
+				java.lang.System.@out.println(rows.getRow(i));
 			}
 			java.lang.System.@out.println("Row count = " + rows.getRowCount());
 		}

@@ -58,19 +58,19 @@ namespace com.renvonix.database
 		public static int CreateFile(string lpFileName, int dwDesiredAccess, int dwShareMode, SECURITY_ATTRIBUTES lpSecurityAttributes, int dwCreationDisposition, int dwFlagsAndAttributes, int hTemplateFile)
 		{
 			string lpFileName2 = lpFileName;
-			int dwDesiredAccess2 = (int) dwDesiredAccess;
-			int dwShareMode2 = (int) dwShareMode;
+			int dwDesiredAccess2 = dwDesiredAccess;
+			int dwShareMode2 = dwShareMode;
 			SECURITY_ATTRIBUTES lpSecurityAttributes2 = lpSecurityAttributes;
 			SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper lpSecurityAttributes3 = lpSecurityAttributes == null ? null : (SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper) lpSecurityAttributes2.getUrtStruct();
-			int dwCreationDisposition3 = (int) dwCreationDisposition;
-			int dwFlagsAndAttributes2 = (int) dwFlagsAndAttributes;
-			int hTemplateFile2 = (int) hTemplateFile;
+			int dwCreationDisposition3 = dwCreationDisposition;
+			int dwFlagsAndAttributes2 = dwFlagsAndAttributes;
+			int hTemplateFile2 = hTemplateFile;
 			int primitive = CreateFileNative(lpFileName2, dwDesiredAccess2, dwShareMode2, lpSecurityAttributes3, dwCreationDisposition3, dwFlagsAndAttributes2, hTemplateFile2);
 			if (( lpSecurityAttributes == null ) == false)
-				lpSecurityAttributes.copyToJavaStruct((SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper) lpSecurityAttributes3);
+				lpSecurityAttributes.copyToJavaStruct(lpSecurityAttributes3);
 			int JavaRetVal;
 			
-			JavaRetVal = (int) primitive;
+			JavaRetVal = primitive;
 			return JavaRetVal;
 		}
 
@@ -80,18 +80,18 @@ namespace com.renvonix.database
 		[JavaFlags(265), PInvokeHelperName("ReadFile<PInvokeHelper>KERNEL32"), DebuggerHidden]
 		public static bool ReadFile(int hFile, int pBuffer, int nNumberOfBytesToRead, [In, Out]int[] lpNumberOfBytesRead, OVERLAPPED lpOverlapped)
 		{
-			int hFile2 = (int) hFile;
-			int pBuffer2 = (int) pBuffer;
-			int nNumberOfBytesToRead2 = (int) nNumberOfBytesToRead;
+			int hFile2 = hFile;
+			int pBuffer2 = pBuffer;
+			int nNumberOfBytesToRead2 = nNumberOfBytesToRead;
 			int[] lpNumberOfBytesRead2 = lpNumberOfBytesRead;
 			OVERLAPPED lpOverlapped2 = lpOverlapped;
 			OVERLAPPED.OVERLAPPEDHelper lpOverlapped3 = lpOverlapped == null ? null : (OVERLAPPED.OVERLAPPEDHelper) lpOverlapped2.getUrtStruct();
 			bool primitive = ReadFileNative(hFile2, pBuffer2, nNumberOfBytesToRead2, lpNumberOfBytesRead2, lpOverlapped3);
 			if (( lpOverlapped == null ) == false)
-				lpOverlapped.copyToJavaStruct((OVERLAPPED.OVERLAPPEDHelper) lpOverlapped3);
+				lpOverlapped.copyToJavaStruct(lpOverlapped3);
 			bool JavaRetVal;
 			
-			JavaRetVal = (bool) primitive;
+			JavaRetVal = primitive;
 			return JavaRetVal;
 		}
 
@@ -101,18 +101,18 @@ namespace com.renvonix.database
 		[JavaFlags(265), PInvokeHelperName("WriteFile<PInvokeHelper>KERNEL32"), DebuggerHidden]
 		public static bool WriteFile(int hFile, int pBuffer, int nNumberOfBytesToWrite, [In, Out]int[] lpNumberOfBytesWritten, OVERLAPPED lpOverlapped)
 		{
-			int hFile2 = (int) hFile;
-			int pBuffer2 = (int) pBuffer;
-			int nNumberOfBytesToWrite2 = (int) nNumberOfBytesToWrite;
+			int hFile2 = hFile;
+			int pBuffer2 = pBuffer;
+			int nNumberOfBytesToWrite2 = nNumberOfBytesToWrite;
 			int[] lpNumberOfBytesWritten2 = lpNumberOfBytesWritten;
 			OVERLAPPED lpOverlapped2 = lpOverlapped;
 			OVERLAPPED.OVERLAPPEDHelper lpOverlapped3 = lpOverlapped == null ? null : (OVERLAPPED.OVERLAPPEDHelper) lpOverlapped2.getUrtStruct();
 			bool primitive = WriteFileNative(hFile2, pBuffer2, nNumberOfBytesToWrite2, lpNumberOfBytesWritten2, lpOverlapped3);
 			if (( lpOverlapped == null ) == false)
-				lpOverlapped.copyToJavaStruct((OVERLAPPED.OVERLAPPEDHelper) lpOverlapped3);
+				lpOverlapped.copyToJavaStruct(lpOverlapped3);
 			bool JavaRetVal;
 			
-			JavaRetVal = (bool) primitive;
+			JavaRetVal = primitive;
 			return JavaRetVal;
 		}
 
@@ -157,7 +157,7 @@ namespace com.renvonix.database
 						if (numRead == 0)
 							break;
 						com.ms.dll.DllLib.copy(hBuffer, buffer, 0, numRead);
-						((java.io.OutputStream)fileOut).write(buffer, 0, numRead);
+                        fileOut.write(buffer, 0, numRead);
 					}
 				}
 				finally
@@ -665,7 +665,7 @@ namespace com.renvonix.database
 						{
 							stream = new java.io.FileInputStream(this.recoveryFile);
 							dataIn = new java.io.DataInputStream(stream);
-							while (((java.io.FilterInputStream)dataIn).available() > 0)
+							while (dataIn.available() > 0)
 							{
 								var record = TransactingFile.RecoveryRecord.fromStream(dataIn);
 								if (record.recoveryID != oldRecoveryID)
@@ -694,8 +694,8 @@ namespace com.renvonix.database
 						}
 						finally
 						{
-							com.renvonix.utils.FileHelper.closeStream((java.io.InputStream)dataIn);
-							com.renvonix.utils.FileHelper.closeStream((java.io.InputStream)stream);
+							com.renvonix.utils.FileHelper.closeStream(dataIn);
+							com.renvonix.utils.FileHelper.closeStream(stream);
 						}
 						try
 						{
@@ -729,7 +729,7 @@ namespace com.renvonix.database
 						catch (System.Exception ex)
 						{
 							var throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
-							com.renvonix.utils.ApplicationContext.logException((java.lang.Throwable)throwable);
+							com.renvonix.utils.ApplicationContext.logException(throwable);
 							com.renvonix.utils.ApplicationContext.advise(new java.lang.StringBuffer().append("Recovery failed for file ").append(dataFile).ToString());
 						}
 					}
@@ -839,7 +839,7 @@ namespace com.renvonix.database
 				// header record.
 				stream.writeInt(this.buffer != null ? this.buffer.Length : -1);
 				if (this.buffer != null)
-					((java.io.FilterOutputStream)stream).write(this.buffer);
+                    stream.write(this.buffer);
 			}
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
