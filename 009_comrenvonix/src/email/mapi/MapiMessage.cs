@@ -42,7 +42,7 @@ namespace com.renvonix.email.mapi
             else {
                 // The argument may be a native address, which is first read into a helper, or a
                 // helper itself; either way the public fields are then filled from it.
-                MapiMessage mapimessage = new MapiMessage((MapiMessage.MapiMessageHelper) (_obj is IntPtr ? (Object) JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(MapiMessage)), (IntPtr) _obj) : _obj));
+                MapiMessage mapimessage = new MapiMessage((MapiMessage.MapiMessageHelper) (_obj is IntPtr ? JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(MapiMessage)), (IntPtr)_obj) : _obj));
                 mapimessage.copyToJavaStruct(mapimessage._helper_struct);
                 return mapimessage;
             }

@@ -37,7 +37,7 @@ namespace com.renvonix.email.mapi
             }
             else {
                 // Accepts either a native address to read from or an existing helper.
-                MapiRecipDesc maprirecipdesc = new MapiRecipDesc((MapiRecipDesc.MapiRecipDescHelper) (_obj is IntPtr ? (Object) JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(MapiRecipDesc)), (IntPtr) _obj) : _obj));
+                MapiRecipDesc maprirecipdesc = new MapiRecipDesc((MapiRecipDesc.MapiRecipDescHelper) (_obj is IntPtr ? JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(MapiRecipDesc)), (IntPtr)_obj) : _obj));
                 maprirecipdesc.copyToJavaStruct(maprirecipdesc._helper_struct);
                 return maprirecipdesc;
             }

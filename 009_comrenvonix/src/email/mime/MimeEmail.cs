@@ -47,7 +47,7 @@ namespace com.renvonix.email.mime {
                line = new StringBuffer().append(header).append(' ');
             else
                line.append(',').append(' ');
-            line.append((Object) (Entity) entities.nextElement());
+            line.append((Entity)entities.nextElement());
          }
          if (line != null)
             smtpPipe.writeDataLine(line.ToString());
@@ -60,11 +60,11 @@ namespace com.renvonix.email.mime {
       public virtual void writeHeaders(SmtpPipe smtpPipe) {
          // From and Reply-To are left out when null; Subject is always written, even when null.
          if (this.getAuthor() != null)
-            smtpPipe.writeDataLine(new StringBuffer().append("From:").append(' ').append((Object) this.getAuthor()).ToString());
+            smtpPipe.writeDataLine(new StringBuffer().append("From:").append(' ').append(this.getAuthor()).ToString());
          this.writeAddressLine(smtpPipe, "To:", this.recipients());
          this.writeAddressLine(smtpPipe, "cc:", this.copyRecipients());
          if (this.getReplyTo() != null)
-            smtpPipe.writeDataLine(new StringBuffer().append("Reply-To:").append(' ').append((Object) this.getReplyTo()).ToString());
+            smtpPipe.writeDataLine(new StringBuffer().append("Reply-To:").append(' ').append(this.getReplyTo()).ToString());
          smtpPipe.writeDataLine(new StringBuffer().append("Subject:").append(' ').append(this.getSubject()).ToString());
          // Always last, so whatever the body writes next directly follows the version header.
          smtpPipe.writeDataLine("MIME-Version: 1.0");

@@ -18,7 +18,7 @@ namespace com.renvonix.email.mime {
       public MultiPartMimeSection() {
          // The array keeps insertion order, which alternatives depend on: later parts are the
          // preferred rendering.
-         this.sections = (Sequence) new com.fenvovio.jgl.Array();
+         this.sections = new com.fenvovio.jgl.Array();
       }
       
       public virtual void addSection(IMimeSection mimeSection) {
@@ -37,7 +37,7 @@ namespace com.renvonix.email.mime {
          // A fresh random boundary for every write, so the same section written twice uses
          // different boundaries.
          MultiPartBoundary multiPartBoundary = new MultiPartBoundary();
-         smtpPipe.writeDataLine(new StringBuffer().append("Content-type:").append(' ').append(this.getMimeType()).append("; boundary=").append((Object) multiPartBoundary).ToString());
+         smtpPipe.writeDataLine(new StringBuffer().append("Content-type:").append(' ').append(this.getMimeType()).append("; boundary=").append(multiPartBoundary).ToString());
          // The blank line ends this part's header block; the notice after it is preamble that MIME
          // readers skip.
          smtpPipe.writeDataLine();

@@ -28,7 +28,7 @@ namespace com.renvonix.email.smtp {
       public SmtpConnection(String host) : this(host, 25) {
       }
       
-      public SmtpConnection(String host, int port) : this(host, port, (String) null, (String) null) {
+      public SmtpConnection(String host, int port) : this(host, port, null, null) {
       }
       
       public SmtpConnection(String host, int port, String userName, String password) {
@@ -79,7 +79,7 @@ namespace com.renvonix.email.smtp {
                // Once the queue is empty, any shared pipe is closed and cleared so the next batch
                // opens a new connection.
                if (this.queue.isEmpty()) {
-                  Object connectionLock = ((object) this);
+                  Object connectionLock = this;
                   Monitor.Enter(connectionLock);
                   try {
                      try {
@@ -116,7 +116,7 @@ namespace com.renvonix.email.smtp {
             // A thread is started only when the queue goes from empty to one item; later pushes
             // are picked up by the running loop.
             if (this.queue.size() == 1)
-               ApplicationContext.getSingleton().getThreadPool().assignThreadTo((java.lang.Runnable) (this), new StringBuffer().append("Smtp Connection to ").append(this.host).ToString());
+               ApplicationContext.getSingleton().getThreadPool().assignThreadTo(this, new StringBuffer().append("Smtp Connection to ").append(this.host).ToString());
          }
          finally {
             Monitor.Exit(queueLock);

@@ -75,7 +75,7 @@ namespace com.renvonix.email.smtp
 				
 				// Create a MIME Email
 				com.renvonix.email.mime.MimeEmail email = new com.renvonix.email.mime.MimeEmail();
-				email.setSender(new Entity((EmailAddress) null, "postmaster"));
+				email.setSender(new Entity(null, "postmaster"));
 				
 				Entity recipientEntity = new Entity(new EmailAddress(recipientAddress));
 				email.setAuthor(recipientEntity);
@@ -338,7 +338,7 @@ namespace com.renvonix.email.smtp
 					atBeginning = false;
 				} //if
 				
-				textPipe.write((int) ch);
+				textPipe.write(ch);
 				previousChar = ch;
 			} //for
 		} //writeData
