@@ -304,7 +304,7 @@ namespace com.renvonix.geometry
     {
       int tenthsOfDegree = com.ms.vjsharp.util.Utilities.doubleToInt(getDegrees() * 10.0);
       // Truncates to tenths of a degree for display, e.g. 45.678 degrees prints as 45.6.
-      return new java.lang.StringBuffer().append("AngleUV(").append((double) tenthsOfDegree / 10.0).append(")").ToString();
+      return new java.lang.StringBuffer().append("AngleUV(").append(tenthsOfDegree / 10.0).append(")").ToString();
     }
     
     public static double normalizeRadians(double radians)
@@ -324,7 +324,7 @@ namespace com.renvonix.geometry
         // rather than 0, so a full turn stays distinct from zero.
         radians %= 6.283185307179586;
         if (radians == 0.0)
-          normalized = (double) turnSign * 6.283185307179586;
+          normalized = turnSign * 6.283185307179586;
         else
           normalized = radians;
       }

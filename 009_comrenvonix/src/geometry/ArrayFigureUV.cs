@@ -43,7 +43,7 @@ namespace com.renvonix.geometry
     /// </summary>
     public override double getLength()
     {
-      return (double) (uNumber * vNumber) * sourceFigure.getLength();
+      return uNumber * vNumber * sourceFigure.getLength();
     }
     
     public FigureUV getArrayedFigure()
@@ -87,8 +87,8 @@ namespace com.renvonix.geometry
           }
           // Resets to the start of the next row instead of continuing from the end of the current
           // one, so row k starts at the origin offset plus k row steps.
-          offsetU = patternOrigin.u - sourceOrigin.u + vStepU * (double) (rowIndex + 1);
-          offsetV = patternOrigin.v - sourceOrigin.v + vStepV * (double) (rowIndex + 1);
+          offsetU = patternOrigin.u - sourceOrigin.u + vStepU * (rowIndex + 1);
+          offsetV = patternOrigin.v - sourceOrigin.v + vStepV * (rowIndex + 1);
         }
       }
       return arrayedFigure;

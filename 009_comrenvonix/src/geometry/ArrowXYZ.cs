@@ -156,10 +156,10 @@ namespace com.renvonix.geometry
       // and left at zero.
       for (vertexOffset = 0; vertexOffset + 2 < oldVertices.Length; vertexOffset += 3)
       {
-        oldVertex = new PointXYZ((double) oldVertices[vertexOffset], (double) oldVertices[vertexOffset + 1], (double) oldVertices[vertexOffset + 2]);
+        oldVertex = new PointXYZ(oldVertices[vertexOffset], oldVertices[vertexOffset + 1], oldVertices[vertexOffset + 2]);
         // Normals are read at the same indices as vertices, so both arrays are expected to match
         // in layout.
-        oldNormal = new VectorXYZ((double) oldNormals[vertexOffset], (double) oldNormals[vertexOffset + 1], (double) oldNormals[vertexOffset + 2]);
+        oldNormal = new VectorXYZ(oldNormals[vertexOffset], oldNormals[vertexOffset + 1], oldNormals[vertexOffset + 2]);
         transformedVertex = transform.transform(oldVertex);
         // Normalizing after the transform restores unit length when the transform scales.
         transformedNormal = transform.transform(oldNormal.normalize()).normalize();

@@ -54,7 +54,7 @@ namespace com.renvonix.geometry
       // A vertical first axis swaps the arguments so the vertical one is handled second; two
       // vertical axes give null even when they coincide.
       if (first.direction.u == 0.0)
-        pointUV = second.direction.u != 0.0 ? findIntersection(second, first) : (PointUV) null;
+        pointUV = second.direction.u != 0.0 ? findIntersection(second, first) : null;
       else
       {
         firstSlope = first.direction.v / first.direction.u;
@@ -70,7 +70,7 @@ namespace com.renvonix.geometry
           secondIntercept = second.origin.v - secondSlope * second.origin.u;
           slopeDifference = secondSlope - firstSlope;
           // Solves m1*u + b1 = m2*u + b2, e.g. v=u and v=-u+2 meet at (1, 1).
-          pointUV = !(Math.Abs(slopeDifference) <= 1E-10) ? new PointUV((firstIntercept - secondIntercept) / slopeDifference, (secondSlope * firstIntercept - firstSlope * secondIntercept) / slopeDifference) : (PointUV) null;
+          pointUV = !(Math.Abs(slopeDifference) <= 1E-10) ? new PointUV((firstIntercept - secondIntercept) / slopeDifference, (secondSlope * firstIntercept - firstSlope * secondIntercept) / slopeDifference) : null;
         }
       }
       return pointUV;

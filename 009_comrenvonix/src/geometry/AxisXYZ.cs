@@ -142,9 +142,9 @@ namespace com.renvonix.geometry
         if (zPositive != 0.0 || zNegative != 0.0)
           ++nonZeroAxisCount;
         if (nonZeroAxisCount != 0)
-          positiveFactor = (xPositive + yPositive + zPositive) / (double) nonZeroAxisCount;
+          positiveFactor = (xPositive + yPositive + zPositive) / nonZeroAxisCount;
         if (nonZeroAxisCount != 0)
-          negativeFactor = (xNegative + yNegative + zNegative) / (double) nonZeroAxisCount;
+          negativeFactor = (xNegative + yNegative + zNegative) / nonZeroAxisCount;
       }
       sequence.add(new java.lang.Double(positiveFactor));
       sequence.add(new java.lang.Double(negativeFactor));

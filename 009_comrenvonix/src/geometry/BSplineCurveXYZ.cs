@@ -69,7 +69,7 @@ namespace com.renvonix.geometry
 				this.knotVector = knotVector;
 			}
 			// Any length mismatch, not just null, makes the curve non-rational.
-			if (weights == null || ((Array)weights).Length != numControlPoints)
+			if (weights == null || weights.Length != numControlPoints)
 			{
 				rational = false;
 			}
@@ -93,18 +93,18 @@ namespace com.renvonix.geometry
 			rational = splineUV.getRational();
 			weights = splineUV.getWeights();
 			var controlPointUVs = splineUV.getControlPointUVs();
-			numControlPoints = ((com.fenvovio.jgl.Container)controlPointUVs).size();
+			numControlPoints = controlPointUVs.size();
 			BSplineCurveXYZ obj = this;
 			int num = numControlPoints * 3;
 			if (num >= 0)
 			{
 				var array = new double[num];
-				((BSplineCurveXYZ)obj).controlPoints = array;
+                obj.controlPoints = array;
 				num = 0;
-				var pointEnum = ((com.fenvovio.jgl.Container)controlPointUVs).elements();
+				var pointEnum = controlPointUVs.elements();
 				while (pointEnum.hasMoreElements())
 				{
-					var uv = (PointUV)(object)pointEnum.nextElement();
+					var uv = (PointUV)pointEnum.nextElement();
 					var controlPoint = figurePlane.mapUVtoXYZ(uv);
 					controlPoints[num] = controlPoint.x;
 					controlPoints[num + 1] = controlPoint.y;
@@ -147,7 +147,7 @@ namespace com.renvonix.geometry
 					// reinstalls the transformed vertices with the original faces.
 					var faceData = getFaceData().get();
 					var vertexData = getVertexData().get();
-					((FigureXYZ)this).resetCachedData();
+                    this.resetCachedData();
 					int vertexCount = getVertexCount();
 					if (vertexCount < 0)
 						throw new java.lang.NegativeArraySizeException();
@@ -155,7 +155,7 @@ namespace com.renvonix.geometry
 					int index1 = 0;
 					for (int index2 = 0; index2 < getVertexCount(); ++index2)
 					{
-						vertices[index2] = new PointXYZ((double)vertexData[index1], (double)vertexData[index1 + 1], (double)vertexData[index1 + 2]);
+						vertices[index2] = new PointXYZ(vertexData[index1], vertexData[index1 + 1], vertexData[index1 + 2]);
 						index1 += 3;
 					}
 					PointXYZ[] transformedVertices = transform.transform(vertices);
@@ -199,11 +199,11 @@ namespace com.renvonix.geometry
 			java.lang.System.@out.println(new java.lang.StringBuffer().append("Periodic\t").append(periodic).ToString());
 			java.lang.System.@out.println(new java.lang.StringBuffer().append("Rational\t").append(rational).ToString());
 			java.lang.System.@out.println(new java.lang.StringBuffer().append("Closed\t\t").append(closed).ToString());
-			int controlPointCount = controlPoints != null ? ((Array)controlPoints).Length/3 : 0;
+			int controlPointCount = controlPoints != null ? controlPoints.Length/3 : 0;
 			java.lang.System.@out.println("CtrlPts Sz\t" + controlPointCount);
-			int knotCount = knotVector != null ? ((Array)knotVector).Length : 0;
+			int knotCount = knotVector != null ? knotVector.Length : 0;
 			java.lang.System.@out.println("KnotVector Sz\t" + knotCount);
-			int weightCount = weights != null ? ((Array)weights).Length : 0;
+			int weightCount = weights != null ? weights.Length : 0;
 			java.lang.System.@out.println("Weights Sz\t" + weightCount);
 			if (controlPointCount > 0)
 			{
@@ -265,7 +265,7 @@ namespace com.renvonix.geometry
 
 		public virtual com.fenvovio.jgl.Sequence getIntersections(FigureXYZ that)
 		{
-			return getIntersections(that, (com.fenvovio.jgl.Sequence)new com.fenvovio.jgl.Array(), (com.fenvovio.jgl.Sequence)new com.fenvovio.jgl.Array());
+			return getIntersections(that, new com.fenvovio.jgl.Array(), new com.fenvovio.jgl.Array());
 		}
 
 		public virtual com.fenvovio.jgl.Sequence getIntersections(FigureXYZ that, com.fenvovio.jgl.Sequence thisParams, com.fenvovio.jgl.Sequence thatParams)
@@ -409,7 +409,7 @@ namespace com.renvonix.geometry
 			}
 			else
 			{
-				copy = (double[])null;
+				copy = null;
 			}
 			return copy;
 		}
@@ -443,7 +443,7 @@ namespace com.renvonix.geometry
 			this.numControlPoints = numControlPoints;
 			this.controlPoints = controlPoints;
 			this.knotVector = knotVector;
-			if (weights == null || ((Array)weights).Length != numControlPoints)
+			if (weights == null || weights.Length != numControlPoints)
 			{
 				rational = false;
 				weights = null;
@@ -453,7 +453,7 @@ namespace com.renvonix.geometry
 				rational = true;
 				this.weights = weights;
 			}
-			((FigureXYZ)this).resetCachedData();
+            this.resetCachedData();
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -658,7 +658,7 @@ namespace com.renvonix.geometry
 			if (this.closed != closed)
 			{
 				this.closed = closed;
-				((FigureXYZ)this).resetCachedData();
+                this.resetCachedData();
 			}
 		}
 
@@ -680,9 +680,9 @@ namespace com.renvonix.geometry
 		{
 			//Parameters are: controlPoints
 			this.controlPoints = controlPoints;
-			if (((BSplineCurveXYZ)this).controlPoints != null)
+			if (this.controlPoints != null)
 			{
-				numControlPoints = ((Array)controlPoints).Length/3;
+				numControlPoints = controlPoints.Length/3;
 				var firstPoint = new PointXYZ(controlPoints[0], controlPoints[1], controlPoints[2]);
 				var lastPoint = new PointXYZ(controlPoints[(numControlPoints - 1)*3],
 					controlPoints[(numControlPoints - 1)*3 + 1], controlPoints[(numControlPoints - 1)*3 + 2]);
@@ -692,7 +692,7 @@ namespace com.renvonix.geometry
 			{
 				numControlPoints = 0;
 			}
-			((FigureXYZ)this).resetCachedData();
+            this.resetCachedData();
 		}
 
 		public virtual void setControlPointsInternal(double[] newControlPoints)
@@ -706,7 +706,7 @@ namespace com.renvonix.geometry
 			if (this.degree != degree)
 			{
 				this.degree = degree;
-				((FigureXYZ)this).resetCachedData();
+                this.resetCachedData();
 			}
 		}
 
@@ -723,7 +723,7 @@ namespace com.renvonix.geometry
 			{
 				this.knotVector = bSplineCurveXYZ.computeKnotVector(degree, numControlPoints, controlPoints, weights);
 			}
-			((FigureXYZ)this).resetCachedData();
+            this.resetCachedData();
 		}
 
 		public virtual void setKnotVectorInternal(double[] newKnotVector)
@@ -742,7 +742,7 @@ namespace com.renvonix.geometry
 			if (this.periodic != periodic)
 			{
 				this.periodic = periodic;
-				((FigureXYZ)this).resetCachedData();
+                this.resetCachedData();
 			}
 		}
 
@@ -754,7 +754,7 @@ namespace com.renvonix.geometry
 		{
 			//Parameters are: weights
 			this.weights = weights;
-			if (weights == null || ((Array)weights).Length != numControlPoints)
+			if (weights == null || weights.Length != numControlPoints)
 			{
 				rational = false;
 			}
@@ -762,7 +762,7 @@ namespace com.renvonix.geometry
 			{
 				rational = true;
 			}
-			((FigureXYZ)this).resetCachedData();
+            this.resetCachedData();
 		}
 
 		public virtual void setWeightsInternal(double[] newWeights)
@@ -777,7 +777,7 @@ namespace com.renvonix.geometry
 		public virtual void setDefinition(IBSplineCurve definingSpline)
 		{
 			//Parameters are: definingSpline
-			if (!((object)definingSpline is BSplineCurveXYZ))
+			if (!(definingSpline is BSplineCurveXYZ))
 			{
 			}
 			else
@@ -791,7 +791,7 @@ namespace com.renvonix.geometry
 				closed = firstPoint.Equals(lastPoint);
 				knotVector = definingSpline.getKnotVector();
 				weights = definingSpline.getWeights();
-				if (weights == null || ((Array)weights).Length != numControlPoints)
+				if (weights == null || weights.Length != numControlPoints)
 				{
 					rational = false;
 				}
@@ -799,7 +799,7 @@ namespace com.renvonix.geometry
 				{
 					rational = true;
 				}
-				((FigureXYZ)this).resetCachedData();
+                this.resetCachedData();
 			}
 		}
 
@@ -811,7 +811,7 @@ namespace com.renvonix.geometry
 
 		public override string ToString()
 		{
-			string str1 = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			string str1 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			string str2 = "\n Data :";
 			string str3 = str2 + ("\n   degree           : " + degree);
 			string str4 = new java.lang.StringBuffer().append(str3).append("\n   periodic         : ").append(periodic).ToString();
@@ -827,7 +827,7 @@ namespace com.renvonix.geometry
 				str7 = str8;
 			}
 			string str9 = str7 + "\n";
-			for (index = 0; index < ((Array)knotVector).Length; ++index)
+			for (index = 0; index < knotVector.Length; ++index)
 			{
 				string str8 = new java.lang.StringBuffer().append(str9).append("\n        Knot[").append(index).append("] = ")
 					.append(knotVector[index]).ToString();
@@ -846,7 +846,7 @@ namespace com.renvonix.geometry
 			double knotValue;
 			// Returns 1.0 when the index lies past the end of the knot vector or there is no knot
 			// vector. A negative index still throws.
-			if (knotVector != null && ((Array)knotVector).Length > knotIndex)
+			if (knotVector != null && knotVector.Length > knotIndex)
 			{
 				knotValue = knotVector[knotIndex];
 			}
@@ -914,8 +914,8 @@ namespace com.renvonix.geometry
 						singleArray4[index7] = vertexZ;
 					}
 					buildSingleFaceMesh(meshVertices);
-					refinedCurve = (BSplineCurveXYZ)null;
-					controlPoints = (double[])null;
+					refinedCurve = null;
+					controlPoints = null;
 					return;
 				}
 				throw new java.lang.NegativeArraySizeException();

@@ -851,7 +851,7 @@ namespace com.renvonix.geometry
    
     			int low = degree; 
     			int high = numControlPoints; 
-    			int mid = (int) ((low + high)/2); 
+    			int mid = (low + high) / 2; 
    
     			// Binary search over spans degree..numControlPoints; stops when the midpoint no
     			// longer moves so an out-of-range param cannot loop forever.
@@ -861,7 +861,7 @@ namespace com.renvonix.geometry
         				high = mid;
       				else 
         				low = mid;
-      				int tempMid = (int) ((low + high)/2);
+      				int tempMid = (low + high) / 2;
       				if (mid != tempMid)
       				{
         				mid = tempMid;

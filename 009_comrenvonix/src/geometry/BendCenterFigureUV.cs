@@ -27,7 +27,7 @@ namespace com.renvonix.geometry
     public static BendCenterFigureUV createBendCenterFigureUV(FigureUV locator, CenterLineBundle centerLineBundle, double paperScale)
     {
       // Only a line locator is accepted; any other figure gives null.
-      return !(locator is LineUV) ? (BendCenterFigureUV) null : new BendCenterFigureUV(locator, centerLineBundle, paperScale);
+      return !(locator is LineUV) ? null : new BendCenterFigureUV(locator, centerLineBundle, paperScale);
     }
     
     public virtual CenterLineBundle getCenterlineBundle()

@@ -37,7 +37,7 @@ namespace com.renvonix.geometry {
             {
                 cylinderXyz = (CylinderXYZ) @object;
                 int matches;
-                if (!this.axis.Equals((object) cylinderXyz.axis) || this.radius != cylinderXyz.radius)
+                if (!this.axis.Equals(cylinderXyz.axis) || this.radius != cylinderXyz.radius)
                     matches = 0;
                 else
                     matches = 1;
@@ -50,7 +50,7 @@ namespace com.renvonix.geometry {
         {
             // Hash mixes the axis hash with the radius, so equal cylinders, which share both, give
             // equal hashes.
-            return Utilities.doubleToInt((double) this.axis.GetHashCode() + this.radius * 1.5);
+            return Utilities.doubleToInt(this.axis.GetHashCode() + this.radius * 1.5);
         }
 
         public PlaneXYZ getPlane()
@@ -138,14 +138,14 @@ namespace com.renvonix.geometry {
         [JavaFlags(4227077)]
         public object MemberwiseClone()
         {
-            ObjectImpl.clone((object) this);
-            return (object) base.MemberwiseClone();
+            ObjectImpl.clone(this);
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString()
         {
-            return ObjectImpl.jloToString((object) this);
+            return ObjectImpl.jloToString(this);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace com.renvonix.geometry {
         {
 	    DomainFinder _this = this;
 	    // The connector writes the domain field as a side effect. It is read back right after.
-	    this.router.execute((object) figure, (object) point);
+	    this.router.execute(figure, point);
 	    return _this.getDomain();
         }
 
@@ -50,7 +50,7 @@ namespace com.renvonix.geometry {
 	    PointUV end = arc.getEnd();
 	    // Exact endpoint matches count as within before any angle work, which avoids measuring the
 	    // angle of a point lying at the start.
-	    if (point.Equals((object) start) || point.Equals((object) end))
+	    if (point.Equals(start) || point.Equals(end))
 	    {
 	    domFinder.domain = 0;
 	    }
@@ -142,14 +142,14 @@ namespace com.renvonix.geometry {
         [JavaFlags(4227077)]
         public virtual object MemberwiseClone()
         {
-	    ObjectImpl.clone((object) this);
-	    return (object) base.MemberwiseClone();
+	    ObjectImpl.clone(this);
+	    return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString()
         {
-	    return ObjectImpl.jloToString((object) this);
+	    return ObjectImpl.jloToString(this);
         }
 
         [JavaFlags(32)]
@@ -174,21 +174,21 @@ namespace com.renvonix.geometry {
                 this._enclosing = enclosing_instance;
                 if (enclosing_instance != null)
                     return;
-                ObjectImpl.getClass((object) enclosing_instance);
+                ObjectImpl.getClass(enclosing_instance);
             }
 
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             [JavaFlags(4227077)]
             public virtual object MemberwiseClone()
             {
-                ObjectImpl.clone((object) this);
-                return (object) base.MemberwiseClone();
+                ObjectImpl.clone(this);
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                return ObjectImpl.jloToString((object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -219,7 +219,7 @@ namespace com.renvonix.geometry {
                 EllipticalArcUV localArc = new EllipticalArcUV(center, majorPoint, minorPoint, start, end,
                                                               ellipticalArc.isRightHandRule());
                 PointUV localPoint = transform.transform(point);
-                this._enclosing.findDomain((FigureUV) localArc, localPoint);
+                this._enclosing.findDomain(localArc, localPoint);
             }
 
             public EllipticalArcConnector(DomainFinder enclosing_instance)
@@ -227,21 +227,21 @@ namespace com.renvonix.geometry {
                 this._enclosing = enclosing_instance;
                 if (enclosing_instance != null)
                     return;
-                ObjectImpl.getClass((object) enclosing_instance);
+                ObjectImpl.getClass(enclosing_instance);
             }
 
             [JavaFlags(4227077)]
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone()
             {
-                ObjectImpl.clone((object) this);
-                return (object) base.MemberwiseClone();
+                ObjectImpl.clone(this);
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                return ObjectImpl.jloToString((object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -279,21 +279,21 @@ namespace com.renvonix.geometry {
                 this._enclosing = enclosing_instance;
                 if (enclosing_instance != null)
                     return;
-                ObjectImpl.getClass((object) enclosing_instance);
+                ObjectImpl.getClass(enclosing_instance);
             }
 
             [JavaFlags(4227077)]
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone()
             {
-                ObjectImpl.clone((object) this);
-                return (object) base.MemberwiseClone();
+                ObjectImpl.clone(this);
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                return ObjectImpl.jloToString((object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
     }

@@ -39,7 +39,7 @@ namespace com.renvonix.geometry {
 	    DomainFinderXYZ _this = this;
 	    // The connector sets the domain field. getDomain then returns whatever value that field
 	    // holds.
-	    this.router.execute((object) figure, (object) point);
+	    this.router.execute(figure, point);
 	    return _this.getDomain();
         }
 
@@ -73,14 +73,14 @@ namespace com.renvonix.geometry {
         [JavaFlags(4227077)]
         public virtual object MemberwiseClone()
         {
-	    ObjectImpl.clone((object) this);
-	    return (object) base.MemberwiseClone();
+	    ObjectImpl.clone(this);
+	    return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override string ToString()
         {
-	    return ObjectImpl.jloToString((object) this);
+	    return ObjectImpl.jloToString(this);
         }
 
         [JavaFlags(32)]
@@ -107,21 +107,21 @@ namespace com.renvonix.geometry {
                 this._enclosing = enclosing_instance;
                 if (enclosing_instance != null)
                     return;
-                ObjectImpl.getClass((object) enclosing_instance);
+                ObjectImpl.getClass(enclosing_instance);
             }
 
             [JavaFlags(4227077)]
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone()
             {
-                ObjectImpl.clone((object) this);
-                return (object) base.MemberwiseClone();
+                ObjectImpl.clone(this);
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                return ObjectImpl.jloToString((object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -143,21 +143,21 @@ namespace com.renvonix.geometry {
                 this._enclosing = enclosing_instance;
                 if (enclosing_instance != null)
                     return;
-                ObjectImpl.getClass((object) enclosing_instance);
+                ObjectImpl.getClass(enclosing_instance);
             }
 
             [JavaFlags(4227077)]
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone()
             {
-                ObjectImpl.clone((object) this);
-                return (object) base.MemberwiseClone();
+                ObjectImpl.clone(this);
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                return ObjectImpl.jloToString((object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -195,21 +195,21 @@ namespace com.renvonix.geometry {
                 this._enclosing = enclosing_instance;
                 if (enclosing_instance != null)
                     return;
-                ObjectImpl.getClass((object) enclosing_instance);
+                ObjectImpl.getClass(enclosing_instance);
             }
 
             [JavaFlags(4227077)]
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual object MemberwiseClone()
             {
-                ObjectImpl.clone((object) this);
-                return (object) base.MemberwiseClone();
+                ObjectImpl.clone(this);
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                return ObjectImpl.jloToString((object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
     }

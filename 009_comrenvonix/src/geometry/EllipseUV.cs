@@ -23,7 +23,7 @@ namespace com.renvonix.geometry {
         public override FigureUV copy()
         {
             FigureUV figure =
-                (FigureUV) new EllipseUV(this.getCenter(), this.getMajorRadiusPoint(), this.getMinorRadiusPoint());
+                 new EllipseUV(this.getCenter(), this.getMajorRadiusPoint(), this.getMinorRadiusPoint());
             return figure;
         }
 
@@ -35,12 +35,12 @@ namespace com.renvonix.geometry {
         public override Sequence getClosedFigures()
         {
             // A full ellipse is its own single closed figure.
-            return (Sequence) new com.fenvovio.jgl.Array(1, (object) this);
+            return new com.fenvovio.jgl.Array(1, this);
         }
 
         public override Sequence getReferencePoints()
         {
-            return (Sequence) new com.fenvovio.jgl.Array(1, (object) this.getCenter());
+            return new com.fenvovio.jgl.Array(1, this.getCenter());
         }
 
         public override PointUV getStart()
@@ -71,7 +71,7 @@ namespace com.renvonix.geometry {
 	    double angle = 0.0;
 	    // segmentCount + 1 points are produced, so the last point, at angle 2π, repeats the first
 	    // and closes the outline.
-	    double step = 6.283185307179586 / (double) this.getSegmentCount();
+	    double step = 6.283185307179586 / this.getSegmentCount();
 	    PointUV center = this.getCenter();
 	    double majorRadius = this.getMajorRadius();
 	    double minorRadius = this.getMinorRadius();
@@ -84,14 +84,14 @@ namespace com.renvonix.geometry {
 		{
 			// Each point is first placed on the axis-aligned ellipse, then rotated by the major
 			// axis angle through the polar form computed below.
-			records[index++] = (float)((double)center.u + java.lang.Math.cos(angle) * majorRadius);
-			records[index++] = (float)((double)center.v + java.lang.Math.sin(angle) * minorRadius);
+			records[index++] = (float)(center.u + java.lang.Math.cos(angle) * majorRadius);
+			records[index++] = (float)(center.v + java.lang.Math.sin(angle) * minorRadius);
 			// The outline lies in the UV plane, so z is always zero.
 			records[index++] = 0.0f;
 			// The offset is read back from the float records, so the rotation works from the
 			// rounded values.
-			double dx = (double)records[index - 3] - center.u;
-			double dy = (double)records[index - 2] - center.v;
+			double dx = records[index - 3] - center.u;
+			double dy = records[index - 2] - center.v;
 			double distance = java.lang.Math.sqrt(dx * dx + dy * dy);
 			double pointAngle;
 			if (dx != 0.0)
@@ -116,8 +116,8 @@ namespace com.renvonix.geometry {
 			{
 				pointAngle += 6.283185307179586;
 			}
-			records[index - 3] = (float)((double)center.u + java.lang.Math.cos(pointAngle + radians) * distance);
-			records[index - 2] = (float)((double)center.v + java.lang.Math.sin(pointAngle + radians) * distance);
+			records[index - 3] = (float)(center.u + java.lang.Math.cos(pointAngle + radians) * distance);
+			records[index - 2] = (float)(center.v + java.lang.Math.sin(pointAngle + radians) * distance);
 			angle += step;
 		}
 		this.buildSingleFaceMesh(records);
@@ -128,7 +128,7 @@ namespace com.renvonix.geometry {
 	    PointXYZ center = figurePlane.mapUVtoXYZ(this.getCenter());
 	    PointXYZ majorRadiusPoint = figurePlane.mapUVtoXYZ(this.getMajorRadiusHolder().getPoint());
 	    PointXYZ minorRadiusPoint = figurePlane.mapUVtoXYZ(this.getMinorRadiusHolder().getPoint());
-	    return (FigureXYZ) new EllipseXYZ(center, majorRadiusPoint, minorRadiusPoint);
+	    return new EllipseXYZ(center, majorRadiusPoint, minorRadiusPoint);
         }
 
         public override void modifyFigure(PointUV referencePoint)

@@ -22,19 +22,19 @@ namespace com.renvonix.geometry {
                                                 this.getMinorRadiusPoint());
             // The base plane is carried over so the copy meshes in the same plane.
             ellipse.setBasePlane(this.getBasePlane());
-            return (FigureXYZ) ellipse;
+            return ellipse;
         }
 
         public override Sequence getClosedFigures()
         {
-            return (Sequence) new com.fenvovio.jgl.Array(1, (object) this);
+            return new com.fenvovio.jgl.Array(1, this);
         }
 
         [JavaFlags(4)]
         public override void generateMeshData()
         {
 	    double angle = 0.0;
-	    double step = 6.283185307179586 / (double) this.getSegmentCount();
+	    double step = 6.283185307179586 / this.getSegmentCount();
 	    PlaneXYZ basePlane = this.getBasePlane();
 	    // Points are built in the base plane's UV coordinates, then lifted to XYZ one by one.
 	    PointUV center = basePlane.mapXYZtoUV(this.getCenter());

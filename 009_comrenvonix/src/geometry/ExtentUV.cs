@@ -66,7 +66,7 @@ namespace com.renvonix.geometry
 			com.fenvovio.jgl.ForwardIterator forwardIterator = points.start();
 			while (!forwardIterator.atEnd())
 			{
-				PointUV pointUV = (PointUV)((java.util.Enumeration)forwardIterator).nextElement();
+				PointUV pointUV = (PointUV)forwardIterator.nextElement();
 				minU = ExtentUV.min(minU, pointUV.u);
 				minV = ExtentUV.min(minV, pointUV.v);
 				maxU = ExtentUV.max(maxU, pointUV.u);

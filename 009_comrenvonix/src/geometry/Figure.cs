@@ -65,7 +65,7 @@ namespace com.renvonix.geometry {
 
         public virtual int getNormalCount() {
             this.checkMeshData();
-            return ((int)(this.normalData.Length / 3));
+            return this.normalData.Length / 3;
         }
 
         public virtual FloatArray getNormalData() {
@@ -75,7 +75,7 @@ namespace com.renvonix.geometry {
 
         public virtual int getVertexCount() {
             this.checkMeshData();
-            return ((int)(this.vertexData.Length / 3));
+            return this.vertexData.Length / 3;
         }
 
         public virtual FloatArray getVertexData() {
@@ -126,10 +126,10 @@ namespace com.renvonix.geometry {
         [JavaFlags(4)]
         public virtual void buildSingleFaceMesh(float[] vertexData) {
             this.vertexData = vertexData;
-            int vertexCount = ((int)(vertexData.Length / 3));
+            int vertexCount = vertexData.Length / 3;
             // Face layout: the vertex count, then the vertex indices in order, then a trailing 0.
             // Three vertices give 3,0,1,2,0.
-            this.faceData = (int[])new int[vertexCount + 2];
+            this.faceData = (new int[vertexCount + 2]);
             this.faceData[0] = vertexCount;
             for (int i = 0; i < vertexCount; i++) {
                 this.faceData[i + 1] = i;
@@ -303,7 +303,7 @@ namespace com.renvonix.geometry {
             }
 
 
-            double deltaSweep = sweepAngle / (((double)numberOfSubArcs));
+            double deltaSweep = sweepAngle / numberOfSubArcs;
 
             int numberOfControlPoints = 2 * numberOfSubArcs + 1;
             // Each middle control point gets weight cos(deltaSweep/2); a quarter-turn sub-arc, for
@@ -367,10 +367,10 @@ namespace com.renvonix.geometry {
                 knots[i] = 0.0;
                 // The parameter range runs from 0 to numberOfSubArcs, but the interior levels grow
                 // by 1/numberOfSubArcs. For three sub-arcs this gives 0,0,0,1/3,1/3,2/3,2/3,3,3,3.
-                knots[3 + 2 * (numberOfSubArcs - 1) + i] = ((double)numberOfSubArcs);
+                knots[3 + 2 * (numberOfSubArcs - 1) + i] = numberOfSubArcs;
             }
 
-            double step = 1.0 / (((double)numberOfSubArcs));
+            double step = 1.0 / numberOfSubArcs;
             double levelValue = 0.0 + step;
 
             arrayCounter = 3;

@@ -13,7 +13,7 @@ namespace com.renvonix.geometry {
 			// The runtime clone helper is called first and its result dropped; any exception it
 			// throws for a class that refuses cloning leaves this method before the shallow copy
 			// below is made.
-			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			// Shallow copy: fields that hold references end up shared between the original and the
 			// copy.
 			return base.MemberwiseClone();

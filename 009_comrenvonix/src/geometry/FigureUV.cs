@@ -39,29 +39,29 @@ namespace com.renvonix.geometry {
 				this.rootPoint = rootPoint;
 			}
 			public virtual bool execute(Object object1, Object object2) {
-				PointUV object1UV = (PointUV)(Object)object1;
-				PointUV object2UV = (PointUV)(Object)object2;
+				PointUV object1UV = (PointUV)object1;
+				PointUV object2UV = (PointUV)object2;
 				// This returns true when the first point is farther from the root, so sorting with
 				// it puts points in descending distance from the root.
 				return object1UV.distance(this.rootPoint) > object2UV.distance(this.rootPoint);
 			}
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")] [com.ms.vjsharp.cor.JavaFlags(4227077)]
 			public virtual Object MemberwiseClone() {
-				ObjectImpl.clone((Object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString() {
-				return ObjectImpl.jloToString((Object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/BinaryPredicate;")] [com.ms.vjsharp.cor.JavaFlags(41)]
 		public class ParameterSortPredicate : BinaryPredicate {
 			public virtual bool execute(Object object1, Object object2) {
-				Pair object1UV = (Pair)(Object)object1;
-				Pair object2UV = (Pair)(Object)object2;
-				double object1Param = ((java.lang.Double)(Object)object1UV.first).doubleValue();
-				double object2Param = ((java.lang.Double)(Object)object2UV.first).doubleValue();
+				Pair object1UV = (Pair)object1;
+				Pair object2UV = (Pair)object2;
+				double object1Param = ((java.lang.Double)object1UV.first).doubleValue();
+				double object2Param = ((java.lang.Double)object2UV.first).doubleValue();
 				int retVal;
 				// This returns true when the first parameter is <= the second, giving ascending
 				// order. Equal parameters also count as ordered.
@@ -74,12 +74,12 @@ namespace com.renvonix.geometry {
 			}
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")] [com.ms.vjsharp.cor.JavaFlags(4227077)]
 			public virtual Object MemberwiseClone() {
-				ObjectImpl.clone((Object)this);
+				ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString() {
-				return ObjectImpl.jloToString((Object)this);
+				return ObjectImpl.jloToString(this);
 			}
 		}
 		public abstract void applyTransform(com.renvonix.geometry.TransformUV transform);
@@ -105,10 +105,10 @@ namespace com.renvonix.geometry {
 		public static void  analyzeIntersections(com.renvonix.geometry.FigureUV firstFigure, com.renvonix.geometry.FigureUV secondFigure, com.fenvovio.jgl.Sequence intersectionPointsCollection, com.fenvovio.jgl.Sequence overlapPointsCollection) {
 			FigureUV firstFigureUV = firstFigure;
 			FigureUV secondFigureUV = secondFigure;
-			if (((bool)((firstFigureUV is LineUV) && (secondFigureUV is LineUV)))) {
+			if ((firstFigureUV is LineUV) && (secondFigureUV is LineUV)) {
 				// When two lines overlap, a single collection holding the overlap's two ends is
 				// emitted and point crossings are not checked.
-				LineUV overlap = (((bool)((firstFigureUV is LineUV) && (secondFigureUV is LineUV)))) ? ((LineUV)(Object)firstFigureUV).getOverlap((LineUV)(Object)secondFigureUV) : null;
+				LineUV overlap = (firstFigureUV is LineUV) && (secondFigureUV is LineUV) ? ((LineUV)(Object)firstFigureUV).getOverlap((LineUV)(Object)secondFigureUV) : null;
 				if (overlap != null) {
 					intersectionPointsCollection.add(new PointCollectionUV(overlap.getStart(), overlap.getEnd()));
 				} else {
@@ -145,8 +145,8 @@ namespace com.renvonix.geometry {
 						// The same overlap test is made on v. Only segments whose boxes overlap on
 						// both axes are intersected exactly.
 						if (((yMinimum <= maxYValue) && (yMinimum >= minYValue)) || (((yMaximum <= maxYValue) && (yMaximum >= minYValue)) || (((minYValue <= yMaximum) && (minYValue >= yMinimum)) || ((maxYValue <= yMaximum) && (maxYValue >= yMinimum))))) {
-							PointUV meshDataPoint1 = new PointUV((double)(vertices[dataIndex + 0]), (double)(vertices[dataIndex + 1]));
-							PointUV meshDataPoint2 = new PointUV((double)(vertices[dataIndex + 3 + 0]), (double)(vertices[dataIndex + 3 + 1]));
+							PointUV meshDataPoint1 = new PointUV(vertices[dataIndex + 0], vertices[dataIndex + 1]);
+							PointUV meshDataPoint2 = new PointUV(vertices[dataIndex + 3 + 0], vertices[dataIndex + 3 + 1]);
 							LineUV meshDataSegment = new LineUV(meshDataPoint1, meshDataPoint2);
 							Sequence localIntersectionPoints = new Array();
 							Sequence localOverlapPoints = new Array();
@@ -154,7 +154,7 @@ namespace com.renvonix.geometry {
 							if (!localIntersectionPoints.isEmpty()) {
 								java.util.Enumeration elements = localIntersectionPoints.elements();
 								while (elements.hasMoreElements()) {
-									PointUV currentIntersectionPoint = (PointUV)(Object)elements.nextElement();
+									PointUV currentIntersectionPoint = (PointUV)elements.nextElement();
 									if (!intersectionPoints.contains(currentIntersectionPoint)) {
 										intersectionPoints.add(currentIntersectionPoint);
 									}
@@ -172,7 +172,7 @@ namespace com.renvonix.geometry {
 								} else {
 									java.util.Enumeration elements = localOverlapPoints.elements();
 									while (elements.hasMoreElements()) {
-										PointUV currentOverlapPoint = (PointUV)(Object)elements.nextElement();
+										PointUV currentOverlapPoint = (PointUV)elements.nextElement();
 										if (!overlapPoints.contains(currentOverlapPoint)) {
 											overlapPoints.add(currentOverlapPoint);
 										}
@@ -218,8 +218,8 @@ namespace com.renvonix.geometry {
 					double currentSegmentYMaximum = max(figureMeshData[meshDataIndex + 1], figureMeshData[meshDataIndex + 3 + 1]);
 					double currentSegmentYMinimum = min(figureMeshData[meshDataIndex + 1], figureMeshData[meshDataIndex + 3 + 1]);
 					if (((inputLineYMinimum <= currentSegmentYMaximum) && (inputLineYMinimum >= currentSegmentYMinimum)) || (((inputLineYMaximum <= currentSegmentYMaximum) && (inputLineYMaximum >= currentSegmentYMinimum)) || (((currentSegmentYMinimum <= inputLineYMaximum) && (currentSegmentYMinimum >= inputLineYMinimum)) || ((currentSegmentYMaximum <= inputLineYMaximum) && (currentSegmentYMaximum >= inputLineYMinimum))))) {
-						PointUV meshDataPoint1 = new PointUV((double)(figureMeshData[meshDataIndex + 0]), (double)(figureMeshData[meshDataIndex + 1]));
-						PointUV meshDataPoint2 = new PointUV((double)(figureMeshData[meshDataIndex + 3 + 0]), (double)(figureMeshData[meshDataIndex + 3 + 1]));
+						PointUV meshDataPoint1 = new PointUV(figureMeshData[meshDataIndex + 0], figureMeshData[meshDataIndex + 1]);
+						PointUV meshDataPoint2 = new PointUV(figureMeshData[meshDataIndex + 3 + 0], figureMeshData[meshDataIndex + 3 + 1]);
 						LineUV meshDataSegment = new LineUV(meshDataPoint1, meshDataPoint2);
 						PointUV intersectionPoint = candidateLine.findSegmentIntersection(meshDataSegment);
 						if (intersectionPoint != null) {
@@ -243,7 +243,7 @@ namespace com.renvonix.geometry {
 		}
 		public virtual com.renvonix.geometry.FigureUV copy() {
 			try {
-				ObjectImpl.clone((Object)this);
+				ObjectImpl.clone(this);
 				FigureUV figureCopy = (FigureUV)MemberwiseClone();
 				// The memberwise clone shares its arrays with the original, so the mesh data is
 				// copied separately before the cached polygon values are carried over.
@@ -255,7 +255,7 @@ namespace com.renvonix.geometry {
 				figureCopy.arePolygonPropertiesReady = this.arePolygonPropertiesReady;
 				return figureCopy;
 			} catch (java.lang.CloneNotSupportedException e) {
-				throw new LRuntimeException((java.lang.Throwable)e);
+				throw new LRuntimeException(e);
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(17)]
@@ -276,13 +276,13 @@ namespace com.renvonix.geometry {
 			java.util.Enumeration lineEnum = firstClippedMesh.elements();
 			LineUV currentClippedLine;
 			while (lineEnum.hasMoreElements()) {
-				currentClippedLine = (LineUV)(Object)lineEnum.nextElement();
+				currentClippedLine = (LineUV)lineEnum.nextElement();
 				clippedLines.addFigure(currentClippedLine);
 			}
 			lineEnum = secondClippedMesh.elements();
 			LineUV secondClippedLine;
 			while (lineEnum.hasMoreElements()) {
-				secondClippedLine = (LineUV)(Object)lineEnum.nextElement();
+				secondClippedLine = (LineUV)lineEnum.nextElement();
 				clippedLines.addFigure(secondClippedLine);
 			}
 			CompositeFigureUV retVal = new CompositeFigureUV();
@@ -308,13 +308,13 @@ namespace com.renvonix.geometry {
 			java.util.Enumeration figuresEnum = clippingFigures.elements();
 			int figureInfo = 0;
 			while (figuresEnum.hasMoreElements()) {
-				FigureUV figure = (FigureUV)(Object)figuresEnum.nextElement();
+				FigureUV figure = (FigureUV)figuresEnum.nextElement();
 				figureInfo++;
 				float[] vertexData = figure.getVertexData().get();
 				int vertexDataCount = vertexData.Length - 3;
 				for (int index = 0; index < vertexDataCount; index += 3) {
-					PointUV startPoint = new PointUV((double)(vertexData[index]), (double)(vertexData[index + 1]));
-					PointUV endPoint = new PointUV((double)(vertexData[index + 3]), (double)(vertexData[index + 3 + 1]));
+					PointUV startPoint = new PointUV(vertexData[index], vertexData[index + 1]);
+					PointUV endPoint = new PointUV(vertexData[index + 3], vertexData[index + 3 + 1]);
 					LineUV inputSegment = new LineUV(startPoint, endPoint);
 					ExtentUV inputSegmentExtents = inputSegment.getExtents();
 					if (extents.overlaps(inputSegmentExtents)) {
@@ -329,7 +329,7 @@ namespace com.renvonix.geometry {
 						Array intersectionParameterization = new Array();
 						java.util.Enumeration intersectionsEnum = intersections.elements();
 						while (intersectionsEnum.hasMoreElements()) {
-							PointUV intersectionPoint = (PointUV)(Object)intersectionsEnum.nextElement();
+							PointUV intersectionPoint = (PointUV)intersectionsEnum.nextElement();
 							double parameter = closedSegment.getParameterAtPointOnLine(intersectionPoint);
 							intersectionParameterization.pushBack(new Pair(new java.lang.Double(parameter), intersectionPoint));
 						}
@@ -343,10 +343,10 @@ namespace com.renvonix.geometry {
 							// so on, each pair bounding one inside stretch of the segment. An odd
 							// trailing parameter is dropped.
 							for (int parameteredIntersectionIndex = 1; parameteredIntersectionIndex < intersectionParameterization.size(); parameteredIntersectionIndex += 2) {
-								Pair lowerIntersectionParameter = (Pair)(Object)intersectionParameterization.at(parameteredIntersectionIndex - 1);
-								Pair upperIntersectionParameter = (Pair)(Object)intersectionParameterization.at(parameteredIntersectionIndex);
-                                double paramValueForLowerParam = ((java.lang.Double)(Object)lowerIntersectionParameter.first).doubleValue();
-                                double paramValueForUpperParam = ((java.lang.Double)(Object)upperIntersectionParameter.first).doubleValue();
+								Pair lowerIntersectionParameter = (Pair)intersectionParameterization.at(parameteredIntersectionIndex - 1);
+								Pair upperIntersectionParameter = (Pair)intersectionParameterization.at(parameteredIntersectionIndex);
+                                double paramValueForLowerParam = ((java.lang.Double)lowerIntersectionParameter.first).doubleValue();
+                                double paramValueForUpperParam = ((java.lang.Double)upperIntersectionParameter.first).doubleValue();
 								PointUV clippedStartPoint = null;
 								PointUV clippedEndPoint = null;
 								// A segment end lying between the pair is kept as it is; otherwise
@@ -355,12 +355,12 @@ namespace com.renvonix.geometry {
 								if (startPointParameterValue >= paramValueForLowerParam && startPointParameterValue <= paramValueForUpperParam) {
 									clippedStartPoint = startPoint;
 								} else if (paramValueForLowerParam >= startPointParameterValue && paramValueForLowerParam <= endPointParameterValue) {
-									clippedStartPoint = (PointUV)(Object)lowerIntersectionParameter.second;
+									clippedStartPoint = (PointUV)lowerIntersectionParameter.second;
 								}
 								if (endPointParameterValue >= paramValueForLowerParam && endPointParameterValue <= paramValueForUpperParam) {
 									clippedEndPoint = endPoint;
 								} else if (paramValueForUpperParam >= startPointParameterValue && paramValueForUpperParam <= endPointParameterValue) {
-									clippedEndPoint = (PointUV)(Object)upperIntersectionParameter.second;
+									clippedEndPoint = (PointUV)upperIntersectionParameter.second;
 								}
 								if (clippedStartPoint != null && clippedEndPoint != null) {
 									result.pushBack(new LineUV(clippedStartPoint, clippedEndPoint));
@@ -377,10 +377,10 @@ namespace com.renvonix.geometry {
 				CompositeFigureUV result = new CompositeFigureUV();
 				ForwardIterator iter = clipSet.start();
 				while (iter.hasMoreElements()) {
-					FigureUV tempClippingFigure = (FigureUV)(Object)iter.nextElement();
+					FigureUV tempClippingFigure = (FigureUV)iter.nextElement();
 					// The set alternates figure, transform. Each clipped result is moved by the
 					// transform that follows its figure.
-					TransformUV tempClippingFigureTransform = (TransformUV)(Object)iter.nextElement();
+					TransformUV tempClippingFigureTransform = (TransformUV)iter.nextElement();
 					FigureUV clippedFigure = tempClippingFigure.clipFigure(this);
 					if (clippedFigure != null) {
 						clippedFigure.applyTransform(tempClippingFigureTransform);
@@ -421,7 +421,7 @@ namespace com.renvonix.geometry {
 				}
 				ForwardIterator iterator = exclusiveOnlyClips.start();
 				while (iterator.hasMoreElements()) {
-					FigureUV exclusiveFigure = ((ViewClipper)(Object)iterator.nextElement()).getClippingFigure();
+					FigureUV exclusiveFigure = ((ViewClipper)iterator.nextElement()).getClippingFigure();
 					// Each exclusive clipper in turn narrows the accumulated composite.
 					desiredViewComposite = (CompositeFigureUV)exclusiveFigure.clipFigure(desiredViewComposite);
 				}
@@ -433,7 +433,7 @@ namespace com.renvonix.geometry {
 		public virtual void  dump() {
 			System.Console.Out.WriteLine("FigureUV.dump()");
 			System.Console.Out.WriteLine("================");
-			System.Console.Out.WriteLine(new java.lang.StringBuffer().append((Object)ObjectImpl.getClass((Object)this)).append(".dump() NOT IMPLEMENTED").ToString());
+			System.Console.Out.WriteLine(new java.lang.StringBuffer().append(ObjectImpl.getClass(this)).append(".dump() NOT IMPLEMENTED").ToString());
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		public virtual double getArea() {
@@ -493,7 +493,7 @@ namespace com.renvonix.geometry {
 			com.renvonix.geometry.FigureUV.analyzeIntersections(this, that, intersectionPoints, new Array());
 			ForwardIterator iter = intersectionPoints.start();
 			while (!iter.atEnd()) {
-				Copying.copy(((PointCollectionUV)(Object)iter.nextElement()).getPoints(), retVal);
+				Copying.copy(((PointCollectionUV)iter.nextElement()).getPoints(), retVal);
 			}
 			return retVal;
 		}
@@ -504,17 +504,17 @@ namespace com.renvonix.geometry {
 			if (!endPointIntersections.isEmpty()) {
 				java.util.Enumeration intersectionEnum = endPointIntersections.elements();
 				while (intersectionEnum.hasMoreElements()) {
-					Pair currentIntersection = (Pair)(Object)intersectionEnum.nextElement();
-					java.lang.Integer type = (java.lang.Integer)(Object)currentIntersection.first;
+					Pair currentIntersection = (Pair)intersectionEnum.nextElement();
+					java.lang.Integer type = (java.lang.Integer)currentIntersection.first;
 					// A non-zero type holds a single end point. Type 0 holds a pair of points, and
 					// both are added.
 					if (type.intValue() != 0) {
-						PointUV endPointIntersection = (PointUV)(Object)currentIntersection.second;
+						PointUV endPointIntersection = (PointUV)currentIntersection.second;
 						result.add(endPointIntersection);
 					} else {
-						PointUV nextMeshPoint = (PointUV)(Object)((Pair)(Object)currentIntersection.second).first;
+						PointUV nextMeshPoint = (PointUV)((Pair)currentIntersection.second).first;
 						result.add(nextMeshPoint);
-						nextMeshPoint = (PointUV)(Object)((Pair)(Object)currentIntersection.second).second;
+						nextMeshPoint = (PointUV)((Pair)currentIntersection.second).second;
 						result.add(nextMeshPoint);
 					}
 				}
@@ -528,15 +528,15 @@ namespace com.renvonix.geometry {
 			if (!endPointIntersections.isEmpty()) {
 				java.util.Enumeration intersectionEnum = endPointIntersections.elements();
 				while (intersectionEnum.hasMoreElements()) {
-					Pair currentIntersection = (Pair)(Object)intersectionEnum.nextElement();
-					java.lang.Integer type = (java.lang.Integer)(Object)currentIntersection.first;
+					Pair currentIntersection = (Pair)intersectionEnum.nextElement();
+					java.lang.Integer type = (java.lang.Integer)currentIntersection.first;
 					if (type.intValue() != 0) {
-						PointUV endPointIntersection = (PointUV)(Object)currentIntersection.second;
+						PointUV endPointIntersection = (PointUV)currentIntersection.second;
 						result.add(endPointIntersection);
 					} else {
-						PointUV nextMeshPoint = (PointUV)(Object)((Pair)(Object)currentIntersection.second).first;
+						PointUV nextMeshPoint = (PointUV)((Pair)currentIntersection.second).first;
 						result.add(nextMeshPoint);
-						nextMeshPoint = (PointUV)(Object)((Pair)(Object)currentIntersection.second).second;
+						nextMeshPoint = (PointUV)((Pair)currentIntersection.second).second;
 						result.add(nextMeshPoint);
 					}
 				}
@@ -567,15 +567,15 @@ namespace com.renvonix.geometry {
 				return ;
 			}
 			float[] vertices = this.getVertexData().get();
-			PointUV firstPt = new PointUV((double)(vertices[0]), (double)(vertices[1]));
-			PointUV lastPt = new PointUV((double)(vertices[vertices.Length - 3]), (double)(vertices[vertices.Length - 3 + 1]));
+			PointUV firstPt = new PointUV(vertices[0], vertices[1]);
+			PointUV lastPt = new PointUV(vertices[vertices.Length - 3], vertices[vertices.Length - 3 + 1]);
 			bool isClosed = firstPt.equals(lastPt, tolerance);
 			bool innerIntersectionsOnly = true;
 			int lastIndex = vertices.Length - 3 - 3;
 			int lastPointIndex = vertices.Length - 3;
 			for (int i = 0; i <= lastIndex; i += 3) {
-				PointUV p1 = new PointUV((double)(vertices[i]), (double)(vertices[i + 1]));
-				PointUV p2 = new PointUV((double)(vertices[i + 3]), (double)(vertices[i + 3 + 1]));
+				PointUV p1 = new PointUV(vertices[i], vertices[i + 1]);
+				PointUV p2 = new PointUV(vertices[i + 3], vertices[i + 3 + 1]);
 				// A vertex on the hatch line counts as a crossing only when the nearest off-line
 				// points before and after it lie on opposite sides. Touching the line without
 				// passing through it adds nothing.
@@ -745,15 +745,15 @@ namespace com.renvonix.geometry {
 			if (vertices.Length < 6) {
 				return ;
 			}
-			PointUV firstPt = new PointUV((double)(vertices[0]), (double)(vertices[1]));
-			PointUV lastPt = new PointUV((double)(vertices[vertices.Length - 3]), (double)(vertices[vertices.Length - 3 + 1]));
+			PointUV firstPt = new PointUV(vertices[0], vertices[1]);
+			PointUV lastPt = new PointUV(vertices[vertices.Length - 3], vertices[vertices.Length - 3 + 1]);
 			bool isClosed = firstPt.equals(lastPt, tolerance);
 			bool innerIntersectionsOnly = true;
 			int lastIndex = vertices.Length - 3 - 3;
 			int lastPointIndex = vertices.Length - 3;
 			for (int i = 0; i <= lastIndex; i += 3) {
-				PointUV p1 = new PointUV((double)(vertices[i]), (double)(vertices[i + 1]));
-				PointUV p2 = new PointUV((double)(vertices[i + 3]), (double)(vertices[i + 3 + 1]));
+				PointUV p1 = new PointUV(vertices[i], vertices[i + 1]);
+				PointUV p2 = new PointUV(vertices[i + 3], vertices[i + 3 + 1]);
 				// This mirrors the hatch-line scan, but uses signed distance to the target line. A
 				// distance >= 0 counts as the positive side.
 				if (System.Math.Abs(p1.distance(targetLine)) <= tolerance) {
@@ -915,7 +915,7 @@ namespace com.renvonix.geometry {
 			com.renvonix.geometry.FigureUV.analyzeIntersections(this, line, intersectionPoints, new Array());
 			ForwardIterator iter = intersectionPoints.start();
 			while (!iter.atEnd()) {
-				Copying.copy(((PointCollectionUV)(Object)iter.nextElement()).getPoints(), retVal);
+				Copying.copy(((PointCollectionUV)iter.nextElement()).getPoints(), retVal);
 			}
 			if (sort) {
 				BinaryPredicate sortPredicate = new FigureUV.DistanceSortPredicate(line.getStart());
@@ -960,9 +960,9 @@ namespace com.renvonix.geometry {
 			LineUV llt = lt;
 			bool first = true;
 			int end = vertices.Length - 3;
-			PointUV point1 = new PointUV((double)(vertices[0]), (double)(vertices[1]));
+			PointUV point1 = new PointUV(vertices[0], vertices[1]);
 			for (int j = 3; j <= end; j += 3) {
-				PointUV point2 = new PointUV((double)(vertices[j + 0]), (double)(vertices[j + 1]));
+				PointUV point2 = new PointUV(vertices[j + 0], vertices[j + 1]);
 				// Coincident consecutive points are skipped, since they give no direction to
 				// offset along.
 				if (point1.distance(point2) > double.Epsilon) {
@@ -1012,7 +1012,7 @@ namespace com.renvonix.geometry {
 		public virtual bool hasNonDegenerateOpenFigures() {
 			ForwardIterator questionableOpenFiguresIter = this.getOpenFigures().start();
 			while (!questionableOpenFiguresIter.atEnd()) {
-				FigureUV currentFigure = (FigureUV)(Object)questionableOpenFiguresIter.get();
+				FigureUV currentFigure = (FigureUV)questionableOpenFiguresIter.get();
 				ExtentUV figureExtents = currentFigure.getExtents();
 				double extent = figureExtents.upper.distance(figureExtents.lower);
 				// An open piece counts only if its box diagonal is a finite number of at least
@@ -1074,11 +1074,11 @@ namespace com.renvonix.geometry {
 					// way.
 					if ((pointIExtentMinimumX < pointJExtentMaximumX && pointIExtentMinimumX > pointJExtentMinimumX) || ((pointIExtentMaximumX < pointJExtentMaximumX && pointIExtentMaximumX > pointJExtentMinimumX) || ((pointJExtentMinimumX < pointIExtentMaximumX && pointJExtentMinimumX > pointIExtentMinimumX) || (pointJExtentMaximumX < pointIExtentMaximumX && pointJExtentMaximumX > pointIExtentMinimumX)))) {
 						if ((pointIExtentMinimumY < pointJExtentMaximumY && pointIExtentMinimumY > pointJExtentMinimumY) || ((pointIExtentMaximumY < pointJExtentMaximumY && pointIExtentMaximumY > pointJExtentMinimumY) || ((pointJExtentMinimumY < pointIExtentMaximumY && pointJExtentMinimumY > pointIExtentMinimumY) || (pointJExtentMaximumY < pointIExtentMaximumY && pointJExtentMaximumY > pointIExtentMinimumY)))) {
-							PointUV currentPointPoint = new PointUV((double)(testData[i + 0 + 0]), (double)(testData[i + 0 + 1]));
-							PointUV currentPointNextPoint = new PointUV((double)(testData[i + 0 + 3 + 0]), (double)(testData[i + 0 + 3 + 1]));
+							PointUV currentPointPoint = new PointUV(testData[i + 0 + 0], testData[i + 0 + 1]);
+							PointUV currentPointNextPoint = new PointUV(testData[i + 0 + 3 + 0], testData[i + 0 + 3 + 1]);
 							checkPointerSegment.modifyLine(currentPointPoint, currentPointNextPoint);
-							PointUV otherPointPoint = new PointUV((double)(testData[j + 0 + 0]), (double)(testData[j + 0 + 1]));
-							PointUV otherPointNextPoint = new PointUV((double)(testData[j + 0 + 3 + 0]), (double)(testData[j + 0 + 3 + 1]));
+							PointUV otherPointPoint = new PointUV(testData[j + 0 + 0], testData[j + 0 + 1]);
+							PointUV otherPointNextPoint = new PointUV(testData[j + 0 + 3 + 0], testData[j + 0 + 3 + 1]);
 							executingPointerSegment.modifyLine(otherPointPoint, otherPointNextPoint);
 							PointUV testIntersection = checkPointerSegment.findSegmentIntersection(executingPointerSegment);
 							if (testIntersection != null) {
@@ -1245,7 +1245,7 @@ namespace com.renvonix.geometry {
 			Sequence testLineIntersections = this.getIntersectionsWithLine(testLine, false);
 			bool retVal;
 			// Touching points count as crossings, so a ray grazing a vertex can change the parity.
-			if ((int)(((Container)testLineIntersections).size() % 2) > 0) {
+			if (testLineIntersections.size() % 2 > 0) {
 				retVal = true;
 			} else {
 				retVal = false;
@@ -1282,13 +1282,13 @@ namespace com.renvonix.geometry {
 				// Intersections are sorted farthest-first from the line start. A start point that
 				// lies inside the outline and is not already the front entry is appended at the
 				// back.
-				if (intersections.isEmpty() || !startPoint.Equals((PointUV)(Object)intersections.front())) {
+				if (intersections.isEmpty() || !startPoint.Equals((PointUV)intersections.front())) {
 					if (this.isPointInFigure(startPoint, isClosed, extents)) {
 						intersections.pushBack(startPoint);
 					}
 				}
 				PointUV endPoint = lineToBeClipped.getEnd();
-				if (intersections.isEmpty() || !endPoint.Equals((PointUV)(Object)intersections.back())) {
+				if (intersections.isEmpty() || !endPoint.Equals((PointUV)intersections.back())) {
 					if (this.isPointInFigure(endPoint, isClosed, extents)) {
 						// An inside end point goes to the front, opposite to the start point, so
 						// consecutive pairs still bound inside stretches.
@@ -1312,8 +1312,8 @@ namespace com.renvonix.geometry {
 				int maxClipIndex = pointCount - 2;
 				int sortedIntersectionIndex = 0;
 				while (sortedIntersectionIndex <= maxClipIndex) {
-					PointUV startClipPoint = (PointUV)(Object)intersections.at(sortedIntersectionIndex++);
-					PointUV endClipPoint = (PointUV)(Object)intersections.at(sortedIntersectionIndex++);
+					PointUV startClipPoint = (PointUV)intersections.at(sortedIntersectionIndex++);
+					PointUV endClipPoint = (PointUV)intersections.at(sortedIntersectionIndex++);
 					lineMeshData.add(new LineUV(startClipPoint, endClipPoint));
 				}
 			}
@@ -1400,13 +1400,13 @@ namespace com.renvonix.geometry {
 			// Each mesh segment is clipped on its own against the clipping figure, and every
 			// inside piece is added to result.
 			for (int i = 0; i < last; i += 3) {
-				PointUV p1 = new PointUV((double)vertices[i + 0], (double)vertices[i + 1]);
-				PointUV p2 = new PointUV((double)vertices[i + 3 + 0], (double)vertices[i + 3 + 1]);
+				PointUV p1 = new PointUV(vertices[i + 0], vertices[i + 1]);
+				PointUV p2 = new PointUV(vertices[i + 3 + 0], vertices[i + 3 + 1]);
 				LineUV newLine = new LineUV(p1, p2);
 				Sequence clippedLines = clippingFigure.clipLineToMeshData(newLine, isClippingFigureClosed, clippingFigureExtents);
 				ForwardIterator iter = clippedLines.start();
 				while (!iter.atEnd()) {
-					LineUV clippedLine = (LineUV)(Object)iter.get();
+					LineUV clippedLine = (LineUV)iter.get();
 					result.addFigure(clippedLine);
 					iter.advance();
 				}

@@ -36,7 +36,7 @@ namespace com.renvonix.geometry {
         public virtual FigureXYZ copy() {
             try {
             	FigureXYZ original = this;
-            	com.ms.vjsharp.lang.ObjectImpl.clone((object)original);
+            	com.ms.vjsharp.lang.ObjectImpl.clone(original);
             	FigureXYZ newFigure = (FigureXYZ)original.MemberwiseClone();
             	cloneMeshData(newFigure);
                 newFigure.meshExtents = meshExtents;

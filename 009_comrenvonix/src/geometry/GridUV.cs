@@ -388,7 +388,7 @@ namespace com.renvonix.geometry
             double adjustedDisplayedVSpacing = displayedVSpacing * adjusterB;
             // Only x and y are filled, so z stays 0 for every vertex. A zero count in either
             // direction gives an empty mesh.
-            vertexCount = (int)(uCount * vCount);
+            vertexCount = uCount * vCount;
             vertexData = new float[vertexCount * FLOATS_PER_VERTEX];
             // Centres the lattice on the origin. Example: uCount 25 rounds 12.5 up to 13 steps to
             // the left.
@@ -399,7 +399,7 @@ namespace com.renvonix.geometry
             {
                 for (int u = 0; u < uCount; u++)
                 {
-                    int vertexOffset = ((int)(u + v * uCount)) * FLOATS_PER_VERTEX;
+                    int vertexOffset = (u + v * uCount) * FLOATS_PER_VERTEX;
                     vertexData[vertexOffset + 0] = (float)(startU + u * adjustedDisplayedUSpacing);
                     vertexData[vertexOffset + 1] = (float)(startV + v * adjustedDisplayedVSpacing);
                 }
@@ -424,7 +424,7 @@ namespace com.renvonix.geometry
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone()
         {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
         #endregion
@@ -433,7 +433,7 @@ namespace com.renvonix.geometry
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
         #endregion
 

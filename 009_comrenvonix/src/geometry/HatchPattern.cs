@@ -116,7 +116,7 @@ namespace com.renvonix.geometry
         /// </summary>
         public override String ToString()
         {
-            String description = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         
             description = new System.Text.StringBuilder(description).Append("\n").ToString();
             description = new System.Text.StringBuilder(description).Append("   .id   = ").Append(this.id ?? "null").Append("\n").ToString();
@@ -142,7 +142,7 @@ namespace com.renvonix.geometry
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual Object MemberwiseClone()
         {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
         #endregion

@@ -133,7 +133,7 @@ namespace com.renvonix.geometry
         #region Method ToString
         public override String ToString()
         {
-            String segmentText = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            String segmentText = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 
             segmentText = new System.Text.StringBuilder(segmentText).Append("\n").ToString();
             segmentText = new System.Text.StringBuilder(segmentText).Append("         .angle          = ").Append((object)this.angle ?? "null").Append("\n").ToString();
@@ -150,7 +150,7 @@ namespace com.renvonix.geometry
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone()
         {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
         #endregion

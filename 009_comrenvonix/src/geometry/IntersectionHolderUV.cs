@@ -100,7 +100,7 @@ namespace com.renvonix.geometry
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual Object MemberwiseClone()
         {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
         #endregion
@@ -109,7 +109,7 @@ namespace com.renvonix.geometry
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override String ToString()
         {
-            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
         #endregion
 

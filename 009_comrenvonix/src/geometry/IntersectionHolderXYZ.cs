@@ -85,7 +85,7 @@ namespace com.renvonix.geometry
 		/// </summary>
 		public virtual com.fenvovio.jgl.Sequence getTriplets()
 		{
-			return (com.fenvovio.jgl.Sequence) (intersectionTriplets);
+			return intersectionTriplets;
 		}
 
 

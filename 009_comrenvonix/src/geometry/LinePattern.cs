@@ -105,8 +105,8 @@ namespace com.renvonix.geometry
             LinePattern linePattern = new LinePattern();
             linePattern.id = id;
             linePattern.name = name;
-            linePattern.lengthSegments = (com.fenvovio.jgl.Sequence)
-				(lengthSegments); // Want a shallow copy
+            linePattern.lengthSegments =
+                lengthSegments; // Want a shallow copy
             return linePattern;
         }
         

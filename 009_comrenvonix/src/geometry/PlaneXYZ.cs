@@ -247,7 +247,7 @@ namespace com.renvonix.geometry
 				PlaneXYZ candidate = (PlaneXYZ) @object;
 				// Exact component comparison, with no tolerance; GetHashCode sums the same three
 				// fields to stay consistent.
-				retv = origin.Equals((Object) (candidate.origin)) && normal.Equals((Object) (candidate.normal)) && uVector.Equals((Object) (candidate.uVector));
+				retv = origin.Equals(candidate.origin) && normal.Equals(candidate.normal) && uVector.Equals(candidate.uVector);
 			}
 			return retv;
 		}
@@ -957,23 +957,23 @@ namespace com.renvonix.geometry
 		public  override System.String ToString()
 		{
 			System.String retv;
-			if (origin.Equals((Object) (PointXYZ.ORIGIN_XYZ)))
+			if (origin.Equals(PointXYZ.ORIGIN_XYZ))
 			{
-				if (normal.Equals((Object) (UNIT_NORMAL_X)))
+				if (normal.Equals(UNIT_NORMAL_X))
 				{
 					retv = "YZ Plane";
 				}
-				else if (normal.Equals((Object) (UNIT_NORMAL_Y)))
+				else if (normal.Equals(UNIT_NORMAL_Y))
 				{
 					retv = "ZX Plane";
 				}
-				else if (normal.Equals((Object) (UNIT_NORMAL_Z)))
+				else if (normal.Equals(UNIT_NORMAL_Z))
 				{
 					retv = "XY Plane";
 				}
 				else
 				{
-					System.String theName = ObjectImpl.jloToString((Object) this);
+					System.String theName = ObjectImpl.jloToString(this);
 					theName = theName.Substring(StringImpl.lastIndexOf(theName, ".") + 1);
 					
 					System.String body = "\n      origin = " + origin + "\n      normal = " + normal;
@@ -982,7 +982,7 @@ namespace com.renvonix.geometry
 			}
 			else
 			{
-				System.String theName = ObjectImpl.jloToString((Object) this);
+				System.String theName = ObjectImpl.jloToString(this);
 				theName = theName.Substring(StringImpl.lastIndexOf(theName, ".") + 1);
 				
 				System.String body = "\n      origin = " + origin + "\n      normal = " + normal;
@@ -1032,7 +1032,7 @@ namespace com.renvonix.geometry
 		[JavaFlags(4227077)]
 		public  Object MemberwiseClone()
 		{
-			ObjectImpl.clone((Object) this);
+			ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 	}

@@ -114,7 +114,7 @@ namespace com.renvonix.geometry
 		[JavaFlags(4227077)]
 		public virtual Object MemberwiseClone()
 		{
-			ObjectImpl.clone((Object) this);
+			ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 	}

@@ -52,7 +52,7 @@ namespace com.renvonix.geometry
 		[JavaFlags(4227077)]
 		public virtual Object MemberwiseClone()
 		{
-			ObjectImpl.clone((Object) this);
+			ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 		
@@ -64,7 +64,7 @@ namespace com.renvonix.geometry
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String retv = ObjectImpl.jloToString((Object) this);
+			System.String retv = ObjectImpl.jloToString(this);
 			
 			return retv;
 		}

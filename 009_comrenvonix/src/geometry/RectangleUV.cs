@@ -117,7 +117,7 @@ namespace com.renvonix.geometry
 		{
 			Console.WriteLine("RectangleUV.dump()");
 			Console.WriteLine("===============");
-			Console.WriteLine(new java.lang.StringBuffer().append("      startHolder.getPoint() = ").append((object)startHolder.getPoint()).ToString());
+			Console.WriteLine(new java.lang.StringBuffer().append("      startHolder.getPoint() = ").append(startHolder.getPoint()).ToString());
 			Console.WriteLine(new java.lang.StringBuffer().append("      anlgeHolder.getAngle().getDegrees() = ").append(angleHolder.getAngle().getDegrees()).ToString());
 			Console.WriteLine(new java.lang.StringBuffer().append("      heightHolder.getValue() = ").append(heightHolder.getValue()).ToString());
 			Console.WriteLine(new java.lang.StringBuffer().append("      widthHolder.getValue()  = ").append(widthHolder.getValue()).ToString());

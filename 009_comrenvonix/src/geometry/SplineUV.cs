@@ -333,7 +333,7 @@ namespace com.renvonix.geometry
             double tmpDist;
             double lastDist;
             com.fenvovio.jgl.Sequence holders = getPointHolders();
-            ((com.fenvovio.jgl.Container) meshPoints).clear();
+            meshPoints.clear();
             PointUV samePoint = null;
             com.fenvovio.jgl.ForwardIterator iterator0 = ((com.fenvovio.
                 jgl.Container) holders).start();
@@ -352,12 +352,12 @@ namespace com.renvonix.geometry
                 }
                 if (!holderPoint.Equals(samePoint))
                 {
-                    ((com.fenvovio.jgl.Container) meshPoints).add(holderPoint);
+                    meshPoints.add(holderPoint);
                     samePoint = holderPoint;
                 }
                 iterator0.advance();
             }
-            int size = ((com.fenvovio.jgl.Container) meshPoints).size();
+            int size = meshPoints.size();
             if (size <= 1)
             {
                 return;
@@ -387,7 +387,7 @@ namespace com.renvonix.geometry
             // between segments of unequal length, so the slope stays continuous across a shared
             // point.
             lastDist = java.lang.Math.sqrt(aX[0] * aX[0] + aY[0] * aY[0]);
-            for (int i = 0; i <= ((com.fenvovio.jgl.Container) meshPoints).size() -
+            for (int i = 0; i <= meshPoints.size() -
                      3; i++)
             {
                 tmpDist = java.lang.Math.sqrt(aX[i + 1] * aX[i + 1] + aY[i + 1] *
@@ -395,7 +395,7 @@ namespace com.renvonix.geometry
                 k[i] = lastDist / tmpDist;
                 lastDist = tmpDist;
             }
-            k[((com.fenvovio.jgl.Container) meshPoints).size() - 2] = 1;
+            k[meshPoints.size() - 2] = 1;
             // Fills a tridiagonal system, one row per mesh point. Column 0 is below the diagonal,
             // column 1 is the diagonal and column 2 is above it. The first and last rows are the
             // end conditions.
@@ -440,7 +440,7 @@ namespace com.renvonix.geometry
         /// </summary>
         private void matrixSolve(double[] B)
         {
-            int n = ((com.fenvovio.jgl.Container) meshPoints).size();
+            int n = meshPoints.size();
             double[] x = new double [n];
             double[] r = new double [n];
             for (int i = 0; i <= n - 1; i++)
@@ -565,39 +565,39 @@ namespace com.renvonix.geometry
                     PointUV point = (PointUV) iterator1.get();
                     verts[vIndex++] = (float) point.u;
                     verts[vIndex++] = (float) point.v;
-                    verts[vIndex++] = (float) 0;
+                    verts[vIndex++] = 0;
                     iterator1.advance();
                 }
             }
-            else if (((com.fenvovio.jgl.Container) meshPoints).size() <= 0)
+            else if (meshPoints.size() <= 0)
             {
                 verts = new float [0];
             }
-            else if (((com.fenvovio.jgl.Container) meshPoints).size() == 1)
+            else if (meshPoints.size() == 1)
             {
                 // A single point still yields two identical vertices, so the mesh gets a
                 // zero-length line, not an empty array.
                 verts = new float [6];
                 verts[0] = verts[3] = (float) ((PointUV) meshPoints.at(0)).u;
                 verts[1] = verts[4] = (float) ((PointUV) meshPoints.at(0)).v;
-                verts[2] = verts[5] = (float) 0;
+                verts[2] = verts[5] = 0;
             }
             else
             {
                 // The first point is written once, then getSegmentCount()-1 samples per segment,
                 // since t=0 repeats the previous segment's end. For example, segmentCount 10 with
                 // 3 points gives 10*2 - 1 = 19 vertices, and 19 = 1 + 9*2.
-                int size = getSegmentCount() * (((com.fenvovio.jgl.Container)
-                    meshPoints).size() - 1) - (((com.fenvovio.jgl.Container)
-                    meshPoints).size() - 2);
+                int size = getSegmentCount() * (
+                    meshPoints.size() - 1) - (
+                    meshPoints.size() - 2);
                 int n2 = size * 3;
                 verts = new float [n2];
                 int vIndex = 0;
                 verts[vIndex++] = (float) ((PointUV) meshPoints.at(0)).u;
                 verts[vIndex++] = (float) ((PointUV) meshPoints.at(0)).v;
-                verts[vIndex++] = (float) 0;
+                verts[vIndex++] = 0;
                 double interval = (double) 1 / (getSegmentCount() - 1);
-                for (int i = 0; i < ((com.fenvovio.jgl.Container) meshPoints).size() -
+                for (int i = 0; i < meshPoints.size() -
                          1; i++)
                 {
                     for (int j = 1; j < getSegmentCount(); j++)
@@ -610,7 +610,7 @@ namespace com.renvonix.geometry
                             u + aX[i] * h1 + bX[i] * h2 + cX[i] * h3);
                         verts[vIndex++] = (float) (((PointUV) meshPoints.at(i)).
                             v + aY[i] * h1 + bY[i] * h2 + cY[i] * h3);
-                        verts[vIndex++] = (float) 0;
+                        verts[vIndex++] = 0;
                     }
                 }
             }

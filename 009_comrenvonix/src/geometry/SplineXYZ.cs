@@ -103,11 +103,11 @@ namespace com.renvonix.geometry {
 			copyPoints = new com.fenvovio.jgl.Array();
 			for (i = 0; i < points.size(); i++) {
 				// The new list holds the same point objects as this spline's list.
-				copyPoints.add((Object) (PointXYZ) points.at(i));
+				copyPoints.add((PointXYZ)points.at(i));
 			}
 			FigureXYZ copySpline;
 			copySpline = new SplineXYZ(copyPoints);
-			return (FigureXYZ) copySpline;
+			return copySpline;
 		}
 		
 		public override FigureXYZ copyTransform(TransformXYZ transform) {
@@ -122,7 +122,7 @@ namespace com.renvonix.geometry {
 				PointXYZ pt = (PointXYZ) pItr.nextElement();
 				copy.addTail(transform.transform(pt));
 			}
-			return (FigureXYZ) copy;
+			return copy;
 		}
 		
 		public override PointXYZ getCentroid() {

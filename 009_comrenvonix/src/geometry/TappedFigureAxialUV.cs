@@ -14,7 +14,7 @@ namespace com.renvonix.geometry {
 		private readonly bool closed;
 		private readonly FigureUV clippingFigure;
 		
-		public TappedFigureAxialUV(LineUV locator, ITappedThread tappedThread) : this(locator, tappedThread, (FigureUV) null, AngleUV.ZERO, false)	{
+		public TappedFigureAxialUV(LineUV locator, ITappedThread tappedThread) : this(locator, tappedThread, null, AngleUV.ZERO, false)	{
 		}
 		
 		public TappedFigureAxialUV(LineUV locator, ITappedThread tappedThread, FigureUV clippingFigure, AngleUV threadTaper, bool isClosed) : base(locator, tappedThread)	{
@@ -93,7 +93,7 @@ namespace com.renvonix.geometry {
 		private Sequence clipFigure(LineUV figureToClip) {
 			Sequence lines = new com.fenvovio.jgl.Array();
 			if (clippingFigure == null) {
-				lines.add((Object) figureToClip);
+				lines.add(figureToClip);
 				return lines;
 			}
 			ExtentUV extents = clippingFigure.getExtents();
@@ -121,7 +121,7 @@ namespace com.renvonix.geometry {
 			Sequence intersections = diagonalLine.getIntersections(figureToClip, true);
 			// Fewer than two intersections leaves the clipped line unchanged.
 			if (intersections.isEmpty() || intersections.size() == 1) {
-				lines.add((Object) figureToClip);
+				lines.add(figureToClip);
 				return lines;
 			}
 			PointUV intersection = (PointUV) intersections.popBack();
@@ -138,7 +138,7 @@ namespace com.renvonix.geometry {
 			if (lineEndFull.asVector().dotProduct(figureToClip.asVector()) < 0.0) {
 				lineEndFull.reverse();
 			}
-			lines.add((Object) lineEndFull);
+			lines.add(lineEndFull);
 			return lines;
 		}
 	}

@@ -24,8 +24,8 @@ namespace com.renvonix.geometry {
 		static public TappedFigureUV createTappedFigureUV(FigureUV locator, ITappedThread tappedThread)	{
 			TappedFigureUV decorator = createTappedFigureUV(
 					locator, 
-					tappedThread, 
-					(FigureUV) null, 
+					tappedThread,
+                     null, 
 					AngleUV.ZERO, 
 					false, 
 					AngleUV.ZERO, 

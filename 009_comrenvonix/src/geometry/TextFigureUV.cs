@@ -776,7 +776,7 @@ namespace com.renvonix.geometry
                             {
                                 // A count that reaches zero removes the glyph so it is parsed
                                 // again the next time it is needed.
-                                glyphFiguresMap.remove((java.util.Enumeration)mi);
+                                glyphFiguresMap.remove(mi);
                             }
                         }
                     }
@@ -892,7 +892,7 @@ namespace com.renvonix.geometry
             else
             {
                 int emHeight = getEmHeight();
-                charHeightScale = charHeight / (double)emHeight;
+                charHeightScale = charHeight / emHeight;
             }
             return charHeightScale;
         }
@@ -953,7 +953,7 @@ namespace com.renvonix.geometry
             com.fenvovio.jgl.Array results = new com.fenvovio.jgl.Array();
             // A seed of -1 means no loop ids are assigned.
             getPositionedGlyphFigures(results, " ", -1);
-            return new CompositeFigureUV((com.fenvovio.jgl.Sequence)results);
+            return new CompositeFigureUV(results);
         }
 
         //
@@ -973,12 +973,12 @@ namespace com.renvonix.geometry
                 if (makeIndependentCopy)
                 {
                     // return a copy of the cached display figure ... we don't need the same one twice
-                    resultCopy = (FigureUV)displayFigure.copy();
+                    resultCopy = displayFigure.copy();
                     return resultCopy;
                 }
                 else
                 {
-                    return (FigureUV)displayFigure;
+                    return displayFigure;
                 }
 
             }
@@ -1000,7 +1000,7 @@ namespace com.renvonix.geometry
             for (int i = 0; i < textLines.size(); i++)
             {
                 FigureUV displayCache = ((TextLine)textLines.at(i)).getDisplayFigure();
-                FigureUV targetFigure = (FigureUV)displayCache.copy();
+                FigureUV targetFigure = displayCache.copy();
                 if (i == 0)
                 {
                     // no offsets for the first line ... just the scale and flip
@@ -1061,7 +1061,7 @@ namespace com.renvonix.geometry
 
             if (makeIndependentCopy)
             {
-                return (FigureUV)displayFigure.copy();
+                return displayFigure.copy();
             }
             else
             {

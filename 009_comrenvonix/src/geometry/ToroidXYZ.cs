@@ -188,7 +188,7 @@ namespace com.renvonix.geometry
             {
                 length = 0;
             }
-            else if ((int)intersections.Length == 2)
+            else if (intersections.Length == 2)
             {
                 double firstDistance = ray.start.distance(intersections[0]);
                 double secondDistance = ray.start.distance(intersections[1]);
@@ -212,7 +212,7 @@ namespace com.renvonix.geometry
                 }
                 length = 2;
             }
-            else if ((int)intersections.Length != 1)
+            else if (intersections.Length != 1)
             {
                 length = 0;
             }

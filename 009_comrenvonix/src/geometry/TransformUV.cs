@@ -95,7 +95,7 @@ namespace com.renvonix.geometry
             double r11 = IDENTITY_TRANSFORM.m11;
             double r20 = IDENTITY_TRANSFORM.m20;
             double r21 = IDENTITY_TRANSFORM.m21;
-            for (int i = 0; i < (int)array.Length; i++)
+            for (int i = 0; i < array.Length; i++)
             {
                 TransformUV transformUV = array[i];
                 double next00 = r00 * transformUV.m00 + r01 * transformUV.m10;
@@ -400,7 +400,7 @@ namespace com.renvonix.geometry
         public PointUV[] transform(PointUV[] points)
         {
             PointUV[] pointUVArray = new PointUV[points.Length];
-            for (int i = 0; i < (int)pointUVArray.Length; i++)
+            for (int i = 0; i < pointUVArray.Length; i++)
             {
                 pointUVArray[i] = transform(points[i]);
             }

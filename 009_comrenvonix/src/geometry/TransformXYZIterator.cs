@@ -6,7 +6,7 @@ namespace com.renvonix.geometry {
     /// </summary>
     public sealed class TransformXYZIterator {
         public TransformXYZ getIncTransform(TransformXYZ currentTransform, TransformXYZ targetTransform, int numIncrements) {
-            return getIncTransform(currentTransform, targetTransform, (com.renvonix.geometry.PointXYZ)null, numIncrements);
+            return getIncTransform(currentTransform, targetTransform, null, numIncrements);
         }
 
         /// <summary>
@@ -14,7 +14,7 @@ namespace com.renvonix.geometry {
         /// about the object's own origin rather than the world origin.
         /// </summary>
         public TransformXYZ getIncTransform(TransformXYZ currentTransform, TransformXYZ targetTransform, PointXYZ center, int numIncrements) {
-            if (center == (com.renvonix.geometry.PointXYZ)null) {
+            if (center == null) {
                 center = currentTransform.translationComponent().asPoint();
             }
 
@@ -33,12 +33,12 @@ namespace com.renvonix.geometry {
             relativeTransform.asAxisAndAngle(axes, angles);
             // numIncrements must be nonzero; zero divides the angle to infinity or NaN. Example: a
             // 90 degree turn over 3 increments rotates 30 degrees per step.
-            double incAngle = angles[0] / (double)numIncrements;
+            double incAngle = angles[0] / numIncrements;
             com.renvonix.geometry.TransformXYZ incRotation = com.renvonix.geometry.TransformXYZ.newRotationAboutAxis(com.renvonix.geometry.AngleUV.fromRadians(incAngle), new com.renvonix.geometry.AxisXYZ(pivot, axes[0]));
             com.renvonix.geometry.PointXYZ movedCenter = relativeTransform.transform(center);
             // The translation step is the pivot's total displacement split evenly; a center moved
             // by (6,0,0) over 3 increments gives (2,0,0) per step.
-            com.renvonix.geometry.VectorXYZ incOffset = new com.renvonix.geometry.VectorXYZ(pivot, movedCenter).scale(1.0 / (double)numIncrements);
+            com.renvonix.geometry.VectorXYZ incOffset = new com.renvonix.geometry.VectorXYZ(pivot, movedCenter).scale(1.0 / numIncrements);
             com.renvonix.geometry.TransformXYZ incTranslation = com.renvonix.geometry.TransformXYZ.newTranslation(incOffset);
             com.renvonix.geometry.TransformXYZ[] parts = new com.renvonix.geometry.TransformXYZ[2];
             parts[0] = incRotation;
@@ -54,13 +54,13 @@ namespace com.renvonix.geometry {
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public object MemberwiseClone() {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace com.renvonix.geometry {
         /// </summary>
         public virtual com.renvonix.geometry.IVectorProducerXYZ copyTransform(com.renvonix.geometry.TransformXYZ transform) {
             com.renvonix.geometry.VectorXYZ transformed = getVector();
-            if (transform != (com.renvonix.geometry.TransformXYZ)null) {
+            if (transform != null) {
                 transformed = transform.transform(transformed);
             }
 
@@ -37,13 +37,13 @@ namespace com.renvonix.geometry {
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual object MemberwiseClone() {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }
