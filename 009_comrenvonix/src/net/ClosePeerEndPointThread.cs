@@ -23,8 +23,8 @@ namespace com.renvonix.net {
         public virtual void run() {
             // The log line is written before the null check, so a null peer is still logged and
             // then skipped.
-            com.renvonix.utils.ApplicationContext.debug(new java.lang.StringBuffer().append("ClosePeerEndPointThread.run: closing peer ").append((object)peerEndPointToClose).ToString());
-            if (peerEndPointToClose != (com.renvonix.net.PeerEndPoint)null) {
+            com.renvonix.utils.ApplicationContext.debug(new java.lang.StringBuffer().append("ClosePeerEndPointThread.run: closing peer ").append(peerEndPointToClose).ToString());
+            if (peerEndPointToClose != null) {
                 com.renvonix.net.Orb.getSingleton().closePeer(peerEndPointToClose, block, terminationReason);
             }
         }
@@ -32,13 +32,13 @@ namespace com.renvonix.net {
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual object MemberwiseClone() {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
-            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -43,7 +43,7 @@ public sealed class Net : com.renvonix.net.NetComponent
             int backlog = isDomainServer?SERVER_BACKLOG:CLIENT_BACKLOG;
             com.renvonix.net.transport.NetServerSocket serverSocket = null;
             if (!bindProcessEndPoint.isNullAddress()) {
-                serverSocket = useSSL?(com.renvonix.net.transport.NetServerSocket)new com.renvonix.net.transport.NetSecureServerSocket(bindProcessEndPoint.port, backlog, bindProcessEndPoint.getInetAddress(), isDomainServer):new com.renvonix.net.transport.NetServerSocket(bindProcessEndPoint.port, backlog, bindProcessEndPoint.getInetAddress());
+                serverSocket = useSSL? new com.renvonix.net.transport.NetSecureServerSocket(bindProcessEndPoint.port, backlog, bindProcessEndPoint.getInetAddress(), isDomainServer) : new com.renvonix.net.transport.NetServerSocket(bindProcessEndPoint.port, backlog, bindProcessEndPoint.getInetAddress());
             }
 
             com.renvonix.net.transport.NetServerSocket insecureServerSocket = null;
@@ -59,7 +59,7 @@ public sealed class Net : com.renvonix.net.NetComponent
             catch (System.Exception throwable) {
 
                 java.lang.Throwable _e = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable);
-                com.renvonix.net.NetComponent.logDebug("Net", "<init>", _e as System.Exception);
+                com.renvonix.net.NetComponent.logDebug("Net", "<init>", _e);
             }
             // The advertised contact endpoint always carries the port actually bound, which
             // matters when port 0 was requested. Only its address may come from the caller. With

@@ -20,7 +20,7 @@ namespace com.renvonix.net
 		public override string ToString()
 		{
 			// Appends the peer end point and reason to the base event text.
-			return new java.lang.StringBuffer().append(base.ToString()).append(": peerEndPoint=").append((object)peerEndPoint).append(" reason=").append(reason).ToString();
+			return new java.lang.StringBuffer().append(base.ToString()).append(": peerEndPoint=").append(peerEndPoint).append(" reason=").append(reason).ToString();
 		}
 	}
 }

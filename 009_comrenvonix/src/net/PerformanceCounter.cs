@@ -103,7 +103,7 @@ namespace com.renvonix.net
 			// Rounds to the nearest whole byte per travel-time unit before scaling. For example,
 			// 3000 bytes over a travel time of 1200 gives 2.5. Adding 0.5 makes 3.0, which becomes
 			// 3, and times 8000 gives 24000.
-			long transferRate = com.ms.vjsharp.util.Utilities.doubleToLong(((float) totalBytesTransferred/(float) travelTime)+0.5);
+			long transferRate = com.ms.vjsharp.util.Utilities.doubleToLong((totalBytesTransferred / (float) travelTime)+0.5);
 			// 8000 is 8 bits per byte times 1000. Because rounding happens first, the result is
 			// always a multiple of 8000.
 			transferRate *= 8000;
@@ -420,7 +420,7 @@ namespace com.renvonix.net
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public void setClientClientReceivedByteCounter(Counter counter)
 		{
-			if (clientClientReceivedByteCounter != ((Counter) counter))
+			if (clientClientReceivedByteCounter != counter)
 			{
 				counter.add(clientClientReceivedByteCounter.getCount());
 				clientClientReceivedByteCounter = counter;
@@ -430,7 +430,7 @@ namespace com.renvonix.net
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public void setClientClientReceivedMessageCounter(Counter counter)
 		{
-			if (clientClientReceivedMessageCounter != ((Counter) counter))
+			if (clientClientReceivedMessageCounter != counter)
 			{
 				counter.add(clientClientReceivedMessageCounter.getCount());
 				clientClientReceivedMessageCounter = counter;
@@ -440,7 +440,7 @@ namespace com.renvonix.net
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public void setClientClientSentByteCounter(Counter counter)
 		{
-			if (clientClientSentByteCounter != ((Counter) counter))
+			if (clientClientSentByteCounter != counter)
 			{
 				counter.add(clientClientSentByteCounter.getCount());
 				clientClientSentByteCounter = counter;
@@ -450,7 +450,7 @@ namespace com.renvonix.net
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public void setClientClientSentMessageCounter(Counter counter)
 		{
-			if (clientClientSentMessageCounter != ((Counter) counter))
+			if (clientClientSentMessageCounter != counter)
 			{
 				counter.add(clientClientSentMessageCounter.getCount());
 				clientClientSentMessageCounter = counter;
@@ -460,7 +460,7 @@ namespace com.renvonix.net
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public void setClientServerReceivedByteCounter(Counter counter)
 		{
-			if (clientServerReceivedByteCounter != ((Counter) counter))
+			if (clientServerReceivedByteCounter != counter)
 			{
 				counter.add(clientServerReceivedByteCounter.getCount());
 				clientServerReceivedByteCounter = counter;
@@ -470,7 +470,7 @@ namespace com.renvonix.net
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public void setClientServerReceivedMessageCounter(Counter counter)
 		{
-			if (clientServerReceivedMessageCounter != ((Counter) counter))
+			if (clientServerReceivedMessageCounter != counter)
 			{
 				counter.add(clientServerReceivedMessageCounter.getCount());
 				clientServerReceivedMessageCounter = counter;
@@ -480,7 +480,7 @@ namespace com.renvonix.net
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public void setClientServerSentByteCounter(Counter counter)
 		{
-			if (clientServerSentByteCounter != ((Counter) counter))
+			if (clientServerSentByteCounter != counter)
 			{
 				counter.add(clientServerSentByteCounter.getCount());
 				clientServerSentByteCounter = counter;
@@ -490,7 +490,7 @@ namespace com.renvonix.net
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public void setClientServerSentMessageCounter(Counter counter)
 		{
-			if (clientServerSentMessageCounter != ((Counter) counter))
+			if (clientServerSentMessageCounter != counter)
 			{
 				counter.add(clientServerSentMessageCounter.getCount());
 				clientServerSentMessageCounter = counter;
@@ -500,7 +500,7 @@ namespace com.renvonix.net
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public void setRawReceivedByteCounter(Counter counter)
 		{
-			if (rawReceivedByteCounter != ((Counter) counter))
+			if (rawReceivedByteCounter != counter)
 			{
 				counter.add(rawReceivedByteCounter.getCount());
 				rawReceivedByteCounter = counter;
@@ -510,7 +510,7 @@ namespace com.renvonix.net
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public void setRawSentByteCounter(Counter counter)
 		{
-			if (rawSentByteCounter != ((Counter) counter))
+			if (rawSentByteCounter != counter)
 			{
 				counter.add(rawSentByteCounter.getCount());
 				rawSentByteCounter = counter;
@@ -520,7 +520,7 @@ namespace com.renvonix.net
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public void setRoutedByteCounter(Counter counter)
 		{
-			if (routedByteCounter != ((Counter) counter))
+			if (routedByteCounter != counter)
 			{
 				counter.add(routedByteCounter.getCount());
 				routedByteCounter = counter;
@@ -530,7 +530,7 @@ namespace com.renvonix.net
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public void setRoutedMessageCounter(Counter counter)
 		{
-			if (routedMessageCounter != ((Counter) counter))
+			if (routedMessageCounter != counter)
 			{
 				counter.add(routedMessageCounter.getCount());
 				routedMessageCounter = counter;

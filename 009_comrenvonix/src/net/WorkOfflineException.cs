@@ -9,8 +9,8 @@ namespace com.renvonix.net
 	/// </summary>
 	public class WorkOfflineException:NetException
 	{
-		public const int REASON_USER = (int) (0);
-		public const int REASON_OTHER = (int) (1);
+		public const int REASON_USER = 0;
+		public const int REASON_OTHER = 1;
 		public readonly int reason;
 		public WorkOfflineException(int reason, System.String messageOrResourceID, bool isResourceID):base(messageOrResourceID, isResourceID)
 		{

@@ -51,7 +51,7 @@ namespace com.renvonix.net.collaboration
 				
 				while (chatElements.hasMoreElements())
 				{
-					this.chatHistory.@add((System.Object)chatElements.nextElement());
+					this.chatHistory.@add(chatElements.nextElement());
 				}
 			}
 			this.hints |= 40;
@@ -114,7 +114,7 @@ namespace com.renvonix.net.collaboration
 
 		public virtual void addMonitor(ICollaborationMonitor monitor)
 		{
-			this.contextObservable.addObserver((IRemoteObserver) monitor);
+			this.contextObservable.addObserver(monitor);
 			this.noteStateChange();
 		}
 		public virtual void assignBatonTo(ICollaborationContext collaborationContext, CollaborationParticipant participant)
@@ -167,7 +167,7 @@ namespace com.renvonix.net.collaboration
 		}
 		public virtual Sequence getChatHistory()
 		{
-			Sequence result = (Sequence)(System.Object) chatHistory.MemberwiseClone();
+			Sequence result = (Sequence)chatHistory.MemberwiseClone();
 			
 			return result;
 		}
@@ -186,7 +186,7 @@ namespace com.renvonix.net.collaboration
 				
 				while (elements.hasMoreElements())
 				{
-					all.@add((System.Object)elements.nextElement());
+					all.@add(elements.nextElement());
 				}
 				
 				return all;
@@ -306,7 +306,7 @@ namespace com.renvonix.net.collaboration
 			this.synchronizer.lockWrite();
 			try
 			{
-				participant = (CollaborationParticipant) this.getLocalMember((CollaborationMember) participant);
+				participant = (CollaborationParticipant) this.getLocalMember(participant);
 				if ((participant != this.currentBatonHolder) || (this.nextBatonHolder == null))
 				{
 					return ;
@@ -818,9 +818,9 @@ namespace com.renvonix.net.collaboration
 			{
 				HashMap mapClone = (HashMap) agentMap.MemberwiseClone();
 				ForwardIterator iterator = mapClone.begin();
-				while (!((InputIterator) iterator).atEnd())
+				while (!iterator.atEnd())
 				{
-					Pair pair = (Pair) ((InputIterator) iterator).@get();
+					Pair pair = (Pair)iterator.@get();
 					ICollaborationSessionAgent agent = (ICollaborationSessionAgent) pair.first;
 					AgentData agentData = (AgentData) pair.second;
 					
@@ -876,7 +876,7 @@ namespace com.renvonix.net.collaboration
 			public virtual void addAgent(ICollaborationSessionAgent agent)
 			{
 				agentList.@add(agent);
-				addObserver((IRemoteObserver) agent);
+				addObserver(agent);
 			}
 			[JavaFlags(0)]
 			public virtual Enumeration enumerateAgents()
@@ -895,7 +895,7 @@ namespace com.renvonix.net.collaboration
 			public virtual void removeAgent(ICollaborationSessionAgent agent)
 			{
 				agentList.@remove(agent);
-				deleteObserver((IRemoteObserver) agent);
+				deleteObserver(agent);
 			}
 			[JavaFlags(0)]
 			public virtual void setContextData(System.Object contextData)

@@ -297,7 +297,7 @@ namespace com.renvonix.net.collaboration
 				clearReplicating();
 				if (replicationLevel == 0)
 				{
-					ApplicationContext.logReplication(new StringBuffer().append("----- Origin (channel=").append((global::System.Object) channel).append(",session=").append((global::System.Object) session).append(") ---------------").ToString());
+					ApplicationContext.logReplication(new StringBuffer().append("----- Origin (channel=").append(channel).append(",session=").append(session).append(") ---------------").ToString());
 				}
 			}
 			finally
@@ -318,7 +318,7 @@ namespace com.renvonix.net.collaboration
 			catch (global::System.Exception exception)
 			{
 				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
-				ApplicationContext.advise(new StringBuffer().append("postSessionMessage: ").append((global::System.Object) throwable).ToString());
+				ApplicationContext.advise(new StringBuffer().append("postSessionMessage: ").append(throwable).ToString());
 			}
 		}
 		
@@ -334,7 +334,7 @@ namespace com.renvonix.net.collaboration
 			}
 			if (replicationLevel == 0)
 			{
-				ApplicationContext.logReplication(new StringBuffer().append("+++++ Origin (sequence=").append(currentSequenceNumber).append(",channel=").append((global::System.Object) channel).append(",session=").append((global::System.Object) session).append(") ++++++++++++++++").ToString());
+				ApplicationContext.logReplication(new StringBuffer().append("+++++ Origin (sequence=").append(currentSequenceNumber).append(",channel=").append(channel).append(",session=").append(session).append(") ++++++++++++++++").ToString());
 			}
 			logInvocation("preReplicateInvocation", methodName, argumentClasses, arguments);
 			// This lock is held until the matching postReplicateInvocation. The catch below does
@@ -378,7 +378,7 @@ namespace com.renvonix.net.collaboration
 		[JavaFlags(17), JavaThrownExceptions("1;com/renvonix/net/collaboration/ReplicationException;")]
 		public void removeSession(int sessionID)
 		{
-			ApplicationContext.logReplication(new StringBuffer().append("removeSession: channel=").append((global::System.Object) channel).append(",sessionID=").append(sessionID).ToString());
+			ApplicationContext.logReplication(new StringBuffer().append("removeSession: channel=").append(channel).append(",sessionID=").append(sessionID).ToString());
 			sessionManager.removeSession(sessionID);
 			
 			// Session 0 is the first one the manager hands out. Removing it also takes this agent
@@ -391,7 +391,7 @@ namespace com.renvonix.net.collaboration
 		
 		public virtual void runThreadInCurrentContext(ReplicatingSession session, global::System.String threadName, bool isLowPriority, Runnable runnable)
 		{
-			ApplicationContext.logReplication(new StringBuffer().append("runThreadInCurrentContext: channel=").append((global::System.Object) channel).append(",threadName=").append(threadName).ToString());
+			ApplicationContext.logReplication(new StringBuffer().append("runThreadInCurrentContext: channel=").append(channel).append(",threadName=").append(threadName).ToString());
 			
 			// The origin is taken now, while any incoming update is still active, because the
 			// thread runs later, after updateOrigin has been cleared.
@@ -472,7 +472,7 @@ namespace com.renvonix.net.collaboration
 		{
 			ReplicationToken token = new ReplicationToken(session.sessionID, @object.getTokenValue());
 			global::System.String className = Utils.stripClassName(ObjectImpl.getClass(@object).getName());
-			ApplicationContext.logReplication(new StringBuffer().append("assigned token (").append((global::System.Object) token).append(") to a ").append(className).append(" during ").append(condition).ToString());
+			ApplicationContext.logReplication(new StringBuffer().append("assigned token (").append(token).append(") to a ").append(className).append(" during ").append(condition).ToString());
 		}
 		
 		public abstract ICollaborationModerator hostCollaborationModerator(ICollaborationContext leaderCollaborationContext, User leaderUser, global::System.String name, com.fenvovio.jgl.HashMap properties, Sequence chatHistory);
@@ -651,7 +651,7 @@ namespace com.renvonix.net.collaboration
 			// Adopts the sender's number, so log lines and nested calls line up with the
 			// originating peer.
 			currentSequenceNumber = replicationUpdate.sequenceNumber;
-			ApplicationContext.logReplication(new StringBuffer().append("+++++ Update (sequence=").append(currentSequenceNumber).append(",channel=").append((global::System.Object) channel).append(",sessionID=").append(replicationUpdate.sessionID).append(") +++++++++++++++").ToString());
+			ApplicationContext.logReplication(new StringBuffer().append("+++++ Update (sequence=").append(currentSequenceNumber).append(",channel=").append(channel).append(",sessionID=").append(replicationUpdate.sessionID).append(") +++++++++++++++").ToString());
 			threadNegotiator.@lock();
 			setReplicating();
 			ReplicatingSession session = null;
@@ -772,7 +772,7 @@ namespace com.renvonix.net.collaboration
 				clearReplicating();
 				threadNegotiator.unlock();
 			}
-			ApplicationContext.logReplication(new StringBuffer().append("----- Update (channel=").append((global::System.Object) channel).append(",sessionID=").append(replicationUpdate.sessionID).append(") ---------------").ToString());
+			ApplicationContext.logReplication(new StringBuffer().append("----- Update (channel=").append(channel).append(",sessionID=").append(replicationUpdate.sessionID).append(") ---------------").ToString());
 		}
 		
 		private void  logInvocation(global::System.String caller, global::System.String methodName, Class[] argumentClasses, global::System.Object[] arguments)

@@ -37,7 +37,7 @@ namespace com.renvonix.net.collaboration {
 		private Guid identifier;
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
-		public ReplicatingSession(ICollaborationSessionAgent agent, int replicationFlags) : base(((RemoteObservable.IRemoteAuxiliaryNotifier)(agent))) {
+		public ReplicatingSession(ICollaborationSessionAgent agent, int replicationFlags) : base(agent) {
 			originMap = new HashMap();
 			this.agent = agent;
 			this.replicationFlags = replicationFlags;

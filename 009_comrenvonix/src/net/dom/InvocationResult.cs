@@ -51,7 +51,7 @@ namespace com.renvonix.net.dom
 					}
 				}
 				stringBuffer.append(')');
-				stringBuffer.append(new StringBuffer().append(",exception=").append((object)exception).ToString());
+				stringBuffer.append(new StringBuffer().append(",exception=").append(exception).ToString());
 				stringBuffer.append(new StringBuffer().append(",result=").append(result).ToString());
 				return stringBuffer.ToString();
 			}

@@ -25,7 +25,7 @@ namespace com.renvonix.net.dom
 			hashCode = ((!((object)@object is string)) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(@object) : com.ms.vjsharp.lang.StringImpl.hashCode((string)(object)@object));
 			// An imposter reports the class it stands for, so the remote side sees the target
 			// class name instead of the imposter's class.
-			className = ((!((object)@object is IObjectReferenceImposter)) ? com.ms.vjsharp.lang.ObjectImpl.getClass(@object).getName() : ((IObjectReferenceImposter)(object)@object).getTargetClassName());
+			className = ((!(@object is IObjectReferenceImposter)) ? com.ms.vjsharp.lang.ObjectImpl.getClass(@object).getName() : ((IObjectReferenceImposter)(object)@object).getTargetClassName());
 		}
 		public ObjectReference(NetDataInputStream stream) : base(stream)
 		{
@@ -81,7 +81,7 @@ namespace com.renvonix.net.dom
 		}
 		public override string ToString()
 		{
-			return new StringBuffer().append("classname=").append(className).append(",peerEndPoint=").append((object)peerEndPoint).append(",objectId=").append(objectId).append(",hashCode=").append(hashCode).ToString();
+			return new StringBuffer().append("classname=").append(className).append(",peerEndPoint=").append(peerEndPoint).append(",objectId=").append(objectId).append(",hashCode=").append(hashCode).ToString();
 		}
 		public string getClassName()
 		{

@@ -81,7 +81,7 @@ namespace com.renvonix.net.dom
 		}
 		public override string ToString()
 		{
-			return new StringBuffer().append(com.renvonix.net.NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": peerEndPoint=").append((object)connection.peerEndPoint).ToString();
+			return new StringBuffer().append(com.renvonix.net.NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": peerEndPoint=").append(connection.peerEndPoint).ToString();
 		}
 		public virtual void setProxyConnector(ProxyConnector proxyConnector)
 		{

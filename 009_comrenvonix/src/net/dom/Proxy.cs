@@ -80,7 +80,7 @@ namespace com.renvonix.net.dom
 		}
 		public sealed override string ToString()
 		{
-			return new StringBuffer().append(com.ms.vjsharp.lang.ObjectImpl.getClass(this).getName()).append(':').append((object)initialObjectReference).ToString();
+			return new StringBuffer().append(com.ms.vjsharp.lang.ObjectImpl.getClass(this).getName()).append(':').append(initialObjectReference).ToString();
 		}
 		/// <summary>
 		/// The old connector is terminated and replaced while the write lock is held, so no call

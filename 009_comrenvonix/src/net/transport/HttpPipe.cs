@@ -172,7 +172,7 @@ namespace com.renvonix.net.transport {
                     int messageStartIndex = (contentPrefixIndex + CONTENT_PREFIXES[index].Length);
                     com.renvonix.utils.ManagedByteArrayInputStream encodedMessagesStream = new com.renvonix.utils.ManagedByteArrayInputStream(encodedMessages, 
                                         messageStartIndex, (encodedMessages.getLength() - messageStartIndex));
-                    java.io.DataInputStream stream = new java.io.DataInputStream((java.io.InputStream)encodedMessagesStream);
+                    java.io.DataInputStream stream = new java.io.DataInputStream(encodedMessagesStream);
                     // Four bytes are subtracted for the message count itself, so remainingBytes
                     // counts only what follows it.
                     int remainingBytes = (encodedMessages.getLength() - messageStartIndex - 4);
@@ -240,7 +240,7 @@ namespace com.renvonix.net.transport {
             int index = (isRequestSide) ? REQUEST : RESPONSE;
             try {
                 com.renvonix.utils.ManagedByteArrayOutputStream managedByteArrayStream = new com.renvonix.utils.ManagedByteArrayOutputStream();
-                java.io.DataOutputStream encodedMessagesStream = new java.io.DataOutputStream((java.io.OutputStream)managedByteArrayStream);
+                java.io.DataOutputStream encodedMessagesStream = new java.io.DataOutputStream(managedByteArrayStream);
                 com.renvonix.net.core.NetDataOutputStream messageStream = new com.renvonix.net.core.NetDataOutputStream();
                 encodedMessagesStream.write(PACKET_PREFIXES[index]);
                 encodedMessagesStream.write(((!textEncode) ? BINARY_INDICATOR : TEXT_INDICATOR));

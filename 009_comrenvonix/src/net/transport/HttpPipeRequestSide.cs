@@ -48,13 +48,13 @@ namespace com.renvonix.net.transport
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 		}
@@ -98,7 +98,7 @@ namespace com.renvonix.net.transport
 			// isFirstContact must stay true for the whole CONTACT transaction, because the retry
 			// logic uses it to decide on the text fallback.
 			isFirstContact = true;
-			Pipe.IdentityMessage responseMsg = transact(context, new Pipe.IdentityMessage(localPeerEndPoint, PeerEndPoint.NULL_PEER_END_POINT, (CryptoKey) null), null, "CONTACT");
+			Pipe.IdentityMessage responseMsg = transact(context, new Pipe.IdentityMessage(localPeerEndPoint, PeerEndPoint.NULL_PEER_END_POINT, null), null, "CONTACT");
 			isFirstContact = false;
 			
 			cryptoKey = responseMsg.cryptoKey;
@@ -110,7 +110,7 @@ namespace com.renvonix.net.transport
 			// otherwise. This leaves the other half of the connections free for writes.
 			for (int i = 0; i < (HttpRequestFactory.getSingleton().maxConnections / 2); i++)
 			{
-				context.threadPool.assignThreadTo((java.lang.Runnable) this, "HttpPipe reader (request side)");
+				context.threadPool.assignThreadTo(this, "HttpPipe reader (request side)");
 			}
 			
 			ApplicationContext.trace("HttpPipeRequestSide: using " + (!textEncode?"BINARY":"TEXT") + " encoding.");
@@ -122,7 +122,7 @@ namespace com.renvonix.net.transport
 			{
 				// This identity is built once per reader thread and reused for every poll. READ
 				// sends whatever queued messages fit and returns the incoming ones.
-				Pipe.IdentityMessage identityMessage = new Pipe.IdentityMessage(context.getLocalPeerEndPoint(), remotePeerEndPoint, (CryptoKey) null);
+				Pipe.IdentityMessage identityMessage = new Pipe.IdentityMessage(context.getLocalPeerEndPoint(), remotePeerEndPoint, null);
 				while (!isTerminated())
 				{
 					transact(context, identityMessage, null, "READ");
@@ -153,7 +153,7 @@ namespace com.renvonix.net.transport
 			}
 			else
 			{
-				Pipe.IdentityMessage identityMessage = new Pipe.IdentityMessage(context.getLocalPeerEndPoint(), remotePeerEndPoint, (CryptoKey) null);
+				Pipe.IdentityMessage identityMessage = new Pipe.IdentityMessage(context.getLocalPeerEndPoint(), remotePeerEndPoint, null);
 				// Direct writes are serialised on this pipe, so only one WRITE transaction runs at
 				// a time.
 				lock(this)
@@ -328,7 +328,7 @@ namespace com.renvonix.net.transport
 				// Anything other than a cancel is wrapped as a closed connection, so callers see
 				// one of two exception kinds.
 				if (!(netEx is NetCancelledException))
-					netEx = new ConnectionClosedException((java.lang.Throwable) netEx);
+					netEx = new ConnectionClosedException(netEx);
 				
 				terminate(netEx);
 				throw netEx;

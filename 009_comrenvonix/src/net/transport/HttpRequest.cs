@@ -59,7 +59,7 @@ namespace com.renvonix.net.transport
 			{
 				int flags = this.ignoreCertificateErrors?com.renvonix.executive.Wininet.INTERNET_FLAG_IGNORE_CERT_CN_INVALID | com.renvonix.executive.Wininet.INTERNET_FLAG_IGNORE_CERT_DATE_INVALID:0;
 				int iFlags_ = !this.secure ? 71352576 : flags | 71352576 | com.renvonix.executive.Wininet.INTERNET_FLAG_SECURE;
-				this.handleRequest = com.renvonix.executive.Wininet.HttpOpenRequest(this.handleConnect, method, targetUrl, com.renvonix.net.transport.HttpRequest.HTTP_VERSION, (System.String) null, 0, iFlags_, 0);
+				this.handleRequest = com.renvonix.executive.Wininet.HttpOpenRequest(this.handleConnect, method, targetUrl, com.renvonix.net.transport.HttpRequest.HTTP_VERSION, null, 0, iFlags_, 0);
 				if (this.handleRequest == 0)
 				{
 					int err = com.renvonix.executive.Wininet.GetLastError();
@@ -98,14 +98,14 @@ namespace com.renvonix.net.transport
 					throw new com.renvonix.net.NetException("Error allocating content buffer", false);
 				}
 				int contentLength = - 1;
-				int[] bytesRead = new int[]{(int) (4)};
-				if (com.renvonix.executive.Wininet.HttpQueryInfo(this.handleRequest, com.renvonix.executive.Wininet.HTTP_QUERY_FLAG_NUMBER | com.renvonix.executive.Wininet.HTTP_QUERY_CONTENT_LENGTH, contentLengthBuffer, bytesRead, (int[]) null))
+				int[] bytesRead = new int[]{ 4 };
+				if (com.renvonix.executive.Wininet.HttpQueryInfo(this.handleRequest, com.renvonix.executive.Wininet.HTTP_QUERY_FLAG_NUMBER | com.renvonix.executive.Wininet.HTTP_QUERY_CONTENT_LENGTH, contentLengthBuffer, bytesRead, null))
 				{
 					contentLength = com.ms.dll.DllLib.read4(contentLengthBuffer);
 				}
 				if (contentLength != - 1)
 				{
-					int[] lpdwNumberOfBytesRead = new int[]{(int) (0)};
+					int[] lpdwNumberOfBytesRead = new int[]{ 0 };
 					for (int remaining = contentLength; remaining > 0; )
 					{
 						int chunkSize = java.lang.Math.min(com.renvonix.net.transport.HttpRequest.READ_BLOCK_SIZE, remaining);
@@ -133,7 +133,7 @@ namespace com.renvonix.net.transport
 				}
 				else
 				{
-					int[] lpdwNumberOfBytesRead = new int[]{(int) (0)};
+					int[] lpdwNumberOfBytesRead = new int[]{ 0 };
 					while (true)
 					{
 						if (!com.renvonix.executive.Wininet.InternetReadFile(this.handleRequest, contentBuffer, com.renvonix.net.transport.HttpRequest.READ_BLOCK_SIZE, lpdwNumberOfBytesRead))
@@ -180,8 +180,8 @@ namespace com.renvonix.net.transport
 				{
 					throw new com.renvonix.net.NetException("Error allocating content buffer", false);
 				}
-				int[] lpdwBufferLength = new int[]{(int) (com.renvonix.net.transport.HttpRequest.READ_BLOCK_SIZE)};
-				if (!com.renvonix.executive.Wininet.HttpQueryInfo(this.handleRequest, com.renvonix.executive.Wininet.HTTP_QUERY_RAW_HEADERS_CRLF, headerBuffer, lpdwBufferLength, (int[]) null))
+				int[] lpdwBufferLength = new int[]{ HttpRequest.READ_BLOCK_SIZE };
+				if (!com.renvonix.executive.Wininet.HttpQueryInfo(this.handleRequest, com.renvonix.executive.Wininet.HTTP_QUERY_RAW_HEADERS_CRLF, headerBuffer, lpdwBufferLength, null))
 				{
 					int err = com.renvonix.executive.Wininet.GetLastError();
 					throw new com.renvonix.net.NetException(("HttpQueryInfo failed (2), error code = " + err), false, err);
@@ -217,12 +217,12 @@ namespace com.renvonix.net.transport
 				com.ms.dll.DllLib.copy(content.getByteArray(), 0, contentBuffer, contentLength);
 				this.setContentLength(contentLength);
 				this.setRequestId(System.Convert.ToInt32(java.lang.Thread.currentThread().GetHashCode()));
-				int[] statusCode = new int[]{(int) (0)};
-				int[] lpdwBufferLength = new int[]{(int) (4)};
+				int[] statusCode = new int[]{ 0 };
+				int[] lpdwBufferLength = new int[]{ 4 };
 				System.Boolean invalidSSLCert_ = false;
-				while (statusCode[0] != (Int32) 200)
+				while (statusCode[0] != 200)
 				{
-					if (!com.renvonix.executive.Wininet.HttpSendRequest(this.handleRequest, (System.String) null, 0, contentBuffer, contentLength))
+					if (!com.renvonix.executive.Wininet.HttpSendRequest(this.handleRequest, null, 0, contentBuffer, contentLength))
 					{
 						int err_ = com.renvonix.executive.Wininet.GetLastError();
 						if (err_ == com.renvonix.executive.Wininet.ERROR_INTERNET_INVALID_CA && this.ignoreCertificateErrors && !invalidSSLCert_)
@@ -268,7 +268,7 @@ namespace com.renvonix.net.transport
 					}
 					else
 					{
-						if (!com.renvonix.executive.Wininet.HttpQueryInfo(this.handleRequest, com.renvonix.executive.Wininet.HTTP_QUERY_FLAG_NUMBER | com.renvonix.executive.Wininet.HTTP_QUERY_STATUS_CODE, statusCode, lpdwBufferLength, (int[]) null))
+						if (!com.renvonix.executive.Wininet.HttpQueryInfo(this.handleRequest, com.renvonix.executive.Wininet.HTTP_QUERY_FLAG_NUMBER | com.renvonix.executive.Wininet.HTTP_QUERY_STATUS_CODE, statusCode, lpdwBufferLength, null))
 						{
 							int err = com.renvonix.executive.Wininet.GetLastError();
 							throw new com.renvonix.net.NetException(("HttpQueryInfo failed (3), error code = " + err), false, err);
@@ -384,7 +384,7 @@ namespace com.renvonix.net.transport
 			{
 				safetyBuffer = com.ms.dll.DllLib.allocHGlobal(4);
 				com.ms.dll.DllLib.write4(safetyBuffer, 0, connectTimeout);
-				int[] lpdwBufferLength = new int[]{(int) (4)};
+				int[] lpdwBufferLength = new int[]{ 4 };
 				if (!com.renvonix.executive.Wininet.InternetSetOption(0, com.renvonix.executive.Wininet.INTERNET_OPTION_CONNECT_TIMEOUT, safetyBuffer, 4))
 				{
 					com.renvonix.utils.ApplicationContext.advise("HttpRequest: " + "InternetSetOption(INTERNET_OPTION_CONNECT_TIMEOUT) failed, error code = " + com.renvonix.executive.Wininet.GetLastError());
@@ -426,8 +426,8 @@ namespace com.renvonix.net.transport
 		public System.String  getHeader(int headerNumber)
 		{
 			System.String header = null;
-			int[] lpdwBufferLength = new int[]{(int) (0)};
-			int[] lpdwIndex = new int[]{(int) (0)};
+			int[] lpdwBufferLength = new int[]{ 0 };
+			int[] lpdwIndex = new int[]{ 0 };
 			if (!com.renvonix.executive.Wininet.HttpQueryInfo(this.handleRequest, headerNumber, 0, lpdwBufferLength, lpdwIndex))
 			{
 				int err = com.renvonix.executive.Wininet.GetLastError();

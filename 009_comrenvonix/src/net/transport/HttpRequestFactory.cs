@@ -25,7 +25,7 @@ namespace com.renvonix.net.transport
 			com.renvonix.utils.ApplicationContext.getSingleton().registerAutoSingleton(this);
 			int safetyBuffer = com.ms.dll.DllLib.allocHGlobal(4);
 			com.ms.dll.DllLib.write4(safetyBuffer, maxConnectionsDesired);
-			int[] lpdwBufferLength = new int[]{(int) (4)};
+			int[] lpdwBufferLength = new int[]{ 4 };
 			if (!com.renvonix.executive.Wininet.InternetSetOption(0, com.renvonix.executive.Wininet.INTERNET_OPTION_MAX_CONNS_PER_SERVER, safetyBuffer, 4))
 			{
 				com.renvonix.utils.ApplicationContext.advise("HttpRequestFactory: " + "InternetSetOption(INTERNET_OPTION_MAX_CONNS_PER_SERVER) failed, error code = " + com.renvonix.executive.Wininet.GetLastError());
@@ -67,7 +67,7 @@ namespace com.renvonix.net.transport
 			}
 			this.maxConnections = java.lang.Math.max(maxConnections_, 2);
 			com.ms.dll.DllLib.freeHGlobal(safetyBuffer);
-			this.handleInternet = com.renvonix.executive.Wininet.InternetOpen(BROWSER_AGENT, 0, (System.String) null, (System.String) null, 0);
+			this.handleInternet = com.renvonix.executive.Wininet.InternetOpen(BROWSER_AGENT, 0, null, null, 0);
 			if (this.handleInternet == 0)
 			{
 				int err = com.renvonix.executive.Wininet.GetLastError();
@@ -117,7 +117,7 @@ namespace com.renvonix.net.transport
 			int safetyBuffer2 = 0;
 			try
 			{
-				int handleConnect = com.renvonix.executive.Wininet.InternetConnect(this.handleInternet, processUrl.getName(), processUrl.getPort(), (System.String) null, (System.String) null, com.renvonix.executive.Wininet.INTERNET_SERVICE_HTTP, 0, 0);
+				int handleConnect = com.renvonix.executive.Wininet.InternetConnect(this.handleInternet, processUrl.getName(), processUrl.getPort(), null, null, com.renvonix.executive.Wininet.INTERNET_SERVICE_HTTP, 0, 0);
 				if (handleConnect == 0)
 				{
 					int err = com.renvonix.executive.Wininet.GetLastError();

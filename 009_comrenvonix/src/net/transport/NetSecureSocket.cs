@@ -42,8 +42,8 @@ namespace com.renvonix.net.transport
 			// The base socket closes first; the TLS stream wrappers are closed afterwards through
 			// a helper.
 			base.close();
-			FileHelper.closeStream((java.io.InputStream)inputStream);
-			FileHelper.closeStream((java.io.OutputStream)outputStream);
+			FileHelper.closeStream(inputStream);
+			FileHelper.closeStream(outputStream);
 		}
 		
 		[JavaThrownExceptions("1;java/io/IOException;")]

@@ -76,7 +76,7 @@ namespace com.renvonix.net.transport
 				{
 					// Other connect failures are reported and kept, so the last one is rethrown if
 					// no connector succeeds.
-					ApplicationContext.report((java.lang.Throwable)exception, false, false);
+					ApplicationContext.report(exception, false, false);
 					netException = exception;
 					continue;
 				}
@@ -95,7 +95,7 @@ namespace com.renvonix.net.transport
 			// Only the side that dialled out keeps the URL and secret and is marked as a
 			// reconnector.
 			reconnector = true;
-			((ExtendedObservable)this).addObserver(observer);
+            this.addObserver(observer);
 			constructorPipe = pipe;
 			constructorPipe.addObserver(this);
 			context.performanceCounter.reportPeerCreated(peerEndPoint.peerProcessEndPoint, pipeConnector.getProtocol());
@@ -115,7 +115,7 @@ namespace com.renvonix.net.transport
 			peerEndPoint = pipe.getRemotePeerEndPoint();
 			reconnector = false;
 			pipeConnector = pipe.getPipeConnector();
-			((ExtendedObservable)this).addObserver(observer);
+            this.addObserver(observer);
 			constructorPipe = pipe;
 			constructorPipe.addObserver(this);
 		}
@@ -186,7 +186,7 @@ namespace com.renvonix.net.transport
 					// The switch treats the returned value as the status to act on: 0 means this
 					// thread should run the test, 1 means a test is running elsewhere, and 2 and 3
 					// are the stored pass and fail results.
-					int status = peerInfo.setReverseConnectTestStatus((sbyte)1, (sbyte)0);
+					int status = peerInfo.setReverseConnectTestStatus(1, 0);
 					switch (status)
 					{
 						case 0:
@@ -203,7 +203,7 @@ namespace com.renvonix.net.transport
 								java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
 								// On failure the status goes back to 0 rather than to 3, so the
 								// next caller retries the test instead of caching a failure.
-								peerInfo.setReverseConnectTestStatus((sbyte)0);
+								peerInfo.setReverseConnectTestStatus(0);
 								NetComponent.standardExceptionHandling(throwable);
 							}
 							finally
@@ -346,7 +346,7 @@ namespace com.renvonix.net.transport
 			{
 				// Same status scheme as the reverse test: 0 runs the check here, 1 waits, 2 and 3
 				// are stored results.
-				int status = peerInfo.setConnectTestStatus((sbyte)1, (sbyte)0);
+				int status = peerInfo.setConnectTestStatus(1, 0);
 				switch (status)
 				{
 					case 0:
@@ -359,7 +359,7 @@ namespace com.renvonix.net.transport
 							NetSocket netSocket = ((context.controlFlags & 256) == 0) ? new NetSocket(context, peerEndPoint.peerProcessEndPoint.getInetAddress(), port) : new NetSecureSocket(context, peerEndPoint.peerProcessEndPoint.getInetAddress(), port);
 							Pipe.close(netSocket);
 							passed = true;
-							peerInfo.setConnectTestStatus((sbyte)2);
+							peerInfo.setConnectTestStatus(2);
 							NetComponent.logTrace("Peer", "onConnectTestRequest", "passed");
 						}
 						catch (Exception exception)
@@ -367,7 +367,7 @@ namespace com.renvonix.net.transport
 							ThrowableWrapper.wrapThrowable(exception);
 							// A failed check is stored as 3 and not retried, unlike the reverse
 							// test, which resets to 0.
-							peerInfo.setConnectTestStatus((sbyte)3);
+							peerInfo.setConnectTestStatus(3);
 							NetComponent.logTrace("Peer", "onConnectTestRequest", "failed");
 						}
 						done = true;
@@ -406,7 +406,7 @@ namespace com.renvonix.net.transport
 			catch (Exception exception2)
 			{
 				java.lang.Throwable wrapped = ThrowableWrapper.wrapThrowable(exception2);
-				NetComponent.logDebug("Peer", "onConnectTestRequest", (Exception)wrapped);
+				NetComponent.logDebug("Peer", "onConnectTestRequest", wrapped);
 			}
 		}
 
@@ -417,7 +417,7 @@ namespace com.renvonix.net.transport
 			// Set before terminating so the termination path can tell the remote side already
 			// closed the link.
 			haveReceivedPeerTermination = true;
-			this.terminate(message.reason, (NetException)null);
+			this.terminate(message.reason, null);
 		}
 
 		private void onPipeTerminatedEvent(Pipe pipe, NetException exception)

@@ -18,19 +18,19 @@ namespace com.renvonix.net.transport
 	{
 		sbyte connectType;
 		[JavaFlags(24)]
-		public const sbyte CONNECT_TYPE_UNKNOWN = (sbyte) 0;
+		public const sbyte CONNECT_TYPE_UNKNOWN = 0;
 		[JavaFlags(24)]
-		public const sbyte CONNECT_TYPE_DIRECT = (sbyte) 1;
+		public const sbyte CONNECT_TYPE_DIRECT = 1;
 		[JavaFlags(24)]
-		public const sbyte CONNECT_TYPE_ROUTED = (sbyte) 2;
+		public const sbyte CONNECT_TYPE_ROUTED = 2;
 		[JavaFlags(24)]
-		public const sbyte TEST_NOT_PERFORMED = (sbyte) 0;
+		public const sbyte TEST_NOT_PERFORMED = 0;
 		[JavaFlags(24)]
-		public const sbyte TEST_IN_PROGRESS = (sbyte) 1;
+		public const sbyte TEST_IN_PROGRESS = 1;
 		[JavaFlags(24)]
-		public const sbyte TEST_PASSED = (sbyte) 2;
+		public const sbyte TEST_PASSED = 2;
 		[JavaFlags(24)]
-		public const sbyte TEST_FAILED = (sbyte) 3;
+		public const sbyte TEST_FAILED = 3;
 		sbyte connectTestStatus;
 		sbyte reverseConnectTestStatus;
 		string firstTryProtocol;

@@ -287,7 +287,7 @@ namespace com.renvonix.net.transport {
 				DomainPeerEntry domainPeerEntry = (DomainPeerEntry)entries.nextElement( );
 				Array foreignDomains = domainPeerEntry.getForeignDomains( );
 				for(int i = 0;i < foreignDomains.size( );i++) {
-					if(foreignDomains.at( i ) == (object)route) return domainPeerEntry.peer;
+					if(foreignDomains.at( i ) == route) return domainPeerEntry.peer;
 				}
 			}
 			return null;

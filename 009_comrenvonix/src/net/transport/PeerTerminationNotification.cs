@@ -33,7 +33,7 @@ namespace com.renvonix.net.transport
 			if (that is PeerTerminationNotification)
 			{
 				PeerTerminationNotification temp = (PeerTerminationNotification) that;
-				return temp.targetPeerEndPoint.Equals((object) targetPeerEndPoint);
+				return temp.targetPeerEndPoint.Equals(targetPeerEndPoint);
 			}
 			else
 				return false;
@@ -46,7 +46,7 @@ namespace com.renvonix.net.transport
 
 		public override System.String ToString()
 		{
-			return (new StringBuffer()).append(NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": targetPeerEndPoint=").append((object) targetPeerEndPoint).ToString();
+			return (new StringBuffer()).append(NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": targetPeerEndPoint=").append(targetPeerEndPoint).ToString();
 		}
 
 		//##################################################################################################

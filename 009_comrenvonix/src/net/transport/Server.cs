@@ -297,7 +297,7 @@ namespace com.renvonix.net.transport
 			/// {@inheritDoc}
 			public override string ToString()
 			{
-				return new java.lang.StringBuffer().append(base.ToString()).append("pipe=").append((System.Object) pipe).append(')').ToString();
+				return new java.lang.StringBuffer().append(base.ToString()).append("pipe=").append(pipe).append(')').ToString();
 			}
 		}
 		

@@ -17,7 +17,7 @@ namespace com.renvonix.net.transport
 		private const int MAGIC_MARKER = 180150000;
 
 		private static readonly sbyte[] MAGIC_MARKER_BYTES =
-			{unchecked((sbyte) (StreamPipe.MAGIC_MARKER >> 24 & 0xFF)), unchecked((sbyte) (StreamPipe.MAGIC_MARKER >> 16 & 0xFF)), unchecked((sbyte) (StreamPipe.MAGIC_MARKER >> 8 )), unchecked((sbyte) (StreamPipe.MAGIC_MARKER   ))};
+			{unchecked( StreamPipe.MAGIC_MARKER >> 24 & 0xFF), unchecked((sbyte) (StreamPipe.MAGIC_MARKER >> 16 & 0xFF)), unchecked((sbyte) (StreamPipe.MAGIC_MARKER >> 8 )), unchecked((sbyte) (StreamPipe.MAGIC_MARKER   ))};
 
 		private static Acceptor acceptor;
 		private static Connector connector;

@@ -343,7 +343,7 @@ namespace com.renvonix.net.transport {
             breadcrumb = dropBreadcrumb(breadcrumb);
             if ((breadcrumb != null)) {
                 ForeignDomain[] exportDomains = peerManager.exportForeignDomains();
-                java.util.Enumeration domainPeers = ((com.fenvovio.jgl.Container)(peerManager.getAllDomainPeers())).elements();
+                java.util.Enumeration domainPeers = peerManager.getAllDomainPeers().elements();
                 while (domainPeers.hasMoreElements()) {
                     Peer peer = ((Peer)(domainPeers.nextElement()));
                     // A failed send to one peer is logged and the rest still receive the
@@ -367,7 +367,7 @@ namespace com.renvonix.net.transport {
         private void broadcastPeerTermination(PeerEndPoint peerEndPoint, PeerEndPoint excludePeerEndPoint, com.renvonix.utils.Guid breadcrumb) {
             breadcrumb = dropBreadcrumb(breadcrumb);
             if ((breadcrumb != null)) {
-                java.util.Enumeration domainPeers = ((com.fenvovio.jgl.Container)(peerManager.getAllDomainPeers())).elements();
+                java.util.Enumeration domainPeers = peerManager.getAllDomainPeers().elements();
                 while (domainPeers.hasMoreElements()) {
                     Peer peer = ((Peer)(domainPeers.nextElement()));
                     try {
