@@ -7,15 +7,15 @@ namespace com.renvonix.objectWeb
 	/// </summary>
 	public sealed class ObjectLink:ObjectWebComponent
 	{
-		public const int TO = (int) (0);
-		public const int FROM = (int) (1);
+		public const int TO = 0;
+		public const int FROM = 1;
 		[com.ms.vjsharp.cor.JavaFlags(24)]
-		public const int A_TO_B = (int) (0);
+		public const int A_TO_B = 0;
 		[com.ms.vjsharp.cor.JavaFlags(24)]
-		public const int B_TO_A = (int) (1);
-		private const int INDEX_CLASS = (int) (0);
-		private const int INDEX_DIRECTION = (int) (1);
-		private const int INDEX_QUALIFIER = (int) (2);
+		public const int B_TO_A = 1;
+		private const int INDEX_CLASS = 0;
+		private const int INDEX_DIRECTION = 1;
+		private const int INDEX_QUALIFIER = 2;
 		[com.ms.vjsharp.cor.JavaFlags(16)]
 		public readonly WebObject objectA;
 		[com.ms.vjsharp.cor.JavaFlags(16)]
@@ -23,20 +23,20 @@ namespace com.renvonix.objectWeb
 		/// <summary>
 		/// Shared by all links and raised under a class-wide lock; read only for profiling output.
 		/// </summary>
-		private static int instanceCount = (int) (0);
+		private static int instanceCount = 0;
 		private readonly com.renvonix.utils.IntMatrix sublinks;
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public ObjectLink(WebObject objectA, WebObject objectB)
 		{
 			// The matrix starts with no rows and four columns, though only the class, direction
 			// and qualifier columns are used.
-			int dimensionCount = (int) (2);
+			int dimensionCount = 2;
 			if (dimensionCount < 0)
 				throw new java.lang.NegativeArraySizeException();
 			int[] dimensions = new int[dimensionCount];
-			dimensions[(int) (0)] = (int) (0);
-			dimensions[(int) (1)] = (int) (3);
-			sublinks = new com.renvonix.utils.IntMatrix(dimensions, (int) (4));
+			dimensions[0] = 0;
+			dimensions[1] = 3;
+			sublinks = new com.renvonix.utils.IntMatrix(dimensions, 4);
 			{
 				lock (java.lang.Class.FromType(typeof(ObjectLink)))
 				{
@@ -48,14 +48,14 @@ namespace com.renvonix.objectWeb
 		}
 		public static int getInstanceCount()
 		{
-			int currentCount = (int) (instanceCount);
-			return (int) (currentCount);
+			int currentCount = instanceCount;
+			return currentCount;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public bool doesLinkExist(int linkClassID, int direction)
 		{
-			bool linkExists = (bool) (indexOfSublink(linkClassID, direction) != (int) (-1));
-			return (bool) (linkExists);
+			bool linkExists = indexOfSublink(linkClassID, direction) != -1;
+			return linkExists;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public void fillInSubLinks(WebObject withRespectTo, int[] linkClassIDs, int[] linkDirections, int[] linkQualifiers)
@@ -79,8 +79,8 @@ namespace com.renvonix.objectWeb
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public int getSublinkCount()
 		{
-			int sublinkCount = (int) (sublinks.length());
-			return (int) (sublinkCount);
+			int sublinkCount = sublinks.length();
+			return sublinkCount;
 		}
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
@@ -89,9 +89,9 @@ namespace com.renvonix.objectWeb
 			// Two passes: first gather the matching class IDs into a buffer as long as the matrix,
 			// then copy only the filled part so the result has no trailing zeros. Example: three
 			// rows, two A_TO_B, gives a length-2 array.
-			int numLinks = (int) 0;
+			int numLinks = 0;
 			int[] links1;
-			int i0 = (int) 0;
+			int i0 = 0;
 			int length0 = sublinks.length();
 			if (length0 < 0)
 				throw new java.lang.NegativeArraySizeException();
@@ -106,7 +106,7 @@ namespace com.renvonix.objectWeb
 				i0++;
 			}
 			int[] links2;
-			int i1 = (int) 0;
+			int i1 = 0;
 			int length1 = numLinks;
 			if (length1 < 0)
 				throw new java.lang.NegativeArraySizeException();
@@ -117,16 +117,16 @@ namespace com.renvonix.objectWeb
 				i1++;
 			}
 			int[] selectedIDs = links2; 
-			return (int[]) selectedIDs;
+			return selectedIDs;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public int[] getBALinkClassIDs()
 		{
 			// Same as getABLinkClassIDs, but keeps only rows whose direction is B_TO_A.
-			int numLinks = (int) 0;
+			int numLinks = 0;
 			int[] links1;
-			int i0 = (int) 0;
+			int i0 = 0;
 			int length0 = sublinks.length();
 			if (length0 < 0)
 				throw new java.lang.NegativeArraySizeException();
@@ -141,7 +141,7 @@ namespace com.renvonix.objectWeb
 				i0++;
 			}
 			int[] links2;
-			int i1 = (int) 0;
+			int i1 = 0;
 			int length1 = numLinks;
 			if (length1 < 0)
 				throw new java.lang.NegativeArraySizeException();
@@ -152,41 +152,41 @@ namespace com.renvonix.objectWeb
 				i1++;
 			}
 			int[] selectedIDs = links2; 
-			return (int[]) selectedIDs;
+			return selectedIDs;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public int getLinkQualifier(int linkClassID, int direction)
 		{
-			int index = (int) indexOfSublink(linkClassID, direction);
+			int index = indexOfSublink(linkClassID, direction);
 			// A missing class and direction pair throws ObjectWebException with error 3 instead of
 			// returning a default.
-			assert(index != (int) (-1), "getLinkQualifier", (int) (3));
-			int qualifier = (int) (sublinks.at(index, INDEX_QUALIFIER));
-			return (int) (qualifier);
+			assert(index != -1, "getLinkQualifier", 3);
+			int qualifier = sublinks.at(index, INDEX_QUALIFIER);
+			return qualifier;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public int removeLink(int linkClassID, int direction)
 		{
-			int index = (int) indexOfSublink(linkClassID, direction);
-			assert(index != (int) (-1), "removeLink", (int) (3));
-			int oldQualifier = (int) (sublinks.at(index, INDEX_QUALIFIER));
+			int index = indexOfSublink(linkClassID, direction);
+			assert(index != -1, "removeLink", 3);
+			int oldQualifier = sublinks.at(index, INDEX_QUALIFIER);
 			// Removing shifts later rows, so indexes taken before this call no longer hold.
 			sublinks.remove(index);
-			return (int) (oldQualifier);
+			return oldQualifier;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public void setLink(int linkClassID, int direction, int linkQualifier)
 		{
 			// Acts as an upsert: an existing class and direction pair is overwritten, otherwise
 			// one row is appended, so duplicate pairs never arise here.
-			int index = (int) indexOfSublink(linkClassID, direction);
-			if (index == (int) (-1))
+			int index = indexOfSublink(linkClassID, direction);
+			if (index == -1)
 			{
-				index = (int) (sublinks.length());
-				sublinks.setLength(index + (int) ((int) 1));
+				index = sublinks.length();
+				sublinks.setLength(index + 1);
 			}
 			sublinks.set(index, INDEX_CLASS, linkClassID);
 			sublinks.set(index, INDEX_DIRECTION, direction);
@@ -196,16 +196,16 @@ namespace com.renvonix.objectWeb
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public int setLinkQualifier(int linkClassID, int direction, int mask, int value)
 		{
-			int index = (int) indexOfSublink(linkClassID, direction);
-			assert(index != (int) (-1), "setLinkQualifier", (int) (3));
-			int newQualifier = (int) (sublinks.at(index, INDEX_QUALIFIER));
+			int index = indexOfSublink(linkClassID, direction);
+			assert(index != -1, "setLinkQualifier", 3);
+			int newQualifier = sublinks.at(index, INDEX_QUALIFIER);
 			// Only bits inside mask change. Example: old 0b1100, mask 0b0110, value 0b0011 gives
 			// (0b1100 & ~0b0110) | 0b0010 = 0b1010.
-			value &= (int) (mask);
-			newQualifier &= (int) (mask ^ (int) (-1));
-			newQualifier |= (int) (value);
+			value &= mask;
+			newQualifier &= mask ^ -1;
+			newQualifier |= value;
 			sublinks.set(index, INDEX_QUALIFIER, newQualifier);
-			return (int) (newQualifier);
+			return newQualifier;
 		}
 		/// <summary>
 		/// Linear scan returning the first row that matches both class and direction, or -1 when
@@ -214,16 +214,16 @@ namespace com.renvonix.objectWeb
 		private int indexOfSublink(int linkClassID, int direction)
 		{
 			int sublinkIndex;
-			for (int i = (int) 0; i < sublinks.length(); i++)
+			for (int i = 0; i < sublinks.length(); i++)
 			{
 				if (sublinks.at(i, INDEX_CLASS) == linkClassID && sublinks.at(i, INDEX_DIRECTION) == direction)
 				{
-					sublinkIndex = (int) (i);
-					return (int) (sublinkIndex);
+					sublinkIndex = i;
+					return sublinkIndex;
 				}
 			}
-			sublinkIndex = (int) (-1);
-			return (int) (sublinkIndex);
+			sublinkIndex = -1;
+			return sublinkIndex;
 		}
 	}
 }

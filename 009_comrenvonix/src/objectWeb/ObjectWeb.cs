@@ -30,27 +30,27 @@ namespace com.renvonix.objectWeb
 			eventTree = new WebEventTree();
 			
 				this.objectClasses = objectClasses;
-			for (int i = (int) 0; i < objectClasses.Length; i++)
+			for (int i = 0; i < objectClasses.Length; i++)
 			{
 				WebObjectClass webObjectClass = objectClasses[i];
 				java.lang.Integer integerObjectClassID = new java.lang.Integer(webObjectClass.objectClassID);
-				assert(classIDToObjectClassMap.get(integerObjectClassID) == null, "<init>", (int) (4), integerObjectClassID);
+				assert(classIDToObjectClassMap.get(integerObjectClassID) == null, "<init>", 4, integerObjectClassID);
 				classIDToObjectClassMap.put(integerObjectClassID, webObjectClass);
 				// Each object class is bound to this web as it is registered.
 				webObjectClass.setObjectWeb(this);
 			}
 			this.linkClasses = linkClasses;
-			for (int i = (int) 0; i < linkClasses.Length; i++)
+			for (int i = 0; i < linkClasses.Length; i++)
 			{
 				WebLinkClass linkClass = linkClasses[i];
 				java.lang.Integer integerLinkClassID = new java.lang.Integer(linkClass.linkClassID);
-				assert(classIDToLinkClassMap.get(integerLinkClassID) == null, "<init>", (int) (5), integerLinkClassID);
+				assert(classIDToLinkClassMap.get(integerLinkClassID) == null, "<init>", 5, integerLinkClassID);
 				classIDToLinkClassMap.put(integerLinkClassID, linkClass);
 			}
 			// The well-known events are placed ahead of the caller's, so a caller event class
 			// reusing one of their IDs fails the duplicate check below.
 			com.fenvovio.jgl.Array allEventClasses = new com.fenvovio.jgl.Array(WebEventClass.WELL_KNOWN_EVENTS);
-			for (int i = (int) 0; i < eventClasses.Length; i++)
+			for (int i = 0; i < eventClasses.Length; i++)
 			{
 				allEventClasses.add(eventClasses[i]);
 			}
@@ -59,11 +59,11 @@ namespace com.renvonix.objectWeb
 				throw new java.lang.NegativeArraySizeException();
 			this.eventClasses = new WebEventClass[length];
 			allEventClasses.copyTo(this.eventClasses);
-			for (int i = (int) 0; i < this.eventClasses.Length; i++)
+			for (int i = 0; i < this.eventClasses.Length; i++)
 			{
 				WebEventClass webEventClass = this.eventClasses[i];
 				java.lang.Integer integerEventClassID = new java.lang.Integer(webEventClass.eventClassID);
-				assert(classIDToEventClassMap.get(integerEventClassID) == null, "<init>", (int) (6), integerEventClassID);
+				assert(classIDToEventClassMap.get(integerEventClassID) == null, "<init>", 6, integerEventClassID);
 				classIDToEventClassMap.put(integerEventClassID, webEventClass);
 			}
 			// Without a handler, logs go to onDefaultLog, which discards them.
@@ -96,7 +96,7 @@ namespace com.renvonix.objectWeb
 		{
 			// Only the object qualifier is checked here; the class and key are checked by the
 			// lookups below.
-			assert((qualifier & unchecked((int) unchecked(QUALIFIER_RESERVED_MASK))) == (int) (0), "addObject", (int) (7));
+			assert((qualifier & unchecked(unchecked(QUALIFIER_RESERVED_MASK))) == 0, "addObject", 7);
 			WebObjectClass webObjectClass = getObjectClass(objectClassID);
 			webObjectClass.addObject(components, qualifier);
 		}
@@ -105,8 +105,8 @@ namespace com.renvonix.objectWeb
 		public virtual bool doesObjectExist(int objectClassID, int keyComponentID, System.Object key)
 		{
 			WebObjectClass objectClass = getObjectClass(objectClassID);
-			bool objectExists = (bool) (objectClass.doesObjectExist(keyComponentID, key));
-			return (bool) (objectExists);
+			bool objectExists = objectClass.doesObjectExist(keyComponentID, key);
+			return objectExists;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -116,8 +116,8 @@ namespace com.renvonix.objectWeb
 			WebObjectClass toObjectClass = getObjectClass(toObjectClassID);
 			WebObject fromObject = fromObjectClass.getObject(fromKeyComponentID, fromKey);
 			WebObject toObject = toObjectClass.getObject(toKeyComponentID, toKey);
-			bool linkExists = (bool) (fromObject.doesLinkExist(toObject, linkClassID));
-			return (bool) (linkExists);
+			bool linkExists = fromObject.doesLinkExist(toObject, linkClassID);
+			return linkExists;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -126,7 +126,7 @@ namespace com.renvonix.objectWeb
 			WebObjectClass fromObjectClass = getObjectClass(fromObjectClassID);
 			WebObject fromObject = fromObjectClass.getObject(fromKeyComponentID, fromKey);
 			// Fired with no peer: null peer, -1 link class and direction, qualifier 0.
-			fromObject.fireEvent(eventClassID, null, (int) (-1), (int) (-1), (int) (0), eventData);
+			fromObject.fireEvent(eventClassID, null, -1, -1, 0, eventData);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -140,24 +140,24 @@ namespace com.renvonix.objectWeb
 		public virtual System.Object getObjectComponent(int objectClassID, int keyComponentID, System.Object key, int componentID)
 		{
 			WebObjectClass objectClass = getObjectClass(objectClassID);
-			System.Object componentValue = (System.Object) (objectClass.getObjectComponent(keyComponentID, key, componentID));
-			return (System.Object) (componentValue);
+			System.Object componentValue = objectClass.getObjectComponent(keyComponentID, key, componentID);
+			return componentValue;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public virtual System.Object[] getObjectComponents(int objectClassID, int componentID)
 		{
 			WebObjectClass objectClass = getObjectClass(objectClassID);
-			System.Object[] componentValues = (System.Object[]) (objectClass.getObectComponents(componentID));
-			return (System.Object[]) (componentValues);
+			System.Object[] componentValues = objectClass.getObectComponents(componentID);
+			return componentValues;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public virtual int getObjectCount(int objectClassID)
 		{
 			WebObjectClass objectClass = getObjectClass(objectClassID);
-			int objectCount = (int) (objectClass.getObjectCount());
-			return (int) (objectCount);
+			int objectCount = objectClass.getObjectCount();
+			return objectCount;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -165,8 +165,8 @@ namespace com.renvonix.objectWeb
 		{
 			WebObjectClass objectClass = getObjectClass(objectClassID);
 			WebObject webObject = objectClass.getObject(keyComponentID, key);
-			int objectQualifier = (int) (webObject.getQualifier());
-			return (int) (objectQualifier);
+			int objectQualifier = webObject.getQualifier();
+			return objectQualifier;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -216,7 +216,7 @@ namespace com.renvonix.objectWeb
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public virtual void setLink(int fromObjectClassID, int fromKeyComponentID, System.Object fromKey, int toObjectClassID, int toKeyComponentID, System.Object toKey, int linkClassID, int linkQualifier)
 		{
-			assert((linkQualifier & unchecked((int) unchecked(QUALIFIER_RESERVED_MASK))) == (int) (0), "setLink", (int) (7));
+			assert((linkQualifier & unchecked(unchecked(QUALIFIER_RESERVED_MASK))) == 0, "setLink", 7);
 			// Fetched to throw early on an unknown link class ID before either object is looked
 			// up.
 			WebLinkClass linkClass = getLinkClass(linkClassID);
@@ -232,7 +232,7 @@ namespace com.renvonix.objectWeb
 		{
 			// The mask is checked rather than the value; value bits outside the mask are dropped
 			// further down.
-			assert((mask & unchecked((int) unchecked(QUALIFIER_RESERVED_MASK))) == (int) (0), "setLinkQualifier", (int) (7));
+			assert((mask & unchecked(unchecked(QUALIFIER_RESERVED_MASK))) == 0, "setLinkQualifier", 7);
 			WebObjectClass fromObjectClass = getObjectClass(fromObjectClassID);
 			WebObjectClass toObjectClass = getObjectClass(toObjectClassID);
 			WebObject fromObject = fromObjectClass.getObject(fromKeyComponentID, fromKey);
@@ -250,7 +250,7 @@ namespace com.renvonix.objectWeb
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		public virtual void setObjectQualifier(int objectClassID, int keyComponentID, System.Object key, int mask, int value)
 		{
-			assert((mask & unchecked((int) unchecked(QUALIFIER_RESERVED_MASK))) == (int) (0), "setObjectQualifier", (int) (7));
+			assert((mask & unchecked(unchecked(QUALIFIER_RESERVED_MASK))) == 0, "setObjectQualifier", 7);
 			WebObjectClass objectClass = getObjectClass(objectClassID);
 			WebObject webObject = objectClass.getObject(keyComponentID, key);
 			webObject.setQualifier(mask, value);
@@ -265,14 +265,14 @@ namespace com.renvonix.objectWeb
 		{
 			java.lang.Integer integerEventClassID = new java.lang.Integer(eventClassID);
 			WebEventClass eventClass = (WebEventClass) classIDToEventClassMap.get(integerEventClassID);
-			assert(eventClass != null, "getEventClass", (int) (10), integerEventClassID);
-			return (WebEventClass) (eventClass);
+			assert(eventClass != null, "getEventClass", 10, integerEventClassID);
+			return eventClass;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual bool getEventsEnabled()
 		{
-			bool eventsEnabled = (bool) (areEventsEnabled);
-			return (bool) (eventsEnabled);
+			bool eventsEnabled = areEventsEnabled;
+			return eventsEnabled;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -280,8 +280,8 @@ namespace com.renvonix.objectWeb
 		{
 			java.lang.Integer integerLinkClassID = new java.lang.Integer(linkClassID);
 			WebLinkClass linkClass = (WebLinkClass) classIDToLinkClassMap.get(integerLinkClassID);
-			assert(linkClass != null, "getLinkClass", (int) (9), integerLinkClassID);
-			return (WebLinkClass) (linkClass);
+			assert(linkClass != null, "getLinkClass", 9, integerLinkClassID);
+			return linkClass;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -289,8 +289,8 @@ namespace com.renvonix.objectWeb
 		{
 			java.lang.Integer integerObjectClassID = new java.lang.Integer(objectClassID);
 			WebObjectClass objectClass = (WebObjectClass) classIDToObjectClassMap.get(integerObjectClassID);
-			assert(objectClass != null, "getObjectClass", (int) (8), integerObjectClassID);
-			return (WebObjectClass) (objectClass);
+			assert(objectClass != null, "getObjectClass", 8, integerObjectClassID);
+			return objectClass;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
@@ -298,7 +298,7 @@ namespace com.renvonix.objectWeb
 		{
 			// The objectClass argument is not used; every hook goes into the one shared event
 			// tree.
-			for (int i = (int) 0; i < eventHooks.Length; i++)
+			for (int i = 0; i < eventHooks.Length; i++)
 			{
 				WebEventHook hook = eventHooks[i];
 				eventTree.registerEventHook(hook);
@@ -314,7 +314,7 @@ namespace com.renvonix.objectWeb
 			java.lang.StringBuffer logEvent = new java.lang.StringBuffer("WebEvent: ");
 			try
 			{
-				WebEventClass eventClass = (WebEventClass) getEventClass(event_Renamed.eventClassID);
+				WebEventClass eventClass = getEventClass(event_Renamed.eventClassID);
 				logEvent.append("Type=");
 				logEvent.append(eventClass.name);
 				logEvent.append(",");
@@ -327,7 +327,7 @@ namespace com.renvonix.objectWeb
 					logEvent.append(event_Renamed.peer.objectClass.name);
 					logEvent.append(",");
 					logEvent.append("Link=");
-					WebLinkClass linkClass = (WebLinkClass) getLinkClass(event_Renamed.peerLinkClassID);
+					WebLinkClass linkClass = getLinkClass(event_Renamed.peerLinkClassID);
 					logEvent.append(linkClass.name);
 					logEvent.append(",");
 					logEvent.append("Direction=");

@@ -19,13 +19,13 @@ namespace com.renvonix.objectWeb
 			//                                       Evaluate.
 			// ...............................................
 			if (!(condition))
-				throw new ObjectWebException(com.ms.vjsharp.lang.ObjectImpl.getClass(this), assertingMethodName, (int) (error), extended);
+				throw new ObjectWebException(com.ms.vjsharp.lang.ObjectImpl.getClass(this), assertingMethodName, error, extended);
 		}
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual void  assert(bool condition, System.String assertingMethodName, int error)
 		{
-			assert(condition, assertingMethodName, (int) (error), null);
+			assert(condition, assertingMethodName, error, null);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]

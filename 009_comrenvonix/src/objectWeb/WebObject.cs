@@ -98,7 +98,7 @@ namespace  com.renvonix.objectWeb
             com.fenvovio.jgl.SList linkSetClone = (com.fenvovio.jgl.SList)linkSet.MemberwiseClone();
             while (!linkSetClone.isEmpty())
             {
-               com.renvonix.objectWeb.ObjectLink link = (com.renvonix.objectWeb.ObjectLink) (System.Object) linkSetClone.popFront();
+               com.renvonix.objectWeb.ObjectLink link = (com.renvonix.objectWeb.ObjectLink)linkSetClone.popFront();
                {
                   // Each sublink is removed from its own owning side, so both endpoints fire
                   // removal events with the correct direction.
@@ -158,7 +158,7 @@ namespace  com.renvonix.objectWeb
 
                for (iterator = linkSetClone.elements(); iterator.hasMoreElements(); )
                {
-                  com.renvonix.objectWeb.ObjectLink link = (com.renvonix.objectWeb.ObjectLink) (System.Object) iterator.nextElement();
+                  com.renvonix.objectWeb.ObjectLink link = (com.renvonix.objectWeb.ObjectLink)iterator.nextElement();
                   // Removes links whose far end has the given object class. Only this side's set
                   // is changed, and no events fire.
                   if ((link.objectA.Equals(this) && (link.objectB.objectClass.objectClassID == linkClassID)) || (link.objectB.Equals(this) && (link.objectA.objectClass.objectClassID == linkClassID)))
@@ -195,14 +195,14 @@ namespace  com.renvonix.objectWeb
 
                      for (iterator = linkSetClone.elements(); iterator.hasMoreElements(); )
                      {
-                        com.renvonix.objectWeb.ObjectLink link = (com.renvonix.objectWeb.ObjectLink) (System.Object) iterator.nextElement();
+                        com.renvonix.objectWeb.ObjectLink link = (com.renvonix.objectWeb.ObjectLink)iterator.nextElement();
                         {
                            com.renvonix.objectWeb.WebObject peer = null;
                            int thisDirections = 0;
                            int peerDirections = 0;
                            // This is a reference comparison, while the other methods use Equals to
                            // find which end of the link this object is on.
-                           if ((System.Object) link.objectA == (System.Object) this)
+                           if (link.objectA == this)
                            {
                               peer = link.objectB;
                               thisDirections = 1;
@@ -277,7 +277,7 @@ namespace  com.renvonix.objectWeb
                   bool carryOn = true;
                   while (carryOn && iterator.hasMoreElements())
                   {
-                     com.renvonix.objectWeb.ObjectLink link = (com.renvonix.objectWeb.ObjectLink) (System.Object) iterator.nextElement();
+                     com.renvonix.objectWeb.ObjectLink link = (com.renvonix.objectWeb.ObjectLink)iterator.nextElement();
                      {
                         int thisDirection = 0;
                         int peerDirection = 0;
@@ -438,7 +438,7 @@ namespace  com.renvonix.objectWeb
 
             for (iterator = linkSet.elements(); iterator.hasMoreElements(); )
             {
-               com.renvonix.objectWeb.ObjectLink link = (com.renvonix.objectWeb.ObjectLink) (System.Object) iterator.nextElement();
+               com.renvonix.objectWeb.ObjectLink link = (com.renvonix.objectWeb.ObjectLink)iterator.nextElement();
                if (link.objectA.Equals(toObject) || link.objectB.Equals(toObject))
                   return link;
             }

@@ -138,7 +138,7 @@ namespace  com.renvonix.objectWeb
                   java.util.Enumeration iterator;
                   for (iterator = objIDMap.elements(); iterator.hasMoreElements(); )
                   {
-                     com.renvonix.objectWeb.WebObject webObject = (com.renvonix.objectWeb.WebObject) (System.Object) iterator.nextElement();
+                     com.renvonix.objectWeb.WebObject webObject = (com.renvonix.objectWeb.WebObject)iterator.nextElement();
                      if (firedSet.@get(webObject) == null)
                      {
                         firedSet.put(webObject);
@@ -227,7 +227,7 @@ namespace  com.renvonix.objectWeb
                while (iterator.hasMoreElements())
                {
                   {
-                     com.renvonix.objectWeb.WebObject webObject = (com.renvonix.objectWeb.WebObject) (System.Object) iterator.nextElement();
+                     com.renvonix.objectWeb.WebObject webObject = (com.renvonix.objectWeb.WebObject)iterator.nextElement();
                      comList[i] = webObject.components[index];
                   }
                   i++;
