@@ -30,20 +30,20 @@ namespace com.renvonix.os {
 		int ptr;
 		long time;
 
-		vFlags = (int) com.ms.dll.DllLib.read4(handle, 0);
+		vFlags = com.ms.dll.DllLib.read4(handle, 0);
 		java.lang.System.@out.println(new java.lang.StringBuffer().append("flags = ").append(vFlags).ToString());
 		// Each flag is a single bit tested against the masks defined in CredentialManager, so
 		// other bits in vFlags are ignored.
 		this.userNameTarget = ((vFlags & com.renvonix.os.CredentialManager.CRED_FLAGS_USERNAME_TARGET) == 0)? false : true;
 		this.promptNow = ((vFlags & com.renvonix.os.CredentialManager.CRED_FLAGS_PROMPT_NOW) == 0)? false : true;
 
-		int vType = (int) com.ms.dll.DllLib.read4(handle, 4);
+		int vType = com.ms.dll.DllLib.read4(handle, 4);
 		java.lang.System.@out.println(new java.lang.StringBuffer().append("type = ").append(vType).ToString());
 
-		ptr = (int) com.ms.dll.DllLib.read4(handle, 8);
+		ptr = com.ms.dll.DllLib.read4(handle, 8);
 		targetName = com.ms.dll.DllLib.ptrToString(ptr);
 
-		ptr = (int) com.ms.dll.DllLib.read4(handle, 12);
+		ptr = com.ms.dll.DllLib.read4(handle, 12);
 		comment = com.ms.dll.DllLib.ptrToString(ptr);
 
 		// The 8-byte value at offset 16 counts 100ns units since 1601. It is converted to
@@ -51,20 +51,20 @@ namespace com.renvonix.os {
 		time = com.ms.dll.DllLib.read8(handle, 16);
 		dateLastWritten = new java.util.Date(time / 10000L - 11644473600000L);
 
-		int vBlobSize = (int) com.ms.dll.DllLib.read4(handle, 24);
+		int vBlobSize = com.ms.dll.DllLib.read4(handle, 24);
 		java.lang.System.@out.println(new java.lang.StringBuffer().append("credBlobSize = ").append(vBlobSize).ToString());
 
 		int xOffset1 = 28;
-		int vUnknown1 = (int) com.ms.dll.DllLib.read4(handle, xOffset1);
-		int vAttribCount = (int) com.ms.dll.DllLib.read4(handle, xOffset1 + 8);
+		int vUnknown1 = com.ms.dll.DllLib.read4(handle, xOffset1);
+		int vAttribCount = com.ms.dll.DllLib.read4(handle, xOffset1 + 8);
 		java.lang.System.@out.println(new java.lang.StringBuffer().append("attributeCount = ").append(vAttribCount).ToString());
 
 		int xOffset2 = xOffset1 + 16;
 
-		ptr = (int) com.ms.dll.DllLib.read4(handle, xOffset2);
+		ptr = com.ms.dll.DllLib.read4(handle, xOffset2);
 		targetAlias = com.ms.dll.DllLib.ptrToString(ptr);
 
-		ptr = (int) com.ms.dll.DllLib.read4(handle, xOffset2 + 4);
+		ptr = com.ms.dll.DllLib.read4(handle, xOffset2 + 4);
 		userName = com.ms.dll.DllLib.ptrToString(ptr);
 	}
 
@@ -163,7 +163,7 @@ namespace com.renvonix.os {
 			     append("UserName:        ").append(userName).append("\r\n").
 			     append("Type:            ").append(type).append("\r\n").
 			     append("Comment:         ").append(comment).append("\r\n").
-			     append("DateLastWritten: ").append((object)dateLastWritten).append("\r\n").
+			     append("DateLastWritten: ").append(dateLastWritten).append("\r\n").
 			     append("TargetAlias:     ").append(targetAlias).append("\r\n").
 			     append("PromptNow:       ").append(promptNow).append("\r\n").
 			     append("UserNameTarget:  ").append(userNameTarget).ToString();

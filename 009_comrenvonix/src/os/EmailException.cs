@@ -29,7 +29,7 @@ namespace com.renvonix.os
 		/// The isResourceID argument decides whether the text is used as a literal message or as a
 		/// resource key.
 		/// </summary>
-		public EmailException(int errorCode, String messageOrResourceID, bool isResourceID) : base((String)messageOrResourceID, isResourceID)
+		public EmailException(int errorCode, String messageOrResourceID, bool isResourceID) : base(messageOrResourceID, isResourceID)
 		{
 			this.errorCode = errorCode;
 		}

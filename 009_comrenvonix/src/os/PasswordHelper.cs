@@ -59,7 +59,7 @@ namespace com.renvonix.os
 			sbyte[] digest = md.digest();
 			baos = new java.io.ByteArrayOutputStream();
 			dos = new java.io.DataOutputStream(baos);
-			int length2 = (int) (contents.Length / digest.Length);
+			int length2 = contents.Length / digest.Length;
 			for (int j = 0; j < length2; j++)
 			{
 				for (int i = 0; i < DIGEST_LENGTH; i++)
@@ -88,7 +88,7 @@ namespace com.renvonix.os
 			sbyte[] digest = new sbyte[length];
 			java.lang.System.arraycopy(buffer, buffer.Length - DIGEST_LENGTH, digest, 0, DIGEST_LENGTH);
 			java.io.ByteArrayOutputStream baos = new java.io.ByteArrayOutputStream();
-			int length2 = (int) (buffer.Length / DIGEST_LENGTH - 1);
+			int length2 = buffer.Length / DIGEST_LENGTH - 1;
 
 			for (int j = 0; j < length2; j++)
 			{

@@ -52,7 +52,7 @@ namespace com.renvonix.os
 		[global::com.ms.vjsharp.cor.JavaFlags(0x408001)]
 		public override global::System.String ToString()
 		{
-			global::System.String res = (global::System.String)(global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this));
+			global::System.String res = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			return res;
 		}
 		
@@ -102,7 +102,7 @@ namespace com.renvonix.os
 			// The third argument, false, means whatever is at the address is not freed before the
 			// current fields are written. The write repeats on every call, so native memory
 			// follows the latest helper contents.
-			System.Runtime.InteropServices.Marshal.StructureToPtr((object) (_helper_struct), (System.IntPtr) (_addr_of_struct_fld), (bool) (false));
+			System.Runtime.InteropServices.Marshal.StructureToPtr((object) (_helper_struct), _addr_of_struct_fld, false);
 			global::System.IntPtr res = _addr_of_struct_fld;
 			return res;
 		}
@@ -119,7 +119,7 @@ namespace com.renvonix.os
 			}
 			
 			_status_field = 1;
-			_helper_struct.UserName = (global::System.String) global::com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemString(UserName);
+			_helper_struct.UserName = global::com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemString(UserName);
 			global::System.Object res = _helper_struct;
 			_status_field = 0; 
 			return res;
@@ -140,10 +140,10 @@ namespace com.renvonix.os
 			// already be a helper, or the cast fails.
 			if (_obj == null)
 			{
-				return ((global::System.Object)null);
+				return null;
 			}
 			
-			global::com.renvonix.os._USERNAME_TARGET_CREDENTIAL_INFO _javaObj = new global::com.renvonix.os._USERNAME_TARGET_CREDENTIAL_INFO((global::com.renvonix.os._USERNAME_TARGET_CREDENTIAL_INFO._USERNAME_TARGET_CREDENTIAL_INFOHelper) ( (_obj is System.IntPtr)?((System.Object) (global::com.ms.vjsharp.@struct.JavaStructMarshalHelper.ptrToStruct(global::java.lang.Class.FromType(typeof(global::com.renvonix.os._USERNAME_TARGET_CREDENTIAL_INFO)),((System.IntPtr) (_obj))))):(_obj)));
+			global::com.renvonix.os._USERNAME_TARGET_CREDENTIAL_INFO _javaObj = new global::com.renvonix.os._USERNAME_TARGET_CREDENTIAL_INFO((global::com.renvonix.os._USERNAME_TARGET_CREDENTIAL_INFO._USERNAME_TARGET_CREDENTIAL_INFOHelper) ( (_obj is System.IntPtr)? global::com.ms.vjsharp.@struct.JavaStructMarshalHelper.ptrToStruct(global::java.lang.Class.FromType(typeof(global::com.renvonix.os._USERNAME_TARGET_CREDENTIAL_INFO)), ((System.IntPtr)(_obj))) : (_obj)));
 			// Passes the object's own helper so that UserName is filled from what was just read.
 			_javaObj.copyToJavaStruct(_javaObj._helper_struct);
 			return _javaObj;
@@ -197,7 +197,7 @@ namespace com.renvonix.os
             [global::com.ms.vjsharp.cor.JavaFlags(0x408001)]
             public override global::System.String ToString()
             {
-                global::System.String res = (global::System.String)(global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this));
+                global::System.String res = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
                 return res;
             }
         }

@@ -162,7 +162,7 @@ namespace com.renvonix.os.standin
 		// The account this process runs under, as the runtime knows it.
 		public override User getLocalUser()
 		{
-			return new User((string)null, System.Environment.UserName);
+			return new User(null, System.Environment.UserName);
 		}
 
 		public override void logonUser(User user, string password)

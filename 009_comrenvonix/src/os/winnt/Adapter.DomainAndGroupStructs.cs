@@ -74,7 +74,7 @@ namespace com.renvonix.os.winnt
 				// then.
 				if (a == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((System.Object) a);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(a);
 				}
 				_helper_struct = new com.renvonix.os.winnt.Adapter.DOMAIN_CONTROLLER_INFO.DOMAIN_CONTROLLER_INFOHelper();
 				// Starts with the guard cleared so that the first getUrtStruct or copyToJavaStruct
@@ -92,13 +92,13 @@ namespace com.renvonix.os.winnt
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			} //end of method MemberwiseClone()
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			} //end of method ToString()
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32772)]
@@ -115,7 +115,7 @@ namespace com.renvonix.os.winnt
 				// in progress it is nonzero, and the helper is handed back as it stands instead of
 				// being filled again. It must be set before the copy and cleared after it, in that
 				// order.
-				if ((((System.Int32) _status_field) != System.Convert.ToInt32(false)))
+				if ((_status_field != System.Convert.ToInt32(false)))
 				{
 					result = _helper_struct;
 				}
@@ -147,7 +147,7 @@ namespace com.renvonix.os.winnt
 				{
 					// A nonzero status means a copy is already under way on this object, so the
 					// incoming data is ignored rather than overwriting the helper mid-copy.
-					if ((((System.Int32) _status_field) != System.Convert.ToInt32(false)))
+					if ((_status_field != System.Convert.ToInt32(false)))
 					{
 						
 					}
@@ -259,13 +259,13 @@ namespace com.renvonix.os.winnt
 				[com.ms.vjsharp.cor.JavaFlags(4227077)]
 				public virtual System.Object MemberwiseClone()
 				{
-					com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+					com.ms.vjsharp.lang.ObjectImpl.clone(this);
 					return base.MemberwiseClone();
 				} //end of method MemberwiseClone()
 				[com.ms.vjsharp.cor.JavaFlags(4227073)]
 				public override System.String ToString()
 				{
-					return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
+					return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				} //end of method ToString()
 			} //end of class DOMAIN_CONTROLLER_INFOHelper
 			[com.ms.vjsharp.cor.JavaFlags(32777)]
@@ -284,7 +284,7 @@ namespace com.renvonix.os.winnt
 					// third type fails on that cast rather than reaching copyToJavaStruct. The
 					// outer Adapter is null here, which is why the two-argument constructor is
 					// used.
-					com.renvonix.os.winnt.Adapter.DOMAIN_CONTROLLER_INFO structure = new com.renvonix.os.winnt.Adapter.DOMAIN_CONTROLLER_INFO((com.renvonix.os.winnt.Adapter) null, (com.renvonix.os.winnt.Adapter.DOMAIN_CONTROLLER_INFO.DOMAIN_CONTROLLER_INFOHelper)((_obj is System.IntPtr) ? (System.Object) JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(com.renvonix.os.winnt.Adapter.DOMAIN_CONTROLLER_INFO)), (System.IntPtr)_obj) : _obj));
+					com.renvonix.os.winnt.Adapter.DOMAIN_CONTROLLER_INFO structure = new com.renvonix.os.winnt.Adapter.DOMAIN_CONTROLLER_INFO(null, (com.renvonix.os.winnt.Adapter.DOMAIN_CONTROLLER_INFO.DOMAIN_CONTROLLER_INFOHelper)((_obj is System.IntPtr) ? JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(com.renvonix.os.winnt.Adapter.DOMAIN_CONTROLLER_INFO)), (System.IntPtr)_obj) : _obj));
 					// Passes the object's own helper back in, so the helper's fields are copied
 					// onto themselves and then converted into the public fields. Without this call
 					// the returned object would carry default public fields despite having filled
@@ -355,7 +355,7 @@ namespace com.renvonix.os.winnt
 				this.javaThis = a;
 				if (a == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((System.Object) a);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(a);
 				}
 				_helper_struct = new com.renvonix.os.winnt.Adapter.GROUP_INFO_1.GROUP_INFO_1Helper();
 				_status_field = System.Convert.ToInt32(false);
@@ -377,13 +377,13 @@ namespace com.renvonix.os.winnt
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			} //end of method MemberwiseClone()
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			} //end of method ToString()
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32769)]
@@ -392,7 +392,7 @@ namespace com.renvonix.os.winnt
 				System.Object result;
 				// The same reentrancy guard as in DOMAIN_CONTROLLER_INFO: set before the copy and
 				// cleared after it.
-				if ((((System.Int32) _status_field) != System.Convert.ToInt32(false)))
+				if ((_status_field != System.Convert.ToInt32(false)))
 				{
 					result = _helper_struct;
 				}
@@ -412,7 +412,7 @@ namespace com.renvonix.os.winnt
 			{
 				if ((_new_data is com.renvonix.os.winnt.Adapter.GROUP_INFO_1.GROUP_INFO_1Helper))
 				{
-					if ((((System.Int32) _status_field) != System.Convert.ToInt32(false)))
+					if ((_status_field != System.Convert.ToInt32(false)))
 					{
 						
 					}
@@ -458,13 +458,13 @@ namespace com.renvonix.os.winnt
 				[com.ms.vjsharp.cor.JavaFlags(4227077)]
 				public virtual System.Object MemberwiseClone()
 				{
-					com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+					com.ms.vjsharp.lang.ObjectImpl.clone(this);
 					return base.MemberwiseClone();
 				} //end of method MemberwiseClone()
 				[com.ms.vjsharp.cor.JavaFlags(4227073)]
 				public override System.String ToString()
 				{
-					return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
+					return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				} //end of method ToString()
 			} //end of class GROUP_INFO_1Helper
 			[com.ms.vjsharp.cor.JavaFlags(32777)]
@@ -480,7 +480,7 @@ namespace com.renvonix.os.winnt
 				{
 					// A null argument gives null. An IntPtr is read from native memory, and
 					// anything else must already be a GROUP_INFO_1Helper.
-					com.renvonix.os.winnt.Adapter.GROUP_INFO_1 structure = new com.renvonix.os.winnt.Adapter.GROUP_INFO_1((com.renvonix.os.winnt.Adapter) null, (com.renvonix.os.winnt.Adapter.GROUP_INFO_1.GROUP_INFO_1Helper)((_obj is System.IntPtr) ? (System.Object) JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(com.renvonix.os.winnt.Adapter.GROUP_INFO_1)), (System.IntPtr)_obj) : _obj));
+					com.renvonix.os.winnt.Adapter.GROUP_INFO_1 structure = new com.renvonix.os.winnt.Adapter.GROUP_INFO_1(null, (com.renvonix.os.winnt.Adapter.GROUP_INFO_1.GROUP_INFO_1Helper)((_obj is System.IntPtr) ? JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(com.renvonix.os.winnt.Adapter.GROUP_INFO_1)), (System.IntPtr)_obj) : _obj));
 					structure.copyToJavaStruct(structure._helper_struct);
 					_new_obj = structure;
 				}
@@ -541,7 +541,7 @@ namespace com.renvonix.os.winnt
 				this.javaThis = a;
 				if (a == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((System.Object) a);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(a);
 				}
 				_helper_struct = new com.renvonix.os.winnt.Adapter.GROUP_USERS_INFO_0.GROUP_USERS_INFO_0Helper();
 				_status_field = System.Convert.ToInt32(false);
@@ -557,13 +557,13 @@ namespace com.renvonix.os.winnt
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			} //end of method MemberwiseClone()
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			} //end of method ToString()
 			[com.ms.vjsharp.cor.JavaFlags(32769)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -571,7 +571,7 @@ namespace com.renvonix.os.winnt
 			{
 				System.Object result;
 				// The same guard pattern: a nonzero status returns the helper without copying.
-				if ((((System.Int32) _status_field) != System.Convert.ToInt32(false)))
+				if ((_status_field != System.Convert.ToInt32(false)))
 				{
 					result = _helper_struct;
 				}
@@ -592,7 +592,7 @@ namespace com.renvonix.os.winnt
 				// IllegalArgumentException.
 				if ((_new_data is com.renvonix.os.winnt.Adapter.GROUP_USERS_INFO_0.GROUP_USERS_INFO_0Helper))
 				{
-					if ((((System.Int32) _status_field) != System.Convert.ToInt32(false)))
+					if ((_status_field != System.Convert.ToInt32(false)))
 					{
 						
 					}

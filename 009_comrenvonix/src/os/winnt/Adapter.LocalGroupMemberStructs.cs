@@ -21,7 +21,7 @@ namespace com.renvonix.os.winnt
 				// class makes on its enclosing instance.
 				if (adapter == null)
 				{
-					ObjectImpl.getClass((Object)adapter);
+					ObjectImpl.getClass(adapter);
 				}
 				_helper_struct = new LOCALGROUP_MEMBERS_INFO_0Helper();
 				_status_field = 0;
@@ -140,9 +140,9 @@ namespace com.renvonix.os.winnt
 				// The argument is either a native pointer, which is read into a new helper, or an
 				// object that is used directly as the helper. Anything else makes the cast throw.
 				// No adapter is attached to the result.
-				LOCALGROUP_MEMBERS_INFO_0 LOCALGROUP_MEMBERS_INFO_0 = new LOCALGROUP_MEMBERS_INFO_0((Adapter)null, (LOCALGROUP_MEMBERS_INFO_0Helper)(!(_obj is IntPtr) ? _obj : (Object)JavaStructMarshalHelper.
-						ptrToStruct(java.lang.Class.FromType(typeof(global::com.renvonix.os.winnt.Adapter
-						.LOCALGROUP_MEMBERS_INFO_0)), (IntPtr)_obj)));
+				LOCALGROUP_MEMBERS_INFO_0 LOCALGROUP_MEMBERS_INFO_0 = new LOCALGROUP_MEMBERS_INFO_0(null, (LOCALGROUP_MEMBERS_INFO_0Helper)(!(_obj is IntPtr) ? _obj : JavaStructMarshalHelper.
+                        ptrToStruct(java.lang.Class.FromType(typeof(global::com.renvonix.os.winnt.Adapter
+                        .LOCALGROUP_MEMBERS_INFO_0)), (IntPtr)_obj)));
 				// The new wrapper's public fields are still at their defaults. Copying the helper
 				// into itself fills them from the native values.
 				LOCALGROUP_MEMBERS_INFO_0.copyToJavaStruct(LOCALGROUP_MEMBERS_INFO_0._helper_struct);
@@ -219,7 +219,7 @@ namespace com.renvonix.os.winnt
 				// Calling getClass on a null adapter acts as the enclosing-instance null check.
 				if (adapter == null)
 				{
-					ObjectImpl.getClass((Object)adapter);
+					ObjectImpl.getClass(adapter);
 				}
 				_helper_struct = new LOCALGROUP_MEMBERS_INFO_1Helper();
 				_status_field = 0;
@@ -341,9 +341,9 @@ namespace com.renvonix.os.winnt
 				}
 				// A pointer is read into a helper, and any other object is cast to the helper
 				// type. The cast throws for other types.
-				LOCALGROUP_MEMBERS_INFO_1 LOCALGROUP_MEMBERS_INFO_1 = new LOCALGROUP_MEMBERS_INFO_1((Adapter)null, (LOCALGROUP_MEMBERS_INFO_1Helper)(!(_obj is IntPtr) ? _obj : (Object)JavaStructMarshalHelper.
-						ptrToStruct(java.lang.Class.FromType(typeof(global::com.renvonix.os.winnt.Adapter
-						.LOCALGROUP_MEMBERS_INFO_1)), (IntPtr)_obj)));
+				LOCALGROUP_MEMBERS_INFO_1 LOCALGROUP_MEMBERS_INFO_1 = new LOCALGROUP_MEMBERS_INFO_1(null, (LOCALGROUP_MEMBERS_INFO_1Helper)(!(_obj is IntPtr) ? _obj : JavaStructMarshalHelper.
+                        ptrToStruct(java.lang.Class.FromType(typeof(global::com.renvonix.os.winnt.Adapter
+                        .LOCALGROUP_MEMBERS_INFO_1)), (IntPtr)_obj)));
 				// This fills the public name, SID and SID-usage fields from the helper that was
 				// just read.
 				LOCALGROUP_MEMBERS_INFO_1.copyToJavaStruct(LOCALGROUP_MEMBERS_INFO_1._helper_struct);
@@ -431,7 +431,7 @@ namespace com.renvonix.os.winnt
 				this.outerAdapter = adapter;
 				if (adapter == null)
 				{
-					ObjectImpl.getClass((Object)adapter);
+					ObjectImpl.getClass(adapter);
 				}
 				_helper_struct = new LOCALGROUP_MEMBERS_INFO_2Helper();
 				_status_field = 0;
@@ -543,9 +543,9 @@ namespace com.renvonix.os.winnt
 				}
 				// A pointer is read into a helper, and any other object is cast to the helper
 				// type. The result carries no adapter.
-				LOCALGROUP_MEMBERS_INFO_2 LOCALGROUP_MEMBERS_INFO_2 = new LOCALGROUP_MEMBERS_INFO_2((Adapter)null, (LOCALGROUP_MEMBERS_INFO_2Helper)(!(_obj is IntPtr) ? _obj : (Object)JavaStructMarshalHelper.
-						ptrToStruct(java.lang.Class.FromType(typeof(global::com.renvonix.os.winnt.Adapter
-						.LOCALGROUP_MEMBERS_INFO_2)), (IntPtr)_obj)));
+				LOCALGROUP_MEMBERS_INFO_2 LOCALGROUP_MEMBERS_INFO_2 = new LOCALGROUP_MEMBERS_INFO_2(null, (LOCALGROUP_MEMBERS_INFO_2Helper)(!(_obj is IntPtr) ? _obj : JavaStructMarshalHelper.
+                        ptrToStruct(java.lang.Class.FromType(typeof(global::com.renvonix.os.winnt.Adapter
+                        .LOCALGROUP_MEMBERS_INFO_2)), (IntPtr)_obj)));
 				// This fills the public domain-and-name, SID and SID-usage fields from the helper.
 				LOCALGROUP_MEMBERS_INFO_2.copyToJavaStruct(LOCALGROUP_MEMBERS_INFO_2._helper_struct);
 				return LOCALGROUP_MEMBERS_INFO_2;
@@ -634,7 +634,7 @@ namespace com.renvonix.os.winnt
 				this.outerAdapter = adapter;
 				if (adapter == null)
 				{
-					ObjectImpl.getClass((Object)adapter);
+					ObjectImpl.getClass(adapter);
 				}
 				_helper_struct = new LOCALGROUP_USERS_INFO_0Helper();
 				_status_field = 0;

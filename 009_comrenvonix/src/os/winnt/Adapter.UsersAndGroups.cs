@@ -27,8 +27,8 @@ namespace com.renvonix.os.winnt
                 int Result = NetGroupAdd(serverName, 1, GroupInfo_1, ParmErrArray);
                 switch (Result)
                 {
-                    case (int)NERR.NERR_Success:
-                    case (int)NERR.NERR_GroupExists:
+                    case NERR.NERR_Success:
+                    case NERR.NERR_GroupExists:
                         {
                             break;
                         }
@@ -82,8 +82,8 @@ namespace com.renvonix.os.winnt
                 int Result = NetLocalGroupAdd(serverName, 1, LocalGroupInfo_1, ParmErrArray);
                 switch (Result)
                 {
-                    case (int)NERR.NERR_Success:
-                    case (int)NERR.NERR_GroupExists:
+                    case NERR.NERR_Success:
+                    case NERR.NERR_GroupExists:
                         {
                             break;
                         }
@@ -125,7 +125,7 @@ namespace com.renvonix.os.winnt
         {
             // Unlike destroyLocalGroup, this deletes the group without checking its comment.
             int Result = NetGroupDel(serverName, groupName);
-            if (Result != (int)NERR.NERR_Success)
+            if (Result != NERR.NERR_Success)
             {
                 throw new com.renvonix.os.OSAdapter.OSAdapterException(new System.Text.StringBuilder().Append("destroyGlobalGroup failed, error code = ").Append(Result).ToString(), Result);
             }
@@ -150,7 +150,7 @@ namespace com.renvonix.os.winnt
                 int[] LocalGroupInfoPointerArray;
                 LocalGroupInfoPointerArray = new int[1];
                 int Result = NetLocalGroupGetInfo(serverName, groupName, 1, LocalGroupInfoPointerArray);
-                if (Result != (int)NERR.NERR_Success)
+                if (Result != NERR.NERR_Success)
                 {
                     throw new com.renvonix.os.OSAdapter.OSAdapterException(new System.Text.StringBuilder().Append("NetLocalGroupGetInfo failed, error code = ").Append(Result).ToString(), Result);
                 }
@@ -164,7 +164,7 @@ namespace com.renvonix.os.winnt
                     if (LocalGroupInfo_1.lgrpi1_comment.Equals((System.Object)GROUP_COMMENT))
                     {
                         Result = NetLocalGroupDel(serverName, groupName);
-                        if (Result != (int)NERR.NERR_Success)
+                        if (Result != NERR.NERR_Success)
                         {
                             throw new com.renvonix.os.OSAdapter.OSAdapterException(new System.Text.StringBuilder().Append("NetLocalGroupDel failed, error code = ").Append(Result).ToString(), Result);
                         }
@@ -197,7 +197,7 @@ namespace com.renvonix.os.winnt
                 int Result = NetUserGetInfo(serverName, userName, 1, UserInfoPointerArray);
                 switch (Result)
                 {
-                    case (int)NERR.NERR_Success:
+                    case NERR.NERR_Success:
                         {
                             UserInfoPointer = UserInfoPointerArray[0];
                             USER_INFO_1 UserInfo_1 = (USER_INFO_1)DllLib.ptrToStruct(java.lang.Class.FromType(typeof(USER_INFO_1)), UserInfoPointer);
@@ -207,7 +207,7 @@ namespace com.renvonix.os.winnt
                             if (UserInfo_1.usri1_comment.Equals((System.Object)USER_COMMENT))
                             {
                                 Result = NetUserDel(serverName, userName);
-                                if (Result != (int)NERR.NERR_Success)
+                                if (Result != NERR.NERR_Success)
                                 {
                                     throw new com.renvonix.os.OSAdapter.OSAdapterException(new System.Text.StringBuilder().Append("NetUserDel failed, error code = ").Append(Result).ToString(), Result);
                                 }
@@ -216,7 +216,7 @@ namespace com.renvonix.os.winnt
                         }
                     // A missing user throws UserNotFoundException instead of the generic adapter
                     // exception, so callers can tell the two apart.
-                    case (int)NERR.NERR_UserNotFound:
+                    case NERR.NERR_UserNotFound:
                         {
                             throw new com.renvonix.utils.UserNotFoundException(userName);
                         }
@@ -249,7 +249,7 @@ namespace com.renvonix.os.winnt
                 int[] UserInfoPointerArray;
                 UserInfoPointerArray = new int[1];
                 int Result = NetUserGetInfo(serverName, userName, 1, UserInfoPointerArray);
-                if (Result != (int)NERR.NERR_Success)
+                if (Result != NERR.NERR_Success)
                 {
                     throw new com.renvonix.os.OSAdapter.OSAdapterException(Result);
                 }
@@ -271,11 +271,11 @@ namespace com.renvonix.os.winnt
                     // This copies the changed managed fields back into the native buffer at
                     // UserInfoPointer. NetUserSetInfo reads that buffer, not the managed object,
                     // so without this step the flag change would never be sent.
-                    com.ms.dll.DllLib.propagateStructFields((object)UserInfo_1, false);
+                    com.ms.dll.DllLib.propagateStructFields(UserInfo_1, false);
                     int[] ParmErrArray;
                     ParmErrArray = new int[1];
                     Result = NetUserSetInfo(serverName, userName, 1, UserInfoPointer, ParmErrArray);
-                    if (Result != (int)NERR.NERR_Success)
+                    if (Result != NERR.NERR_Success)
                     {
                         // ParmErr is read only on failure, where it may name the field that
                         // NetUserSetInfo rejected.
@@ -321,8 +321,8 @@ namespace com.renvonix.os.winnt
                 Result = NetUserEnum(serverName, 0, 2, BufPtrArray, -1, NEntriesArray, TotalEntriesLeftArray, ResumeHandleArray);
                 switch (Result)
                 {
-                    case (int)NERR.NERR_Success:
-                    case (int)NERR.ERROR_MORE_DATA:
+                    case NERR.NERR_Success:
+                    case NERR.ERROR_MORE_DATA:
                         {
                             UserInfoPointer = BufPtrArray[0];
                             NEntries = NEntriesArray[0];
@@ -332,7 +332,7 @@ namespace com.renvonix.os.winnt
                                 // at the base plus i times the struct size.
                                 USER_INFO_0 UserInfo_0 = (USER_INFO_0)DllLib.ptrToStruct(java.lang.Class.FromType(typeof(USER_INFO_0)), UserInfoPointer + i * UserInfo_0_Size);
                                 System.String name = UserInfo_0.usri0_name;
-                                users.add((System.Object)name);
+                                users.add(name);
                             }
                             // Each batch is freed before the next call overwrites BufPtrArray, so
                             // every pass releases its own buffer.
@@ -345,7 +345,7 @@ namespace com.renvonix.os.winnt
                         }
                 }
             }
-            while (Result == (int)NERR.ERROR_MORE_DATA);
+            while (Result == NERR.ERROR_MORE_DATA);
             return users;
         }
 
@@ -373,8 +373,8 @@ namespace com.renvonix.os.winnt
                 Result = NetQueryDisplayInformation(serverName, 1, Index, MAX_NETQUERY_ENTRIES, -1, NEntriesArray, BufPtrArray);
                 switch (Result)
                 {
-                    case (int)NERR.NERR_Success:
-                    case (int)NERR.ERROR_MORE_DATA:
+                    case NERR.NERR_Success:
+                    case NERR.ERROR_MORE_DATA:
                         {
                             int bufferPtr = BufPtrArray[0];
                             int numEntries = NEntriesArray[0];
@@ -384,7 +384,7 @@ namespace com.renvonix.os.winnt
                                 // The user is enabled exactly when the disable bit is clear.
                                 bool isEnabled = (userInfo.usri1_flags & USER_FLAGS.UF_ACCOUNTDISABLE) == 0;
                                 BasicUserInfo user = new BasicUserInfo(userInfo.usri1_name, isEnabled);
-                                userArray.add((System.Object)user);
+                                userArray.add(user);
                                 // Index is overwritten for every entry, so after the loop it holds
                                 // the next index of the last entry. The next call starts from
                                 // there.
@@ -400,7 +400,7 @@ namespace com.renvonix.os.winnt
                         }
                 }
             }
-            while (Result == (int)NERR.ERROR_MORE_DATA);
+            while (Result == NERR.ERROR_MORE_DATA);
             return userArray;
         }
 
@@ -468,7 +468,7 @@ namespace com.renvonix.os.winnt
                 int nStatus = NetUserGetInfo(serverName, userName, 3, USER_INFO_3_PointerArray);
                 switch (nStatus)
                 {
-                    case (int)NERR.NERR_Success:
+                    case NERR.NERR_Success:
                         {
                             USER_INFO_3_Pointer = USER_INFO_3_PointerArray[0];
                             USER_INFO_3 usrInfo3 = (USER_INFO_3)DllLib.ptrToStruct(java.lang.Class.FromType(typeof(USER_INFO_3)), USER_INFO_3_Pointer);
@@ -477,7 +477,7 @@ namespace com.renvonix.os.winnt
                             Account_r = userInfo3ToAccount(usrInfo3);
                             break;
                         }
-                    case (int)NERR.NERR_UserNotFound:
+                    case NERR.NERR_UserNotFound:
                         {
                             throw new com.renvonix.utils.UserNotFoundException(userName);
                         }
@@ -518,7 +518,7 @@ namespace com.renvonix.os.winnt
                 int nStatus = NetUserGetInfo(serverName, userName, 3, USER_INFO_3_PointerArray);
                 switch (nStatus)
                 {
-                    case (int)NERR.NERR_Success:
+                    case NERR.NERR_Success:
                         {
                             USER_INFO_3_Pointer = USER_INFO_3_PointerArray[0];
                             USER_INFO_3 usrInfo3 = (USER_INFO_3)DllLib.ptrToStruct(java.lang.Class.FromType(typeof(USER_INFO_3)), USER_INFO_3_Pointer);
@@ -526,7 +526,7 @@ namespace com.renvonix.os.winnt
                             // buffer, so the returned object does not depend on it.
                             return p.userInfoToUserAccount(usrInfo3);
                         }
-                    case (int)NERR.NERR_UserNotFound:
+                    case NERR.NERR_UserNotFound:
                         {
                             throw new com.renvonix.utils.UserNotFoundException(userName);
                         }
@@ -571,8 +571,8 @@ namespace com.renvonix.os.winnt
                 Result = NetUserEnum(serverName, 3, 2, BufPtrArray, -1, NEntriesArray, TotalEntriesLeftArray, ResumeHandleArray);
                 switch (Result)
                 {
-                    case (int)NERR.NERR_Success:
-                    case (int)NERR.ERROR_MORE_DATA:
+                    case NERR.NERR_Success:
+                    case NERR.ERROR_MORE_DATA:
                         {
                             int bufferPointer = BufPtrArray[0];
                             int numEntries = NEntriesArray[0];
@@ -582,7 +582,7 @@ namespace com.renvonix.os.winnt
                                 // the struct strings point into that buffer.
                                 USER_INFO_3 usrInfo3 = (USER_INFO_3)DllLib.ptrToStruct(java.lang.Class.FromType(typeof(USER_INFO_3)), bufferPointer + i * usrInfo3_size);
                                 Account Account_r = userInfo3ToAccount(usrInfo3);
-                                accountArray.add((System.Object)Account_r);
+                                accountArray.add(Account_r);
                             }
                             NetApiBufferFree(bufferPointer);
                             break;
@@ -593,13 +593,13 @@ namespace com.renvonix.os.winnt
                         }
                 }
             }
-            while (Result == (int)NERR.ERROR_MORE_DATA);
+            while (Result == NERR.ERROR_MORE_DATA);
             Account[] accounts;
             // The collected accounts are copied into a typed array. An empty server gives a
             // zero-length array, not null.
             int len = accountArray.size();
             accounts = new Account[len];
-            accountArray.copyTo((object[])accounts);
+            accountArray.copyTo(accounts);
             return accounts;
         }
 
@@ -627,7 +627,7 @@ namespace com.renvonix.os.winnt
                     // The current settings are read first, so fields the account does not map are
                     // written back unchanged.
                     int Result = NetUserGetInfo(serverName, userName, 3, USER_INFO_3_PointerArray);
-                    if (Result != (int)NERR.NERR_Success)
+                    if (Result != NERR.NERR_Success)
                     {
                         throw new com.renvonix.os.OSAdapter.OSAdapterException(Result);
                     }
@@ -637,9 +637,9 @@ namespace com.renvonix.os.winnt
                     // This writes the fields set by accountToUserInfo3 back into the native buffer
                     // before NetUserSetInfo reads it. Keep the order: convert, then propagate,
                     // then set.
-                    com.ms.dll.DllLib.propagateStructFields((object)usrInfo3, false);
+                    com.ms.dll.DllLib.propagateStructFields(usrInfo3, false);
                     Result = NetUserSetInfo(serverName, account.getUserName(), 3, USER_INFO_3_Pointer, ParmErrArray);
-                    if (Result != (int)NERR.NERR_Success)
+                    if (Result != NERR.NERR_Success)
                     {
                         throw new com.renvonix.os.OSAdapter.OSAdapterException(Result);
                     }
@@ -673,7 +673,7 @@ namespace com.renvonix.os.winnt
                 // The current settings are read first, so fields the UserAccount does not map are
                 // sent back as they were.
                 int Result = NetUserGetInfo(serverName, userAccount.userName, 3, USER_INFO_3_PointerArray);
-                if (Result != (int)NERR.NERR_Success)
+                if (Result != NERR.NERR_Success)
                 {
                     throw new com.renvonix.os.OSAdapter.OSAdapterException(Result);
                 }
@@ -682,9 +682,9 @@ namespace com.renvonix.os.winnt
                 userAccountToUserInfo3(userAccount, usrInfo3);
                 // This writes the fields set by userAccountToUserInfo3 back into the native
                 // buffer, which NetUserSetInfo then reads through the same pointer.
-                com.ms.dll.DllLib.propagateStructFields((object)usrInfo3, false);
+                com.ms.dll.DllLib.propagateStructFields(usrInfo3, false);
                 Result = NetUserSetInfo(serverName, userAccount.userName, 3, USER_INFO_3_Pointer, ParmErrArray);
-                if (Result != (int)NERR.NERR_Success)
+                if (Result != NERR.NERR_Success)
                 {
                     throw new com.renvonix.os.OSAdapter.OSAdapterException(Result);
                 }
@@ -907,7 +907,7 @@ namespace com.renvonix.os.winnt
                 {
                     // Only the account name is kept. The domain name is discarded and the first
                     // User argument is null.
-                    return new com.renvonix.utils.User((System.String)null, Name.ToString());
+                    return new com.renvonix.utils.User(null, Name.ToString());
                 }
             }
             finally
@@ -951,8 +951,8 @@ namespace com.renvonix.os.winnt
                 int Result = NetServerEnum(null, 100, BufPtrArray, -1, EntriesReadArray, TotalEntriesArray, NETWORK_TYPES.SV_TYPE_DOMAIN_ENUM, null, ResumeHandleArray);
                 switch (Result)
                 {
-                    case (int)NERR.NERR_Success:
-                    case (int)NERR.ERROR_MORE_DATA:
+                    case NERR.NERR_Success:
+                    case NERR.ERROR_MORE_DATA:
                         {
                             int bufferPointer = BufPtrArray[0];
                             int entriesRead = EntriesReadArray[0];
@@ -963,7 +963,7 @@ namespace com.renvonix.os.winnt
                                 // Entries with empty names are skipped.
                                 if (name.Length > 0)
                                 {
-                                    domains.add((System.Object)name);
+                                    domains.add(name);
                                 }
                             }
                             NetApiBufferFree(bufferPointer);
@@ -978,7 +978,7 @@ namespace com.renvonix.os.winnt
             catch (System.Exception e)
             {
                 java.lang.Throwable e_ = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-                java.lang.System.@out.println((System.Object)e_);
+                java.lang.System.@out.println(e_);
             }
             return domains;
         }
@@ -998,7 +998,7 @@ namespace com.renvonix.os.winnt
                 BufPtrArray = new int[1];
                 // This uses the default lookup for the named domain with no flags.
                 int Result = DsGetDcName(null, forDomainName, 0, null, 0, BufPtrArray);
-                if (Result != (int)NERR.NERR_Success)
+                if (Result != NERR.NERR_Success)
                 {
                     throw new com.renvonix.os.OSAdapter.OSAdapterException(new System.Text.StringBuilder().Append("Could not get domain controller name, error code = ").Append(Result).ToString(), Result);
                 }
@@ -1037,7 +1037,7 @@ namespace com.renvonix.os.winnt
                 // This uses level 0 and lets the API size the buffer. One call returns all the
                 // groups the API reports.
                 int Result = NetUserGetGroups(serverName, userName, 0, BufPtrArray, -1, EntriesReadArray, TotalEntriesArray);
-                if (Result != (int)NERR.NERR_Success)
+                if (Result != NERR.NERR_Success)
                 {
                     throw new com.renvonix.os.OSAdapter.OSAdapterException(new System.Text.StringBuilder().Append("NetUserGetGroups failed, error code = ").Append(Result).ToString(), Result);
                 }
@@ -1048,7 +1048,7 @@ namespace com.renvonix.os.winnt
                 for (int i = 0; i < EntriesReadArray[0]; i++)
                 {
                     GROUP_USERS_INFO_0 GroupUsersInfo_0 = (GROUP_USERS_INFO_0)DllLib.ptrToStruct(java.lang.Class.FromType(typeof(GROUP_USERS_INFO_0)), BufPtr + i * GROUP_USERS_INFO_0_Size);
-                    theGroups.add((System.Object)GroupUsersInfo_0.grui0_name);
+                    theGroups.add(GroupUsersInfo_0.grui0_name);
                 }
                 return theGroups;
             }

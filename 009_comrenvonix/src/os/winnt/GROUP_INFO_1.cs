@@ -142,7 +142,7 @@ namespace com.renvonix.os.winnt
 			object o = _obj;
 			// An IntPtr is read back into a helper from native memory; any other non-null argument
 			// must already be a helper, or the cast below throws.
-			object helperObject = o is IntPtr ? ((object)JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(GROUP_INFO_1)), (IntPtr)o)) : o;
+			object helperObject = o is IntPtr ? JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(GROUP_INFO_1)), (IntPtr)o) : o;
 			GROUP_INFO_1 groupInfo = new GROUP_INFO_1((GROUP_INFO_1Helper)helperObject);
 			// Passing the wrapper's own helper copies each field onto itself and then fills the
 			// public fields from it.

@@ -135,7 +135,7 @@ namespace com.renvonix.os.winnt
 			object o = _obj;
 			// An IntPtr is read into a helper from native memory; other objects are cast directly
 			// and must already be this helper type.
-			object helperObject = o is IntPtr ? ((object)JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(USER_INFO_0)), (IntPtr)o)) : o;
+			object helperObject = o is IntPtr ? JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(USER_INFO_0)), (IntPtr)o) : o;
 			USER_INFO_0 userInfo = new USER_INFO_0((USER_INFO_0Helper)helperObject);
 			userInfo.copyToJavaStruct(userInfo._helper_struct);
 			return userInfo;

@@ -168,7 +168,7 @@ namespace com.renvonix.os.winnt
 			object o = _obj;
 			// Native pointers are read into a helper first; any other non-null object must already
 			// be a USER_INFO_1Helper or the cast throws.
-			object helperObject = o is IntPtr ? ((object)JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(USER_INFO_1)), (IntPtr)o)) : o;
+			object helperObject = o is IntPtr ? JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(USER_INFO_1)), (IntPtr)o) : o;
 			USER_INFO_1 userInfo = new USER_INFO_1((USER_INFO_1Helper)helperObject);
 			userInfo.copyToJavaStruct(userInfo._helper_struct);
 			return userInfo;
