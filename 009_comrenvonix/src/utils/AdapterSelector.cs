@@ -125,7 +125,7 @@ namespace com.renvonix.utils
 				
 				// Strings use the Java string hash so the value matches the keys printed below.
 				int code = (target is System.String)?(global::com.ms.vjsharp.lang.StringImpl.hashCode((string)target)):(global::com.ms.vjsharp.lang.ObjectImpl.hashCode(target));
-				global::java.lang.System.@out.println("   target.hashCode () = " + (global::System.Int32) code);
+				global::java.lang.System.@out.println("   target.hashCode () = " + code);
 				
 				// walk sets of candidates
 				
@@ -135,18 +135,18 @@ namespace com.renvonix.utils
 				while (i.hasMoreElements())
 				{
 					Pair pair = (Pair)i.get();
-					global::System.Object key = (global::System.Object)pair.first;
-					global::System.Object val = (global::System.Object)pair.second;
+					global::System.Object key = pair.first;
+					global::System.Object val = pair.second;
 					
-					global::java.lang.System.@out.println("     key[" + (global::System.Int32) classCount + "] = " + ApplicationContext.getShortClassNameAndHash(key));
+					global::java.lang.System.@out.println("     key[" + classCount + "] = " + ApplicationContext.getShortClassNameAndHash(key));
 					global::System.Object temp = key;
 					int keyHashCode = (temp is System.String)?(global::com.ms.vjsharp.lang.StringImpl.hashCode((string)temp)):(global::com.ms.vjsharp.lang.ObjectImpl.hashCode(temp));
-					global::java.lang.System.@out.println("        key.hashCode () = " + (global::System.Int32) keyHashCode);
+					global::java.lang.System.@out.println("        key.hashCode () = " + keyHashCode);
 					if (code == keyHashCode)
 					{
 						global::java.lang.System.@out.println("   =======================================");
 					}
-					global::java.lang.System.@out.println("   value[" + (global::System.Int32) classCount + "]  = " + ApplicationContext.getShortClassNameAndHash(val));
+					global::java.lang.System.@out.println("   value[" + classCount + "]  = " + ApplicationContext.getShortClassNameAndHash(val));
 					if (code == keyHashCode)
 					{
 						global::java.lang.System.@out.println("   =======================================");
@@ -243,7 +243,7 @@ namespace com.renvonix.utils
 					// <src,adapter>
 					
 					Pair perClassEntry = (Pair) perClassIterator.nextElement();
-					global::System.Object adapter = (global::System.Object)perClassEntry.second;
+					global::System.Object adapter = perClassEntry.second;
 					
 					// add the next adapter ...
 					
@@ -279,7 +279,7 @@ namespace com.renvonix.utils
 		{
 			// At most one adapter per source. A second creation fails before the factory is
 			// called.
-			IAdapter adapter = (com.renvonix.utils.IAdapter) this.findAdapter(argument);
+			IAdapter adapter = this.findAdapter(argument);
 			if (adapter != null)
 			{
 				throw new DuplicateAdapterException(this, argument);
@@ -360,7 +360,7 @@ namespace com.renvonix.utils
 			}
 			
 			// An existing per-class map is reused without being recorded again under a sponsor.
-			adaptersForClass.add(source, (com.renvonix.utils.IAdapter) adapter);
+			adaptersForClass.add(source, adapter);
 		}
 		
 		[global::com.ms.vjsharp.cor.InnerAttribute]
@@ -454,7 +454,7 @@ namespace com.renvonix.utils
 			[global::com.ms.vjsharp.cor.JavaFlags(0x408001)]
 			public override global::System.String ToString()
 			{
-				global::System.String res = (global::System.String)(global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this));
+				global::System.String res = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return res;
 			}
 		}
@@ -499,7 +499,7 @@ namespace com.renvonix.utils
 			[global::com.ms.vjsharp.cor.JavaFlags(0x408001)]
 			public override global::System.String ToString()
 			{
-				global::System.String res = (global::System.String)(global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this));
+				global::System.String res = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return res;
 			}
 		}
@@ -535,7 +535,7 @@ namespace com.renvonix.utils
             global::com.ms.vm.WeakReference registered = this.forEach(new RegisteredObserverFinder(this, observer), null);
 			if (registered == null)
 			{
-				this.observers.add((global::com.ms.vm.WeakReference) (new global::com.ms.vm.WeakReference(observer)));
+				this.observers.add(new global::com.ms.vm.WeakReference(observer));
 			}
 		}
 		
@@ -557,7 +557,7 @@ namespace com.renvonix.utils
 			com.ms.vm.WeakReference registered = this.forEach(new ObserverToDeleteFinder(this, observer), null);
 			if (registered != null)
 			{
-				this.observers.remove((global::com.ms.vm.WeakReference) registered);
+				this.observers.remove(registered);
 			}
 		}
 		
@@ -625,11 +625,11 @@ namespace com.renvonix.utils
 					global::System.Object result = function.execute(observerObject, argument);
 					if (result != null)
 					{
-						return (com.ms.vm.WeakReference)observerWR;
+						return observerWR;
 					}
 				}
 			}
-			return (com.ms.vm.WeakReference)null;
+			return null;
 		}
 		
 		[global::com.ms.vjsharp.cor.JavaFlags(0x20)]
@@ -650,7 +650,7 @@ namespace com.renvonix.utils
 				 
 				// Returns the observer on a match so that the walk stops there. Returns null to
 				// keep going.
-				global::System.Object res = !observerObject.Equals(this.observer)?((global::System.Object)null):observerObject;
+				global::System.Object res = !observerObject.Equals(this.observer)? null : observerObject;
 				return res;
 			}
 			
@@ -676,7 +676,7 @@ namespace com.renvonix.utils
 			[global::com.ms.vjsharp.cor.JavaFlags(0x408001)]
 			public override global::System.String ToString()
 			{
-				global::System.String res = (global::System.String)(global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this));
+				global::System.String res = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return res;
 			}
 		}
@@ -721,7 +721,7 @@ namespace com.renvonix.utils
 			[global::com.ms.vjsharp.cor.JavaFlags(0x408001)]
 			public override global::System.String ToString()
 			{
-				global::System.String res = (global::System.String)(global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this));
+				global::System.String res = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return res;
 			}
 		}
@@ -745,7 +745,7 @@ namespace com.renvonix.utils
 				global::System.Object res;
 				if (!observerObject.Equals(this.observer))
 				{
-					res = (global::System.Object)null;
+					res = null;
 				}
 				else
 				{
@@ -776,7 +776,7 @@ namespace com.renvonix.utils
 			[global::com.ms.vjsharp.cor.JavaFlags(0x408001)]
 			public override global::System.String ToString()
 			{
-				global::System.String res = (global::System.String)(global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this));
+				global::System.String res = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return res;
 			}
 		}
@@ -823,7 +823,7 @@ namespace com.renvonix.utils
 			[global::com.ms.vjsharp.cor.JavaFlags(0x408001)]
 			public override global::System.String ToString()
 			{
-				global::System.String res = (global::System.String)(global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this));
+				global::System.String res = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return res;
 			}
 		}

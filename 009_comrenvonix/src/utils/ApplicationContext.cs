@@ -397,7 +397,7 @@ namespace com.renvonix.utils
 						}
 						else
 						{
-							sortedTraceables.add(new Pair(getSimpleClassName((java.lang.Class) tempObj), (System.Int32) count));
+							sortedTraceables.add(new Pair(getSimpleClassName((java.lang.Class) tempObj), count));
 							tempObj = tempObj2;
 							count = 1;
 						}
@@ -430,7 +430,7 @@ namespace com.renvonix.utils
 						if (currentName.Equals(oldTraceablesName))
 						{
 							Object oldTraceablesSecond = oldTraceables.second;
-							lastCount = ((System.Int32)((System.Int32) oldTraceablesSecond));
+							lastCount = (System.Int32)oldTraceablesSecond;
 						}
 						else if (oldSortedTraceableIterator != null)
 						{
@@ -448,7 +448,7 @@ namespace com.renvonix.utils
 								if (oldTraceablesName.Equals(currentName))
 								{
 									Object oldTraceablesSecond = oldTraceables.second;
-									lastCount = ((System.Int32)((System.Int32) oldTraceablesSecond));
+									lastCount = (System.Int32)oldTraceablesSecond;
 
 									break;
 								}
@@ -482,7 +482,7 @@ namespace com.renvonix.utils
 							delta = currentCount;
 						}
 
-						System.String currentCountString = numberFormat.format((long) currentCount) + ("              ");
+						System.String currentCountString = numberFormat.format(currentCount) + ("              ");
 						// One less character is kept for a negative delta to make room for the
 						// delta's sign.
 						if (delta < 0)
@@ -494,7 +494,7 @@ namespace com.renvonix.utils
 							currentCountString = currentCountString.Substring(0, 10);
 						}
 
-						System.String deltaString = numberFormat.format((long) delta) + ("              ");
+						System.String deltaString = numberFormat.format(delta) + ("              ");
 						deltaString = deltaString.Substring(0, 10);
 
 						java.lang.System.@out.println(" " + currentName + "   " + currentCountString + " " + deltaString);
@@ -1162,7 +1162,7 @@ namespace com.renvonix.utils
 				defaultProblemReporter.log(message);
 				return ;
 			}
-			((ProblemReporter) getSingleton().getProblemReporter()).log(message);
+            getSingleton().getProblemReporter().log(message);
 		}
 
 		/// <summary>Logs the exception to the current output stream.</summary>
@@ -1173,7 +1173,7 @@ namespace com.renvonix.utils
 				defaultProblemReporter.logException(exception);
 				return ;
 			}
-			((ProblemReporter) getSingleton().getProblemReporter()).logException(exception);
+            getSingleton().getProblemReporter().logException(exception);
 		}
 
 		/// <summary>Logs the exception to the current output stream.</summary>
@@ -1184,7 +1184,7 @@ namespace com.renvonix.utils
 				defaultProblemReporter.logException(exception);
 				return ;
 			}
-			((ProblemReporter) getSingleton().getProblemReporter()).logException(exception);
+            getSingleton().getProblemReporter().logException(exception);
 		}
 
 		/// <param name="message">
@@ -1247,7 +1247,7 @@ namespace com.renvonix.utils
 				defaultProblemReporter.report(exception);
 				return ;
 			}
-			((ProblemReporter) getSingleton().getProblemReporter()).report(exception);
+            getSingleton().getProblemReporter().report(exception);
 		}
 
 		/// <summary>Sends a report to the current delegated problem reporter.</summary>
@@ -1258,7 +1258,7 @@ namespace com.renvonix.utils
 				defaultProblemReporter.report(exception);
 				return ;
 			}
-			((ProblemReporter) getSingleton().getProblemReporter()).report(exception);
+            getSingleton().getProblemReporter().report(exception);
 		}
 
 		/// <summary>Sends a report to the current delegated problem reporter.</summary>
@@ -1269,7 +1269,7 @@ namespace com.renvonix.utils
 				defaultProblemReporter.report(exception, hintToConfirm, hintToAbort);
 				return ;
 			}
-			((ProblemReporter) getSingleton().getProblemReporter()).report(exception, hintToConfirm, hintToAbort);
+            getSingleton().getProblemReporter().report(exception, hintToConfirm, hintToAbort);
 		}
 
 		/// <summary>Sends a report to the current delegated problem reporter.</summary>
@@ -1280,7 +1280,7 @@ namespace com.renvonix.utils
 				defaultProblemReporter.report(exception, hintToConfirm, hintToAbort);
 				return ;
 			}
-			((ProblemReporter) getSingleton().getProblemReporter()).report(exception, hintToConfirm, hintToAbort);
+            getSingleton().getProblemReporter().report(exception, hintToConfirm, hintToAbort);
 		}
 
 		public static void  setAdvancedRenderState(System.Int32 targetVal)
@@ -1716,7 +1716,7 @@ namespace com.renvonix.utils
 			{
 				STARTUPINFO si = new STARTUPINFO();
 				PROCESS_INFORMATION pi = new PROCESS_INFORMATION();
-				Kernel32.CreateProcess((System.String) null, runOnExit, (SECURITY_ATTRIBUTES) null, (SECURITY_ATTRIBUTES) null, false, 32, 0, (System.String) null, si, pi);
+				Kernel32.CreateProcess(null, runOnExit, null, null, false, 32, 0, null, si, pi);
 			}
 		}
 

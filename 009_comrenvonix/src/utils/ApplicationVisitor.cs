@@ -194,7 +194,7 @@ namespace com.renvonix.utils
 			}
 			// The factor is 10^9, so 1.5 becomes intValue 1500000000, which gives the integer part
 			// 1 and the fraction "500000000".
-			long factor = (long)java.lang.Math.pow(10.0, (double)decPt);
+			long factor = (long)java.lang.Math.pow(10.0, decPt);
 			long intValue = (long)(value*factor);
 			// intValue has data multipled by factor
 			string fraction = java.lang.Long.toString(java.lang.Math.abs(intValue%factor));

@@ -89,7 +89,7 @@ namespace com.renvonix.utils
 		public bool isValid()
 		{
 			// Amount and success are not checked, because any value of them counts as valid.
-			return name != null && (object)dateTime != null && instanceID != null && user != null && message != null;
+			return name != null && dateTime != null && instanceID != null && user != null && message != null;
 		}
 
 		/**

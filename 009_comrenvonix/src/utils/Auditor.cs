@@ -186,7 +186,7 @@ namespace com.renvonix.utils
 			{
 				try
 				{
-					java.util.Enumeration elements = ((com.fenvovio.jgl.Container) items).elements();
+					java.util.Enumeration elements = items.elements();
 					while (elements.hasMoreElements())
 					{
 						AuditItem item = (AuditItem) elements.nextElement();
@@ -226,7 +226,7 @@ namespace com.renvonix.utils
 						}
 						else
 						{
-							auditor.serializeItem((AuditItem) item);
+							auditor.serializeItem(item);
 							
 							if (SetFilePointer(hFile, end, null, 0) != end)
 								throw new java.lang.Exception("Auditor.addDiscreteItems: SetFilePointer failed");
@@ -330,7 +330,7 @@ namespace com.renvonix.utils
 					end = newItemsAt = 0;
 					nameToPositionMap.clear();
 					
-					for (int itemIndex = 0; itemIndex < ((com.fenvovio.jgl.Container) newItems).size(); ++itemIndex)
+					for (int itemIndex = 0; itemIndex < newItems.size(); ++itemIndex)
 					{
 						AuditItem item = (AuditItem) newItems.at(itemIndex);
 						
@@ -492,7 +492,7 @@ namespace com.renvonix.utils
 		{
 			Auditor auditor = this;
 			
-			AuditItem result = auditor.newAuditItem(name, (User) null, amount, true, (System.String) null);
+			AuditItem result = auditor.newAuditItem(name, null, amount, true, null);
 			
 			return result;
 		}
@@ -501,7 +501,7 @@ namespace com.renvonix.utils
 		{
 			Auditor auditor = this;
 			
-			AuditItem result = auditor.newAuditItem(name, (User) null, 0, success, (System.String) null);
+			AuditItem result = auditor.newAuditItem(name, null, 0, success, null);
 			
 			return result;
 		}
@@ -510,7 +510,7 @@ namespace com.renvonix.utils
 		{
 			Auditor auditor = this;
 			
-			AuditItem result = auditor.newAuditItem(name, (User) null, 0, success, message);
+			AuditItem result = auditor.newAuditItem(name, null, 0, success, message);
 			
 			return result;
 		}
@@ -519,7 +519,7 @@ namespace com.renvonix.utils
 		{
 			Auditor auditor = this;
 			
-			AuditItem result = auditor.newAuditItem(name, user, 0, success, (System.String) null);
+			AuditItem result = auditor.newAuditItem(name, user, 0, success, null);
 			
 			return result;
 		}
@@ -537,7 +537,7 @@ namespace com.renvonix.utils
 		{
 			Auditor auditor = this;
 			
-			AuditItem result = auditor.newAuditItem(name, user, amount, success, (System.String) null);
+			AuditItem result = auditor.newAuditItem(name, user, amount, success, null);
 			
 			return result;
 		}
@@ -609,7 +609,7 @@ namespace com.renvonix.utils
 			// Only an open file is put on the clock. wantUpdate then filters those ticks down to
 			// about one a minute.
 			if (hFile != -1)
-				ApplicationContext.getSingleton().getClock15().addObserver((IExtendedObserver) this);
+				ApplicationContext.getSingleton().getClock15().addObserver(this);
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void  terminate()
@@ -657,7 +657,7 @@ namespace com.renvonix.utils
 						
 						if (items != null)
 						{
-							java.util.Enumeration itemEnumerator = ((com.fenvovio.jgl.Container) items).elements();
+							java.util.Enumeration itemEnumerator = items.elements();
 							while (itemEnumerator.hasMoreElements())
 							{
 								AuditItem item = (AuditItem) itemEnumerator.nextElement();
@@ -733,7 +733,7 @@ namespace com.renvonix.utils
 		/// </summary>
 		private const int SIZEOF = 445;
 		
-		private const long UPDATE_INTERVAL = (long) (1000 * 60);
+		private const long UPDATE_INTERVAL = 1000 * 60;
 		
 		private sbyte[] buffer;
 		private int hFile;

@@ -125,7 +125,7 @@ public abstract class BusyBody:IBusyBody
 		override public float getPercentConsumed()
 		{
 			// This can exceed percentBlock when more units are consumed than were started.
-			return (float) consumedUnits / (float) maxUnits * percentBlock;
+			return consumedUnits / (float) maxUnits * percentBlock;
 		}
 		
 		override public bool isDone()
@@ -244,16 +244,16 @@ public abstract class BusyBody:IBusyBody
 			}
 			else if (mLeft > 0)
 			{
-				singleton.setSecondaryTextInternal(LString.getLocalizedString("CORE_EST_TIME_REMAINING_MS", (System.Object) new java.lang.Long(mLeft), (System.Object) new java.lang.Long(sLeft), (System.Object) postfixText));
+				singleton.setSecondaryTextInternal(LString.getLocalizedString("CORE_EST_TIME_REMAINING_MS", new java.lang.Long(mLeft), new java.lang.Long(sLeft), postfixText));
 			}
 			else if (sLeft > 1)
 			{
-				singleton.setSecondaryTextInternal(LString.getLocalizedString("CORE_EST_TIME_REMAINING_S", (System.Object) new java.lang.Long(sLeft), (System.Object) postfixText));
+				singleton.setSecondaryTextInternal(LString.getLocalizedString("CORE_EST_TIME_REMAINING_S", new java.lang.Long(sLeft), postfixText));
 			}
 			else
 			{
 				// This branch covers a remaining time that rounds to one second or less.
-				singleton.setSecondaryTextInternal(LString.getLocalizedString("CORE_EST_TIME_REMAINING_1_S", (System.Object) postfixText));
+				singleton.setSecondaryTextInternal(LString.getLocalizedString("CORE_EST_TIME_REMAINING_1_S", postfixText));
 			}
 		}
 	}
@@ -503,7 +503,7 @@ public abstract class BusyBody:IBusyBody
 	public static void  start(int maxUnits)
 	{
 		if (singleton != null && enabled)
-			singleton.startInternal((System.Int64) maxUnits);
+			singleton.startInternal(maxUnits);
 	}
 	
 	/// <summary> Starts a level of process feedback (typically equivalent to a method).
@@ -638,7 +638,7 @@ public abstract class BusyBody:IBusyBody
 			// computes the total percentage of all blocks complete
 			// foreach block
 			java.util.Enumeration stackEnum = workStack.start();
-			while (((java.util.Enumeration) stackEnum).hasMoreElements())
+			while (stackEnum.hasMoreElements())
 			{
 				Work work = (Work) stackEnum.nextElement();
 				// The sum is truncated to an int after each level is added, so each step drops its

@@ -189,15 +189,15 @@ namespace com.renvonix.utils
                     }
                     else if (mins > 0)
                     {
-                        setSecondaryTextInternal(LString.getLocalizedString("CORE_EST_TIME_REMAINING_MS", (Object)new Long(mins), (Object)new Long(secsToGo), (Object)postfixText));
+                        setSecondaryTextInternal(LString.getLocalizedString("CORE_EST_TIME_REMAINING_MS", new Long(mins), new Long(secsToGo), postfixText));
                     }
                     else if (secsToGo > 1)
                     {
-                        setSecondaryTextInternal(LString.getLocalizedString("CORE_EST_TIME_REMAINING_S", (Object)new Long(secsToGo), (Object)postfixText));
+                        setSecondaryTextInternal(LString.getLocalizedString("CORE_EST_TIME_REMAINING_S", new Long(secsToGo), postfixText));
                     }
                     else
                     {
-                        setSecondaryTextInternal(LString.getLocalizedString("CORE_EST_TIME_REMAINING_1_S", (Object)postfixText));
+                        setSecondaryTextInternal(LString.getLocalizedString("CORE_EST_TIME_REMAINING_1_S", postfixText));
                     }
                 }
             }

@@ -39,7 +39,7 @@ namespace com.renvonix.utils
                 // The items just undone land on the redo stack, and they are cleared here so they
                 // can never be redone.
                 clearHistory(redoHistory);
-                undoHistory = (DList)((ChangeTransaction)transactions.popFront()).neutralize();
+                undoHistory = ((ChangeTransaction)transactions.popFront()).neutralize();
                 // Listeners are told only when the outermost transaction ends, not when a nested
                 // one does.
                 if (countTransactions() == 0)
@@ -114,7 +114,7 @@ namespace com.renvonix.utils
                 ChangeTransaction transaction = (ChangeTransaction) transactions.popFront();
                 // An empty transaction adds no undo step at all.
                 CompositeChangeItem undoItem = undoHistory.size() <= 0 ? null : new CompositeChangeItem(undoHistory, transaction.getUndoText(), transaction.getRedoText());
-                undoHistory = (DList) transaction.neutralize();
+                undoHistory = transaction.neutralize();
                 if (undoItem != null)
                 {
                     // The whole transaction goes onto the saved outer history as a single undo
@@ -269,7 +269,7 @@ namespace com.renvonix.utils
                 // ChangeTransaction still held loses its context.
                 while (!transactions.isEmpty())
                 {
-                    clearHistory((DList)((ChangeTransaction)transactions.popFront()).neutralize());
+                    clearHistory(((ChangeTransaction)transactions.popFront()).neutralize());
                 }
                 setIsDirty(false);
                 noteChanges(null);

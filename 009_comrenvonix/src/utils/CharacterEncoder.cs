@@ -92,7 +92,7 @@ else
 	for (i=0; (i<textLength); i++)
 	{
 		ch = StringImpl.charAt(mbcsText, i);
-		if ((int)ch > 255)
+		if (ch > 255)
 		{
 			if (mbcsRunString.length() > 0)
 			{

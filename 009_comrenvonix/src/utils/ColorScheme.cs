@@ -942,7 +942,7 @@ namespace com.renvonix.utils
 		/// </summary>
 		public virtual void  setColor(int ID, int color)
 		{
-			if (ID < (int) BACKGROUND_COLOR_INDEX || ID > MAXIMUM_INDEX_VALUE)
+			if (ID < BACKGROUND_COLOR_INDEX || ID > MAXIMUM_INDEX_VALUE)
 				return ;
 			colors[ID] = color;
 		}

@@ -92,7 +92,7 @@ public override System.Object implementUnapply()// throws Exception
             // Undo walks a reversed copy, so the last change is undone first and the stored order
             // stays intact for a later apply.
             com.fenvovio.jgl.DList revChanges = new com.fenvovio.jgl.DList();
-            com.fenvovio.jgl.algorithms.Reversing.reverseCopy((com.fenvovio.jgl.Container)changes, (com.fenvovio.jgl.Container)revChanges);
+            com.fenvovio.jgl.algorithms.Reversing.reverseCopy(changes, revChanges);
 
             com.fenvovio.jgl.ForwardIterator fIterator = revChanges.start();
             while (!fIterator.atEnd())

@@ -70,7 +70,7 @@ namespace com.renvonix.utils
             java.util.zip.CheckedOutputStream checkedOutputStream = new java.util.zip.CheckedOutputStream(gzipOutputStream, new java.util.zip.Adler32());
 
             // write the data to the byteArrayOutputStream
-            checkedOutputStream.write((sbyte[])uncomressedByteArray,offset,length);
+            checkedOutputStream.write(uncomressedByteArray, offset,length);
 
             // finish the compression stream
             gzipOutputStream.finish();

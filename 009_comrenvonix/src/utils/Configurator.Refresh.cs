@@ -59,7 +59,7 @@ namespace com.renvonix.utils
 				if (!found)
 				{
 					string plainName = pattern.Replace("*", "").Replace("?", "");
-					((java.util.Hashtable) registryProperties).remove(plainName);
+                    registryProperties.remove(plainName);
 				}
 			}
 			if (configurationKey != null)

@@ -120,7 +120,7 @@ public static void  initializeClass()
 			}
 			finally
 			{
-				Monitor.Exit((System.Object)classLockObject);
+				Monitor.Exit(classLockObject);
 			}
 		}
 		/// <summary> Called by initializers of subclasses to set their defaults appropriately. Forces syncrhonicity
@@ -137,7 +137,7 @@ public static void  initializeClass()
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 public virtual void  addDefaultProperty(string name, string value)
 		{
-			((java.util.Hashtable) defaultProperties).put(StringImpl.toLowerCase(name), value);
+            defaultProperties.put(StringImpl.toLowerCase(name), value);
 			// The key is lowercased so that getProperty, which also lowercases, finds it whatever
 			// case the caller uses; the value keeps its case. value must not be null, because
 			// java.util.Hashtable rejects null keys and values and value is used as both here.
@@ -164,7 +164,7 @@ public virtual void  addDefaultProperty(string name, string[] values)
 			Configurator localVar0 = this;
 			string multiValueString = localVar0.buildMultiValueString(values);
 
-            ((java.util.Hashtable)defaultProperties).put(StringImpl.toLowerCase(name), multiValueString);
+            defaultProperties.put(StringImpl.toLowerCase(name), multiValueString);
 			localizedTable.put(StringImpl.toLowerCase(name), localizer + StringImpl.toLowerCase(name));
             localizedTable.put(multiValueString, localizer + multiValueString);
 		}
@@ -187,7 +187,7 @@ public virtual void  addDefaultProperty(string name, string[] values)
 [JavaThrownExceptions("1;com/renvonix/utils/Configurator+ConfiguratorException;")]
 public virtual void  addRegistryProperty(string name, string value)
 		{
-			((java.util.Hashtable) registryProperties).put(StringImpl.toLowerCase(name), value);
+            registryProperties.put(StringImpl.toLowerCase(name), value);
 			// Registry entries sit between file and default in the lookup chain, so a file or
 			// runtime entry with the same key hides them.
 			localizedTable.put(StringImpl.toLowerCase(name), localizer + StringImpl.toLowerCase(name));
@@ -227,7 +227,7 @@ public virtual void  addRuntimeProperty(string nameValue)
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual void  addRuntimeProperty(string name, string value)
 		{
-			((java.util.Hashtable) runtimeProperties).put(StringImpl.toLowerCase(name), value);
+            runtimeProperties.put(StringImpl.toLowerCase(name), value);
 			// Runtime entries are at the top of the chain and override the same key in every other
 			// table.
 			localizedTable.put(StringImpl.toLowerCase(name), localizer + StringImpl.toLowerCase(name));
@@ -250,7 +250,7 @@ public virtual void  addRuntimeProperty(string nameValue)
 			// getMultiValueProperty.
 			string multiValueString = localVar0.buildMultiValueString(values);
 
-			((java.util.Hashtable)runtimeProperties).put(StringImpl.toLowerCase(name), multiValueString);
+            runtimeProperties.put(StringImpl.toLowerCase(name), multiValueString);
 			localizedTable.put(StringImpl.toLowerCase(name), localizer + StringImpl.toLowerCase(name));
 			localizedTable.put(multiValueString, localizer + multiValueString);
 		}

@@ -9,7 +9,7 @@ namespace com.renvonix.utils
 		{
 			this.collection = collection;
 			this.target = target;
-			if ((object)collection != null)
+			if (collection != null)
 			{
 				collection.add(target);
 			}
@@ -17,7 +17,7 @@ namespace com.renvonix.utils
 		
 		public override void restore()
 		{
-			if ((object)collection != null && collection.indexOf(target) >= 0)
+			if (collection != null && collection.indexOf(target) >= 0)
 			{
 				collection.remove(target);
 				collection = null;

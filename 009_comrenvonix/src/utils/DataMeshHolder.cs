@@ -42,7 +42,7 @@ namespace com.renvonix.utils
 		
 		public virtual float[] getTriangleMeshCoordinates()
 		{
-			int numberOfTriangles = (int)(0);
+			int numberOfTriangles = 0;
 			int index, faceIndex;
 			if (faceData.size() > 0)
 			{
@@ -57,8 +57,8 @@ namespace com.renvonix.utils
 			float[] meshCoords = new float[numberOfTriangles * 3 * 3];
 			if (numberOfTriangles > 0)
 			{
-				int count = (int)(0);
-				int vertexIndex = (int)(0);
+				int count = 0;
+				int vertexIndex = 0;
 				for (index = 0 , faceIndex = faceData.intAt(index); faceIndex > 0; index = index + faceIndex * 2 + 1 , faceIndex = faceData.intAt(index))
 				{
 					if (faceIndex == 3)

@@ -39,9 +39,9 @@ namespace com.renvonix.utils
 		public object getReferent()
 		{
 			lastAccessTime = java.lang.System.currentTimeMillis();
-			if ((object)strongReference == null)
+			if (strongReference == null)
 			{
-				strongReference = ((object)weakReference != null) ? weakReference.getReferent() : null;
+				strongReference = (weakReference != null) ? weakReference.getReferent() : null;
 			}
 			return strongReference;
 		}
@@ -51,7 +51,7 @@ namespace com.renvonix.utils
 		{
 			bool result = false;
 			bool weakReferenceExpired = false;
-			if ((object)strongReference != null)
+			if (strongReference != null)
 			{
 				if ((currentTime - lastAccessTime) > timeOut)
 				{
@@ -59,17 +59,17 @@ namespace com.renvonix.utils
 					result = true;
 				}
 			}
-			else if (((object)weakReference != null) && ((object)weakReference.getReferent() == null))
+			else if ((weakReference != null) && (weakReference.getReferent() == null))
 			{
 				weakReference = null;
 				weakReferenceExpired = true;
 			}
-			if (result && ((object)notifyStrongExpiration != null))
+			if (result && (notifyStrongExpiration != null))
 			{
 				com.renvonix.utils.ApplicationContext.getSingleton();
 				com.renvonix.utils.ApplicationContext.assignThreadTo(new DecayingReference.StrongExpirationNotifier(this), "DecayingReference.checkReference (1)");
 			}
-			if (weakReferenceExpired && ((object)notifyWeakExpiration != null))
+			if (weakReferenceExpired && (notifyWeakExpiration != null))
 			{
 				com.renvonix.utils.ApplicationContext.getSingleton();
 				com.renvonix.utils.ApplicationContext.assignThreadTo(new DecayingReference.WeakExpirationNotifier(this), "DecayingReference.checkReference (2)");
@@ -122,11 +122,11 @@ namespace com.renvonix.utils
 						DecayingReference anotherDReference = (DecayingReference)references.popFront();
 						try
 						{
-							if ((object)anotherDReference.strongReference != null && (object)anotherDReference.notifyStrongExpiration != null)
+							if (anotherDReference.strongReference != null && anotherDReference.notifyStrongExpiration != null)
 							{
 								anotherDReference.notifyStrongExpiration.execute(anotherDReference);
 							}
-							if ((object)anotherDReference.weakReference != null && (object)anotherDReference.notifyWeakExpiration != null)
+							if (anotherDReference.weakReference != null && anotherDReference.notifyWeakExpiration != null)
 							{
 								anotherDReference.notifyWeakExpiration.execute(anotherDReference);
 							}
@@ -169,7 +169,7 @@ namespace com.renvonix.utils
 				{
 					System.Threading.Monitor.Exit(refa);
 				}
-				long currentTime = (long)java.lang.System.currentTimeMillis();
+				long currentTime = java.lang.System.currentTimeMillis();
 				for (java.util.Enumeration e = clonedReferences.elements(); e.hasMoreElements(); )
 				{
 					DecayingReference aReference = (DecayingReference)e.nextElement();
@@ -190,7 +190,7 @@ namespace com.renvonix.utils
 			}
 			public virtual bool wantUpdate(com.renvonix.utils.ExtendedObservable observable, object argument)
 			{
-				return (object)observable is com.renvonix.utils.Clock;
+				return observable is com.renvonix.utils.Clock;
 			}
 			
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized), com.ms.vjsharp.cor.JavaFlags((uint)40)]

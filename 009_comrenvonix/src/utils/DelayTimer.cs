@@ -51,7 +51,7 @@ namespace com.renvonix.utils
 		
 		private void onTimer(object sender, com.ms.wfc.core.Event @event)
 		{
-			if ((object)callback != null)
+			if (callback != null)
 			{
 				callback.execute(parameter);
 				if (fireOnlyOnce)

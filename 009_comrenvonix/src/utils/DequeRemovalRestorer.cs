@@ -18,7 +18,7 @@ namespace com.renvonix.utils
 		
 		public override void restore()
 		{
-			if ((object)collection != null)
+			if (collection != null)
 			{
 				collection.insert(index, target);
 				collection = null;

@@ -22,7 +22,7 @@ namespace com.renvonix.utils
 		
 		public virtual void start()
 		{
-			startTime = (long)java.lang.System.currentTimeMillis();
+			startTime = java.lang.System.currentTimeMillis();
 			stopTime = startTime;
 			running = true;
 		}
@@ -31,7 +31,7 @@ namespace com.renvonix.utils
 		{
 			if (running)
 			{
-				stopTime = (long)java.lang.System.currentTimeMillis();
+				stopTime = java.lang.System.currentTimeMillis();
 				running = false;
 			}
 		}

@@ -5,7 +5,7 @@ namespace com.renvonix.utils
 	public sealed class Encryptor
 		: com.renvonix.utils.IEncryptor
 	{
-		private const string TEXT_ENCODING = (string)("UTF8");
+		private const string TEXT_ENCODING = "UTF8";
 		private readonly java.util.Random random;
 		private readonly java.math.BigInteger myKeyAgreementBase;
 		private readonly java.math.BigInteger myKeyAgreementX;

@@ -4,8 +4,8 @@ namespace com.renvonix.utils
 	[Serializable()]
 	public class ErrorState
 	{
-		public const int ACIS_SUBSYSTEM = (int)(1);
-		public const int DCM_SUBSYSTEM = (int)(2);
+		public const int ACIS_SUBSYSTEM = 1;
+		public const int DCM_SUBSYSTEM = 2;
 		private int source;
 		private int id;
 		private string message;

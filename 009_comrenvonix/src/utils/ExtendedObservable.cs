@@ -98,7 +98,7 @@ using _System = System;
      * @see .extensions
      */
     public ExtendedObservable(ThreadPool threadPool, int extensions) 
-        : this(threadPool, extensions, (IAuxiliaryNotifier)null) {
+        : this(threadPool, extensions, null) {
     }
 
     /**
@@ -107,7 +107,7 @@ using _System = System;
      * Updates are consumed from the Observable's {@link com.renvonix.utils.ThreadPool}
      * either serially or with their own threads.
      */
-    public ExtendedObservable(ThreadPool threadPool) : this(threadPool, 0, (IAuxiliaryNotifier)null) {
+    public ExtendedObservable(ThreadPool threadPool) : this(threadPool, 0, null) {
     }
 
     /**
@@ -116,7 +116,7 @@ using _System = System;
      * Observable's ApplicationContext.
      */
     public ExtendedObservable(int extensions) 
-        : this(ApplicationContext.getSingleton().getThreadPool(), extensions, (IAuxiliaryNotifier)null) {
+        : this(ApplicationContext.getSingleton().getThreadPool(), extensions, null) {
     }
 
     /**
@@ -127,7 +127,7 @@ using _System = System;
      * <p>
      * @see ApplicationContext#getThreadPool()
      */
-    public ExtendedObservable() : this(ApplicationContext.getSingleton().getThreadPool(), 0, (IAuxiliaryNotifier)null) {
+    public ExtendedObservable() : this(ApplicationContext.getSingleton().getThreadPool(), 0, null) {
     }
     
     /**
@@ -137,7 +137,7 @@ using _System = System;
      * asynchronous updates.
      */
     public virtual bool addObserver(IExtendedObserver observer) {
-        return addObserver(observer, false, (IThreadBroker)null, false);
+        return addObserver(observer, false, null, false);
     }
 
     /**
@@ -149,7 +149,7 @@ using _System = System;
     }
 
     public virtual bool addWeakObserver(IExtendedObserver observer) {
-        return addObserver(observer, true, (IThreadBroker)null, false);
+        return addObserver(observer, true, null, false);
     }
 
     /**
@@ -285,13 +285,13 @@ using _System = System;
 	public virtual bool noteChanges(System.Object argument) {
         ExtendedObservable fThis = this;
 		setChanged();
-		return fThis.notifyObservers(argument, false, 0, (com.fenvovio.jgl.BinaryPredicate)null, true);
+		return fThis.notifyObservers(argument, false, 0, null, true);
 	}
 
 	public virtual bool noteChanges(System.Object argument, int overrideExtensions) {
         ExtendedObservable fThis = this;
 		setChanged();
-		return fThis.notifyObservers(argument, true, overrideExtensions, (com.fenvovio.jgl.BinaryPredicate)null, true);
+		return fThis.notifyObservers(argument, true, overrideExtensions, null, true);
 	}
 
     /**
@@ -309,11 +309,11 @@ using _System = System;
 	}
 
 	public virtual bool notifyObservers(System.Object argument) {
-		return notifyObservers(argument, false, 0, (com.fenvovio.jgl.BinaryPredicate)null);
+		return notifyObservers(argument, false, 0, null);
 	}
 
 	public virtual bool notifyObservers(System.Object argument, int overrideExtensions) {
-		return notifyObservers(argument, true, overrideExtensions, (com.fenvovio.jgl.BinaryPredicate)null);
+		return notifyObservers(argument, true, overrideExtensions, null);
 	}
 
 	/**
@@ -521,7 +521,7 @@ using _System = System;
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public ObserverEntry(ExtendedObservable outerInstance, IExtendedObserver observer, Notifier notifier) {
             outer = outerInstance;
-            if (outerInstance == (ExtendedObservable)null) {
+            if (outerInstance == null) {
                 com.ms.vjsharp.lang.ObjectImpl.getClass(outerInstance);
             }
             this.observer = observer;
@@ -586,7 +586,7 @@ using _System = System;
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public Notifier(ExtendedObservable outerInstance, ExtendedObservable observable, IExtendedObserver observer, IThreadBroker threadBroker, bool asyncUpdates) {
             outer = outerInstance;
-            if (outerInstance == (ExtendedObservable)null) {
+            if (outerInstance == null) {
                 com.ms.vjsharp.lang.ObjectImpl.getClass(outerInstance);
             }
             notificationQueue = new com.fenvovio.jgl.SList();
@@ -597,7 +597,7 @@ using _System = System;
             // the holdWeakly argument of addObserver, which only affects weaklingList.
             observerReference = 
                 (outerInstance.extensions & EX_WEAK_OBSERVERS) == 0 ?
-                    observer : (System.Object) new com.ms.vm.WeakReference(observer);
+                    observer : new com.ms.vm.WeakReference(observer);
             this.threadBroker = threadBroker;
             this.asyncUpdates = asyncUpdates;
         }
@@ -684,7 +684,7 @@ using _System = System;
             // observer's own wantUpdate may also refuse; any refusal returns false, which is what
             // EX_UPDATE_ONE_ONLY counts.
             if (observer != null && enabled) {
-                if (where == (com.fenvovio.jgl.BinaryPredicate)null || where.execute(observer, argument)) {
+                if (where == null || where.execute(observer, argument)) {
                     if (observer.wantUpdate(observable, argument)) {
                         System.String msg = ""; 
 	                    System.Object obsObj = observer;
@@ -811,7 +811,7 @@ using _System = System;
             public readonly IExtendedObserver observer;
             public UpdateFunctionA(ExtendedObservable.Notifier notifier, IExtendedObserver observer, System.Object argument) {
                 this.notifier = notifier;
-                if (notifier == (ExtendedObservable.Notifier)null) {
+                if (notifier == null) {
                     com.ms.vjsharp.lang.ObjectImpl.getClass(notifier);
                 }
                 this.observer = observer;
@@ -859,7 +859,7 @@ using _System = System;
             public readonly IExtendedObserver observer;
             public UpdateFunctionB(ExtendedObservable.Notifier notifier, IExtendedObserver observer, System.Object argument) {
                 this.notifier = notifier;
-                if (notifier == (ExtendedObservable.Notifier)null) {
+                if (notifier == null) {
                     com.ms.vjsharp.lang.ObjectImpl.getClass(notifier);
                 }
                 this.observer = observer;
@@ -908,7 +908,7 @@ using _System = System;
         public readonly IExtendedObserver observer;
         public ResumeCondition(ExtendedObservable observable, IExtendedObserver observer) {
             this.observable = observable;
-            if (observable == (ExtendedObservable)null) {
+            if (observable == null) {
                 com.ms.vjsharp.lang.ObjectImpl.getClass(observable);
             }
             this.observer = observer;
@@ -950,7 +950,7 @@ using _System = System;
         public readonly IExtendedObserver observer;
         public SuspendCondition(ExtendedObservable observable, IExtendedObserver observer) {
             this.observable = observable;
-            if (observable == (ExtendedObservable)null) {
+            if (observable == null) {
                 com.ms.vjsharp.lang.ObjectImpl.getClass(observable);
             }
             this.observer = observer;

@@ -698,8 +698,8 @@ namespace com.renvonix.utils
 		[com.ms.vjsharp.cor.JavaFlags(265)]
 		public static int FindExecutable(String lpFile, String lpDirectory, StringBuffer lpResult)
 		{
-			int tempRet = nativeFindExecutable(lpFile, lpDirectory, 
-				(StringBuilder)com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(lpResult));
+			int tempRet = nativeFindExecutable(lpFile, lpDirectory,
+                com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(lpResult));
 			return tempRet;
 		}
 		[System.Diagnostics.DebuggerHidden]
@@ -707,8 +707,8 @@ namespace com.renvonix.utils
 		[com.ms.vjsharp.cor.JavaFlags(265)]
 		public static int GetModuleFileNameEx(int hProcess, int hModule, StringBuffer filename, int nSize)
 		{
-			int tempRet = nativeGetModuleFileNameEx(hProcess, hModule, 
-				(StringBuilder)com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(filename), nSize);
+			int tempRet = nativeGetModuleFileNameEx(hProcess, hModule,
+                com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(filename), nSize);
 			return tempRet;
 		}
 		[System.Diagnostics.DebuggerHidden]

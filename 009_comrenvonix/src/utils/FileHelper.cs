@@ -440,14 +440,14 @@ namespace com.renvonix.utils
 			for (int i = 0; i < StringImpl.length(name); i = i + 1)
 			{
 				char currentChar = StringImpl.charAt(name, i);
-				if (StringImpl.indexOf(FileHelper.CODED_OUT_SET, (int)currentChar) == -1)
+				if (StringImpl.indexOf(FileHelper.CODED_OUT_SET, currentChar) == -1)
 				{
 					sb.append(currentChar);
 				}
 				else
 				{
 					sb.append('%');
-					String code = Integer.toHexString((int) currentChar);
+					String code = Integer.toHexString(currentChar);
 					// append zeros (2 words hex number)
 					for (int fillCount = 0; fillCount < 4 - StringImpl.length(code); fillCount = fillCount + 1)
 					{
@@ -687,7 +687,7 @@ namespace com.renvonix.utils
 			for (int i = 0; i < StringImpl.length(FileHelper.invalidFileNameCharacters); i = i + 2)
 			{
 				char badChar = StringImpl.charAt(FileHelper.invalidFileNameCharacters, i);
-				if (StringImpl.indexOf(fileName, (int)badChar) >= 0)
+				if (StringImpl.indexOf(fileName, badChar) >= 0)
 				{
 					throw new InvalidFileNameException();
 				}

@@ -85,7 +85,7 @@ namespace com.renvonix.utils
 		/// </summary>
 		
 		public FontDescription(System.String fontName, int sizeInPoints, int style)
-			: this(fontName, (float) sizeInPoints, GRAPHICSUNIT_POINT, (style & 1) != 0 ? WEIGHT_BOLD : WEIGHT_REGULAR, (style & 2) != 0, (style & 4) != 0, (style & 8) != 0, 1, 0)
+			: this(fontName, sizeInPoints, GRAPHICSUNIT_POINT, (style & 1) != 0 ? WEIGHT_BOLD : WEIGHT_REGULAR, (style & 2) != 0, (style & 4) != 0, (style & 8) != 0, 1, 0)
 		{
 		}
 		

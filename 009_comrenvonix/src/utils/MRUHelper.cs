@@ -183,7 +183,7 @@ namespace com.renvonix.utils
 			{
 				if (string.Equals(str, "Drawing Use Blank", StringComparison.OrdinalIgnoreCase))
 				{
-					return string.Equals("true", ((object)this.othersKey.getValue("Drawing Use Blank")).ToString(), StringComparison.OrdinalIgnoreCase);
+					return string.Equals("true", this.othersKey.getValue("Drawing Use Blank").ToString(), StringComparison.OrdinalIgnoreCase);
 				}
 			}
 			return false;

@@ -45,7 +45,7 @@ namespace com.renvonix.utils
 							{
 								// The array is removed from the free list only once it is known to
 								// still be alive.
-								freeList.remove((java.util.Enumeration) it);
+								freeList.remove(it);
 								break;
 							}
 						}
@@ -124,7 +124,7 @@ namespace com.renvonix.utils
 							com.renvonix.utils.ManagedByteArray.ByteArrayHolder holder = (com.renvonix.utils.ManagedByteArray.ByteArrayHolder) it.get();
 							if (holder.getByteArray() == null)
 							{
-								ManagedByteArray.ByteArrayManager.freeList.remove((java.util.Enumeration) it);
+								ManagedByteArray.ByteArrayManager.freeList.remove(it);
 								// Collected arrays leave the counts here, not when they were
 								// cached.
 								ManagedByteArray.ByteArrayManager.currentAllocated -= 1;

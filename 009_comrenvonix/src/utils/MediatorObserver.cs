@@ -34,7 +34,7 @@ namespace com.renvonix.utils
 
 		public virtual void update(java.util.Observable observedObject, object argument)
 		{
-			if ((object)observedObject == this.target)
+			if (observedObject == this.target)
 			{
 				this.updateMediatorObserver(this.target, argument);
 			}

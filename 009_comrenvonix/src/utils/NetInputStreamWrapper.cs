@@ -35,7 +35,7 @@ namespace com.renvonix.utils
 			}
 			catch (System.Exception e)
 			{
-				System.Exception ex = e as System.Exception;
+				System.Exception ex = e;
                 throw new java.io.IOException(ex.Message);
 			}
 		}
@@ -64,7 +64,7 @@ namespace com.renvonix.utils
 			}
 			catch (System.Exception e)
 			{
-				System.Exception ex = e as System.Exception;
+				System.Exception ex = e;
                 throw new java.io.IOException(ex.Message);
 			}
 		}
@@ -104,7 +104,7 @@ namespace com.renvonix.utils
 			}
 			catch (System.Exception e)
 			{
-				System.Exception ex = e as System.Exception;
+				System.Exception ex = e;
 			    throw new java.io.IOException(ex.Message);
 			}
 		}

@@ -27,7 +27,7 @@ namespace com.renvonix.utils
 			}
 			catch (System.Exception e)
 			{
-				System.Exception ex = e as System.Exception;
+				System.Exception ex = e;
                 throw new java.io.IOException(ex.Message);
 			}
 		}
@@ -41,7 +41,7 @@ namespace com.renvonix.utils
 			}
 			catch (System.Exception e)
 			{
-				System.Exception ex = e as System.Exception;
+				System.Exception ex = e;
                 throw new java.io.IOException(ex.Message);
 			}
 		}
@@ -56,7 +56,7 @@ namespace com.renvonix.utils
 			}
 			catch (System.Exception e)
 			{
-				System.Exception ex = e as System.Exception;
+				System.Exception ex = e;
                 throw new java.io.IOException(ex.Message);
 			}
 		}
@@ -90,7 +90,7 @@ namespace com.renvonix.utils
 			}
 			catch (System.Exception e)
 			{
-				System.Exception ex = e as System.Exception;
+				System.Exception ex = e;
 				throw new java.io.IOException(ex.Message);
 			}
 		}

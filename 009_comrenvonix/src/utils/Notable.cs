@@ -39,7 +39,7 @@ namespace com.renvonix.utils
 				java.util.Enumeration en = deferedDeletedObservers.elements();
 				while (en.hasMoreElements())
 				{
-					java.util.Observer o = (java.util.Observer) (en.nextElement() as java.util.Observer);
+					java.util.Observer o = en.nextElement() as java.util.Observer;
 					deleteObserver(o);
 				}
 				deferedDeletedObservers.clear();

@@ -8,7 +8,7 @@ namespace com.renvonix.utils
 	{
 		public static System.String format(System.String value)
 		{
-			return format(value, (NUMBERFMT) null);
+			return format(value, null);
 		}
 		
 		/// <summary>

@@ -31,9 +31,9 @@ namespace com.renvonix.utils
 			}
 			
 			ForwardIterator iter = summary.getAllNotes().start();
-			while (!((InputIterator) iter).atEnd())
+			while (!iter.atEnd())
 			{
-				makeObservation((ObservationNote) ((java.util.Enumeration) iter).nextElement());
+				makeObservation((ObservationNote)iter.nextElement());
 			}
 			stopObserving();
 		}
@@ -105,12 +105,12 @@ namespace com.renvonix.utils
 		
 		public  virtual void  loadingCompleteNote(System.Object @object)
 		{
-			makeObservation(ObservationNote.loadingCompleteNote(@object, (System.Object) null, ObservationNote.NO_ADJECTIVE));
+			makeObservation(ObservationNote.loadingCompleteNote(@object, null, ObservationNote.NO_ADJECTIVE));
 		}
 		
 		public  virtual void  loadingCompleteNote(System.Object @object, ObservationAdjective adjective)
 		{
-			makeObservation(ObservationNote.loadingCompleteNote(@object, (System.Object) null, adjective));
+			makeObservation(ObservationNote.loadingCompleteNote(@object, null, adjective));
 		}
 		
 		public  virtual void  loadingCompleteNote(System.Object @object, System.Object parent, ObservationAdjective adjective)
@@ -120,7 +120,7 @@ namespace com.renvonix.utils
 
 		public  virtual void  partLoadedNote(System.Object @object, ObservationAdjective adjective)
 		{
-			makeObservation(ObservationNote.partLoadedNote(@object, (System.Object) null, adjective));
+			makeObservation(ObservationNote.partLoadedNote(@object, null, adjective));
 		}
 
         public  virtual void  startObserving()

@@ -28,7 +28,7 @@ namespace com.renvonix.utils
             // The backing store is always a fresh Array, so later changes to the source sequence
             // do not affect this one.
             this.sequence=new com.fenvovio.jgl.Array();
-            Enumeration elements=((Container)sequence).elements();
+            Enumeration elements= sequence.elements();
 
             while (elements.hasMoreElements()) 
             {
@@ -37,7 +37,7 @@ namespace com.renvonix.utils
                 {
                     throw new RuntimeException(NOT_COMPARABLE);
                 }
-                ((Container)this.sequence).add(element);
+                this.sequence.add(element);
             }
             if(!@internal)
             {
@@ -88,7 +88,7 @@ namespace com.renvonix.utils
             }
             else
             {
-                Object result = ((Container)sequence).add(element);
+                Object result = sequence.add(element);
                 sort();
                 return result;
             }
@@ -109,7 +109,7 @@ namespace com.renvonix.utils
         [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual void clear()
         {
-            ((Container)sequence).clear();
+            sequence.clear();
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -133,13 +133,13 @@ namespace com.renvonix.utils
         [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual Enumeration elements()
         {
-            return ((Container)sequence).elements();
+            return sequence.elements();
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual ForwardIterator finish()
         {
-            return ((Container)sequence).finish();
+            return sequence.finish();
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -199,19 +199,19 @@ namespace com.renvonix.utils
         /// </summary>
         public virtual int indexOf(Object element)
         {
-            return indexOf(0,((Container)sequence).size()-1,element);
+            return indexOf(0, sequence.size()-1,element);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual bool isEmpty()
         {
-            return ((Container)sequence).isEmpty();
+            return sequence.isEmpty();
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual int maxSize()
         {
-            return ((Container)sequence).maxSize();
+            return sequence.maxSize();
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -272,7 +272,7 @@ namespace com.renvonix.utils
         [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual int remove(Enumeration first,Enumeration last)
         {
-            return ((Container)sequence).remove(first,last);
+            return sequence.remove(first,last);
         }
 
         /// <summary>
@@ -312,13 +312,13 @@ namespace com.renvonix.utils
         [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual int size()
         {
-            return ((Container)sequence).size();
+            return sequence.size();
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual ForwardIterator start()
         {
-            return ((Container)sequence).start();
+            return sequence.start();
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace com.renvonix.utils
         private LogFile logFile;
         private long previousTime;
 
-        public ProblemReporter() : this((string) null)
+        public ProblemReporter() : this(null)
         {
         }
 

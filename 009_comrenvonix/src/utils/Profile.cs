@@ -279,7 +279,7 @@ namespace com.renvonix.utils {
         [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         private void setValueAndPath(NameValuePair nvp, SList currentPath) {
             System.String path = nvp.getName();
-            int indexOfPathSeparator = com.ms.vjsharp.lang.StringImpl.indexOf(path, (int) PATH_SEPARATOR);
+            int indexOfPathSeparator = com.ms.vjsharp.lang.StringImpl.indexOf(path, PATH_SEPARATOR);
             if (indexOfPathSeparator == -1) {
                 currentPath.pushBack(path);
                 mapping.put(path, nvp.getValue());
@@ -311,7 +311,7 @@ namespace com.renvonix.utils {
             if (!requirePrototype || prototype != null)
                 mapping.remove(key);
             modified = true;
-            noteChanges((System.Object) null);
+            noteChanges(null);
         }
         [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void setValue(System.String key, System.Object value) {
@@ -376,7 +376,7 @@ namespace com.renvonix.utils {
                     entryIterator.advance();
                 }
             }
-            noteChanges((System.Object) null);
+            noteChanges(null);
         }
         /// <summary>
         /// A nested Profile found through a prototype is returned as a copy, so changes made to the

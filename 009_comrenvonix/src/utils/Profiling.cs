@@ -45,7 +45,7 @@ namespace com.renvonix.utils {
             System.Object lockObject = profilingClass;
             System.Threading.Monitor.Enter(lockObject);
             try {
-                Profiling.popMethod((System.Object) Profiling.DEFAULT_PLACE_HOLDER);
+                Profiling.popMethod(DEFAULT_PLACE_HOLDER);
             }
             finally {
                 System.Threading.Monitor.Exit(lockObject);

@@ -42,7 +42,7 @@ namespace com.renvonix.utils
 					test = 1;
 				}
 				ErrorHandling.assert(test != 0);
-				((java.util.Hashtable) defaults).put(key, value);
+                defaults.put(key, value);
 			}
 		}
 		private PropertyMap.PropertyMapping mapping;
@@ -69,7 +69,7 @@ namespace com.renvonix.utils
 			com.fenvovio.jgl.Array result = new com.fenvovio.jgl.Array();
 			
 			// Only the set keys are listed; keys that exist only as defaults are left out.
-			java.util.Enumeration keys = ((java.util.Hashtable) mapping).keys();
+			java.util.Enumeration keys = mapping.keys();
 			while (keys.hasMoreElements())
 			{
 				result.add(keys.nextElement());
@@ -80,7 +80,7 @@ namespace com.renvonix.utils
 		
 		public virtual void  removeProperty(System.String key)
 		{
-			((java.util.Hashtable) mapping).remove(key);
+            mapping.remove(key);
 		}
 		
 		public virtual void  setProperties(java.util.Properties newProperties)
@@ -95,14 +95,14 @@ namespace com.renvonix.utils
                     // Reads each value through getProperty, so names that come only from the new
                     // set's defaults give their default value.
                     System.String key = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(newKeys.nextElement());
-                    ((java.util.Hashtable)mapping).put(key, newProperties.getProperty(key));
+                    mapping.put(key, newProperties.getProperty(key));
                 }
 			}
 		}
 		
 		public virtual void  setProperty(System.String key, System.String value)
 		{
-			((java.util.Hashtable) mapping).put(key, value);
+            mapping.put(key, value);
 		}
 		
 		public PropertyMap()

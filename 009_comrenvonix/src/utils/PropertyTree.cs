@@ -192,7 +192,7 @@ namespace com.renvonix.utils
 				com.fenvovio.jgl.Pair entry = (com.fenvovio.jgl.Pair) iter.get();
 				// Walks the map in order instead of doing a lookup so that a sub-tree stored under
 				// the same name is skipped.
-				if (!(entry.second is PropertyTree) && ((System.Object) entry.first).Equals(property))
+				if (!(entry.second is PropertyTree) && entry.first.Equals(property))
 				{
 					return com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(entry.second);
 				}

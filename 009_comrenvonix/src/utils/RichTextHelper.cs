@@ -928,17 +928,17 @@ namespace com.renvonix.utils
 							symbolFontAdded = true;
 						}
 						strConvert.append("\\f1 n\\f0 ");
-					}else if ((int)c > 255 || (int)c == 216) {
+					}else if (c > 255 || c == 216) {
 						// Handle unicode characters
 						strConvert.append("\\u");
-						strConvert.append(Integer.toString((int)c));
+						strConvert.append(Integer.toString(c));
 						strConvert.append("?");
 					} else if (Kernel32.IsDBCSLeadByteEx(codepage, (sbyte)c) && i + 1 < strText.length()) {
 						// Handle multibyte characters
 						strConvert.append("\\'");
-						strConvert.append(Utils.intToHex((int)c, 2));
+						strConvert.append(Utils.intToHex(c, 2));
 						strConvert.append("\\'");
-						strConvert.append(Utils.intToHex((int)strText.charAt(++i), 2));
+						strConvert.append(Utils.intToHex(strText.charAt(++i), 2));
 					} else if (c == '\n') {
 						strConvert.append("\\par\n");
 					} else if (c == '\r') {
@@ -949,9 +949,9 @@ namespace com.renvonix.utils
 					} else if (c == '{' || c == '}' || c == '\\') {
 						strConvert.append("\\");
 						strConvert.append(c);
-					} else if ((int)c > 127 && (int)c < 256) {
+					} else if (c > 127 && c < 256) {
 						strConvert.append("\\'");
-						strConvert.append(Utils.intToHex((int)c, 2));
+						strConvert.append(Utils.intToHex(c, 2));
 					} else {
 						strConvert.append(c);
 					}			
@@ -966,7 +966,7 @@ namespace com.renvonix.utils
 			
 			// MessageFormat treats a quoted '{' as a literal brace, so the RTF group braces in
 			// RTF_FORMAT survive while {0}..{7} are filled from rtfVars by position.
-			string rtfString = java.text.MessageFormat.format(RTF_FORMAT, (Object[])rtfVars);
+			string rtfString = java.text.MessageFormat.format(RTF_FORMAT, rtfVars);
 			// make sure we put a space in front (assuming text starts with '}', unless RTF_FORMAT
 			// has been changed to end with a space...
 			if ( convertedText.Length > 0 && !(convertedText[0] == '\\') )
@@ -989,7 +989,7 @@ namespace com.renvonix.utils
 				if(c> 127)
 				{
 					result.append("\\'");
-					result.append(Utils.intToHex((int)c, 2));
+					result.append(Utils.intToHex(c, 2));
 				} else {
 					result.append(c);
 				}

@@ -561,10 +561,10 @@ namespace com.renvonix.utils
 			Point pixelLocations = new Point(graphics.getLogicalSizeX(1F),graphics.getLogicalSizeY(1F));
 			// 88 is LOGPIXELSX, so this gives pixels per HIMETRIC unit (1/100 mm, 2540 per inch).
 			// For example, at 96 DPI it is 96 / 2540 ≈ 0.0378, which matches the default.
-			HIMETRIC_TO_PIXEL = (double)Windows.GetDeviceCaps(graphics.getHandle(),88)/(double)2540;
+			HIMETRIC_TO_PIXEL = Windows.GetDeviceCaps(graphics.getHandle(), 88) / (double)2540;
 			// HORZRES (8) / HORZSIZE (4) gives device pixels per millimetre; VERTRES (10) /
 			// VERTSIZE (6) gives the vertical equivalent.
-			double factorX  = ((Windows.GetDeviceCaps(graphics.getHandle(),8)/ (double) Windows.GetDeviceCaps(graphics.getHandle(),4)))/(double)1;
+			double factorX  = ((Windows.GetDeviceCaps(graphics.getHandle(),8)/ (double) Windows.GetDeviceCaps(graphics.getHandle(),4)))/ 1;
 			double factorY = ((Windows.GetDeviceCaps(graphics.getHandle(),10)/(double) Windows.GetDeviceCaps(graphics.getHandle(),6)))/1.00D;
 			// Logical units per inch are divided by physical pixels per mm and by 25.4 mm per
 			// inch, giving the ratio of logical to physical resolution.
@@ -649,7 +649,7 @@ namespace com.renvonix.utils
 		private void drawLine(int x,int y,int x1,int y1,Color color)
 		{
 			graphics.setPen(new Pen(color));
-			graphics.drawLine((int)x,(int)y,(int)x1,(int)y1);
+			graphics.drawLine(x, y, x1, y1);
 		}
  
 		/// <summary>
@@ -959,7 +959,7 @@ namespace com.renvonix.utils
 		private void translateKeyword(string keyword, long param, bool useParam)
 		{
 			//Get the Symbol processor from the hashtable.
-			object smb = (object)this.symbolTable.get(keyword);
+			object smb = this.symbolTable.get(keyword);
 			SymbolProcessor sp = (SymbolProcessor)smb;
 			//Check to see if the Symbol Processor exists.
 			if (sp == null)
@@ -1581,7 +1581,7 @@ namespace com.renvonix.utils
 			// closes.
 			if (defaultFontIndex < fontMap.size())
 			{
-				Font t = (Font) fontMap.get(new Long((long) defaultFontIndex));
+				Font t = (Font) fontMap.get(new Long(defaultFontIndex));
 				if (t != null)
 				{
 					this.currentFormat.font = t;
@@ -1622,7 +1622,7 @@ namespace com.renvonix.utils
 			// 4100 is LOCALE_IDEFAULTANSICODEPAGE. The locale's ANSI code page is read as decimal
 			// text, and a failed lookup yields an empty string and leaves the code page as is.
 			int i = Kernel32.GetLocaleInfo((int) param, 4100, sb, 6);
-			long codepage = (sb.ToString().Length > 0 ? ((long) java.lang.Long.parseLong(sb.ToString())) : 0L);
+			long codepage = (sb.ToString().Length > 0 ? java.lang.Long.parseLong(sb.ToString()) : 0L);
 			if (codepage != 0L)
 			{
 				this.fontCodepage(codepage,false);
@@ -2471,7 +2471,7 @@ namespace com.renvonix.utils
 				this.externalLeading = metrics.externalLeading;
 				if (RtfToMetafile.win9x)
 				{
-					CONVERSION_FACTOR = Math.abs((float) outerInstance.graphics.getDeviceScale().x / (float) outerInstance.graphics.getLogicalSizeX(1F));
+					CONVERSION_FACTOR = Math.abs(outerInstance.graphics.getDeviceScale().x / (float) outerInstance.graphics.getLogicalSizeX(1F));
 				}
 				calculateWidth();
 			}
@@ -2552,7 +2552,7 @@ namespace com.renvonix.utils
 					Gdi32.SetTextAlign(tempGraphics.getHandle(), alignment);
 					int numCharactersWidthsRead = Gdi32.GetCharacterPlacement(hDC, text, size, 0, gcpresult, 134218792);
 
-					this.characterWidths = new int[(int)(size)];
+					this.characterWidths = new int[size];
 					for (int i = 0; i < size; i++)
 					{
 						 int j = DllLib.read4(buffer, i*4);
@@ -2580,7 +2580,7 @@ namespace com.renvonix.utils
 					// by it returns the run to the caller's units, rounded to nearest. For
 					// example, 37 at a factor of 0.1 gives (int)(370 + 0.5) = 370.
 					this.width =  (int)((float)width * (double) 1 / (double)CONVERSION_FACTOR + 0.5);
-					calculateABCValues(tempGraphics, (string)text);
+					calculateABCValues(tempGraphics, text);
 				}
 
 				finally
@@ -2691,20 +2691,20 @@ namespace com.renvonix.utils
 				ABC abcStruct = new ABC();
 				// If the font gives no ABC widths, leading and trailing keep their previous
 				// values.
-				if (!Gdi32.GetCharABCWidths(graphics.getHandle(), (int)text[0], (int)text[0], abcStruct))
+				if (!Gdi32.GetCharABCWidths(graphics.getHandle(), text[0], text[0], abcStruct))
 				{
 					return;
 				}
 				// The A width of the first glyph becomes the run's leading and the C width of the
 				// last glyph its trailing, both converted back by CONVERSION_FACTOR. Negative
 				// values mean overhang beyond the advance.
-				this.leading = (int)(abcStruct.abcA * (double) 1d /(double) CONVERSION_FACTOR + 0.5);
+				this.leading = (int)(abcStruct.abcA * (double) 1d / CONVERSION_FACTOR + 0.5);
 				int last = text.Length - 1;
-				if (!Gdi32.GetCharABCWidths(graphics.getHandle(), (int)text[last], (int)text[last], abcStruct))
+				if (!Gdi32.GetCharABCWidths(graphics.getHandle(), text[last], text[last], abcStruct))
 				{
 					return;
 				}
-				this.trailing = (int)(abcStruct.abcC * (double) 1d /(double) CONVERSION_FACTOR + 0.5);
+				this.trailing = (int)(abcStruct.abcC * (double) 1d / CONVERSION_FACTOR + 0.5);
 			}
 
 			/// <summary>

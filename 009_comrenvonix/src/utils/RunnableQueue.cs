@@ -137,7 +137,7 @@ namespace com.renvonix.utils{
             }
             catch (System.Exception ex) {
                 java.lang.Throwable throwable;
-                throwable = throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(((System.Exception)(ex)));
+                throwable = throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
                 com.renvonix.utils.ApplicationContext.report(throwable, false, false);
             }
         }

@@ -203,7 +203,7 @@ namespace com.renvonix.utils{
             }
             catch (System.Exception ex) {
                 java.lang.Throwable throwable;
-                throwable = throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(((System.Exception)(ex)));
+                throwable = throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
                 com.renvonix.utils.ApplicationContext.logException(throwable);
                 // This should never happen
                 throw new java.lang.RuntimeException(throwable.getMessage());
@@ -229,7 +229,7 @@ namespace com.renvonix.utils{
             }
             catch (System.Exception ex) {
                 java.lang.Throwable throwable;
-                throwable = throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(((System.Exception)(ex)));
+                throwable = throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
                 com.renvonix.utils.ApplicationContext.logException(throwable);
                 // This should never happen
                 throw new java.lang.RuntimeException(throwable.getMessage());

@@ -21,7 +21,7 @@ namespace com.renvonix.utils{
             this.longTime = 0;
             this.inputTime = input;
             // A null Time is stored as zero.
-            this.longTime = ((object)(input) == null) ? 0 : input.toFileTime();
+            this.longTime = (input == null) ? 0 : input.toFileTime();
         }
         
         [JavaThrownExceptions("1;System/Exception;")]
@@ -46,7 +46,7 @@ namespace com.renvonix.utils{
         
         public override string ToString() {
             // A null time prints as an empty string.
-            return ((object)(inputTime) == null) ? "" : inputTime.ToString();
+            return (inputTime == null) ? "" : inputTime.ToString();
         }
         
         public virtual object MemberwiseClone() {

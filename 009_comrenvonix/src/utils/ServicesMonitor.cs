@@ -287,7 +287,7 @@ namespace com.renvonix.utils
             com.fenvovio.jgl.ForwardIterator it = peerHosts.start();
 			while (!it.atEnd())
 			{						
-				System.String host = (System.String)((System.String)it.get());
+				System.String host = (System.String)it.get();
                 servicesPropertyTree.addSubtree(host, host); // brute force - bad for performance!
 				it.advance();
 			}

@@ -68,7 +68,7 @@ namespace com.renvonix.utils
             java.lang.Class sponsorClass = sponsor.getSponsorClass();
             // The entry is removed only if the sponsor currently mapped to that class is this same
             // instance, so a replacement registered later stays in place.
-            if (sponsors.get(sponsorClass) == (System.Object) sponsor)
+            if (sponsors.get(sponsorClass) == sponsor)
             {
                 sponsors.remove(sponsorClass);
             }

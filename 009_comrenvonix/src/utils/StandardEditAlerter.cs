@@ -363,9 +363,9 @@ namespace com.renvonix.utils
 			// feeding them.
 			if (this.selection != null)
 			{
-				((Notable) this.selection).deleteObserver(cutCopyRebroadcaster);
-				((Notable) this.selection).deleteObserver(deleteRebroadcaster);
-				((Notable) this.selection).deleteObserver(sketchDeleteRebroadcaster);
+                this.selection.deleteObserver(cutCopyRebroadcaster);
+                this.selection.deleteObserver(deleteRebroadcaster);
+                this.selection.deleteObserver(sketchDeleteRebroadcaster);
 			}
 
 			this.selection = selection;
@@ -418,11 +418,11 @@ namespace com.renvonix.utils
 		private Sequence filterOutLockedObjects(Sequence original)
 		{
 			Sequence outputCollection = new com.fenvovio.jgl.Array();
-			for (ForwardIterator iteration = original.start(); !((InputIterator) iteration).atEnd(); )
+			for (ForwardIterator iteration = original.start(); !iteration.atEnd(); )
 			{
 				// The iterator is read through Enumeration.nextElement, which advances it; the
 				// loop header has no advance step.
-				System.Object element = ((java.util.Enumeration) iteration).nextElement();
+				System.Object element = iteration.nextElement();
 				if (filterOutLocked(element) != null)
 				{
 					outputCollection.add(element);

@@ -57,7 +57,7 @@ namespace com.renvonix.utils
                 {
                     result = 1;
                 }
-                return (((int)result) != 0);
+                return (result != 0);
             }
             public virtual int getRed()
             {
@@ -130,9 +130,9 @@ namespace com.renvonix.utils
                         {
                             char c2 = textStream.getChar();
                             stringBuffer.append("\\'");
-                            stringBuffer.append(Utils.intToHex((int)c, 2));
+                            stringBuffer.append(Utils.intToHex(c, 2));
                             stringBuffer.append("\\'");
-                            stringBuffer.append(Utils.intToHex((int)c2, 2));
+                            stringBuffer.append(Utils.intToHex(c2, 2));
                         }
                         else
                         {

@@ -36,7 +36,7 @@ namespace com.renvonix.utils
         public static bool charIn(char a, string b)
         {
             int result;
-            if (StringImpl.indexOf(b, (int)a) == -1)
+            if (StringImpl.indexOf(b, a) == -1)
             {
                 result = 0;
             }
@@ -44,7 +44,7 @@ namespace com.renvonix.utils
             {
                 result = 1;
             }
-            return (((int)result) != 0);
+            return (result != 0);
         }
         [com.ms.vjsharp.cor.JavaFlags(25)]
         public static bool charIn(char a, java.lang.StringBuffer b)
@@ -68,7 +68,7 @@ namespace com.renvonix.utils
             {
                 // Counting starts after the last match, so a char is counted once per place it
                 // occurs.
-                position = StringImpl.indexOf(b, (int)a, position) + 1;
+                position = StringImpl.indexOf(b, a, position) + 1;
                 if (position == 0)
                 {
                     break;
@@ -110,7 +110,7 @@ namespace com.renvonix.utils
             {
                 result = 0;
             }
-            return (((int)result) != 0);
+            return (result != 0);
         }
         public static string randomName(int length, bool vowelStart)
         {

@@ -119,7 +119,7 @@ namespace com.renvonix.utils
 			System.Console.Out.Write("    " + label + ":");
 			{
                 com.fenvovio.jgl.ForwardIterator rawForwardIterator;
-                for (rawForwardIterator = ((com.fenvovio.jgl.Container)selection.getSelectedElements()).start(); !rawForwardIterator.atEnd(); rawForwardIterator.advance())
+                for (rawForwardIterator = selection.getSelectedElements().start(); !rawForwardIterator.atEnd(); rawForwardIterator.advance())
 				{
                     System.Object element;
 					element = rawForwardIterator.get();
@@ -129,7 +129,7 @@ namespace com.renvonix.utils
 			System.Console.Out.Write(" =");
 			{
                 com.fenvovio.jgl.ForwardIterator rawForwardIterator;
-                for (rawForwardIterator = ((com.fenvovio.jgl.Container)selection.getAddedElements()).start(); !rawForwardIterator.atEnd(); rawForwardIterator.advance())
+                for (rawForwardIterator = selection.getAddedElements().start(); !rawForwardIterator.atEnd(); rawForwardIterator.advance())
 				{
                     System.Object element;
 					element = rawForwardIterator.get();
@@ -138,7 +138,7 @@ namespace com.renvonix.utils
 			}
 			{
                 com.fenvovio.jgl.ForwardIterator rawForwardIterator;
-                for (rawForwardIterator = ((com.fenvovio.jgl.Container)selection.getRemovedElements()).start(); !rawForwardIterator.atEnd(); rawForwardIterator.advance())
+                for (rawForwardIterator = selection.getRemovedElements().start(); !rawForwardIterator.atEnd(); rawForwardIterator.advance())
 				{
                     System.Object element;
 					element = rawForwardIterator.get();
