@@ -62,12 +62,12 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual void set_Density(double pDensity)
 		{
-			((com.renvonix.engineering.IEngineeringSessionReplicated) ((com.renvonix.design.IDesignComponent) design).getOwner().getDesignSession()).setWorkspaceProperty("Density", new java.lang.Double(pDensity));
+            design.getOwner().getDesignSession().setWorkspaceProperty("Density", new java.lang.Double(pDensity));
 		}
 		
 		public virtual double get_Density()
 		{
-			java.lang.Double double_ = (java.lang.Double) (object) ((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("Density");
+			java.lang.Double double_ = (java.lang.Double)design.getOwner().getProperty("Density");
 			double v;
 			// A workspace with no stored density reads as 1.
 			if (double_ == null)
@@ -87,24 +87,24 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual void set_Number(string pNumber)
 		{
-			com.renvonix.design.IDesignSession designSession = ((com.renvonix.design.IDesignComponent) design).getOwner().getDesignSession();
-			((com.renvonix.engineering.IEngineeringSessionReplicated) designSession).setWorkspaceProperty("number", pNumber);
+			com.renvonix.design.IDesignSession designSession = design.getOwner().getDesignSession();
+            designSession.setWorkspaceProperty("number", pNumber);
 		}
 		
 		public virtual string get_Number()
 		{
-			return com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("number"));
+			return com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(design.getOwner().getProperty("number"));
 		}
 		
 		public virtual void set_Description(string pDescription)
 		{
-			com.renvonix.design.IDesignSession designSession = ((com.renvonix.design.IDesignComponent) design).getOwner().getDesignSession();
-			((com.renvonix.engineering.IEngineeringSessionReplicated) designSession).setWorkspaceProperty("description", pDescription);
+			com.renvonix.design.IDesignSession designSession = design.getOwner().getDesignSession();
+            designSession.setWorkspaceProperty("description", pDescription);
 		}
 		
 		public virtual string get_Description()
 		{
-			return com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("description"));
+			return com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(design.getOwner().getProperty("description"));
 		}
 		
 		/// <summary>
@@ -116,21 +116,21 @@ namespace com.renvonix.automation
 		{
 			DesignProperties designProperties = this;
 			string propertyName = designProperties.getStringPropertyID(propertyID);
-			com.renvonix.engineering.StandardDesignProperties standardDesignProperties = (com.renvonix.engineering.StandardDesignProperties) new com.renvonix.engineering.StandardDesignProperties();
+			com.renvonix.engineering.StandardDesignProperties standardDesignProperties = new com.renvonix.engineering.StandardDesignProperties();
 			com.renvonix.engineering.EngineeringProperty engineeringProperty = standardDesignProperties.getProperty(propertyName);
 			// Only a Profile value is accepted; any other stored object leaves the cache null.
 			if (properties == null)
 			{
-				com.renvonix.utils.Profile profile = (com.renvonix.utils.Profile) null;
-				object property = ((com.renvonix.utils.IWorkspace) ((com.renvonix.design.IDesignComponent) design).getOwner()).getProperty("standardDesignProperties");
+				com.renvonix.utils.Profile profile = null;
+				object property = design.getOwner().getProperty("standardDesignProperties");
 				if (property is com.renvonix.utils.Profile)
 				{
 					profile = (com.renvonix.utils.Profile) property;
-					properties = (com.fenvovio.jgl.Sequence) profile.getFlattenedProfile();
+					properties = profile.getFlattenedProfile();
 				}
 				
-				profile = (com.renvonix.utils.Profile) null;
-				property = (object) null;
+				profile = null;
+				property = null;
 			}
 			
 			// Set only when a profile entry's name matches the property ID; without a match
@@ -138,10 +138,10 @@ namespace com.renvonix.automation
 			bool foundMatch = System.Convert.ToBoolean(0);
 			if (properties != null && engineeringProperty != null)
 			{
-				com.fenvovio.jgl.ForwardIterator forwardIterator = ((com.fenvovio.jgl.Container) properties).start();
-				while (!((com.fenvovio.jgl.InputIterator) forwardIterator).atEnd())
+				com.fenvovio.jgl.ForwardIterator forwardIterator = properties.start();
+				while (!forwardIterator.atEnd())
 				{
-					com.renvonix.utils.NameValuePair nameValuePair = (com.renvonix.utils.NameValuePair) ((java.util.Enumeration) forwardIterator).nextElement();
+					com.renvonix.utils.NameValuePair nameValuePair = (com.renvonix.utils.NameValuePair)forwardIterator.nextElement();
 					bool isMatchingName = com.ms.vjsharp.lang.StringImpl.equals(nameValuePair.getName(), engineeringProperty.getID());
 					if (isMatchingName)
 					{
@@ -153,7 +153,7 @@ namespace com.renvonix.automation
 				}
 			}
 			
-			string valueText = (string) null;
+			string valueText = null;
 			if (engineeringProperty != null)
 			{
 				bool hasMatch = foundMatch;
@@ -321,7 +321,7 @@ namespace com.renvonix.automation
 			// Created lazily and reused, so repeated calls hand out the same wrapper object.
 			if (_ncw_obj == null)
 			{
-				_ncw_obj = (object) new DesignProperties_NCW(this);
+				_ncw_obj = new DesignProperties_NCW(this);
 			}
 			
 			return _ncw_obj;

@@ -25,7 +25,7 @@ namespace com.renvonix.automation
 		public EnumVariant(com.fenvovio.jgl.Sequence list)
 		{
 			this.list = list;
-			enum1 = ((com.fenvovio.jgl.Container) list).elements();
+			enum1 = list.elements();
 		}
 		
 		public virtual com.ms.com.IEnumVariant Clone()
@@ -78,7 +78,7 @@ namespace com.renvonix.automation
 		{
 			// Restarts from a fresh enumeration of the sequence, so items added since construction
 			// are seen.
-			enum1 = ((com.fenvovio.jgl.Container) list).elements();
+			enum1 = list.elements();
 		}
 		
 		public virtual void Skip(int numItems)
@@ -138,7 +138,7 @@ namespace com.renvonix.automation
 		{
 			if (_ncw_obj == null)
 			{
-				_ncw_obj = (object) new EnumVariant_NCW(this);
+				_ncw_obj = new EnumVariant_NCW(this);
 			}
 			
 			return _ncw_obj;

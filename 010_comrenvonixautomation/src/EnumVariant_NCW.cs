@@ -29,35 +29,35 @@ namespace com.renvonix.automation
 		[JavaFlags(32769)]
 		public virtual System.Collections.IEnumerator Clone()
 		{
-			return com.ms.com.JCW.__IEnumVariant_NCW_Helper.Clone((com.ms.com.IEnumVariant)_java_obj);
+			return com.ms.com.JCW.__IEnumVariant_NCW_Helper.Clone(_java_obj);
 		} //end of method Clone
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		[JavaFlags(32769)]
 		public virtual void Next(uint ARG_0, ref System.Object ARG_1, ref uint ARG_2)
 		{
-			com.ms.com.JCW.__IEnumVariant_NCW_Helper.Next((com.ms.com.IEnumVariant)_java_obj,ARG_0,ref ARG_1,ref ARG_2);
+			com.ms.com.JCW.__IEnumVariant_NCW_Helper.Next(_java_obj, ARG_0,ref ARG_1,ref ARG_2);
 		} //end of Next
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		[JavaFlags(32769)]
 		public virtual void Reset()
 		{
-			com.ms.com.JCW.__IEnumVariant_NCW_Helper.Reset((com.ms.com.IEnumVariant)_java_obj);
+			com.ms.com.JCW.__IEnumVariant_NCW_Helper.Reset(_java_obj);
 		} //end of method Reset
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		[JavaFlags(32769)]
 		public virtual void Skip(uint ARG_0)
 		{
-			com.ms.com.JCW.__IEnumVariant_NCW_Helper.Skip((com.ms.com.IEnumVariant)_java_obj,ARG_0);
+			com.ms.com.JCW.__IEnumVariant_NCW_Helper.Skip(_java_obj, ARG_0);
 		} //end of method Skip
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		[JavaFlags(32769)]
 		public virtual System.Object getWrappedObject()
 		{
-			return ((com.renvonix.automation.EnumVariant)_java_obj);
+			return _java_obj;
 		}
 	} //end of class EnumVariant_NCW: com.ms.com.ILWrappers.IUnknown, com.ms.com.ILWrappers.IEnumVariant, com.ms.vjsharp.com.INETCallableWrapper
 } //end of namespace com.renvonix.automation

@@ -42,12 +42,12 @@ namespace com.renvonix.automation
 			// Translates an ObservationSummary into parallel arrays of changed objects and change
 			// codes before notifying COM subscribers.
 			EventManagerInternal eventManagerInternal = this;
-			object[] changedItems = (object[]) null;
-			int[] changeTypes = (int[]) null;
+			object[] changedItems = null;
+			int[] changeTypes = null;
 			bool hasEventSummary = eventSummary != null;
 			if (hasEventSummary)
 			{
-				com.renvonix.utils.ObservationSummary observationSummary = (com.renvonix.utils.ObservationSummary) null;
+				com.renvonix.utils.ObservationSummary observationSummary = null;
 				observationSummary = (com.renvonix.utils.ObservationSummary) eventSummary;
 				bool hasObservationSummary = observationSummary != null;
 				if (hasObservationSummary)
@@ -57,9 +57,9 @@ namespace com.renvonix.automation
 					bool hasNotes = noteCount > 0;
 					if (hasNotes)
 					{
-						com.fenvovio.jgl.Array forwardedNotes = (com.fenvovio.jgl.Array) null;
+						com.fenvovio.jgl.Array forwardedNotes = null;
 						forwardedNotes = new com.fenvovio.jgl.Array();
-						com.renvonix.utils.ObservationNote observationNote = (com.renvonix.utils.ObservationNote) null;
+						com.renvonix.utils.ObservationNote observationNote = null;
 						for (int i = 0; i < noteCount; i++)
 						{
 							observationNote = observationSummary.getNote(i);
@@ -80,12 +80,12 @@ namespace com.renvonix.automation
 							changeTypes = new int[forwardedCount];
 							for (int j = 0; j < forwardedCount; j++)
 							{
-								observationNote = (com.renvonix.utils.ObservationNote) null;
+								observationNote = null;
 								observationNote = (com.renvonix.utils.ObservationNote) forwardedNotes.at(j);
 								// Each slot defaults to -1 and null, so an entry the lookup leaves
 								// unset still has a defined value.
 								changeTypes[j] = -1;
-								changedItems[j] = (object) null;
+								changedItems[j] = null;
 								bool hasNote = observationNote != null;
 								if (hasNote)
 								{

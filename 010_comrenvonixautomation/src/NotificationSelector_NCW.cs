@@ -29,7 +29,7 @@ namespace com.renvonix.automation
 		[JavaFlags(32769)]
 		public virtual System.Object getWrappedObject()
 		{
-			return ((com.renvonix.automation.NotificationSelector)_java_obj);
+			return _java_obj;
 		}
 	} //end of class NotificationSelector_NCW: com.ms.com.ILWrappers.IUnknown, com.ms.vjsharp.com.INETCallableWrapper
 } //end of namespace com.renvonix.automation

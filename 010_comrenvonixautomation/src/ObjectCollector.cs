@@ -43,7 +43,7 @@ namespace com.renvonix.automation
 		public virtual com.ms.com.IUnknown get_NewEnum() 
 		{
 			// Each call builds a fresh enumerator over the live list.
-			return (com.ms.com.IUnknown) __IUnknown_Helper.AttemptQI(new EnumVariant(list));
+			return __IUnknown_Helper.AttemptQI(new EnumVariant(list));
 		}
 
 		/// <include file='doc\ObjectCollector.uex' path='docs/doc[@for="ObjectCollector.GetEnumerator"]/*' />
@@ -109,7 +109,7 @@ namespace com.renvonix.automation
 
 			try
 			{
-				item = list.at((int)index);
+				item = list.at(index);
 			}
 			catch (Exception e)
 			{
@@ -159,7 +159,7 @@ namespace com.renvonix.automation
 			    {
 				    throw ExceptionMap.getSingleton().getCustomException(-2147220986);
 			    }
-			    realObject = list.at((int)index);
+			    realObject = list.at(index);
 		    }
 			if (realObject != null) 
 			{

@@ -221,7 +221,7 @@ namespace com.renvonix.automation
                             }
 
                             IDesignSession designSession2 = ((IDesignSession)session.getEngineeringSession());
-                            pt = ((IEngineeringSessionReplicated)designSession2).openParameterTransaction();
+                            pt = designSession2.openParameterTransaction();
       				        // The null holder is overwritten on the next line. It only gives
       				        // method a non-null starting value.
       				        GeometryInfoHolder method = new NullGeometryInfoHolder();
@@ -239,7 +239,7 @@ namespace com.renvonix.automation
 				                    IDesignGeometryOperation operation = designSession2.getOperationFactory().newDesignGeometryOperation(null,producer);
 				                    operation.setGeometryName(name);
 
-				                    ((IDesignSessionReplicated)(IDesignSession)session.getEngineeringSession()).newCurrentState(pt, operation, name);
+				                    ((IDesignSession)session.getEngineeringSession()).newCurrentState(pt, operation, name);
 				                    designAxis = (IDesignAxis)operation.getGeometry();
 			                    }
 		                    }
@@ -268,7 +268,7 @@ namespace com.renvonix.automation
 			    {
 				    if ( pt.isOpen() )
 					    {
-                            ((com.renvonix.engineering.IEngineeringSessionReplicated)session.getEngineeringSession()).cancelParameterTransaction();
+                        session.getEngineeringSession().cancelParameterTransaction();
 					    }
 				    pt = null;
 			    }
@@ -301,7 +301,7 @@ namespace com.renvonix.automation
 				    try
 				    {
 					    lockToken = ((ObnoFenSession)session).startChanging();
-					    pt = ((IEngineeringSessionReplicated)designSession2).openParameterTransaction();
+					    pt = designSession2.openParameterTransaction();
 					    if (occurrence != null)
 					    {
 						    axisOccurrence = ((RenvonixOccurrence)occurrence).getMember();
@@ -317,7 +317,7 @@ namespace com.renvonix.automation
 							    IDesignGeometryOperation operation = designSession2.getOperationFactory().newDesignGeometryOperation(null,producer);
 							    operation.setGeometryName(name);
 
-							    ((IDesignSessionReplicated)(IDesignSession)session.getEngineeringSession()).newCurrentState(pt, operation, name);
+							    ((IDesignSession)session.getEngineeringSession()).newCurrentState(pt, operation, name);
 							    designAxis = (IDesignAxis)operation.getGeometry();
 						    } 
 						    else 
@@ -344,7 +344,7 @@ namespace com.renvonix.automation
 					    {
 						    if ( pt.isOpen() )
 						    {
-							    ((com.renvonix.engineering.IEngineeringSessionReplicated)session.getEngineeringSession()).cancelParameterTransaction();
+                            session.getEngineeringSession().cancelParameterTransaction();
 						    }
 						    pt = null;
 					    }
@@ -380,7 +380,7 @@ namespace com.renvonix.automation
             try
             {
                 lockToken = ((ObnoFenSession)session).startChanging();
-                pt = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+                pt = designSession.openParameterTransaction();
 
                 // A plane that is neither a RenvonixFace nor a ObnoFenPlane fails here,
                 // because isObjectValid returns false for any other type. Both inputs are checked
@@ -455,7 +455,7 @@ namespace com.renvonix.automation
                                     IDesignGeometryOperation operation = designSession.getOperationFactory().newDesignGeometryOperation(null, producer);
                                     operation.setGeometryName(name);
 
-                                    ((IDesignSessionReplicated)(IDesignSession)session.getEngineeringSession()).newCurrentState(pt, operation, name);
+                                    ((IDesignSession)session.getEngineeringSession()).newCurrentState(pt, operation, name);
 
                                     designAxis = (IDesignAxis)operation.getGeometry();
                                     }
@@ -492,7 +492,7 @@ namespace com.renvonix.automation
                 {
                     if (pt.isOpen())
                     {
-                        ((IEngineeringSessionReplicated)session.getEngineeringSession()).cancelParameterTransaction();
+                        session.getEngineeringSession().cancelParameterTransaction();
                     }
                     pt = null;
                 }

@@ -40,7 +40,7 @@ namespace com.renvonix.automation
 		{
 			// An invalid object yields null instead of an error, so callers must test for null.
 			if (isObjectValid())
-				return ((com.renvonix.utils.INameProducer)axis).getName();
+				return axis.getName();
 			return null;
 		}
 
@@ -50,7 +50,7 @@ namespace com.renvonix.automation
 			{
 				if (isObjectValid())
 				{
-					((com.renvonix.engineering.IEngineeringSessionReplicated)session.getEngineeringSession()).setName((com.renvonix.utils.IRemoteNameProducer)axis, pName);
+                    session.getEngineeringSession().setName(axis, pName);
 				}
 			}
 			catch (Exception e)
@@ -113,8 +113,8 @@ namespace com.renvonix.automation
 				{
 					// The axis is read twice; both reads must describe the same state, so nothing
 					// may change it between these lines.
-					com.renvonix.geometry.PointXYZ origin = ((com.renvonix.geometry.IAxisProducerXYZ)axis).getAxis().origin;
-					com.renvonix.geometry.VectorXYZ direction = ((com.renvonix.geometry.IAxisProducerXYZ)axis).getAxis().direction;
+					com.renvonix.geometry.PointXYZ origin = axis.getAxis().origin;
+					com.renvonix.geometry.VectorXYZ direction = axis.getAxis().direction;
 					ppPoint1 = session.get_GeometryFactory().CreatePoint(origin.x, origin.y, origin.z);
 					ppPoint2 = session.get_GeometryFactory().CreatePoint(direction.x, direction.y, direction.z);
 				}
@@ -134,7 +134,7 @@ namespace com.renvonix.automation
 				{
 					// The vector is created from the current axis each call, so a later model
 					// change is not reflected in an already returned vector.
-					com.renvonix.geometry.VectorXYZ direction = ((com.renvonix.geometry.IAxisProducerXYZ)axis).getAxis().direction;
+					com.renvonix.geometry.VectorXYZ direction = axis.getAxis().direction;
 					result = session.get_GeometryFactory().CreateVector(direction.x, direction.y, direction.z);
 				}
 			}
@@ -154,7 +154,7 @@ namespace com.renvonix.automation
 				if (isObjectValid() && axis is com.renvonix.design.IDesignAssociatedAxis)
 				{
 					com.fenvovio.jgl.Sequence parameters = ((com.renvonix.design.IDesignAssociatedAxis)axis).getParameters();
-					java.util.Enumeration elements = ((com.fenvovio.jgl.Container)parameters).elements();
+					java.util.Enumeration elements = parameters.elements();
 					ObjectCollector collector = new ObjectCollector();
 					while (elements.hasMoreElements())
 					{
@@ -209,7 +209,7 @@ namespace com.renvonix.automation
 					// deleteObjects takes a sequence, so the single axis is wrapped in a
 					// one-element array.
 					objects.@add(axis);
-					((com.renvonix.utils.IStandardEditHandler)session.getEngineeringSession()).deleteObjects(objects);
+                    session.getEngineeringSession().deleteObjects(objects);
 				}
 				else
 				{

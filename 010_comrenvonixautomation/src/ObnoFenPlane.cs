@@ -119,8 +119,8 @@ namespace com.renvonix.automation
 			ValreVo.ADDesignGeometryType rv;
 			if (this.isObjectValid() && this.plane is IDesignAssociatedPlane)
 			{
-				IGeometryProducer gp = ((IDesignAssociatedGeometry)(IDesignAssociatedPlane)this.
-					plane).getGeometryProducer();
+				IGeometryProducer gp = ((IDesignAssociatedPlane)this.
+                    plane).getGeometryProducer();
 				if (gp is IThreePointPlaneProducer)
 				{
 					rv = ValreVo.ADDesignGeometryType.enumADDesignThreePointPlane;
@@ -354,7 +354,7 @@ namespace com.renvonix.automation
 				{
 					com.fenvovio.jgl.Sequence parameters = ((IDesignAssociatedPlane)this.plane).getParameters
 						();
-					java.util.Enumeration ient = ((com.fenvovio.jgl.Container)parameters).elements();
+					java.util.Enumeration ient = parameters.elements();
 					ObjectCollector objColl = new ObjectCollector();
 					while (ient.hasMoreElements())
 					{
@@ -413,8 +413,8 @@ namespace com.renvonix.automation
 					// one-element array.
 					com.fenvovio.jgl.Array delRules = new com.fenvovio.jgl.Array();
 					delRules.add(this.plane);
-					((IStandardEditHandler)this.session.getEngineeringSession()).deleteObjects((com.fenvovio.jgl.Container
-						)delRules);
+                    this.session.getEngineeringSession().deleteObjects(
+                        delRules);
 				}
 				else
 				{

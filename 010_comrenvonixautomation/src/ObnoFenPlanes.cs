@@ -49,7 +49,7 @@ namespace com.renvonix.automation{
                 this.outer = planes;
                 if (planes == null)
                 {
-                    com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)planes);
+                    com.ms.vjsharp.lang.ObjectImpl.getClass(planes);
                 }
             }
             
@@ -57,7 +57,7 @@ namespace com.renvonix.automation{
             [JavaFlags(4227077)]
             public override global::System.Object MemberwiseClone()
             {
-                com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
+                com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 global::System.Object __result = base.MemberwiseClone();
                 return __result;
             }//MemberwiseClone;
@@ -65,7 +65,7 @@ namespace com.renvonix.automation{
             [JavaFlags(4227073)]
             public override global::System.String ToString()
             {
-                global::System.String __result = com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
+                global::System.String __result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
                 return __result;
             }//ToString;
         }
@@ -92,7 +92,7 @@ namespace com.renvonix.automation{
                 this.outer = planes;
                 if (planes == null)
                 {
-                    com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)planes);
+                    com.ms.vjsharp.lang.ObjectImpl.getClass(planes);
                 }
             }
             
@@ -100,7 +100,7 @@ namespace com.renvonix.automation{
             [JavaFlags(4227077)]
             public override global::System.Object MemberwiseClone()
             {
-                com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
+                com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 global::System.Object __result = base.MemberwiseClone();
                 return __result;
             }//MemberwiseClone;
@@ -108,7 +108,7 @@ namespace com.renvonix.automation{
             [JavaFlags(4227073)]
             public override global::System.String ToString()
             {
-                global::System.String __result = com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
+                global::System.String __result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
                 return __result;
             }//ToString;
         }
@@ -116,7 +116,7 @@ namespace com.renvonix.automation{
         public virtual com.ms.com.IUnknown get_NewEnum()
         {
             ObnoFenPlanes self = this;
-            return com.ms.com.JCW.__IUnknown_Helper.AttemptQI((global::System.Object)self.getAutoEnum());
+            return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(self.getAutoEnum());
         }//get_NewEnum;
         
         /// <summary>
@@ -306,7 +306,7 @@ namespace com.renvonix.automation{
                     // always hands this marker back to stopChanging, even when an exception leaves
                     // it null.
                     marker = ((ObnoFenSession)(self.session)).startChanging();
-                    currentTransaction = ((com.renvonix.engineering.IEngineeringSessionReplicated)engSession).openParameterTransaction();
+                    currentTransaction = engSession.openParameterTransaction();
                     pih = new com.renvonix.design.ThreePointPlaneInfoHolder(member1, remote1, member2, remote2, member3, remote3);
                     if (pih.canCommit())
                     {
@@ -315,11 +315,11 @@ namespace com.renvonix.automation{
                         // A geometry producer can return null or invalid geometry for degenerate
                         // input such as collinear points. That case raises the invalid-geometry
                         // code and no state is created.
-                        if (((global::System.Object)xyz) != null && xyz.isValid())
+                        if (xyz != null && xyz.isValid())
                         {
                             operation = engSession.getOperationFactory().newDesignGeometryOperation(null, gp);
                             operation.setGeometryName(name);
-                            ((com.renvonix.design.IDesignSessionReplicated)engSession).newCurrentState(currentTransaction, ((com.renvonix.design.IDesignOperation)operation), name);
+                            engSession.newCurrentState(currentTransaction, operation, name);
                             plane = ((com.renvonix.design.IDesignPlane)operation.getGeometry());
                         } //if
                         else
@@ -346,11 +346,11 @@ namespace com.renvonix.automation{
                     ((ObnoFenSession)(self.session)).stopChanging(marker);
                     // Cancelling only an open transaction avoids cancelling one that
                     // newCurrentState already closed.
-                    if (((global::System.Object)currentTransaction) != null)
+                    if (currentTransaction != null)
                     {
                         if (currentTransaction.isOpen())
                         {
-                            ((com.renvonix.engineering.IEngineeringSessionReplicated)self.session.getEngineeringSession()).cancelParameterTransaction();
+                            self.session.getEngineeringSession().cancelParameterTransaction();
                         } //if
                         currentTransaction = null;
                     } //if
@@ -393,7 +393,7 @@ namespace com.renvonix.automation{
                 marker = ((ObnoFenSession)(this.session)).startChanging();
                 if (this.isObjectValid(planeObject) && this.isObjectValid(axisObject))
                 {
-                    currentTransaction = ((com.renvonix.engineering.IEngineeringSessionReplicated)engSession).openParameterTransaction();
+                    currentTransaction = engSession.openParameterTransaction();
                     RenvonixFace renvonixFace;
                     //Retrieve face
                     if (planeObject is RenvonixFace)
@@ -448,8 +448,8 @@ namespace com.renvonix.automation{
                                 // The angle starts at zero and is then overwritten from the
                                 // client's value. If a string expression fails the syntax check,
                                 // the parameter keeps zero.
-                                com.renvonix.parametrics.IAngleParameter angle = ((com.renvonix.engineering.IEngineeringSessionReplicated)engSession).newAngleParameter(null, com.renvonix.geometry.AngleUV.ZERO);
-                                this.processVariant(angleVariant, ((com.renvonix.parametrics.IParameter)angle), engSession, false);
+                                com.renvonix.parametrics.IAngleParameter angle = engSession.newAngleParameter(null, com.renvonix.geometry.AngleUV.ZERO);
+                                this.processVariant(angleVariant, angle, engSession, false);
                                 pih.setAngle(angle);
                                 // generatePlane repeats the canCommit check and handles its own
                                 // errors. If it fails it returns null, which leaves the
@@ -476,11 +476,11 @@ namespace com.renvonix.automation{
             finally
             {
                 ((ObnoFenSession)(this.session)).stopChanging(marker);
-                if (((global::System.Object)currentTransaction) != null)
+                if (currentTransaction != null)
                 {
                     if (currentTransaction.isOpen())
                     {
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)this.session.getEngineeringSession()).cancelParameterTransaction();
+                        this.session.getEngineeringSession().cancelParameterTransaction();
                     } //if
                     currentTransaction = null;
                 } //if
@@ -537,7 +537,7 @@ namespace com.renvonix.automation{
                     {
                         // The transaction opens only after the face is accepted, so a rejected
                         // face never creates a transaction.
-                        currentTransaction = ((com.renvonix.engineering.IEngineeringSessionReplicated)engSession).openParameterTransaction();
+                        currentTransaction = engSession.openParameterTransaction();
                         if (occurrence != null)
                         {
                             member = ((RenvonixOccurrence)occurrence).getMember();
@@ -547,16 +547,16 @@ namespace com.renvonix.automation{
                         {
                             // The offset starts at 0.0 and is then replaced by the client's value.
                             // An expression that fails the syntax check leaves the offset at 0.0.
-                            com.renvonix.parametrics.IDoubleParameter offset = ((com.renvonix.engineering.IEngineeringSessionReplicated)engSession).newDoubleParameter((global::System.String)null, new java.lang.Double((double)(0.000000)));
-                            self.processVariant(offsetVariant, ((com.renvonix.parametrics.IParameter)offset), engSession, false);
+                            com.renvonix.parametrics.IDoubleParameter offset = engSession.newDoubleParameter(null, new java.lang.Double((double)(0.000000)));
+                            self.processVariant(offsetVariant, offset, engSession, false);
                             pih.setDistanceOffset(offset);
                             gp = engSession.getGeometryProducer(pih);
                             com.renvonix.geometry.PlaneXYZ xyz = ((com.renvonix.geometry.PlaneXYZ)(gp.calculateValidGeometry()));
-                            if (((global::System.Object)xyz) != null && xyz.isValid())
+                            if (xyz != null && xyz.isValid())
                             {
                                 operation = engSession.getOperationFactory().newDesignGeometryOperation(null, gp);
                                 operation.setGeometryName(name);
-                                ((com.renvonix.design.IDesignSessionReplicated)engSession).newCurrentState(currentTransaction, ((com.renvonix.design.IDesignOperation)operation), name);
+                                engSession.newCurrentState(currentTransaction, operation, name);
                                 plane = ((com.renvonix.design.IDesignPlane)operation.getGeometry());
                             } //if
                             else
@@ -588,11 +588,11 @@ namespace com.renvonix.automation{
             finally
             {
                 ((ObnoFenSession)(self.session)).stopChanging(marker);
-                if (((global::System.Object)currentTransaction) != null)
+                if (currentTransaction != null)
                 {
                     if (currentTransaction.isOpen())
                     {
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)self.session.getEngineeringSession()).cancelParameterTransaction();
+                        self.session.getEngineeringSession().cancelParameterTransaction();
                     } //if
                     currentTransaction = null;
                 } //if
@@ -606,7 +606,7 @@ namespace com.renvonix.automation{
         /// </summary>
         private bool isCurvedFace(RenvonixFace face)
         {
-            return ((com.renvonix.topology.IGeometrySource)face.getFace()).hasSymmetryAxis();
+            return face.getFace().hasSymmetryAxis();
         }//isCurvedFace;
         
         /// <summary>
@@ -650,11 +650,11 @@ namespace com.renvonix.automation{
                 {
                     gp = designSession.getGeometryProducer(planeInfoHolder);
                     com.renvonix.geometry.PlaneXYZ xyz = ((com.renvonix.geometry.PlaneXYZ)(gp.calculateValidGeometry()));
-                    if (((global::System.Object)xyz) != null && xyz.isValid())
+                    if (xyz != null && xyz.isValid())
                     {
                         operation = designSession.getOperationFactory().newDesignGeometryOperation(null, gp);
                         operation.setGeometryName(name);
-                        ((com.renvonix.design.IDesignSessionReplicated)designSession).newCurrentState(currentTransaction, ((com.renvonix.design.IDesignOperation)operation), name);
+                        designSession.newCurrentState(currentTransaction, operation, name);
                         plane = ((com.renvonix.design.IDesignPlane)operation.getGeometry());
                     } //if
                     else
@@ -701,16 +701,16 @@ namespace com.renvonix.automation{
                     } //if
                     // Integers widen to double, so for an angle 1 means one radian, not one
                     // degree.
-                    double value = ((double)(intValue));
+                    double value = intValue;
                     if (parameter is com.renvonix.parametrics.IAngleParameter)
                     {
                         com.renvonix.geometry.AngleUV ang = com.renvonix.geometry.AngleUV.fromRadians(value);
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((global::System.Object)ang));
+                            designSession.setParameterValue(parameter, ang);
                     } //if
                     else
                     {
                         java.lang.Double doubleVal = new java.lang.Double(value);
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, doubleVal);
+                            designSession.setParameterValue(parameter, doubleVal);
                     } //if
                     break;
                 } //case
@@ -742,20 +742,20 @@ namespace com.renvonix.automation{
                     {
                         Throwable e1 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                     } //catch
-                    if (((global::System.Object)doubleVal) == null)
+                    if (doubleVal == null)
                     {
                         // The distance parser's delimiters are used for angle expressions as well.
                         // The unit format, however, follows the parameter kind.
                         com.renvonix.engineering.DelimiterSet delimiterSet = this.distanceParser.getDelimiters();
-                        com.renvonix.parametrics.IEquationPreprocessor preprocessor = ((com.renvonix.engineering.IEngineeringSession)designSession).getEquationPreprocessor(parameter.getType(), equation, format, delimiterSet);
+                        com.renvonix.parametrics.IEquationPreprocessor preprocessor = designSession.getEquationPreprocessor(parameter.getType(), equation, format, delimiterSet);
                         // Illegal syntax is not reported. The parameter simply keeps its previous
                         // value.
                         if (preprocessor.isSyntaxLegal())
                         {
                             // The parameter receives both the normalized model-unit form and the
                             // unit-completed form of the expression as a pair.
-                            com.fenvovio.jgl.Pair equPair = new com.fenvovio.jgl.Pair((global::System.Object)preprocessor.getFinalNormalizedModelUnitForm(), (global::System.Object)preprocessor.getUnitCompletedForm());
-                            ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((global::System.Object)equPair));
+                            com.fenvovio.jgl.Pair equPair = new com.fenvovio.jgl.Pair(preprocessor.getFinalNormalizedModelUnitForm(), preprocessor.getUnitCompletedForm());
+                                designSession.setParameterValue(parameter, equPair);
                         } //if
                     } //if
                     else if (parameter is com.renvonix.parametrics.IAngleParameter)
@@ -769,7 +769,7 @@ namespace com.renvonix.automation{
                         {
                             doubleVal1 = com.renvonix.geometry.AngleUV.fromRadians(1.000000 * ((double)(doubleVal.doubleValue())));
                         } //if
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((global::System.Object)doubleVal1));
+                            designSession.setParameterValue(parameter, doubleVal1);
                     } //if
                     else
                     {
@@ -777,7 +777,7 @@ namespace com.renvonix.automation{
                         {
                             doubleVal = new java.lang.Double(1.000000 * -1.000000 * ((double)(doubleVal.doubleValue())));
                         } //if
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((global::System.Object)doubleVal));
+                            designSession.setParameterValue(parameter, doubleVal);
                     } //if
                     break;
                 } //case
@@ -793,12 +793,12 @@ namespace com.renvonix.automation{
                     if (parameter is com.renvonix.parametrics.IAngleParameter)
                     {
                         com.renvonix.geometry.AngleUV ang = com.renvonix.geometry.AngleUV.fromRadians(value);
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((global::System.Object)ang));
+                            designSession.setParameterValue(parameter, ang);
                     } //if
                     else
                     {
                         java.lang.Double doubleVal = new java.lang.Double(value);
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, doubleVal);
+                            designSession.setParameterValue(parameter, doubleVal);
                     } //if
                     break;
                 } //case
@@ -816,12 +816,12 @@ namespace com.renvonix.automation{
                     if (parameter is com.renvonix.parametrics.IAngleParameter)
                     {
                         com.renvonix.geometry.AngleUV ang = com.renvonix.geometry.AngleUV.fromRadians(value);
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((global::System.Object)ang));
+                            designSession.setParameterValue(parameter, ang);
                     } //if
                     else
                     {
                         java.lang.Double doubleVal = new java.lang.Double(value);
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, doubleVal);
+                            designSession.setParameterValue(parameter, doubleVal);
                     } //if
                     break;
                 } //case
@@ -900,7 +900,7 @@ namespace com.renvonix.automation{
         [JavaFlags(4227077)]
         public new virtual global::System.Object MemberwiseClone()
         {
-            com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
             global::System.Object __result = base.MemberwiseClone();
             return __result;
         }//MemberwiseClone;
@@ -908,7 +908,7 @@ namespace com.renvonix.automation{
         [JavaFlags(4227073)]
         public override global::System.String ToString()
         {
-            global::System.String __result = com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
+            global::System.String __result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             return __result;
         }//ToString;
         

@@ -91,7 +91,7 @@ namespace com.renvonix.automation
 			try{
 				// Only associated points have driving parameters. Primary points and invalid
 				// objects fall through and return null.
-				if (isObjectValid() && ((object) point is IDesignAssociatedPoint)){
+				if (isObjectValid() && (point is IDesignAssociatedPoint)){
 					com.fenvovio.jgl.Sequence parameters = ((com.renvonix.design.IDesignAssociatedPoint) ((object) point)).getParameters();
 					Enumeration e = parameters.elements();
 					ObjectCollector res = new ObjectCollector();
@@ -121,7 +121,7 @@ namespace com.renvonix.automation
 		public virtual IObjectCollector get_SourceObjects()
 		{
 			try{
-                if (isObjectValid() && ((object) point is IDesignAssociatedGeometry)){
+                if (isObjectValid() && (point is IDesignAssociatedGeometry)){
 					com.renvonix.design.IDesignAssociatedGeometry aop = ((IDesignAssociatedGeometry) (object) point);
 					com.renvonix.design.IGeometryProducer gProducer = aop.getGeometryProducer();
 					ObjectCollector res = new ObjectCollector(); 
@@ -162,8 +162,8 @@ namespace com.renvonix.automation
 				if (isObjectValid() && ((com.renvonix.utils.IDeletable) point).canDelete()){
 					com.fenvovio.jgl.Array objectsToDelete = new com.fenvovio.jgl.Array(); 
 					objectsToDelete.add(this.point); 
-					com.renvonix.utils.IStandardEditHandler deleteHandler = (com.renvonix.utils.IStandardEditHandler)
-						session.getEngineeringSession();
+					com.renvonix.utils.IStandardEditHandler deleteHandler =
+                        session.getEngineeringSession();
 					deleteHandler.deleteObjects(objectsToDelete);
 				}else{
 					// Both an invalid object and a point that refuses deletion report this same
@@ -214,41 +214,41 @@ namespace com.renvonix.automation
 		{
 			// This method has no try block, so exceptions from the producer calls reach the caller
 			// unmapped. Primary points are checked only after associated points.
-			if (isObjectValid() && ((object) point is IDesignAssociatedPoint)){
-				IGeometryProducer gProducer = ((com.renvonix.design.IDesignAssociatedGeometry) ((IDesignAssociatedPoint) ((object) point))).getGeometryProducer();
+			if (isObjectValid() && (point is IDesignAssociatedPoint)){
+				IGeometryProducer gProducer = ((IDesignAssociatedPoint)((object)point)).getGeometryProducer();
 				// The checks run in order and the first matching interface wins. A producer that
 				// implements several of these interfaces gets the earliest type listed, so
 				// reordering changes results. An associated point whose producer matches none of
 				// them reports ADDesignPointUnknown.
-				if ((object) gProducer is IDirectEntryPointProducer){
+				if (gProducer is IDirectEntryPointProducer){
 					return ADDesignGeometryType.ADDesignPoint;
-				}else if ((object) gProducer is ICenterPointProducer){
+				}else if (gProducer is ICenterPointProducer){
 					return ADDesignGeometryType.ADDesignCenterPointAtEdge;
-				}else if ((object) gProducer is IOffsetPointProducer){
+				}else if (gProducer is IOffsetPointProducer){
 					return ADDesignGeometryType.ADDesignOffsetOrthogonalPoint;
-				}else if ((object) gProducer is IToroidPointProducer){
+				}else if (gProducer is IToroidPointProducer){
 					return ADDesignGeometryType.ADDesignToroidIntersectionPoint;
-                }else if ((object) gProducer is ITwoAxisPointProducer){
+                }else if (gProducer is ITwoAxisPointProducer){
 					return ADDesignGeometryType.ADDesignAxesIntersectionPoint;
-				}else if ((object) gProducer is IMidRatioPointProducer){
+				}else if (gProducer is IMidRatioPointProducer){
 					return ADDesignGeometryType.ADDesignMidRatioPoint;
-				}else if ((object) gProducer is IThreePlanePointProducer){
+				}else if (gProducer is IThreePlanePointProducer){
 					return ADDesignGeometryType.ADDesignThreePlaneIntersectionPoint;
-				}else if ((object) gProducer is IPlaneAxisPointProducer){
+				}else if (gProducer is IPlaneAxisPointProducer){
 					return ADDesignGeometryType.ADDesignPlaneAxisIntersectionPoint;
-				}else if ((object) gProducer is IAlongEdgePointProducer){
+				}else if (gProducer is IAlongEdgePointProducer){
 					return ADDesignGeometryType.ADDesignPointAtEdgeLocation;
-				}else if ((object) gProducer is com.renvonix.design.IAtEdgeParameterPointProducer){
+				}else if (gProducer is com.renvonix.design.IAtEdgeParameterPointProducer){
 					return ADDesignGeometryType.ADDesignPointAtEdgeParameter;
-				}else if ((object) gProducer is com.renvonix.design.IPlaneProjectedPointProducer){
+				}else if (gProducer is com.renvonix.design.IPlaneProjectedPointProducer){
 					return ADDesignGeometryType.ADDesignPlaneProjectedPoint;
-				}else if ((object) gProducer is com.renvonix.design.IPointSketchPointProducer){
+				}else if (gProducer is com.renvonix.design.IPointSketchPointProducer){
 					return ADDesignGeometryType.ADDesignPointSketchPoint;
-                }else if ((object) gProducer is com.renvonix.design.ITwoFigureSketchPointProducer){
+                }else if (gProducer is com.renvonix.design.ITwoFigureSketchPointProducer){
 					return ADDesignGeometryType.ADDesignTwoFigureSketchPoint;
 				}
 				return ADDesignGeometryType.ADDesignPointUnknown;
-			}else if ((object) point is IDesignPrimaryPoint){
+			}else if (point is IDesignPrimaryPoint){
 				return ADDesignGeometryType.ADDesignPrimaryPoint;
 			}
 			return ADDesignGeometryType.ADDesignPointUnknown; 
@@ -265,7 +265,7 @@ namespace com.renvonix.automation
 					// The point is cast to IPointProducerXYZ. Its coordinates are copied into a
 					// new automation point from the session's geometry factory, so later edits to
 					// the model don't change the returned object.
-					com.renvonix.geometry.PointXYZ p = ((IPointProducerXYZ)point).getPoint();
+					com.renvonix.geometry.PointXYZ p = point.getPoint();
 					return session.get_GeometryFactory().CreatePoint(p.x, p.y, p.z);
 				}
 			}catch(System.Exception exception){
@@ -284,7 +284,7 @@ namespace com.renvonix.automation
 			// There is no try block here, unlike the setter, so a failed cast or a failed call
 			// surfaces directly. An invalid object yields null.
 			if (isObjectValid()){
-				return ((INameProducer)point).getName();
+				return point.getName();
 			}
 			return null; 
 		}
@@ -299,8 +299,8 @@ namespace com.renvonix.automation
 				if (isObjectValid()){
 					// Renaming goes through the engineering session with the point cast to
 					// IRemoteNameProducer instead of changing the point directly.
-					IEngineeringSessionReplicated sessionHelper = (IEngineeringSessionReplicated) session.getEngineeringSession(); 
-					sessionHelper.setName(((IRemoteNameProducer) point), pName);
+					IEngineeringSessionReplicated sessionHelper = session.getEngineeringSession(); 
+					sessionHelper.setName(point, pName);
 				}
 			}catch(System.Exception exception){
 				Throwable vjsharpException;
@@ -341,10 +341,10 @@ namespace com.renvonix.automation
 		{
 			// This is true only for associated points built by a direct-entry or center-point
 			// producer.
-			if ((object) point is IDesignAssociatedPoint){
+			if (point is IDesignAssociatedPoint){
 				IDesignAssociatedGeometry aop = ((com.renvonix.design.IDesignAssociatedGeometry) (object) point);
 				IGeometryProducer gProducer = aop.getGeometryProducer();
-				if ((object) gProducer is IDirectEntryPointProducer || (object) gProducer is ICenterPointProducer){
+				if (gProducer is IDirectEntryPointProducer || gProducer is ICenterPointProducer){
 					return true; 
 				}
 			}
@@ -406,7 +406,7 @@ namespace com.renvonix.automation
 					RenvonixTargetProxy sourceObj = null; 
 					// The session is cast to ObnoFenSession because only that type builds
 					// target proxies from a member and a source entity.
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPointMember(), actual.getSourcePoint());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getPointMember(), actual.getSourcePoint());
 					sourceObjects.Add(sourceObj); 
                 }catch (System.Exception exception){
 					Throwable vjsharpException;
@@ -467,7 +467,7 @@ namespace com.renvonix.automation
 					ICenterPointProducer actual = (ICenterPointProducer) instance;
 					ObjectCollector sourceObjects = (ObjectCollector) argument; 
 					RenvonixTargetProxy sourceObj = null; 			
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getEdgeMember(), actual.getSourceEdge());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getEdgeMember(), actual.getSourceEdge());
 					sourceObjects.Add(sourceObj); 
                 }catch (System.Exception exception){
 					Throwable vjsharpException;
@@ -519,7 +519,7 @@ namespace com.renvonix.automation
 					IToroidPointProducer actual = (IToroidPointProducer) instance;
 					ObjectCollector sourceObjects = (ObjectCollector) argument; 
 					RenvonixTargetProxy sourceObj = null; 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getFaceMember(), actual.getSourceFace());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getFaceMember(), actual.getSourceFace());
 					sourceObjects.Add(sourceObj); 
                 }catch (System.Exception exception){
 					Throwable vjsharpException;
@@ -574,11 +574,11 @@ namespace com.renvonix.automation
 					ITwoAxisPointProducer actual = (ITwoAxisPointProducer) instance;
 					ObjectCollector sourceObjects = (ObjectCollector) argument; 
 					RenvonixTargetProxy sourceObj = null; 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getAxisMember1(), actual.getSourceAxis1());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getAxisMember1(), actual.getSourceAxis1());
 					sourceObjects.Add(sourceObj); 
 					// If resolving the second axis fails, the first proxy stays in the collection,
 					// because the catch below does not remove it.
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getAxisMember2(), actual.getSourceAxis2());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getAxisMember2(), actual.getSourceAxis2());
 					sourceObjects.Add(sourceObj); 
                 }catch (System.Exception exception){
 					Throwable vjsharpException;
@@ -633,9 +633,9 @@ namespace com.renvonix.automation
 					IMidRatioPointProducer actual = (IMidRatioPointProducer) instance;
 					ObjectCollector sourceObjects = (ObjectCollector) argument; 
 					RenvonixTargetProxy sourceObj = null; 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPointMember1(), actual.getSourcePoint1());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getPointMember1(), actual.getSourcePoint1());
 					sourceObjects.Add(sourceObj); 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPointMember2(), actual.getSourcePoint2());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getPointMember2(), actual.getSourcePoint2());
 					sourceObjects.Add(sourceObj); 
                 }catch (System.Exception exception){
 					Throwable vjsharpException;
@@ -691,11 +691,11 @@ namespace com.renvonix.automation
 					IThreePlanePointProducer actual = (IThreePlanePointProducer) instance;
 					ObjectCollector sourceObjects = (ObjectCollector) argument; 
 					RenvonixTargetProxy sourceObj = null; 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPlaneMember1(), actual.getSourcePlane1());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getPlaneMember1(), actual.getSourcePlane1());
 					sourceObjects.Add(sourceObj); 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPlaneMember2(), actual.getSourcePlane2());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getPlaneMember2(), actual.getSourcePlane2());
 					sourceObjects.Add(sourceObj); 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPlaneMember3(), actual.getSourcePlane3());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getPlaneMember3(), actual.getSourcePlane3());
 					sourceObjects.Add(sourceObj); 
                 }catch (System.Exception exception){
 					Throwable vjsharpException;
@@ -751,9 +751,9 @@ namespace com.renvonix.automation
 					IPlaneAxisPointProducer actual = (IPlaneAxisPointProducer) instance;
 					ObjectCollector sourceObjects = (ObjectCollector) argument; 
 					RenvonixTargetProxy sourceObj = null; 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPlaneMember(), actual.getSourcePlane());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getPlaneMember(), actual.getSourcePlane());
 					sourceObjects.Add(sourceObj); 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getAxisMember(), actual.getSourceAxis());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getAxisMember(), actual.getSourceAxis());
 					sourceObjects.Add(sourceObj); 
                 }catch (System.Exception exception){
 					Throwable vjsharpException;
@@ -807,7 +807,7 @@ namespace com.renvonix.automation
 					IAlongEdgePointProducer actual = (IAlongEdgePointProducer) instance;
 					ObjectCollector sourceObjects = (ObjectCollector) argument; 
 					RenvonixTargetProxy sourceObj = null; 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getEdgeMember(), actual.getSourceEdge());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getEdgeMember(), actual.getSourceEdge());
 					sourceObjects.Add(sourceObj); 
                 }catch (System.Exception exception){
 					Throwable vjsharpException;
@@ -861,7 +861,7 @@ namespace com.renvonix.automation
 					IAtEdgeParameterPointProducer actual = (IAtEdgeParameterPointProducer) instance;
 					ObjectCollector sourceObjects = (ObjectCollector) argument; 
 					RenvonixTargetProxy sourceObj = null; 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getEdgeMember(), actual.getSourceEdge());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getEdgeMember(), actual.getSourceEdge());
 					sourceObjects.Add(sourceObj); 
                 }catch (System.Exception exception){
 					Throwable vjsharpException;
@@ -915,9 +915,9 @@ namespace com.renvonix.automation
 					IPlaneProjectedPointProducer actual = (IPlaneProjectedPointProducer) instance;
 					ObjectCollector sourceObjects = (ObjectCollector) argument; 
 					RenvonixTargetProxy sourceObj = null; 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPlaneMember(), actual.getSourcePlane());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getPlaneMember(), actual.getSourcePlane());
 					sourceObjects.Add(sourceObj); 
-					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPointMember(), actual.getSourcePoint());
+					sourceObj = ((ObnoFenSession)session).getRenvonixTargetProxy(actual.getPointMember(), actual.getSourcePoint());
 					sourceObjects.Add(sourceObj); 
                 }catch (System.Exception exception){
 					Throwable vjsharpException;

@@ -41,7 +41,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual com.ms.com.IUnknown get_NewEnum()
 		{
-			return com.ms.com.JCW.__IUnknown_Helper.AttemptQI((object)this.getAutoEnum());
+			return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(this.getAutoEnum());
 		}
 
 		public virtual IEnumerator GetEnumerator()
@@ -53,7 +53,7 @@ namespace com.renvonix.automation
 			while (enumeration.hasMoreElements())
 			{
 				IDesignPoint target = (IDesignPoint)enumeration.nextElement();
-				list.Add((object)this.session.getAutomationWrapper(target));
+				list.Add(this.session.getAutomationWrapper(target));
 			}
 			return list.GetEnumerator();
 		}
@@ -155,7 +155,7 @@ namespace com.renvonix.automation
 			IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
 			// The transaction is opened before any parameter is created. Every value set below
 			// then belongs to the single undoable step that newCurrentState records.
-			IParameterTransaction transaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+			IParameterTransaction transaction = designSession.openParameterTransaction();
 			// A null or empty name is replaced by the design's next indexed name built from the
 			// localized point label.
 			if (name == null || name.Equals(""))
@@ -172,15 +172,15 @@ namespace com.renvonix.automation
 				double usermultiplier = 1.0;
 				// Each parameter is created with 0.0 and then set in its own call. The three are
 				// passed in x, y, z order.
-				dp1 = ((IEngineeringSessionReplicated)designSession).newDoubleParameter(null, new java.lang.Double(0.0));
+				dp1 = designSession.newDoubleParameter(null, new java.lang.Double(0.0));
 				value2 = new java.lang.Double(xCoord / usermultiplier);
-				((IEngineeringSessionReplicated)designSession).setParameterValue(dp1, value2);
-				dp2 = ((IEngineeringSessionReplicated)designSession).newDoubleParameter(null, new java.lang.Double(0.0));
+                designSession.setParameterValue(dp1, value2);
+				dp2 = designSession.newDoubleParameter(null, new java.lang.Double(0.0));
 				value2 = new java.lang.Double(yCoord / usermultiplier);
-				((IEngineeringSessionReplicated)designSession).setParameterValue(dp2, value2);
-				dp3 = ((IEngineeringSessionReplicated)designSession).newDoubleParameter(null, new java.lang.Double(0.0));
+                designSession.setParameterValue(dp2, value2);
+				dp3 = designSession.newDoubleParameter(null, new java.lang.Double(0.0));
 				value2 = new java.lang.Double(zCoord / usermultiplier);
-				((IEngineeringSessionReplicated)designSession).setParameterValue(dp3, value2);
+                designSession.setParameterValue(dp3, value2);
 				dps = new IDoubleParameter[] { dp1, dp2, dp3 };
 				enteredState = new DirectEntryPointInfoHolder(dps);
 				IGeometryProducer producer = designSession.getGeometryProducer(enteredState);
@@ -209,7 +209,7 @@ namespace com.renvonix.automation
 				{
 					if (transaction.isOpen())
 					{
-						((IEngineeringSessionReplicated)this.session.getEngineeringSession()).cancelParameterTransaction();
+                        this.session.getEngineeringSession().cancelParameterTransaction();
 					}
 					transaction = null;
 				}
@@ -220,7 +220,7 @@ namespace com.renvonix.automation
 		public virtual ValreVo.IADDesignPoint CreatePointFromCircularEdge(ValreVo.IADOccurrence occurrence, ValreVo.IADEdge edge, String name)
 		{
 			IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
-			IParameterTransaction transaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+			IParameterTransaction transaction = designSession.openParameterTransaction();
 			IMember owningMember = null;
 			object changeToken = null;
 			// A null or empty name is replaced by the design's next indexed name built from the
@@ -272,7 +272,7 @@ namespace com.renvonix.automation
 					{
 						if (transaction.isOpen())
 						{
-							((IEngineeringSessionReplicated)this.session.getEngineeringSession()).cancelParameterTransaction();
+                            this.session.getEngineeringSession().cancelParameterTransaction();
 						}
 						transaction = null;
 					}
@@ -282,7 +282,7 @@ namespace com.renvonix.automation
 			{
 				if (transaction.isOpen())
 				{
-					((IEngineeringSessionReplicated)this.session.getEngineeringSession()).cancelParameterTransaction();
+                    this.session.getEngineeringSession().cancelParameterTransaction();
 				}
 				throw ExceptionMap.getSingleton().getCustomException(-2147220960);
 			}
@@ -318,14 +318,14 @@ namespace com.renvonix.automation
 		[JavaFlags(4227077)]
 		public virtual object MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		[JavaFlags(32), InnerAttribute]
@@ -353,14 +353,14 @@ namespace com.renvonix.automation
 			[JavaFlags(4227077)]
 			public override object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		int ValreVo.IADDesignPoints.Count { get { return get_Count(); } }

@@ -4,7 +4,7 @@ namespace com.renvonix.automation {
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     public class ObnoFenSelectionFilter : ValreVo.IADDesignSelectionFilter {
         private const ValreVo.ADObjectSubType PartSession = (ValreVo.ADObjectSubType)2;
-        private const ValreVo.ADSelectionFilterOption OptionNone = (ValreVo.ADSelectionFilterOption)0;
+        private const ValreVo.ADSelectionFilterOption OptionNone = 0;
         private const ValreVo.ADSelectionFilterOption OptionVertices = (ValreVo.ADSelectionFilterOption)1;
         private const ValreVo.ADSelectionFilterOption OptionEdges = (ValreVo.ADSelectionFilterOption)2;
         private const ValreVo.ADSelectionFilterOption OptionFaces = (ValreVo.ADSelectionFilterOption)3;
@@ -25,18 +25,18 @@ namespace com.renvonix.automation {
             com.renvonix.app.ClientShell shell = com.renvonix.app.CommandCenter.getSingleton();
             if (shell != null) {
                 com.fenvovio.jgl.Sequence browsers = shell.getBrowsers();
-                java.util.Enumeration elements = ((com.fenvovio.jgl.Container)browsers).elements();
+                java.util.Enumeration elements = browsers.elements();
                 while (elements.hasMoreElements()) {
                     browser = (com.renvonix.ui.StandardBrowser)elements.nextElement();
                     if (browser != null && browser is com.renvonix.engineering.app.EngineeringBrowser) {
                         com.renvonix.engineering.IEngineeringSession browserSession = ((com.renvonix.engineering.app.EngineeringBrowser)browser).getEngineeringContext().getEngineeringSession();
                         // Reference comparison: a browser counts as the owner only if it holds the
                         // very same engineering session object.
-                        if ((object)engineeringSession == (object)browserSession) {
+                        if (engineeringSession == browserSession) {
                             // If no engineering browser matches the session, or the matching
                             // browser is not a design editor, no viewer is taken and viewer stays
                             // null.
-                            if ((object)browser is com.renvonix.design.app.DesignEditor) {
+                            if (browser is com.renvonix.design.app.DesignEditor) {
                                 viewer = ((com.renvonix.design.app.DesignEditor)(object)browser).getActiveSceneViewer();
                             }
                             break;
@@ -47,7 +47,7 @@ namespace com.renvonix.automation {
         }
         public virtual ValreVo.ADSelectionFilterOption get_Solid() {
             try {
-                int filter = ((com.renvonix.engineering.ui.SceneViewer)viewer).getSelectionFilter();
+                int filter = viewer.getSelectionFilter();
                 // Part sessions map the Solid option onto bits 1, 4, 32 and 32768; every other
                 // session type uses bits 8, 32, 32768 and 524288. The same option value can
                 // therefore come back differently depending on the session.
@@ -168,7 +168,7 @@ namespace com.renvonix.automation {
         }
         public virtual ValreVo.ADSelectionFilterOption get_Surface() {
             try {
-                int filter = ((com.renvonix.engineering.ui.SceneViewer)viewer).getSelectionFilter();
+                int filter = viewer.getSelectionFilter();
                 // Surface bits (2, 16, 16384, 262144) are separate from the solid ones, so Solid
                 // and Surface settings do not overwrite each other, and the mapping does not
                 // depend on session type.
@@ -234,7 +234,7 @@ namespace com.renvonix.automation {
         }
         public virtual void set_Planes(bool value) {
             try {
-                int filter = ((com.renvonix.engineering.ui.SceneViewer)viewer).getSelectionFilter();
+                int filter = viewer.getSelectionFilter();
                 // XOR flips the bit only when the current state differs from the request, so no
                 // write happens when nothing would change. This repeats setFilter for bit 128.
                 if (value != ((128 & filter) > 0)) {
@@ -292,7 +292,7 @@ namespace com.renvonix.automation {
         /// </summary>
         private bool getFilter(int ID) {
             try {
-                int filter = ((com.renvonix.engineering.ui.SceneViewer)viewer).getSelectionFilter();
+                int filter = viewer.getSelectionFilter();
                 return (ID & filter) > 0;
             } catch (System.Exception e) {
                 ExceptionMap.getSingleton().handleException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
@@ -305,7 +305,7 @@ namespace com.renvonix.automation {
         /// </summary>
         private void setFilter(bool state, int ID) {
             try {
-                int filter = ((com.renvonix.engineering.ui.SceneViewer)viewer).getSelectionFilter();
+                int filter = viewer.getSelectionFilter();
                 if (state != ((ID & filter) > 0)) {
                     filter ^= ID;
                     viewer.setSelectionFilter(filter);
@@ -321,7 +321,7 @@ namespace com.renvonix.automation {
         /// </summary>
         private void setFilters(int[] enable, int[] disable) {
             try {
-                int filter = ((com.renvonix.engineering.ui.SceneViewer)viewer).getSelectionFilter();
+                int filter = viewer.getSelectionFilter();
                 if (enable != null) {
                     for (int i = 0; i < enable.Length; i++) {
                         // The test keeps the XOR from clearing a bit that is already on. For

@@ -32,10 +32,10 @@ namespace com.renvonix.automation
             // setObservation before creating a wrapper, so updateAutomationWrappers can later drop
             // stale ones.
             ObnoFenSession that = this;
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(new PlaneSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignPlane)), root, that));
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(new PointSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignPoint)), root, that));
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(new AxisSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignAxis)), root, that));
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(new ConfigurationSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignConfiguration)), that));
+            getAdapterSelector().registerSponsor(new PlaneSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignPlane)), root, that));
+            getAdapterSelector().registerSponsor(new PointSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignPoint)), root, that));
+            getAdapterSelector().registerSponsor(new AxisSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignAxis)), root, that));
+            getAdapterSelector().registerSponsor(new ConfigurationSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignConfiguration)), that));
         }
         [com.ms.vjsharp.cor.InnerAttribute, com.ms.vjsharp.cor.JavaFlags(32)]
         public class PlaneSponsor : com.renvonix.utils.FactorySponsor
@@ -240,7 +240,7 @@ namespace com.renvonix.automation
             {
                 // All failures, including the custom errors thrown above, are routed through
                 // ExceptionMap. Whether the COM caller sees an error depends on handleException.
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
         }
@@ -271,7 +271,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
         }
@@ -318,7 +318,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
         }
@@ -363,7 +363,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
         }
@@ -404,7 +404,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
         }
@@ -439,7 +439,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
         }
@@ -496,7 +496,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
         }
@@ -520,7 +520,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
         }
@@ -538,7 +538,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             // When the session is invalid or loading fails, the properties wrapper is still built,
@@ -559,7 +559,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             PhysicalProperties props = new PhysicalProperties(design, accuracy);
@@ -585,7 +585,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             if (design != null)
@@ -661,7 +661,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             return null;
@@ -693,7 +693,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             return null;
@@ -715,7 +715,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             return null;
@@ -737,7 +737,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             return null;
@@ -766,7 +766,7 @@ namespace com.renvonix.automation
                     }
                 }
             }
-            object orientation = ((com.renvonix.utils.IWorkspace)((IDesignSession)this.session).getWorkspace()).getProperty("viewOrientation");
+            object orientation = ((IDesignSession)this.session).getWorkspace().getProperty("viewOrientation");
             NameValuePair[] arrayUnitTransformAxis = null;
             if (orientation != null)
             {
@@ -807,7 +807,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
         }
@@ -832,7 +832,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             return auto;
@@ -859,7 +859,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
         }
@@ -880,7 +880,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             return null;
@@ -895,14 +895,14 @@ namespace com.renvonix.automation
                     // This assumes the browser for the session is a DesignEditor that is also a
                     // DesignBrowser. Any other browser makes the cast fail and ends in
                     // handleException.
-                    com.renvonix.design.client.CustomOrientationMediator cm = ((com.renvonix.design.ui.DesignBrowser)((DesignEditor)this.getBrowswerForCurrentSession())).getContext().getCustomOrientationMediator();
+                    com.renvonix.design.client.CustomOrientationMediator cm = ((DesignEditor)this.getBrowswerForCurrentSession()).getContext().getCustomOrientationMediator();
                     com.fenvovio.jgl.Sequence data = cm.getAllOrientations();
                     return new RenvonixSavedViews(this, data);
                 }
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             return null;
@@ -941,7 +941,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             return null;
@@ -970,7 +970,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             return null;
@@ -985,7 +985,7 @@ namespace com.renvonix.automation
                     StandardBrowser browser = getBrowswerForCurrentSession();
                     if (browser != null && browser is DesignEditor)
                     {
-                        UnitOptionsMediator options = ((EngineeringContext)((DesignBrowser)((DesignEditor)browser)).getContext()).getUnitOptionsMediator();
+                        UnitOptionsMediator options = ((DesignEditor)browser).getContext().getUnitOptionsMediator();
                         if (options != null)
                         {
                             return options.getSegmentsPerCircle();
@@ -995,7 +995,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             // Zero is returned when there is no GUI, no design editor, no options mediator, or an
@@ -1022,7 +1022,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             return false;
@@ -1038,7 +1038,7 @@ namespace com.renvonix.automation
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable((System.Exception)exception);
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
             return selectionFilter;
@@ -1108,7 +1108,7 @@ namespace com.renvonix.automation
                     IMember member = di.getMember(true);
                     if (member != null)
                     {
-                        IDesignSession ds = (IDesignSession)di.getContext().getCurrentSession();
+                        IDesignSession ds = di.getContext().getCurrentSession();
                         RenvonixAssemblySession aasm = (RenvonixAssemblySession)root.getSessionWrapper(ds);
                         target = aasm.getOccurrenceForMember(member);
                         // For a component instance, target and owner are the same occurrence
@@ -1231,7 +1231,7 @@ namespace com.renvonix.automation
             {
                 // The member is cast to IDesignComponent. The parent assembly wrapper is found
                 // through the session that owns the component, not through this session.
-                RenvonixAssemblySession parentAssembly = (RenvonixAssemblySession)root.getSessionWrapper(((IDesignComponent)member).getOwner().getDesignSession());
+                RenvonixAssemblySession parentAssembly = (RenvonixAssemblySession)root.getSessionWrapper(member.getOwner().getDesignSession());
                 RenvonixOccurrence occ = parentAssembly.getOccurrenceForMember(member);
                 ObnoFenSession subDesignSession = parentAssembly.getSubSession(occ);
                 // The target is wrapped by the sub-session of the occurrence, so the wrapper

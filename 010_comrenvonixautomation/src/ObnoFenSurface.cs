@@ -40,15 +40,15 @@ namespace com.renvonix.automation {
         {
             // Returns null rather than throwing when the surface is no longer valid in the
             // session.
-            return (isObjectValid()) ? ((INameProducer)surface).getName() : default(String);
+            return (isObjectValid()) ? surface.getName() : default(String);
         }
 
         public virtual void set_Name(String name)
         {
             // The rename goes through the replicated engineering session, not the surface itself;
             // on an invalid object the call is silently ignored.
-            if (isObjectValid()) ((IEngineeringSessionReplicated)session.getEngineeringSession()).setName((
-                IRemoteNameProducer)surface, name);
+            if (isObjectValid()) session.getEngineeringSession().setName(
+                surface, name);
         }
 
         public virtual ValreVo.IADRoot get_Root()
@@ -71,7 +71,7 @@ namespace com.renvonix.automation {
                     // one-element array.
                     com.fenvovio.jgl.Array deleteArray = new com.fenvovio.jgl.Array();
                     deleteArray.add(surface);
-                    ((IStandardEditHandler)session.getEngineeringSession()).deleteObjects(deleteArray);
+                    session.getEngineeringSession().deleteObjects(deleteArray);
                 } else
                     throw ExceptionMap.getSingleton().getCustomException(-2147220953);
             } catch (System.Exception t) {
@@ -89,9 +89,9 @@ namespace com.renvonix.automation {
                     // The surface body is per configuration, so faces are read from the body of
                     // the owning design's active configuration; switching configuration can give a
                     // different face set.
-                    java.lang.Integer id = ((IDesignComponent)surface).getOwner().getOwnedDesign().getActiveConfiguration().
+                    java.lang.Integer id = surface.getOwner().getOwnedDesign().getActiveConfiguration().
                         getId();
-                    return new RenvonixFaces(root, session, ((IFaceSource)surface.getSurfaceBody(id)).getFaces());
+                    return new RenvonixFaces(root, session, surface.getSurfaceBody(id).getFaces());
                 }
             } catch (System.Exception t) {
                 java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(t);
@@ -109,9 +109,9 @@ namespace com.renvonix.automation {
                 if (isObjectValid()) {
                     // Same active-configuration lookup as for faces, so edges and faces always
                     // come from the same body.
-                    java.lang.Integer id = ((IDesignComponent)surface).getOwner().getOwnedDesign().getActiveConfiguration().
+                    java.lang.Integer id = surface.getOwner().getOwnedDesign().getActiveConfiguration().
                         getId();
-                    return new RenvonixEdges(root, session, ((IEdgeSource)surface.getSurfaceBody(id)).getEdges());
+                    return new RenvonixEdges(root, session, surface.getSurfaceBody(id).getEdges());
                 }
             } catch (System.Exception t) {
                 java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(t);
@@ -126,9 +126,9 @@ namespace com.renvonix.automation {
             try {
                 if (isObjectValid()) {
                     // Same active-configuration lookup as for faces and edges.
-                    java.lang.Integer id = ((IDesignComponent)surface).getOwner().getOwnedDesign().getActiveConfiguration().
+                    java.lang.Integer id = surface.getOwner().getOwnedDesign().getActiveConfiguration().
                         getId();
-                    return new RenvonixVertices(root, session, ((IVertexSource)surface.getSurfaceBody(id)).getVertices(
+                    return new RenvonixVertices(root, session, surface.getSurfaceBody(id).getVertices(
                         ));
                 }
             } catch (System.Exception t) {
@@ -169,7 +169,7 @@ namespace com.renvonix.automation {
                 // The change bracket and parameter transaction are opened before any edit so both
                 // can be closed in finally whatever happens.
                 changeIdentifier = session.startChanging();
-                paramTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+                paramTransaction = designSession.openParameterTransaction();
                 // The given transform is applied on top of the surface's current one; it does not
                 // replace it. Passing the identity leaves the surface where it is.
                 TransformXYZ currentTransform = surface.getTransform();
@@ -185,9 +185,9 @@ namespace com.renvonix.automation {
                 if (surface.getStateID() != curStateID) {
                     IDesignState state = designSession.getWorkspace().getOwnedDesign().getStateForID(surface.getStateID()
                         );
-                    ((IDesignSessionReplicated)designSession).setCurrentState(state);
+                    designSession.setCurrentState(state);
                 }
-                ((IDesignSessionReplicated)designSession).modifyCurrentState(paramTransaction, (IDesignOperation)
+                designSession.modifyCurrentState(paramTransaction,
                     designOp, this.get_Name(), designSession.getWorkspace().getOwnedDesign() is IDesignAssembly
                     );
                 // Cleared after modifyCurrentState so finally does not cancel a transaction that
@@ -196,7 +196,7 @@ namespace com.renvonix.automation {
                 int surfaceStateID = surface.getStateID();
                 // Restores the state that was current on entry only if the surface lies earlier in
                 // the history; otherwise the design stays at the surface's state.
-                if (curStateID > surfaceStateID) ((IDesignSessionReplicated)designSession).setCurrentState(currentState
+                if (curStateID > surfaceStateID) designSession.setCurrentState(currentState
                     );
             } catch (System.Exception e) {
                 java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(e);
@@ -208,7 +208,7 @@ namespace com.renvonix.automation {
                 // so it is cancelled if still open.
                 if (paramTransaction != null) {
                     if (paramTransaction.isOpen())
-                        ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
+                        designSession.cancelParameterTransaction();
                     paramTransaction = default(IParameterTransaction);
                 }
             }

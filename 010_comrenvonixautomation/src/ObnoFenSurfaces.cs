@@ -42,7 +42,7 @@ namespace com.renvonix.automation {
             // affect an enumeration already started.
             ArrayList automationEnumerable = new ArrayList(surfaces.size());
             java.util.Enumeration enumeration = surfaces.elements();
-            while (enumeration.hasMoreElements()) automationEnumerable.Add((Object)session.getAutomationWrapper(
+            while (enumeration.hasMoreElements()) automationEnumerable.Add(session.getAutomationWrapper(
                 enumeration.nextElement()));
             return automationEnumerable.GetEnumerator();
         }
@@ -99,7 +99,7 @@ namespace com.renvonix.automation {
                             IDesignSurface surface = (IDesignSurface)enumeration.nextElement();
                             // The first surface whose name matches ignoring case wins; later
                             // duplicates are unreachable by name.
-                            if (StringImpl.equalsIgnoreCase(surfaceName, ((INameProducer)surface).getName())) {
+                            if (StringImpl.equalsIgnoreCase(surfaceName, surface.getName())) {
                                 retObj = (ObnoFenSurface)session.getAutomationWrapper(surface);
                                 break;
                             }
@@ -115,7 +115,7 @@ namespace com.renvonix.automation {
                     throw ExceptionMap.getSingleton().getCustomException(-2147220987);
                 }
             }
-            return (ObnoFenSurface)retObj;
+            return retObj;
         }
 
         public virtual ValreVo.IADPartSession get_Session()
@@ -216,7 +216,7 @@ namespace com.renvonix.automation {
                 if (insertSurfaces.size() == 0) throw new java.lang.Exception(LString.getLocalizedString(
                     "SERVER_INSERTSURFACE_INVALID_DATA_FROM_FILE"));
                 setIndicator = session.startChanging();
-                param = ((IEngineeringSessionReplicated)session.getEngineeringSession()).openParameterTransaction();
+                param = session.getEngineeringSession().openParameterTransaction();
                 ForwardIterator fii = insertSurfaces.start();
                 while (!fii.atEnd()) {
                     IEntityStringWrapper es = (IEntityStringWrapper)fii.nextElement();
@@ -229,8 +229,8 @@ namespace com.renvonix.automation {
                     // label.
                     String name = ((IDesignWorkspace)session.getEngineeringSession().getEngineeringWorkspace()).getOwnedDesign(
                         ).getIndexedNewStateName(LString.getLocalizedString("STR_SURFACE"));
-                    ((IDesignSessionReplicated)(IDesignSession)session.getEngineeringSession()).newCurrentState(
-                        param, (IDesignOperation)iso, name);
+                    ((IDesignSession)session.getEngineeringSession()).newCurrentState(
+                        param, iso, name);
                     // Surfaces are collected in file order; if one fails, those already added stay
                     // and the collector is still returned.
                     collector.Add(session.getAutomationWrapper(iso.getSurface()));
@@ -244,7 +244,7 @@ namespace com.renvonix.automation {
                 // transaction is cancelled.
                 if (setIndicator != null) session.stopChanging(setIndicator);
                 if (param != null) {
-                    if (param.isOpen()) ((IEngineeringSessionReplicated)session.getEngineeringSession()).cancelParameterTransaction(
+                    if (param.isOpen()) session.getEngineeringSession().cancelParameterTransaction(
                         );
                     param = default(IParameterTransaction);
                 }

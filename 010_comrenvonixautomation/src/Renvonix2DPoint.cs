@@ -85,7 +85,7 @@ namespace com.renvonix.automation {
   [JavaFlags(4227073)]
   public override String ToString()
   {
-    return ObjectImpl.jloToString((object)this);
+    return ObjectImpl.jloToString(this);
   }
 
 

@@ -49,7 +49,7 @@ namespace com.renvonix.automation {
                 string name;
                 // An invalid sketch reports a null name instead of throwing.
                 if (isObjectValid()) {
-                    name = ((INameProducer) sketchXYZ).getName();
+                    name = sketchXYZ.getName();
                 }
                 else {
                     name = null;
@@ -63,7 +63,7 @@ namespace com.renvonix.automation {
                     // the engineering session; if the sketch is invalid the call does nothing.
                     if (isObjectValid())
                         session.getEngineeringSession().setName
-                        (((IDesignOperation) sketchXYZ.getDefineSketchOperation()).getState
+                        (sketchXYZ.getDefineSketchOperation().getState
                         (), value);
                 }
                 catch (Exception exception) {
@@ -79,7 +79,7 @@ namespace com.renvonix.automation {
         public virtual void Delete() {
             // A sketch that is invalid or cannot be deleted raises a custom error instead of being
             // skipped silently.
-            if (isObjectValid() && ((IDeletable) sketchXYZ).canDelete()) {
+            if (isObjectValid() && sketchXYZ.canDelete()) {
                 try {
                     // deleteObjects takes a collection, so the single sketch is wrapped in a
                     // one-element array.
@@ -137,7 +137,7 @@ namespace com.renvonix.automation {
                         if (tfo is ISweepSketchOperation) {
                             return (IADPartFeature)
                             session.getAutomationWrapper
-                            (((IDesignOperation) tfo).getState());
+                            (tfo.getState());
                         }
                         else {
                             
@@ -345,7 +345,7 @@ namespace com.renvonix.automation {
   [JavaFlags(4227073)]
   public override String ToString()
   {
-    return ObjectImpl.jloToString((object)this);
+    return ObjectImpl.jloToString(this);
   }
 
 
@@ -365,7 +365,7 @@ namespace com.renvonix.automation {
         public readonly RenvonixPartSession session;
 
         public override object newInstance(Object argument) {
-            return new Renvonix3DSketchPoint(root, (RenvonixSession) session, 
+            return new Renvonix3DSketchPoint(root, session, 
             (IReferencePointXYZ) (argument));
         }
 
@@ -376,7 +376,7 @@ namespace com.renvonix.automation {
             // This has no effect apart from failing when outer is null; the call's result is
             // discarded.
             if (outer == null)
-                ObjectImpl.getClass((object) outer);
+                ObjectImpl.getClass(outer);
             this.root = root;
             this.session = session;
         }
@@ -392,7 +392,7 @@ namespace com.renvonix.automation {
         [JavaFlags(4227073)]
         public override String ToString()
         {
-            return ObjectImpl.jloToString((object)this);
+            return ObjectImpl.jloToString(this);
         }
     }
     
@@ -421,7 +421,7 @@ namespace com.renvonix.automation {
             // The figure type picks the wrapper class. Anything that is not a node, line, arc or
             // B-spline gets the generic figure wrapper.
             if (figureXYZ is NodeXYZ)
-                return new Renvonix3DSketchPoint(root, (RenvonixSession) session, localSketch, 
+                return new Renvonix3DSketchPoint(root, session, localSketch, 
                 (IFigurePrimitiveXYZ) (argument));
             if (figureXYZ is LineXYZ)
                 return new Renvonix3DSketchLine(root, session, localSketch, 
@@ -433,7 +433,7 @@ namespace com.renvonix.automation {
                 return new Renvonix3DSketchBspline(root, session, localSketch, 
                 (IFigurePrimitiveXYZ) (argument));
             return 
-            new Renvonix3DSketchFigure(root, (RenvonixSession) session, localSketch, 
+            new Renvonix3DSketchFigure(root, session, localSketch, 
             (IFigurePrimitiveXYZ) (argument));
         }
 
@@ -442,7 +442,7 @@ namespace com.renvonix.automation {
                 base(dummy0) {
             this.outer = outer;
             if (outer == null)
-                ObjectImpl.getClass((object) outer);
+                ObjectImpl.getClass(outer);
             this.session = session;
             this.root = root;
         }
@@ -458,13 +458,13 @@ namespace com.renvonix.automation {
         [JavaFlags(4227073)]
         public override String ToString()
         {
-            return ObjectImpl.jloToString((object)this);
+            return ObjectImpl.jloToString(this);
         }
     }
         /// <summary> A sketch is suppressed with the state of its define operation. </summary>
         public virtual bool get_IsSuppressed()
         {
-            return isObjectValid() && ((com.renvonix.engineering.ISuppressible)((IDesignOperation)sketchXYZ.getDefineSketchOperation()).getState()).isSuppressed();
+            return isObjectValid() && sketchXYZ.getDefineSketchOperation().getState().isSuppressed();
         }
 
         bool ValreVo.IAD3DSketch.IsSuppressed { get { return get_IsSuppressed(); } }

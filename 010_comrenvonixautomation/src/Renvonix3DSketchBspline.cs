@@ -176,7 +176,7 @@ namespace com.renvonix.automation
 			{
 				// The cast assumes the primitive holds a BSplineCurveXYZ; when invalid this
 				// returns null, and callers that do not check it will fail.
-				return (BSplineCurveXYZ) ((com.renvonix.design.sketchXYZ.ISketchXYZComponent)sketchBspline).getFigure();
+				return (BSplineCurveXYZ)sketchBspline.getFigure();
 			}
 			return null;
 		}

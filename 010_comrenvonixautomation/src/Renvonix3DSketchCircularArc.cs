@@ -191,7 +191,7 @@ namespace com.renvonix.automation {
 
         [JavaFlags(4227073)]
         public override String ToString() {
-            return ObjectImpl.jloToString((object)this);
+            return ObjectImpl.jloToString(this);
         }
 
         /// <summary>  Support IEnumerable.
@@ -248,8 +248,8 @@ namespace com.renvonix.automation {
                             Enumeration enum_Renamed = sketches.elements();
                             while (enum_Renamed.hasMoreElements()) {
                                 sketch = (IDesignSketchXYZ) enum_Renamed.nextElement();
-                                int res = String.CompareOrdinal(sketchName, ((INameProducer) 
-                                sketch).getName());
+                                int res = String.CompareOrdinal(sketchName,
+                                sketch.getName());
                                 if (res == 0)
                                     return (Renvonix3DSketch) (session.getAutomationWrapper
                                     (sketch));

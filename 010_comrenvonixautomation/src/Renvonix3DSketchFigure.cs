@@ -87,7 +87,7 @@ namespace com.renvonix.automation
 			{
 				// Membership in the construction primitives is what makes a figure a reference
 				// figure; any failure is passed to the exception map and false is returned.
-				return getSketchXYZ().getConstructionPrimitives().contains((object) displayPrimitive);
+				return getSketchXYZ().getConstructionPrimitives().contains(displayPrimitive);
 			}
 			catch (System.Exception wrappedException)
 			{

@@ -99,7 +99,7 @@ namespace com.renvonix.automation
 		/// </summary>
 		public virtual ValreVo.DIEnum get_Enum()
 		{
-			return (ValreVo.DIEnum) getAutoEnum();
+			return getAutoEnum();
 		}
 		
 		/// <summary>
@@ -138,7 +138,7 @@ namespace com.renvonix.automation
 						NodeXYZ newNode = new NodeXYZ(new PointXYZ(x, y, z));
 						// New figures get empty header properties; they persist only once the
 						// figures are stored.
-						IFigurePrimitiveXYZ primitive = ((ISketchXYZSessionReplicated) sketchSession).newPrimitive(newNode, true, false, new EntityHeaderProperties(0, null));
+						IFigurePrimitiveXYZ primitive = sketchSession.newPrimitive(newNode, true, false, new EntityHeaderProperties(0, null));
 						result = (Renvonix3DSketchPoint) sketch.getAutomationWrapper(primitive);
 					}
 					else
@@ -187,7 +187,7 @@ namespace com.renvonix.automation
 						if (current == sketchSession && sketchSession != null)
 						{
 							LineXYZ newLine = new LineXYZ(new PointXYZ(x1, y1, z1), new PointXYZ(x2, y2, z2));
-							IFigurePrimitiveXYZ primitive = ((ISketchXYZSessionReplicated) sketchSession).newPrimitive(newLine, true, false, new EntityHeaderProperties(0, null));
+							IFigurePrimitiveXYZ primitive = sketchSession.newPrimitive(newLine, true, false, new EntityHeaderProperties(0, null));
 							result = (Renvonix3DSketchLine) sketch.getAutomationWrapper(primitive);
 						}
 						else
@@ -245,7 +245,7 @@ namespace com.renvonix.automation
 								// The final true argument is passed to the arc constructor
 								// unchanged; its meaning depends on CircularArcXYZ.
 								CircularArcXYZ newArc = new CircularArcXYZ(new PointXYZ(XCenter, YCenter, ZCenter), new PointXYZ(XStartPt, YStartPt, ZStartPt), new PointXYZ(XEndPt, YEndPt, ZEndPt), true);
-								IFigurePrimitiveXYZ primitive = ((ISketchXYZSessionReplicated) sketchSession).newPrimitive(newArc, true, false, new EntityHeaderProperties(0, null));
+								IFigurePrimitiveXYZ primitive = sketchSession.newPrimitive(newArc, true, false, new EntityHeaderProperties(0, null));
 								result = (Renvonix3DSketchCircularArc) sketch.getAutomationWrapper(primitive);
 							}
 							else
@@ -308,7 +308,7 @@ namespace com.renvonix.automation
 							}
 							// Only the first primitive the session returns is wrapped, even if the
 							// call produces several; the short value 2 is passed through as given.
-							IFigurePrimitiveXYZ primitive = (IFigurePrimitiveXYZ) ((ISketchXYZSessionReplicated) sketchSession).newFigurePrimitivesFromPoints(pointArray, (short) 2, true, false, new EntityHeaderProperties(0, null)).at(0);
+							IFigurePrimitiveXYZ primitive = (IFigurePrimitiveXYZ)sketchSession.newFigurePrimitivesFromPoints(pointArray, 2, true, false, new EntityHeaderProperties(0, null)).at(0);
 							result = (Renvonix3DSketchBspline) sketch.getAutomationWrapper(primitive);
 						}
 						else

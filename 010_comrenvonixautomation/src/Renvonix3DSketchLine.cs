@@ -120,7 +120,7 @@ namespace com.renvonix.automation
 		{
 			// The cast assumes the primitive's figure is a LineXYZ; anything else fails and, in
 			// the callers, is reported through the exception map.
-			return (LineXYZ) ((com.renvonix.design.sketchXYZ.ISketchXYZComponent)sketchLine).getFigure();
+			return (LineXYZ)sketchLine.getFigure();
 		}
 		ValreVo.IAD3DSketchPoint ValreVo.IAD3DSketchLine.End { get { return get_End(); } }
 		double ValreVo.IAD3DSketchLine.Length { get { return get_Length(); } }

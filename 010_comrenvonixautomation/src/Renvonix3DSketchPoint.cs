@@ -114,7 +114,7 @@ namespace com.renvonix.automation
 			Object result;
 
 			// A sketch node takes priority whenever both are present.
-			result = (sketchNode != null) ? (Object) sketchNode : sketchPoint;
+			result = (sketchNode != null) ? sketchNode : sketchPoint;
 			return result;
 		}
 

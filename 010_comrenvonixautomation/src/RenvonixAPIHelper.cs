@@ -96,11 +96,11 @@ namespace com.renvonix.automation
 			{
 				if (argument is com.renvonix.engineering.client.IClientUpdateEvent)
 				{
-					ForwardIterator iterator = ((com.fenvovio.jgl.Container)((com.renvonix.engineering.client.IClientUpdateEvent)argument).getObservations().getAllNotes()).start();
-					while (!((com.fenvovio.jgl.InputIterator) iterator).atEnd())
+					ForwardIterator iterator = ((com.renvonix.engineering.client.IClientUpdateEvent)argument).getObservations().getAllNotes().start();
+					while (!iterator.atEnd())
 					{
-						ObservationNote observationNote = (ObservationNote)((java.util.Enumeration) iterator).nextElement();
-						int type = (int)observationNote.type;
+						ObservationNote observationNote = (ObservationNote)iterator.nextElement();
+						int type = observationNote.type;
 						object adjective = observationNote.adjective;
 						if (type == 9)
 						{
@@ -340,7 +340,7 @@ namespace com.renvonix.automation
 			this.callback.setBrowser(null);
 			ClientShell shell = CommandCenter.getSingleton();
 			System.Object[] args = new System.Object[] { filePath };
-			((Control) shell).invokeAsync(this.openFileInvoker, args);
+            shell.invokeAsync(this.openFileInvoker, args);
 			this.waitForClientUpdate();
 			browser = (com.renvonix.engineering.app.EngineeringBrowser) this.callback.getBrowser();
 			if (browser != null)
@@ -548,16 +548,16 @@ namespace com.renvonix.automation
 							if (imageCount == 1)
 							{
 								IDrawingSheet activeDrawingSheet = drawingContext.getActiveDrawingSheet();
-								((com.renvonix.engineering.IEngineeringSessionReplicated)drawingContext.getSession()).setName(activeDrawingSheet, serializableImage.getName());
+                                drawingContext.getSession().setName(activeDrawingSheet, serializableImage.getName());
 							}
 							else
 							{
-								((com.renvonix.drawing.IDrawingSessionReplicated)drawingContext.getSession()).newEmptySheet(serializableImage.getName(), null, 0, false, new com.fenvovio.jgl.Array(), 1.0, 1.0, null, ClientContext.getSingleton().getUserContext(), com.renvonix.geometry.ExtentUV.EMPTY_UV, false, true);
+                                drawingContext.getSession().newEmptySheet(serializableImage.getName(), null, 0, false, new com.fenvovio.jgl.Array(), 1.0, 1.0, null, ClientContext.getSingleton().getUserContext(), com.renvonix.geometry.ExtentUV.EMPTY_UV, false, true);
 								// imageCount counts non-null images only, so imageCount - 1 is the new sheet's
 								// index even when null entries were skipped.
 								drawingContext.getSession().setActiveSheetByIndex(imageCount - 1);
 							}
-							((com.renvonix.drawing.IDrawingSessionReplicated)drawingContext.getSession()).addImage(serializableImage, com.renvonix.geometry.PointUV.ORIGIN_UV);
+                            drawingContext.getSession().addImage(serializableImage, com.renvonix.geometry.PointUV.ORIGIN_UV);
 						}
 					}
 					// After several sheets were added, the first sheet is made active again.

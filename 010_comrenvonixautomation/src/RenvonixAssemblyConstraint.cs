@@ -174,8 +174,8 @@ namespace com.renvonix.automation
 					// set up the list of objects
 					Sequence aList = new com.fenvovio.jgl.Array();
 					IDesignSession aDesignSession = (IDesignSession)aEngSession;
-					IDesignAssemblyOperation operation = (IDesignAssemblyOperation)aOperation;
-					ISuppressible mpISuppressible =  (ISuppressible)((IDesignMating)operation.getMating());
+					IDesignAssemblyOperation operation = aOperation;
+					ISuppressible mpISuppressible = (IDesignMating)operation.getMating();
 
 					// add the mating
 					aList.add(mpISuppressible);
@@ -256,11 +256,11 @@ namespace com.renvonix.automation
 			if (this.isObjectValid() && this.getOperation() != null)
 			{
 				IMateOperation mateOperation = this.getOperation();
-				if (((IDesignOperation) mateOperation).hasParameters())
+				if (mateOperation.hasParameters())
 				{
 					try
 					{
-						IParameter parameter = (IParameter) ((IDesignOperation) mateOperation).getParameters().at(0);
+						IParameter parameter = (IParameter)mateOperation.getParameters().at(0);
 						rc = (parameter != null) ? (RenvonixParameter) this.session.getAutomationWrapper(parameter) : null;
 					}
 					catch(System.Exception ex)

@@ -122,7 +122,7 @@ namespace com.renvonix.automation
 								IDesignMating data = (IDesignMating) enumeration.nextElement();
 								// Name lookup is ordinal and case-sensitive; the first matching
 								// name wins, and no match returns null rather than an error.
-								int compare = string.CompareOrdinal(key, ((INameProducer) data).getName());
+								int compare = string.CompareOrdinal(key, data.getName());
 								if (compare == 0)
 								{
 									return (RenvonixAssemblyConstraint) this.session.getAutomationWrapper(data);

@@ -39,11 +39,11 @@ namespace com.renvonix.automation
 			if (selector != null)
 			{
 				RenvonixAssemblySession assemblySession = this;
-				((com.renvonix.utils.SponsoredFactory)selector).registerSponsor(new RootOccurrenceSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.server.AssemblyHelper)), assemblySession));
-				((com.renvonix.utils.SponsoredFactory)selector).registerSponsor(new OccurrenceSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.server.AssemblyHelper.InclusionNode)), assemblySession));
-				((com.renvonix.utils.SponsoredFactory)selector).registerSponsor(new ExplodedViewSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.IAssemblyExplodedView)), assemblySession, root));
-				((com.renvonix.utils.SponsoredFactory)selector).registerSponsor(new ExplodedViewStepSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.IExplodedStepInfoHolder)), assemblySession));
-				((com.renvonix.utils.SponsoredFactory)selector).registerSponsor(new AssemblyConstraintSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.IDesignMating)), root, assemblySession));
+                selector.registerSponsor(new RootOccurrenceSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.server.AssemblyHelper)), assemblySession));
+                selector.registerSponsor(new OccurrenceSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.server.AssemblyHelper.InclusionNode)), assemblySession));
+                selector.registerSponsor(new ExplodedViewSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.IAssemblyExplodedView)), assemblySession, root));
+                selector.registerSponsor(new ExplodedViewStepSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.IExplodedStepInfoHolder)), assemblySession));
+                selector.registerSponsor(new AssemblyConstraintSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.IDesignMating)), root, assemblySession));
 			}
 		}
 
@@ -213,7 +213,7 @@ namespace com.renvonix.automation
 					// Only matings whose operation is a mate operation are kept as user
 					// constraints; other matings are left out of the collection.
 					if (iMating is com.renvonix.design.IDesignMating) {
-						com.renvonix.design.IDesignOperation operation = ((com.renvonix.design.IMating)((com.renvonix.design.IDesignMating)iMating)).getOperation();
+						com.renvonix.design.IDesignOperation operation = ((com.renvonix.design.IDesignMating)iMating).getOperation();
 						if (operation is com.renvonix.design.IDesignMateOperation) {
 							userMatings.add(iMating);
 						}
@@ -370,7 +370,7 @@ namespace com.renvonix.automation
 						occK = null;
 						tranK = null;
 
-						index = (object)i;
+						index = i;
 
 						if (occurrences.Item(index) != null && transformations.Item(index) != null)
 						{
@@ -408,7 +408,7 @@ namespace com.renvonix.automation
 							occK = null;
 							tranK = null;
 
-							index = (object)i;
+							index = i;
 
 							if (filteredOccurrences.Item(index) != null && filteredTransformations.Item(index) != null)
 							{
@@ -444,7 +444,7 @@ namespace com.renvonix.automation
 							occK = null;
 							tranK = null;
 
-							index = (object)i;
+							index = i;
 
 							if (filteredOccurrences.Item(index) != null && filteredTransformations.Item(index) != null)
 							{
@@ -581,7 +581,7 @@ namespace com.renvonix.automation
 					for (int i = 0; i < cnt; i++)
 					{
 						RenvonixOccurrence occAutomation = null;
-						index = (object)i;
+						index = i;
 
 						if (occurrences.Item(index) != null)
 						{
@@ -597,7 +597,7 @@ namespace com.renvonix.automation
 									{
 										// An anchored occurrence, or one whose reference set is
 										// constrained, cannot be moved freely and is rejected.
-										if (occAutomation.get_IsAnchored() || ((com.renvonix.constraint.IReferenceFigureXYZ)((com.renvonix.design.IMember)member).getReferenceSet()).isConstrained())
+										if (occAutomation.get_IsAnchored() || member.getReferenceSet().isConstrained())
 										{
 											throw ExceptionMap.getSingleton().getCustomException(-2147220699);
 										}
@@ -655,7 +655,7 @@ namespace com.renvonix.automation
 									tmp = session.getTopLevelMembersForOccurrence(occ);
 								}
 								for (int j = 0; j < tmp.size(); j ++) {
-									object member = (Object)tmp.at(j);
+									object member = tmp.at(j);
 									members.add(member);
 								}
 							}
@@ -674,7 +674,7 @@ namespace com.renvonix.automation
 							com.fenvovio.jgl.Sequence members2 = new com.fenvovio.jgl.Array();
 							members2 = iSession.getMembersFromVariant(vArray[i]);
 							for (int j = 0; j < members2.size(); j++) {
-								object member = (Object)members2.at(j);
+								object member = members2.at(j);
 								members.add(member);
 							}
 						}
@@ -717,7 +717,7 @@ namespace com.renvonix.automation
 				if (!matingsToSuppress.isEmpty())
 				{
 					com.renvonix.design.IDesignSessionReplicated sessionRepl;
-					sessionRepl = (com.renvonix.design.IDesignSessionReplicated)(com.renvonix.design.IDesignSession)getEngineeringSession();
+					sessionRepl = (com.renvonix.design.IDesignSession)getEngineeringSession();
 					sessionRepl.suppressObjects(matingsToSuppress, suppress);
 				}
 			}
@@ -736,7 +736,7 @@ namespace com.renvonix.automation
 				while (it.hasMoreElements())
 				{
 					com.renvonix.design.server.AssemblyHelper.InclusionNode node = (com.renvonix.design.server.AssemblyHelper.InclusionNode)it.nextElement();
-					com.renvonix.design.server.AssemblyHelper.InclusionNode refreshNode = helper.getInclusionNode((com.renvonix.design.server.DesignInclusion)node.getInclusion(), node.getParentNode());
+					com.renvonix.design.server.AssemblyHelper.InclusionNode refreshNode = helper.getInclusionNode(node.getInclusion(), node.getParentNode());
 					if (refreshNode == null)
 					{
 						//INCLUSION NO LONGER EXISTS FOR THIS OCCURRENCE - we need to kill the wrapper
@@ -1069,15 +1069,15 @@ namespace com.renvonix.automation
 				// leaves the inclusion null and throws below.
 				if (ValreVo.ADObjectSubType.ADDsPartSheetMetal.Equals(type))
 				{
-					newInclusion = (com.renvonix.design.server.DesignInclusion)((com.renvonix.design.IDesignSessionReplicated)session).newEmptySheetMetalInclusion(com.renvonix.client.ClientContext.getSingleton().getUserProfile(), name, transform);
+					newInclusion = (com.renvonix.design.server.DesignInclusion)session.newEmptySheetMetalInclusion(com.renvonix.client.ClientContext.getSingleton().getUserProfile(), name, transform);
 				}
 				else if (ValreVo.ADObjectSubType.ADDsPart.Equals(type))
 				{
-					newInclusion = (com.renvonix.design.server.DesignInclusion)((com.renvonix.design.IDesignSessionReplicated)session).newEmptyPartInclusion(com.renvonix.client.ClientContext.getSingleton().getUserProfile(), name, transform);
+					newInclusion = (com.renvonix.design.server.DesignInclusion)session.newEmptyPartInclusion(com.renvonix.client.ClientContext.getSingleton().getUserProfile(), name, transform);
 				}
 				else if (ValreVo.ADObjectSubType.ADDsAssembly.Equals(type))
 				{
-					newInclusion = (com.renvonix.design.server.DesignInclusion)((com.renvonix.design.IDesignSessionReplicated)session).newEmptyAssemblyInclusion(com.renvonix.client.ClientContext.getSingleton().getUserProfile(), name, transform);
+					newInclusion = (com.renvonix.design.server.DesignInclusion)session.newEmptyAssemblyInclusion(com.renvonix.client.ClientContext.getSingleton().getUserProfile(), name, transform);
 				}
 
 				if (newInclusion != null)
@@ -1094,7 +1094,7 @@ namespace com.renvonix.automation
 						parentNode = (com.renvonix.design.server.AssemblyHelper.InclusionNode)parentOcc.getSource();
 					}
 
-					resultNode = getAssemblyHelper().getInclusionNode((com.renvonix.design.server.DesignInclusion)newInclusion, parentNode);
+					resultNode = getAssemblyHelper().getInclusionNode(newInclusion, parentNode);
 
 					if (resultNode != null)
 					{
@@ -1140,9 +1140,9 @@ namespace com.renvonix.automation
 					// The version's session is loaded in full before the inclusion is made.
 					vSession = session.getRootSession().getSubSessionForVersion(version);
 					dVSession = (com.renvonix.design.IDesignSession)vSession;
-					((com.renvonix.design.IDesignSessionReplicated)dVSession).loadFullWorkspace();
+                    dVSession.loadFullWorkspace();
 
-					newInclusion = (com.renvonix.design.server.DesignInclusion)((com.renvonix.design.IDesignSessionReplicated)session).newVersionInclusion(version, transform);
+					newInclusion = (com.renvonix.design.server.DesignInclusion)session.newVersionInclusion(version, transform);
 
 					if (newInclusion != null)
 					{
@@ -1154,7 +1154,7 @@ namespace com.renvonix.automation
 							parentNode = (com.renvonix.design.server.AssemblyHelper.InclusionNode)parentOcc.getSource();
 						}
 
-						resultNode = getAssemblyHelper().getInclusionNode((com.renvonix.design.server.DesignInclusion)newInclusion, parentNode);
+						resultNode = getAssemblyHelper().getInclusionNode(newInclusion, parentNode);
 
 						if (resultNode != null)
 						{
@@ -1198,7 +1198,7 @@ namespace com.renvonix.automation
 						// The delete goes to the session of the parent occurrence, which owns the
 						// inclusion.
 						ObnoFenSession changeRoot = (ObnoFenSession)occurrence.get_ParentOccurrence().DesignSession;
-						((com.renvonix.utils.IStandardEditHandler)changeRoot.getEngineeringSession()).deleteObjects(deletees);
+                        changeRoot.getEngineeringSession().deleteObjects(deletees);
 					}
 				}
 			}
@@ -1389,7 +1389,7 @@ namespace com.renvonix.automation
 						// apart from no override.
 						if (result == 0)
 						{
-							result = ((com.renvonix.design.IDesign)member.getPart()).getColor();
+							result = member.getPart().getColor();
 						}
 					}
 					else
@@ -1397,7 +1397,7 @@ namespace com.renvonix.automation
 						result = member.getMemberReflectivity().intValue();
 						if (result == 0)
 						{
-							result = ((com.renvonix.design.IDesign)member.getPart()).getReflectivity();
+							result = member.getPart().getReflectivity();
 						}
 					}
 				}
@@ -1415,7 +1415,7 @@ namespace com.renvonix.automation
 
 				if (!members.isEmpty())
 				{
-					((com.renvonix.design.IDesignSessionReplicated)(com.renvonix.design.IDesignSession)getEngineeringSession()).setMemberReflectivity(members, reflectivity);
+					((com.renvonix.design.IDesignSession)getEngineeringSession()).setMemberReflectivity(members, reflectivity);
 				}
 			}
 			catch (Exception e)
@@ -1634,7 +1634,7 @@ namespace com.renvonix.automation
 				com.renvonix.design.IDesignWorkspace workSpace = ((com.renvonix.design.IDesignSession)session).getWorkspace();
 
 				//make a member for this occurrence
-				subAssemblyMemberCopy = ((com.renvonix.design.IDesignSessionReplicated)(com.renvonix.design.IDesignSession)session.getRootSession()).newDesignSubAssemblyMember(workSpace.getCurrentVersion(), occPath);
+				subAssemblyMemberCopy = ((com.renvonix.design.IDesignSession)session.getRootSession()).newDesignSubAssemblyMember(workSpace.getCurrentVersion(), occPath);
 			}
 			return subAssemblyMemberCopy;
 		}
@@ -1740,13 +1740,13 @@ namespace com.renvonix.automation
 						return null;
 					}
 
-					com.renvonix.engineering.IEngineeringSession sessionGot = session.getSubSessionForVersion(((com.renvonix.engineering.IEngineeringWorkspace)assm.getOwner()).getCurrentVersion());
+					com.renvonix.engineering.IEngineeringSession sessionGot = session.getSubSessionForVersion(assm.getOwner().getCurrentVersion());
 
 					// A lightweight workspace is loaded in full before its session is wrapped.
 					// When that load succeeds, the other lightweight workspaces are resolved too.
 					if (sessionGot is com.renvonix.design.IDesignSession && ((com.renvonix.design.IDesignSession)sessionGot).isWorkspaceLightWeight())
 					{
-						if (((com.renvonix.design.IDesignSessionReplicated)(com.renvonix.design.IDesignSession)sessionGot).loadFullWorkspace())
+						if (((com.renvonix.design.IDesignSession)sessionGot).loadFullWorkspace())
 						{
 							//try resolving rest of light ws's while we are at it
 							((com.renvonix.design.IDesignSession)session).resolveLightWeightWorkspaces(null);
@@ -1888,7 +1888,7 @@ namespace com.renvonix.automation
 
 					ObnoFenSession changeRoot = (ObnoFenSession)occurrence.get_ParentOccurrence().DesignSession;
 
-					((com.renvonix.design.IDesignSessionReplicated)(com.renvonix.design.IDesignSession)changeRoot.getEngineeringSession()).fixInclusion(di, anchor);
+					((com.renvonix.design.IDesignSession)changeRoot.getEngineeringSession()).fixInclusion(di, anchor);
 				}
 			}
 			catch (Exception e)
@@ -1921,7 +1921,7 @@ namespace com.renvonix.automation
 						com.fenvovio.jgl.Sequence inclusions = new com.fenvovio.jgl.Array();
 						inclusions.add(di);
 
-						((com.renvonix.design.IDesignSessionReplicated)(com.renvonix.design.IDesignSession)changeRoot.getEngineeringSession()).setInclusionFlexibility(inclusions, isFlexible);
+						((com.renvonix.design.IDesignSession)changeRoot.getEngineeringSession()).setInclusionFlexibility(inclusions, isFlexible);
 					}
 					else
 					{
@@ -1948,7 +1948,7 @@ namespace com.renvonix.automation
 					com.renvonix.design.IDesignInclusion di = inclNode.getInclusion();
 
 					//try setting suppression state on part if there's changes to be made
-					if (isSuppressed == ((com.renvonix.engineering.ISuppressible)di).isSuppressed())
+					if (isSuppressed == di.isSuppressed())
 					{
 						return;
 					}
@@ -1961,7 +1961,7 @@ namespace com.renvonix.automation
 					// new state right away.
 					inclNode.setSupressed(isSuppressed);
 
-					((com.renvonix.design.IDesignSessionReplicated)(com.renvonix.design.IDesignSession)changeRoot.getEngineeringSession()).suppressObjects(inclusions, isSuppressed);
+					((com.renvonix.design.IDesignSession)changeRoot.getEngineeringSession()).suppressObjects(inclusions, isSuppressed);
 				}
 			}
 			catch (Exception e)
@@ -2005,7 +2005,7 @@ namespace com.renvonix.automation
 						}
 						com.fenvovio.jgl.Sequence singleMember = new com.fenvovio.jgl.Array();
 						singleMember.add(member);
-						((com.renvonix.design.IDesignSessionReplicated)(com.renvonix.design.IDesignSession)getEngineeringSession()).setMemberColor(singleMember, colors[i]);
+						((com.renvonix.design.IDesignSession)getEngineeringSession()).setMemberColor(singleMember, colors[i]);
 					}
 				}
 			}
@@ -2038,7 +2038,7 @@ namespace com.renvonix.automation
 					// Uses the cached helper field, which stays null until getAssemblyHelper has
 					// run once.
 					com.renvonix.design.IDesignAssembly rootAssm = helper.getRootAssembly();
-					config = ((com.renvonix.design.IDesign)rootAssm).getActiveConfiguration();
+					config = rootAssm.getActiveConfiguration();
 				}
 
 				if (config != null)
@@ -2119,7 +2119,7 @@ namespace com.renvonix.automation
 
 				if (!members.isEmpty())
 				{
-					((com.renvonix.design.IDesignSessionReplicated)(com.renvonix.design.IDesignSession)getEngineeringSession()).setMemberVisibility(members, isHidden ^ isVisible /*visible true if isHidden false*/);
+					((com.renvonix.design.IDesignSession)getEngineeringSession()).setMemberVisibility(members, isHidden ^ isVisible /*visible true if isHidden false*/);
 				}
 			}
 			catch (Exception e)
@@ -2224,7 +2224,7 @@ namespace com.renvonix.automation
 				// setObservation is called before each constraint wrapper is built.
 				session.setObservation();
 				com.renvonix.design.IDesignMating mating = (com.renvonix.design.IDesignMating)argument;
-				com.renvonix.design.IMateOperation operation = (com.renvonix.design.IMateOperation)((com.renvonix.design.IMating)mating).getOperation();
+				com.renvonix.design.IMateOperation operation = (com.renvonix.design.IMateOperation)mating.getOperation();
 
 				if (operation is com.renvonix.design.IConcentricMateOperation)
 				{

@@ -166,7 +166,7 @@ namespace com.renvonix.automation
 			{
 				throw ExceptionMap.getSingleton().getCustomException(-2147220979);
 			}
-			return ((com.renvonix.engineering.IEngineeringWorkspace)((com.renvonix.BOM.IBOMTableSession)session).getBOMTableWorkspace()).getName();
+			return ((com.renvonix.BOM.IBOMTableSession)session).getBOMTableWorkspace().getName();
 		}
 
 		/// <summary>

@@ -208,7 +208,7 @@ namespace com.renvonix.automation
 					// The angle exists only on two-distance chamfers; vertex chamfers return null.
 					if (operation is IChamferDDOperation)
 					{
-						com.renvonix.parametrics.IAngleParameter param = ((IChamferOperation)((IChamferDDOperation)operation)).getAngle();
+						com.renvonix.parametrics.IAngleParameter param = ((IChamferDDOperation)operation).getAngle();
 						return param != null ? (RenvonixParameter)((RenvonixPartSession)get_Session()).getAutomationWrapper(param) : null;
 					}
 				}
@@ -254,7 +254,7 @@ namespace com.renvonix.automation
 			{
 				// The validity check comes before reading the state, so every caller gets null
 				// from an invalid wrapper instead of an exception.
-				return (ITopologyOperation)((IDesignState)getState()).getOperation();
+				return (ITopologyOperation)getState().getOperation();
 			}
 			return null;
 		}

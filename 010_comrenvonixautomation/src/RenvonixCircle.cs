@@ -32,7 +32,7 @@ namespace com.renvonix.automation
 			{
 				PointXYZ center = getEdge().getCenter();
 				// A missing center yields null instead of a point wrapper around a null value.
-				return center == (PointXYZ)null ? null : new RenvonixPoint(center);
+				return center == null ? null : new RenvonixPoint(center);
 			}
 			return null;
 		}

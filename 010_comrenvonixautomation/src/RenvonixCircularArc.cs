@@ -33,7 +33,7 @@ namespace com.renvonix.automation
 			if (isObjectValid())
 			{
 				PointXYZ center = getEdge().getCenter();
-				return center == (PointXYZ)null ? null : new RenvonixPoint(center);
+				return center == null ? null : new RenvonixPoint(center);
 			}
 			return null;
 		}
@@ -65,7 +65,7 @@ namespace com.renvonix.automation
 				if (arcData == null)
 					getFigureData();
 				PointXYZ point = new PointXYZ(arcData[0], arcData[1], arcData[2]);
-				return point == (PointXYZ)null ? null : new RenvonixPoint(point);
+				return point == null ? null : new RenvonixPoint(point);
 			}
 			return null;
 		}
@@ -79,7 +79,7 @@ namespace com.renvonix.automation
 					getFigureData();
 				// Indices 3 to 5 hold the end point, following the three start coordinates.
 				PointXYZ point = new PointXYZ(arcData[3], arcData[4], arcData[5]);
-				return point == (PointXYZ)null ? null : new RenvonixPoint(point);
+				return point == null ? null : new RenvonixPoint(point);
 			}
 			return null;
 		}

@@ -53,7 +53,7 @@ namespace com.renvonix.automation {
     /// </summary>
     public virtual System.Collections.IEnumerator GetEnumerator()
     {
-      System.Collections.ArrayList arrayList = new System.Collections.ArrayList((int)figures.size());
+      System.Collections.ArrayList arrayList = new System.Collections.ArrayList(figures.size());
       java.util.Enumeration enum_ = figures.elements();
       while (enum_.hasMoreElements())
       {
@@ -98,7 +98,7 @@ namespace com.renvonix.automation {
             {
               try
               {
-                object figure = this.figures.at((int)i);
+                object figure = this.figures.at(i);
                 return createOwnedFigure((FigureUV)figure);
               }
               catch(System.Exception e_)
@@ -122,13 +122,13 @@ namespace com.renvonix.automation {
     public virtual int get_Count()
     {
       int count = this.figures.size();
-      return (int)count;
+      return count;
     }
 
     
     public virtual ValreVo.DIEnum get_Enum()
     {
-      return (ValreVo.DIEnum)getAutoEnum();
+      return getAutoEnum();
     }
 
     
@@ -213,7 +213,7 @@ namespace com.renvonix.automation {
       // Called for its Java clone check only; the result is discarded and the shallow .NET copy is
       // returned.
       ObjectImpl.clone(this);
-      return (object)base.MemberwiseClone();
+      return base.MemberwiseClone();
     }
 
     [JavaFlags(4227073)]

@@ -117,7 +117,7 @@ namespace com.renvonix.automation {
     public virtual object MemberwiseClone()
     {
       ObjectImpl.clone(this);
-      return (object)base.MemberwiseClone();
+      return base.MemberwiseClone();
     }
 
     [JavaFlags(4227073)]

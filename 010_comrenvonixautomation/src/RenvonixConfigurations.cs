@@ -31,7 +31,7 @@ namespace com.renvonix.automation {
 
     public virtual com.ms.com.IUnknown get_NewEnum()
     {
-      return (com.ms.com.IUnknown)getAutoEnum();
+      return getAutoEnum();
     }
 
     /// <summary>
@@ -40,12 +40,12 @@ namespace com.renvonix.automation {
     /// </summary>
     public virtual System.Collections.IEnumerator GetEnumerator()
     {
-      System.Collections.ArrayList arrayList = new System.Collections.ArrayList((int)configurations.size());
+      System.Collections.ArrayList arrayList = new System.Collections.ArrayList(configurations.size());
       java.util.Enumeration enum_ = configurations.elements();
       while (enum_.hasMoreElements())
       {
         object configuration = session.getAutomationWrapper((IDesignConfiguration)enum_.nextElement());
-        arrayList.Add((object) configuration);
+        arrayList.Add(configuration);
       }
       return arrayList.GetEnumerator();
     }
@@ -80,7 +80,7 @@ namespace com.renvonix.automation {
             {
               try
               {
-                IDesignConfiguration configuration = (IDesignConfiguration) configurations.at((int)i);
+                IDesignConfiguration configuration = (IDesignConfiguration) configurations.at(i);
                 return (RenvonixConfiguration)session.getAutomationWrapper(configuration);
               }
               catch(System.Exception e_)
@@ -194,12 +194,12 @@ namespace com.renvonix.automation {
       {
         count = -1;
       }
-      return (int)count;
+      return count;
     }
 
     public virtual ValreVo.DIEnum get_Enum()
     {
-      return (ValreVo.DIEnum)getAutoEnum();
+      return getAutoEnum();
     }
 
     private com.renvonix.automation.EnumVariant getAutoEnum()
@@ -228,7 +228,7 @@ namespace com.renvonix.automation {
     public virtual object MemberwiseClone()
     {
       ObjectImpl.clone(this);
-      return (object)base.MemberwiseClone();
+      return base.MemberwiseClone();
     }
 
     [JavaFlags(4227073)]

@@ -53,7 +53,7 @@ namespace com.renvonix.automation
 		public virtual double get_Radius()
 		{
 			// Unlike the other getters, this skips the validity and cylinder checks.
-			return ((IGeometrySource)this.getFace()).getMajorRadius();
+			return this.getFace().getMajorRadius();
 		}
 		ValreVo.IADVector ValreVo.IADCylinder.Axis { get { return get_Axis(); } }
 		ValreVo.IADPoint ValreVo.IADCylinder.BasePoint { get { return get_BasePoint(); } }

@@ -41,17 +41,17 @@ namespace com.renvonix.automation {
         public virtual ValreVo.ADDimensionType get_DimensionType()
         {
             ValreVo.ADDimensionType retVal = default(ValreVo.ADDimensionType);
-            if (((IDimensionProducer)dimension).getDimension() is LinearDimensionUV) retVal = ValreVo.ADDimensionType.adLinear;
-             else if (((IDimensionProducer)dimension).getDimension() is CircularDimensionUV) {
+            if (dimension.getDimension() is LinearDimensionUV) retVal = ValreVo.ADDimensionType.adLinear;
+             else if (dimension.getDimension() is CircularDimensionUV) {
                 // For circular dimensions the diametric option selects the kind: 3 diameter, 2
                 // radius, 1 major radius, 0 minor radius; other values are an error.
-                if (((CircularDimensionUV)((IDimensionProducer)dimension).getDimension()).getDiametricOption() == 3
+                if (((CircularDimensionUV)dimension.getDimension()).getDiametricOption() == 3
                     ) retVal = ValreVo.ADDimensionType.adDiameter;
-                 else if (((CircularDimensionUV)((IDimensionProducer)dimension).getDimension()).getDiametricOption() ==
+                 else if (((CircularDimensionUV)dimension.getDimension()).getDiametricOption() ==
                      2) retVal = ValreVo.ADDimensionType.adRadius;
-                 else if (((CircularDimensionUV)((IDimensionProducer)dimension).getDimension()).getDiametricOption() ==
+                 else if (((CircularDimensionUV)dimension.getDimension()).getDiametricOption() ==
                      1) retVal = ValreVo.ADDimensionType.adMajorRadius;
-                 else if (((CircularDimensionUV)((IDimensionProducer)dimension).getDimension()).getDiametricOption()
+                 else if (((CircularDimensionUV)dimension.getDimension()).getDiametricOption()
                      == 0) retVal = ValreVo.ADDimensionType.adMinorRadius;
                  else throw ExceptionMap.getSingleton().getCustomException(-2147220737);
             } else throw ExceptionMap.getSingleton().getCustomException(-2147220737);
@@ -73,7 +73,7 @@ namespace com.renvonix.automation {
             ValreVo.IADParameter parameter = default(ValreVo.IADParameter);
             try {
                 if (isObjectValid()) {
-                    IParameter iparam = ((IDimensionProducer)dimension).getParameter();
+                    IParameter iparam = dimension.getParameter();
                     // A dimension without a parameter gives null, and so does an invalid object.
                     if (iparam != default(IParameter)) parameter = (RenvonixParameter)session.getAutomationWrapper(iparam
                         );

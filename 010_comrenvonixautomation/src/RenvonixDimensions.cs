@@ -38,7 +38,7 @@ namespace com.renvonix.automation
 			RenvonixDimensions value_Renamed = this;
 			// The COM enumerator is built fresh on each call, so it is a snapshot of the wrappers
 			// at the moment of the call.
-			return (com.ms.com.IUnknown) com.ms.com.JCW.__IUnknown_Helper.AttemptQI(value_Renamed.getAutoEnum());
+			return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(value_Renamed.getAutoEnum());
 		}
 		
 		public virtual System.Collections.IEnumerator GetEnumerator()
@@ -49,7 +49,7 @@ namespace com.renvonix.automation
 			java.util.Enumeration dimensionEnum = dimensions.elements();
 			while (dimensionEnum.hasMoreElements())
 			{
-				wrappers.Add((System.Object) sketch.getAutomationWrapper(dimensionEnum.nextElement()));
+				wrappers.Add(sketch.getAutomationWrapper(dimensionEnum.nextElement()));
 			}
 			return wrappers.GetEnumerator();
 		}
@@ -98,7 +98,7 @@ namespace com.renvonix.automation
 					throw ExceptionMap.getSingleton().getCustomException(unchecked((int) (0x80040210)));
 				}
 			}	
-			return (ValreVo.IADDimension) dim;
+			return dim;
 		}
 		
 		/// <summary>
@@ -250,7 +250,7 @@ namespace com.renvonix.automation
 						// value.
 						dss.modifyDimensionValue(newDim, paramObj);
 						
-						return newDim == null ? (RenvonixDimension) null : (RenvonixDimension) sketch.getAutomationWrapper(newDim);
+						return newDim == null ? null : (RenvonixDimension) sketch.getAutomationWrapper(newDim);
 					}
 					else
 					{
@@ -285,7 +285,7 @@ namespace com.renvonix.automation
 				// fails in the cast and goes to the exception map.
 				if (((RenvonixSketchFigure) sketchFigure).isObjectValid() && automation.isSketchSessionValid())
 				{
-					if (((System.Enum) sketchFigure.FigureType).Equals(ValreVo.ADGeometryType.AD_CIRCLE) || ((System.Enum) sketchFigure.FigureType).Equals(ValreVo.ADGeometryType.AD_CIRCULAR_ARC))
+					if (sketchFigure.FigureType.Equals(ValreVo.ADGeometryType.AD_CIRCLE) || sketchFigure.FigureType.Equals(ValreVo.ADGeometryType.AD_CIRCULAR_ARC))
 					{
 						com.renvonix.design.IDesignSession designSession = (com.renvonix.design.IDesignSession) session.getEngineeringSession();
 						System.Object paramObj = null;
@@ -371,21 +371,21 @@ namespace com.renvonix.automation
 				
 				com.renvonix.design.IDesignSketchSession designSketchSession = ((com.renvonix.design.IDesignSession) session.getEngineeringSession()).getSketchSessionForSketch((com.renvonix.design.IDesignSketch) sketch.getSource());
 				
-				com.renvonix.geometry.PointUV figCenter = ((com.renvonix.engineering.IBlockComponent) sketchFigure).getFigure().getCentroid();
+				com.renvonix.geometry.PointUV figCenter = sketchFigure.getFigure().getCentroid();
 				double radius = automation.getRadius(sketchFigure);
 				
 				com.renvonix.design.IDesignSession designSession = (com.renvonix.design.IDesignSession) session.getEngineeringSession();
 				
 				com.renvonix.engineering.DimensionStyle dimStyle = session.getEngineeringSession().getDefaultDimensionStyle();
 				com.renvonix.engineering.EntityHeaderProperties headerProperties = new com.renvonix.engineering.EntityHeaderProperties(0, null);
-				com.renvonix.engineering.UnitOptions unitOptions = ((com.renvonix.engineering.IEngineeringSession) designSession).getUnitOptions();
+				com.renvonix.engineering.UnitOptions unitOptions = designSession.getUnitOptions();
 				com.renvonix.engineering.Tolerance tol = new com.renvonix.engineering.Tolerance(dimStyle, false);
 				com.renvonix.geometry.PointUV upperLimit = null;
 				// For an arc the text goes beside the chord from centre to start point, offset by
 				// a tenth of its length; radius 20 gives an offset of 2.
 				if (automation.isCircularArc(sketchFigure))
 				{
-					com.renvonix.geometry.CircularArcUV arc = (com.renvonix.geometry.CircularArcUV) ((com.renvonix.engineering.IBlockComponent) sketchFigure).getFigure();
+					com.renvonix.geometry.CircularArcUV arc = (com.renvonix.geometry.CircularArcUV)sketchFigure.getFigure();
 					com.renvonix.geometry.PointUV start = arc.getStart();
                     double dist = figCenter.distance(start);
 
@@ -406,7 +406,7 @@ namespace com.renvonix.automation
 				
 				if (isRadial)
 				{
-					circularDim = com.renvonix.engineering.CircularDimensionUV.newRadialDimension(dimStyle, dimAnn, headerProperties, figCenter, radius, upperLimit, (com.renvonix.engineering.IPlanarFigureProducer) sketchFigure);
+					circularDim = com.renvonix.engineering.CircularDimensionUV.newRadialDimension(dimStyle, dimAnn, headerProperties, figCenter, radius, upperLimit, sketchFigure);
 				}
 				else
 				{
@@ -425,10 +425,10 @@ namespace com.renvonix.automation
 					dimAnn.setDualDimToPrimaryDimPosition(unitOptions.getDefaultDualPlacement());
 				}
 				meas.setTolerance(tol);
-				com.renvonix.constraint.IReferencePointUV centerRef = ((com.renvonix.engineering.IPrimitive) sketchFigure).getReferencePoint(figCenter);
+				com.renvonix.constraint.IReferencePointUV centerRef = sketchFigure.getReferencePoint(figCenter);
 				// The front of the reference figures is taken to be the circle reference; the cast
 				// fails if that order changes.
-				com.renvonix.constraint.IReferenceCircleUV circleRef = (com.renvonix.constraint.IReferenceCircleUV) ((com.renvonix.engineering.IPrimitive) sketchFigure).getReferenceFigures().front();
+				com.renvonix.constraint.IReferenceCircleUV circleRef = (com.renvonix.constraint.IReferenceCircleUV)sketchFigure.getReferenceFigures().front();
 
 				com.renvonix.engineering.IBlockDimension newDim = designSketchSession.newCircularDimension(circularDim, circleRef, centerRef, true);
 				
@@ -512,7 +512,7 @@ namespace com.renvonix.automation
 
 		private bool isCircularArc(com.renvonix.engineering.IBlockPrimitive sketchFigure)
 		{
-			if (((com.renvonix.engineering.IBlockComponent) sketchFigure).getFigure() is com.renvonix.geometry.CircularArcUV)
+			if (sketchFigure.getFigure() is com.renvonix.geometry.CircularArcUV)
 			{
 				return true;
 			}
@@ -528,15 +528,15 @@ namespace com.renvonix.automation
 		/// </summary>
 		private double getRadius(com.renvonix.engineering.IBlockPrimitive sketchFigure)
 		{
-			com.renvonix.geometry.FigureUV figure = ((com.renvonix.engineering.IBlockComponent) sketchFigure).getFigure();
+			com.renvonix.geometry.FigureUV figure = sketchFigure.getFigure();
 			double radius;
 			if (figure is com.renvonix.geometry.CircleUV)
 			{
-				radius = ((com.renvonix.geometry.CircularFigureUV) ((com.renvonix.geometry.CircleUV) figure)).getRadius();
+				radius = ((com.renvonix.geometry.CircleUV)figure).getRadius();
 			}
 			else
 			{
-				radius = ((com.renvonix.geometry.CircularFigureUV) ((com.renvonix.geometry.CircularArcUV) figure)).getRadius();
+				radius = ((com.renvonix.geometry.CircularArcUV)figure).getRadius();
 			}			
 			return radius;
 		}
@@ -578,12 +578,12 @@ namespace com.renvonix.automation
 			{
 				case System.TypeCode.Int16: 
 				case System.TypeCode.Int32: 
-					if (((System.Enum) System.Type.GetTypeCode(intf)).Equals(System.TypeCode.Int16))
+					if (System.Type.GetTypeCode(intf).Equals(System.TypeCode.Int16))
 					{
 						intResult = (short) paramVariant;
 					}
 					
-					if (((System.Enum) System.Type.GetTypeCode(intf)).Equals(System.TypeCode.Int32))
+					if (System.Type.GetTypeCode(intf).Equals(System.TypeCode.Int32))
 					{
 						intResult = (int) paramVariant;
 					}

@@ -51,8 +51,8 @@ namespace com.renvonix.automation
 				try
 				{
 					// A draft without an angle parameter gives null, not an error.
-					com.renvonix.parametrics.IAngleParameter param = ((com.renvonix.design.IDraftOperation) automation.getOperation()).getAngleParameter();
-					return (param == null)?(RenvonixParameter) null:(RenvonixParameter) session.getAutomationWrapper(param);
+					com.renvonix.parametrics.IAngleParameter param = automation.getOperation().getAngleParameter();
+					return (param == null)? null : (RenvonixParameter) session.getAutomationWrapper(param);
 				}
 				catch (System.Exception ex)
 				{
@@ -95,7 +95,7 @@ namespace com.renvonix.automation
 					// then the root session is taken to be an assembly session.
 					if (mbr != null)
 					{
-						occurrence = (RenvonixOccurrence) ((RenvonixAssemblySession) session.getRootSession()).getOccurrenceForMember(mbr);
+						occurrence = ((RenvonixAssemblySession)session.getRootSession()).getOccurrenceForMember(mbr);
 					}
 					
 					if (planeObj is com.renvonix.design.IDesignPlane)

@@ -161,7 +161,7 @@ namespace com.renvonix.automation
 		{
 			try
 			{
-				int filter = ((SceneViewer) viewer).getSelectionFilter();
+				int filter = viewer.getSelectionFilter();
 				// Any overlap counts as set, so a multi-bit ID such as the Segments mask reads
 				// true when only some of its bits are on.
 				return (ID & filter) > 0;
@@ -178,14 +178,14 @@ namespace com.renvonix.automation
 		{
 			try
 			{
-				int originalValue = ((SceneViewer) viewer).getSelectionFilter();
+				int originalValue = viewer.getSelectionFilter();
 				if (state != ((ID & originalValue) > 0))
 				{
 					// XOR flips the bits only because the state test above shows they differ; for
 					// a multi-bit ID that is partly set, flipping toggles each bit separately
 					// rather than forcing them all to the requested state.
 					originalValue ^= ID;
-					((SceneViewer) viewer).setSelectionFilter(originalValue);
+                    viewer.setSelectionFilter(originalValue);
 				}
 			}
 			catch (Exception e)
@@ -199,7 +199,7 @@ namespace com.renvonix.automation
 		{
 			try
 			{
-				int originalValue = ((SceneViewer) viewer).getSelectionFilter();
+				int originalValue = viewer.getSelectionFilter();
 				if (enable != null)
 				{
 					for (int i = 0; i < enable.Length; i++)
@@ -221,8 +221,8 @@ namespace com.renvonix.automation
 							originalValue ^= disable[i];
 						}
 				}
-				
-				((SceneViewer) viewer).setSelectionFilter(originalValue);
+
+                viewer.setSelectionFilter(originalValue);
 			}
 			catch (Exception e)
 			{

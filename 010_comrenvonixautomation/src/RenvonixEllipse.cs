@@ -44,7 +44,7 @@ namespace com.renvonix.automation
 		{
 			if (isObjectValid())
 			{
-				PointXYZ center = ((IGeometrySource) getEdge()).getCenter();
+				PointXYZ center = getEdge().getCenter();
 				// A missing center comes back as null rather than as an error.
 				return center == null ? null : new RenvonixPoint(center);
 			}
@@ -58,7 +58,7 @@ namespace com.renvonix.automation
 		{
 			if (isObjectValid())
 			{
-				AxisXYZ axis = ((IAxisProducerXYZ) getEdge()).getAxis();
+				AxisXYZ axis = getEdge().getAxis();
 				// Only the axis direction is exposed; the axis origin is dropped.
 				return axis == null ? null : new RenvonixVector(axis.direction);
 			}
@@ -74,7 +74,7 @@ namespace com.renvonix.automation
 			{
 				// Returns the major radius as the engine reports it, despite the getter name; -1
 				// below marks an invalid edge.
-				return ((IGeometrySource) getEdge()).getMajorRadius();
+				return getEdge().getMajorRadius();
 			}
 			else
 			{
@@ -87,7 +87,7 @@ namespace com.renvonix.automation
 			if (isObjectValid())
 			{
 				// Ratio of minor to major radius; for example major 4 and minor 2 give 0.5.
-				return ((IGeometrySource) getEdge()).getRadiusRatio();
+				return getEdge().getRadiusRatio();
 			}
 			else
 			{

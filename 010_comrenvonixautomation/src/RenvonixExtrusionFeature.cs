@@ -89,7 +89,7 @@ namespace com.renvonix.automation
 					doubleParameter = ((com.renvonix.design.IBoundaryConditionProducer)renvonixExtrusionFeature.getOperation()).getBoundaryCondition().getDepth();
 					// A missing depth (null) gives null rather than a wrapper, for example with
 					// end conditions that have no depth.
-					aDParameter = (doubleParameter == null) ? null : ((RenvonixParameter)session.getAutomationWrapper((com.renvonix.parametrics.IParameter)doubleParameter));
+					aDParameter = (doubleParameter == null) ? null : ((RenvonixParameter)session.getAutomationWrapper(doubleParameter));
 				}
 				catch (Exception exception)
 				{
@@ -112,7 +112,7 @@ namespace com.renvonix.automation
 					angleParameter = ((com.renvonix.design.IDraftAngleProducer)renvonixExtrusionFeature.getOperation()).getDraftAngle();
 					// Null when the feature has no draft angle, which IsOutwardDraft relies on to
 					// mean no draft.
-					aDParameter = (angleParameter == null) ? null : ((RenvonixParameter)session.getAutomationWrapper((com.renvonix.parametrics.IParameter)angleParameter));
+					aDParameter = (angleParameter == null) ? null : ((RenvonixParameter)session.getAutomationWrapper(angleParameter));
 				}
 				catch (Exception exception)
 				{
@@ -135,7 +135,7 @@ namespace com.renvonix.automation
 				{
 					// Zero counts as outward: only a strictly negative angle is inward, e.g. -3
 					// degrees gives false while 0 gives true.
-					if (((com.renvonix.parametrics.IParameter)((com.renvonix.design.IDraftAngleProducer)renvonixExtrusionFeature.getOperation()).getDraftAngle()).getDoubleValue() < 0.0)
+					if (((com.renvonix.design.IDraftAngleProducer)renvonixExtrusionFeature.getOperation()).getDraftAngle().getDoubleValue() < 0.0)
 					{
 						isOutward = false;
 					}
@@ -157,7 +157,7 @@ namespace com.renvonix.automation
 				// draft.
 				bool outward = true;
 				com.renvonix.engineering.IEngineeringSession engineeringSession = session.getEngineeringSession();
-				com.renvonix.parametrics.IAngleParameter angleParameter = (com.renvonix.parametrics.IAngleParameter)((com.renvonix.design.IDraftAngleProducer)this.getOperation()).getDraftAngle();
+				com.renvonix.parametrics.IAngleParameter angleParameter = ((com.renvonix.design.IDraftAngleProducer)this.getOperation()).getDraftAngle();
 				if (angleParameter != null)
 				{
 					try
@@ -168,14 +168,14 @@ namespace com.renvonix.automation
 						{
 							if (!IsOutwardDraft)
 							{
-								((com.renvonix.engineering.IEngineeringSessionReplicated)engineeringSession).setParameterValue((com.renvonix.parametrics.IParameter)angleParameter, angleParameter.getAngle().reverse());
+                                engineeringSession.setParameterValue(angleParameter, angleParameter.getAngle().reverse());
 							}
 						}
 						else
 						{
 							if (IsOutwardDraft)
 							{
-								((com.renvonix.engineering.IEngineeringSessionReplicated)engineeringSession).setParameterValue((com.renvonix.parametrics.IParameter)angleParameter, angleParameter.getAngle().reverse());
+                                engineeringSession.setParameterValue(angleParameter, angleParameter.getAngle().reverse());
 							}
 						}
 					}
@@ -271,8 +271,8 @@ namespace com.renvonix.automation
 						bool hasDesignMember = designMember != null;
 						if (hasDesignMember)
 						{
-							com.renvonix.design.IDesignInclusion inclusion = ((com.renvonix.design.IMember)designMember).getInclusion();
-							com.renvonix.engineering.IEngineeringSession designSession = ((com.renvonix.design.IDesignComponent)inclusion).getOwner().getDesignSession();
+							com.renvonix.design.IDesignInclusion inclusion = designMember.getInclusion();
+							com.renvonix.engineering.IEngineeringSession designSession = inclusion.getOwner().getDesignSession();
 							RenvonixAssemblySession renvonixAssemblySession = (RenvonixAssemblySession)root.getSessionWrapper(designSession);
 							renvonixOccurrence = renvonixAssemblySession.getOccurrenceForMember(designMember);
 						}
@@ -313,7 +313,7 @@ namespace com.renvonix.automation
 						else
 						{
 							// Directions that are neither topology nor axis report 0.
-							aDDirectionType = (ValreVo.ADDirectionType)0;
+							aDDirectionType = 0;
 						}
 					}
 				}
@@ -355,8 +355,8 @@ namespace com.renvonix.automation
 					bool hasDirectionMember = directionMember != null;
 					if (hasDirectionMember)
 					{
-						com.renvonix.design.IDesignInclusion inclusion = ((com.renvonix.design.IMember)directionMember).getInclusion();
-						com.renvonix.engineering.IEngineeringSession designSession = ((com.renvonix.design.IDesignComponent)inclusion).getOwner().getDesignSession();
+						com.renvonix.design.IDesignInclusion inclusion = directionMember.getInclusion();
+						com.renvonix.engineering.IEngineeringSession designSession = inclusion.getOwner().getDesignSession();
 						RenvonixAssemblySession renvonixAssemblySession = (RenvonixAssemblySession)root.getSessionWrapper(designSession);
 						renvonixOccurrence = renvonixAssemblySession.getOccurrenceForMember(directionMember);
 					}

@@ -271,11 +271,11 @@ namespace com.renvonix.automation
                     }
                     // The order matters: the first matching test decides the surface type, and a
                     // face that matches none becomes a generic RenvonixSurface.
-                    if (((IGeometrySource)face).hasNormalPlane())
+                    if (face.hasNormalPlane())
                     {
                         aDSurface = new RenvonixPlaneSurface(this);
                     }
-                    else if (((IGeometrySource)face).isSpherical())
+                    else if (face.isSpherical())
                     {
                         aDSurface = new RenvonixSphericalSurface(this);
                     }
@@ -287,7 +287,7 @@ namespace com.renvonix.automation
                     {
                         aDSurface = new RenvonixCylindricalSurface(this);
                     }
-                    else if (((IGeometrySource)face).isConical())
+                    else if (face.isConical())
                     {
                         aDSurface = new RenvonixConicalSurface(this);
                     }
@@ -359,7 +359,7 @@ namespace com.renvonix.automation
                 // mesh gives.
                 for (int i = 0; i < triangleMeshCoordinates.Length; i++)
                 {
-                    coordinates[i] = (double)triangleMeshCoordinates[i];
+                    coordinates[i] = triangleMeshCoordinates[i];
                 }
                 result = coordinates;
             }

@@ -152,7 +152,7 @@ namespace com.renvonix.automation
 					com.renvonix.repository.FolderThumbnail oldFolder = rc.removeFolder(folder.getReference());
 					
 					com.fenvovio.jgl.Sequence subFolders = oldFolder.getFolders();
-					java.util.Enumeration subFolders_Iter = ((com.fenvovio.jgl.Container)subFolders).elements();
+					java.util.Enumeration subFolders_Iter = subFolders.elements();
 					while (subFolders_Iter.hasMoreElements())
 					{
 						// Each child is detached from its old parent before it is attached to the
@@ -161,7 +161,7 @@ namespace com.renvonix.automation
 						newFolder.addFolder(subFolder);
 					}
 					com.fenvovio.jgl.Sequence subItems = oldFolder.getItems();
-					java.util.Enumeration subItems_Iter = ((com.fenvovio.jgl.Container)subItems).elements();
+					java.util.Enumeration subItems_Iter = subItems.elements();
 					while (subItems_Iter.hasMoreElements())
 					{
 						com.renvonix.repository.ItemThumbnail subItem = (com.renvonix.repository.ItemThumbnail)subItems_Iter.nextElement();						subItem.remove();
@@ -184,7 +184,7 @@ namespace com.renvonix.automation
 			// An empty item list is treated as not yet loaded. The folder is expanded and its
 			// items fetched, which replaces the cached thumbnail. A folder that really is empty is
 			// fetched again on every call.
-			if (((com.fenvovio.jgl.Container)folder.getItems()).size() == 0)
+			if (folder.getItems().size() == 0)
 			{
 				try
 				{
@@ -555,7 +555,7 @@ namespace com.renvonix.automation
 				com.renvonix.admin.UserContext userContext = com.renvonix.client.ClientContext.getSingleton().getUserContext();
 				com.renvonix.repository.client.RepositoryContext rc = com.renvonix.repository.client.RepositoryContext.getSingleton();
 				com.renvonix.repository.IRepository repos = rc.getRepository(getRepositoryIdentifier());
-				foldPolicy = repos.getFolderPolicy(userContext, folder.getReference(), (com.renvonix.net.Out) null);
+				foldPolicy = repos.getFolderPolicy(userContext, folder.getReference(), null);
 			}
 			return foldPolicy;
 		}
@@ -616,7 +616,7 @@ namespace com.renvonix.automation
 			com.fenvovio.jgl.Sequence items = folder.getItems();
 			// Same lazy load as the item listing: an empty list causes a reload, and the list is
 			// read again from the replaced thumbnail.
-			if (((com.fenvovio.jgl.Container)items).size() == 0)
+			if (items.size() == 0)
 			{
 				try
 				{

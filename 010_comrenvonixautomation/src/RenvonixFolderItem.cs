@@ -135,7 +135,7 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
             com.renvonix.repository.IRepository repoDest = repoContext.getRepositoryByName(repo.Name);
             // Only this item's reference is passed and the property list is empty, so the copy
             // result holds one entry at index 0.
-            com.renvonix.repository.app.CopyChangeItem cScript = new com.renvonix.repository.app.CopyChangeItem("undo", "redo", new com.renvonix.repository.RepositoryReference[] {(com.renvonix.repository.RepositoryReference)this.folderItem.getRepositoryReference()}, new string[] {}, repoDestination, repoDest);
+            com.renvonix.repository.app.CopyChangeItem cScript = new com.renvonix.repository.app.CopyChangeItem("undo", "redo", new com.renvonix.repository.RepositoryReference[] { this.folderItem.getRepositoryReference() }, new string[] {}, repoDestination, repoDest);
             item = (com.renvonix.repository.ItemThumbnail) cScript.doCopyForAutomation()[0];
         }
         catch (System.Exception ex)
@@ -168,7 +168,7 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
                 properties = new string[0];
                 com.renvonix.repository.RepositoryReference[] items = new com.renvonix.repository.RepositoryReference[]{this.folderItem.getRepositoryReference()};
 
-                com.renvonix.repository.Thumbnail[] recycledItems = repo.deleteToRecycleBin(userContext, null, (string[])properties, (com.renvonix.repository.RepositoryReference[])items, null);
+                com.renvonix.repository.Thumbnail[] recycledItems = repo.deleteToRecycleBin(userContext, null, properties, items, null);
                 // Only one reference is passed in, so only the first returned thumbnail is used.
                 com.renvonix.repository.RecycledItemThumbnail recycledItem = (com.renvonix.repository.RecycledItemThumbnail) recycledItems[0];
                 // The client-side cache is updated only after the repository call returns, so a
@@ -184,7 +184,7 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
                 properties = new string[0];
                 com.renvonix.repository.RepositoryReference[] items = new com.renvonix.repository.RepositoryReference[]{this.folderItem.getRepositoryReference()};
 
-                repo.deletePermanently(userContext, null, (string[])properties, (com.renvonix.repository.RepositoryReference[])items);
+                repo.deletePermanently(userContext, null, properties, items);
                 repoContext.removeItem(this.folderItem.getRepositoryReference());
             }
         }
@@ -205,13 +205,13 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
             com.renvonix.repository.IRepository repo = repoContext.getRepository(((com.renvonix.repository.FolderThumbnail) this.folderItem.getParent()).getRepositoryIdentifier());
             com.fenvovio.jgl.Sequence constituents = repo.getConstituents(userContext, this.folderItem.getRepositoryReference());
             com.fenvovio.jgl.ForwardIterator c = constituents.start();
-            while (!((com.fenvovio.jgl.InputIterator)c).atEnd())
+            while (!c.atEnd())
             {
-                com.renvonix.utils.NameValuePair constituent = (com.renvonix.utils.NameValuePair) ((com.fenvovio.jgl.InputIterator)c).get();
+                com.renvonix.utils.NameValuePair constituent = (com.renvonix.utils.NameValuePair)c.get();
 
                 // A constituent whose value is empty is identified by its name instead; the chosen
                 // string must parse as a version reference.
-                string constituentID = (string) ((((string) (object) constituent.getValue()).Length <= 0) ? constituent.getName() : (object) constituent.getValue());
+                string constituentID = (string) ((((string)constituent.getValue()).Length <= 0) ? constituent.getName() : constituent.getValue());
 
                 com.renvonix.repository.RepositoryVersionReference idRVR = com.renvonix.repository.RepositoryVersionReference.fromString(constituentID);
 
@@ -255,7 +255,7 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
 
         if (secureObject != null)
         {
-            int objectType = (int) secureObject.intValue();
+            int objectType = secureObject.intValue();
             switch (objectType)
             {
                 case 4:
@@ -561,8 +561,8 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
             com.renvonix.net.Orb orb = com.renvonix.net.Orb.getSingleton();
             // The workspace is moved local before it is narrowed, so its storage file exists on
             // this machine when the copy runs.
-            orb.moveObjectLocal((com.renvonix.net.IRemote) script);
-            com.renvonix.utils.SerializedWorkspace workspace = (com.renvonix.utils.SerializedWorkspace) orb.narrow((com.renvonix.net.IRemote) script);
+            orb.moveObjectLocal(script);
+            com.renvonix.utils.SerializedWorkspace workspace = (com.renvonix.utils.SerializedWorkspace) orb.narrow(script);
 
             java.io.File serializedFile = workspace.getStorageFile();
             // copyOver replaces any file already at the target path.

@@ -36,7 +36,7 @@ namespace com.renvonix.automation
 					// The operation is cast to IDesignSketchProducer to reach its sketch. The
 					// session supplies the automation wrapper for that engine object, which is
 					// expected to be a RenvonixSketch.
-					ret_ = (RenvonixSketch)(object)this.session.getAutomationWrapper(((com.renvonix.design.IDesignSketchProducer)this_.getOperation()).getSketch());
+					ret_ = (RenvonixSketch)(object)this.session.getAutomationWrapper(this_.getOperation().getSketch());
 				}
 				catch (System.Exception e_)
 				{
@@ -79,7 +79,7 @@ namespace com.renvonix.automation
 					com.renvonix.parametrics.IDoubleParameter p_ = this_.getOperation().getPitch();
 					// A null engine parameter returns null directly without asking the session for
 					// a wrapper. The same null short-cut is used by every parameter getter below.
-					ret_ = (object)p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
+					ret_ = p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
 				}
 			}
 			catch (System.Exception e_)
@@ -96,7 +96,7 @@ namespace com.renvonix.automation
 			// Operator code 1 is treated as a cutout, and every other code reads as false. This
 			// getter does not check validity and has no try/catch, so any exception reaches the
 			// caller.
-			return ((com.renvonix.design.IBooleanProducer)this_.getOperation()).getOperator().operationCode == 1 ? true : false;
+			return this_.getOperation().getOperator().operationCode == 1 ? true : false;
 		}
 		public virtual ValreVo.IADSketchLine get_Axis()
 		{
@@ -109,10 +109,10 @@ namespace com.renvonix.automation
 					com.renvonix.geometry.IRemoteAxisProducerXYZ ap_ = this_.getOperation().getAxisProducer();
 					// Only an axis produced from a sketch line can be exposed as an IADSketchLine.
 					// Any other axis producer yields null without raising an error.
-					if ((object)ap_ is com.renvonix.design.ISketchLineAxisProducer)
+					if (ap_ is com.renvonix.design.ISketchLineAxisProducer)
 					{
 						com.renvonix.engineering.IBlockPrimitive prim_ = ((com.renvonix.design.ISketchLineAxisProducer)(object)ap_).getPrimitive();
-						if ((object)prim_ != null)
+						if (prim_ != null)
 						{
 							// The line wrapper is looked up through the feature's own sketch
 							// wrapper, not through the session, so the line is returned as a
@@ -140,7 +140,7 @@ namespace com.renvonix.automation
 				if (this_.isObjectValid())
 				{
 					com.renvonix.parametrics.IDoubleParameter p_ = this_.getOperation().getRevolutions();
-					ret_ = (object)p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
+					ret_ = p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
 				}
 			}
 			catch (System.Exception e_)
@@ -160,7 +160,7 @@ namespace com.renvonix.automation
 				if (this_.isObjectValid())
 				{
 					com.renvonix.parametrics.IDoubleParameter p_ = this_.getOperation().getPitchRatio();
-					ret_ = (object)p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
+					ret_ = p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
 				}
 			}
 			catch (System.Exception e_)
@@ -180,7 +180,7 @@ namespace com.renvonix.automation
 				if (this_.isObjectValid())
 				{
 					com.renvonix.parametrics.IDoubleParameter p_ = this_.getOperation().getPitchEnd();
-					ret_ = (object)p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
+					ret_ = p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
 				}
 			}
 			catch (System.Exception e_)
@@ -202,7 +202,7 @@ namespace com.renvonix.automation
 					// Taper is an angle parameter, while pitch, revolutions and height are double
 					// parameters. Both kinds are exposed as the same IADParameter type.
 					com.renvonix.parametrics.IAngleParameter p_ = this_.getOperation().getTaper();
-					ret_ = (object)p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
+					ret_ = p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
 				}
 			}
 			catch (System.Exception e_)
@@ -222,7 +222,7 @@ namespace com.renvonix.automation
 				if (this_.isObjectValid())
 				{
 					com.renvonix.parametrics.IAngleParameter p_ = this_.getOperation().getStartTransitionAngle();
-					ret_ = (object)p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
+					ret_ = p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
 				}
 			}
 			catch (System.Exception e_)
@@ -242,7 +242,7 @@ namespace com.renvonix.automation
 				if (this_.isObjectValid())
 				{
 					com.renvonix.parametrics.IAngleParameter p_ = this_.getOperation().getEndTransitionAngle();
-					ret_ = (object)p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
+					ret_ = p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
 				}
 			}
 			catch (System.Exception e_)
@@ -262,7 +262,7 @@ namespace com.renvonix.automation
 				if (this_.isObjectValid())
 				{
 					com.renvonix.parametrics.IAngleParameter p_ = this_.getOperation().getStartFlatAngle();
-					ret_ = (object)p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
+					ret_ = p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
 				}
 			}
 			catch (System.Exception e_)
@@ -282,7 +282,7 @@ namespace com.renvonix.automation
 				if (this_.isObjectValid())
 				{
 					com.renvonix.parametrics.IAngleParameter p_ = this_.getOperation().getEndFlatAngle();
-					ret_ = (object)p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
+					ret_ = p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
 				}
 			}
 			catch (System.Exception e_)
@@ -302,7 +302,7 @@ namespace com.renvonix.automation
 				if (this_.isObjectValid())
 				{
 					com.renvonix.parametrics.IDoubleParameter p_ = this_.getOperation().getHeight();
-					ret_ = (object)p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
+					ret_ = p_ == null ? null : (RenvonixParameter)(object)this.session.getAutomationWrapper(p_);
 				}
 			}
 			catch (System.Exception e_)

@@ -44,7 +44,7 @@ namespace com.renvonix.automation
                 if (thisObj.isObjectValid()) {
                     // The operation is cast without a type check, so a state whose operation is
                     // not a hole operation throws here instead of falling back to HOLE_UNKNOWN.
-                    com.renvonix.design.IHoleOperation holeOperation = (com.renvonix.design.IHoleOperation) thisObj.getHoleOperation();
+                    com.renvonix.design.IHoleOperation holeOperation = thisObj.getHoleOperation();
                     if (holeOperation != null) {
                         com.renvonix.design.Hole hole = holeOperation.getHole();
                         if (hole != null) {
@@ -119,11 +119,11 @@ namespace com.renvonix.automation
             get {
                 RenvonixHoleFeature thisObj = this;
                 if (thisObj.isObjectValid()) {
-                    com.renvonix.design.IHoleOperation holeOperation = 
-                            (com.renvonix.design.IHoleOperation) thisObj.getHoleOperation();
+                    com.renvonix.design.IHoleOperation holeOperation =
+                             thisObj.getHoleOperation();
                     if (holeOperation != null) {
-                        com.renvonix.design.IDesignSketch sketch = 
-                                ((com.renvonix.design.IDesignSketchProducer) holeOperation).getSketch();
+                        com.renvonix.design.IDesignSketch sketch =
+                                holeOperation.getSketch();
                         if (sketch != null) {
                             com.renvonix.geometry.IRemotePlaneProducerXYZ sketchPlane = sketch.getPlaneProducer();
                             // The start plane can be a design plane or a planar face of the part,
@@ -192,13 +192,13 @@ namespace com.renvonix.automation
                                 int index = 0;
                                 // The iterator is advanced only by nextElement(), so each pass
                                 // consumes exactly one node, including null ones that are skipped.
-                                for (com.fenvovio.jgl.ForwardIterator iter = (com.fenvovio.jgl.ForwardIterator)
-                                    holeCenterNodes.start();!iter.atEnd();) {
+                                for (com.fenvovio.jgl.ForwardIterator iter =
+                                    holeCenterNodes.start(); !iter.atEnd();) {
                                     
                                     com.renvonix.geometry.NodeUV node = ((com.renvonix.geometry.NodeUV) iter.nextElement());
                                     if (node != null) {
-                                        com.renvonix.design.IDesignSketch sketch = 
-                                            ((com.renvonix.design.IDesignSketchProducer) thisObj.getHoleOperation()).getSketch();
+                                        com.renvonix.design.IDesignSketch sketch =
+                                            thisObj.getHoleOperation().getSketch();
                                         
                                         if (sketch != null) {
                                             com.renvonix.geometry.IRemotePlaneProducerXYZ sketchPlane = sketch.getPlaneProducer();
@@ -594,7 +594,7 @@ namespace com.renvonix.automation
                     // or a null sketch is left to the cast and wrapper lookup, and any exception
                     // goes to the shared handler, which leaves a null result.
                     return (RenvonixSketch) ((RenvonixSession) get_Session()).getAutomationWrapper(
-                                    ((com.renvonix.design.IDesignSketchProducer) thisObj.getOperation()).getSketch());
+                                    thisObj.getOperation().getSketch());
                 } catch (Exception exc) {
                     java.lang.Throwable throwable;
 

@@ -451,7 +451,7 @@ namespace com.renvonix.automation
 			try
 			{
 				options = (IgesOptions)ClientContext.getSingleton().getUserProfile().getValue("IGES");
-				if (options == (IgesOptions)null)
+				if (options == null)
 				{
 					options = new IgesOptions() ;
 					ClientContext.getSingleton().getUserProfile().setValue("IGES", options) ;

@@ -33,7 +33,7 @@ namespace com.renvonix.automation
 			this.interferenceArray = new Array();
 			this.root = root;
 			this.session = session;
-			if (interferenceArray != (Sequence)null)
+			if (interferenceArray != null)
 			{
 				this.interferenceArray = interferenceArray;
 			}
@@ -59,7 +59,7 @@ namespace com.renvonix.automation
 		virtual public int get_Count()
 		{
 			int empty_Count = 0;
-			empty_Count = interferenceArray != (Sequence)null?interferenceArray.size():0;
+			empty_Count = interferenceArray != null ? interferenceArray.size():0;
 			return empty_Count;
 		}
 		/// <summary>

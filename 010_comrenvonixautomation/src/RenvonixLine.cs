@@ -32,7 +32,7 @@ namespace com.renvonix.automation
 			{
 				p = getEdge().getLineStartPoint();
 			}
-			return p == (PointXYZ)null?null:new RenvonixPoint(p);
+			return p == null ? null:new RenvonixPoint(p);
 		}
 		virtual public IADVector get_DirectionVector()
 		{
@@ -41,7 +41,7 @@ namespace com.renvonix.automation
 			{
 				dirVec = getEdge().getLineDirection();
 			}
-			return dirVec == (VectorXYZ)null?null:new RenvonixVector(dirVec);
+			return dirVec == null ? null:new RenvonixVector(dirVec);
 		}
 		
 		ValreVo.IADVector ValreVo.IADLine.DirectionVector { get { return get_DirectionVector(); } }

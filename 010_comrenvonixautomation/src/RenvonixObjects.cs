@@ -55,7 +55,7 @@ namespace com.renvonix.automation
 
 		public virtual ValreVo.IADTransformation get_Orientation()
 		{
-			return (ValreVo.IADTransformation)new RenvonixTransformation(this.transform);
+			return new RenvonixTransformation(this.transform);
 		}
 
 		public virtual void GetExtents(ref ValreVo.IAD2DPoint pUpperLeft, ref ValreVo.IAD2DPoint pBottomRight)
@@ -70,7 +70,7 @@ namespace com.renvonix.automation
 			ValreVo.IADPoint _retval;
 			if ((this.cameraPosition != null))
 			{
-				_retval = (ValreVo.IADPoint)new RenvonixPoint(this.cameraPosition);
+				_retval = new RenvonixPoint(this.cameraPosition);
 			}
 			else
 			{
@@ -84,7 +84,7 @@ namespace com.renvonix.automation
 			ValreVo.IADPoint _retval;
 			if ((this.targetPosition != null))
 			{
-				_retval = (ValreVo.IADPoint)new RenvonixPoint(this.targetPosition);
+				_retval = new RenvonixPoint(this.targetPosition);
 			}
 			else
 			{
@@ -258,7 +258,7 @@ namespace com.renvonix.automation
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		/// <summary>
@@ -279,7 +279,7 @@ namespace com.renvonix.automation
 		[JavaFlags(4227077)]
 		public virtual System.Object MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 		ValreVo.IADPoint ValreVo.IADSavedView.CameraPosition { get { return get_CameraPosition(); } }
@@ -320,7 +320,7 @@ namespace com.renvonix.automation
 
 		public virtual com.ms.com.IUnknown get_NewEnum()
 		{
-			return (com.ms.com.IUnknown)com.ms.com.JCW.__IUnknown_Helper.AttemptQI((object)this.getAutoEnum());
+			return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(this.getAutoEnum());
 		}
 
 		/// <summary>
@@ -381,14 +381,14 @@ namespace com.renvonix.automation
 		[JavaFlags(4227077)]
 		public virtual System.Object MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		/// <summary>
 		/// An integer index counts from 0 in the order of the custom orientations; a string is matched

@@ -435,13 +435,13 @@ System.Object tempObject;
 			if (!session.isRootOccurrence(this))
 			{
 				com.fenvovio.jgl.Sequence occGuidPath = session.getOccurrenceGuidPath(this);
-				if (((com.fenvovio.jgl.Container)occGuidPath).size() > 0)
+				if (occGuidPath.size() > 0)
 				{
                     System.String occGuidStr = null;
-					com.fenvovio.jgl.ForwardIterator iter = ((com.fenvovio.jgl.Container)occGuidPath).start();
-					while (((java.util.Enumeration) iter).hasMoreElements())
+					com.fenvovio.jgl.ForwardIterator iter = occGuidPath.start();
+					while (iter.hasMoreElements())
 					{
-						com.renvonix.utils.Guid occGuid = (com.renvonix.utils.Guid) ((java.util.Enumeration) iter).nextElement();
+						com.renvonix.utils.Guid occGuid = (com.renvonix.utils.Guid)iter.nextElement();
 						// GUIDs are joined from the start of the path with "|", for example
 						// "g1|g2|g3" for a three-level path.
 						if (occGuidStr == null)

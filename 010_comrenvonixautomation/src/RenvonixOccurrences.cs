@@ -67,7 +67,7 @@ namespace com.renvonix.automation
         }//get_Count
         public virtual ValreVo.DIEnum get_Enum()
         {
-            return (ValreVo.DIEnum) getAutoEnum();
+            return getAutoEnum();
         }
         /*
          * vIndex must be either Int16, Int32 or String. Could handle Byte and other integer
@@ -86,10 +86,10 @@ namespace com.renvonix.automation
                 switch (Type.GetTypeCode(objType))
                 {
                     case TypeCode.Int16:
-                        index = (int) (System.Int16) vIndex;
+                        index = (System.Int16)vIndex;
                         break;
                     case TypeCode.Int32:
-                        index = (int) (System.Int32) vIndex;
+                        index = (System.Int32)vIndex;
                         break;
                     // A name lookup ignores case and returns the first match, so duplicate names
                     // resolve to the earliest occurrence.
@@ -127,7 +127,7 @@ namespace com.renvonix.automation
                 if (!Type.GetTypeCode(objType).Equals(TypeCode.String))
                 {
                     if (Type.GetTypeCode(objType).Equals(TypeCode.Int32))
-                        index = (int) (System.Int32) vIndex;
+                        index = (System.Int32)vIndex;
 
                     // Indexes are zero-based. For example, with 3 occurrences only 0 to 2 are
                     // accepted.
@@ -246,7 +246,7 @@ namespace com.renvonix.automation
                             // For an open design session, the workspace's current version is the
                             // one added.
                             com.renvonix.engineering.IEngineeringSession engSession = ((ObnoFenSession) varObj).getEngineeringSession();
-                            rvr = ((com.renvonix.engineering.IEngineeringWorkspace) ((com.renvonix.design.IDesignSession) (object) engSession).getWorkspace()).getCurrentVersion();
+                            rvr = ((com.renvonix.design.IDesignSession)(object)engSession).getWorkspace().getCurrentVersion();
                         }
                         else if (varObj is ValreVo.IADFolderItem)
                         {
@@ -396,8 +396,8 @@ namespace com.renvonix.automation
         {
             // Edits are allowed only while the parent is still valid and is the very object the
             // session reports as active (reference equality).
-            return (parentOccurrence.isObjectValid() && ((object) session.get_ActiveOccurrence()
-                    == (object) parentOccurrence));
+            return (parentOccurrence.isObjectValid() && (session.get_ActiveOccurrence()
+                    == parentOccurrence));
         }//isActiveOccurrenecValid
 
         [EditorBrowsable(EditorBrowsableState.Never)]

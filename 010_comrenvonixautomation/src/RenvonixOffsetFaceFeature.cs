@@ -42,7 +42,7 @@ namespace com.renvonix.automation
             if (isObjectValid())
             {
                 // Targets may hold non-face entries. Only IFace items are wrapped and returned.
-                Sequence targets = ((ITopologyOperation) getOperation()).getTargets();
+                Sequence targets = getOperation().getTargets();
                 ObjectCollector all = new ObjectCollector();
 
                 try
@@ -86,7 +86,7 @@ namespace com.renvonix.automation
             {
                 try
                 {
-                    IDoubleParameter param = (IDoubleParameter) getOperation().getOffset();
+                    IDoubleParameter param = getOperation().getOffset();
                     // A feature with no offset parameter yields null, not an error.
                     result = (param == null) ? null : (RenvonixParameter) (object) session.getAutomationWrapper(param);
                 }

@@ -32,7 +32,7 @@ namespace com.renvonix.automation
                     com.renvonix.geometry.CircleUV circle = getCircle();
                     // The radius is read through the circular base type. -1 signals an invalid
                     // object or a handled failure.
-                    return ((com.renvonix.geometry.CircularFigureUV) circle).getRadius();
+                    return circle.getRadius();
                 }
             }
             catch (Exception e)

@@ -38,7 +38,7 @@ namespace com.renvonix.automation
 
 		public virtual com.ms.com.IUnknown get_NewEnum()
 		{
-			return com.ms.com.JCW.__IUnknown_Helper.AttemptQI((object)getAutoEnum());
+			return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(getAutoEnum());
 		}
 
 		/// <summary>
@@ -67,7 +67,7 @@ namespace com.renvonix.automation
 
 		public virtual ValreVo.DIEnum get_Enum()
 		{
-			return (ValreVo.DIEnum)getAutoEnum();
+			return getAutoEnum();
 		}
 
 		/// <summary>

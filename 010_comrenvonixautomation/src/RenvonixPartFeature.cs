@@ -108,7 +108,7 @@ namespace com.renvonix.automation
 		public virtual bool get_IsSuppressed()
 		{
 			// Assumes every feature state is suppressible; the cast fails for one that is not.
-			return ((com.renvonix.engineering.ISuppressible)getState()).isSuppressed();
+			return getState().isSuppressed();
 		}
 
 		public virtual void set_IsSuppressed(bool isSuppressed)

@@ -152,7 +152,7 @@ namespace com.renvonix.automation {
                                 IDesignState iDesignState2 = (IDesignState)enumeration.nextElement();
                                 // The comparison is ordinal and case-sensitive, and the first
                                 // feature with a matching name wins if names repeat.
-                                int comparison = StringImpl.compareTo(name, ((INameProducer)iDesignState2).getName());
+                                int comparison = StringImpl.compareTo(name, iDesignState2.getName());
                                 if (comparison == 0) {
                                     return (RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState2);
                                 }
@@ -170,7 +170,7 @@ namespace com.renvonix.automation {
                     }
                 }
             }
-            return (RenvonixPartFeature)null;
+            return null;
         }
 
         #endregion
@@ -217,7 +217,7 @@ namespace com.renvonix.automation {
                 int lastIndex = sequence.size() - 1;
                 for (int i = lastIndex; i >= 0; i += -1) {
                     iDesignState = (IDesignState)sequence.at(i);
-                    if (iDesignState != null && !((ISuppressible)iDesignState).isSuppressed() && iDesignState.getOperation() is ITopologyOperation && !(iDesignState.getOperation() is IDefineSketchOperation)) {
+                    if (iDesignState != null && !iDesignState.isSuppressed() && iDesignState.getOperation() is ITopologyOperation && !(iDesignState.getOperation() is IDefineSketchOperation)) {
                         break;
                     }
                 }
@@ -228,7 +228,7 @@ namespace com.renvonix.automation {
                 java.lang.Throwable throwable2 = ThrowableWrapper.wrapThrowable(throwable);
                 ExceptionMap.getSingleton().handleException(throwable2);
             }
-            return (RenvonixPartFeature)null;
+            return null;
         }
 
         #endregion
@@ -240,7 +240,7 @@ namespace com.renvonix.automation {
                 // argument is cast to the concrete wrapper. Other implementations fail the cast,
                 // and the error goes to the exception map.
                 IDesignState iDesignState = ((RenvonixPartFeature)featureState).getState();
-                IDesignSessionReplicated iDesignSessionReplicated = (IDesignSessionReplicated)((IDesignSession)this.session.getEngineeringSession());
+                IDesignSessionReplicated iDesignSessionReplicated = (IDesignSession)this.session.getEngineeringSession();
                 iDesignSessionReplicated.setCurrentState(iDesignState);
             }
             catch (global::System.Exception throwable) {
@@ -416,18 +416,18 @@ namespace com.renvonix.automation {
                             IAngleParameter angleParameter = null;
                             ITopologyOperation iTopologyOperation = null;
                             changeToken = this.session.startChanging();
-                            parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+                            parameterTransaction = designSession.openParameterTransaction();
                             if (isVariantValid(chamferDistance1)) {
-                                distance1Parameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                                distance1Parameter = designSession.newDoubleParameter(null, new Double(0));
                                 renvonixPartFeatureS.processVariant(chamferDistance1, distance1Parameter, designSession, false);
                                 // Values within 1e-06 of zero count as zero. For example,
                                 // 0.0000005 is rejected, while 0.00001 is accepted. The check
                                 // applies to the value after expression evaluation.
-                                if (Math.abs(((IParameter)distance1Parameter).getDoubleValue()) <= 1e-06) {
+                                if (Math.abs(distance1Parameter.getDoubleValue()) <= 1e-06) {
                                     throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                                 }
                                 if (dist1ParameterName != null && StringImpl.length(dist1ParameterName) > 0) {
-                                    ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)distance1Parameter, dist1ParameterName);
+                                    designSession.setParameterName(distance1Parameter, dist1ParameterName);
                                 }
                             }
                             else {
@@ -437,13 +437,13 @@ namespace com.renvonix.automation {
                             // single-distance chamfer overload is used below.
                             if (ValreVo.ADEdgeChamferType.AD_DISTANCE_DISTANCE.Equals(chamferType)) {
                                 if (isVariantValid(chamferDistance2)) {
-                                    distance2Parameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                                    distance2Parameter = designSession.newDoubleParameter(null, new Double(0));
                                     renvonixPartFeatureS.processVariant(chamferDistance2, distance2Parameter, designSession, false);
-                                    if (Math.abs(((IParameter)distance2Parameter).getDoubleValue()) <= 1e-06) {
+                                    if (Math.abs(distance2Parameter.getDoubleValue()) <= 1e-06) {
                                         throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                                     }
                                     if (dist2ParameterName != null && StringImpl.length(dist2ParameterName) > 0) {
-                                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)distance2Parameter, dist2ParameterName);
+                                        designSession.setParameterName(distance2Parameter, dist2ParameterName);
                                     }
                                 }
                                 else {
@@ -455,10 +455,10 @@ namespace com.renvonix.automation {
                                     // The angle must be a supported variant type and non-zero in
                                     // radians, otherwise the angle error is thrown.
                                     if (isVariantValid(chamferAngle) && checkForValidAngleFromVariant(chamferAngle)) {
-                                        angleParameter = ((IEngineeringSessionReplicated)designSession).newAngleParameter((String)null, AngleUV.ZERO);
+                                        angleParameter = designSession.newAngleParameter(null, AngleUV.ZERO);
                                         renvonixPartFeatureS.processVariant(chamferAngle, angleParameter, designSession, false);
                                         if (chamferAngleParameterName != null && StringImpl.length(chamferAngleParameterName) > 0) {
-                                            ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)angleParameter, chamferAngleParameterName);
+                                            designSession.setParameterName(angleParameter, chamferAngleParameterName);
                                         }
                                     }
                                     else {
@@ -481,15 +481,15 @@ namespace com.renvonix.automation {
                                         iTopologyOperation = designOperationFactory.newChamferDDOperation(sequence, distance1Parameter, tangentPropagate);
                                     }
                                 }
-                                ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                                designSession.newCurrentState(parameterTransaction, iTopologyOperation, name);
                                 // newCurrentState takes over the parameter transaction. Clearing
                                 // the local stops the finally block from cancelling a transaction
                                 // that now belongs to the new state.
                                 parameterTransaction = null;
-                                if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                                if (iTopologyOperation.getState().hasErrors()) {
                                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                                 }
-                                ValreVo.IADChamferFeature iADChamferFeature = iTopologyOperation == null ? null : (RenvonixChamferFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
+                                ValreVo.IADChamferFeature iADChamferFeature = iTopologyOperation == null ? null : (RenvonixChamferFeature)this.session.getAutomationWrapper(iTopologyOperation.getState());
                                 return iADChamferFeature;
                             }
                         }
@@ -508,14 +508,14 @@ namespace com.renvonix.automation {
                         this.session.stopChanging(changeToken);
                         if (parameterTransaction != null) {
                             if (parameterTransaction.isOpen()) {
-                                ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
+                                designSession.cancelParameterTransaction();
                             }
                             parameterTransaction = null;
                         }
                     }
                 }
             }
-            return (RenvonixChamferFeature)null;
+            return null;
         }
 
         #endregion
@@ -544,7 +544,7 @@ namespace com.renvonix.automation {
             }
             try {
                 changeToken = this.session.startChanging();
-                parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+                parameterTransaction = designSession.openParameterTransaction();
                 if (colVertices != null) {
                     ValreVo.DIEnum itemEnum = null;
                     itemEnum = colVertices.Enum;
@@ -563,31 +563,31 @@ namespace com.renvonix.automation {
                 // All three distances are checked for type before any of them is converted, so a
                 // bad third value fails before the first parameter is created.
                 if (isVariantValid(distance1) && isVariantValid(distance2) && isVariantValid(distance3)) {
-                    distance1Parameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                    distance1Parameter = designSession.newDoubleParameter(null, new Double(0));
                     renvonixPartFeatureS.processVariant(distance1, distance1Parameter, designSession, false);
-                    if (Math.abs(((IParameter)distance1Parameter).getDoubleValue()) <= 1e-06) {
+                    if (Math.abs(distance1Parameter.getDoubleValue()) <= 1e-06) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220944);
                     }
                     // Only the first parameter name is trimmed before its length check. The other
                     // two are used as long as they are non-empty.
                     if (paramName_distance1 != null && StringImpl.length(StringImpl.trim(paramName_distance1)) > 0) {
-                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)distance1Parameter, paramName_distance1);
+                        designSession.setParameterName(distance1Parameter, paramName_distance1);
                     }
-                    distance2Parameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                    distance2Parameter = designSession.newDoubleParameter(null, new Double(0));
                     renvonixPartFeatureS.processVariant(distance2, distance2Parameter, designSession, false);
-                    if (Math.abs(((IParameter)distance2Parameter).getDoubleValue()) <= 1e-06) {
+                    if (Math.abs(distance2Parameter.getDoubleValue()) <= 1e-06) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220944);
                     }
                     if (paramName_distance2 != null && StringImpl.length(paramName_distance2) > 0) {
-                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)distance2Parameter, paramName_distance2);
+                        designSession.setParameterName(distance2Parameter, paramName_distance2);
                     }
-                    distance3Parameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                    distance3Parameter = designSession.newDoubleParameter(null, new Double(0));
                     renvonixPartFeatureS.processVariant(distance3, distance3Parameter, designSession, false);
-                    if (Math.abs(((IParameter)distance3Parameter).getDoubleValue()) <= 1e-06) {
+                    if (Math.abs(distance3Parameter.getDoubleValue()) <= 1e-06) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220944);
                     }
                     if (paramName_distance3 != null && StringImpl.length(paramName_distance3) > 0) {
-                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)distance3Parameter, paramName_distance3);
+                        designSession.setParameterName(distance3Parameter, paramName_distance3);
                     }
                 }
                 else {
@@ -595,12 +595,12 @@ namespace com.renvonix.automation {
                 }
                 IDesignOperationFactory designOperationFactory = designSession.getOperationFactory();
                 ITopologyOperation iTopologyOperation = designOperationFactory.newChamferVertexOperation(vertices, distance1Parameter, distance2Parameter, distance3Parameter, buildNumber);
-                ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                designSession.newCurrentState(parameterTransaction, iTopologyOperation, name);
                 parameterTransaction = null;
-                if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                if (iTopologyOperation.getState().hasErrors()) {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
-                ValreVo.IADVertexChamferFeature iADVertexChamferFeature = iTopologyOperation == null ? null : (RenvonixChamferFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
+                ValreVo.IADVertexChamferFeature iADVertexChamferFeature = iTopologyOperation == null ? null : (RenvonixChamferFeature)this.session.getAutomationWrapper(iTopologyOperation.getState());
                 return iADVertexChamferFeature;
             }
             catch (global::System.Exception throwable) {
@@ -612,12 +612,12 @@ namespace com.renvonix.automation {
                 this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
-                        ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
+                        designSession.cancelParameterTransaction();
                     }
                     parameterTransaction = null;
                 }
             }
-            return (RenvonixChamferFeature)null;
+            return null;
         }
 
         #endregion
@@ -661,25 +661,25 @@ namespace com.renvonix.automation {
                 // The change bracket and parameter transaction open only after the targets are
                 // validated, so a bad target leaves nothing to undo.
                 changeToken = this.session.startChanging();
-                parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+                parameterTransaction = designSession.openParameterTransaction();
                 if (isVariantValid(vConstRadius)) {
-                    doubleParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                    doubleParameter = designSession.newDoubleParameter(null, new Double(0));
                     renvonixPartFeatureS.processVariant(vConstRadius, doubleParameter, designSession, false);
-                    if (Math.abs(((IParameter)doubleParameter).getDoubleValue()) <= 1e-06) {
+                    if (Math.abs(doubleParameter.getDoubleValue()) <= 1e-06) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220943);
                     }
                     if (strConstRadParametername != null && StringImpl.length(strConstRadParametername) > 0) {
-                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter, strConstRadParametername);
+                        designSession.setParameterName(doubleParameter, strConstRadParametername);
                     }
                 }
                 IDesignOperationFactory designOperationFactory = designSession.getOperationFactory();
                 ITopologyOperation iTopologyOperation = designOperationFactory.newFilletOperation(sequence, doubleParameter, bTangentPropagate);
-                ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                designSession.newCurrentState(parameterTransaction, iTopologyOperation, name);
                 parameterTransaction = null;
-                if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                if (iTopologyOperation.getState().hasErrors()) {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
-                ValreVo.IADFilletFeature iADFilletFeature = iTopologyOperation == null ? null : (RenvonixFilletFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
+                ValreVo.IADFilletFeature iADFilletFeature = iTopologyOperation == null ? null : (RenvonixFilletFeature)this.session.getAutomationWrapper(iTopologyOperation.getState());
                 return iADFilletFeature;
             }
             catch (global::System.Exception throwable) {
@@ -691,12 +691,12 @@ namespace com.renvonix.automation {
                 this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
-                        ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
+                        designSession.cancelParameterTransaction();
                     }
                     parameterTransaction = null;
                 }
             }
-            return (RenvonixFilletFeature)null;
+            return null;
         }
 
         #endregion
@@ -744,7 +744,7 @@ namespace com.renvonix.automation {
                 IDoubleParameter startRadiusParameter = null;
                 IDoubleParameter endRadiusParameter = null;
                 changeToken = this.session.startChanging();
-                parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+                parameterTransaction = designSession.openParameterTransaction();
                 if (sequence.size() > 0) {
                     if (sequence.size() != startRadii.Length || sequence.size() != endRadii.Length) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220701);
@@ -752,13 +752,13 @@ namespace com.renvonix.automation {
                     for (int i = 0; i < sequence.size(); ++i) {
                         startRadius = startRadii[i];
                         if (isVariantValid(startRadius)) {
-                            startRadiusParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                            startRadiusParameter = designSession.newDoubleParameter(null, new Double(0));
                             // Each parameter is added to its list before its value is checked. The
                             // lists stay aligned by index with the targets, and a later failure
                             // discards them with the transaction.
                             startRadiusParameters.add(startRadiusParameter);
                             renvonixPartFeatureS.processVariant(startRadius, startRadiusParameter, designSession, false);
-                            if (Math.abs(((IParameter)startRadiusParameter).getDoubleValue()) <= 1e-06) {
+                            if (Math.abs(startRadiusParameter.getDoubleValue()) <= 1e-06) {
                                 throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                             }
                         }
@@ -767,10 +767,10 @@ namespace com.renvonix.automation {
                         }
                         endRadius = endRadii[i];
                         if (isVariantValid(endRadius)) {
-                            endRadiusParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                            endRadiusParameter = designSession.newDoubleParameter(null, new Double(0));
                             endRadiusParameters.add(endRadiusParameter);
                             renvonixPartFeatureS.processVariant(endRadius, endRadiusParameter, designSession, false);
-                            if (Math.abs(((IParameter)endRadiusParameter).getDoubleValue()) <= 1e-06) {
+                            if (Math.abs(endRadiusParameter.getDoubleValue()) <= 1e-06) {
                                 throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                             }
                         }
@@ -788,12 +788,12 @@ namespace com.renvonix.automation {
                 }
                 IDesignOperationFactory designOperationFactory = designSession.getOperationFactory();
                 ITopologyOperation iTopologyOperation = designOperationFactory.newFilletOperation(sequence, startRadiusParameters, endRadiusParameters, bTangentPropagate);
-                ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                designSession.newCurrentState(parameterTransaction, iTopologyOperation, name);
                 parameterTransaction = null;
-                if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                if (iTopologyOperation.getState().hasErrors()) {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
-                ValreVo.IADFilletFeature iADFilletFeature = iTopologyOperation == null ? null : (RenvonixFilletFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
+                ValreVo.IADFilletFeature iADFilletFeature = iTopologyOperation == null ? null : (RenvonixFilletFeature)this.session.getAutomationWrapper(iTopologyOperation.getState());
                 return iADFilletFeature;
             }
             catch (global::System.Exception throwable) {
@@ -805,12 +805,12 @@ namespace com.renvonix.automation {
                 this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
-                        ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
+                        designSession.cancelParameterTransaction();
                     }
                     parameterTransaction = null;
                 }
             }
-            return (RenvonixFilletFeature)null;
+            return null;
         }
 
         #endregion
@@ -847,16 +847,16 @@ namespace com.renvonix.automation {
                     }
                 }
                 designSession = (IDesignSession)this.session.getEngineeringSession();
-                parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+                parameterTransaction = designSession.openParameterTransaction();
                 IDoubleParameter doubleParameter = null;
                 if (isVariantValid(offset)) {
-                    doubleParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                    doubleParameter = designSession.newDoubleParameter(null, new Double(0));
                     renvonixPartFeatureS.processVariant(offset, doubleParameter, designSession, false);
-                    if (Math.abs(((IParameter)doubleParameter).getDoubleValue()) <= 1e-06) {
+                    if (Math.abs(doubleParameter.getDoubleValue()) <= 1e-06) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                     }
                     if (offsetParameterName != null && StringImpl.length(offsetParameterName) > 0) {
-                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter, offsetParameterName);
+                        designSession.setParameterName(doubleParameter, offsetParameterName);
                     }
                     else {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220973);
@@ -867,12 +867,12 @@ namespace com.renvonix.automation {
                 }
                 IDesignOperationFactory designOperationFactory = designSession.getOperationFactory();
                 ITopologyOperation iTopologyOperation = designOperationFactory.newOffsetFaceOperation(sequence, doubleParameter);
-                ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                designSession.newCurrentState(parameterTransaction, iTopologyOperation, name);
                 parameterTransaction = null;
-                if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                if (iTopologyOperation.getState().hasErrors()) {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
-                ValreVo.IADOffsetFaceFeature iADOffsetFaceFeature = iTopologyOperation == null ? null : (RenvonixOffsetFaceFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
+                ValreVo.IADOffsetFaceFeature iADOffsetFaceFeature = iTopologyOperation == null ? null : (RenvonixOffsetFaceFeature)this.session.getAutomationWrapper(iTopologyOperation.getState());
                 return iADOffsetFaceFeature;
             }
             catch (global::System.Exception throwable) {
@@ -884,12 +884,12 @@ namespace com.renvonix.automation {
                 this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
-                        ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
+                        designSession.cancelParameterTransaction();
                     }
                     parameterTransaction = null;
                 }
             }
-            return (RenvonixOffsetFaceFeature)null;
+            return null;
         }
 
         #endregion
@@ -910,57 +910,57 @@ namespace com.renvonix.automation {
             IParameterTransaction parameterTransaction = null;
             // The transaction is opened before the try block. A failure opening it therefore skips
             // the finally block, which ends the change bracket.
-            parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+            parameterTransaction = designSession.openParameterTransaction();
             try {
                 IDoubleParameter doubleParameter = null;
                 IDoubleParameter doubleParameter2 = null;
                 IDoubleParameter doubleParameter3 = null;
                 IDoubleParameter doubleParameter4 = null;
                 if (bl == uniformScaling && isVariantValid(uniformScaleFactor)) {
-                    doubleParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                    doubleParameter = designSession.newDoubleParameter(null, new Double(0));
                     renvonixPartFeatureS.processVariant(uniformScaleFactor, doubleParameter, designSession, false);
-                    if (Math.abs(((IParameter)doubleParameter).getDoubleValue()) <= 1e-06) {
+                    if (Math.abs(doubleParameter.getDoubleValue()) <= 1e-06) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                     }
                     if (uniformScaleParamName != null && StringImpl.length(uniformScaleParamName) > 0) {
-                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter, uniformScaleParamName);
+                        designSession.setParameterName(doubleParameter, uniformScaleParamName);
                     }
                 }
                 else {
                     if (isVariantValid(scaleFactorX)) {
-                        doubleParameter2 = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                        doubleParameter2 = designSession.newDoubleParameter(null, new Double(0));
                         renvonixPartFeatureS.processVariant(scaleFactorX, doubleParameter2, designSession, false);
-                        if (Math.abs(((IParameter)doubleParameter2).getDoubleValue()) <= 1e-06) {
+                        if (Math.abs(doubleParameter2.getDoubleValue()) <= 1e-06) {
                             throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                         }
                         if (scaleFactorXParameterName != null && StringImpl.length(scaleFactorXParameterName) > 0) {
-                            ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter2, scaleFactorXParameterName);
+                            designSession.setParameterName(doubleParameter2, scaleFactorXParameterName);
                         }
                     }
                     else {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220987);
                     }
                     if (isVariantValid(scaleFactorY)) {
-                        doubleParameter3 = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                        doubleParameter3 = designSession.newDoubleParameter(null, new Double(0));
                         renvonixPartFeatureS.processVariant(scaleFactorY, doubleParameter3, designSession, false);
-                        if (Math.abs(((IParameter)doubleParameter3).getDoubleValue()) <= 1e-06) {
+                        if (Math.abs(doubleParameter3.getDoubleValue()) <= 1e-06) {
                             throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                         }
                         if (scaleFactorYParameterName != null && StringImpl.length(scaleFactorYParameterName) > 0) {
-                            ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter3, scaleFactorYParameterName);
+                            designSession.setParameterName(doubleParameter3, scaleFactorYParameterName);
                         }
                     }
                     else {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220987);
                     }
                     if (isVariantValid(scaleFactorZ)) {
-                        doubleParameter4 = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                        doubleParameter4 = designSession.newDoubleParameter(null, new Double(0));
                         renvonixPartFeatureS.processVariant(scaleFactorZ, doubleParameter4, designSession, false);
-                        if (Math.abs(((IParameter)doubleParameter4).getDoubleValue()) <= 1e-06) {
+                        if (Math.abs(doubleParameter4.getDoubleValue()) <= 1e-06) {
                             throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                         }
                         if (scaleFactorZParameterName != null && StringImpl.length(scaleFactorZParameterName) > 0) {
-                            ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter4, scaleFactorZParameterName);
+                            designSession.setParameterName(doubleParameter4, scaleFactorZParameterName);
                         }
                     }
                     else {
@@ -980,12 +980,12 @@ namespace com.renvonix.automation {
                 // A null operation from the factory makes the method return null without adding a
                 // state.
                 if (iTopologyOperation != null) {
-                    ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                    designSession.newCurrentState(parameterTransaction, iTopologyOperation, name);
                     parameterTransaction = null;
-                    if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                    if (iTopologyOperation.getState().hasErrors()) {
                         renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                     }
-                    ValreVo.IADScaleFeature iADScaleFeature = (RenvonixScaleFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
+                    ValreVo.IADScaleFeature iADScaleFeature = (RenvonixScaleFeature)this.session.getAutomationWrapper(iTopologyOperation.getState());
                     return iADScaleFeature;
                 }
             }
@@ -998,12 +998,12 @@ namespace com.renvonix.automation {
                 this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
-                        ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
+                        designSession.cancelParameterTransaction();
                     }
                     parameterTransaction = null;
                 }
             }
-            return (RenvonixScaleFeature)null;
+            return null;
         }
 
         #endregion
@@ -1045,12 +1045,12 @@ namespace com.renvonix.automation {
                 else {
                     throw ExceptionMap.getSingleton().getCustomException(-2147220961);
                 }
-                parameterTransaction = ((IEngineeringSessionReplicated)designSession2).openParameterTransaction();
+                parameterTransaction = designSession2.openParameterTransaction();
                 if (isVariantValid(draftAngle) && checkForValidAngleFromVariant(draftAngle)) {
-                    angleParameter = ((IEngineeringSessionReplicated)designSession2).newAngleParameter((String)null, AngleUV.ZERO);
+                    angleParameter = designSession2.newAngleParameter(null, AngleUV.ZERO);
                     renvonixPartFeatureS.processVariant(draftAngle, angleParameter, designSession2, false);
                     if (angleParameterName != null && StringImpl.length(angleParameterName) > 0) {
-                        ((IEngineeringSessionReplicated)designSession2).setParameterName((IParameter)angleParameter, angleParameterName);
+                        designSession2.setParameterName(angleParameter, angleParameterName);
                     }
                 }
                 // An invalid or missing neutral plane leaves both the target and the proxy null.
@@ -1076,17 +1076,17 @@ namespace com.renvonix.automation {
                     // The proxy binds the plane to the occurrence, which may be null when no
                     // occurrence is given. When the proxy exists it is what the operation
                     // receives.
-                    operationTargetProxy = ((DesignSession)designSession2).newTargetProxy((IMember)iDesignMember, (IRemote)neutralPlaneTarget);
+                    operationTargetProxy = ((DesignSession)designSession2).newTargetProxy(iDesignMember, (IRemote)neutralPlaneTarget);
                 }
                 if (angleParameter != null && RenvonixPartFeatures.checkDraftAngle(angleParameter.getAngle())) {
                     IDesignOperationFactory designOperationFactory = designSession2.getOperationFactory();
                     ITopologyOperation iTopologyOperation = designOperationFactory.newFaceDraftOperation(sequence, operationTargetProxy == null ? neutralPlaneTarget : operationTargetProxy, angleParameter, isOutwardDraft);
-                    ((IDesignSessionReplicated)designSession2).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                    designSession2.newCurrentState(parameterTransaction, iTopologyOperation, name);
                     parameterTransaction = null;
-                    if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                    if (iTopologyOperation.getState().hasErrors()) {
                         renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                     }
-                    ValreVo.IADDraftFeature iADDraftFeature = iTopologyOperation == null ? null : (RenvonixDraftFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
+                    ValreVo.IADDraftFeature iADDraftFeature = iTopologyOperation == null ? null : (RenvonixDraftFeature)this.session.getAutomationWrapper(iTopologyOperation.getState());
                     return iADDraftFeature;
                 }
                 else {
@@ -1102,12 +1102,12 @@ namespace com.renvonix.automation {
                 this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
-                        ((IEngineeringSessionReplicated)designSession2).cancelParameterTransaction();
+                        designSession2.cancelParameterTransaction();
                     }
                     parameterTransaction = null;
                 }
             }
-            return (RenvonixDraftFeature)null;
+            return null;
         }
 
         #endregion
@@ -1192,11 +1192,11 @@ namespace com.renvonix.automation {
                 if (!Isshelloutward) {
                     outward = true;
                 }
-                parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+                parameterTransaction = designSession.openParameterTransaction();
                 if (isVariantValid(thickness)) {
-                    doubleParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                    doubleParameter = designSession.newDoubleParameter(null, new Double(0));
                     renvonixPartFeatureS.processVariant(thickness, doubleParameter, designSession, outward);
-                    if (Math.abs(((IParameter)doubleParameter).getDoubleValue()) <= 1e-06) {
+                    if (Math.abs(doubleParameter.getDoubleValue()) <= 1e-06) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220972);
                     }
                 }
@@ -1210,12 +1210,12 @@ namespace com.renvonix.automation {
                 // thicknessArray stays null when no multi-thickness values were copied, and is
                 // wrapped as it stands.
                 ITopologyOperation iTopologyOperation = designOperationFactory.newShellOperation(sequence, doubleParameter, sequence2, new DoubleArray(thicknessArray), false);
-                ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                designSession.newCurrentState(parameterTransaction, iTopologyOperation, name);
                 parameterTransaction = null;
-                if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                if (iTopologyOperation.getState().hasErrors()) {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
-                ValreVo.IADShellFeature iADShellFeature = iTopologyOperation == null ? null : (RenvonixShellFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
+                ValreVo.IADShellFeature iADShellFeature = iTopologyOperation == null ? null : (RenvonixShellFeature)this.session.getAutomationWrapper(iTopologyOperation.getState());
                 return iADShellFeature;
             }
             catch (global::System.Exception throwable) {
@@ -1227,12 +1227,12 @@ namespace com.renvonix.automation {
                 this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
-                        ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
+                        designSession.cancelParameterTransaction();
                     }
                     parameterTransaction = null;
                 }
             }
-            return (RenvonixShellFeature)null;
+            return null;
         }
 
         #endregion
@@ -1536,10 +1536,10 @@ namespace com.renvonix.automation {
                         IDoubleParameter doubleParameter = null;
                         IAngleParameter angleParameter = null;
                         designSession = (IDesignSession)this.session.getEngineeringSession();
-                        parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+                        parameterTransaction = designSession.openParameterTransaction();
                         angleParameter = null;
                         if (isVariantValid(draftAngle) && checkForValidAngleFromVariant(draftAngle)) {
-                            angleParameter = ((IEngineeringSessionReplicated)designSession).newAngleParameter((String)null, AngleUV.ZERO);
+                            angleParameter = designSession.newAngleParameter(null, AngleUV.ZERO);
                             // An inward draft is expressed by negating the angle value inside
                             // processVariant. That negation only reaches plain numeric input. A
                             // string that has to go through the equation path keeps the sign the
@@ -1549,7 +1549,7 @@ namespace com.renvonix.automation {
                             }
                             renvonixPartFeatureS.processVariant(draftAngle, angleParameter, designSession, negateAngle);
                             if (angleParameterName != null && StringImpl.length(angleParameterName) > 0) {
-                                ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)angleParameter, angleParameterName);
+                                designSession.setParameterName(angleParameter, angleParameterName);
                             }
                         }
                         // Draft is optional. A missing or zero draft angle leaves angleParameter
@@ -1559,13 +1559,13 @@ namespace com.renvonix.automation {
                             // Depth is read only for blind and mid-plane. For the other end
                             // conditions the depth argument is ignored and may be null.
                             if (endCondition.Equals(ValreVo.ADPartFeatureEndCondition.AD_DISTANCE) || endCondition.Equals(ValreVo.ADPartFeatureEndCondition.AD_MID_PLANE)) {
-                                doubleParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                                doubleParameter = designSession.newDoubleParameter(null, new Double(0));
                                 renvonixPartFeatureS.processVariant(depth, doubleParameter, designSession, false);
-                                if (Math.abs(((IParameter)doubleParameter).getDoubleValue()) <= 1e-06) {
+                                if (Math.abs(doubleParameter.getDoubleValue()) <= 1e-06) {
                                     throw ExceptionMap.getSingleton().getCustomException(-2147220944);
                                 }
                                 if (depthParameterName != null && StringImpl.length(depthParameterName) > 0) {
-                                    ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter, depthParameterName);
+                                    designSession.setParameterName(doubleParameter, depthParameterName);
                                 }
                             }
                             IDesignSketch iDesignSketch = (IDesignSketch)((RenvonixSketch)sketch).getSource();
@@ -1595,7 +1595,7 @@ namespace com.renvonix.automation {
                                             if (pDirectionOcc != null) {
                                                 iDesignMember = (IDesignMember)((RenvonixOccurrence)pDirectionOcc).getMember();
                                             }
-                                            iGeometryProducerXYZ = designSession.newAxisDirectionProducer(iDesignMember, (IRemote)iDesignAxis, iDesignAxis);
+                                            iGeometryProducerXYZ = designSession.newAxisDirectionProducer(iDesignMember, iDesignAxis, iDesignAxis);
                                         }
                                         else {
                                             throw ExceptionMap.getSingleton().getCustomException(-2147220734);
@@ -1632,23 +1632,23 @@ namespace com.renvonix.automation {
                             ValreVo.ADPartFeatureEndCondition aDPartFeatureEndCondition = endCondition;
                             switch (aDPartFeatureEndCondition) {
                                 case ValreVo.ADPartFeatureEndCondition.AD_DISTANCE: {
-                                    iBoundaryCondition = designSession.newBlindEndCondition((IPointProducerXYZ)iPointProducerXYZ, (IVectorProducerXYZ)iGeometryProducerXYZ, doubleParameter, isDirecionReversed);
+                                    iBoundaryCondition = designSession.newBlindEndCondition(iPointProducerXYZ, iGeometryProducerXYZ, doubleParameter, isDirecionReversed);
                                     break;
                                 }
                                 case ValreVo.ADPartFeatureEndCondition.AD_MID_PLANE: {
-                                    iBoundaryCondition = designSession.newMidPlaneCondition((IPointProducerXYZ)iPointProducerXYZ, (IVectorProducerXYZ)iGeometryProducerXYZ, doubleParameter, isDirecionReversed);
+                                    iBoundaryCondition = designSession.newMidPlaneCondition(iPointProducerXYZ, iGeometryProducerXYZ, doubleParameter, isDirecionReversed);
                                     break;
                                 }
                                 case ValreVo.ADPartFeatureEndCondition.AD_TO_GEOMETRY: {
-                                    iBoundaryCondition = designSession.newOffsetTopologyEndCondition((IPointProducerXYZ)iPointProducerXYZ, (IVectorProducerXYZ)iGeometryProducerXYZ, toGeometryMember, iRemote, toGeometryOffset, isDirecionReversed);
+                                    iBoundaryCondition = designSession.newOffsetTopologyEndCondition(iPointProducerXYZ, iGeometryProducerXYZ, toGeometryMember, iRemote, toGeometryOffset, isDirecionReversed);
                                     break;
                                 }
                                 case ValreVo.ADPartFeatureEndCondition.AD_THROUGH_ALL: {
-                                    iBoundaryCondition = designSession.newThroughAllEndCondition((IPointProducerXYZ)iPointProducerXYZ, (IVectorProducerXYZ)iGeometryProducerXYZ, isDirecionReversed);
+                                    iBoundaryCondition = designSession.newThroughAllEndCondition(iPointProducerXYZ, iGeometryProducerXYZ, isDirecionReversed);
                                     break;
                                 }
                                 case ValreVo.ADPartFeatureEndCondition.AD_TO_NEXT: {
-                                    iBoundaryCondition = designSession.newToNextEndCondition((IPointProducerXYZ)iPointProducerXYZ, (IVectorProducerXYZ)iGeometryProducerXYZ, isDirecionReversed);
+                                    iBoundaryCondition = designSession.newToNextEndCondition(iPointProducerXYZ, iGeometryProducerXYZ, isDirecionReversed);
                                     break;
                                 }
                                 default: {
@@ -1667,12 +1667,12 @@ namespace com.renvonix.automation {
                                 // picked the sign of the draft angle above.
                                 bool outward = !IsOutwardDraft == draft;
                                 ITopologyOperation iTopologyOperation = designOperationFactory.newExtrudeSketchOperation(iDesignSketch, iBoundaryCondition, angleParameter, doubleParameter2, doubleParameter3, outward, mode, @operator);
-                                ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                                designSession.newCurrentState(parameterTransaction, iTopologyOperation, name);
                                 parameterTransaction = null;
-                                if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                                if (iTopologyOperation.getState().hasErrors()) {
                                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                                 }
-                                ValreVo.IADExtrusionFeature iADExtrusionFeature = iTopologyOperation == null ? null : (RenvonixExtrusionFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
+                                ValreVo.IADExtrusionFeature iADExtrusionFeature = iTopologyOperation == null ? null : (RenvonixExtrusionFeature)this.session.getAutomationWrapper(iTopologyOperation.getState());
                                 return iADExtrusionFeature;
                             }
                             else {
@@ -1692,7 +1692,7 @@ namespace com.renvonix.automation {
                         this.session.stopChanging(changeToken);
                         if (parameterTransaction != null) {
                             if (parameterTransaction.isOpen()) {
-                                ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
+                                designSession.cancelParameterTransaction();
                             }
                             parameterTransaction = null;
                         }
@@ -1702,7 +1702,7 @@ namespace com.renvonix.automation {
             else {
                 throw ExceptionMap.getSingleton().getCustomException(-2147220935);
             }
-            return (RenvonixExtrusionFeature)null;
+            return null;
         }
 
         #endregion
@@ -1727,12 +1727,12 @@ namespace com.renvonix.automation {
                     if (renvonixPartFeatureS.isObjectValid(axisObject)) {
                         if (axisObject is ObnoFenAxis) {
                             iAxisProducerXYZ = ((ObnoFenAxis)axisObject).get_Axis();
-                            axisXYZ = ((IAxisProducerXYZ)iAxisProducerXYZ).getAxis();
+                            axisXYZ = iAxisProducerXYZ.getAxis();
                         }
                         else {
                             if (axisObject is RenvonixEdge) {
                                 iAxisProducerXYZ = ((RenvonixEdge)axisObject).getEdge();
-                                axisXYZ = ((IAxisProducerXYZ)iAxisProducerXYZ).getAxis();
+                                axisXYZ = iAxisProducerXYZ.getAxis();
                             }
                             else {
                                 if (axisObject is RenvonixSketchLine) {
@@ -1740,7 +1740,7 @@ namespace com.renvonix.automation {
                                     RenvonixSketch renvonixSketch = (RenvonixSketch)((RenvonixSketchLine)axisObject).get_Sketch();
                                     IDesignSketch iDesignSketch2 = (IDesignSketch)renvonixSketch.getSource();
                                     iAxisProducerXYZ = designSession.newSketchLineAxisProducer(iDesignSketch2, iBlockPrimitive);
-                                    axisXYZ = ((IAxisProducerXYZ)iAxisProducerXYZ).getAxis();
+                                    axisXYZ = iAxisProducerXYZ.getAxis();
                                 }
                                 else {
                                     throw ExceptionMap.getSingleton().getCustomException(-2147220931);
@@ -1751,12 +1751,12 @@ namespace com.renvonix.automation {
                         // A revolve axis parallel to the sketch normal cannot sweep the profile,
                         // so it is rejected with the same direction error as a bad extrusion.
                         if (!axisXYZ.direction.isParallel(iDesignSketch.getPlane().normal)) {
-                            parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+                            parameterTransaction = designSession.openParameterTransaction();
                             IAngleParameter angleParameter = null;
                             // An angle of an unsupported type leaves the parameter null. It is
                             // reported as an angle error below, the same as an out-of-range draft.
                             if (isVariantValid(revolveAngle)) {
-                                angleParameter = ((IEngineeringSessionReplicated)designSession).newAngleParameter((String)null, AngleUV.ZERO);
+                                angleParameter = designSession.newAngleParameter(null, AngleUV.ZERO);
                                 renvonixPartFeatureS.processVariant(revolveAngle, angleParameter, designSession, false);
                             }
                             IDoubleParameter doubleParameter = null;
@@ -1766,12 +1766,12 @@ namespace com.renvonix.automation {
                                 IDesignOperationFactory designOperationFactory = designSession.getOperationFactory();
                                 iDesignSketch = (IDesignSketch)((RenvonixSketch)sketch).getSource();
                                 ITopologyOperation iTopologyOperation = designOperationFactory.newRevolveSketchOperation(iDesignSketch, iAxisProducerXYZ, angleParameter, doubleParameter, doubleParameter2, mode, @operator);
-                                ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                                designSession.newCurrentState(parameterTransaction, iTopologyOperation, name);
                                 parameterTransaction = null;
-                                if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                                if (iTopologyOperation.getState().hasErrors()) {
                                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                                 }
-                                ValreVo.IADRevolutionFeature iADRevolutionFeature = iTopologyOperation == null ? null : (RenvonixRevolutionFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
+                                ValreVo.IADRevolutionFeature iADRevolutionFeature = iTopologyOperation == null ? null : (RenvonixRevolutionFeature)this.session.getAutomationWrapper(iTopologyOperation.getState());
                                 return iADRevolutionFeature;
                             }
                             else {
@@ -1792,13 +1792,13 @@ namespace com.renvonix.automation {
                     this.session.stopChanging(changeToken);
                     if (parameterTransaction != null) {
                         if (parameterTransaction.isOpen()) {
-                            ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
+                            designSession.cancelParameterTransaction();
                         }
                         parameterTransaction = null;
                     }
                 }
             }
-            return (RenvonixRevolutionFeature)null;
+            return null;
         }
 
         #endregion
@@ -1877,10 +1877,10 @@ namespace com.renvonix.automation {
                         }
                     }
                     IDesignSketch iDesignSketch = (IDesignSketch)((RenvonixSketch)profileSketch).getSource();
-                    parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+                    parameterTransaction = designSession.openParameterTransaction();
                     IAngleParameter angleParameter = null;
                     if (isVariantValid(draftAngle) && checkForValidAngleFromVariant(draftAngle)) {
-                        angleParameter = ((IEngineeringSessionReplicated)designSession).newAngleParameter((String)null, AngleUV.ZERO);
+                        angleParameter = designSession.newAngleParameter(null, AngleUV.ZERO);
                         if (!isOutwardDraft) {
                             draftOutward = true;
                         }
@@ -1897,12 +1897,12 @@ namespace com.renvonix.automation {
                         // member, remote and offset are null or ignored unless the request was a
                         // to-geometry sweep.
                         ITopologyOperation iTopologyOperation = designOperationFactory.newSweepSketchOperation(iDesignSketch, sequence, angleParameter, doubleParameter, doubleParameter2, isRigid, mode, @operator, (int)endCondition, iDesignMember, iRemote, toGeometryOffset);
-                        ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                        designSession.newCurrentState(parameterTransaction, iTopologyOperation, name);
                         parameterTransaction = null;
-                        if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                        if (iTopologyOperation.getState().hasErrors()) {
                             renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                         }
-                        ValreVo.IADSweepFeature iADSweepFeature = iTopologyOperation == null ? null : (RenvonixSweepFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
+                        ValreVo.IADSweepFeature iADSweepFeature = iTopologyOperation == null ? null : (RenvonixSweepFeature)this.session.getAutomationWrapper(iTopologyOperation.getState());
                         return iADSweepFeature;
                     }
                     else {
@@ -1919,12 +1919,12 @@ namespace com.renvonix.automation {
                 this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
-                        ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
+                        designSession.cancelParameterTransaction();
                     }
                     parameterTransaction = null;
                 }
             }
-            return (RenvonixSweepFeature)null;
+            return null;
         }
 
         #endregion
@@ -1948,7 +1948,7 @@ namespace com.renvonix.automation {
                 IRemoteVectorProducerXYZ iGeometryProducerXYZ = null;
                 IDoubleParameter doubleParameter = null;
                 designSession = (IDesignSession)this.session.getEngineeringSession();
-                parameterTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
+                parameterTransaction = designSession.openParameterTransaction();
                 // The caller's reversal flag is inverted here, because invertReversed is always true.
                 // Passing false builds the hole against the sketch normal, and passing true builds
                 // it along the normal. Every boundary condition below receives the inverted value.
@@ -1971,13 +1971,13 @@ namespace com.renvonix.automation {
                 }
                 // Only blind holes read a depth. Through-all and to-geometry ignore it.
                 if (depthCondition.Equals(ValreVo.ADHoleDepthCondition.AD_BLIND)) {
-                    doubleParameter = ((IEngineeringSessionReplicated)designSession).newDoubleParameter((String)null, new Double(0));
+                    doubleParameter = designSession.newDoubleParameter(null, new Double(0));
                     renvonixPartFeatureS.processVariant(depth, doubleParameter, designSession, false);
-                    if (Math.abs(((IParameter)doubleParameter).getDoubleValue()) <= 1e-06) {
+                    if (Math.abs(doubleParameter.getDoubleValue()) <= 1e-06) {
                         throw ExceptionMap.getSingleton().getCustomException(-2147220944);
                     }
                     if (depthParameterName != null && StringImpl.length(depthParameterName) > 0) {
-                        ((IEngineeringSessionReplicated)designSession).setParameterName((IParameter)doubleParameter, depthParameterName);
+                        designSession.setParameterName(doubleParameter, depthParameterName);
                     }
                 }
                 if (depthCondition.Equals(ValreVo.ADHoleDepthCondition.AD_TO_GEOMETRY) && renvonixPartFeatureS.isObjectValid(toGeometryObject)) {
@@ -2002,15 +2002,15 @@ namespace com.renvonix.automation {
                 ValreVo.ADHoleDepthCondition aDHoleDepthCondition = depthCondition;
                 switch (aDHoleDepthCondition) {
                     case ValreVo.ADHoleDepthCondition.AD_BLIND: {
-                        iBoundaryCondition = designSession.newBlindEndCondition((IPointProducerXYZ)iPointProducerXYZ, (IVectorProducerXYZ)iGeometryProducerXYZ, doubleParameter, isReversed);
+                        iBoundaryCondition = designSession.newBlindEndCondition(iPointProducerXYZ, iGeometryProducerXYZ, doubleParameter, isReversed);
                         break;
                     }
                     case ValreVo.ADHoleDepthCondition.AD_THROUGH_ALL: {
-                        iBoundaryCondition = designSession.newThroughAllEndCondition((IPointProducerXYZ)iPointProducerXYZ, (IVectorProducerXYZ)iGeometryProducerXYZ, isReversed);
+                        iBoundaryCondition = designSession.newThroughAllEndCondition(iPointProducerXYZ, iGeometryProducerXYZ, isReversed);
                         break;
                     }
                     case ValreVo.ADHoleDepthCondition.AD_TO_GEOMETRY: {
-                        iBoundaryCondition = designSession.newOffsetTopologyEndCondition((IPointProducerXYZ)iPointProducerXYZ, (IVectorProducerXYZ)iGeometryProducerXYZ, iDesignMember, iRemote, toGeometryOffset, isReversed);
+                        iBoundaryCondition = designSession.newOffsetTopologyEndCondition(iPointProducerXYZ, iGeometryProducerXYZ, iDesignMember, iRemote, toGeometryOffset, isReversed);
                         break;
                     }
                     default: {
@@ -2181,12 +2181,12 @@ namespace com.renvonix.automation {
                 }
                 IDesignOperationFactory designOperationFactory = designSession.getOperationFactory();
                 ITopologyOperation iTopologyOperation = designOperationFactory.newHoleOperation(iDesignSketch, hole);
-                ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                designSession.newCurrentState(parameterTransaction, iTopologyOperation, name);
                 parameterTransaction = null;
-                if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                if (iTopologyOperation.getState().hasErrors()) {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
-                ValreVo.IADHoleFeature iADHoleFeature = iTopologyOperation == null ? null : (RenvonixHoleFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
+                ValreVo.IADHoleFeature iADHoleFeature = iTopologyOperation == null ? null : (RenvonixHoleFeature)this.session.getAutomationWrapper(iTopologyOperation.getState());
                 return iADHoleFeature;
             }
             catch (global::System.Exception throwable) {
@@ -2198,12 +2198,12 @@ namespace com.renvonix.automation {
                 this.session.stopChanging(changeToken);
                 if (parameterTransaction != null) {
                     if (parameterTransaction.isOpen()) {
-                        ((IEngineeringSessionReplicated)designSession).cancelParameterTransaction();
+                        designSession.cancelParameterTransaction();
                     }
                     parameterTransaction = null;
                 }
             }
-            return (RenvonixHoleFeature)null;
+            return null;
         }
 
         #endregion
@@ -2282,11 +2282,11 @@ namespace com.renvonix.automation {
                     doubleValue = intValue;
                     if (parameter is IAngleParameter) {
                         AngleUV value5 = AngleUV.fromRadians(doubleValue);
-                        ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value5);
+                            designSession.setParameterValue(parameter, value5);
                     }
                     else {
                         Double value6 = new Double(doubleValue);
-                        ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value6);
+                            designSession.setParameterValue(parameter, value6);
                     }
                     break;
                 }
@@ -2297,11 +2297,11 @@ namespace com.renvonix.automation {
                     }
                     if (parameter is IAngleParameter) {
                         AngleUV value7 = AngleUV.fromRadians(doubleValue);
-                        ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value7);
+                            designSession.setParameterValue(parameter, value7);
                     }
                     else {
                         Double value8 = new Double(doubleValue);
-                        ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value8);
+                            designSession.setParameterValue(parameter, value8);
                     }
                     break;
                 }
@@ -2324,7 +2324,7 @@ namespace com.renvonix.automation {
                     if (value == null) {
                         DelimiterSet delimiters = null;
                         delimiters = !(parameter is IAngleParameter) ? this.distanceParser.getDelimiters() : this.angleParser.getDelimiters();
-                        IEquationPreprocessor equationPreprocessor = ((IEngineeringSession)designSession).getEquationPreprocessor(parameter.getType(), valueText, measurementFormat, delimiters);
+                        IEquationPreprocessor equationPreprocessor = designSession.getEquationPreprocessor(parameter.getType(), valueText, measurementFormat, delimiters);
                         // If the expression is not legal syntax, no value is set. The parameter
                         // then keeps the zero it was created with, which the callers' zero checks
                         // turn into an error where they have one.
@@ -2332,7 +2332,7 @@ namespace com.renvonix.automation {
                             // The pair holds the model-unit form used for evaluation and the
                             // unit-completed form kept for display.
                             Pair pair = new Pair(equationPreprocessor.getFinalNormalizedModelUnitForm(), equationPreprocessor.getUnitCompletedForm());
-                            ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)pair);
+                                designSession.setParameterValue(parameter, pair);
                         }
                     }
                     else {
@@ -2344,13 +2344,13 @@ namespace com.renvonix.automation {
                             else {
                                 angleUV = AngleUV.fromRadians(value.doubleValue());
                             }
-                            ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)angleUV);
+                                designSession.setParameterValue(parameter, angleUV);
                         }
                         else {
                             if (isNegative) {
                                 value = new Double(-1 * value.doubleValue());
                             }
-                            ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value);
+                                designSession.setParameterValue(parameter, value);
                         }
                     }
                     break;
@@ -2366,11 +2366,11 @@ namespace com.renvonix.automation {
                         doubleValue = value2;
                         if (parameter is IAngleParameter) {
                             AngleUV value3 = AngleUV.fromRadians((double)doubleValue);
-                            ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value3);
+                                designSession.setParameterValue(parameter, value3);
                         }
                         else {
                             Double value4 = new Double(doubleValue);
-                            ((IEngineeringSessionReplicated)designSession).setParameterValue(parameter, (object)value4);
+                                designSession.setParameterValue(parameter, value4);
                         }
                     }
                     else {

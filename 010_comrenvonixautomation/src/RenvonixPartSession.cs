@@ -51,29 +51,29 @@ namespace com.renvonix.automation
                 com.renvonix.topology.ISolidBody body = ((com.renvonix.design.IDesignPart)design).getSolidBody();
                 if (body != null)
                 {
-                    bodyTimeStamp = ((com.renvonix.topology.ITopologyObject)body).getTimeStamp();
+                    bodyTimeStamp = body.getTimeStamp();
                 }
             }
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(new SketchAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignSketch)), root));
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(new Sketch3DAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.sketchXYZ.IDesignSketchXYZ)), root));
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(new FeatureAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignState)), root));
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(new DesignSurfaceAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignSurface)), root));
+            getAdapterSelector().registerSponsor(new SketchAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignSketch)), root));
+            getAdapterSelector().registerSponsor(new Sketch3DAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.sketchXYZ.IDesignSketchXYZ)), root));
+            getAdapterSelector().registerSponsor(new FeatureAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignState)), root));
+            getAdapterSelector().registerSponsor(new DesignSurfaceAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.IDesignSurface)), root));
             solidBodyAdapterSponsor = new SolidBodyAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.topology.ISolidBody)), root);
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(solidBodyAdapterSponsor);
+            getAdapterSelector().registerSponsor(solidBodyAdapterSponsor);
             lumpAdapterSponsor = new LumpAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.topology.ILump)), root);
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(lumpAdapterSponsor);
+            getAdapterSelector().registerSponsor(lumpAdapterSponsor);
             shellAdapterSponsor = new ShellAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.topology.IShell)), root);
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(shellAdapterSponsor);
+            getAdapterSelector().registerSponsor(shellAdapterSponsor);
             faceAdapterSponsor = new FaceAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.topology.IFace)), root);
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(faceAdapterSponsor);
+            getAdapterSelector().registerSponsor(faceAdapterSponsor);
             loopAdapterSponsor = new LoopAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.topology.ILoop)), root);
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(loopAdapterSponsor);
+            getAdapterSelector().registerSponsor(loopAdapterSponsor);
             coEdgeAdapterSponsor = new CoEdgeAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.topology.IEdgeReference)), root);
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(coEdgeAdapterSponsor);
+            getAdapterSelector().registerSponsor(coEdgeAdapterSponsor);
             edgeAdapterSponsor = new EdgeAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.topology.IEdge)), root);
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(edgeAdapterSponsor);
+            getAdapterSelector().registerSponsor(edgeAdapterSponsor);
             vertexAdapterSponsor = new VertexAdapterSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.topology.IVertex)), root);
-            ((com.renvonix.utils.SponsoredFactory)getAdapterSelector()).registerSponsor(vertexAdapterSponsor);
+            getAdapterSelector().registerSponsor(vertexAdapterSponsor);
         }
 		#endregion
 
@@ -197,7 +197,7 @@ namespace com.renvonix.automation
 			string refRetval = null;
 			if (isSessionValid())
 			{
-				refRetval = ((com.renvonix.engineering.IEngineeringWorkspace)((com.renvonix.design.IDesignSession)session).getWorkspace()).getName();
+				refRetval = ((com.renvonix.design.IDesignSession)session).getWorkspace().getName();
 			}
 			return refRetval;
         }
@@ -361,7 +361,7 @@ namespace com.renvonix.automation
 						com.renvonix.topology.ISolidBody body = ((com.renvonix.design.IDesignPart)design).getSolidBody();
 						if (body != null)
 						{
-							((com.fenvovio.jgl.Container)bodies).add(body);
+                            bodies.add(body);
 						}
 					}
 				}
@@ -426,10 +426,10 @@ namespace com.renvonix.automation
 			if (isSessionValid())
 			{
 				com.fenvovio.jgl.Sequence states = ((com.renvonix.design.IDesignSession)getEngineeringSession()).getAllStates();
-				com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)states).start();
-				while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+				com.fenvovio.jgl.ForwardIterator iterator = states.start();
+				while (!iterator.atEnd())
 				{
-					com.renvonix.design.IDesignState state = (com.renvonix.design.IDesignState)((java.util.Enumeration)iterator).nextElement();
+					com.renvonix.design.IDesignState state = (com.renvonix.design.IDesignState)iterator.nextElement();
 					if (isStateSupported(state))
 					{
 						count++;
@@ -450,13 +450,13 @@ namespace com.renvonix.automation
 			}
 			com.fenvovio.jgl.Sequence states = ((com.renvonix.design.IDesignSession)getEngineeringSession()).getAllStates();
 			com.fenvovio.jgl.Sequence features = new com.fenvovio.jgl.Array();
-			com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)states).start();
-			while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+			com.fenvovio.jgl.ForwardIterator iterator = states.start();
+			while (!iterator.atEnd())
 			{
-				com.renvonix.design.IDesignState state = (com.renvonix.design.IDesignState)((java.util.Enumeration)iterator).nextElement();
+				com.renvonix.design.IDesignState state = (com.renvonix.design.IDesignState)iterator.nextElement();
 				if (isStateSupported(state))
 				{
-					((com.fenvovio.jgl.Container)features).add(state);
+                    features.add(state);
 				}
 			}
 			return new RenvonixPartFeatures(root, this, features);
@@ -545,7 +545,7 @@ namespace com.renvonix.automation
 					// the root session's design is itself a part. Otherwise the plain solid body
 					// is used.
 					bool rootIsPart = false;
-					if ((object)session.getRootSession() == (object)session)
+					if (session.getRootSession() == session)
 					{
 						rootIsPart = true;
 					}
@@ -553,7 +553,7 @@ namespace com.renvonix.automation
 					{
 						rootIsPart = true;
 					}
-					if (rootIsPart && ((com.renvonix.design.IDesign)part).getIsSectioning())
+					if (rootIsPart && part.getIsSectioning())
 					{
 						body = part.getSectionBody();
 					}
@@ -635,7 +635,7 @@ namespace com.renvonix.automation
 				{
 					sbyte[] keyBytes = (sbyte[])(object)pKey;
 					ItemKey key = ItemKey.fromCompressedByteArray(keyBytes);
-					int type = (int)key.getType();
+					int type = key.getType();
 					// Topology keys hold text of the form "stateId_topologyText". Only the first
 					// underscore splits it, so the topology part may contain more underscores. A
 					// key with no underscore makes Substring throw, and the catch turns that into
@@ -656,12 +656,12 @@ namespace com.renvonix.automation
 						if (stateId > 0)
 						{
 							com.renvonix.design.IDesignPart part = (com.renvonix.design.IDesignPart)workspace.getOwnedDesign();
-							com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesign)part).getStateForID(stateId);
+							com.renvonix.design.IDesignState state = part.getStateForID(stateId);
 							com.renvonix.topology.ISolidBody surfaceBody = null;
 							if (state.isApplied() && state.getOperation() is com.renvonix.design.IInsertSurfaceOperation)
 							{
 								com.renvonix.design.IInsertSurfaceOperation operation = (com.renvonix.design.IInsertSurfaceOperation)state.getOperation();
-								java.lang.Integer configurationId = ((com.renvonix.design.IDesign)part).getActiveConfiguration().getId();
+								java.lang.Integer configurationId = part.getActiveConfiguration().getId();
 								surfaceBody = operation.getSurface().getSurfaceBody(configurationId);
 							}
 							if (surfaceBody != null)
@@ -673,7 +673,7 @@ namespace com.renvonix.automation
 						{
 							// A zero or negative state id resolves against the workspace as a
 							// whole, with no configuration.
-							topologyObject = workspace.findTopologyObjectFromString(topologyText, (java.lang.Integer)null);
+							topologyObject = workspace.findTopologyObjectFromString(topologyText, null);
 						}
 						return getAutomationWrapper(topologyObject);
 					}
@@ -685,10 +685,10 @@ namespace com.renvonix.automation
 						com.renvonix.design.IDesign design = ((com.renvonix.design.IDesignSession)session).getWorkspace().getOwnedDesign();
 						com.fenvovio.jgl.Sequence sketches = design.getSketches();
 						com.renvonix.design.IDesignSketch sketch = null;
-						com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)sketches).start();
-						while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+						com.fenvovio.jgl.ForwardIterator iterator = sketches.start();
+						while (!iterator.atEnd())
 						{
-							sketch = (com.renvonix.design.IDesignSketch)((java.util.Enumeration)iterator).nextElement();
+							sketch = (com.renvonix.design.IDesignSketch)iterator.nextElement();
 							if (sketch.getSketchID() == sketchId)
 							{
 								break;
@@ -705,10 +705,10 @@ namespace com.renvonix.automation
 						com.renvonix.design.IDesign design = ((com.renvonix.design.IDesignSession)session).getWorkspace().getOwnedDesign();
 						com.fenvovio.jgl.Sequence sketches = design.getSketchXYZs();
 						com.renvonix.design.sketchXYZ.IDesignSketchXYZ sketch = null;
-						com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)sketches).start();
-						while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+						com.fenvovio.jgl.ForwardIterator iterator = sketches.start();
+						while (!iterator.atEnd())
 						{
-							sketch = (com.renvonix.design.sketchXYZ.IDesignSketchXYZ)((java.util.Enumeration)iterator).nextElement();
+							sketch = (com.renvonix.design.sketchXYZ.IDesignSketchXYZ)iterator.nextElement();
 							if (sketch.getSketchID() == sketchId)
 							{
 								break;
@@ -749,11 +749,11 @@ namespace com.renvonix.automation
 			{
 				com.renvonix.design.IDesignSession designSession = (com.renvonix.design.IDesignSession)getEngineeringSession();
 				com.fenvovio.jgl.Sequence states = designSession.getAllStates();
-				com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)states).start();
-				while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+				com.fenvovio.jgl.ForwardIterator iterator = states.start();
+				while (!iterator.atEnd())
 				{
-					com.renvonix.design.IDesignState state = (com.renvonix.design.IDesignState)((java.util.Enumeration)iterator).nextElement();
-					((com.renvonix.design.IDesignSessionReplicated)designSession).suppressState(state, false);
+					com.renvonix.design.IDesignState state = (com.renvonix.design.IDesignState)iterator.nextElement();
+                    designSession.suppressState(state, false);
 				}
 			}
 			catch (System.Exception e)
@@ -800,7 +800,7 @@ namespace com.renvonix.automation
 							}
 						}
 						com.renvonix.topology.ISolidBody body = null;
-						if (((com.fenvovio.jgl.Container)session.getChildSessions()).size() == 0 && ((com.renvonix.design.IDesign)part).getIsSectioning())
+						if (session.getChildSessions().size() == 0 && part.getIsSectioning())
 						{
 							body = part.getSectionBody();
 						}
@@ -817,7 +817,7 @@ namespace com.renvonix.automation
 						}
 						if (body != null)
 						{
-							return ((com.renvonix.topology.ITopologyObject)body).getTimeStamp();
+							return body.getTimeStamp();
 						}
 					}
 				}
@@ -873,10 +873,10 @@ namespace com.renvonix.automation
 			if (argument is com.renvonix.utils.ObservationSummary)
 			{
 				com.renvonix.utils.ObservationSummary summary = (com.renvonix.utils.ObservationSummary)argument;
-				com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)summary.getAllNotes()).start();
-				while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+				com.fenvovio.jgl.ForwardIterator iterator = summary.getAllNotes().start();
+				while (!iterator.atEnd())
 				{
-					com.renvonix.utils.ObservationNote note = (com.renvonix.utils.ObservationNote)((java.util.Enumeration)iterator).nextElement();
+					com.renvonix.utils.ObservationNote note = (com.renvonix.utils.ObservationNote)iterator.nextElement();
 					object observed = note.getObject();
 					int noteType = note.type;
 					if (noteType == 2)
@@ -901,7 +901,7 @@ namespace com.renvonix.automation
 					com.renvonix.topology.ISolidBody body = ((com.renvonix.design.IDesignPart)design).getSolidBody();
 					if (body != null)
 					{
-						timeStamp = ((com.renvonix.topology.ITopologyObject)body).getTimeStamp();
+						timeStamp = body.getTimeStamp();
 					}
 					if (timeStamp != bodyTimeStamp)
 					{

@@ -33,7 +33,7 @@ namespace com.renvonix.automation
 		{
 			get
 			{
-				return getAutoEnum() as com.ms.com.IUnknown;
+				return getAutoEnum();
 			}
 			
 		}

@@ -112,7 +112,7 @@ namespace com.renvonix.automation
 		     }
 			// Built even when the axis lookup threw or matched no producer type, so callers always
 			// get a proxy, whose target is then null; the occurrence is always null here.
-			ValreVo.IADTargetProxy val = (ValreVo.IADTargetProxy)new RenvonixTargetProxy(renvonixOccurrence, axisWrapper);
+			ValreVo.IADTargetProxy val = new RenvonixTargetProxy(renvonixOccurrence, axisWrapper);
             return val;
 		}
 

@@ -23,7 +23,7 @@ namespace com.renvonix.automation {
     [com.ms.vjsharp.cor.JavaInterfaces("2;ValreVo/IADRoot;com/renvonix/automation/IRenvonixRootInternal;")]
     [ComVisible(true)]
     public class RenvonixRoot : ValreVo.IADRoot, IRenvonixRootInternal {
-        private const long WAIT_FOR_REPOSITORIES_TIMEOUT = (long)60000;
+        private const long WAIT_FOR_REPOSITORIES_TIMEOUT = 60000;
         
         private object automationHook;
         
@@ -62,7 +62,7 @@ namespace com.renvonix.automation {
             // used for both.
             this.designFactoryObserver = new RenvonixRoot.DesignFactoryObserver(this);
             this.automationHook = automationHook;
-            AutomationContext.setRenvonixRoot((IRenvonixRootInternal)this);
+            AutomationContext.setRenvonixRoot(this);
         }
         
         /// <summary> Returns the folder for the given reference, expanding the parent folders if needed. </summary>
@@ -174,8 +174,8 @@ namespace com.renvonix.automation {
                 // handleException. The null returned below is reached only if handleException
                 // returns.
                 if (session != null) {
-                    return ((RenvonixPartSession)(((RenvonixSession)(this
-                                .getSessionWrapper(session)))));
+                    return ((RenvonixPartSession)this
+                                .getSessionWrapper(session));
                 }
                 else {
                     throw ExceptionMap.getSingleton().getCustomException(
@@ -206,8 +206,8 @@ namespace com.renvonix.automation {
                 // handleException. The null returned below is reached only if handleException
                 // returns.
                 if (session != null) {
-                    return ((RenvonixAssemblySession)(((RenvonixSession)(this
-                                .getSessionWrapper(session)))));
+                    return ((RenvonixAssemblySession)this
+                                .getSessionWrapper(session));
                 }
                 else {
                     throw ExceptionMap.getSingleton().getCustomException(
@@ -883,7 +883,7 @@ namespace com.renvonix.automation {
                         // Only engineering browsers are keyed by window handle. Windows of other
                         // browsers are skipped while walking.
                         if (browser != null && browser is com.renvonix.engineering.app.EngineeringBrowser) {
-                            map.add(((Control)browser).getHandle(), browser);
+                            map.add(browser.getHandle(), browser);
                         }
                     }
                     
@@ -1229,8 +1229,8 @@ namespace com.renvonix.automation {
                 
                 // determine the type
                 bool isAssembly = false;
-                java.lang.Integer oSubType = (java.lang.Integer)((com.renvonix.utils.IWorkspace)
-                        designSession.getEngineeringWorkspace()).getProperty("subType");
+                java.lang.Integer oSubType = (java.lang.Integer)
+                        designSession.getEngineeringWorkspace().getProperty("subType");
                 // A subType property of 2 means an assembly wrapper. A value of 4 means a part
                 // wrapper created with true. Any other value, or a missing one, means a part
                 // wrapper created with false.

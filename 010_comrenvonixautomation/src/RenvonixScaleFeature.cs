@@ -67,7 +67,7 @@ namespace com.renvonix.automation
 					com.renvonix.parametrics.IDoubleParameter scaleFactorX = this.getOperation().getScaleFactorX();
 					// A missing factor parameter gives null rather than a wrapper. The session
 					// provides the parameter wrapper, and the result is cast to RenvonixParameter.
-					return (ValreVo.IADParameter)((scaleFactorX == null) ? null : (RenvonixParameter)this.session.getAutomationWrapper(scaleFactorX));
+					return (scaleFactorX == null) ? null : (RenvonixParameter)this.session.getAutomationWrapper(scaleFactorX);
 				}
 				catch (System.Exception e)
 				{
@@ -85,7 +85,7 @@ namespace com.renvonix.automation
 				try
 				{
 					com.renvonix.parametrics.IDoubleParameter scaleFactorX = this.getOperation().getScaleFactorX();
-					return (ValreVo.IADParameter)((scaleFactorX == null) ? null : (RenvonixParameter)this.session.getAutomationWrapper(scaleFactorX));
+					return (scaleFactorX == null) ? null : (RenvonixParameter)this.session.getAutomationWrapper(scaleFactorX);
 				}
 				catch (System.Exception e)
 				{
@@ -103,7 +103,7 @@ namespace com.renvonix.automation
 				try
 				{
 					com.renvonix.parametrics.IDoubleParameter scaleFactorY = this.getOperation().getScaleFactorY();
-					return (ValreVo.IADParameter)((scaleFactorY == null) ? null : (RenvonixParameter)this.session.getAutomationWrapper(scaleFactorY));
+					return (scaleFactorY == null) ? null : (RenvonixParameter)this.session.getAutomationWrapper(scaleFactorY);
 				}
 				catch (System.Exception e)
 				{
@@ -121,7 +121,7 @@ namespace com.renvonix.automation
 				try
 				{
 					com.renvonix.parametrics.IDoubleParameter scaleFactorZ = this.getOperation().getScaleFactorZ();
-					return (ValreVo.IADParameter)((scaleFactorZ == null) ? null : (RenvonixParameter)this.session.getAutomationWrapper(scaleFactorZ));
+					return (scaleFactorZ == null) ? null : (RenvonixParameter)this.session.getAutomationWrapper(scaleFactorZ);
 				}
 				catch (System.Exception e)
 				{
@@ -147,7 +147,7 @@ namespace com.renvonix.automation
 
 		private bool isObjectValid()
 		{
-			return this.session.isObjectValid((com.renvonix.utils.IAdapter)this);
+			return this.session.isObjectValid(this);
 		}
 
 		/// <summary>

@@ -133,7 +133,7 @@ namespace com.renvonix.automation
 		
 		public virtual ValreVo.ADObjectType get_Type()
 		{
-			return (ValreVo.ADObjectType)ValreVo.ADObjectType._adObjectTypeSession;
+			return ValreVo.ADObjectType._adObjectTypeSession;
 		}
 		
 		public virtual ValreVo.IADParameters get_Parameters()
@@ -363,7 +363,7 @@ namespace com.renvonix.automation
 						{
 							// Pair first is the target and second is the occurrence.
 							RenvonixTargetProxy thisRenvonixTargetProxy = new RenvonixTargetProxy((RenvonixOccurrence)selectionWrapper.second, selectionWrapper.first);
-							result.Add((object)thisRenvonixTargetProxy);
+							result.Add(thisRenvonixTargetProxy);
 						}
 					}
 					return result;
@@ -431,7 +431,7 @@ namespace com.renvonix.automation
 			// Placeholder image is used when the workspace has no "snapshot" property stored as a
 			// byte array.
 			com.ms.wfc.ui.Bitmap bitmap = (com.ms.wfc.ui.Bitmap)com.renvonix.executive.locale.LImage.getLocalizedImage("PREVIEW_UNAVAILABLE");
-			object property = ((com.renvonix.utils.IWorkspace)this.session.getEngineeringWorkspace()).getProperty("snapshot");
+			object property = this.session.getEngineeringWorkspace().getProperty("snapshot");
 			if (property is sbyte[])
 			{
 				com.ms.wfc.io.IDataStream stream = new com.ms.wfc.io.MemoryStream((sbyte[])property);
@@ -473,13 +473,13 @@ namespace com.renvonix.automation
 				com.renvonix.ui.directX.GeometryCanvas geometryCanvas = null;
 				if (browswerForCurrentSession is com.renvonix.design.app.DesignEditor)
 				{
-					geometryCanvas = ((com.renvonix.engineering.ui.ContextViewer)((com.renvonix.design.app.DesignEditor)browswerForCurrentSession).getActiveSceneViewer()).getListenerContext().getActiveCanvas();
+					geometryCanvas = ((com.renvonix.design.app.DesignEditor)browswerForCurrentSession).getActiveSceneViewer().getListenerContext().getActiveCanvas();
 				}
 				else
 				{
 					if (browswerForCurrentSession is com.renvonix.drawing.app.DrawingBrowser)
 					{
-						geometryCanvas = ((com.renvonix.engineering.ui.ContextViewer)((com.renvonix.drawing.app.DrawingBrowser)browswerForCurrentSession).getActiveSheetViewer()).getListenerContext().getActiveCanvas();
+						geometryCanvas = ((com.renvonix.drawing.app.DrawingBrowser)browswerForCurrentSession).getActiveSheetViewer().getListenerContext().getActiveCanvas();
 					}
 					else
 					{
@@ -506,7 +506,7 @@ namespace com.renvonix.automation
 					// Ratio is canvas width over height; for example an 800 by 400 canvas gives
 					// 2.0. A ratio at or below 0.01 falls back to 1.0, so a degenerate canvas
 					// cannot drive the computed height far above the requested one.
-					aspectRatio = (double)geometryCanvas.getWidth() / (double)geometryCanvas.getHeight();
+					aspectRatio = geometryCanvas.getWidth() / (double)geometryCanvas.getHeight();
 					double minAspectRatio = 0.01;
 					if (aspectRatio <= minAspectRatio)
 					{
@@ -520,7 +520,7 @@ namespace com.renvonix.automation
 						if (width <= height)
 						{
 							imageWidth = width;
-							imageHeight = com.ms.vjsharp.util.Utilities.doubleToInt((double)width / aspectRatio);
+							imageHeight = com.ms.vjsharp.util.Utilities.doubleToInt(width / aspectRatio);
 						}
 						else
 						{
@@ -529,11 +529,11 @@ namespace com.renvonix.automation
 							// 600 by 200 request the result is 400 by 200; with 300 by 200 it is
 							// 300 by 150.
 							imageHeight = height;
-							imageWidth = com.ms.vjsharp.util.Utilities.doubleToInt((double)height * aspectRatio);
+							imageWidth = com.ms.vjsharp.util.Utilities.doubleToInt(height * aspectRatio);
 							if (imageWidth > width)
 							{
 								imageWidth = width;
-								imageHeight = com.ms.vjsharp.util.Utilities.doubleToInt((double)width / aspectRatio);
+								imageHeight = com.ms.vjsharp.util.Utilities.doubleToInt(width / aspectRatio);
 							}
 						}
 					}
@@ -545,17 +545,17 @@ namespace com.renvonix.automation
 						if (width <= height)
 						{
 							imageHeight = height;
-							imageWidth = com.ms.vjsharp.util.Utilities.doubleToInt((double)height * aspectRatio);
+							imageWidth = com.ms.vjsharp.util.Utilities.doubleToInt(height * aspectRatio);
 							if (imageWidth > width)
 							{
 								imageWidth = width;
-								imageHeight = com.ms.vjsharp.util.Utilities.doubleToInt((double)width / aspectRatio);
+								imageHeight = com.ms.vjsharp.util.Utilities.doubleToInt(width / aspectRatio);
 							}
 						}
 						else
 						{
 							imageHeight = height;
-							imageWidth = com.ms.vjsharp.util.Utilities.doubleToInt((double)height * aspectRatio);
+							imageWidth = com.ms.vjsharp.util.Utilities.doubleToInt(height * aspectRatio);
 						}
 					}
 				}
@@ -756,7 +756,7 @@ namespace com.renvonix.automation
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		private void internalUpdate(com.renvonix.net.IRemoteObservable observable, object argument)
 		{
-			if (this.getRootSession().Equals((object)this))
+			if (this.getRootSession().Equals(this))
 			{
 				this.root.notifySessionChange(this, argument);
 			}
@@ -774,7 +774,7 @@ namespace com.renvonix.automation
 				if (standardBrowser is com.renvonix.design.app.DesignEditor)
 				{
 					com.renvonix.design.app.DesignEditor designEditor = (com.renvonix.design.app.DesignEditor)standardBrowser;
-					com.renvonix.design.client.DesignContext context = ((com.renvonix.design.ui.DesignBrowser)designEditor).getContext();
+					com.renvonix.design.client.DesignContext context = designEditor.getContext();
 					if (context != null)
 					{
 						// An empty or null collection clears the selection or the rollover.

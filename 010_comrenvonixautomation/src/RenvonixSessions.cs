@@ -72,7 +72,7 @@ namespace com.renvonix.automation
         {
             // The parts-list list is optional and counts as zero when it was not given. The design
             // and drawing lists must not be null.
-            return ((com.fenvovio.jgl.Container) designSessionList).size() + ((com.fenvovio.jgl.Container) drawingSessionList).size() + ((com.fenvovio.jgl.Container) bomSessionList).size();
+            return designSessionList.size() + drawingSessionList.size() + bomSessionList.size();
         }
 
         public virtual ValreVo.DIEnum get_Enum()
@@ -124,7 +124,7 @@ namespace com.renvonix.automation
                                 // form. This needs every design session to be an
                                 // IReplicatingSession, or the cast throws and the error is passed
                                 // to the exception map.
-                                int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, ((com.renvonix.net.collaboration.IReplicatingSession) engineeringSession2).getIdentifier().ToString());
+                                int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, engineeringSession2.getIdentifier().ToString());
                                 if (comparison == 0)
                                 {
                                     RenvonixRoot owner = this.root;
@@ -153,7 +153,7 @@ namespace com.renvonix.automation
                             while (enumerator.hasMoreElements())
                             {
                                 com.renvonix.engineering.IEngineeringSession engineeringSession4 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
-                                int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, ((com.renvonix.net.collaboration.IReplicatingSession) engineeringSession4).getIdentifier().ToString());
+                                int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, engineeringSession4.getIdentifier().ToString());
                                 if (comparison == 0)
                                 {
                                     RenvonixRoot owner = this.root;
@@ -182,7 +182,7 @@ namespace com.renvonix.automation
                             while (enumerator.hasMoreElements())
                             {
                                 com.renvonix.engineering.IEngineeringSession engineeringSession6 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
-                                int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, ((com.renvonix.net.collaboration.IReplicatingSession) engineeringSession6).getIdentifier().ToString());
+                                int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, engineeringSession6.getIdentifier().ToString());
                                 if (comparison == 0)
                                 {
                                     RenvonixRoot owner = this.root;
@@ -213,17 +213,17 @@ namespace com.renvonix.automation
                 }
                 try
                 {
-                    if (index < ((com.fenvovio.jgl.Container) designSessionList).size())
+                    if (index < designSessionList.size())
                     {
                         com.renvonix.engineering.IEngineeringSession engineeringSession7 = ((com.renvonix.engineering.EngineeringSessionThumbnail) this.designSessionList.at(index)).session;
                         RenvonixRoot owner = this.root;
                         session = owner.getSessionWrapper(engineeringSession7);
                     }
-                    else if (index < ((com.fenvovio.jgl.Container) designSessionList).size() + ((com.fenvovio.jgl.Container) drawingSessionList).size())
+                    else if (index < designSessionList.size() + drawingSessionList.size())
                     {
                         // Rebases the index into the drawing list. With 3 design sessions, index 4
                         // becomes drawing position 1.
-                        index -= ((com.fenvovio.jgl.Container) designSessionList).size();
+                        index -= designSessionList.size();
                         com.renvonix.engineering.IEngineeringSession engineeringSession8 = ((com.renvonix.engineering.EngineeringSessionThumbnail) this.drawingSessionList.at(index)).session;
                         RenvonixRoot owner = this.root;
                         session = owner.getSessionWrapper(engineeringSession8);
@@ -233,7 +233,7 @@ namespace com.renvonix.automation
                         // Subtracts both earlier list sizes to rebase into the parts-list list.
                         // With 3 design and 2 drawing sessions, index 6 becomes parts-list
                         // position 1.
-                        index = index - ((com.fenvovio.jgl.Container) designSessionList).size() - ((com.fenvovio.jgl.Container) drawingSessionList).size();
+                        index = index - designSessionList.size() - drawingSessionList.size();
                         thumbnailSession = ((com.renvonix.engineering.EngineeringSessionThumbnail) this.bomSessionList.at(index)).session;
                         RenvonixRoot owner = this.root;
                         session = owner.getSessionWrapper(thumbnailSession);

@@ -50,7 +50,7 @@ namespace com.renvonix.automation
                     // The owning body is mapped through the session's wrapper cache and cast to
                     // RenvonixBody. A different wrapper type throws, which the catch turns into a
                     // handled error and a null result.
-                    result = (RenvonixBody) this.session.getAutomationWrapper((object) this.shell.getOwningBody());
+                    result = (RenvonixBody) this.session.getAutomationWrapper(this.shell.getOwningBody());
                 }
             }
             catch (System.Exception throwable)
@@ -112,7 +112,7 @@ namespace com.renvonix.automation
                 {
                     // The lump wrapper comes from the session cache. A cast failure is handled and
                     // null is returned.
-                    result = (RenvonixLump) this.session.getAutomationWrapper((object) this.shell.getLump());
+                    result = (RenvonixLump) this.session.getAutomationWrapper(this.shell.getLump());
                 }
             }
             catch (System.Exception throwable)

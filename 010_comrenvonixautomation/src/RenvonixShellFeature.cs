@@ -61,10 +61,10 @@ namespace com.renvonix.automation
                     // tell "no faces" from an invalid feature.
                     if (multiThickFaces != null)
                     {
-                        com.fenvovio.jgl.ForwardIterator faces = ((com.fenvovio.jgl.Container) multiThickFaces).start();
-                        while (((java.util.Enumeration) faces).hasMoreElements())
+                        com.fenvovio.jgl.ForwardIterator faces = multiThickFaces.start();
+                        while (faces.hasMoreElements())
                         {
-                            object genCast = ((com.fenvovio.jgl.InputIterator) faces).get();
+                            object genCast = faces.get();
                             // Only IFace entries are wrapped. Other elements in the sequence are
                             // skipped, but the iterator still advances past them.
                             if (genCast is com.renvonix.topology.IFace)
@@ -120,10 +120,10 @@ namespace com.renvonix.automation
                     // the feature is still valid.
                     if (_this.isObjectValid())
                     {
-                        com.fenvovio.jgl.ForwardIterator faces = ((com.fenvovio.jgl.Container) removedFaces).start();
-                        while (((java.util.Enumeration) faces).hasMoreElements())
+                        com.fenvovio.jgl.ForwardIterator faces = removedFaces.start();
+                        while (faces.hasMoreElements())
                         {
-                            object genCast = ((com.fenvovio.jgl.InputIterator) faces).get();
+                            object genCast = faces.get();
                             if (genCast is com.renvonix.topology.IFace)
                             {
                                 RenvonixFace item = (RenvonixFace) _this.session.getAutomationWrapper((com.renvonix.topology.IFace) genCast);

@@ -32,7 +32,7 @@ namespace com.renvonix.automation
                 System.Collections.ArrayList items = arrayList;
                 // Each raw shell is wrapped through the session, so enumeration yields the same
                 // cached wrappers as Item.
-                object wrapper = this.session.getAutomationWrapper((object) enumerator.nextElement());
+                object wrapper = this.session.getAutomationWrapper(enumerator.nextElement());
                 items.Add(wrapper);
             }
             return arrayList.GetEnumerator();
@@ -42,7 +42,7 @@ namespace com.renvonix.automation
         {
             // A null shell sequence counts as zero here. The other members dereference it without
             // that check.
-            return (shells != null) ? ((com.fenvovio.jgl.Container) shells).size() : 0;
+            return (shells != null) ? shells.size() : 0;
         }
 
         public virtual ValreVo.DIEnum get_Enum()
@@ -60,7 +60,7 @@ namespace com.renvonix.automation
             {
                 // Indexes run from 0 to size minus 1. With 3 shells, 3 is rejected with the
                 // out-of-range error.
-                if ((index < 0) || (index >= ((com.fenvovio.jgl.Container) shells).size()))
+                if ((index < 0) || (index >= shells.size()))
                 {
                     throw ExceptionMap.getSingleton().getCustomException(-2147220986);
                 }
@@ -68,7 +68,7 @@ namespace com.renvonix.automation
                 {
                     // The wrapper comes from the session cache and must be a RenvonixShell. A
                     // failed cast is handled and reported as not found below.
-                    wrapper = (RenvonixShell) session.getAutomationWrapper((object) shells.at(index));
+                    wrapper = (RenvonixShell) session.getAutomationWrapper(shells.at(index));
                 }
                 catch (System.Exception throwable)
                 {
@@ -97,7 +97,7 @@ namespace com.renvonix.automation
         {
             EnumVariant result = null;
             com.fenvovio.jgl.Array arr = new com.fenvovio.jgl.Array();
-            java.util.Enumeration enumerator = ((com.fenvovio.jgl.Container) shells).elements();
+            java.util.Enumeration enumerator = shells.elements();
             while (enumerator.hasMoreElements())
             {
                 com.fenvovio.jgl.Array items = arr;

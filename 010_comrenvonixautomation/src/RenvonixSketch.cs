@@ -60,7 +60,7 @@ namespace com.renvonix.automation
                     {
                         // The new name is applied through the engineering session to the state of
                         // the define-sketch operation, not set directly on the sketch.
-                        session.getEngineeringSession().setName((com.renvonix.utils.IRemoteNameProducer) sketch.getDefineSketchOperation().getState(), value);
+                        session.getEngineeringSession().setName(sketch.getDefineSketchOperation().getState(), value);
                     }
                 }
                 catch (System.Exception __e)
@@ -824,7 +824,7 @@ namespace com.renvonix.automation
 		/// <summary> A sketch is suppressed with the state of its define operation. </summary>
 		public virtual bool get_IsSuppressed()
 		{
-			return isObjectValid() && ((com.renvonix.engineering.ISuppressible)sketch.getDefineSketchOperation().getState()).isSuppressed();
+			return isObjectValid() && sketch.getDefineSketchOperation().getState().isSuppressed();
 		}
 
 		bool ValreVo.IADSketch.IsSuppressed { get { return get_IsSuppressed(); } }

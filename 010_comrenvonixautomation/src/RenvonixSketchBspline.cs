@@ -51,14 +51,14 @@ namespace com.renvonix.automation {
 			if (isObjectValid())
 			{
 				// Order is reported as degree plus one, so a cubic (degree 3) gives order 4.
-				order = (((com.renvonix.geometry.BSplineCurveUV)(object)((com.renvonix.engineering.IBlockComponent)local.sketchBspline).getFigure()).getDegree() + 1);
+				order = (((com.renvonix.geometry.BSplineCurveUV)(object)local.sketchBspline.getFigure()).getDegree() + 1);
 				// Control points are stored as interleaved u,v doubles, so the point count is half
 				// the array length: 8 doubles give 4 points.
-				numControlPoints = ((com.renvonix.geometry.BSplineCurveUV)(object)((com.renvonix.engineering.IBlockComponent)local.sketchBspline).getFigure()).getControlPoints().Length >> 1;
-				numNots = ((com.renvonix.geometry.BSplineCurveUV)(object)((com.renvonix.engineering.IBlockComponent)local.sketchBspline).getFigure()).getKnotVectorSize();
-				isRational = ((com.renvonix.geometry.BSplineCurveUV)(object)((com.renvonix.engineering.IBlockComponent)local.sketchBspline).getFigure()).getRational();
-				isClosed = ((com.renvonix.geometry.BSplineCurveUV)(object)((com.renvonix.engineering.IBlockComponent)local.sketchBspline).getFigure()).isClosed();
-				isPeriodic = ((com.renvonix.geometry.BSplineCurveUV)(object)((com.renvonix.engineering.IBlockComponent)local.sketchBspline).getFigure()).getPeriodic();
+				numControlPoints = ((com.renvonix.geometry.BSplineCurveUV)(object)local.sketchBspline.getFigure()).getControlPoints().Length >> 1;
+				numNots = ((com.renvonix.geometry.BSplineCurveUV)(object)local.sketchBspline.getFigure()).getKnotVectorSize();
+				isRational = ((com.renvonix.geometry.BSplineCurveUV)(object)local.sketchBspline.getFigure()).getRational();
+				isClosed = ((com.renvonix.geometry.BSplineCurveUV)(object)local.sketchBspline.getFigure()).isClosed();
+				isPeriodic = ((com.renvonix.geometry.BSplineCurveUV)(object)local.sketchBspline.getFigure()).getPeriodic();
 				// Caches the flag that gates weight copying in GetBsplineData.
 				this.isRational = isRational;
 			}
@@ -73,7 +73,7 @@ namespace com.renvonix.automation {
 			com.renvonix.automation.RenvonixSketchBspline local = this;
 			if (isObjectValid())
 			{
-				return ((com.renvonix.geometry.BSplineCurveUV)(object)((com.renvonix.engineering.IBlockComponent)local.sketchBspline).getFigure()).getControlPoints().Length;
+				return ((com.renvonix.geometry.BSplineCurveUV)(object)local.sketchBspline.getFigure()).getControlPoints().Length;
 			}
 			else
 			{
@@ -141,7 +141,7 @@ namespace com.renvonix.automation {
 					{
 						for (int i = 0; i < count; i++)
 						{
-							((System.Collections.IList)pCtlPoints)[i] = (object)controlPoints[i];
+							((System.Collections.IList)pCtlPoints)[i] = controlPoints[i];
 						}
 					}
 					else
@@ -157,7 +157,7 @@ namespace com.renvonix.automation {
 					{
 						for (int j = 0; j < count; j++)
 						{
-							((System.Collections.IList)pKnotVector)[j] = (object)knotVector[j];
+							((System.Collections.IList)pKnotVector)[j] = knotVector[j];
 						}
 					}
 					else
@@ -175,7 +175,7 @@ namespace com.renvonix.automation {
 					{
 						for (int k = 0; k < count; k++)
 						{
-							((System.Collections.IList)pWeights)[k] = (object)weights[k];
+							((System.Collections.IList)pWeights)[k] = weights[k];
 						}
 					}
 					else
@@ -199,7 +199,7 @@ namespace com.renvonix.automation {
 			com.renvonix.automation.RenvonixSketchBspline self = this;
 			if (isObjectValid())
 			{
-				com.renvonix.geometry.PointUV start = ((com.renvonix.geometry.BSplineCurveUV)(object)((com.renvonix.engineering.IBlockComponent)self.sketchBspline).getFigure()).getStart();
+				com.renvonix.geometry.PointUV start = ((com.renvonix.geometry.BSplineCurveUV)(object)self.sketchBspline.getFigure()).getStart();
 				return new com.renvonix.automation.Renvonix2DPoint(start);
 			}
 			else
@@ -213,7 +213,7 @@ namespace com.renvonix.automation {
 			com.renvonix.automation.RenvonixSketchBspline self = this;
 			if (isObjectValid())
 			{
-				com.renvonix.geometry.PointUV end = ((com.renvonix.geometry.BSplineCurveUV)(object)((com.renvonix.engineering.IBlockComponent)self.sketchBspline).getFigure()).getEnd();
+				com.renvonix.geometry.PointUV end = ((com.renvonix.geometry.BSplineCurveUV)(object)self.sketchBspline.getFigure()).getEnd();
 				return new com.renvonix.automation.Renvonix2DPoint(end);
 			}
 			else
@@ -248,7 +248,7 @@ namespace com.renvonix.automation {
 		{
 			if (isObjectValid())
 			{
-				return (com.renvonix.geometry.BSplineCurveUV)(object)((com.renvonix.engineering.IBlockComponent)sketchBspline).getFigure();
+				return (com.renvonix.geometry.BSplineCurveUV)(object)sketchBspline.getFigure();
 			}
 			else
 			{

@@ -42,7 +42,7 @@ namespace com.renvonix.automation {
 			if (isObjectValid())
 			{
 				com.renvonix.geometry.CircleUV circle = self.getCircle();
-				return ((com.renvonix.geometry.CircularFigureUV)circle).getRadius();
+				return circle.getRadius();
 			}
 			else
 			{
@@ -60,8 +60,8 @@ namespace com.renvonix.automation {
 			{
 				if (isObjectValid())
 				{
-					com.renvonix.geometry.PointUV centroid = ((com.renvonix.engineering.IBlockComponent)sketchCircle).getFigure().getCentroid();
-					com.renvonix.constraint.IReferencePointUV referencePoint = ((com.renvonix.engineering.IPrimitive)sketchCircle).getReferencePoint(centroid);
+					com.renvonix.geometry.PointUV centroid = sketchCircle.getFigure().getCentroid();
+					com.renvonix.constraint.IReferencePointUV referencePoint = sketchCircle.getReferencePoint(centroid);
 					return (RenvonixSketchPoint)getLocalSketch().getAutomationWrapper(referencePoint);
 				}
 			}
@@ -83,7 +83,7 @@ namespace com.renvonix.automation {
 		/// </summary>
 		private com.renvonix.geometry.CircleUV getCircle()
 		{
-			return (com.renvonix.geometry.CircleUV)(object)((com.renvonix.engineering.IBlockComponent)sketchCircle).getFigure();
+			return (com.renvonix.geometry.CircleUV)(object)sketchCircle.getFigure();
 		}
 
 		[JavaFlags(0x8001), EditorBrowsable(EditorBrowsableState.Never)]

@@ -40,8 +40,8 @@ namespace com.renvonix.automation {
 		{
 			if (isObjectValid())
 			{
-				com.renvonix.geometry.CircularArcUV circularFigureUV = (com.renvonix.geometry.CircularArcUV)(object)((com.renvonix.engineering.IBlockComponent)sketchCircularArc).getFigure();
-				return ((com.renvonix.geometry.CircularFigureUV)circularFigureUV).getRadius();
+				com.renvonix.geometry.CircularArcUV circularFigureUV = (com.renvonix.geometry.CircularArcUV)(object)sketchCircularArc.getFigure();
+				return circularFigureUV.getRadius();
 			}
 			else
 			{
@@ -55,8 +55,8 @@ namespace com.renvonix.automation {
 			{
 				if (isObjectValid())
 				{
-					com.renvonix.geometry.PointUV centroid = ((com.renvonix.engineering.IBlockComponent)sketchCircularArc).getFigure().getCentroid();
-					com.renvonix.constraint.IReferencePointUV referencePoint = ((com.renvonix.engineering.IPrimitive)sketchCircularArc).getReferencePoint(centroid);
+					com.renvonix.geometry.PointUV centroid = sketchCircularArc.getFigure().getCentroid();
+					com.renvonix.constraint.IReferencePointUV referencePoint = sketchCircularArc.getReferencePoint(centroid);
 					return (RenvonixSketchPoint)getLocalSketch().getAutomationWrapper(referencePoint);
 				}
 			}
@@ -78,8 +78,8 @@ namespace com.renvonix.automation {
 			{
 				if (isObjectValid())
 				{
-					com.renvonix.geometry.PointUV start = ((com.renvonix.engineering.IBlockComponent)sketchCircularArc).getFigure().getStart();
-					com.renvonix.constraint.IReferencePointUV referencePoint = ((com.renvonix.engineering.IPrimitive)sketchCircularArc).getReferencePoint(start);
+					com.renvonix.geometry.PointUV start = sketchCircularArc.getFigure().getStart();
+					com.renvonix.constraint.IReferencePointUV referencePoint = sketchCircularArc.getReferencePoint(start);
 					if (referencePoint == null)
 					{
 						return null;
@@ -104,8 +104,8 @@ namespace com.renvonix.automation {
 			{
 				if (isObjectValid())
 				{
-					com.renvonix.geometry.PointUV end = ((com.renvonix.engineering.IBlockComponent)sketchCircularArc).getFigure().getEnd();
-					com.renvonix.constraint.IReferencePointUV referencePoint = ((com.renvonix.engineering.IPrimitive)sketchCircularArc).getReferencePoint(end);
+					com.renvonix.geometry.PointUV end = sketchCircularArc.getFigure().getEnd();
+					com.renvonix.constraint.IReferencePointUV referencePoint = sketchCircularArc.getReferencePoint(end);
 					if (referencePoint == null)
 					{
 						return null;
@@ -128,7 +128,7 @@ namespace com.renvonix.automation {
 		{
 			if (isObjectValid())
 			{
-				return ((com.renvonix.engineering.IBlockComponent)sketchCircularArc).getFigure().getIncludedAngle().getRadians();
+				return sketchCircularArc.getFigure().getIncludedAngle().getRadians();
 			}
 			else
 			{

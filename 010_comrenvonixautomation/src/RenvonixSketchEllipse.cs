@@ -46,8 +46,8 @@ namespace com.renvonix.automation {
 				ellipse = self.getEllipse();
 				if (ellipse != null)
 				{
-					com.renvonix.geometry.PointUV center = ((com.renvonix.geometry.EllipticalFigureUV)ellipse).getCenter();
-					com.renvonix.constraint.IReferencePointUV referencePoint = ((com.renvonix.engineering.IPrimitive)sketchEllipse).getReferencePoint(center);
+					com.renvonix.geometry.PointUV center = ellipse.getCenter();
+					com.renvonix.constraint.IReferencePointUV referencePoint = sketchEllipse.getReferencePoint(center);
 					return (RenvonixSketchPoint)getLocalSketch().getAutomationWrapper(referencePoint);
 				}
 			}
@@ -64,7 +64,7 @@ namespace com.renvonix.automation {
 			ellipse = self.getEllipse();
 			if (ellipse != null)
 			{
-				return ((com.renvonix.geometry.EllipticalFigureUV)ellipse).getMajorRadius();
+				return ellipse.getMajorRadius();
 			}
 			else
 			{
@@ -82,7 +82,7 @@ namespace com.renvonix.automation {
 			ellipse = self.getEllipse();
 			if (ellipse != null)
 			{
-				return ((com.renvonix.geometry.EllipticalFigureUV)ellipse).getMinorRadius() / ((com.renvonix.geometry.EllipticalFigureUV)ellipse).getMajorRadius();
+				return ellipse.getMinorRadius() / ellipse.getMajorRadius();
 			}
 			else
 			{
@@ -108,7 +108,7 @@ namespace com.renvonix.automation {
 				ellipse = self.getEllipse();
 				if (ellipse != null)
 				{
-					return ((com.renvonix.geometry.EllipticalFigureUV)ellipse).getMajorAxisAngle().getRadians();
+					return ellipse.getMajorAxisAngle().getRadians();
 				}
 				else
 				{
@@ -130,7 +130,7 @@ namespace com.renvonix.automation {
 		{
 			if (sketchEllipse != null)
 			{
-				return (com.renvonix.geometry.EllipseUV)(object)((com.renvonix.engineering.IBlockComponent)sketchEllipse).getFigure();
+				return (com.renvonix.geometry.EllipseUV)(object)sketchEllipse.getFigure();
 			}
 			else
 			{

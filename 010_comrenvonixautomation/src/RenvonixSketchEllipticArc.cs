@@ -46,8 +46,8 @@ namespace com.renvonix.automation {
 				ellipticalArc = self.getEllipticalArc();
 				if (ellipticalArc != null)
 				{
-					com.renvonix.geometry.PointUV center = ((com.renvonix.geometry.EllipticalFigureUV)ellipticalArc).getCenter();
-					com.renvonix.constraint.IReferencePointUV referencePoint = ((com.renvonix.engineering.IPrimitive)sketchEllipticArc).getReferencePoint(center);
+					com.renvonix.geometry.PointUV center = ellipticalArc.getCenter();
+					com.renvonix.constraint.IReferencePointUV referencePoint = sketchEllipticArc.getReferencePoint(center);
 					return (RenvonixSketchPoint)getLocalSketch().getAutomationWrapper(referencePoint);
 				}
 			}
@@ -66,7 +66,7 @@ namespace com.renvonix.automation {
 				ellipticalArc = self.getEllipticalArc();
 				if (ellipticalArc != null)
 				{
-					return ((com.renvonix.geometry.EllipticalFigureUV)ellipticalArc).getMajorRadius();
+					return ellipticalArc.getMajorRadius();
 				}
 			}
 			return -1;
@@ -84,7 +84,7 @@ namespace com.renvonix.automation {
 				ellipticalArc = self.getEllipticalArc();
 				if (ellipticalArc != null)
 				{
-					return ((com.renvonix.geometry.EllipticalFigureUV)ellipticalArc).getMinorRadius() / ((com.renvonix.geometry.EllipticalFigureUV)ellipticalArc).getMajorRadius();
+					return ellipticalArc.getMinorRadius() / ellipticalArc.getMajorRadius();
 				}
 			}
 			return -1;
@@ -104,7 +104,7 @@ namespace com.renvonix.automation {
 				if (ellipticalArc != null)
 				{
 					com.renvonix.geometry.PointUV start = ellipticalArc.getStart();
-					com.renvonix.constraint.IReferencePointUV referencePoint = ((com.renvonix.engineering.IPrimitive)sketchEllipticArc).getReferencePoint(start);
+					com.renvonix.constraint.IReferencePointUV referencePoint = sketchEllipticArc.getReferencePoint(start);
 					return (RenvonixSketchPoint)getLocalSketch().getAutomationWrapper(referencePoint);
 				}
 			}
@@ -124,7 +124,7 @@ namespace com.renvonix.automation {
 				if (ellipticalArc != null)
 				{
 					com.renvonix.geometry.PointUV end = ellipticalArc.getEnd();
-					com.renvonix.constraint.IReferencePointUV referencePoint = ((com.renvonix.engineering.IPrimitive)sketchEllipticArc).getReferencePoint(end);
+					com.renvonix.constraint.IReferencePointUV referencePoint = sketchEllipticArc.getReferencePoint(end);
 					return (RenvonixSketchPoint)getLocalSketch().getAutomationWrapper(referencePoint);
 				}
 			}
@@ -149,7 +149,7 @@ namespace com.renvonix.automation {
 				ellipticalArc = self.getEllipticalArc();
 				if (ellipticalArc != null)
 				{
-					return ((com.renvonix.geometry.EllipticalFigureUV)ellipticalArc).getMajorAxisAngle().getRadians();
+					return ellipticalArc.getMajorAxisAngle().getRadians();
 				}
 				else
 				{
@@ -171,7 +171,7 @@ namespace com.renvonix.automation {
 		{
 			if (sketchEllipticArc != null)
 			{
-				return (com.renvonix.geometry.EllipticalArcUV)(object)((com.renvonix.engineering.IBlockComponent)sketchEllipticArc).getFigure();
+				return (com.renvonix.geometry.EllipticalArcUV)(object)sketchEllipticArc.getFigure();
 			}
 			else
 			{

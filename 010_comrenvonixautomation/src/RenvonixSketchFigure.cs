@@ -52,12 +52,12 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
                 com.renvonix.design.IDesignSketchSession sketchSession = ((com.renvonix.design.IDesignSession)this.session.getEngineeringSession()).getSketchSessionForSketch((com.renvonix.design.IDesignSketch)this.sketch.getSource());
                 // Reference comparison: the engine must return the same session object for the
                 // current sketch.
-                if ((object)currentSketchSession == (object)sketchSession)
+                if (currentSketchSession == sketchSession)
                 {
                     com.renvonix.engineering.IBlockDefinitionSession blocks = sketchSession;
                     com.fenvovio.jgl.Array primitives = new com.fenvovio.jgl.Array();
                     primitives.@add(this.displayPrimitive);
-                    ((com.renvonix.utils.IStandardEditHandler)blocks).deleteObjects(primitives);
+                        blocks.deleteObjects(primitives);
                 }
                 else
                 {
@@ -68,7 +68,7 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
         catch (System.Exception e)
         {
             java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-            ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
+            ExceptionMap.getSingleton().handleException(thrown);
         }
     }
     
@@ -129,7 +129,7 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
         catch (System.Exception e)
         {
             java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-            ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
+            ExceptionMap.getSingleton().handleException(thrown);
         }
 
         return false;
@@ -162,7 +162,7 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
         catch (System.Exception e)
         {
             java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-            ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
+            ExceptionMap.getSingleton().handleException(thrown);
         }
     }
     
@@ -203,13 +203,13 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
         return false;
     }
     
-    [com.ms.vjsharp.cor.JavaFlags((int)0x4)]
+    [com.ms.vjsharp.cor.JavaFlags(0x4)]
     public virtual void setSketch(com.renvonix.automation.RenvonixSketch sketch)
     {
         this.sketch = sketch;
     }
     
-    [com.ms.vjsharp.cor.JavaFlags((int)0x4)]
+    [com.ms.vjsharp.cor.JavaFlags(0x4)]
     public virtual RenvonixSketch getLocalSketch()
     {
         return this.sketch;
@@ -225,7 +225,7 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
         return null;
     }
     
-    [com.ms.vjsharp.cor.JavaFlags((int)0x0)]
+    [com.ms.vjsharp.cor.JavaFlags(0x0)]
     public virtual com.renvonix.engineering.IBlockDefinitionSession getBlockSession()
     {
         // Both this figure and its sketch must still be valid in the session; otherwise null is
@@ -245,7 +245,7 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
     /// <summary>
     /// Valid only with a primitive present and the session still recognizing this wrapper.
     /// </summary>
-    [com.ms.vjsharp.cor.JavaFlags((int)0x0)]
+    [com.ms.vjsharp.cor.JavaFlags(0x0)]
     public virtual bool isObjectValid()
     {
         if ((object)this.displayPrimitive != null)
@@ -259,24 +259,24 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
     }
     
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-    [com.ms.vjsharp.cor.JavaFlags((int)0x408005)]
+    [com.ms.vjsharp.cor.JavaFlags(0x408005)]
     public virtual object MemberwiseClone()
     {
         ObjectImpl.clone(this);
         return base.MemberwiseClone();
     }
     
-    [com.ms.vjsharp.cor.JavaFlags((int)0x408001)]
+    [com.ms.vjsharp.cor.JavaFlags(0x408001)]
     public override System.String ToString()
     {
         return ObjectImpl.jloToString(this);
     }
-    [NonSerialized][com.ms.vjsharp.cor.JavaFlags((int)0x8082)][EditorBrowsable(EditorBrowsableState.Never)]
+    [NonSerialized][com.ms.vjsharp.cor.JavaFlags(0x8082)][EditorBrowsable(EditorBrowsableState.Never)]
     private object _ncw_obj;
     /// <summary>
     /// The .NET-callable wrapper is created on first request and reused afterwards.
     /// </summary>
-    [com.ms.vjsharp.cor.JavaFlags((int)0x8001)][EditorBrowsable(EditorBrowsableState.Never)]
+    [com.ms.vjsharp.cor.JavaFlags(0x8001)][EditorBrowsable(EditorBrowsableState.Never)]
     public virtual object getNETCallableWrapper()
     {
         if (_ncw_obj == null)

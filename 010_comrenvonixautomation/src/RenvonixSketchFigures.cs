@@ -155,7 +155,7 @@ namespace com.renvonix.automation
 					{
 						// The user coordinate is mapped into sketch UV before the node is built.
 						NodeUV nodeUV = new NodeUV(sketch.mapUserUVToSketchUV(new PointUV(xCoord, yCoord)));
-						IBlockPrimitive blockPrimitive = sketchSessionForSketch.newPrimitive(nodeUV, true, false, new EntityHeaderProperties(0, (EntityHeaderProperties)null));
+						IBlockPrimitive blockPrimitive = sketchSessionForSketch.newPrimitive(nodeUV, true, false, new EntityHeaderProperties(0, null));
 						// The caller gets the wrapper of the new primitive's reference point, not
 						// the primitive itself, so the result is a sketch point.
 						PointUV pointUV = (PointUV)nodeUV.getReferencePoints().at(0);
@@ -196,7 +196,7 @@ namespace com.renvonix.automation
 						if (currentSketchSession == designSketchSession && designSketchSession != null)
 						{
 							LineUV lineUV = new LineUV(sketch.mapUserUVToSketchUV(new PointUV(x1, y1)), sketch.mapUserUVToSketchUV(new PointUV(x2, y2)));
-							IBlockPrimitive blockPrimitive = designSketchSession.newPrimitive(lineUV, true, false, new EntityHeaderProperties(0, (EntityHeaderProperties)null));
+							IBlockPrimitive blockPrimitive = designSketchSession.newPrimitive(lineUV, true, false, new EntityHeaderProperties(0, null));
 							renvonixSketchLine = (RenvonixSketchLine)sketch.getAutomationWrapper(blockPrimitive);
 						}
 						else
@@ -244,7 +244,7 @@ namespace com.renvonix.automation
 					{
 						PointUV pointUV = sketch.mapUserUVToSketchUV(new PointUV(xCenter, yCenter));
 						CircleUV circleUV = new CircleUV(pointUV, radius);
-						IBlockPrimitive blockPrimitive = designSketchSession.newPrimitive(circleUV, true, false, new EntityHeaderProperties(0, (EntityHeaderProperties)null));
+						IBlockPrimitive blockPrimitive = designSketchSession.newPrimitive(circleUV, true, false, new EntityHeaderProperties(0, null));
 						renvonixSketchCircle = (RenvonixSketchCircle)sketch.getAutomationWrapper(blockPrimitive);
 					}
 					else
@@ -404,7 +404,7 @@ namespace com.renvonix.automation
 						IReferencePointUV referencePointUV = designSketchSession.newReferencePoint(pointUV);
 						IReferencePointUV referencePointUV1 = designSketchSession.newReferencePoint(pointUV1);
 						Sequence sequences = null;
-						sequences = designSketchSession.addRectangle(referencePointUV, referencePointUV1, true, false, new EntityHeaderProperties(0, (EntityHeaderProperties)null));
+						sequences = designSketchSession.addRectangle(referencePointUV, referencePointUV1, true, false, new EntityHeaderProperties(0, null));
 						// An empty or null result from the session gives null rather than an empty
 						// collector.
 						if (sequences != null && !sequences.isEmpty())
@@ -498,7 +498,7 @@ namespace com.renvonix.automation
 								// the next line is pCtlPoint.
 								sketch.mapUserUVToSketchUV(pCtlPoint);
 								BSplineCurveUV bSplineCurveUV = new BSplineCurveUV((order - 1), false, renvonixSketchFigure.isClosed(pCtlPoints), numCtlPoints, pCtlPoint, pWeight, pKnotVector1);
-								IBlockPrimitive blockPrimitive = designSketchSession.newPrimitive(bSplineCurveUV, true, false, new EntityHeaderProperties(0, (EntityHeaderProperties)null));
+								IBlockPrimitive blockPrimitive = designSketchSession.newPrimitive(bSplineCurveUV, true, false, new EntityHeaderProperties(0, null));
 								return (RenvonixSketchBspline)sketch.getAutomationWrapper(blockPrimitive);
 							}
 							else
@@ -582,7 +582,7 @@ namespace com.renvonix.automation
 					{
 						intValue = paramVariant.getInt();
 					}
-					numericValue = (double)intValue;
+					numericValue = intValue;
 					if (!(parameter is IAngleParameter))
 					{
 						java.lang.Double doubleObject = new java.lang.Double(numericValue);
@@ -710,7 +710,7 @@ namespace com.renvonix.automation
 				IDesignSketchSession designSketchSession = ((IDesignSession)session.getEngineeringSession()).getSketchSessionForSketch((IDesignSketch)sketch.getSource());
 				// useRightHandRule sets the direction from start to end around the center.
 				CircularArcUV circularArcUV = new CircularArcUV(center, start, end, useRightHandRule);
-				IBlockPrimitive blockPrimitive = designSketchSession.newPrimitive(circularArcUV, true, false, new EntityHeaderProperties(0, (EntityHeaderProperties)null));
+				IBlockPrimitive blockPrimitive = designSketchSession.newPrimitive(circularArcUV, true, false, new EntityHeaderProperties(0, null));
 				automationWrapper = (RenvonixSketchCircularArc)sketch.getAutomationWrapper(blockPrimitive);
 			}
 			catch (System.Exception exception)

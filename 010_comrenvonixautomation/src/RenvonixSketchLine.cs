@@ -69,7 +69,7 @@ namespace com.renvonix.automation {
 		/// Geometry type code 0 identifies a line to scripts.
 		/// </summary>
 		public override ValreVo.ADGeometryType get_FigureType() {
-			return ((ValreVo.ADGeometryType)(0));
+			return 0;
 		}
 		
 		RenvonixSession session;

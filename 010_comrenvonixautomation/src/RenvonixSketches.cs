@@ -19,7 +19,7 @@ public class RenvonixSketches : ValreVo.IADSketches
     private RenvonixRoot root;
     private RenvonixSession session;
     private com.fenvovio.jgl.Sequence sketches;
-    [com.ms.vjsharp.cor.JavaFlags((int)0x0)]
+    [com.ms.vjsharp.cor.JavaFlags(0x0)]
     public RenvonixSketches(com.renvonix.automation.RenvonixRoot root, com.renvonix.automation.RenvonixSession session, com.fenvovio.jgl.Sequence sketches) : 
             base()
     {
@@ -35,7 +35,7 @@ public class RenvonixSketches : ValreVo.IADSketches
     public virtual com.ms.com.IUnknown get_NewEnum()
     {
         com.renvonix.automation.RenvonixSketches current = this;
-        return (com.ms.com.IUnknown)com.ms.com.JCW.__IUnknown_Helper.AttemptQI(current.getAutoEnum());
+        return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(current.getAutoEnum());
     }
     
     /// <summary>
@@ -49,7 +49,7 @@ public class RenvonixSketches : ValreVo.IADSketches
         while (valueEnum.hasMoreElements())
         {
             com.renvonix.design.IDesignSketch node = (com.renvonix.design.IDesignSketch)valueEnum.nextElement();
-            sketchList.Add((object)this.session.getAutomationWrapper(node));
+            sketchList.Add(this.session.getAutomationWrapper(node));
         }
         return sketchList.GetEnumerator();
     }
@@ -69,11 +69,11 @@ public class RenvonixSketches : ValreVo.IADSketches
             {
             case TypeCode.Int16: 
             case TypeCode.Int32: 
-                if (System.Type.GetTypeCode(typeObj).Equals((object)TypeCode.Int16))
+                if (System.Type.GetTypeCode(typeObj).Equals(TypeCode.Int16))
                 {
                     index = (short) vIndex;
                 }
-                if (System.Type.GetTypeCode(typeObj).Equals((object)TypeCode.Int32))
+                if (System.Type.GetTypeCode(typeObj).Equals(TypeCode.Int32))
                 {
                     index = (int) vIndex;
                 }
@@ -91,7 +91,7 @@ public class RenvonixSketches : ValreVo.IADSketches
                 catch (System.Exception e)
                 {
                     java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-                    ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
+                    ExceptionMap.getSingleton().handleException(thrown);
                 }
                 break;
             
@@ -107,7 +107,7 @@ public class RenvonixSketches : ValreVo.IADSketches
                         com.renvonix.design.IDesignSketch sketch = (com.renvonix.design.IDesignSketch)valueEnum.nextElement();
                         // The sketch is cast to INameProducer to read its name, so a sketch
                         // without that interface lands in the catch below.
-                        int compareResult = com.ms.vjsharp.lang.StringImpl.compareTo(name, ((com.renvonix.utils.INameProducer)sketch).getName());
+                        int compareResult = com.ms.vjsharp.lang.StringImpl.compareTo(name, sketch.getName());
                         if (compareResult == 0)
                         {
                             return (RenvonixSketch)this.session.getAutomationWrapper(sketch);
@@ -117,7 +117,7 @@ public class RenvonixSketches : ValreVo.IADSketches
                 catch (System.Exception e)
                 {
                     java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-                    ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
+                    ExceptionMap.getSingleton().handleException(thrown);
                 }
                 break;
             
@@ -170,7 +170,7 @@ public class RenvonixSketches : ValreVo.IADSketches
             {
                 trimmedName = current.getNewName();
             }
-            if ((object)occurrence != null)
+            if (occurrence != null)
             {
                 parentMember = ((com.renvonix.automation.RenvonixOccurrence)occurrence).getMember();
             }
@@ -179,9 +179,9 @@ public class RenvonixSketches : ValreVo.IADSketches
             savedState = ((com.renvonix.automation.ObnoFenSession)this.session).startChanging();
             // Any open sketch session is cancelled first, discarding its uncommitted edits before
             // the new one is opened.
-            if ((object)engSession.getCurrentSketchSession() != null)
+            if (engSession.getCurrentSketchSession() != null)
             {
-                ((com.renvonix.engineering.IBlockDefinitionSession)engSession.getCurrentSketchSession()).cancel();
+                    engSession.getCurrentSketchSession().cancel();
             }
             // A plane or face is accepted only while still valid; any other object, or a stale
             // one, raises a custom error.
@@ -202,7 +202,7 @@ public class RenvonixSketches : ValreVo.IADSketches
                 }
             }
             com.renvonix.design.IDesignSketchSession session = engSession.newSketchSession((com.renvonix.design.IDesignMember)parentMember, plane, trimmedName);
-            if ((object)session == null)
+            if (session == null)
             {
                 throw ExceptionMap.getSingleton().getCustomException(-2147220949);
             }
@@ -211,13 +211,13 @@ public class RenvonixSketches : ValreVo.IADSketches
                 // The new sketch is committed immediately, so the caller receives a finished
                 // sketch rather than an open editing session.
                 resultSketch = engSession.commitSketchSession(true, true);
-                return (object)resultSketch == null?null:(RenvonixSketch)this.session.getAutomationWrapper(resultSketch);
+                return resultSketch == null?null:(RenvonixSketch)this.session.getAutomationWrapper(resultSketch);
             }
         }
         catch (System.Exception e)
         {
             java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-            ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
+            ExceptionMap.getSingleton().handleException(thrown);
         }
         finally
         {
@@ -247,7 +247,7 @@ public class RenvonixSketches : ValreVo.IADSketches
         catch (System.Exception e)
         {
             java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-            ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
+            ExceptionMap.getSingleton().handleException(thrown);
         }
 
         return null;
@@ -265,14 +265,14 @@ public class RenvonixSketches : ValreVo.IADSketches
     }
     
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-    [com.ms.vjsharp.cor.JavaFlags((int)0x408005)]
+    [com.ms.vjsharp.cor.JavaFlags(0x408005)]
     public virtual object MemberwiseClone()
     {
         ObjectImpl.clone(this);
         return base.MemberwiseClone();
     }
     
-    [com.ms.vjsharp.cor.JavaFlags((int)0x408001)]
+    [com.ms.vjsharp.cor.JavaFlags(0x408001)]
     public override System.String ToString()
     {
         return ObjectImpl.jloToString(this);

@@ -337,8 +337,8 @@ namespace com.renvonix.automation
 					idmember = ((IOffsetTopologyEndCondition) term).getTopologyMember();
 					if (idmember != null)
 					{
-						IDesignInclusion di = ((IMember) idmember).getInclusion();
-						IEngineeringSession eSession = ((IDesignComponent) di).getOwner().getDesignSession();
+						IDesignInclusion di = idmember.getInclusion();
+						IEngineeringSession eSession = di.getOwner().getDesignSession();
 						RenvonixAssemblySession aaSes = (RenvonixAssemblySession) root.getSessionWrapper(eSession);
 						occurrence = aaSes.getOccurrenceForMember(idmember);
 					}

@@ -51,7 +51,7 @@ public class RenvonixVertex : IUnknown, IADVertex, IAdapter, ICOMAccessable
 		{
 			if (isObjectValid())
 			{
-				if (((ITopologyObject)vertex).belongsToSurface())
+				if (vertex.belongsToSurface())
 				{
 					/// ComFailException is thrown
 					/// <br>Exception is "E_FAIL - Unspecified error" 
@@ -99,7 +99,7 @@ public class RenvonixVertex : IUnknown, IADVertex, IAdapter, ICOMAccessable
 		{
 			if (isObjectValid())
 			{
-				faces = new RenvonixFaces(this.root, this.session, ((IFaceSource) vertex).getFaces());
+				faces = new RenvonixFaces(this.root, this.session, vertex.getFaces());
 			}
 			else
 				faces = null;
@@ -145,16 +145,16 @@ public class RenvonixVertex : IUnknown, IADVertex, IAdapter, ICOMAccessable
 			{
 				// The fullautograph is a string of numbers and commas.  
 				// It can be very long (200+ chars).
-				String fullAutograph = ((ITopologyObject)vertex).getFullAutograph();
+				String fullAutograph = vertex.getFullAutograph();
 				// A vertex can either belong to a body or to a surface body.  If the
 				// vertex belongs to a surface body, we have to encode the state ID 
 				// else the vertex & edges will have the same "fullautograph"
 				// Since a surface body can never have a state ID of -1, this is a valid token
 				String stateID = "-1";
-				if (((ITopologyObject)vertex).belongsToSurface())
+				if (vertex.belongsToSurface())
 				{
 					//    The body is a surfacebody, so get the stateID token.
-					stateID = System.Convert.ToString(((ITopologyObject)vertex).getStateID());
+					stateID = System.Convert.ToString(vertex.getStateID());
 				}
 				fullAutograph = stateID + "_" + fullAutograph;
 				ItemKey itemKey = new ItemKey(7, fullAutograph);

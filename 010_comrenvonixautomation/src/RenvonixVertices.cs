@@ -71,7 +71,7 @@ public class RenvonixVertices : IADVertices
 			}
 			try
 			{
-				vertex = (RenvonixVertex) this.session.getAutomationWrapper((System.Object) vertices.at(index));
+				vertex = (RenvonixVertex) this.session.getAutomationWrapper(vertices.at(index));
 			}
 			catch (System.Exception throwable)
 			{
