@@ -17,8 +17,8 @@ namespace com.renvonix.ui.grid
 			// Requires 0 <= pos <= length. New slots are null; e.g. length 3, pos 1, numItems 2
 			// gives [a,null,null,b,c].
 			System.Object[] newObjects = newArray(objects, objects.Length + numItems);
-			System.Array.Copy((System.Array) objects, 0, (System.Array) newObjects, 0, pos);
-			System.Array.Copy((System.Array) objects, pos, (System.Array) newObjects, pos + numItems, objects.Length - pos);
+			System.Array.Copy(objects, 0, newObjects, 0, pos);
+			System.Array.Copy(objects, pos, newObjects, pos + numItems, objects.Length - pos);
 			return newObjects;
 		} // insert(...)
 
@@ -28,9 +28,9 @@ namespace com.renvonix.ui.grid
 			// Both ends are inclusive: removing 1..2 from 5 items leaves 3 items.
 			System.Object[] newObjects = newArray(objects, objects.Length - (endPos - startPos + 1));
 			// Copy 0..newStart - 1
-			System.Array.Copy((System.Array) objects, 0, (System.Array) newObjects, 0, startPos);
+			System.Array.Copy(objects, 0, newObjects, 0, startPos);
 			// Copy oldEnd+1..end - 1
-			System.Array.Copy((System.Array) objects, endPos + 1, (System.Array) newObjects, startPos, objects.Length - endPos - 1);
+			System.Array.Copy(objects, endPos + 1, newObjects, startPos, objects.Length - endPos - 1);
 			return newObjects;
 		} // remove(...)
 
@@ -44,7 +44,7 @@ namespace com.renvonix.ui.grid
 				return objects;
 			System.Object[] newObjects = newArray(objects, newLength);
 			// Shrinking drops trailing items; growing leaves the new tail null.
-			System.Array.Copy((System.Array) objects, 0, (System.Array) newObjects, 0, System.Math.Min(newLength, objects.Length));
+			System.Array.Copy(objects, 0, newObjects, 0, System.Math.Min(newLength, objects.Length));
 			return newObjects;
 		} // redimension(...)
 
@@ -53,7 +53,7 @@ namespace com.renvonix.ui.grid
 		{
 			// Keeps the runtime element type so callers can cast the result back to the specific
 			// array type.
-			return (System.Object[]) ((System.Object[]) System.Array.CreateInstance(((System.Type)objects.GetType()).GetElementType(), newLength));
+			return (System.Object[])System.Array.CreateInstance(objects.GetType().GetElementType(), newLength);
 		} // newArray(...)
 
 
@@ -69,7 +69,7 @@ namespace com.renvonix.ui.grid
 			int toStart = ((curPos<=newPos)?curPos:newPos+1);
 			// Example: curPos 1, newPos 4 copies 3 items from 2 to 1, then puts the item at 4.
 			int l = System.Math.Abs(curPos - newPos);
-			System.Array.Copy((System.Array) objects, fromStart, (System.Array) objects, toStart, l);
+			System.Array.Copy(objects, fromStart, objects, toStart, l);
 			objects[newPos] = temp;
 		}
 

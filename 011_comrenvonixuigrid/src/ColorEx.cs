@@ -31,7 +31,7 @@ namespace com.renvonix.ui.grid
 		
 		public static com.ms.wfc.ui.Color randomColor()
 		{
-			return new com.ms.wfc.ui.Color((int) (MathEx.random(256)), (int) (MathEx.random(256)), (int) (MathEx.random(256)));
+			return new com.ms.wfc.ui.Color(MathEx.random(256), MathEx.random(256), MathEx.random(256));
 		}
 		
 		public static com.ms.wfc.ui.Color invertColor(com.ms.wfc.ui.Color color)

@@ -53,7 +53,7 @@ namespace com.renvonix.ui.grid
 		public virtual void  setFormatString(System.String formatString)
 		{
 			this.formatString = formatString;
-			if ((System.Object) grid != null)
+			if (grid != null)
 				grid.invalidate();
 		}
 		
@@ -72,7 +72,7 @@ namespace com.renvonix.ui.grid
 		{
 			// Binding is deferred until both the grid and its presenter exist;
 			// bindFieldsToPresenter in Columns repeats it for every column.
-			if ((System.Object) grid != null && grid.gridPresenter != null)
+			if (grid != null && grid.gridPresenter != null)
 			{
 				grid.gridPresenter.setField(fieldName, this, getPosition());
 				grid.invalidate();
@@ -121,7 +121,7 @@ namespace com.renvonix.ui.grid
 		public virtual void  setText(System.String text)
 		{
 			this.text = text;
-			if ((System.Object) grid != null)
+			if (grid != null)
 				grid.invalidate();
 		}
 

@@ -105,7 +105,7 @@ namespace com.renvonix.ui.grid
 	        {
 	          if (StringImpl.equals(ms[i].getName(), name)
 	                && ms[i].getParameterTypes().Length == 1
-	                && (System.Object)ms[i].getParameterTypes()[0] == (System.Object)getMethod.getReturnType())
+	                && ms[i].getParameterTypes()[0] == getMethod.getReturnType())
 	          {
 	            result = ms[i];
 	            break;

@@ -42,7 +42,7 @@ namespace com.renvonix.ui.grid
 		    System.Object[] invokeArgs = new System.Object[args.Length];
 		    invokeArgs[0] = args[0];
 		    invokeArgs[1] = args[1];
-	    	return ((Callback)__sysDelegate).DynamicInvoke( (System.Object[]) invokeArgs);
+	    	return ((Callback)__sysDelegate).DynamicInvoke(invokeArgs);
 		}
 	}
 }

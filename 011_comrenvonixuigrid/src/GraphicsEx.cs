@@ -17,7 +17,7 @@ namespace com.renvonix.ui.grid {
             // happen between the origin shift and the restore.
             getPaintControl(c.getParent()).sendMessage(0x14, g.getHandle(), 0);
             // Puts back the origin saved in p. Otherwise later drawing on g would stay offset.
-            com.ms.wfc.win32.Windows.SetWindowOrgEx(g.getHandle(), p.x, p.y, ((com.ms.win32.POINT)(null)));
+            com.ms.wfc.win32.Windows.SetWindowOrgEx(g.getHandle(), p.x, p.y, null);
         }
         
         // the window that actually paints should be the MDI container - most forms don't paint themselves
@@ -51,7 +51,7 @@ namespace com.renvonix.ui.grid {
                 // far side, so the whole area is covered. For example, with height 50, i = 1 gives
                 // 50*1/100 = 0, an empty band.
                 int res = vertical ? (rect.y + (rect.height * i / steps)) : (rect.x + (rect.width * i / steps));
-                int c = ColorEx.getBlendedColor(sc, ec, ((float)(i) / (float)(steps)));
+                int c = ColorEx.getBlendedColor(sc, ec, (i / (float)(steps)));
                 g.setBackColor(new com.ms.wfc.ui.Color(c));
                 // The colour is set on both the WFC object and the raw DC, since clearRect below
                 // fills with the DC background colour.
@@ -94,11 +94,11 @@ namespace com.renvonix.ui.grid {
             // Ring i sits i pixels in. The outer ring is pure highlight or shadow, and inner rings
             // blend toward the base colour.
             for (int i = 0; (i < width); i++) {
-                int v = ColorEx.getBlendedColor(highlight, c, ((float)(i) / (float)(width)));
+                int v = ColorEx.getBlendedColor(highlight, c, (i / (float)(width)));
                 com.ms.wfc.win32.Windows.SetBkColor(g.getHandle(), v);
                 g.clearRect((r.x + i), (r.y + i), (r.width - (i * 2)), 1);
                 g.clearRect((r.x + i), (r.y + i), 1, (r.height - (i * 2)));
-                v = ColorEx.getBlendedColor(shadow, c, ((float)(i) / (float)(width)));
+                v = ColorEx.getBlendedColor(shadow, c, (i / (float)(width)));
                 com.ms.wfc.win32.Windows.SetBkColor(g.getHandle(), v);
                 g.clearRect((r.x + i), ((r.getBottom() - 1) - i), (r.width - (i * 2)), 1);
                 g.clearRect(((r.getRight() - 1) - i), (r.y + i), 1, (r.height - (i * 2)));

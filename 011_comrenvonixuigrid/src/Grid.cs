@@ -711,7 +711,7 @@ namespace com.renvonix.ui.grid
 			// A hidden built-in Edit stays hidden; its visibility is controlled by startEdit and
 			// stopEdit. Other editors, and an Edit that is already visible, show only when the
 			// cell can be edited now.
-			if (cellEditor != edit || ((Control) edit).getVisible())
+			if (cellEditor != edit || edit.getVisible())
 			{
 				cellEditor.setVisible(getCurCell().getCanEditNow());
 			}
@@ -1161,15 +1161,15 @@ namespace com.renvonix.ui.grid
 				if (getMainEditor() is Edit)
 				{
 					Edit edit = (Edit) getMainEditor();
-					if (StringEx.isPrintable(e.keyChar) && e.keyChar != ' ' && ((Control) edit).getEnabled() && !edit.getReadOnly())
+					if (StringEx.isPrintable(e.keyChar) && e.keyChar != ' ' && edit.getEnabled() && !edit.getReadOnly())
 					{
-						((Control) edit).setText(
+                        edit.setText(
 							(editAmends) ?
-							(("" + ((Control) edit).getText()) + e.keyChar) :
+							(("" + edit.getText()) + e.keyChar) :
 							(("" + e.keyChar))
 						);
 					}
-					edit.setSelectionStart(((Control) edit).getText().Length);
+					edit.setSelectionStart(edit.getText().Length);
 				}
 				startEdit();
 			}

@@ -33,7 +33,7 @@ namespace com.renvonix.ui.grid{
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual int getTextAlignment(FieldInfo fieldInfo){
             // String fields use alignment 33 and every other type uses 36.
-            return (object)fieldInfo.getFieldType() != (object)java.lang.Class.FromType(typeof(string)) ? 36 : 33;
+            return fieldInfo.getFieldType() != java.lang.Class.FromType(typeof(string)) ? 36 : 33;
         }
 
         /// <summary>
