@@ -186,14 +186,14 @@ namespace com.renvonix.executive.setup
 			{
 				if (args == null)
 					return escapedArgs;
-				if (args.IndexOf((System.String) DOUBLE_QUOTE) == -1)
+				if (args.IndexOf(DOUBLE_QUOTE) == -1)
 				{
 					escapedArgs = escapedArgs + args;
 					return escapedArgs;
 				}
-				escapedArgs = escapedArgs + args.Substring(0, (Math.Min(args.Length, (args.IndexOf((System.String) DOUBLE_QUOTE)))) - (0));
+				escapedArgs = escapedArgs + args.Substring(0, (Math.Min(args.Length, (args.IndexOf(DOUBLE_QUOTE)))) - (0));
 				escapedArgs = escapedArgs + "\"";
-				int next = args.IndexOf((System.String) DOUBLE_QUOTE) + DOUBLE_QUOTE.Length;
+				int next = args.IndexOf(DOUBLE_QUOTE) + DOUBLE_QUOTE.Length;
 				// idx is the offset consumed from the original string; when it reaches the end
 				// nothing remains to copy.
 				idx += next;
@@ -412,8 +412,8 @@ namespace com.renvonix.executive.setup
 				java.util.StringTokenizer curTokenizer = new java.util.StringTokenizer(curVersion, ".");
 				while (curTokenizer.hasMoreTokens())
 				{
-					int curNo = (System.Int32) java.lang.Integer.parseInt(curTokenizer.nextToken());
-					int newNo = (System.Int32) java.lang.Integer.parseInt(newTokenizer.nextToken());
+					int curNo = java.lang.Integer.parseInt(curTokenizer.nextToken());
+					int newNo = java.lang.Integer.parseInt(newTokenizer.nextToken());
 					if (curNo < newNo)
 					{
 						return - 1;

@@ -336,12 +336,12 @@ namespace com.renvonix.executive.setup
             return new FileOutputStream(file);
          } catch (Exception) {
             if (!file.exists()) {
-               throw new java.lang.Exception(SetupStrings.getLocalizedString("SETUP_COULD_NOT_CREATE_FILE", (object) file));
+               throw new java.lang.Exception(SetupStrings.getLocalizedString("SETUP_COULD_NOT_CREATE_FILE", file));
             }
             // An existing file whose length differs from size cannot be left as it is, so the
             // failure to overwrite it is reported.
             if (file.length() != size) {
-               throw new java.lang.Exception(SetupStrings.getLocalizedString("SETUP_COULD_NOT_OVERWRITE_FILE", (object) file));
+               throw new java.lang.Exception(SetupStrings.getLocalizedString("SETUP_COULD_NOT_OVERWRITE_FILE", file));
             }
          }
          return null;

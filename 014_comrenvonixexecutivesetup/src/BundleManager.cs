@@ -90,7 +90,7 @@ namespace com.renvonix.executive.setup
 				for (int j = 0; j < completeUpdateStep.bundlesToBeUninstalled.Count; j++)
 				{
 					Bundle installedBundle = (Bundle) completeUpdateStep.bundlesToBeUninstalled[j];
-					if (com.ms.vjsharp.lang.StringImpl.equals(installedBundle.name, (object) fullBundle.name))
+					if (com.ms.vjsharp.lang.StringImpl.equals(installedBundle.name, fullBundle.name))
 					{
 						// An installed bundle is kept only when the names match, the locales match
 						// and its version is at least the full bundle's version. The locale test

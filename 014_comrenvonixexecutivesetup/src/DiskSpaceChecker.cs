@@ -12,9 +12,9 @@ namespace com.renvonix.executive.setup
 	/// </summary>
 	public class DiskSpaceChecker
 	{
-		public readonly long freeBytesAvailableToCaller = (long) 0L;
-		public readonly long totalNumberOfBytes = (long) 0L;
-		public readonly long totalNumberOfFreeBytes = (long) 0L;
+		public readonly long freeBytesAvailableToCaller = 0L;
+		public readonly long totalNumberOfBytes = 0L;
+		public readonly long totalNumberOfFreeBytes = 0L;
 		
 		public DiskSpaceChecker(long freeBytesAvailableToCaller, long totalNumberOfBytes, long totalNumberOfFreeBytes)
 		{
@@ -43,7 +43,7 @@ namespace com.renvonix.executive.setup
 			long free = realsic * x3[0];
 			// The caller-available value and the total free value are the same number, because
 			// this call reports only one free count.
-			return new DiskSpaceChecker((long) free, (long) total, (long) free);
+			return new DiskSpaceChecker(free, total, free);
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

@@ -36,10 +36,10 @@ namespace com.renvonix.executive.setup
 		public readonly System.String name;
 		public System.String destination;
 		public readonly System.String version;
-		public readonly long size = (long) 0L;
-		public readonly bool register = (bool) false;
-      public readonly bool u = (bool) false;
-		public readonly bool isSystem = (bool) false;
+		public readonly long size = 0L;
+		public readonly bool register = false;
+      public readonly bool u = false;
+		public readonly bool isSystem = false;
 		private const long serialVersionUID = 1L;
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Throwable;")]
 		public DllElement(com.renvonix.executive.setup.BundleManager bundleManager, System.Xml.XmlElement element, com.renvonix.executive.setup.BundleElement parent, java.util.Hashtable componentDeliveryMap, bool installedByInstaller) : base(bundleManager, element, parent, componentDeliveryMap, installedByInstaller)
@@ -60,7 +60,7 @@ namespace com.renvonix.executive.setup
 			isSystem = destParam.ToLower().IndexOf("$System$".ToLower(), System.StringComparison.Ordinal) == - 1?false:true;
 			// The element is entered into the delivery map under its lower-cased name, so lookups
 			// there must lower-case the name too.
-			componentDeliveryMap.put((System.Object) name.ToLower(), (System.Object) this);
+			componentDeliveryMap.put(name.ToLower(), this);
 		}
 		
 		public override bool Equals(System.Object that)
@@ -101,7 +101,7 @@ namespace com.renvonix.executive.setup
 		public override java.io.OutputStream openOutputStream(com.renvonix.executive.setup.BundleManager bundleManager, System.String fileName)
 		{
 			java.io.File file = new java.io.File(destination + java.io.File.separator + name);
-			getDirectory(file, (bool) true);
+			getDirectory(file, true);
 			// An existing system DLL whose version is equal or newer is kept; returning null tells
 			// the caller to skip the copy.
 			if (isSystem && file.exists())
@@ -126,7 +126,7 @@ namespace com.renvonix.executive.setup
             
 				// A file that is missing before install cannot have been placed by another
 				// installer, so uninstall is then free to remove it.
-				installedByInstaller = (bool) false;
+				installedByInstaller = false;
 			}
 		}
 		
@@ -143,7 +143,7 @@ namespace com.renvonix.executive.setup
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Throwable;")]
       public override bool patchDll(com.renvonix.executive.setup.BundleManager bundleManager, System.String patchVersion)
 		{
-      bool ok = (bool) false;
+      bool ok = false;
       if (u)
       {
          patchVersion = patchVersion.Replace(",", ".");

@@ -111,7 +111,7 @@ public class DllElementOsVersion : BundleElement
 			int same;
 			// Equality needs both name and originaldestination to match exactly, case included,
 			// even though the delivery map key ignores case.
-			if (!com.ms.vjsharp.lang.StringImpl.equals(other.name, (System.Object) name) || !com.ms.vjsharp.lang.StringImpl.equals(other.originaldestination, (System.Object) originaldestination))
+			if (!com.ms.vjsharp.lang.StringImpl.equals(other.name, name) || !com.ms.vjsharp.lang.StringImpl.equals(other.originaldestination, originaldestination))
 			{
 				same = 0;
 			}
@@ -399,16 +399,16 @@ public class DllElementOsVersion : BundleElement
 		java.io.File file = new java.io.File(new System.Text.StringBuilder().Append(originaldestination).Append(java.io.File.separator).Append(name).ToString());
 		if (!file.exists())
 		{
-			problemLog.addElement(new System.Text.StringBuilder().Append("File ").Append(((java.io.File) file)).Append(" not found.").ToString());
+			problemLog.addElement(new System.Text.StringBuilder().Append("File ").Append(file).Append(" not found.").ToString());
 			ok = false;
 		}
 		System.String fileVersion;
 		if (ok && version != null && version.Length > 0)
 		{
 			fileVersion = Registrar.getFileVersion(file.getAbsolutePath());
-			if (!com.ms.vjsharp.lang.StringImpl.equals(version, (System.Object) fileVersion))
+			if (!com.ms.vjsharp.lang.StringImpl.equals(version, fileVersion))
 			{
-				problemLog.addElement(new System.Text.StringBuilder().Append("File ").Append(((java.io.File) file)).Append(" has wrong version.  ").Append("Required version: ").Append(version).Append(" File Version: ").Append(fileVersion).Append('.').ToString());
+				problemLog.addElement(new System.Text.StringBuilder().Append("File ").Append(file).Append(" has wrong version.  ").Append("Required version: ").Append(version).Append(" File Version: ").Append(fileVersion).Append('.').ToString());
 				ok = false;
 			}
 		}
@@ -521,7 +521,7 @@ public class DllElementOsVersion : BundleElement
 			_outer = outer;
 			if (outer == null)
 			{
-				com.ms.vjsharp.lang.ObjectImpl.getClass(((System.Object) outer));
+				com.ms.vjsharp.lang.ObjectImpl.getClass(outer);
 			}
 			VER_PLATFORM_WIN32s = 0; // Win32s on Windows 3.1
 			VER_PLATFORM_WIN32_WINDOWS = 1; // Operating system for Windows 95
@@ -664,7 +664,7 @@ public class DllElementOsVersion : BundleElement
 				// The helper holds a system string while the wrapper holds a Java string, so
 				// szCSDVersion is converted rather than assigned. The same happens in reverse in
 				// getUrtStruct.
-				szCSDVersion = (System.String) com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToJavaString(_helper_struct.szCSDVersion);
+				szCSDVersion = com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToJavaString(_helper_struct.szCSDVersion);
 				wProductType = _helper_struct.wProductType;
 				wReserved = _helper_struct.wReserved;
 				wServicePackMajor = _helper_struct.wServicePackMajor;
@@ -736,7 +736,7 @@ public class DllElementOsVersion : BundleElement
 				_helper_struct.dwMinorVersion = dwMinorVersion;
 				_helper_struct.dwOSVersionInfoSize = dwOSVersionInfoSize;
 				_helper_struct.dwPlatformId = dwPlatformId;
-				_helper_struct.szCSDVersion = (System.String) com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemString(szCSDVersion);
+				_helper_struct.szCSDVersion = com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemString(szCSDVersion);
 				_helper_struct.wProductType = wProductType;
 				_helper_struct.wReserved = wReserved;
 				_helper_struct.wServicePackMajor = wServicePackMajor;
@@ -768,7 +768,7 @@ public class DllElementOsVersion : BundleElement
 			{
 				// _obj may be a helper or a raw pointer. A pointer is first read into a new
 				// helper, which the new wrapper then adopts.
-				OSVERSIONINFOEX info = new OSVERSIONINFOEX((DllElementOsVersion) null, (OSVERSIONINFOEX.OSVERSIONINFOEXHelper) (!(_obj is IntPtr) ? _obj : (System.Object) com.ms.vjsharp.@struct.JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(OSVERSIONINFOEX)), (IntPtr) _obj)));
+				OSVERSIONINFOEX info = new OSVERSIONINFOEX(null, (OSVERSIONINFOEX.OSVERSIONINFOEXHelper) (!(_obj is IntPtr) ? _obj : com.ms.vjsharp.@struct.JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(OSVERSIONINFOEX)), (IntPtr)_obj)));
 				info.copyToJavaStruct(info._helper_struct);
 				result = info;
 			}

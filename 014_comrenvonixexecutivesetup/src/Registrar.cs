@@ -170,16 +170,16 @@ namespace com.renvonix.executive.setup
                 int result = call(proc);
                 switch (result)
                 {
-                    case (int)S_OK:
+                    case S_OK:
                         break;
 
                     // The two SELFREG codes get their own messages; every other non-S_OK value,
                     // including S_FALSE, reaches the default case and is reported with its raw
                     // number.
-                    case (int)SELFREG_E_TYPELIB:
+                    case SELFREG_E_TYPELIB:
                         throw new java.lang.Exception("DllRegisterServer failed on " + dllPath + ",to register type library.");
 
-                    case (int)SELFREG_E_CLASS:
+                    case SELFREG_E_CLASS:
                         throw new java.lang.Exception("DllRegisterServer failed on " + dllPath + ",to register class.");
 
                     default:

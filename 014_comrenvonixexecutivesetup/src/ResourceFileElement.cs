@@ -13,14 +13,14 @@ namespace com.renvonix.executive.setup
 			destination = bundleManager.expandMacros(s);
 			// Convert.ToInt64 returns 0 for a null string but throws on an empty or non-numeric
 			// size attribute, so a bad size stops construction.
-			size = (long) System.Convert.ToInt64(element.GetAttribute(ATTRIBUTE_SIZE));
+			size = System.Convert.ToInt64(element.GetAttribute(ATTRIBUTE_SIZE));
 			version = (System.String) (System.Object) element.GetAttribute(ATTRIBUTE_VERSION);
 			localeCode = (System.String) (System.Object) element.GetAttribute(ATTRIBUTE_LOCALE_CODE);
 			System.String x = (System.String) (System.Object) element.GetAttribute(ATTRIBUTE_LOCALE_ID);
 			localeID = x != null && x.Length != 0?System.Convert.ToInt64(x):0;
 			// The map key is the lower-cased name, so entries differing only in case replace one
 			// another and the last one constructed wins.
-			componentDeliveryMap.put((System.Object) name.ToLower(), (System.Object) this);
+			componentDeliveryMap.put(name.ToLower(), this);
 		}
 		public  override System.Boolean Equals(System.Object that)
 		{
@@ -48,7 +48,7 @@ namespace com.renvonix.executive.setup
 		/// for installation lists.</summary>
 		public  override void  listInstall(BundleManager bundleManager, java.util.Vector list)
 		{
-			list.addElement((System.Object) new System.Text.StringBuilder().Append("ResourceFile: Name=").Append(name).Append(", Destination=").Append(destination).Append(", File version=").Append(version != null?version:"<none>").Append(", Locale code=").Append(localeCode).Append(", Locale ID=").Append(localeID != 0?System.Convert.ToInt64(localeID).ToString():"<none>").ToString());
+			list.addElement(new System.Text.StringBuilder().Append("ResourceFile: Name=").Append(name).Append(", Destination=").Append(destination).Append(", File version=").Append(version != null ? version : "<none>").Append(", Locale code=").Append(localeCode).Append(", Locale ID=").Append(localeID != 0 ? System.Convert.ToInt64(localeID).ToString() : "<none>").ToString());
 		}
 		/// <summary>Creates the OutputStream that will be written to during installation (via
 		/// CCUtilities.copyStream). This method is only used for installation lists.</summary>
@@ -75,7 +75,7 @@ namespace com.renvonix.executive.setup
 		}
 		public override void  preUninstall(BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 		{
-			if (excludeElements.IndexOf((ResourceFileElement) this) != - 1)
+			if (excludeElements.IndexOf(this) != - 1)
 				return ;
 		}
 		/// <summary>Uninstalls the file if it exists. If installedByInstaller is true, leave
@@ -84,7 +84,7 @@ namespace com.renvonix.executive.setup
 		{
 			// Elements listed in excludeElements are left untouched. Matching goes through Equals,
 			// so any element with the same name and destination also counts.
-			if (excludeElements.IndexOf((ResourceFileElement) this) != - 1)
+			if (excludeElements.IndexOf(this) != - 1)
 				return ;
 			java.io.File resourceFileFile = new java.io.File(destination, name);
 			if (resourceFileFile.exists())
@@ -104,7 +104,7 @@ namespace com.renvonix.executive.setup
 			// Only existence is checked here. The size is not compared.
 			if (!resourceFileFile.exists())
 			{
-				problemLog.addElement((System.Object) ("File " + resourceFileFile + " not found."));
+				problemLog.addElement("File " + resourceFileFile + " not found.");
 				verified = false;
 			}
 			return verified;

@@ -155,7 +155,7 @@ private class ACLHelper
 			return null; 
 		ACL RetVal = new ACL((ACLHelper)(_obj is IntPtr ? global::com.ms.vjsharp.@struct.JavaStructMarshalHelper.ptrToStruct(java.lang.Class.FromType(typeof(ACL)), (IntPtr)_obj) : _obj));
 		RetVal.copyToJavaStruct(RetVal._helper_struct);
-		return (Object)RetVal;
+		return RetVal;
 	}
 }
 
@@ -200,7 +200,7 @@ private class ACE_HEADER
 				
 				// Create a SID that corresponds to the Everyone group.
 				int[] pEveryoneSID = new int[1];
-				sbyte[] SIDAuthWorld = {0,0,0,0,0,(sbyte)0x01};
+				sbyte[] SIDAuthWorld = {0,0,0,0,0, 0x01 };
 				returnCall = AllocateAndInitializeSid(SIDAuthWorld, 1, 0, 0, 0, 0, 0, 0, 0, 0, pEveryoneSID);
 				if(!returnCall)
 					throw new java.lang.RuntimeException("AllocateAndInitializeSid failed, error code = "+com.ms.win32.Kernel32.GetLastError());
@@ -223,7 +223,7 @@ private class ACE_HEADER
 					int realAcePtr = gotAceList[0];
 					ACE_HEADER pAceList = (ACE_HEADER)com.ms.dll.DllLib.ptrToStruct(java.lang.Class.FromType(typeof(ACE_HEADER)), realAcePtr, false);
 					pAceList.AceFlags = (sbyte)(pAceList.AceFlags|1|2);
-					com.ms.dll.DllLib.propagateStructFields((Object)pAceList, false);
+					com.ms.dll.DllLib.propagateStructFields(pAceList, false);
 				}
 				
 				// Set all that on the security descriptor

@@ -710,7 +710,7 @@ namespace com.renvonix.executive.setup
 			catch (Exception ex)
 			{
 				java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
-				MessageBox.show(((System.Exception)t).Message);
+				MessageBox.show(t.Message);
 			}
 		}
 		

@@ -25,7 +25,7 @@ namespace com.renvonix.executive.setup
 		
 		public  virtual void  GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext ctxt)
 		{
-			info.AddValue("currentVer", (System.Object) currentVer);
+			info.AddValue("currentVer", currentVer);
 		}
 		
 		/// <summary>
