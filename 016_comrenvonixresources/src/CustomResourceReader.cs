@@ -58,7 +58,7 @@ namespace com.renvonix.resources {
                 // ICustomResourceInputStream; without one, the lookup throws and the failure comes
                 // out as a RuntimeException.
                 java.lang.reflect.Constructor streamCtor 
-                    = ((java.lang.Class)customClass).getDeclaredConstructor(
+                    = customClass.getDeclaredConstructor(
                     new java.lang.Class[]{
                     java.lang.Class.FromType(typeof(ICustomResourceInputStream))});
                 
@@ -75,7 +75,7 @@ namespace com.renvonix.resources {
                 for (int idx = 0; idx < childNodes.Count; idx++) {
                     XmlElement childElement = (XmlElement)childNodes[idx];
                     String nodeName = childElement.Name;
-                    if (((String)nodeName).Equals(collectionTagName)) {
+                    if (nodeName.Equals(collectionTagName)) {
                         customChildren = childElement.ChildNodes;
                         break;
                     }
@@ -94,7 +94,7 @@ namespace com.renvonix.resources {
                     String nodeName = customElement.Name;
                     // Any child of the collection with a different name aborts the whole read; no
                     // partial array is returned.
-                    if (!((String)nodeName).Equals(customTagName)) {
+                    if (!nodeName.Equals(customTagName)) {
                         throw new java.lang.RuntimeException(
                             "CustomResourceReader.readLCustoms: invalid "
                             + "element, " + nodeName);
@@ -147,9 +147,9 @@ namespace com.renvonix.resources {
             String attrValue = customResourceReader.getAttribute(tagName);
             // The value must hold "x,y", for example "12,-4" gives Point(12, -4). With no comma,
             // IndexOf returns -1 and Substring(0, -1) throws.
-            int commaIdx = ((String)attrValue).IndexOf(',');
-            String value1 = ((String)attrValue).Substring(0, commaIdx);
-            String value2 = ((String)attrValue).Substring(commaIdx + 1);
+            int commaIdx = attrValue.IndexOf(',');
+            String value1 = attrValue.Substring(0, commaIdx);
+            String value2 = attrValue.Substring(commaIdx + 1);
             int xPos = java.lang.Integer.parseInt(value1);
             int yPos = java.lang.Integer.parseInt(value2);
             return new Point(xPos, yPos);
@@ -177,7 +177,7 @@ namespace com.renvonix.resources {
                 // Reads from the current top element without pushing, so the custom reads the same
                 // element this reader was built on.
                 java.lang.reflect.Constructor streamCtor 
-                    = ((java.lang.Class)customClass).getDeclaredConstructor(
+                    = customClass.getDeclaredConstructor(
                     new java.lang.Class[]{
                     java.lang.Class.FromType(typeof(ICustomResourceInputStream))});
                 return (LCustom)streamCtor.newInstance(new Object[]{this});
@@ -205,7 +205,7 @@ namespace com.renvonix.resources {
             "1;java/lang/CloneNotSupportedException;")]
         public virtual Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            return (Object) base.MemberwiseClone();
+            return base.MemberwiseClone();
         }
       
         [JavaFlags(4227073)]

@@ -88,8 +88,8 @@ namespace com.renvonix.resources {
             CustomResourceWriter customResourceWriter = this;
             // The LString's resource ID is stored, not its displayed text; readLString builds the
             // new LString from this same stored value.
-            customResourceWriter.setAttribute(tagName, 
-                ((Localizable)value).resourceID);
+            customResourceWriter.setAttribute(tagName,
+                value.resourceID);
         }
         
         // Writes a Point value to the string.  
@@ -135,7 +135,7 @@ namespace com.renvonix.resources {
              "1;java/lang/CloneNotSupportedException;")]
         public virtual Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            return (Object) base.MemberwiseClone();
+            return base.MemberwiseClone();
         }
       
         [JavaFlags(4227073)]

@@ -30,9 +30,9 @@ namespace com.renvonix.resources {
             // truncates the file now and holds its stream until close.
             if (!isWriting) {
                 this.dialogs = dialogResourcesFile.openToRead();
-                this.fileStream = (FileStream) null;
+                this.fileStream = null;
             } else {
-                this.dialogs = (XmlNodeList) null;
+                this.dialogs = null;
                 this.fileStream = dialogResourcesFile.openToWrite();
             }
         }
@@ -64,7 +64,7 @@ namespace com.renvonix.resources {
             // read.
             if (((this.dialogs == null) || (this.current >= this.dialogs.Count)
                 )) {
-                dialog = (LDialog) null;
+                dialog = null;
             } else {
                 XmlElement dialogElement 
                     = (XmlElement) this.dialogs.Item(this.current++);
@@ -84,7 +84,7 @@ namespace com.renvonix.resources {
                 this.document.DocumentElement.AppendChild(childElement);
                 CustomResourceWriter writer 
                     = new CustomResourceWriter((XmlElement)childElement);
-                ((LCustom)dialog).save(writer);
+                dialog.save(writer);
             }
         }
         
@@ -96,14 +96,14 @@ namespace com.renvonix.resources {
             try {
                 textIn = new FileStream(((String)this.filePath), 
                     FileMode.Open, FileAccess.Read);
-                textIn2 = new BufferedStream((System.IO.Stream)textIn);
+                textIn2 = new BufferedStream(textIn);
                 // With no resolver, external DTDs and entities are not fetched while loading.
                 this.document.XmlResolver = null;
-                this.document.Load((System.IO.Stream)textIn2);
+                this.document.Load(textIn2);
                 XmlElement rootElement = this.document.DocumentElement;
                 String elementName = rootElement.Name;
                 // Only a file whose root element is named Dialogs is accepted.
-                if (!((String)elementName).Equals(TAG_ROOT)) {
+                if (!elementName.Equals(TAG_ROOT)) {
                     throw new java.lang.Exception(
                         "Invalid dialog resources file");
                 }
@@ -133,7 +133,7 @@ namespace com.renvonix.resources {
              "1;java/lang/CloneNotSupportedException;")]
         public virtual Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            return (Object) base.MemberwiseClone();
+            return base.MemberwiseClone();
         }
       
         [JavaFlags(4227073)]

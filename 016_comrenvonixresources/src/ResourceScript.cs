@@ -202,7 +202,7 @@ private const System.String RESOURCE_ASSEMBLY = "renvonix-resources";
 				}
 			}
 
-			nonImagesResources.setProperty(key, (System.Object) value_);
+			nonImagesResources.setProperty(key, value_);
 		}
 
 		// Mark the greeked resources with the greek language ...
@@ -241,7 +241,7 @@ private const System.String RESOURCE_ASSEMBLY = "renvonix-resources";
 
 			com.fenvovio.jgl.Array resourceKeyArray = new com.fenvovio.jgl.Array();
 			com.fenvovio.jgl.algorithms.Copying.copy(resourceMap, resourceKeyArray);
-			com.fenvovio.jgl.algorithms.Sorting.sort((Sequence) resourceKeyArray, stringSortPredicate);
+			com.fenvovio.jgl.algorithms.Sorting.sort(resourceKeyArray, stringSortPredicate);
 
 			// Arbitrarily insert a string constant for the no string ...
 			// ... the key is arbitrary ... and if the no string property gets used ...

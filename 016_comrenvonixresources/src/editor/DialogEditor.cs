@@ -115,7 +115,7 @@ namespace com.renvonix.resources.editor {
              "1;java/lang/CloneNotSupportedException;")]
         public Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            return (Object) base.MemberwiseClone();
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]

@@ -90,7 +90,7 @@ namespace com.renvonix.resources.editor {
             LocaleCode code) {
             ExportCommand exportCommand = this;
             bool b;
-            if (((CommonDialog)dialog).showDialog() 
+            if (dialog.showDialog() 
                 == DialogResult.OK) {
                 String pathname = this.createFileName(
                     dialog.getFileName(), code, ".txt", 
@@ -123,7 +123,7 @@ namespace com.renvonix.resources.editor {
              "1;java/lang/CloneNotSupportedException;")]
         public override Object MemberwiseClone() {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            return (Object) base.MemberwiseClone();
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]

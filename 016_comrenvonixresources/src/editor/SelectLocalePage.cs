@@ -59,7 +59,7 @@ namespace com.renvonix.resources.editor
 		{
 			// Stays null until the user changes the selection, since only this handler assigns it,
 			// so getLocaleCode can return null.
-			this.selectedLocale = (LocaleCode) ((System.Object) this.installedLocaleCombo.getSelectedHelperObject());
+			this.selectedLocale = (LocaleCode)this.installedLocaleCombo.getSelectedHelperObject();
 		}
 		
 		private void  initForm()

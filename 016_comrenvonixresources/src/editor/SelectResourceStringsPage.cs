@@ -111,7 +111,7 @@ namespace com.renvonix.resources.editor
         this.removeButton.setEnabled(false);
         // Several selected items clear the data fields, so the destination edit never applies to
         // more than one record.
-        this.setStringData(selectedItems.Length != 1 ? (SelectResourceStringsPage.ResourceListItem) null : (SelectResourceStringsPage.ResourceListItem) selectedItems[0]);
+        this.setStringData(selectedItems.Length != 1 ? null : (SelectResourceStringsPage.ResourceListItem) selectedItems[0]);
       }
       else
       {
@@ -120,7 +120,7 @@ namespace com.renvonix.resources.editor
         ListItem[] selectedItems = this.currentStringsList.getSelectedItems();
         this.addButton.setEnabled(false);
         this.removeButton.setEnabled(selectedItems.Length > 0);
-        this.setStringData(selectedItems.Length != 1 ? (SelectResourceStringsPage.ResourceListItem) null : (SelectResourceStringsPage.ResourceListItem) selectedItems[0]);
+        this.setStringData(selectedItems.Length != 1 ? null : (SelectResourceStringsPage.ResourceListItem) selectedItems[0]);
       }
     }
 
@@ -129,8 +129,8 @@ namespace com.renvonix.resources.editor
       ListItem[] items = this.currentStringsList.getItems();
       Array newRecords = new Array();
       for (int index = 0; index < items.Length; ++index)
-        newRecords.add((object) ((SelectResourceStringsPage.ResourceListItem) items[index]).record);
-      return (Sequence) newRecords;
+        newRecords.add(((ResourceListItem)items[index]).record);
+      return newRecords;
     }
 
     private void initData()
@@ -143,7 +143,7 @@ namespace com.renvonix.resources.editor
         // The table's records are cloned so edits on this page stay off the table until OK; Cancel
         // leaves the table untouched.
         this.currentStringsList.addItem(new SelectResourceStringsPage.ResourceListItem((StringRecord) stringRecord.MemberwiseClone()));
-        hashSet.add((object) stringRecord.resourceID);
+        hashSet.add(stringRecord.resourceID);
       }
       HashMap sourceMap = this.table.getSourceMap();
       Enumeration sourceIDs = sourceMap.keys();
@@ -152,9 +152,9 @@ namespace com.renvonix.resources.editor
         string @string = (string) sourceIDs.nextElement();
         // Only source IDs not already present among the destination records go to the unused list,
         // so no ID appears in both lists at load time.
-        if (hashSet.get((object) @string) == null)
+        if (hashSet.get(@string) == null)
         {
-          string source = (string) sourceMap.get((object) @string);
+          string source = (string) sourceMap.get(@string);
           // A new record starts with its destination value equal to the source value, so an added
           // string is untranslated until edited.
           StringRecord record = new StringRecord(@string, source, source.ToString());
@@ -348,7 +348,7 @@ namespace com.renvonix.resources.editor
     private void setStringData(SelectResourceStringsPage.ResourceListItem item)
     {
       // A null item clears all three fields and the working record.
-      StringRecord record = item != null ? item.record : (StringRecord) null;
+      StringRecord record = item != null ? item.record : null;
       this.workingRecord = record;
       this.resourceIDEdit.setText(record != null ? record.resourceID : "");
       this.sourceEdit.setText(record != null ? record.formattedSourceString : "");
@@ -388,7 +388,7 @@ namespace com.renvonix.resources.editor
       this.addButton.setTabIndex(1);
       this.addButton.setText("&Add >>");
       this.addButton.setDialogResult(0);
-      this.addButton.setControlID((string) null);
+      this.addButton.setControlID(null);
       this.addButton.setEnabled(false);
       this.addButton.addOnClick(new EventHandler(this.onAddButtonClick));
       this.removeButton.setLocation(new Point(172, 118));
@@ -396,7 +396,7 @@ namespace com.renvonix.resources.editor
       this.removeButton.setTabIndex(3);
       this.removeButton.setText("<< &Remove");
       this.removeButton.setDialogResult(0);
-      this.removeButton.setControlID((string) null);
+      this.removeButton.setControlID(null);
       this.removeButton.setEnabled(false);
       this.removeButton.addOnClick(new EventHandler(this.onRemoveButtonClick));
       this.columnHeader2.setText("Current (Destination) Strings:");
@@ -494,7 +494,7 @@ namespace com.renvonix.resources.editor
         {
           // Text width is padded by 10 percent as a margin, for example 100 pixels of text gives a
           // width of 110.
-          int itemWidth = Utilities.doubleToInt((double) graphics.getTextSize(items[index].getText()).x * 1.1);
+          int itemWidth = Utilities.doubleToInt(graphics.getTextSize(items[index].getText()).x * 1.1);
           if (itemWidth > x)
             x = itemWidth;
         }

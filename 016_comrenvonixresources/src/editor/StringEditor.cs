@@ -128,13 +128,13 @@ namespace   com.renvonix.resources.editor
             if (table != null)
             {
 				table.clearDirty();
-				((Notable) (table.getStandardChangeAlerter())).noteChanges();
+                table.getStandardChangeAlerter().noteChanges();
 			}
 		}
 
         public override void dispose()
         {
-            if ((object)table != null)
+            if (table != null)
             {
                 table.deleteObserver(this);
             }
@@ -221,7 +221,7 @@ namespace   com.renvonix.resources.editor
 			
 			if (table != null)
 			{
-                ((Notable)(table.getStandardChangeAlerter())).noteChanges();
+                table.getStandardChangeAlerter().noteChanges();
 			}
 		}
 
@@ -375,7 +375,7 @@ namespace   com.renvonix.resources.editor
 
         public virtual void setCurrentPopup(PopupMenu popupMenu)
         {
-            ((Control)(grid)).setContextMenu(popupMenu);
+            grid.setContextMenu(popupMenu);
 		}
 
         public virtual void setCurrentMenu(MenuCommandAdapter[] menus)
@@ -729,7 +729,7 @@ namespace   com.renvonix.resources.editor
                 // The count is cast to double before dividing so the division is not integer
                 // division; doubleToInt then truncates. For example, 37 of 120 gives 30.83, shown
                 // as 30%. When the table holds no records, this divides zero by zero.
-                int percentDone = com.ms.vjsharp.util.Utilities.doubleToInt(((double) translatedStrings / (double) totalStrings) * 100);
+                int percentDone = com.ms.vjsharp.util.Utilities.doubleToInt((translatedStrings / (double) totalStrings) * 100);
 
 				stringStatusItem.setText(NumberFormatter.formatAsInt(translatedStrings) + " of " + NumberFormatter.formatAsInt(totalStrings) + " strings translated [" + percentDone + "% complete].");
 			}
@@ -744,9 +744,9 @@ namespace   com.renvonix.resources.editor
 			// resources are offered for saving.
 			makeDirty();
 			editor.setStatusText();
-			
-            ((Control)(grid)).invalidate();
-            ((Control)(grid)).update();
+
+            grid.invalidate();
+            grid.update();
 		}
     }
 }

@@ -56,7 +56,7 @@ public class StringEditorProfilePrototype : ProfilePrototype, IStringEditorProfi
     private object[] getPopupMenu() {
         object[] retObj;
         retObj = new Object[]{"DELETE"};
-        return (Object[])retObj;
+        return retObj;
     }
     private Profile getStandardShortcuts() {
         var shortcuts = new Profile();

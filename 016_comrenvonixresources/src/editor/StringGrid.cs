@@ -107,7 +107,7 @@ public partial class StringGrid : Grid, IExtendedObserver
         for (int x = 1; x < StringGrid.ColumnCount; x += 1) {
             // This divides by zero when both data columns have zero width; float division then
             // yields NaN or infinity rather than throwing.
-            var colRatio = ((float)(this.getCol(x).getSize()) / (float)(width));
+            var colRatio = (this.getCol(x).getSize() / (float)(width));
             columns[x] = new Column();
             columns[x].setSize((int)(viewWidth * colRatio));
         }

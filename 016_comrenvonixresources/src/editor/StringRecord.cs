@@ -52,7 +52,7 @@ namespace com.renvonix.resources.editor {
                 result = false;
             }
             else {
-                result = com.ms.vjsharp.lang.StringImpl.equals(((StringRecord)that).resourceID, (object)resourceID);
+                result = com.ms.vjsharp.lang.StringImpl.equals(((StringRecord)that).resourceID, resourceID);
             }
             return result;
         }
@@ -197,7 +197,7 @@ namespace com.renvonix.resources.editor {
                 // A part counts as the same only when it is equal on both sides and non-empty on
                 // at least one side. Two empty parts count as differing.
                 int firstFlag;
-                if ((com.ms.vjsharp.lang.StringImpl.length(sourceFirst) != 0 || com.ms.vjsharp.lang.StringImpl.length(destFirst) != 0) && com.ms.vjsharp.lang.StringImpl.equals(sourceFirst, (object)destFirst))  {
+                if ((com.ms.vjsharp.lang.StringImpl.length(sourceFirst) != 0 || com.ms.vjsharp.lang.StringImpl.length(destFirst) != 0) && com.ms.vjsharp.lang.StringImpl.equals(sourceFirst, destFirst))  {
                     firstFlag = 0;
                 }
                 else  {
@@ -205,7 +205,7 @@ namespace com.renvonix.resources.editor {
                 }
                 bool firstDiffers = firstFlag != 0;
                 int secondFlag;
-                if ((com.ms.vjsharp.lang.StringImpl.length(sourceSecond) != 0 || com.ms.vjsharp.lang.StringImpl.length(destSecond) != 0) && com.ms.vjsharp.lang.StringImpl.equals(sourceSecond, (object)destSecond))  {
+                if ((com.ms.vjsharp.lang.StringImpl.length(sourceSecond) != 0 || com.ms.vjsharp.lang.StringImpl.length(destSecond) != 0) && com.ms.vjsharp.lang.StringImpl.equals(sourceSecond, destSecond))  {
                     secondFlag = 0;
                 }
                 else  {
@@ -213,7 +213,7 @@ namespace com.renvonix.resources.editor {
                 }
                 bool secondDiffers = secondFlag != 0;
                 int thirdFlag;
-                if ((com.ms.vjsharp.lang.StringImpl.length(sourceThird) != 0 || com.ms.vjsharp.lang.StringImpl.length(destThird) != 0) && com.ms.vjsharp.lang.StringImpl.equals(sourceThird, (object)destThird))  {
+                if ((com.ms.vjsharp.lang.StringImpl.length(sourceThird) != 0 || com.ms.vjsharp.lang.StringImpl.length(destThird) != 0) && com.ms.vjsharp.lang.StringImpl.equals(sourceThird, destThird))  {
                     thirdFlag = 0;
                 }
                 else  {
@@ -221,7 +221,7 @@ namespace com.renvonix.resources.editor {
                 }
                 bool thirdDiffers = thirdFlag != 0;
                 int fourthFlag;
-                if ((com.ms.vjsharp.lang.StringImpl.length(sourceFourth) != 0 || com.ms.vjsharp.lang.StringImpl.length(destFourth) != 0) && com.ms.vjsharp.lang.StringImpl.equals(sourceFourth, (object)destFourth))  {
+                if ((com.ms.vjsharp.lang.StringImpl.length(sourceFourth) != 0 || com.ms.vjsharp.lang.StringImpl.length(destFourth) != 0) && com.ms.vjsharp.lang.StringImpl.equals(sourceFourth, destFourth))  {
                     fourthFlag = 0;
                 }
                 else  {
@@ -250,13 +250,13 @@ namespace com.renvonix.resources.editor {
                     else {
                         // Both sides have the same non-empty third part and no fourth part, so the
                         // entry is not semi.
-                        if (hasSourceThird && hasDestThird != false && !hasSourceFourth && !hasDestFourth && com.ms.vjsharp.lang.StringImpl.equals(sourceThird, (object)destThird)) {
+                        if (hasSourceThird && hasDestThird != false && !hasSourceFourth && !hasDestFourth && com.ms.vjsharp.lang.StringImpl.equals(sourceThird, destThird)) {
                             isSemiTranslated = false;
                         }
                         else {
                             if (!hasSourceThird && !hasDestThird) {
                                 if (hasSourceFourth) {
-                                    if (hasDestFourth && com.ms.vjsharp.lang.StringImpl.equals(sourceFourth, (object)destFourth)) {
+                                    if (hasDestFourth && com.ms.vjsharp.lang.StringImpl.equals(sourceFourth, destFourth)) {
                                         isSemiTranslated = false;
                                     }
                                 }
@@ -269,7 +269,7 @@ namespace com.renvonix.resources.editor {
             int translatedFlag;
             // An entry counts as translated only when the translation is non-empty, differs from
             // the original, is not semi-translated and the original has not changed.
-            if (destinationString == null || com.ms.vjsharp.lang.StringImpl.length(destinationString) <= 0 || com.ms.vjsharp.lang.StringImpl.equals(sourceString, (object)destinationString) || isSemiTranslated || isSourceChanged) {
+            if (destinationString == null || com.ms.vjsharp.lang.StringImpl.length(destinationString) <= 0 || com.ms.vjsharp.lang.StringImpl.equals(sourceString, destinationString) || isSemiTranslated || isSourceChanged) {
                 translatedFlag = 0;
             }
             else {
@@ -403,7 +403,7 @@ namespace com.renvonix.resources.editor {
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString() {
             // Uses the Java-style default text for objects, not the record's fields.
-            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }
