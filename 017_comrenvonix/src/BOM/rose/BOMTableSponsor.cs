@@ -31,7 +31,7 @@ RepositoryVersionReference refVersion=(RepositoryVersionReference)getImportObjec
 // A stored version reference is mapped to the converter's current version; with no reference
 // stored, the table gets a null source version.
 RepositoryVersionReference curVersion=(refVersion!=null)?
-  (RepositoryVersionReference)getConverter().getCurrentVersion(refVersion):
+  getConverter().getCurrentVersion(refVersion) :
   null;
 int configID=entity.getInteger("configID");
 bool inverted=entity.getBoolean("tableInverted");

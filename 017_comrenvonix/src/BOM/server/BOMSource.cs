@@ -77,7 +77,7 @@ namespace com.renvonix.BOM.server
 			sourceIsPart = !(sourceDesign is DesignAssembly);
 			if (sourceIsPart)
 			{
-				itemToDesignMap.add(((IEngineeringWorkspace)sourceDesign.getOwner()).getCurrentVersion().getRepositoryItemReference(), new Pair(sourceDesign, configID));
+				itemToDesignMap.add(sourceDesign.getOwner().getCurrentVersion().getRepositoryItemReference(), new Pair(sourceDesign, configID));
 				return;
 			}
 			helper = new AssemblyHelper((DesignAssembly) sourceDesign, configID, false, false);
@@ -86,7 +86,7 @@ namespace com.renvonix.BOM.server
 			while (parts.hasMoreElements())
 			{
 				Pair part = (Pair) parts.nextElement();
-				itemToDesignMap.add(((IEngineeringWorkspace)((Design) part.first).getOwner()).getCurrentVersion().getRepositoryItemReference(), part);
+				itemToDesignMap.add(((Design)part.first).getOwner().getCurrentVersion().getRepositoryItemReference(), part);
 			}
 		}
 
@@ -157,7 +157,7 @@ namespace com.renvonix.BOM.server
 			while (designs.hasMoreElements()) {
 				Pair p = (Pair) designs.nextElement();
 				Design a = (Design) p.first;
-				int latest = ((IEngineeringWorkspace)(a.getOwner())).getCurrentVersion().getVersionNumber();
+				int latest = a.getOwner().getCurrentVersion().getVersionNumber();
 				if (latest > latestVersion) {
 					latestVersion = latest;
 					design = a;
@@ -245,7 +245,7 @@ namespace com.renvonix.BOM.server
 				else if (propertyID.Equals("ID_PART_CONFIGURATION_NAME"))
 				{
 					String PartConfigName = "";
-					String partName = ((IEngineeringWorkspace)design.getOwner()).getName();
+					String partName = design.getOwner().getName();
 					// The configuration name is added only when the design has more than one
 					// configuration, for example "Bracket - Long". A single-configuration part
 					// shows just its workspace name.
@@ -374,7 +374,7 @@ namespace com.renvonix.BOM.server
 			while (designs.hasMoreElements()) {
 				Pair p = (Pair) designs.nextElement();
 				Design a = (Design) p.first;
-				int latest = ((IEngineeringWorkspace)a.getOwner()).getCurrentVersion().getVersionNumber();
+				int latest = a.getOwner().getCurrentVersion().getVersionNumber();
 				if (latest > latestVersion) {
 					latestVersion = latest;
 					design = a;
@@ -382,7 +382,7 @@ namespace com.renvonix.BOM.server
 			}
 			// This is the current version of the workspace that owns the newest design. It is null
 			// only when the item has no entries.
-			return (design != null) ? ((IEngineeringWorkspace)design.getOwner()).getCurrentVersion() : null;
+			return (design != null) ? design.getOwner().getCurrentVersion() : null;
 		}
 
 		/**
@@ -582,7 +582,7 @@ namespace com.renvonix.BOM.server
 	private MeasurementFormat getMassFormat()
 	{
 		// Mass is always formatted in the source design's units, with a leading zero shown.
-		IEngineeringWorkspace workspace = ((IEngineeringWorkspace)sourceDesign.getOwner());
+		IEngineeringWorkspace workspace = sourceDesign.getOwner();
 		MeasurementFormat format = workspace.getMassFactory().newFormat();
 		format.setShowLeadingZero(true);
 		return format;
@@ -591,10 +591,10 @@ namespace com.renvonix.BOM.server
 	private MeasurementFormat getDistanceFormat(Design design)
 	{
 		// distance format should be based on the design Owners unit preference
-		IEngineeringWorkspace workspace = (IEngineeringWorkspace)sourceDesign.getOwner();
+		IEngineeringWorkspace workspace = sourceDesign.getOwner();
 		MeasurementFormat format = workspace.getDistanceFactory().newFormat();
 
-		IEngineeringWorkspace workspaceItem = (IEngineeringWorkspace) (design.getOwner());
+		IEngineeringWorkspace workspaceItem = design.getOwner();
 		double unitConvFactor = workspaceItem.getDefaultUnitConversionFactor();
 		format.setConversionFactor(unitConvFactor);
 
@@ -603,7 +603,7 @@ namespace com.renvonix.BOM.server
 
 	private MeasurementFormat getAngleFormat()
 	{
-		IEngineeringWorkspace workspace = ((IEngineeringWorkspace)sourceDesign.getOwner());
+		IEngineeringWorkspace workspace = sourceDesign.getOwner();
 		MeasurementFormat format = workspace.getAngleFactory().newFormat();
 
 		return format;

@@ -411,8 +411,8 @@ namespace com.renvonix.BOM.server
 				}
 				if (includedDesign != null && includedDesign is IDesignAssembly)
 				{
-					RepositoryReference asmItemRef = ((IEngineeringWorkspace)((IDesignComponent)includedDesign
-						).getOwner()).getCurrentVersion().getRepositoryItemReference();
+					RepositoryReference asmItemRef = includedDesign
+                        .getOwner().getCurrentVersion().getRepositoryItemReference();
 					bomRecordID = getBOMRecordIDForPartAndConfigID(asmItemRef, configID);
 					if (bomRecordID != null)
 					{
@@ -1651,7 +1651,7 @@ namespace com.renvonix.BOM.server
 		/// </summary>
 		private bool traverseConstituents(BOMTable.VersionCheckPredicate versionCheckPredicate)
 		{
-			RepositoryVersionReference documentVersion = ((IEngineeringWorkspace)getOwner()).getCurrentVersion();
+			RepositoryVersionReference documentVersion = getOwner().getCurrentVersion();
 			RepositoryVersionReference sourceVersion = designVersion;
 			IEngineeringSession rootSession = ((BOMTableWorkspace)getOwner()).getEngineeringSession().getRootSession();
 			if (documentVersion == null || sourceVersion == null)

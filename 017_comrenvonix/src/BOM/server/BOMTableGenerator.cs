@@ -19,8 +19,8 @@ namespace com.renvonix.BOM.server {
             com.fenvovio.jgl.Array allColumnDataTypes = new com.fenvovio.jgl.Array
                 ();
             {
-                java.util.Enumeration columnHeaders = ((com.fenvovio.jgl.Container)tableQuery.getColumnHeaders
-                    (false)).elements();
+                java.util.Enumeration columnHeaders = tableQuery.getColumnHeaders
+                    (false).elements();
                 while (columnHeaders.hasMoreElements()) {
                     IBOMColumnHeader header = (IBOMColumnHeader)columnHeaders.nextElement(
                         );

@@ -97,7 +97,7 @@ namespace com.renvonix.BOM.server
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = ((java.lang.Throwable)(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception)));
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
 
                 handleException(throwable);
             }
@@ -114,7 +114,7 @@ namespace com.renvonix.BOM.server
 
         public override void deleteObjects(com.fenvovio.jgl.Container collection)
         {
-            this.deleteObjects(collection, (com.renvonix.utils.IBusyBodyContextObject)null);
+            this.deleteObjects(collection, null);
         }
 
         public override void deleteObjects(com.fenvovio.jgl.Container collection, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObj)
@@ -133,7 +133,7 @@ namespace com.renvonix.BOM.server
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = ((java.lang.Throwable)(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception)));
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 handleException(throwable);
             }
             return null;
@@ -543,7 +543,7 @@ namespace com.renvonix.BOM.server
                         // The workspace comes back as a remote reference. It is moved local before
                         // it is narrowed, so that the recorded object and the one handed to the
                         // factory are the local copy.
-                        com.renvonix.utils.ISerializedWorkspace workspaceRemote = repository.getItemVersionWorkspace(repositoryUserContext, (com.renvonix.repository.RepositoryReference)version, version.getVersionNumber(), false);
+                        com.renvonix.utils.ISerializedWorkspace workspaceRemote = repository.getItemVersionWorkspace(repositoryUserContext, version, version.getVersionNumber(), false);
 
                         com.renvonix.net.Orb.getSingleton().moveObjectLocal(workspaceRemote);
                         serializedWorkspace = ((com.renvonix.utils.SerializedWorkspace)(com.renvonix.net.Orb.getSingleton().narrow(workspaceRemote)));
@@ -561,7 +561,7 @@ namespace com.renvonix.BOM.server
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = ((java.lang.Throwable)(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception)));
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 handleException(throwable);
             }
         }
@@ -662,7 +662,7 @@ namespace com.renvonix.BOM.server
             }
             catch (System.Exception exception)
             {
-                java.lang.Throwable throwable = ((java.lang.Throwable)(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception)));
+                java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 handleException(throwable);
             }
         }
@@ -782,7 +782,7 @@ namespace com.renvonix.BOM.server
                 // releases only a lock it acquired itself.
                 if (!blocked && getDepth() == 0)
                 {
-                    ((com.renvonix.engineering.server.EngineeringSession)(session)).getRootSession().lockModelUpdate();
+                    session.getRootSession().lockModelUpdate();
                     lockedModel = true;
                 }
                 base.startObserving();
@@ -796,7 +796,7 @@ namespace com.renvonix.BOM.server
             public override void stopObserving()
             {
                 base.stopObserving();
-                com.renvonix.engineering.IEngineeringSession rootSession = ((com.renvonix.engineering.server.EngineeringSession)(session)).getRootSession();
+                com.renvonix.engineering.IEngineeringSession rootSession = session.getRootSession();
 
                 if (lockedModel && getDepth() == 0)
                 {
@@ -834,7 +834,7 @@ namespace com.renvonix.BOM.server
         {
             public virtual com.renvonix.utils.ObservationSummary getObservations()
             {
-                return (com.renvonix.utils.ObservationSummary)this;
+                return this;
             }
 
             public BOMTableObservationSummary()

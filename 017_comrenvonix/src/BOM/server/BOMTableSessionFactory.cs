@@ -72,8 +72,8 @@ public class BOMTableSessionFactory : EngineeringSessionFactory, IBOMTableSessio
   {
         // The workspace arrives as a remote reference; it must be moved local before it can be
         // narrowed to the concrete SerializedWorkspace on the next line.
-        Orb.getSingleton().moveObjectLocal((IRemote) workspace);
-    SerializedWorkspace serializedWorkspace = (SerializedWorkspace) Orb.getSingleton().narrow((IRemote) workspace);
+        Orb.getSingleton().moveObjectLocal(workspace);
+    SerializedWorkspace serializedWorkspace = (SerializedWorkspace) Orb.getSingleton().narrow(workspace);
     // The trailing 2 is the replication flags value passed to every repository-backed session
     // here; replay sessions use 1 and replicated sessions use 0.
     BOMTableSession session = BOMTableSession.newInstance(this, userContext, parentSession, 2);
@@ -169,8 +169,8 @@ public class BOMTableSessionFactory : EngineeringSessionFactory, IBOMTableSessio
   public virtual IBOMTableSession newRepositorySession(UserContext userContext,RepositoryVersionReference version, ISerializedWorkspace workspace, IEngineeringSession parentSession, IBusyBodyContextObject busyBodyKey, bool template)
   {
     // Move local, then narrow; the cast fails if the object is still a remote reference.
-    Orb.getSingleton().moveObjectLocal((IRemote) workspace);
-    SerializedWorkspace serializedWorkspace = (SerializedWorkspace) Orb.getSingleton().narrow((IRemote) workspace);
+    Orb.getSingleton().moveObjectLocal(workspace);
+    SerializedWorkspace serializedWorkspace = (SerializedWorkspace) Orb.getSingleton().narrow(workspace);
 
     BOMTableSession session = BOMTableSession.newInstance(this, userContext, parentSession, 2);
     // Loading status is set on the root session, which may be an ancestor, so the whole session
@@ -186,7 +186,7 @@ public class BOMTableSessionFactory : EngineeringSessionFactory, IBOMTableSessio
     addSession(session);
     session.getSessionBroker().setBusyBodyContext(busyBodyKey);
 
-    return (IBOMTableSession) session;
+    return session;
   }
 
 /**
@@ -201,7 +201,7 @@ public virtual IBOMTableSession newEmptyBOMTableSession(UserContext userContext,
     session.initializeEmptyBOMTable(defaultName, new RepositoryVersionReference("BOM Table", new Guid(), -1));
     // Marked dirty so the new, never-saved table is treated as having unsaved changes.
     session.makeDirty();
-    return(IBOMTableSession) session;
+    return session;
   }
 
   /**
@@ -265,11 +265,11 @@ public virtual IBOMTableSession newEmptyBOMTableSession(UserContext userContext,
           repository.getItemVersionWorkspace(userContext, copyVersion, copyVersion.getVersionNumber(), false);
       // The repository hands back a remote workspace; it is made local before narrowing, as in the
       // other factories.
-      Orb.getSingleton().moveObjectLocal((IRemote) serializedWorkspace);
-      session.setReplicationCopy((SerializedWorkspace) Orb.getSingleton().narrow((IRemote) serializedWorkspace));
+      Orb.getSingleton().moveObjectLocal(serializedWorkspace);
+      session.setReplicationCopy((SerializedWorkspace) Orb.getSingleton().narrow(serializedWorkspace));
 
     }
-   return (IBOMTableSession) session;
+   return session;
   }
 
   /**
@@ -287,7 +287,7 @@ public virtual IBOMTableSession newEmptyBOMTableSession(UserContext userContext,
     // The child inherits the parent's user context and replication flags; the parent must
     // implement IReplicatingSession or this cast throws.
     BOMTableSession session = BOMTableSession.newInstance(this, parentSession.getUserContext(), parentSession,
-                                                          ((IReplicatingSession)parentSession).getReplicationFlags());
+                                                          parentSession.getReplicationFlags());
     // With a null workspace the session is returned unregistered and without a workspace.
     if(workspace!=null)
     {

@@ -74,7 +74,7 @@ public class BOMTableWorkspace : EngineeringWorkspace, IBOMTableWorkspace
 
     // The STEP exporter writes to a file, so the data goes through a temporary .stp file before
     // being copied into the compound file stream.
-    string tempName = OSAdapter.getSingleton().getTempFileName((string)null, "tempBOM", ".stp");
+    string tempName = OSAdapter.getSingleton().getTempFileName(null, "tempBOM", ".stp");
     IStorage rootStorage = null;
     IStream streamMagicNumber = null;
     try
@@ -145,7 +145,7 @@ public class BOMTableWorkspace : EngineeringWorkspace, IBOMTableWorkspace
   */
   public virtual IBOMTable getOwnedBOMTable()
   {
-    return(IBOMTable)bom;
+    return bom;
   }
 
   /*
@@ -236,7 +236,7 @@ public class BOMTableWorkspace : EngineeringWorkspace, IBOMTableWorkspace
       if(!newVersion.isSameItem(oldVersion))
       {
         IBOMTableSession session=(IBOMTableSession)getEngineeringSession();
-        ((IBOMTableSessionReplicated)session).updateTable(((IEngineeringSession)session).getUserContext(), false);
+                    session.updateTable(session.getUserContext(), false);
       }
     }
   }
