@@ -31,18 +31,18 @@ namespace com.renvonix.acis
     {
 
         [NonSerialized]
-        [com.ms.vjsharp.cor.JavaFlags((Int32)(0x2 | 0x80))]
+        [com.ms.vjsharp.cor.JavaFlags((0x2 | 0x80))]
         private ExtentXYZ extents;
         [NonSerialized]
-        [com.ms.vjsharp.cor.JavaFlags((Int32)(0x2 | 0x80))]
+        [com.ms.vjsharp.cor.JavaFlags((0x2 | 0x80))]
         private int lastTimeStamp;
         [NonSerialized]
-        [com.ms.vjsharp.cor.JavaFlags((Int32)(0x2 | 0x80))]
+        [com.ms.vjsharp.cor.JavaFlags((0x2 | 0x80))]
         private int timeStamp;
         private ACISPartAdapter part;
         private int body;
 
-        [com.ms.vjsharp.cor.JavaFlags((Int32)(0x4))]
+        [com.ms.vjsharp.cor.JavaFlags(0x4)]
         public ACISBodyAdapter(ACISPartAdapter part, int body) : base()
         {
             // -1 marks the time stamp as not yet fetched; getTimeStamp treats it as the
@@ -52,14 +52,14 @@ namespace com.renvonix.acis
             this.body = body;
         }
 
-        [com.ms.vjsharp.cor.JavaFlags((Int32)(0x8))]
+        [com.ms.vjsharp.cor.JavaFlags(0x8)]
         public static ACISBodyAdapter newInstance(ACISPartAdapter part, int body)
         {
             // The two-argument form always registers a newly created adapter with the part.
             return ACISBodyAdapter.newInstance(part, body, true);
         }
 
-        [com.ms.vjsharp.cor.JavaFlags((Int32)(0x8))]
+        [com.ms.vjsharp.cor.JavaFlags(0x8)]
         public static ACISBodyAdapter newInstance(ACISPartAdapter part, int body, bool addToPart)
         {
             bool flag = true;
@@ -262,7 +262,7 @@ namespace com.renvonix.acis
                 TopologyContainer tc = container;
                 // The container's hash code serves as its ACIS list handle; the sheet metal
                 // context fills that list with the bend faces.
-                sheetMetalContext.getAllUniqueBendFaces(body, !((object)tc is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)tc) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)tc));
+                sheetMetalContext.getAllUniqueBendFaces(body, !((object)tc is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(tc) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)tc));
             }
             catch (TopologyException te)
             {
@@ -876,13 +876,13 @@ namespace com.renvonix.acis
         {
             SafeArray blankTransSafeArray = ACISEntityAdapter.asSafeArray(blankTransform);
             SafeArray cavityTransSafeArray = ACISEntityAdapter.asSafeArray(cavityTransform);
-            System.Array blankTransArr = ((System.Array)blankTransSafeArray.toDoubleArray());
-            System.Array cavityTransArr = ((System.Array)cavityTransSafeArray.toDoubleArray());
+            System.Array blankTransArr = blankTransSafeArray.toDoubleArray();
+            System.Array cavityTransArr = cavityTransSafeArray.toDoubleArray();
             ACISUTILSLib.IACISPart iacisPart_1 = part.getPart();
             int bodyHandle = this.body;
             SolidBody solidBody_1 = cavityBody;
             
-            int cavityBodyHndl = iacisPart_1.bodyBuildMoldCavity(bodyHandle, ref blankTransArr, !((object)cavityBody is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)solidBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)solidBody_1), ref cavityTransArr);
+            int cavityBodyHndl = iacisPart_1.bodyBuildMoldCavity(bodyHandle, ref blankTransArr, !((object)cavityBody is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(solidBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)solidBody_1), ref cavityTransArr);
             SolidBody nbody = null;
             // A handle of 0 means no cavity body was produced, and null is returned.
             if (cavityBodyHndl != 0)
@@ -927,7 +927,7 @@ namespace com.renvonix.acis
                 ACISUTILSLib.IACISPart iacisPart_1 = acisPart;
                 int bodyHandle = this.body;
                 SolidBody toolBody_1 = toolBody ;
-                int toolHandle = !((object)toolBody_1 is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)toolBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)toolBody_1);
+                int toolHandle = !((object)toolBody_1 is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(toolBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)toolBody_1);
                 iacisPart_1.trimBodyWithSurface(bodyHandle, toolHandle, reverseFaceNormalsOfTool, options);
 			    if(acisPart.bodyGetLump(body) == 0)
 			    {
@@ -982,12 +982,12 @@ namespace com.renvonix.acis
 
             try
             {
-                System.Array doubleArray_world2stub_1 = (System.Array)thisTransSafeArray.toDoubleArray();
-                System.Array doubleArray_world2other_1 = (System.Array)otherTransSafeArray.toDoubleArray();
+                System.Array doubleArray_world2stub_1 = thisTransSafeArray.toDoubleArray();
+                System.Array doubleArray_world2other_1 = otherTransSafeArray.toDoubleArray();
                 ACISUTILSLib.IACISPart iacisPart = part.getPart();
                 int bodyHandle = this.body;
                 ISolidBody iSolidBody_1 = otherBody;
-                return iacisPart.bodyIsInterfering(bodyHandle, ref doubleArray_world2stub_1, !((object)otherBody is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)iSolidBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)iSolidBody_1), ref doubleArray_world2other_1);
+                return iacisPart.bodyIsInterfering(bodyHandle, ref doubleArray_world2stub_1, !((object)otherBody is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(iSolidBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)iSolidBody_1), ref doubleArray_world2other_1);
             }
             catch (Exception e)
             {
@@ -1011,8 +1011,8 @@ namespace com.renvonix.acis
         {
             SafeArray thisTransSafeArray = ACISEntityAdapter.asSafeArray(thisTransform);
             SafeArray otherTransSafeArray = ACISEntityAdapter.asSafeArray(otherTransform);
-            System.Array doubleArray_world2stub = (System.Array)thisTransSafeArray.toDoubleArray();
-            System.Array doubleArray_world2other = (System.Array)otherTransSafeArray.toDoubleArray();
+            System.Array doubleArray_world2stub = thisTransSafeArray.toDoubleArray();
+            System.Array doubleArray_world2other = otherTransSafeArray.toDoubleArray();
             System.Array hullFaceHandlesArray = new int[0];
             System.Array overlapPointsX = new double[0];
             System.Array overlapPointsY = new double[0];
@@ -1023,7 +1023,7 @@ namespace com.renvonix.acis
                 ACISUTILSLib.IACISPart iacisPart = part.getPart();
                 int bodyHandle = this.body;
                 ISolidBody iSolidBody_1 = otherBody;
-                res = iacisPart.bodyGetInterferenceData(bodyHandle, ref doubleArray_world2stub, !((object)otherBody is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)iSolidBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)iSolidBody_1), ref doubleArray_world2other, ref hullFaceHandlesArray, ref overlapPointsX, ref overlapPointsY, ref volume[0]);
+                res = iacisPart.bodyGetInterferenceData(bodyHandle, ref doubleArray_world2stub, !((object)otherBody is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(iSolidBody_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)iSolidBody_1), ref doubleArray_world2other, ref hullFaceHandlesArray, ref overlapPointsX, ref overlapPointsY, ref volume[0]);
             }
             catch (Exception e)
             {
@@ -1132,7 +1132,7 @@ namespace com.renvonix.acis
             {
                 // An isSketch value of 1 marks a pair that comes from a sketch; any other value
                 // means false.
-                SectionViewData face1AndFace2 = new SectionViewData((ITopologyObject) ACISFaceAdapter.newInstance(part, face1HndlArr[i]), (ITopologyObject)ACISFaceAdapter.newInstance(part, face2HndlArr[i]), isSketchArr[i] == 1 ? true : false);
+                SectionViewData face1AndFace2 = new SectionViewData(ACISFaceAdapter.newInstance(part, face1HndlArr[i]), ACISFaceAdapter.newInstance(part, face2HndlArr[i]), isSketchArr[i] == 1 ? true : false);
                 sectionViewFacesData.add(face1AndFace2);
             }
             return sectionViewFacesData;
@@ -1164,7 +1164,7 @@ namespace com.renvonix.acis
 
             for (int i = 0; i < edgesCount; i++)
             {
-                SectionViewData edge1AndEdge2 = new SectionViewData((ITopologyObject) ACISEdgeAdapter.newInstance(part, edge1HndlArr[i]), (ITopologyObject) ACISEdgeAdapter.newInstance(part, edge2HndlArr[i]), isSketchArr[i] == 1 ? true : false);
+                SectionViewData edge1AndEdge2 = new SectionViewData(ACISEdgeAdapter.newInstance(part, edge1HndlArr[i]), ACISEdgeAdapter.newInstance(part, edge2HndlArr[i]), isSketchArr[i] == 1 ? true : false);
                 sectionViewEdgesData.add(edge1AndEdge2);
             }
             return sectionViewEdgesData;
@@ -1206,7 +1206,7 @@ namespace com.renvonix.acis
                 ACISUTILSLib.ACISPart acisPart = (ACISUTILSLib.ACISPart)part.getPart();
                 ACISUTILSLib.ACISPart objectArray = acisPart;
                 TopologyContainer topologyContainer_1 = faces ;
-                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
+                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
                 iacisContext_1.linearPatternFaces(objectArray, faceListHandle, checkResults, direction_1.x, direction_1.y, direction_1.z, direction_2.x, direction_2.y, direction_2.z, count_1, count_2);
             }
             catch (Exception e) {
@@ -1221,7 +1221,7 @@ namespace com.renvonix.acis
                 ACISUTILSLib.ACISPart acisPart = (ACISUTILSLib.ACISPart)part.getPart();
                 ACISUTILSLib.ACISPart objectArray = acisPart;
                 TopologyContainer topologyContainer_1 = faces ;
-                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
+                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
                 iacisContext_1.circularPatternFaces(objectArray, faceListHandle, checkResults, spacingRadians, rotationAxis.origin.x, rotationAxis.origin.y, rotationAxis.origin.z, rotationAxis.direction.x, rotationAxis.direction.y, rotationAxis.direction.z, count);
             }
             catch (Exception e) {
@@ -1274,14 +1274,14 @@ namespace com.renvonix.acis
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
         public override void shellBody(TopologyTransaction transaction, TopologyContainer faces, double thickness, TopologyContainer multithickFaces, double[] thicknesses, bool shellInside)
         {
-            System.Array SucIn = (System.Array)thicknesses;
+            System.Array SucIn = thicknesses;
             try {
                 ACISUTILSLib.IACISPart iacisPart_1 = part.getPart();
                 int bodyHandle = this.body;
                 TopologyContainer topologyContainer_1 = faces;
-                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
+                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
                 double doubleValue = thickness;
-                int multithickFaceListHandle = !((object) multithickFaces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)multithickFaces) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)multithickFaces);
+                int multithickFaceListHandle = !((object) multithickFaces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(multithickFaces) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)multithickFaces);
                 iacisPart_1.bodyShell(bodyHandle, faceListHandle, doubleValue, multithickFaceListHandle, ref SucIn, shellInside);
             }
             catch (Exception e)
@@ -1300,7 +1300,7 @@ namespace com.renvonix.acis
                 ACISUTILSLib.ACISPart acisPart = (ACISUTILSLib.ACISPart)part.getPart();
                 ACISUTILSLib.ACISPart objectArray = acisPart;
                 TopologyContainer topologyContainer_1 = faces ;
-                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
+                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
                 iacisContext_1.taperFaces(objectArray, faceListHandle, point.x, point.y, point.z, vector.x, vector.y, vector.z, draftAngle.getRadians());
             }
             catch (Exception e) {
@@ -1318,9 +1318,9 @@ namespace com.renvonix.acis
                 ACISUTILSLib.ACISPart acisPart = (ACISUTILSLib.ACISPart)part.getPart();
                 ACISUTILSLib.ACISPart objectArray = acisPart;
                 TopologyContainer topologyContainer_1 = faces;
-                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
+                int faceListHandle = !((object)faces is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(topologyContainer_1) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_1);
                 TopologyContainer topologyContainer_2 = edges;
-                int edgeListHandle = !((object)edges is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)topologyContainer_2) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_2);
+                int edgeListHandle = !((object)edges is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(topologyContainer_2) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)topologyContainer_2);
                 iacisContext_1.taperEdgeFaces(objectArray, faceListHandle, edgeListHandle, vector.x, vector.y, vector.z, draftAngle.getRadians());
             }
             catch (Exception e) {
@@ -1359,7 +1359,7 @@ namespace com.renvonix.acis
         }
 
         // For internal use only
-        [com.ms.vjsharp.cor.JavaFlags((Int32)(0x0))]
+        [com.ms.vjsharp.cor.JavaFlags(0x0)]
         public virtual void replaceHandle(int updatedHandle)
         {
             // The part is told about the old handle, so it can re-key its lookup to this adapter
@@ -1419,7 +1419,7 @@ namespace com.renvonix.acis
                 {
                     Object face = iterator.get();
                     faceHandle[0] = !(face is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(face) : com.ms.vjsharp.lang.StringImpl.hashCode((String)face);
-                    System.Array handleToOffsetFace = (System.Array)faceHandle;
+                    System.Array handleToOffsetFace = faceHandle;
 					getAcisContext().offsetFacesWithSheetBody((ACISUTILSLib.ACISPart)part.getPart(), handleToOffsetFace, 1, offset, ref resultBodyHandle[0]);
                 					
 					solidBodies.add(ACISFaceAdapter.newInstance(part, resultBodyHandle[0]));
@@ -1509,7 +1509,7 @@ namespace com.renvonix.acis
                     System.Array objectArray1 = faceInHandles;
 
                     // A null fixed face is passed as handle 0.
-                    ACISPackage.getSingleton().getSheetMetalContext().bodyUnbend((ACISUTILSLib.ACISPart)part.getPart(), sheetThickness, fixedFace != null ? (!((object)fixedFace is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode((object)fixedFace) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)fixedFace)) : (0), ref objectArray1, faceCount);
+                    ACISPackage.getSingleton().getSheetMetalContext().bodyUnbend((ACISUTILSLib.ACISPart)part.getPart(), sheetThickness, fixedFace != null ? (!((object)fixedFace is String) ? com.ms.vjsharp.lang.ObjectImpl.hashCode(fixedFace) : com.ms.vjsharp.lang.StringImpl.hashCode((String)(object)fixedFace)) : (0), ref objectArray1, faceCount);
                 }
             }
             catch (Exception e)

@@ -202,7 +202,7 @@ namespace com.renvonix.acis
 		
 		public virtual string rememberAutograph()
 		{
-			return rememberAutograph((com.renvonix.topology.ISolidBody) null);
+			return rememberAutograph(null);
 		}
 		
 		public virtual string rememberAutograph(com.renvonix.topology.ISolidBody rememberInBody)
@@ -330,13 +330,13 @@ namespace com.renvonix.acis
 			double[] doubleArray;
 			// Transforms are packed back to back, 12 doubles each. For example, 3 transforms give
 			// 36 doubles, with the second starting at index 12.
-			doubleArray = new double[((com.fenvovio.jgl.Container) transforms).size() * OPCODE_DRAFT];
+			doubleArray = new double[transforms.size() * OPCODE_DRAFT];
 			
 			int nextIndex = 0;
-			com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container) transforms).start();
-			while (!((com.fenvovio.jgl.InputIterator) iterator).atEnd())
+			com.fenvovio.jgl.ForwardIterator iterator = transforms.start();
+			while (!iterator.atEnd())
 			{
-				com.renvonix.geometry.TransformXYZ tempTransform = (com.renvonix.geometry.TransformXYZ) ((com.fenvovio.jgl.InputIterator) iterator).@get();
+				com.renvonix.geometry.TransformXYZ tempTransform = (com.renvonix.geometry.TransformXYZ)iterator.@get();
 				doubleArray[nextIndex + 0] = tempTransform.m00;
 				doubleArray[nextIndex + 1] = tempTransform.m01;
 				doubleArray[nextIndex + 2] = tempTransform.m02;
@@ -509,7 +509,7 @@ namespace com.renvonix.acis
 			{
 				// The state value is narrowed to a signed 16-bit value before widening back to
 				// int. For example, 70000 becomes 4464, and 40000 becomes -25536.
-				return (System.Int16)part.getPart().entityGetState(entity);
+				return part.getPart().entityGetState(entity);
 			}
 			catch (System.Exception ex)
 			{
@@ -653,7 +653,7 @@ namespace com.renvonix.acis
 				getAcisContext().listInit(edgeList);
 				for (int i = 0; i < count; i++)
 				{
-					((com.fenvovio.jgl.Container) edgeVector).add((object) ACISEdgeAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(edgeList)));
+                    edgeVector.add(ACISEdgeAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(edgeList)));
 				}
 				
 				return edgeVector;
@@ -691,7 +691,7 @@ namespace com.renvonix.acis
 				getAcisContext().listInit(edgeList);
 				for (int i = 0; i < count; i++)
 				{
-					edgeVector.add((object) ACISEdgeAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(edgeList)));
+					edgeVector.add(ACISEdgeAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(edgeList)));
 				}
 				
 				return edgeVector;
@@ -727,7 +727,7 @@ namespace com.renvonix.acis
 				getAcisContext().listInit(faceList);
 				for (int i = 0; i < count; i++)
 				{
-					((com.fenvovio.jgl.Container) faceVector).add((object) ACISFaceAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(faceList)));
+                    faceVector.add(ACISFaceAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(faceList)));
 				}
 				
 				return faceVector;
@@ -771,7 +771,7 @@ namespace com.renvonix.acis
 				getAcisContext().listInit(faceList);
 				for (int i = 0; i < count; i++)
 				{
-					((com.fenvovio.jgl.Container) faceVector).add((object) ACISFaceAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(faceList)));
+                    faceVector.add(ACISFaceAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(faceList)));
 				}
 				
 				return faceVector;
@@ -804,8 +804,8 @@ namespace com.renvonix.acis
 			// The ids are copied into an int array in enumeration order, so the kernel receives
 			// them contiguously starting at idArray[0]. Every element must be a java.lang.Integer,
 			// or the cast throws before the try block is reached.
-			idArray = new int[((com.fenvovio.jgl.Container) stateIDs).size()];
-			java.util.Enumeration idEnum = ((com.fenvovio.jgl.Container) stateIDs).elements();
+			idArray = new int[stateIDs.size()];
+			java.util.Enumeration idEnum = stateIDs.elements();
 			int tempIndex = 0;
 			while (idEnum.hasMoreElements())
 			{
@@ -821,11 +821,11 @@ namespace com.renvonix.acis
 				// idArray[0] is passed by ref as the start of the block. An empty stateIDs makes
 				// this index out of range, and the resulting exception is rethrown as
 				// ACISRuntimeException.
-				int count = part.getPart().entityGetFacesForStateID(entity, faceList, ((com.fenvovio.jgl.Container) stateIDs).size(), ref idArray[0]);
+				int count = part.getPart().entityGetFacesForStateID(entity, faceList, stateIDs.size(), ref idArray[0]);
 				getAcisContext().listInit(faceList);
 				for (int i = 0; i < count; i++)
 				{
-					((com.fenvovio.jgl.Container) faceVector).add((object) ACISFaceAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(faceList)));
+                    faceVector.add(ACISFaceAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(faceList)));
 				}
 				
 				return faceVector;
@@ -862,7 +862,7 @@ namespace com.renvonix.acis
 
 			int[] idArray;
 			idArray = new int[stateIDs.size()];
-			java.util.Enumeration idEnum = ((com.fenvovio.jgl.Container) stateIDs).elements();
+			java.util.Enumeration idEnum = stateIDs.elements();
 			int tempIndex = 0;
 			while (idEnum.hasMoreElements())
 			{
@@ -891,7 +891,7 @@ namespace com.renvonix.acis
                 // flag go in; the kernel fills four parallel arrays that are read by the same
                 // index i. The numeric filter is passed through as it stands.
                 int numItems = part.getPart().entityGetTopologyForStateID(sourceEntityHandle, 8389632,
-				                                          ((com.fenvovio.jgl.Container) stateIDs).size(), ref idArray[0],
+                                                          stateIDs.size(), ref idArray[0],
 				                                          getSectionViewData, ref objectListArray, ref geomTypeArray,
 				                                          ref objectTransformedListArray, ref dirArray);
 
@@ -965,7 +965,7 @@ namespace com.renvonix.acis
 				int[] stamps = (int[]) stampArray;
 				for (int i = 0; i < length; i++)
 				{
-					((com.fenvovio.jgl.Container) faceVector).add((object) ACISFaceAdapter.newInstance(part, surfaceBody, faces[i], stamps[i]));
+                    faceVector.add(ACISFaceAdapter.newInstance(part, surfaceBody, faces[i], stamps[i]));
 				}
 				
 				return faceVector;
@@ -1043,7 +1043,7 @@ namespace com.renvonix.acis
 					
 					com.renvonix.topology.ISilhouetteEdge entityAd = null;
 					entityAd = ACISSilhouetteEdgeAdapter.newInstance(part, seIndices[i], faceAd, reversed, eedgeAd, sedgeAd);
-					((com.fenvovio.jgl.Container) vec).add((object) entityAd);
+                    vec.add(entityAd);
 				}
 				
 				return vec;
@@ -1076,7 +1076,7 @@ namespace com.renvonix.acis
 				int[] stamps = (int[]) stampArray;
 				for (int i = 0; i < length; i++)
 				{
-					((com.fenvovio.jgl.Container) edgeVector).add((object) ACISEdgeAdapter.newInstance(part, surfaceBody, edges[i], true, stamps[i]));
+                    edgeVector.add(ACISEdgeAdapter.newInstance(part, surfaceBody, edges[i], true, stamps[i]));
 				}
 				
 				return edgeVector;
@@ -1100,7 +1100,7 @@ namespace com.renvonix.acis
 				getAcisContext().listInit(vertexList);
 				for (int i = 0; i < count; i++)
 				{
-					((com.fenvovio.jgl.Container) vertexVector).add((object) ACISVertexAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(vertexList)));
+                    vertexVector.add(ACISVertexAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(vertexList)));
 				}
 				
 				return vertexVector;
@@ -1136,7 +1136,7 @@ namespace com.renvonix.acis
 				getAcisContext().listInit(coedgeList);
 				for (int i = 0; i < count; i++)
 				{
-					((com.fenvovio.jgl.Container) coedgeVector).add((object) ACISCoEdgeAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(coedgeList)));
+                    coedgeVector.add(ACISCoEdgeAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(coedgeList)));
 				}
 				
 				return coedgeVector;
@@ -1172,7 +1172,7 @@ namespace com.renvonix.acis
 				getAcisContext().listInit(loopList);
 				for (int i = 0; i < count; i++)
 				{
-					((com.fenvovio.jgl.Container) loopVector).add((object) ACISLoopAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(loopList)));
+                    loopVector.add(ACISLoopAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(loopList)));
 				}
 				
 				return loopVector;
@@ -1208,7 +1208,7 @@ namespace com.renvonix.acis
 				getAcisContext().listInit(shellList);
 				for (int i = 0; i < count; i++)
 				{
-					((com.fenvovio.jgl.Container) shellVector).add((object) ACISShellAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(shellList)));
+                    shellVector.add(ACISShellAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(shellList)));
 				}
 				
 				return shellVector;
@@ -1243,7 +1243,7 @@ namespace com.renvonix.acis
 				int count = part.getPart().entityGetLumps(entity, lumpList);
 				getAcisContext().listInit(lumpList);
 				for (int i = 0; i < count; i++)
-					((com.fenvovio.jgl.Container) lumpVector).add((object) ACISLumpAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(lumpList)));
+                    lumpVector.add(ACISLumpAdapter.newInstance(part, surfaceBody, getAcisContext().listGetNext(lumpList)));
 				
 				return lumpVector;
 			}
@@ -1320,28 +1320,28 @@ namespace com.renvonix.acis
 								// several times is listed only once.
 								if (!allEdgeVector.contains(topObj))
 								{
-									((com.fenvovio.jgl.Container) allEdgeVector).add((object) topObj);
+									((com.fenvovio.jgl.Container) allEdgeVector).add(topObj);
 								}
 							}
 							else if (topObj is ACISFaceAdapter)
 							{
 								if (!allFaceVector.contains(topObj))
 								{
-									((com.fenvovio.jgl.Container) allFaceVector).add((object) topObj);
+									((com.fenvovio.jgl.Container) allFaceVector).add(topObj);
 								}
 							}
 							else if (topObj is ACISVertexAdapter)
 							{
 								if (!allVertexVector.contains(topObj))
 								{
-									((com.fenvovio.jgl.Container) allVertexVector).add((object) topObj);
+									((com.fenvovio.jgl.Container) allVertexVector).add(topObj);
 								}
 							}
 							else
 							{
 								if (!allBodyVector.contains(topObj))
 								{
-									((com.fenvovio.jgl.Container) allBodyVector).add((object) topObj);
+									((com.fenvovio.jgl.Container) allBodyVector).add(topObj);
 								}
 							}
 						}
@@ -1350,30 +1350,30 @@ namespace com.renvonix.acis
 					// Bad objects are appended in a fixed order: faces, then edges, then vertices,
 					// then bodies.
 					com.fenvovio.jgl.ForwardIterator faceIterator = allFaceVector.start();
-					while (!((com.fenvovio.jgl.InputIterator) faceIterator).atEnd())
+					while (!faceIterator.atEnd())
 					{
-						((com.fenvovio.jgl.Container) badTopologyObjects).add((com.renvonix.topology.ITopologyObject) ((com.fenvovio.jgl.InputIterator) faceIterator).@get());
+                        badTopologyObjects.add((com.renvonix.topology.ITopologyObject)faceIterator.@get());
 						faceIterator.advance();
 					}
 
 					com.fenvovio.jgl.ForwardIterator edgeIterator = allEdgeVector.start();
-					while (!((com.fenvovio.jgl.InputIterator) edgeIterator).atEnd())
+					while (!edgeIterator.atEnd())
 					{
-						((com.fenvovio.jgl.Container) badTopologyObjects).add((com.renvonix.topology.ITopologyObject) ((com.fenvovio.jgl.InputIterator) edgeIterator).@get());
+                        badTopologyObjects.add((com.renvonix.topology.ITopologyObject)edgeIterator.@get());
 						edgeIterator.advance();
 					}
 					
 					com.fenvovio.jgl.ForwardIterator vertexIterator = allVertexVector.start();
-					while (!((com.fenvovio.jgl.InputIterator) vertexIterator).atEnd())
+					while (!vertexIterator.atEnd())
 					{
-						((com.fenvovio.jgl.Container) badTopologyObjects).add((com.renvonix.topology.ITopologyObject) ((com.fenvovio.jgl.InputIterator) vertexIterator).@get());
+                        badTopologyObjects.add((com.renvonix.topology.ITopologyObject)vertexIterator.@get());
 						vertexIterator.advance();
 					}
 
 					com.fenvovio.jgl.ForwardIterator bodyIterator = allBodyVector.start();
-					while (!((com.fenvovio.jgl.InputIterator) bodyIterator).atEnd())
+					while (!bodyIterator.atEnd())
 					{
-						((com.fenvovio.jgl.Container) badTopologyObjects).add((com.renvonix.topology.ITopologyObject) ((com.fenvovio.jgl.InputIterator) bodyIterator).@get());
+                        badTopologyObjects.add((com.renvonix.topology.ITopologyObject)bodyIterator.@get());
 						bodyIterator.advance();
 					}
 					
@@ -1384,7 +1384,7 @@ namespace com.renvonix.acis
 				}
 				
 				// Parse the desStr and extract Description for each fault node.  Populate the checkTopologyDescription object.
-				translateDescripArray(descriptionString, checkTopologyDescription, partAdapter, ((com.fenvovio.jgl.Container) badTopologyObjects).size() > 0);
+				translateDescripArray(descriptionString, checkTopologyDescription, partAdapter, badTopologyObjects.size() > 0);
 				
 				// Set Topology Summery to object prefix
 				com.renvonix.topology.TopologySummary summary = getTopologySummary(entityToCheck, 377517331, partAdapter);
@@ -1841,15 +1841,15 @@ namespace com.renvonix.acis
 							{
 								continue;
 							}
-							((com.fenvovio.jgl.Container) points).add((object) projectionPlane.mapXYZtoUV(point1));
+                                points.add(projectionPlane.mapXYZtoUV(point1));
 							prevUV = point1;
 						}
-						double[] tempPts = new double[((com.fenvovio.jgl.Container) points).size() * 2];
+						double[] tempPts = new double[points.size() * 2];
 						int ptsIndex = 0;
-						com.fenvovio.jgl.ForwardIterator enumPoints = ((com.fenvovio.jgl.Container) points).start();
-						while (((java.util.Enumeration) enumPoints).hasMoreElements())
+						com.fenvovio.jgl.ForwardIterator enumPoints = points.start();
+						while (enumPoints.hasMoreElements())
 						{
-							com.renvonix.geometry.PointUV pointUV = (com.renvonix.geometry.PointUV) ((com.fenvovio.jgl.InputIterator) enumPoints).@get();
+							com.renvonix.geometry.PointUV pointUV = (com.renvonix.geometry.PointUV)enumPoints.@get();
 							tempPts[ptsIndex] = pointUV.u;
 							tempPts[ptsIndex + 1] = pointUV.v;
 							ptsIndex += 2;
@@ -1858,11 +1858,11 @@ namespace com.renvonix.acis
 						com.renvonix.geometry.FigureUV f = null;
 						// The kept points are interpolated with degree 3 and no end tangents. If
 						// that returns null, the points go into a SplineUV instead.
-						f = com.renvonix.utils.CalculatorUV.getSingleton().createBSplineByInterpolation(tempPts, 3, (com.renvonix.geometry.VectorUV) null, (com.renvonix.geometry.VectorUV) null, (com.renvonix.geometry.VectorUV) null, (com.renvonix.geometry.VectorUV) null);
+						f = com.renvonix.utils.CalculatorUV.getSingleton().createBSplineByInterpolation(tempPts, 3, null, null, null, null);
 						if (f == null)
 						{
 							// BSPLINE failed .. so create a SplineUV - shouldnt happen
-							java.lang.System.@out.println("Points" + ((com.fenvovio.jgl.Container) points).size() + "  " + ((object) points).ToString());
+							java.lang.System.@out.println("Points" + points.size() + "  " + points.ToString());
 							f = new com.renvonix.geometry.SplineUV();
 							((com.renvonix.geometry.SplineUV) f).addPoints(points);
 						}
@@ -1916,33 +1916,33 @@ namespace com.renvonix.acis
 							com.renvonix.geometry.PointXYZ tmpPoint = new com.renvonix.geometry.PointXYZ(figureDefinitionData[index], figureDefinitionData[index + 1], figureDefinitionData[index + 2]);
 							if (returnUV)
 							{
-								((com.fenvovio.jgl.Container) tmpPointVector).add((object) projectionPlane.mapXYZtoUV(tmpPoint));
+                                    tmpPointVector.add(projectionPlane.mapXYZtoUV(tmpPoint));
 							}
 							else
 							{
-								((com.fenvovio.jgl.Container) tmpPointVector).add((object) tmpPoint);
+                                    tmpPointVector.add(tmpPoint);
 							}
 							index += 3;
 						}
 						// The packed array holds 3 values per point in XYZ and 2 per point in UV,
 						// because the points were already projected when returnUV is true.
-						int tmpSize = (!returnUV) ? ((com.fenvovio.jgl.Container) tmpPointVector).size() * 3 : ((com.fenvovio.jgl.Container) tmpPointVector).size() * 2;
+						int tmpSize = (!returnUV) ? tmpPointVector.size() * 3 : tmpPointVector.size() * 2;
 						double[] points = new double[tmpSize];
 						
 						j1 = 0;
-						com.fenvovio.jgl.ForwardIterator tempI = ((com.fenvovio.jgl.Container) tmpPointVector).start();
-						while (((java.util.Enumeration) tempI).hasMoreElements())
+						com.fenvovio.jgl.ForwardIterator tempI = tmpPointVector.start();
+						while (tempI.hasMoreElements())
 						{
 							if (returnUV)
 							{
-								com.renvonix.geometry.PointUV pointUV = (com.renvonix.geometry.PointUV) ((com.fenvovio.jgl.InputIterator) tempI).@get();
+								com.renvonix.geometry.PointUV pointUV = (com.renvonix.geometry.PointUV)tempI.@get();
 								points[j1] = pointUV.u;
 								points[j1 + 1] = pointUV.v;
 								j1 += 2;
 							}
 							else
 							{
-								com.renvonix.geometry.PointXYZ tempXYZ = (com.renvonix.geometry.PointXYZ) ((com.fenvovio.jgl.InputIterator) tempI).@get();
+								com.renvonix.geometry.PointXYZ tempXYZ = (com.renvonix.geometry.PointXYZ)tempI.@get();
 								points[j1] = tempXYZ.x;
 								points[j1 + 1] = tempXYZ.y;
 								points[j1 + 2] = tempXYZ.z;
@@ -2041,57 +2041,57 @@ namespace com.renvonix.acis
 						{
 							if (!allEdgeVector.contains(topObj))
 							{
-								((com.fenvovio.jgl.Container) allEdgeVector).add((object) topObj);
+								((com.fenvovio.jgl.Container) allEdgeVector).add(topObj);
 							}
 						}
 						else if (topObj is ACISFaceAdapter)
 						{
 							if (!allFaceVector.contains(topObj))
 							{
-								((com.fenvovio.jgl.Container) allFaceVector).add((object) topObj);
+								((com.fenvovio.jgl.Container) allFaceVector).add(topObj);
 							}
 						}
 						else if (topObj is ACISVertexAdapter)
 						{
 							if (!allVertexVector.contains(topObj))
 							{
-								((com.fenvovio.jgl.Container) allVertexVector).add((object) topObj);
+								((com.fenvovio.jgl.Container) allVertexVector).add(topObj);
 							}
 						}
 						else
 						{
 							if (!allBodyVector.contains(topObj))
 							{
-								((com.fenvovio.jgl.Container) allBodyVector).add((object) topObj);
+								((com.fenvovio.jgl.Container) allBodyVector).add(topObj);
 							}
 						}
 					}
 				}
 				com.fenvovio.jgl.ForwardIterator faceIterator = allFaceVector.start();
-				while (!((com.fenvovio.jgl.InputIterator) faceIterator).atEnd())
+				while (!faceIterator.atEnd())
 				{
-					((com.fenvovio.jgl.Container) badTopologyObjects).add((com.renvonix.topology.ITopologyObject) ((com.fenvovio.jgl.InputIterator) faceIterator).@get());
+                    badTopologyObjects.add((com.renvonix.topology.ITopologyObject)faceIterator.@get());
 					faceIterator.advance();
 				}
 
 				com.fenvovio.jgl.ForwardIterator edgeIterator = allEdgeVector.start();
-				while (!((com.fenvovio.jgl.InputIterator) edgeIterator).atEnd())
+				while (!edgeIterator.atEnd())
 				{
-					((com.fenvovio.jgl.Container) badTopologyObjects).add((com.renvonix.topology.ITopologyObject) ((com.fenvovio.jgl.InputIterator) edgeIterator).@get());
+                    badTopologyObjects.add((com.renvonix.topology.ITopologyObject)edgeIterator.@get());
 					edgeIterator.advance();
 				}
 				
 				com.fenvovio.jgl.ForwardIterator vertexIterator = allVertexVector.start();
-				while (!((com.fenvovio.jgl.InputIterator) vertexIterator).atEnd())
+				while (!vertexIterator.atEnd())
 				{
-					((com.fenvovio.jgl.Container) badTopologyObjects).add((com.renvonix.topology.ITopologyObject) ((com.fenvovio.jgl.InputIterator) vertexIterator).@get());
+                    badTopologyObjects.add((com.renvonix.topology.ITopologyObject)vertexIterator.@get());
 					vertexIterator.advance();
 				}
 
 				com.fenvovio.jgl.ForwardIterator bodyIterator = allBodyVector.start();
-				while (!((com.fenvovio.jgl.InputIterator) bodyIterator).atEnd())
+				while (!bodyIterator.atEnd())
 				{
-					((com.fenvovio.jgl.Container) badTopologyObjects).add((com.renvonix.topology.ITopologyObject) ((com.fenvovio.jgl.InputIterator) bodyIterator).@get());
+                    badTopologyObjects.add((com.renvonix.topology.ITopologyObject)bodyIterator.@get());
 					bodyIterator.advance();
 				}
 				// get the error description string
@@ -2135,7 +2135,7 @@ namespace com.renvonix.acis
 			int[] nestIndex = new int[1];
 			System.String returnValue = prefix;
 			int autographSetIndex = 0;
-			while (stringTokenizer.hasMoreTokens() && com.ms.vjsharp.lang.StringImpl.equals(stringTokenizer.nextToken(), (object) BEGIN_AUTOGRAPH_SET_TOKEN))
+			while (stringTokenizer.hasMoreTokens() && com.ms.vjsharp.lang.StringImpl.equals(stringTokenizer.nextToken(), BEGIN_AUTOGRAPH_SET_TOKEN))
 			{
 				autographSetIndex += 1;
 				nestIndex[0] = nestIndex[0] + 1;
@@ -2173,7 +2173,7 @@ namespace com.renvonix.acis
 			// Each nested autograph must start with BEGIN_AUTOGRAPH_TOKEN. The first other token
 			// ends the loop and must be END_AUTOGRAPH_SET_TOKEN, or the whole result is replaced
 			// by a syntax-error line.
-			while (stringTokenizer.hasMoreTokens() && com.ms.vjsharp.lang.StringImpl.equals(token = stringTokenizer.nextToken(), (object) BEGIN_AUTOGRAPH_TOKEN))
+			while (stringTokenizer.hasMoreTokens() && com.ms.vjsharp.lang.StringImpl.equals(token = stringTokenizer.nextToken(), BEGIN_AUTOGRAPH_TOKEN))
 			{
 				autographIndex += 1;
 				// nestIndex is a one-element array so that the counter is shared and increases
@@ -2184,7 +2184,7 @@ namespace com.renvonix.acis
 			}
 			
 			System.String workingString2;
-			if (com.ms.vjsharp.lang.StringImpl.equals(token, (object) END_AUTOGRAPH_SET_TOKEN))
+			if (com.ms.vjsharp.lang.StringImpl.equals(token, END_AUTOGRAPH_SET_TOKEN))
 			{
 				workingString2 = prefixString + "-AUTOGRAPH SET [" + autographSetIndex + "]";
 				workingString2 = padString(workingString2, nestingIndex);
@@ -2272,9 +2272,9 @@ namespace com.renvonix.acis
 			System.String token;
 			// The opdata holds either nested autograph sets or ",value" pairs. It must end with
 			// END_AUTOGRAPH_TOKEN. nextToken throws if the tokens run out first.
-			while (com.ms.vjsharp.lang.StringImpl.equals(token = stringTokenizer.nextToken(), (object) BEGIN_AUTOGRAPH_SET_TOKEN) || com.ms.vjsharp.lang.StringImpl.equals(token, (object) ","))
+			while (com.ms.vjsharp.lang.StringImpl.equals(token = stringTokenizer.nextToken(), BEGIN_AUTOGRAPH_SET_TOKEN) || com.ms.vjsharp.lang.StringImpl.equals(token, ","))
 			{
-				if (com.ms.vjsharp.lang.StringImpl.equals(token, (object) BEGIN_AUTOGRAPH_SET_TOKEN))
+				if (com.ms.vjsharp.lang.StringImpl.equals(token, BEGIN_AUTOGRAPH_SET_TOKEN))
 				{
 					autographSetIndex += 1;
 					nestIndex[0] = nestIndex[0] + 1;
@@ -2290,7 +2290,7 @@ namespace com.renvonix.acis
 			}
 			
 			System.String workingString2;
-			if (com.ms.vjsharp.lang.StringImpl.equals(token, (object) END_AUTOGRAPH_TOKEN))
+			if (com.ms.vjsharp.lang.StringImpl.equals(token, END_AUTOGRAPH_TOKEN))
 			{
                 workingString2 = prefixString + "-Opdata";
 				workingString2 = padString(workingString2, nestingIndex);

@@ -315,7 +315,7 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 			// return null.
 			if (part.entityIsBody(entity))
 			{
-				surface = ((com.renvonix.topology.ITopologyObject)(com.renvonix.acis.ACISSurfaceBodyAdapter.newInstance(thizz.part, entity, stateID)));
+				surface = com.renvonix.acis.ACISSurfaceBodyAdapter.newInstance(thizz.part, entity, stateID);
 			}
 			else
 			{
@@ -437,8 +437,8 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 			{
 				// A null currentPart is passed to the kernel as a null part. Every other context
 				// must be an ACISPartAdapter, or the cast throws.
-				part = ((currentPart == null)?((ACISUTILSLib.ACISPart)null)
-							: ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
+				part = ((currentPart == null)? null
+                            : ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
 				// The import adds entities to the list, so the cache is discarded.
 				entityCache = null;
 				// Same 265000-byte log buffer as the IGES import.
@@ -474,8 +474,8 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 			{
 				// The restore changes the list, so the cache is discarded before the kernel call.
 				entityCache = null;
-				part = ((currentPart == null)?((ACISUTILSLib.ACISPart)null)
-							: ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
+				part = ((currentPart == null)? null
+                            : ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
 				result = getAcisContext().listRestoreFromFileAndCheckUnits(entities, filename, isText,
 														restoreAttributes,
 														overrideUnitsChosen, part);
@@ -501,8 +501,8 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 			try
 			{
 				entityCache = null;
-				part = ((currentPart == null)?((ACISUTILSLib.ACISPart)null)
-							: ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
+				part = ((currentPart == null)? null
+                            : ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
 				result = getAcisContext().listRestoreFromFile(entities, filename, isText,
 													   restoreAttributes, part);
 			}
@@ -546,8 +546,8 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 			sbyte[] sabdata;
 			System.Array tmp1_arr;
 
-			part = ((currentPart == null)?((ACISUTILSLib.ACISPart)null)
-						: ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
+			part = ((currentPart == null)? null
+                        : ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
 			// The stream format is a 32-bit length followed by that many SAB bytes, which matches
 			// what saveToStream writes. A negative length is rejected before any bytes are read.
 			length = stream.readInt();
@@ -577,8 +577,8 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 				sbyte[] sabdata;
 				int length;
 
-				part = ((currentPart == null)?((ACISUTILSLib.ACISPart)null)
-							: ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
+				part = ((currentPart == null)? null
+                            : ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
 				result = getAcisContext().listSaveToMemory(entities, unitsCode,
 													   saveAllAttributes,
 													   saveAutographs,
@@ -636,8 +636,8 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 			{
 				ACISUTILSLib.ACISPart part;
 
-				part = ((currentPart == null)?((ACISUTILSLib.ACISPart)null)
-							: ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
+				part = ((currentPart == null)? null
+                            : ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
 				getAcisContext().listSaveToFile(entities, color, filename, version,
 											isText, saveAttributes, saveAutographs,
 											unitsCode,
@@ -705,8 +705,8 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 			sabFormat = null;
 			try
 			{
-				part = ((currentPart == null)?((ACISUTILSLib.ACISPart)null)
-							: ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
+				part = ((currentPart == null)? null
+                            : ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
 				// Same serialization as saveToStream, but returned in memory without the length
 				// prefix.
 				result = getAcisContext().listSaveToMemory(entities, unitsCode,
@@ -736,8 +736,8 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 			int length;
 			System.Array tmp_arr;
 
-			part = ((currentPart == null)?((ACISUTILSLib.ACISPart)null)
-						: ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
+			part = ((currentPart == null)? null
+                        : ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
 			length = sabDataAsByteArray.Length;
 			tmp_arr = sabDataAsByteArray;
 			// The whole array is handed over. The length computed above is not used in the call.
@@ -762,8 +762,8 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 			{
 				// The cache is discarded first because the import adds to the list.
 				entityCache = null;
-				part = ((currentPart == null)?((ACISUTILSLib.ACISPart)null)
-							: ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
+				part = ((currentPart == null)? null
+                            : ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
 				// IGES read options are applied only when they are supplied. Otherwise the context
 				// keeps whatever options were set last.
 				if (igesOptions != null)
@@ -831,8 +831,8 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 			// The cache is discarded before the restore, because the restored entities are added
 			// to this list.
 			entityCache = null;
-			part = ((currentContext == null)?((ACISUTILSLib.ACISPart)null)
-						: ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentContext).getPart())));
+			part = ((currentContext == null)? null
+                        : ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentContext).getPart())));
 			length = sabDataAsByteArray.Length;
 			tmp_arr = sabDataAsByteArray;
 			// The transform is flattened to a double array for the interop call.
@@ -851,8 +851,8 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 			System.Array tmp_arr;
 
 			entityCache = null;
-			part = ((currentContext == null)?((ACISUTILSLib.ACISPart)null)
-						: ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentContext).getPart())));
+			part = ((currentContext == null)? null
+                        : ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentContext).getPart())));
 			tmp_arr = com.renvonix.acis.ACISEntityAdapter.asSafeArray(moveTransform).toDoubleArray();
 			getAcisContext().listRestoreFromSABFileAndApplyTransf(part, entities, fileName, ref tmp_arr, restoreAllAttributes, options);
 		}
@@ -910,19 +910,19 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 			temp_part = part.getPart();
 			if (temp_part.entityIsEdge(entity))
 			{
-				return ((com.renvonix.topology.ITopologyObject)(com.renvonix.acis.ACISEdgeAdapter.newInstance(part, entity)));
+				return com.renvonix.acis.ACISEdgeAdapter.newInstance(part, entity);
 			}
 			else if (temp_part.entityIsFace(entity))
 			{
-				return ((com.renvonix.topology.ITopologyObject)(com.renvonix.acis.ACISFaceAdapter.newInstance(part, entity)));
+				return com.renvonix.acis.ACISFaceAdapter.newInstance(part, entity);
 			}
 			else if (temp_part.entityIsVertex(entity))
 			{
-				return ((com.renvonix.topology.ITopologyObject)(com.renvonix.acis.ACISVertexAdapter.newInstance(part, entity)));
+				return com.renvonix.acis.ACISVertexAdapter.newInstance(part, entity);
 			}
 			else if (temp_part.entityIsBody(entity))
 			{
-				return ((com.renvonix.topology.ITopologyObject)(com.renvonix.acis.ACISBodyAdapter.newInstance(part, entity)));
+				return com.renvonix.acis.ACISBodyAdapter.newInstance(part, entity);
 			}
 			else
 			{

@@ -583,7 +583,7 @@ namespace com.renvonix.acis
 		{
 			int handle= 0;
 			
-			System.Array wrappedDataArray = (System.Array) wrappedData;
+			System.Array wrappedDataArray = wrappedData;
 			handle = getAcisContext().getBodyFromMemoryWithNOP(ref wrappedDataArray);
 			
 			ACISPartAdapter acisPart = (ACISPartAdapter) part;

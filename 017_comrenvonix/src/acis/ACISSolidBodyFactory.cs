@@ -50,7 +50,7 @@ namespace com.renvonix.acis {
 
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
         public override SolidBody newPlanarBodyByFigures(TopologyTransaction transaction, PlaneXYZ plane, Sequence figures) {
-            return this.newPlanarBodyByFigures(transaction, (TopologyContext)null, plane, figures, false);
+            return this.newPlanarBodyByFigures(transaction, null, plane, figures, false);
         }
 
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -174,7 +174,7 @@ namespace com.renvonix.acis {
         }
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
         public override SolidBody extrudeAlongVector(TopologyTransaction transaction, SolidBody planarBody, VectorXYZ vector, AngleUV draftAngle, IRemote uptogeometry) {
-            return this.extrudeAlongVector(transaction, planarBody, vector, draftAngle, uptogeometry, (TransformXYZ)null, (HashMap)null);
+            return this.extrudeAlongVector(transaction, planarBody, vector, draftAngle, uptogeometry, null, null);
         }
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
         public override SolidBody extrudeAlongVector(TopologyTransaction transaction, SolidBody planarBody, VectorXYZ vector, AngleUV draftAngle, IRemote uptogeometry, TransformXYZ geometryPatternInstanceTransform, HashMap loopIdMap) {
@@ -404,14 +404,14 @@ namespace com.renvonix.acis {
                     // The extrusion vector is the base plane normal scaled by the height, so its
                     // length is the height when the normal has unit length; the sign of the height
                     // sets the direction.
-                    VectorXYZ extrudeVector = ((PlanarFigureXYZ)solidPrimitiveFigure).getBasePlane().normal.scale(solidPrimitiveFigure.getHeight());
+                    VectorXYZ extrudeVector = solidPrimitiveFigure.getBasePlane().normal.scale(solidPrimitiveFigure.getHeight());
                     Sequence nVectorFences = new Array();
                     nVectorFences.add(solidPrimitiveFigure.getBaseFigure());
-                    SolidBody planarSolid = this.newPlanarBodyByFigures(transaction, ((PlanarFigureXYZ)solidPrimitiveFigure).getBasePlane(), nVectorFences);
+                    SolidBody planarSolid = this.newPlanarBodyByFigures(transaction, solidPrimitiveFigure.getBasePlane(), nVectorFences);
                     // A base figure too small or degenerate to make a planar body gives null here,
                     // and no extrusion is attempted.
                     if (planarSolid != null) {
-                        return this.extrudeAlongVector(transaction, planarSolid, extrudeVector, AngleUV.ZERO, (IRemote)null);
+                        return this.extrudeAlongVector(transaction, planarSolid, extrudeVector, AngleUV.ZERO, null);
                     } else {
                         return null;
                     }
@@ -551,7 +551,7 @@ namespace com.renvonix.acis {
             // Unlike most methods here, this one has no try block, so kernel exceptions propagate
             // without being wrapped.
             while (!iterator.atEnd()) {
-                TransformXYZ transform = (TransformXYZ)((InputIterator)iterator).get();
+                TransformXYZ transform = (TransformXYZ)iterator.get();
                 transformVectors[arrayIndex + 0] = transform.m00;
                 transformVectors[arrayIndex + 1] = transform.m01;
                 transformVectors[arrayIndex + 2] = transform.m02;

@@ -32,7 +32,7 @@ namespace com.renvonix.acis
         public override Wire newInstance(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure)
         {
             // The edges are first built as a collection on the plane, then joined into one wire.
-            return this.newInstance(transaction, (TopologyContainer) edgeFactory.newCollection(transaction, plane, figure));
+            return this.newInstance(transaction, edgeFactory.newCollection(transaction, plane, figure));
         }
 
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -122,7 +122,7 @@ namespace com.renvonix.acis
                     throw new ACISException(exception);
                 }
                 // The container overload joins the one-edge list into a wire.
-                wire = this.newInstance(transaction, (TopologyContainer) acisEntityListAdapter);
+                wire = this.newInstance(transaction, acisEntityListAdapter);
             }
             else
             {
