@@ -244,7 +244,7 @@ namespace com.renvonix.admin.server
             Object traceToken = com.renvonix.utils.Tracer.push(this, "resetAndEmailPassword", new Object[]{user});
             try
             {
-                ApplicationContext.debug("User '" + (Object)user + "' requests password reset.");
+                ApplicationContext.debug("User '" + user + "' requests password reset.");
 
                 long start = java.lang.System.currentTimeMillis();
 
@@ -308,7 +308,7 @@ namespace com.renvonix.admin.server
                 emailDispatcher.sendEmailImmediately(emailAdvice);
 
                 long endTime = java.lang.System.currentTimeMillis();
-                ApplicationContext.debug("Reset password successful for user '" + (Object)user + "' in " + (endTime - start) + " ms");
+                ApplicationContext.debug("Reset password successful for user '" + user + "' in " + (endTime - start) + " ms");
                 ApplicationContext.getSingleton().getAuditor().addDiscreteItem(
                     AUDIT_ACTION_RESET_PASSWORD,
                     user,
@@ -323,7 +323,7 @@ namespace com.renvonix.admin.server
                     false,
                     e.getMessage());
 
-                ApplicationContext.advise("User '" + (Object)user + "' has an invalid email address.");
+                ApplicationContext.advise("User '" + user + "' has an invalid email address.");
                 throw;
             }
             catch(UserNotFoundException e)
@@ -334,7 +334,7 @@ namespace com.renvonix.admin.server
                     false,
                     e.getMessage());
 
-                ApplicationContext.debug("User '" + (Object)user + "' was not found.");
+                ApplicationContext.debug("User '" + user + "' was not found.");
                 throw;
             }
             catch(com.renvonix.os.EmailException e)
@@ -347,7 +347,7 @@ namespace com.renvonix.admin.server
 
                 ApplicationContext.advise(
                     "The server reset the password for user '" +
-                    (Object)user + "' but was unable to email the new password.  " +
+                    user + "' but was unable to email the new password.  " +
                     e.getMessage());
                 throw;
             }
@@ -362,7 +362,7 @@ namespace com.renvonix.admin.server
 
                 ApplicationContext.advise(
                     "An exception occured while resetting the password for user '" +
-                    (Object)user + "': " + cause.getMessage());
+                    user + "': " + cause.getMessage());
                 throw new AdminException(cause);
             }
             finally
@@ -643,13 +643,13 @@ namespace com.renvonix.admin.server
             Object traceToken = com.renvonix.utils.Tracer.push(this, "logonUser", new Object[]{user, password});
             try
             {
-                ApplicationContext.trace("Admin.logonUser " + (Object)user);
+                ApplicationContext.trace("Admin.logonUser " + user);
 
                 Out serverStatusMessage = new Out();
                 if(getServerLocked(serverStatusMessage)
                     && !isUserAdministrator(user))
                 {
-                    throw new AuthenticationException(new AuthenticationFailure((String)((com.renvonix.net.dom.ArgumentHolder)serverStatusMessage).getArgument(), 20));
+                    throw new AuthenticationException(new AuthenticationFailure((String)serverStatusMessage.getArgument(), 20));
                 }
 
                 if("\t\t\t".Equals(password) && authenticator.isPasswordRequired())

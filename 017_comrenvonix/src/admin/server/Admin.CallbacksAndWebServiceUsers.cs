@@ -523,7 +523,7 @@ namespace com.renvonix.admin.server
 					return result;
 				}
 				setupUser(boundUser, userType, publish, false);
-				com.renvonix.utils.ApplicationContext.getSingleton().getAuditor().addDiscreteItem(AUDIT_ACTION_ADD_USER, (com.renvonix.utils.User)boundUser, true);
+				com.renvonix.utils.ApplicationContext.getSingleton().getAuditor().addDiscreteItem(AUDIT_ACTION_ADD_USER, boundUser, true);
 				return result;
 			}
 			catch (System.Exception ex)
@@ -588,7 +588,7 @@ namespace com.renvonix.admin.server
 			{
 				authenticator.logonAdministrator(adminUser, adminPassword);
 				BoundUser boundUser = new com.renvonix.admin.BoundUser(user, localServerAlias);
-				UserAccount account = new com.renvonix.os.UserAccount(user.getUserName(), userPassword, new java.util.Date(), 1, 2, "", "", "", new java.util.Date(), new java.util.Date(), (java.util.Date)null, 0, 0, 0, 0, 0, false);
+				UserAccount account = new com.renvonix.os.UserAccount(user.getUserName(), userPassword, new java.util.Date(), 1, 2, "", "", "", new java.util.Date(), new java.util.Date(), null, 0, 0, 0, 0, 0, false);
 				createUserAccount(account, false, publish, serverRepository);
 				return 0;
 			}

@@ -42,10 +42,10 @@ namespace com.renvonix.admin.server {
                 UserContext userContext = com.renvonix.security.SecurityContext.getCurrentUserContext();
                 string details = userContext != null ? "Removed by " + userContext.getUser().getUserName() : null;
                 long elapsed = java.lang.System.currentTimeMillis() - removeStart;
-                ApplicationContext.getSingleton().getAuditor().addDiscreteItem(AUDIT_ACTION_REMOVE_SERVER_REPOSITORY, (User)owner, elapsed, true, details);
+                ApplicationContext.getSingleton().getAuditor().addDiscreteItem(AUDIT_ACTION_REMOVE_SERVER_REPOSITORY, owner, elapsed, true, details);
             } catch (System.Exception exception) {
                 java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
-                ApplicationContext.getSingleton().getAuditor().addDiscreteItem(AUDIT_ACTION_REMOVE_SERVER_REPOSITORY, (User)owner, false, throwable.getMessage());
+                ApplicationContext.getSingleton().getAuditor().addDiscreteItem(AUDIT_ACTION_REMOVE_SERVER_REPOSITORY, owner, false, throwable.getMessage());
                 throw new AdminException(throwable);
             } finally {
                 endTransaction();

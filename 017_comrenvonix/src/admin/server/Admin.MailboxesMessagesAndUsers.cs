@@ -31,7 +31,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "establishSession";
 			System.Object[] traceArguments = new System.Object[5]; traceArguments[0] = clientContext; traceArguments[1] = userContext;
-			traceArguments[2] = clientHostnameUrl; traceArguments[3] = new java.lang.Long(localUserProfileChecksum); traceArguments[4] = clientAuditItems; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[2] = clientHostnameUrl; traceArguments[3] = new java.lang.Long(localUserProfileChecksum); traceArguments[4] = clientAuditItems; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -52,7 +52,7 @@ namespace com.renvonix.admin.server
 					// A user unknown to the system web is assumed to have been added while the
 					// server was running. The user is set up on the spot without a server
 					// repository, and the session is created again.
-					ApplicationContext.debug((new System.Text.StringBuilder().Append("User '").Append(((System.Object)user)).Append("' must have been created while the server was running.  Setting up user now without a server repository.").ToString()));
+					ApplicationContext.debug((new System.Text.StringBuilder().Append("User '").Append(user).Append("' must have been created while the server was running.  Setting up user now without a server repository.").ToString()));
 					this.setupUser(user, 0, false, false);
 					// The retry is not guarded, so a second failure propagates to the outer
 					// handler and surfaces as an AdminException.
@@ -72,16 +72,16 @@ namespace com.renvonix.admin.server
 				// if serverChecksum is null, server has zero information, client master profile is newer by definition (could be (zero!,zero!) though)
 				// if serverChecksum is not null, and client checksum is zero, this is a new client
 				// otherwise, if serverChecksum value is not equal to the client value, we need to send serverUserProfile back to the client.
-				if (serverChecksum == null || localUserProfileChecksum == 0 || ((long) serverChecksum.longValue()) != localUserProfileChecksum)
+				if (serverChecksum == null || localUserProfileChecksum == 0 || serverChecksum.longValue() != localUserProfileChecksum)
 				{
-					list.add(((System.Object)new NameValuePair("ServerUserProfile", ((System.Object)serverUserProfile))));
+					list.add(new NameValuePair("ServerUserProfile", serverUserProfile));
 				}
 
 				NameValuePair[] siteSettings = this.getSiteSettings();
 				UserProperties userProperties = systemInfoManager.getUserProperties(user);
 
-				list.add(((System.Object)new NameValuePair("SiteSettings", ((System.Object)siteSettings))));
-				list.add(((System.Object)new NameValuePair("UserProperties", ((System.Object)userProperties))));
+				list.add(new NameValuePair("SiteSettings", siteSettings));
+				list.add(new NameValuePair("UserProperties", userProperties));
 
 				try
 				{
@@ -94,7 +94,7 @@ namespace com.renvonix.admin.server
 							"CommonRenvonixAssistantEmail"));
 					if (assistantDefaultEmail != null)
 					{
-						list.add(((System.Object)new NameValuePair("CommonRenvonixAssistantEmail", assistantDefaultEmail)));
+						list.add(new NameValuePair("CommonRenvonixAssistantEmail", assistantDefaultEmail));
 					}
 				}
 				catch (System.Exception caught)
@@ -106,7 +106,7 @@ namespace com.renvonix.admin.server
 				// The result array is sized from the list, so it holds two entries with no profile
 				// or e-mail, three with one of them, and four with both.
 				NameValuePair[] result = new NameValuePair[list.size()];
-				list.copyTo(((System.Object[])result));
+				list.copyTo(result);
 				// Client audit items are recorded only after every step above has succeeded, so a
 				// failed logon records none.
 				ApplicationContext.getSingleton().getAuditor().addDiscreteItems(clientAuditItems);
@@ -133,7 +133,7 @@ namespace com.renvonix.admin.server
 		{
 			System.Object traceHandle;
 			System.String methodName = "getEncryptor";
-			System.Object[] traceArguments = new System.Object[0]; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			System.Object[] traceArguments = new System.Object[0]; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -152,7 +152,7 @@ namespace com.renvonix.admin.server
 		{
 			System.Object traceHandle;
 			System.String methodName = "getMailboxesForUser";
-			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = userContext; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = userContext; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -172,7 +172,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "getMessagesInMailbox";
 			System.Object[] traceArguments = new System.Object[2]; traceArguments[0] = userContext;
-			traceArguments[1] = mailboxName; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = mailboxName; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -191,7 +191,7 @@ namespace com.renvonix.admin.server
 		{
 			System.Object traceHandle;
 			System.String methodName = "getRemoteFile";
-			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = new java.lang.Integer(fileIndex); traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = new java.lang.Integer(fileIndex); traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -200,7 +200,7 @@ namespace com.renvonix.admin.server
 				// array lookup.
 				if (fileIndex < 0 || fileIndex >= IServerFileConstants.files.Length)
 				{
-					throw new AdminException(((System.String)((System.Text.StringBuilder)new System.Text.StringBuilder().Append("Attempt to access invalid file index: ")).Append(fileIndex).ToString()), false);
+					throw new AdminException(new System.Text.StringBuilder().Append("Attempt to access invalid file index: ").Append(fileIndex).ToString(), false);
 				}
 
 				ApplicationContext.getSingleton();
@@ -219,7 +219,7 @@ namespace com.renvonix.admin.server
 					file = new java.io.File(new System.Text.StringBuilder().Append(homeDirectory).Append(java.io.File.separator).Append(IServerFileConstants.files[fileIndex]).ToString());
 					if (!file.exists())
 					{
-						throw new AdminException(new System.Text.StringBuilder().Append("File does not exist:\n").Append(((System.Object)file)).ToString(), false);
+						throw new AdminException(new System.Text.StringBuilder().Append("File does not exist:\n").Append(file).ToString(), false);
 					}
 				}
 
@@ -262,7 +262,7 @@ namespace com.renvonix.admin.server
 		{
 			System.Object traceHandle;
 			System.String methodName = "getRepositoryIdentifierForName";
-			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = repositoryName; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = repositoryName; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -286,7 +286,7 @@ namespace com.renvonix.admin.server
 					this.endTransaction();
 				}
 
-				throw new RepositoryException("ERR_REPO_REPO_NOT_FOUND", ((System.Object)repositoryName));
+				throw new RepositoryException("ERR_REPO_REPO_NOT_FOUND", repositoryName);
 
 			}
 			finally
@@ -301,7 +301,7 @@ namespace com.renvonix.admin.server
 		{
 			System.Object traceHandle;
 			System.String methodName = "getRepositoryIdentifierForV3Name";
-			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = repositoryName; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = repositoryName; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -324,7 +324,7 @@ namespace com.renvonix.admin.server
 					this.endTransaction();
 				}
 
-				throw new RepositoryException("ERR_REPO_REPO_NOT_FOUND", ((System.Object)repositoryName));
+				throw new RepositoryException("ERR_REPO_REPO_NOT_FOUND", repositoryName);
 
 			}
 			finally
@@ -340,7 +340,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "getRepositoryPublishingPolicy";
 			System.Object[] traceArguments = new System.Object[2]; traceArguments[0] = userContext;
-			traceArguments[1] = identifier; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = identifier; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -371,7 +371,7 @@ namespace com.renvonix.admin.server
 		{
 			System.Object traceHandle;
 			System.String methodName = "getTeamByName";
-			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = teamName; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = teamName; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -400,7 +400,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "getTeamPublishingPolicy";
 			System.Object[] traceArguments = new System.Object[2]; traceArguments[0] = userContext;
-			traceArguments[1] = teamName; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = teamName; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -428,7 +428,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "getUserPeerEndPoint";
 			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = user;
-			traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -459,7 +459,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "getUsers";
 			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = userContext;
-			traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -469,7 +469,7 @@ namespace com.renvonix.admin.server
 					BoundUser[] users = systemWeb.getPublishedUsers();
 					// The published users are wrapped in a sequence for callers that expect the
 					// collection type.
-					return new com.fenvovio.jgl.Array((System.Object[])users);
+					return new com.fenvovio.jgl.Array(users);
 				}
 				finally
 				{
@@ -490,7 +490,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "getUsersForPolicy";
 			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = policy;
-			traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -498,7 +498,7 @@ namespace com.renvonix.admin.server
 				try
 				{
 					BoundUser[] users = systemWeb.getUsersForPolicy(policy, false);
-					return new com.fenvovio.jgl.Array((System.Object[])users);
+					return new com.fenvovio.jgl.Array(users);
 				}
 				finally
 				{
@@ -519,7 +519,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "getUserStatus";
 			System.Object[] traceArguments = new System.Object[2]; traceArguments[0] = userContext;
-			traceArguments[1] = ofUser; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = ofUser; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -567,7 +567,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "isValidImpersonationContext";
 			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = impersonationContext;
-			traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -605,7 +605,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "logoffUser";
 			System.Object[] traceArguments = new System.Object[2]; traceArguments[0] = userContext;
-			traceArguments[1] = clientAuditItems; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = clientAuditItems; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -652,7 +652,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "modifyAppointment";
 			System.Object[] traceArguments = new System.Object[3]; traceArguments[0] = userContext;
-			traceArguments[1] = appointmentRequest; traceArguments[2] = new java.lang.Boolean(commit); traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = appointmentRequest; traceArguments[2] = new java.lang.Boolean(commit); traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -678,7 +678,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "monitorUsers";
 			System.Object[] traceArguments = new System.Object[2]; traceArguments[0] = userContext;
-			traceArguments[1] = addTheseUsers; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = addTheseUsers; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			// The reserved name "$$online_users$$" in the list stands for every user now online.
 			// Only its first occurrence is recorded.
@@ -712,14 +712,14 @@ namespace com.renvonix.admin.server
 							{
 								if (index != onlineUsersIndex)
 								{
-									userSet.put(((System.Object)addTheseUsers[index]));
+									userSet.put(addTheseUsers[index]);
 								}
 							}
 
 							BoundUser[] onlineUsers = systemWeb.getOnlineUsers();
 							for (int index = 0; index < onlineUsers.Length; index++)
 							{
-								userSet.put(((System.Object)onlineUsers[index]));
+								userSet.put(onlineUsers[index]);
 							}
 
 							// The array is refilled from the set, so its order follows the set's
@@ -756,7 +756,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "moveMailbox";
 			System.Object[] traceArguments = new System.Object[3]; traceArguments[0] = userContext;
-			traceArguments[1] = mailboxNameToMove; traceArguments[2] = newParentMailboxName; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = mailboxNameToMove; traceArguments[2] = newParentMailboxName; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -775,7 +775,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "moveMessage";
 			System.Object[] traceArguments = new System.Object[4]; traceArguments[0] = userContext;
-			traceArguments[1] = oldMailboxName; traceArguments[2] = newMailboxName; traceArguments[3] = new java.lang.Long(messageId); traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = oldMailboxName; traceArguments[2] = newMailboxName; traceArguments[3] = new java.lang.Long(messageId); traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -794,7 +794,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "newAppointment";
 			System.Object[] traceArguments = new System.Object[3]; traceArguments[0] = userContext;
-			traceArguments[1] = appointmentRequest; traceArguments[2] = new java.lang.Boolean(commit); traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = appointmentRequest; traceArguments[2] = new java.lang.Boolean(commit); traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -820,7 +820,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "noteRepositoryRenamed";
 			System.Object[] traceArguments = new System.Object[3]; traceArguments[0] = userContext;
-			traceArguments[1] = currentIdentifier; traceArguments[2] = newIdentifier; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = currentIdentifier; traceArguments[2] = newIdentifier; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -841,7 +841,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "publishCollaborationSession";
 			System.Object[] traceArguments = new System.Object[3]; traceArguments[0] = userContext;
-			traceArguments[1] = thumbnail; traceArguments[2] = policy; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = thumbnail; traceArguments[2] = policy; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			CollaborationSessionData sessionData = null;
 			CollaborationSessionShell sessionShell = null;
@@ -862,7 +862,7 @@ namespace com.renvonix.admin.server
 						// with the server time.
 						if (startTime == null)
 						{
-							thumbnail.properties.put("StartTime", ((System.Object)new java.lang.Long(getServerTime())));
+							thumbnail.properties.put("StartTime", new java.lang.Long(getServerTime()));
 						}
 
 						sessionShell = systemWeb.addOrUpdateCollaborationSession(thumbnail);
@@ -896,7 +896,7 @@ namespace com.renvonix.admin.server
 		{
 			System.Object traceHandle;
 			System.String methodName = "readMessage";
-			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = new java.lang.Long(messageID); traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			System.Object[] traceArguments = new System.Object[1]; traceArguments[0] = new java.lang.Long(messageID); traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -916,7 +916,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "readMessageAudioSegments";
 			System.Object[] traceArguments = new System.Object[2]; traceArguments[0] = new java.lang.Long(messageID);
-			traceArguments[1] = new java.lang.Integer(startingSegment); traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = new java.lang.Integer(startingSegment); traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{
@@ -936,7 +936,7 @@ namespace com.renvonix.admin.server
 			System.Object traceHandle;
 			System.String methodName = "readMessageReferencesInMailbox";
 			System.Object[] traceArguments = new System.Object[2]; traceArguments[0] = userContext;
-			traceArguments[1] = mailbox; traceHandle = com.renvonix.utils.Tracer.push(((System.Object)this), methodName, traceArguments);
+			traceArguments[1] = mailbox; traceHandle = com.renvonix.utils.Tracer.push(this, methodName, traceArguments);
 			
 			try
 			{

@@ -541,7 +541,7 @@ namespace com.renvonix.admin.server
 				if (!oldPuid.isNullPuid())
 				{
 					Puid currentPuid = systemWeb.getPuidForUser(user, true);
-					if ((currentPuid != null) && (!currentPuid.Equals((System.Object) oldPuid)))
+					if ((currentPuid != null) && (!currentPuid.Equals(oldPuid)))
 					{
 						return 1326;
 					}

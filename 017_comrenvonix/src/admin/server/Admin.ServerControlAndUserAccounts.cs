@@ -44,7 +44,7 @@ namespace com.renvonix.admin.server
 			{
 				// Only an AdminException, whether from decryption or logon, writes a failed audit
 				// entry with its message; any other exception type leaves no audit record.
-				ApplicationContext.getSingleton().getAuditor().addDiscreteItem(AUDIT_ACTION_LOCK_SERVER, adminUser, false, (System.String) xpt.getMessage());
+				ApplicationContext.getSingleton().getAuditor().addDiscreteItem(AUDIT_ACTION_LOCK_SERVER, adminUser, false, xpt.getMessage());
 				// A bare rethrow keeps the original stack, and the caller still sees the
 				// AdminException after the failure has been audited.
 				throw;
@@ -59,7 +59,7 @@ namespace com.renvonix.admin.server
 		[JCK.JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
 		public SecureObjectPolicy lockToPolicy(BoundUser owner, BoundUser requester, bool admin, SecureObjectLock3 secureObjectLock)
 		{
-			object frame___ = Tracer.push(this, "lockToPolicy", new object[]{owner, requester, (admin ? (System.Boolean) true : (System.Boolean) false), secureObjectLock});
+			object frame___ = Tracer.push(this, "lockToPolicy", new object[]{owner, requester, (admin ? true : false), secureObjectLock});
 			try
 			{
 				// endTransaction runs in finally, so the transaction closes after the return value
@@ -110,7 +110,7 @@ namespace com.renvonix.admin.server
 		[JCK.JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
 		public void  noteCollaborationSessionParticipantsChange(UserContext userContext, com.renvonix.collaboration.CollaborationSessionThumbnail thumbnail, BoundUser currentUser, bool wasAdded, Sequence allParticipantUsers)
 		{
-			object frame___ = Tracer.push(this, "noteCollaborationSessionParticipantsChange", new object[]{userContext, thumbnail, currentUser, (wasAdded ? (System.Boolean) true : (System.Boolean) false), allParticipantUsers});
+			object frame___ = Tracer.push(this, "noteCollaborationSessionParticipantsChange", new object[]{userContext, thumbnail, currentUser, (wasAdded ? true : false), allParticipantUsers});
 			try
 			{
 				beginTransaction("noteCollaborationSessionParticipantsChange", true, false);
@@ -425,7 +425,7 @@ namespace com.renvonix.admin.server
 			catch (AdminException xpt)
 			{
 				// Only AdminException failures are audited, mirroring lockServer.
-				ApplicationContext.getSingleton().getAuditor().addDiscreteItem(AUDIT_ACTION_UNLOCK_SERVER, adminUser, false, (System.String) xpt.getMessage());
+				ApplicationContext.getSingleton().getAuditor().addDiscreteItem(AUDIT_ACTION_UNLOCK_SERVER, adminUser, false, xpt.getMessage());
 				throw;
 			}
 			finally
@@ -438,7 +438,7 @@ namespace com.renvonix.admin.server
 		[JCK.JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
 		public int addExistingUser(IEncryptor sourceEncryptor, User adminUser, System.String encryptedAdminPassword, User user, int userType, System.String emailAddress, bool publish)
 		{
-			object frame___ = Tracer.push(this, "addExistingUser", new object[]{sourceEncryptor, adminUser, encryptedAdminPassword, user, (userType), emailAddress, (publish ? (System.Boolean) true : (System.Boolean) false)});
+			object frame___ = Tracer.push(this, "addExistingUser", new object[]{sourceEncryptor, adminUser, encryptedAdminPassword, user, (userType), emailAddress, (publish ? true : false) });
 			try
 			{
 				// The password is decrypted with the caller's encryptor and handed to the overload
@@ -521,7 +521,7 @@ namespace com.renvonix.admin.server
 		[JCK.JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
 		public  int createAndAddUser(IEncryptor sourceEncryptor, User adminUser, System.String encryptedAdminPassword, User user, System.String encryptedUserPassword, int userType, System.String emailAddress, bool publish, bool serverRepository)
 		{
-			object frame___ = Tracer.push(this, "createAndAddUser", new object[]{sourceEncryptor, adminUser, encryptedAdminPassword, user, encryptedUserPassword, (userType), emailAddress, (publish ? (System.Boolean) true : (System.Boolean) false), (serverRepository ? (System.Boolean) true : (System.Boolean) false)});
+			object frame___ = Tracer.push(this, "createAndAddUser", new object[]{sourceEncryptor, adminUser, encryptedAdminPassword, user, encryptedUserPassword, (userType), emailAddress, (publish ? true : false), (serverRepository ? true : false) });
 			try
 			{
 				BoundUser userId = new BoundUser(user, localServerAlias);
@@ -550,7 +550,7 @@ namespace com.renvonix.admin.server
 		[JCK.JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
 		public  void  createServerRepository(com.renvonix.utils.User owner, com.renvonix.utils.IEncryptor sourceEncryptor, com.renvonix.utils.User adminUser, System.String encryptedAdminPassword, bool publishToAll)
 		{
-			object frame___ = Tracer.push(this, "createServerRepository", new object[]{owner, sourceEncryptor, adminUser, encryptedAdminPassword, (publishToAll ? (System.Boolean) true : (System.Boolean) false)});
+			object frame___ = Tracer.push(this, "createServerRepository", new object[]{owner, sourceEncryptor, adminUser, encryptedAdminPassword, (publishToAll ? true : false) });
 			try
 			{
 				// The decrypted password goes to the plaintext overload; note that its argument
@@ -639,7 +639,7 @@ namespace com.renvonix.admin.server
 		[JCK.JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
 		public int enableUser(IEncryptor sourceEncryptor, User adminUser, System.String encryptedAdminPassword, User user, bool enable)
 		{
-			object frame___ = Tracer.push(this, "enableUser", new object[]{sourceEncryptor, adminUser, encryptedAdminPassword, user, (enable ? (System.Boolean) true : (System.Boolean) false)});
+			object frame___ = Tracer.push(this, "enableUser", new object[]{sourceEncryptor, adminUser, encryptedAdminPassword, user, (enable ? true : false) });
 			try
 			{
 				// The administrator password is decrypted here, and the plaintext overload

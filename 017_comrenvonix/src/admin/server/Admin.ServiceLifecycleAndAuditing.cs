@@ -240,7 +240,7 @@ finally{com.renvonix.utils.Tracer.pop(trace);}}
 [JavaFlags(8)]
 public static bool  isInitializationThread()
 {
-object trace=com.renvonix.utils.Tracer.push((object)null,"isInitializationThread",new object [] {});try{
+object trace=com.renvonix.utils.Tracer.push(null, "isInitializationThread",new object [] {});try{
 
 // The property is set by the outermost beginTransaction for initialization events; any value other
 // than Boolean.TRUE counts as false.
@@ -411,7 +411,7 @@ item=items[i];
 commandBuffer.append("INSERT INTO ");
 commandBuffer.append(auditDatabaseTableName);
 commandBuffer.append(" (DateTime,Action,LoggingUser,ServerAlias,Amount,Status,Extra,InstanceID) VALUES(");
-commandBuffer.append(com.renvonix.utils.SQLHelper.quoteString(((java.text.DateFormat)(sqlDateFormatter)).format(item.dateTime)));
+commandBuffer.append(com.renvonix.utils.SQLHelper.quoteString(sqlDateFormatter.format(item.dateTime)));
 commandBuffer.append(',');
 commandBuffer.append(com.renvonix.utils.SQLHelper.quoteString(item.name));
 commandBuffer.append(',');
@@ -465,7 +465,7 @@ object trace=com.renvonix.utils.Tracer.push(this,"auditItemToString",new object 
 
 java.lang.StringBuffer buffer=new java.lang.StringBuffer();
 java.text.SimpleDateFormat df=new java.text.SimpleDateFormat("MM/dd/yy HH:mm:ss EEE");
-buffer.append(((java.text.DateFormat)(df)).format(item.dateTime));
+buffer.append(df.format(item.dateTime));
 buffer.append(';');
 buffer.append(item.name);
 buffer.append(';');

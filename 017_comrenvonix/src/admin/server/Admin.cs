@@ -218,7 +218,7 @@ namespace com.renvonix.admin.server
 		   (new com.renvonix.objectWeb.WebLogEventHandler(this, "onSystemWebEvent"),
 		    new com.renvonix.objectWeb.WebClassEventHandler(this, "onClientSessionAddedOrRemoved"),
 		    new com.renvonix.objectWeb.WebClassEventHandler
-			((object) this,
+			(this,
 			 "onCollaborationSessionAddedOrRemoved"),
 		    this, this, renvonixAssistants));
             this.mailboxManager
@@ -326,7 +326,7 @@ namespace com.renvonix.admin.server
                 com.fenvovio.jgl.HashSet filteredUsers
 		    = new com.fenvovio.jgl.HashSet();
                 java.util.Enumeration enumeration
-		    = (((com.fenvovio.jgl.Container) targetUsers).elements());
+		    = (targetUsers.elements());
                 while (enumeration.hasMoreElements()) {
                     com.renvonix.admin.BoundUser targetUser
 			= (com.renvonix.admin.BoundUser) enumeration.nextElement();

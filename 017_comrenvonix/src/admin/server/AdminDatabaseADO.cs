@@ -84,7 +84,7 @@ namespace com.renvonix.admin.server
         /// </summary>
         public void registerConnector(string connectionID,com.renvonix.admin.IAdminDatabaseConnector connector)
         {
-            idToConnectorMap.add((object)connectionID,(object)connector);
+            idToConnectorMap.add(connectionID, connector);
         }
     }
 }

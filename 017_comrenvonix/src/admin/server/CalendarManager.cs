@@ -24,7 +24,7 @@ namespace com.renvonix.admin.server {
             lastUpdateAt = java.lang.System.currentTimeMillis();
             this.systemInfoManager = systemInfoManager;
             this.callback = callback;
-            ((com.renvonix.utils.ExtendedObservable) com.renvonix.utils.ApplicationContext.getSingleton().getClock15()).addObserver((com.renvonix.utils.IExtendedObserver) this);
+            com.renvonix.utils.ApplicationContext.getSingleton().getClock15().addObserver(this);
         }
         public void update(com.renvonix.utils.ExtendedObservable observable, object argument) {
             object traceToken = com.renvonix.utils.Tracer.push(this, "update", new object[] { observable, argument });
@@ -32,7 +32,7 @@ namespace com.renvonix.admin.server {
                 // The flag is raised before the thread is handed off. A clock tick that arrives
                 // meanwhile then sees isRunning and does not start a second pass.
                 isRunning = true;
-                com.renvonix.utils.ApplicationContext.assignThreadTo((java.lang.Runnable) this, "Calendar Manager");
+                com.renvonix.utils.ApplicationContext.assignThreadTo(this, "Calendar Manager");
             } finally {
                 com.renvonix.utils.Tracer.pop(traceToken);
             }
@@ -246,14 +246,14 @@ namespace com.renvonix.admin.server {
                 if (!userContext.getUser().Equals(clientRequest.getPublishingPolicy().owner)) {
                     throw new AdminException("Invalid owner in publishing policy.", false);
                 }
-                allowCaching = ((CalendarObject) clientRequest).getProperty("AllowCaching");
+                allowCaching = clientRequest.getProperty("AllowCaching");
                 // An impersonation context is created only on commit, and only when AllowCaching
                 // is exactly Boolean.TRUE. A string "true" or a null does not qualify. The context
                 // is stored on the request before it is copied into the system object below.
                 if (commit && java.lang.Boolean.TRUE.Equals(allowCaching)) {
                     context = new ImpersonationContext(userContext.getUser(), clientRequest.getIdentifier());
                     constraints = new ImpersonationConstraints(context, 1L);
-                    ((CalendarObject) clientRequest).setProperty("ImpersonationContext", context);
+                    clientRequest.setProperty("ImpersonationContext", context);
                 }
                 // The system request is built before the lock is taken, so converting the client
                 // object does not hold up other calendar writers.
@@ -361,13 +361,13 @@ namespace com.renvonix.admin.server {
                 if (!userContext.getUser().Equals(clientRequest.getPublishingPolicy().owner)) {
                     throw new AdminException("Invalid owner in publishing policy.", false);
                 }
-                allowCaching = ((CalendarObject) clientRequest).getProperty("AllowCaching");
+                allowCaching = clientRequest.getProperty("AllowCaching");
                 // Same rule as in modifyAppointment: the context is made only on commit with
                 // AllowCaching set to Boolean.TRUE.
                 if (commit && java.lang.Boolean.TRUE.Equals(allowCaching)) {
                     context = new ImpersonationContext(userContext.getUser(), clientRequest.getIdentifier());
                     constraints = new ImpersonationConstraints(context, 1L);
-                    ((CalendarObject) clientRequest).setProperty("ImpersonationContext", context);
+                    clientRequest.setProperty("ImpersonationContext", context);
                 }
                 request = new SystemAppointmentRequest2(callback, clientRequest);
                 events = new com.fenvovio.jgl.Array();
@@ -491,12 +491,12 @@ namespace com.renvonix.admin.server {
                     message = new com.renvonix.messaging.Message();
                     message.setSender(userContext.getUser());
                     message.addUserRecipient(recipient);
-                    string subject = (string) ((CalendarObject) @event).getProperty("Subject");
+                    string subject = (string)@event.getProperty("Subject");
                     // The prefix is joined to the subject as given. A missing subject is not
                     // replaced with anything.
                     message.setSubject(prefix + subject);
                     message.addAttachment(@event);
-                    message.setTextMessage((string) ((CalendarObject) @event).getProperty("Message"));
+                    message.setTextMessage((string)@event.getProperty("Message"));
                     callback.sendUserMessage(message);
                 } catch (System.Exception e) {
                     com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e), false, false);

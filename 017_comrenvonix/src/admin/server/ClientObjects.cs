@@ -112,13 +112,13 @@ namespace com.renvonix.admin.server
 			com.renvonix.repository.DesignRepositoryThumbnail item = (com.renvonix.repository.DesignRepositoryThumbnail) repositorySet.get(thumbnail);
 			if (item != null)
 			{
-				com.renvonix.repository.IRepository tempRepository = ((com.renvonix.repository.DesignRepositoryThumbnail) thumbnail).getDesignRepository();
+				com.renvonix.repository.IRepository tempRepository = thumbnail.getDesignRepository();
 				if (tempRepository == null)
 				{
 					java.lang.System.@out.println("!!!!!!!!!!!!! repository = null, thumbnail is a " + com.ms.vjsharp.lang.ObjectImpl.getClass(thumbnail).getName());
 					return false;
 				}
-				com.renvonix.repository.IRepository itemRepository = ((com.renvonix.repository.DesignRepositoryThumbnail) item).getDesignRepository();
+				com.renvonix.repository.IRepository itemRepository = item.getDesignRepository();
 				// When the passed thumbnail has no repository, the message above is printed and
 				// false is returned before this call.
 				temp_bool = tempRepository.Equals(itemRepository);

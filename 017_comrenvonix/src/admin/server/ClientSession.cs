@@ -61,7 +61,7 @@ namespace com.renvonix.admin.server {
 				this.clientHostnameUrl = clientHostnameUrl;
 				// The client context must be an IRemoteObserver. Any failure here, including a
 				// failed cast, is rethrown as AdminException.
-				addObserver((IRemoteObserver)clientContext);
+				addObserver(clientContext);
 			}
 			catch (System.Exception exception) {
 				Throwable anyException = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
@@ -117,7 +117,7 @@ namespace com.renvonix.admin.server {
 		public virtual void sendMessage(Message message, int type) {
 			if ((state == STATE_ACTIVE)) {
 				bool isRepositoryMessage = (type == 2);
-				ClientEvent clientEvent = (isRepositoryMessage) ? (ClientEvent)new RepositoryMessageReceivedEvent(message, false) : (ClientEvent)new UserMessageReceivedEvent(message, false);
+				ClientEvent clientEvent = (isRepositoryMessage) ? new RepositoryMessageReceivedEvent(message, false) : new UserMessageReceivedEvent(message, false);
 				queueClientEvent(clientEvent);
 				// Repository messages are only queued and go out with the next flush. User
 				// messages are pushed at once.
@@ -164,10 +164,10 @@ namespace com.renvonix.admin.server {
 				// Repeated calls are ignored once the session is terminated. The audit item
 				// records the session length in milliseconds since creation.
 				if ((state != STATE_TERMINATED)) {
-					ApplicationContext.trace("Terminating client session for " + userContext.getUser().toShortestString() + " at " + Orb.getSingleton().getPeerEndPointOfObject((IRemote)clientContext).ToString());
+					ApplicationContext.trace("Terminating client session for " + userContext.getUser().toShortestString() + " at " + Orb.getSingleton().getPeerEndPointOfObject(clientContext).ToString());
 					clientSessionNotifier.removeClientSession(this);
 					state = STATE_TERMINATED;
-					ApplicationContext.getSingleton().getAuditor().addDiscreteItem(normal ? "User Logoff (normal)" : "User Logoff (abnormal)", (User)userContext.getUser(), java.lang.System.currentTimeMillis() - creationTime.getTime(), true);
+					ApplicationContext.getSingleton().getAuditor().addDiscreteItem(normal ? "User Logoff (normal)" : "User Logoff (abnormal)", userContext.getUser(), java.lang.System.currentTimeMillis() - creationTime.getTime(), true);
 				}
 			}
 			finally {
@@ -517,7 +517,7 @@ namespace com.renvonix.admin.server {
 					if (!newClientObjects.haveRepository(repositoryThumbnail)) {
 						// The removal event carries only the identifier, with no repository
 						// reference or owner.
-						repositoryThumbnail = new DesignRepositoryThumbnail(repositoryThumbnail.getIdentifier(), (IRepository)null, (BoundUser)null, false);
+						repositoryThumbnail = new DesignRepositoryThumbnail(repositoryThumbnail.getIdentifier(), null, null, false);
 						queueClientEvent(new ClientRepositoryEvent(1, repositoryThumbnail, isInitialization));
 					}
 				}
@@ -525,8 +525,8 @@ namespace com.renvonix.admin.server {
 				while (nenum.hasMoreElements()) {
 					DesignRepositoryThumbnail repositoryThumbnail = (DesignRepositoryThumbnail)nenum.nextElement();
 					if (!currentClientObjects.haveRepository(repositoryThumbnail)) {
-						PeerEndPoint localPeerEndPoint = Orb.getSingleton().getPeerEndPointOfObject((IRemote)clientContext);
-						PeerEndPoint repositoryPeerEndPoint = Orb.getSingleton().getPeerEndPointOfObject((IRemote)repositoryThumbnail.getDesignRepository());
+						PeerEndPoint localPeerEndPoint = Orb.getSingleton().getPeerEndPointOfObject(clientContext);
+						PeerEndPoint repositoryPeerEndPoint = Orb.getSingleton().getPeerEndPointOfObject(repositoryThumbnail.getDesignRepository());
 						// A new repository is announced only when it sits at a different peer end
 						// point than this client's context, so the client is not told about
 						// repositories it hosts itself.

@@ -48,8 +48,8 @@ namespace com.renvonix.admin.server {
             this.disabledUserSet = new com.fenvovio.jgl.HashSet();
             this.onlineUserMap = new com.fenvovio.jgl.HashMap();
             this.updateQueue = new com.fenvovio.jgl.Queue();
-            ((com.renvonix.utils.ExtendedObservable)com.renvonix.utils.ApplicationContext.getSingleton()
-              .getClockPoint2()).addObserver(((com.renvonix.utils.IExtendedObserver)(this)));
+            com.renvonix.utils.ApplicationContext.getSingleton()
+              .getClockPoint2().addObserver(this);
         }
         
         /// <summary>
@@ -68,7 +68,7 @@ namespace com.renvonix.admin.server {
                 com.fenvovio.jgl.Array updates = null;
                 if (((now - this.lastClockAt) > com.renvonix.admin.server.ClientSessionNotifier.CLOCK_INTERVAL)) {
                     updates = new com.fenvovio.jgl.Array();
-                    updates.add(((object)(new com.renvonix.admin.server.ClientSessionNotifier.Update(null, com.renvonix.admin.server.ClientSessionNotifier.TYPE_CLOCK))));
+                    updates.add(new com.renvonix.admin.server.ClientSessionNotifier.Update(null, com.renvonix.admin.server.ClientSessionNotifier.TYPE_CLOCK));
                     this.lastClockAt = now;
                 }
                 // The queue is drained under its own lock rather than the instance lock.
@@ -89,7 +89,7 @@ namespace com.renvonix.admin.server {
                 if ((updates != null)) {
                     int n = updates.size();
                     com.renvonix.admin.server.ClientSessionNotifier.Update[] updateArray = new com.renvonix.admin.server.ClientSessionNotifier.Update[n];
-                    updates.copyTo(((object[])(updateArray)));
+                    updates.copyTo(updateArray);
                     that.noteChanges(updateArray);
                 }
             }
@@ -106,7 +106,7 @@ namespace com.renvonix.admin.server {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
         public virtual void addClientSession(com.renvonix.admin.server.ClientSession clientSession) {
-            this.clientSessionSet.put(((object)(clientSession)));
+            this.clientSessionSet.put(clientSession);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
@@ -116,11 +116,11 @@ namespace com.renvonix.admin.server {
                 new object[] {
                         user});
             try {
-                java.lang.Integer val = ((java.lang.Integer)(this.onlineUserMap.get(((object)(user)))));
+                java.lang.Integer val = ((java.lang.Integer)(this.onlineUserMap.get(user)));
                 if ((val != null)) {
                     return val.intValue();
                 }
-                return ((this.disabledUserSet.get(((object)(user))) != null) ? com.renvonix.admin.server.ClientSessionNotifier.STATUS_DISABLED : com.renvonix.admin.server.ClientSessionNotifier.STATUS_OFFLINE);
+                return ((this.disabledUserSet.get(user) != null) ? com.renvonix.admin.server.ClientSessionNotifier.STATUS_DISABLED : com.renvonix.admin.server.ClientSessionNotifier.STATUS_OFFLINE);
             } finally { com.renvonix.utils.Tracer.pop(tracer); }
         }
         
@@ -133,15 +133,15 @@ namespace com.renvonix.admin.server {
                 new object[] {
                         clientSession});
             try {
-                java.lang.Integer needType = ((java.lang.Integer)(this.needyClientSessionMap.get(((object)(clientSession)))));
+                java.lang.Integer needType = ((java.lang.Integer)(this.needyClientSessionMap.get(clientSession)));
                 if ((needType == null)) {
-                    this.needyClientSessionMap.put(((object)(clientSession)), com.renvonix.admin.server.ClientSessionNotifier.NEED_AA_LINKS);
+                    this.needyClientSessionMap.put(clientSession, com.renvonix.admin.server.ClientSessionNotifier.NEED_AA_LINKS);
                 }
                 else {
                     // Reference comparison is valid only because the map holds just the shared
                     // static instances.
                     if ((needType == com.renvonix.admin.server.ClientSessionNotifier.NEED_OBJECTS)) {
-                        this.needyClientSessionMap.put(((object)(clientSession)), com.renvonix.admin.server.ClientSessionNotifier.NEED_BOTH);
+                        this.needyClientSessionMap.put(clientSession, com.renvonix.admin.server.ClientSessionNotifier.NEED_BOTH);
                     }
                 }
             } finally { com.renvonix.utils.Tracer.pop(tracer); }
@@ -155,13 +155,13 @@ namespace com.renvonix.admin.server {
                 new object[] {
                         clientSession});
             try {
-                java.lang.Integer needType = ((java.lang.Integer)(this.needyClientSessionMap.get(((object)(clientSession)))));
+                java.lang.Integer needType = ((java.lang.Integer)(this.needyClientSessionMap.get(clientSession)));
                 if ((needType == null)) {
-                    this.needyClientSessionMap.put(((object)(clientSession)), com.renvonix.admin.server.ClientSessionNotifier.NEED_OBJECTS);
+                    this.needyClientSessionMap.put(clientSession, com.renvonix.admin.server.ClientSessionNotifier.NEED_OBJECTS);
                 }
                 else {
                     if ((needType == com.renvonix.admin.server.ClientSessionNotifier.NEED_AA_LINKS)) {
-                        this.needyClientSessionMap.put(((object)(clientSession)), com.renvonix.admin.server.ClientSessionNotifier.NEED_BOTH);
+                        this.needyClientSessionMap.put(clientSession, com.renvonix.admin.server.ClientSessionNotifier.NEED_BOTH);
                     }
                 }
             } finally { com.renvonix.utils.Tracer.pop(tracer); }
@@ -175,8 +175,8 @@ namespace com.renvonix.admin.server {
                 new object[] {
                         user});
             try {
-                this.disabledUserSet.put(((object)(user)));
-                this.updateQueue.push(((object)(new com.renvonix.admin.server.ClientSessionNotifier.Update(user, com.renvonix.admin.server.ClientSessionNotifier.TYPE_STATUS_CHANGE))));
+                this.disabledUserSet.put(user);
+                this.updateQueue.push(new com.renvonix.admin.server.ClientSessionNotifier.Update(user, com.renvonix.admin.server.ClientSessionNotifier.TYPE_STATUS_CHANGE));
             } finally { com.renvonix.utils.Tracer.pop(tracer); }
         }
         
@@ -188,8 +188,8 @@ namespace com.renvonix.admin.server {
                 new object[] {
                         user});
             try {
-                this.disabledUserSet.remove(((object)(user)));
-                this.updateQueue.push(((object)(new com.renvonix.admin.server.ClientSessionNotifier.Update(user, com.renvonix.admin.server.ClientSessionNotifier.TYPE_STATUS_CHANGE))));
+                this.disabledUserSet.remove(user);
+                this.updateQueue.push(new com.renvonix.admin.server.ClientSessionNotifier.Update(user, com.renvonix.admin.server.ClientSessionNotifier.TYPE_STATUS_CHANGE));
             } finally { com.renvonix.utils.Tracer.pop(tracer); }
         }
         
@@ -202,22 +202,22 @@ namespace com.renvonix.admin.server {
                 new object[] {
                         user, new java.lang.Integer(extendedStatus)});
             try {
-                if ((this.onlineUserMap.get(((object)(user))) != null)) {
+                if ((this.onlineUserMap.get(user) != null)) {
                     switch (extendedStatus) {
                         case 16:
-                            this.onlineUserMap.put(((object)(user)), com.renvonix.admin.server.ClientSessionNotifier.BUSY);
+                            this.onlineUserMap.put(user, com.renvonix.admin.server.ClientSessionNotifier.BUSY);
                             break;
                         case 32:
-                            this.onlineUserMap.put(((object)(user)), com.renvonix.admin.server.ClientSessionNotifier.AWAY);
+                            this.onlineUserMap.put(user, com.renvonix.admin.server.ClientSessionNotifier.AWAY);
                             break;
                         case 64:
-                            this.onlineUserMap.put(((object)(user)), com.renvonix.admin.server.ClientSessionNotifier.APPEAR_OFFLINE);
+                            this.onlineUserMap.put(user, com.renvonix.admin.server.ClientSessionNotifier.APPEAR_OFFLINE);
                             break;
                         default:
-                            this.onlineUserMap.put(((object)(user)), com.renvonix.admin.server.ClientSessionNotifier.ONLINE);
+                            this.onlineUserMap.put(user, com.renvonix.admin.server.ClientSessionNotifier.ONLINE);
                             break;
                     }
-                    this.updateQueue.push(((object)(new com.renvonix.admin.server.ClientSessionNotifier.Update(user, com.renvonix.admin.server.ClientSessionNotifier.TYPE_STATUS_CHANGE))));
+                    this.updateQueue.push(new com.renvonix.admin.server.ClientSessionNotifier.Update(user, com.renvonix.admin.server.ClientSessionNotifier.TYPE_STATUS_CHANGE));
                 }
             } finally { com.renvonix.utils.Tracer.pop(tracer); }
         }
@@ -233,8 +233,8 @@ namespace com.renvonix.admin.server {
                 // This account is never tracked or announced, in either onUserOnline or
                 // onUserOffline, so the two stay symmetric.
                 if (!user.getUserName().Equals("alibremonitor")) {
-                    this.onlineUserMap.remove(((object)(user)));
-                    this.updateQueue.push(((object)(new com.renvonix.admin.server.ClientSessionNotifier.Update(user, com.renvonix.admin.server.ClientSessionNotifier.TYPE_STATUS_CHANGE))));
+                    this.onlineUserMap.remove(user);
+                    this.updateQueue.push(new com.renvonix.admin.server.ClientSessionNotifier.Update(user, com.renvonix.admin.server.ClientSessionNotifier.TYPE_STATUS_CHANGE));
                 }
             } finally { com.renvonix.utils.Tracer.pop(tracer); }
         }
@@ -248,8 +248,8 @@ namespace com.renvonix.admin.server {
                         user});
             try {
                 if (!user.getUserName().Equals("alibremonitor")) {
-                    this.onlineUserMap.put(((object)(user)), com.renvonix.admin.server.ClientSessionNotifier.ONLINE);
-                    this.updateQueue.push(((object)(new com.renvonix.admin.server.ClientSessionNotifier.Update(user, com.renvonix.admin.server.ClientSessionNotifier.TYPE_STATUS_CHANGE))));
+                    this.onlineUserMap.put(user, com.renvonix.admin.server.ClientSessionNotifier.ONLINE);
+                    this.updateQueue.push(new com.renvonix.admin.server.ClientSessionNotifier.Update(user, com.renvonix.admin.server.ClientSessionNotifier.TYPE_STATUS_CHANGE));
                 }
             } finally { com.renvonix.utils.Tracer.pop(tracer); }
         }
@@ -262,14 +262,14 @@ namespace com.renvonix.admin.server {
                 new object[] {
                         user});
             try {
-                this.updateQueue.push(((object)(new com.renvonix.admin.server.ClientSessionNotifier.Update(user, com.renvonix.admin.server.ClientSessionNotifier.TYPE_PROPERTIES_CHANGE))));
+                this.updateQueue.push(new com.renvonix.admin.server.ClientSessionNotifier.Update(user, com.renvonix.admin.server.ClientSessionNotifier.TYPE_PROPERTIES_CHANGE));
             } finally { com.renvonix.utils.Tracer.pop(tracer); }
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
         public virtual void removeClientSession(com.renvonix.admin.server.ClientSession clientSession) {
-            this.clientSessionSet.remove(((object)(clientSession)));
+            this.clientSessionSet.remove(clientSession);
         }
         
         [com.ms.vjsharp.cor.JavaFlags(0)]
@@ -285,18 +285,18 @@ namespace com.renvonix.admin.server {
                         com.renvonix.admin.server.IClientSessionSynchronous callback = ((com.renvonix.admin.server.IClientSessionSynchronous)(pair.first));
                         // Sessions that no longer exist in the system web are skipped, and their
                         // need is dropped when the map is cleared.
-                        if (systemWeb.doesObjectExist(9, com.renvonix.admin.server.ClientSessionNotifierObjectClass.COMPONENT_SINGLETON_ID, ((object)(callback)))) {
+                        if (systemWeb.doesObjectExist(9, com.renvonix.admin.server.ClientSessionNotifierObjectClass.COMPONENT_SINGLETON_ID, callback)) {
                             object needType = pair.second;
                             if (((needType == com.renvonix.admin.server.ClientSessionNotifier.NEED_AA_LINKS) 
                                         || (needType == com.renvonix.admin.server.ClientSessionNotifier.NEED_BOTH))) {
                                 com.renvonix.admin.server.GetClientRenvonixAssistantLinksSpider aaSpider = new com.renvonix.admin.server.GetClientRenvonixAssistantLinksSpider(callback);
-                                systemWeb.runSpider(9, com.renvonix.admin.server.ClientSessionNotifierObjectClass.COMPONENT_SINGLETON_ID, ((object)(callback)), ((com.renvonix.objectWeb.WebSpider)(aaSpider)));
+                                systemWeb.runSpider(9, com.renvonix.admin.server.ClientSessionNotifierObjectClass.COMPONENT_SINGLETON_ID, callback, aaSpider);
                                 callback.setClientRenvonixAssistantLinks(aaSpider.getClientRenvonixAssistantLinks());
                             }
                             if (((needType == com.renvonix.admin.server.ClientSessionNotifier.NEED_OBJECTS) 
                                         || (needType == com.renvonix.admin.server.ClientSessionNotifier.NEED_BOTH))) {
                                 com.renvonix.admin.server.GetClientObjectsSpider objectsSpider = new com.renvonix.admin.server.GetClientObjectsSpider(callback);
-                                systemWeb.runSpider(9, com.renvonix.admin.server.ClientSessionNotifierObjectClass.COMPONENT_SINGLETON_ID, ((object)(callback)), ((com.renvonix.objectWeb.WebSpider)(objectsSpider)));
+                                systemWeb.runSpider(9, com.renvonix.admin.server.ClientSessionNotifierObjectClass.COMPONENT_SINGLETON_ID, callback, objectsSpider);
                                 callback.setClientObjects(objectsSpider.getClientObjects());
                             }
                             // Runs after either or both spiders have stored their results, so the

@@ -129,7 +129,7 @@ namespace com.renvonix.admin.server
                 try
                 {
                     IClientSessionSynchronous session = (IClientSessionSynchronous) event_Renamed.getObjectComponent(COMPONENT_SESSION_ID);
-                    CalendarEventClass.EventData eventData = (CalendarEventClass.EventData) (global::System.Object) event_Renamed.eventData;
+                    CalendarEventClass.EventData eventData = (CalendarEventClass.EventData)event_Renamed.eventData;
                     ClientCalendarEvent clientEvent = null;
                     switch (eventData.type)
                     {
@@ -315,7 +315,7 @@ namespace com.renvonix.admin.server
                     if ((event_Renamed.eventData is MessageEventClass.EventData))
                     {
                         IClientSessionSynchronous session = (IClientSessionSynchronous) event_Renamed.getObjectComponent(COMPONENT_SESSION_ID);
-                        MessageEventClass.EventData eventData = (MessageEventClass.EventData) (global::System.Object) event_Renamed.eventData;
+                        MessageEventClass.EventData eventData = (MessageEventClass.EventData)event_Renamed.eventData;
                         // Type 0 messages go to every session. Other types go only to sessions
                         // whose user is a listed recipient.
                         if ((eventData.type == 0) || eventData.isRecipient(session.getUser()))
@@ -354,7 +354,7 @@ namespace com.renvonix.admin.server
                     if ((event_Renamed.eventData is RepositoryItemEventClass.EventData))
                     {
                         IClientSessionSynchronous session = (IClientSessionSynchronous) event_Renamed.getObjectComponent(COMPONENT_SESSION_ID);
-                        RepositoryItemEventClass.EventData eventData = (RepositoryItemEventClass.EventData) (global::System.Object) event_Renamed.eventData;
+                        RepositoryItemEventClass.EventData eventData = (RepositoryItemEventClass.EventData)event_Renamed.eventData;
                         switch (eventData.type)
                         {
                             

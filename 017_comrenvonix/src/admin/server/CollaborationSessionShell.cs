@@ -147,7 +147,7 @@ namespace com.renvonix.admin.server
             /// </summary>
             public virtual void  run()
             {
-                ((IRemoteObservable) shell.thumbnail.moderator).addObserver(shell);
+                shell.thumbnail.moderator.addObserver(shell);
             }
 
             public InitializeRunnable(CollaborationSessionShell shell)

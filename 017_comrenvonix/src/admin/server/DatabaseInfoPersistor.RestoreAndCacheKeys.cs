@@ -13,7 +13,7 @@ namespace com.renvonix.admin.server
         private void restoreContacts()
         {
             // Tracer.pop in the finally block balances this push even when a step throws.
-            object traceHandle = Tracer.push((object)this, "restoreContacts", new object[0]);
+            object traceHandle = Tracer.push(this, "restoreContacts", new object[0]);
             try
             {
                 // All three relations are first collected per user and only then assigned as whole
@@ -30,17 +30,17 @@ namespace com.renvonix.admin.server
                         object[] record = (object[])records.nextElement();
                         string userID = (string)record[0];
                         string contactID = (string)record[1];
-                        HashSet contacts = (HashSet)contactsByUser.get((object)userID);
-                        if ((object)contacts == null)
+                        HashSet contacts = (HashSet)contactsByUser.get(userID);
+                        if (contacts == null)
                         {
                             contacts = new HashSet();
-                            contactsByUser.put((object)userID, (object)contacts);
+                            contactsByUser.put(userID, contacts);
                         }
                         try
                         {
                             // A contact that cannot be resolved is skipped on its own. The user's
                             // set is still kept with the remaining contacts.
-                            contacts.add((object)getUserForUserID(contactID));
+                            contacts.add(getUserForUserID(contactID));
                         }
                         catch (System.Exception)
                         {
@@ -64,15 +64,15 @@ namespace com.renvonix.admin.server
                         object[] record = (object[])records.nextElement();
                         string userID = (string)record[0];
                         string blockedContactID = (string)record[1];
-                        HashSet blockedContacts = (HashSet)blockedContactsByUser.get((object)userID);
-                        if ((object)blockedContacts == null)
+                        HashSet blockedContacts = (HashSet)blockedContactsByUser.get(userID);
+                        if (blockedContacts == null)
                         {
                             blockedContacts = new HashSet();
-                            blockedContactsByUser.put((object)userID, (object)blockedContacts);
+                            blockedContactsByUser.put(userID, blockedContacts);
                         }
                         try
                         {
-                            blockedContacts.add((object)getUserForUserID(blockedContactID));
+                            blockedContacts.add(getUserForUserID(blockedContactID));
                         }
                         catch (System.Exception)
                         {
@@ -93,15 +93,15 @@ namespace com.renvonix.admin.server
                         object[] record = (object[])records.nextElement();
                         string userID = (string)record[0];
                         string addedToContactID = (string)record[1];
-                        HashSet addedToContacts = (HashSet)addedToContactsByUser.get((object)userID);
-                        if ((object)addedToContacts == null)
+                        HashSet addedToContacts = (HashSet)addedToContactsByUser.get(userID);
+                        if (addedToContacts == null)
                         {
                             addedToContacts = new HashSet();
-                            addedToContactsByUser.put((object)userID, (object)addedToContacts);
+                            addedToContactsByUser.put(userID, addedToContacts);
                         }
                         try
                         {
-                            addedToContacts.add((object)getUserForUserID(addedToContactID));
+                            addedToContacts.add(getUserForUserID(addedToContactID));
                         }
                         catch (System.Exception)
                         {
@@ -116,11 +116,11 @@ namespace com.renvonix.admin.server
                 // An entry whose user has no UserSystemInfo, for example because its user row
                 // failed to parse, is logged and dropped.
                 ForwardIterator contactIterator = contactsByUser.start();
-                while (!((InputIterator)contactIterator).atEnd())
+                while (!contactIterator.atEnd())
                 {
-                    Pair entry = (Pair)((InputIterator)contactIterator).get();
+                    Pair entry = (Pair)contactIterator.get();
                     string userID = (string)entry.first;
-                    UserSystemInfo info = (UserSystemInfo)userIDToInfoMap.get((object)userID);
+                    UserSystemInfo info = (UserSystemInfo)userIDToInfoMap.get(userID);
                     if (info != null)
                     {
                         info.setContactSet((HashSet)entry.second);
@@ -132,11 +132,11 @@ namespace com.renvonix.admin.server
                     contactIterator.advance();
                 }
                 ForwardIterator blockedIterator = blockedContactsByUser.start();
-                while (!((InputIterator)blockedIterator).atEnd())
+                while (!blockedIterator.atEnd())
                 {
-                    Pair entry = (Pair)((InputIterator)blockedIterator).get();
+                    Pair entry = (Pair)blockedIterator.get();
                     string userID = (string)entry.first;
-                    UserSystemInfo info = (UserSystemInfo)userIDToInfoMap.get((object)userID);
+                    UserSystemInfo info = (UserSystemInfo)userIDToInfoMap.get(userID);
                     if (info != null)
                     {
                         info.setBlockedUserSet((HashSet)entry.second);
@@ -148,11 +148,11 @@ namespace com.renvonix.admin.server
                     blockedIterator.advance();
                 }
                 ForwardIterator addedIterator = addedToContactsByUser.start();
-                while (!((InputIterator)addedIterator).atEnd())
+                while (!addedIterator.atEnd())
                 {
-                    Pair entry = (Pair)((InputIterator)addedIterator).get();
+                    Pair entry = (Pair)addedIterator.get();
                     string userID = (string)entry.first;
-                    UserSystemInfo info = (UserSystemInfo)userIDToInfoMap.get((object)userID);
+                    UserSystemInfo info = (UserSystemInfo)userIDToInfoMap.get(userID);
                     if (info != null)
                     {
                         info.setAddedToContactSet((HashSet)entry.second);
@@ -172,7 +172,7 @@ namespace com.renvonix.admin.server
 
         private void restoreCoreUserInfo()
         {
-            object traceHandle = Tracer.push((object)this, "restoreCoreUserInfo", new object[0]);
+            object traceHandle = Tracer.push(this, "restoreCoreUserInfo", new object[0]);
             try
             {
                 try
@@ -183,7 +183,7 @@ namespace com.renvonix.admin.server
                     UserPropertyDefinition[] definitions = UserPropertyDefinition.WELL_KNWON_PROPERTIES;
                     for (int index = 0; index < definitions.Length; index++)
                     {
-                        wrappers.add((object)new UserPropertyWrapper(new UserProperty(definitions[index], 0, (string)null)));
+                        wrappers.add(new UserPropertyWrapper(new UserProperty(definitions[index], 0, null)));
                     }
                     // The layout is five fixed columns followed by a value/attributes pair for
                     // each well-known property. For example, with 3 properties there are 5 + 3*2 =
@@ -241,7 +241,7 @@ namespace com.renvonix.admin.server
                                     // definition. It relies on the wrappers being built in the
                                     // same order as definitions.
                                     UserPropertyDefinition definition = definitions[(valueIndex - 5) / 2];
-                                    properties.add((object)new UserProperty(definition, ((java.lang.Integer)record[valueIndex + 1]).intValue(), value));
+                                    properties.add(new UserProperty(definition, ((java.lang.Integer)record[valueIndex + 1]).intValue(), value));
                                 }
                             }
                             userProperties.setProperties(properties);
@@ -249,10 +249,10 @@ namespace com.renvonix.admin.server
                             // The maps are filled only after every field of the row has parsed. A
                             // row that throws therefore leaves no partial entry in any of the four
                             // maps.
-                            userToUserIDMap.put((object)user, (object)userIDString);
-                            userIDToUserMap.put((object)userIDString, (object)user);
-                            userIDToInfoMap.put((object)userIDString, (object)info);
-                            userToForwardingOptionMap.put((object)user, (object)forwardingOption);
+                            userToUserIDMap.put(user, userIDString);
+                            userIDToUserMap.put(userIDString, user);
+                            userIDToInfoMap.put(userIDString, info);
+                            userToForwardingOptionMap.put(user, forwardingOption);
                         }
                         catch (System.Exception ex)
                         {
@@ -274,7 +274,7 @@ namespace com.renvonix.admin.server
 
         private void restoreOwnedRepositories()
         {
-            object traceHandle = Tracer.push((object)this, "restoreOwnedRepositories", new object[0]);
+            object traceHandle = Tracer.push(this, "restoreOwnedRepositories", new object[0]);
             try
             {
                 try
@@ -297,7 +297,7 @@ namespace com.renvonix.admin.server
                             string ownerID = (string)record[4];
                             // An owner with no UserSystemInfo keeps the repository unassigned.
                             // Only a warning is logged.
-                            UserSystemInfo info = (UserSystemInfo)userIDToInfoMap.get((object)ownerID);
+                            UserSystemInfo info = (UserSystemInfo)userIDToInfoMap.get(ownerID);
                             if (info != null)
                             {
                                 info.setOwnedRepositoryIdentifier(identifier);
@@ -326,7 +326,7 @@ namespace com.renvonix.admin.server
 
         private void restoreOwnedTeams(HashMap collectivePublishingMap, HashMap teamThumbnailToTeamMap, HashMap teamThumbnailToInfoMap, HashMap teamThumbnailToPublishingMap)
         {
-            object traceHandle = Tracer.push((object)this, "restoreOwnedTeams", new object[0]);
+            object traceHandle = Tracer.push(this, "restoreOwnedTeams", new object[0]);
             try
             {
                 try
@@ -353,23 +353,23 @@ namespace com.renvonix.admin.server
                             // sharing a team name therefore land on the same Team3.
                             TeamThumbnail thumbnail = new TeamThumbnail(teamName);
                             BoundUser owner = getUserForUserID(ownerID);
-                            Team3 team = (Team3)teamThumbnailToTeamMap.get((object)thumbnail);
+                            Team3 team = (Team3)teamThumbnailToTeamMap.get(thumbnail);
                             // The team and its side entries are created only on the first row for
                             // a thumbnail. Later rows for that thumbnail only add members.
-                            if ((object)team == null)
+                            if (team == null)
                             {
                                 team = new Team3(teamName, owner);
-                                teamThumbnailToTeamMap.put((object)thumbnail, (object)team);
-                                teamThumbnailToTeamIDMap.put((object)thumbnail, (object)teamID);
+                                teamThumbnailToTeamMap.put(thumbnail, team);
+                                teamThumbnailToTeamIDMap.put(thumbnail, teamID);
                                 TeamSystemInfo teamInfo = new TeamSystemInfo(new Guid(teamID));
-                                teamThumbnailToInfoMap.put((object)thumbnail, (object)teamInfo);
+                                teamThumbnailToInfoMap.put(thumbnail, teamInfo);
                                 // The publishing entry is removed, not just read, so each team's
                                 // publishing is claimed once. Entries left in
                                 // collectivePublishingMap afterwards belong to no restored team.
-                                object publishing = collectivePublishingMap.remove((object)teamID);
+                                object publishing = collectivePublishingMap.remove(teamID);
                                 if (publishing != null)
                                 {
-                                    teamThumbnailToPublishingMap.put((object)thumbnail, publishing);
+                                    teamThumbnailToPublishingMap.put(thumbnail, publishing);
                                 }
                             }
                             string memberID = (string)record[3];
@@ -381,7 +381,7 @@ namespace com.renvonix.admin.server
                                 try
                                 {
                                     BoundUser member = getUserForUserID(memberID);
-                                    if ((object)member != null)
+                                    if (member != null)
                                     {
                                         // Member privileges are read only when a member exists. A
                                         // null in that column throws, and the catch below reports
@@ -395,7 +395,7 @@ namespace com.renvonix.admin.server
                                 }
                             }
                             // This runs for every row of the team, not only the first.
-                            UserSystemInfo ownerInfo = (UserSystemInfo)userIDToInfoMap.get((object)ownerID);
+                            UserSystemInfo ownerInfo = (UserSystemInfo)userIDToInfoMap.get(ownerID);
                             if (ownerInfo != null)
                             {
                                 ownerInfo.addOwnedTeamName(teamName);
@@ -437,22 +437,22 @@ namespace com.renvonix.admin.server
         private void writePublishing3(string entityID, Publishing3 publishing)
         {
             Array statements = new Array();
-            statements.add((object)createDeleteStatement("RenvonixServer_Publishing_to_Principal", new string[] { "entityID" }, new string[] { entityID }));
+            statements.add(createDeleteStatement("RenvonixServer_Publishing_to_Principal", new string[] { "entityID" }, new string[] { entityID }));
             // The flag is stored as "1" or "0".
-            statements.add((object)createUpdateStatement(
+            statements.add(createUpdateStatement(
                 "RenvonixServer_Publishing",
                 new string[] { "ownerID", "isPublishedToAll" },
                 new string[] { publishing.getOwnerID().ToString(), !publishing.getIsPublishedToAll() ? "0" : "1" },
                 new string[] { "entityID" },
                 new string[] { entityID }));
-            java.util.Enumeration principalIDs = ((Container)publishing.getPrincipalIDs()).elements();
+            java.util.Enumeration principalIDs = publishing.getPrincipalIDs().elements();
             while (principalIDs.hasMoreElements())
             {
                 // Each principal is written as its Guid string form, matching how the other IDs
                 // here are stored.
-                statements.add((object)createInsertStatement("RenvonixServer_Publishing_to_Principal", new string[] { "entityID", "principalID" }, new string[] { entityID, ((Guid)principalIDs.nextElement()).ToString() }));
+                statements.add(createInsertStatement("RenvonixServer_Publishing_to_Principal", new string[] { "entityID", "principalID" }, new string[] { entityID, ((Guid)principalIDs.nextElement()).ToString() }));
             }
-            connector.execute((Sequence)statements);
+            connector.execute(statements);
         }
 
         /// <summary>
@@ -538,7 +538,7 @@ namespace com.renvonix.admin.server
                     return false;
                 }
                 UserProperty otherProperty = ((UserPropertyWrapper)that).userProperty;
-                return otherProperty.Equals((object)userProperty);
+                return otherProperty.Equals(userProperty);
             }
 
             public override int GetHashCode()

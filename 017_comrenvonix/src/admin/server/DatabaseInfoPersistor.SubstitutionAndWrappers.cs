@@ -13,14 +13,14 @@ namespace com.renvonix.admin.server
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 
 			/// <summary>
@@ -40,7 +40,7 @@ namespace com.renvonix.admin.server
 					}
 					// A null storedName is looked up like any other key; the result is then null
 					// and null is returned.
-					result = ((System.String) substitutionMap.get((System.Object) storedName));
+					result = ((System.String) substitutionMap.get(storedName));
 				}
 				return (result != null)?result:storedName;
 			}
@@ -54,17 +54,17 @@ namespace com.renvonix.admin.server
 				// Only these eleven properties get a substitute name; any property added here
 				// changes what callers see for that stored name.
 				substitutionMap = new com.fenvovio.jgl.HashMap();
-				substitutionMap.add((System.Object) UserPropertyDefinition.PROPERTY_FULL_NAME.name, (System.Object) "Full_Name");
-				substitutionMap.add((System.Object) UserPropertyDefinition.PROPERTY_COMPANY_WEB_PAGE.name, (System.Object) "Web_Site");
-				substitutionMap.add((System.Object) UserPropertyDefinition.PROPERTY_BUSINESS_ADDRESS_LINE_1.name, (System.Object) "Address_1");
-				substitutionMap.add((System.Object) UserPropertyDefinition.PROPERTY_BUSINESS_ADDRESS_LINE_2.name, (System.Object) "Address_2");
-				substitutionMap.add((System.Object) UserPropertyDefinition.PROPERTY_BUSINESS_STATE.name, (System.Object) "State_Province");
-				substitutionMap.add((System.Object) UserPropertyDefinition.PROPERTY_BUSINESS_COUNTRY.name, (System.Object) "Country_Region");
-				substitutionMap.add((System.Object) UserPropertyDefinition.PROPERTY_BUSINESS_ADDRESS_POSTAL_CODE.name, (System.Object) "Zip_Postal_Code");
-				substitutionMap.add((System.Object) UserPropertyDefinition.PROPERTY_BUSINESS_PHONE.name, (System.Object) "Business_Phone");
-				substitutionMap.add((System.Object) UserPropertyDefinition.PROPERTY_BUSINESS_FAX.name, (System.Object) "Business_Fax");
-				substitutionMap.add((System.Object) UserPropertyDefinition.PROPERTY_MOBILE_PHONE.name, (System.Object) "Mobile_Phone");
-				substitutionMap.add((System.Object) UserPropertyDefinition.PROPERTY_MESSENGER_SIGNIN.name, (System.Object) "Messenger_Signin");
+				substitutionMap.add(UserPropertyDefinition.PROPERTY_FULL_NAME.name, "Full_Name");
+				substitutionMap.add(UserPropertyDefinition.PROPERTY_COMPANY_WEB_PAGE.name, "Web_Site");
+				substitutionMap.add(UserPropertyDefinition.PROPERTY_BUSINESS_ADDRESS_LINE_1.name, "Address_1");
+				substitutionMap.add(UserPropertyDefinition.PROPERTY_BUSINESS_ADDRESS_LINE_2.name, "Address_2");
+				substitutionMap.add(UserPropertyDefinition.PROPERTY_BUSINESS_STATE.name, "State_Province");
+				substitutionMap.add(UserPropertyDefinition.PROPERTY_BUSINESS_COUNTRY.name, "Country_Region");
+				substitutionMap.add(UserPropertyDefinition.PROPERTY_BUSINESS_ADDRESS_POSTAL_CODE.name, "Zip_Postal_Code");
+				substitutionMap.add(UserPropertyDefinition.PROPERTY_BUSINESS_PHONE.name, "Business_Phone");
+				substitutionMap.add(UserPropertyDefinition.PROPERTY_BUSINESS_FAX.name, "Business_Fax");
+				substitutionMap.add(UserPropertyDefinition.PROPERTY_MOBILE_PHONE.name, "Mobile_Phone");
+				substitutionMap.add(UserPropertyDefinition.PROPERTY_MESSENGER_SIGNIN.name, "Messenger_Signin");
 			}
 		}
 
@@ -103,14 +103,14 @@ namespace com.renvonix.admin.server
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -139,7 +139,7 @@ namespace com.renvonix.admin.server
 					com.renvonix.utils.DecayingReference decayingReference = (com.renvonix.utils.DecayingReference) this.owner.cache.get((System.Object) this.key);
 					// Reference comparison, not equality: only this exact reference triggers
 					// removal.
-					if (((System.Object) decayingReference) == @object)
+					if (decayingReference == @object)
 					{
 						this.owner.cache.remove((System.Object) this.key);
 					}
@@ -169,14 +169,14 @@ namespace com.renvonix.admin.server
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			new public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -230,14 +230,14 @@ namespace com.renvonix.admin.server
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			new public virtual System.Object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -19,7 +19,7 @@ namespace com.renvonix.admin.server
                 try
                 {
                     hashSet = new HashSet();
-                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_User_To_Contact" }, new System.String[] { "contactID" }, new System.String[] { "userID" }, new System.String[] { userID }, (bool[])null);
+                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_User_To_Contact" }, new System.String[] { "contactID" }, new System.String[] { "userID" }, new System.String[] { userID }, null);
                     enumeration = getRecords(connector.execute(sqlStatement)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -45,7 +45,7 @@ namespace com.renvonix.admin.server
                 try
                 {
                     hashSet = new HashSet();
-                    System.String sqlStatement2 = createSelectStatement(new System.String[] { "RenvonixServer_User_To_BlockedContact" }, new System.String[] { "blockedContactID" }, new System.String[] { "userID" }, new System.String[] { userID }, (bool[])null);
+                    System.String sqlStatement2 = createSelectStatement(new System.String[] { "RenvonixServer_User_To_BlockedContact" }, new System.String[] { "blockedContactID" }, new System.String[] { "userID" }, new System.String[] { userID }, null);
                     enumeration = getRecords(connector.execute(sqlStatement2)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -71,7 +71,7 @@ namespace com.renvonix.admin.server
                 try
                 {
                     hashSet = new HashSet();
-                    System.String sqlStatement3 = createSelectStatement(new System.String[] { "RenvonixServer_User_To_AddedToContactUser" }, new System.String[] { "addedToContactID" }, new System.String[] { "userID" }, new System.String[] { userID }, (bool[])null);
+                    System.String sqlStatement3 = createSelectStatement(new System.String[] { "RenvonixServer_User_To_AddedToContactUser" }, new System.String[] { "addedToContactID" }, new System.String[] { "userID" }, new System.String[] { userID }, null);
                     enumeration = getRecords(connector.execute(sqlStatement3)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -113,7 +113,7 @@ namespace com.renvonix.admin.server
                     UserPropertyDefinition[] wellKnownProperties = UserPropertyDefinition.WELL_KNWON_PROPERTIES;
                     for (int propertyIndex = 0; propertyIndex < wellKnownProperties.Length; propertyIndex++)
                     {
-                        propertyWrappers.add(new UserPropertyWrapper(new UserProperty(wellKnownProperties[propertyIndex], 0, (System.String)null)));
+                        propertyWrappers.add(new UserPropertyWrapper(new UserProperty(wellKnownProperties[propertyIndex], 0, null)));
                     }
                     int columnCount = 5 + propertyWrappers.size() * 2;
                     System.String[] colNames = new System.String[columnCount];
@@ -130,7 +130,7 @@ namespace com.renvonix.admin.server
                         colNames[columnIndex++] = userPropertyWrapper.columnName;
                         colNames[columnIndex++] = userPropertyWrapper.attributeColumnName;
                     }
-                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_User" }, colNames, new System.String[] { "userID" }, new System.String[] { userID }, (bool[])null);
+                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_User" }, colNames, new System.String[] { "userID" }, new System.String[] { userID }, null);
                     java.util.Enumeration enumeration2 = getRecords(connector.execute(sqlStatement)).elements();
                     if (enumeration2.hasMoreElements())
                     {
@@ -189,7 +189,7 @@ namespace com.renvonix.admin.server
                 try
                 {
                     System.String userID = userSystemInfo.getUserID().ToString();
-                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_Repository" }, new System.String[] { "repositoryID", "name", "V3Name", "type" }, new System.String[] { "ownerID", "isActive" }, new System.String[] { userID, "1" }, (bool[])null);
+                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_Repository" }, new System.String[] { "repositoryID", "name", "V3Name", "type" }, new System.String[] { "ownerID", "isActive" }, new System.String[] { userID, "1" }, null);
                     java.util.Enumeration enumeration = getRecords(connector.execute(sqlStatement)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -229,7 +229,7 @@ namespace com.renvonix.admin.server
             {
                 try
                 {
-                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_Team" }, new System.String[] { "teamName" }, new System.String[] { "ownerID" }, new System.String[] { userSystemInfo.getUserID().ToString() }, (bool[])null);
+                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_Team" }, new System.String[] { "teamName" }, new System.String[] { "ownerID" }, new System.String[] { userSystemInfo.getUserID().ToString() }, null);
                     java.util.Enumeration enumeration = getRecords(connector.execute(sqlStatement)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -291,7 +291,7 @@ namespace com.renvonix.admin.server
             columnValues1[2] = (!publishing.getIsPublishedToAll()) ? "0" : "1";
             columnValues1[3] = (!isRequest) ? "5" : "4";
             insertStatements.add(createInsertStatement("RenvonixServer_Publishing", columnNames1, columnValues1));
-            java.util.Enumeration enumeration = ((Container)publishing.getPrincipalIDs()).elements();
+            java.util.Enumeration enumeration = publishing.getPrincipalIDs().elements();
             while (enumeration.hasMoreElements())
             {
                 System.String[] columnNames2 = new System.String[] { "entityID", "principalID" };

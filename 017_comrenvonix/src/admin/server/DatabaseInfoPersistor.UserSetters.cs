@@ -21,7 +21,7 @@ namespace com.renvonix.admin.server
 				java.util.Enumeration e = blockedUserSet.elements();
 				while(e.hasMoreElements())
 				{
-					BoundUser blockedContact=(BoundUser)(object)e.nextElement();
+					BoundUser blockedContact=(BoundUser)e.nextElement();
 					try
 					{
 						// A blocked contact whose user ID cannot be resolved is reported and
@@ -70,7 +70,7 @@ namespace com.renvonix.admin.server
 				java.util.Enumeration e = contactSet.elements();
 				while(e.hasMoreElements())
 				{
-					BoundUser contact=(BoundUser)(object)e.nextElement();
+					BoundUser contact=(BoundUser)e.nextElement();
 					try
 					{
 						// A contact whose user ID cannot be resolved is reported and left out; the
@@ -184,7 +184,7 @@ namespace com.renvonix.admin.server
 				java.util.Enumeration columnNameEnum=userPropertyWrapperArray.elements();
 				while (columnNameEnum.hasMoreElements()) 
 				{
-					UserPropertyWrapper userPropertyWrapper=(UserPropertyWrapper)(object)columnNameEnum.nextElement();
+					UserPropertyWrapper userPropertyWrapper=(UserPropertyWrapper)columnNameEnum.nextElement();
 					// Names and values are filled in the same order from the same array, so
 					// columnNames[i] always pairs with values[i]; for a property at slot 0 the
 					// value goes to index 0 and its attributes to index 1.
@@ -197,7 +197,7 @@ namespace com.renvonix.admin.server
 				java.util.Enumeration valueEnum=userPropertyWrapperArray.elements();
 				while (valueEnum.hasMoreElements()) 
 				{
-					UserPropertyWrapper userPropertyWrapper=(UserPropertyWrapper)(object)valueEnum.nextElement();
+					UserPropertyWrapper userPropertyWrapper=(UserPropertyWrapper)valueEnum.nextElement();
 					values[index++]=userPropertyWrapper.value;
 					// Attributes are stored as the decimal text of the int.
 					values[index++]=Integer.toString(userPropertyWrapper.attributes);
@@ -205,7 +205,7 @@ namespace com.renvonix.admin.server
 				
 				// Create the statement
 				string statement=createUpdateStatement("RenvonixServer_User",columnNames,values,new string [] {"userID"},new string [] {ownerUserID});
-				connector.execute((string)statement);
+				connector.execute(statement);
 			}
 			catch(System.Exception __dummyCatchVar6)
 			{
@@ -235,10 +235,10 @@ namespace com.renvonix.admin.server
 				HashSet eventSet = new HashSet();
 				string[] columnNames = new string[] { "calendarEventID", "attendeeUserID", "appointmentType", "eventAttributes", "attendeeStatusAttributes", "sender", "message", "subject", "startTime", "endTime", "reminderMinutes", "reminderAttributes", "repositoryData", "sessionType", "allowCaching", "impersonationUserName", "impersonationID", "publishingID" };
 				string sql = createSelectStatement(new string[] { "RenvonixServer_AppointmentEvent" }, columnNames, new string[] { "attendeeUserID" }, new string[] { ownerUserID }, null);
-				java.util.Enumeration recordEnum = getRecords(connector.execute((string)sql)).elements();
+				java.util.Enumeration recordEnum = getRecords(connector.execute(sql)).elements();
 				while (recordEnum.hasMoreElements())
 				{
-					object[] record = (object[])(object)recordEnum.nextElement();
+					object[] record = (object[])recordEnum.nextElement();
 					// A bad record, such as a malformed GUID or an unexpected column type, is
 					// logged and dropped so the remaining appointments still load.
 					try
@@ -365,7 +365,7 @@ namespace com.renvonix.admin.server
 					int index = 0;
 					SystemCalendarEvent2[] events = new SystemCalendarEvent2[eventSet.size()];
 					java.util.Enumeration e = eventSet.elements();
-					while (e.hasMoreElements()) events[index++] = (SystemCalendarEvent2)(object)e.nextElement();
+					while (e.hasMoreElements()) events[index++] = (SystemCalendarEvent2)e.nextElement();
 					// The collected set replaces the calendar's events as a whole; if every record
 					// failed, the calendar is set to an empty array.
 					calendar.setCalendarEvents(events);

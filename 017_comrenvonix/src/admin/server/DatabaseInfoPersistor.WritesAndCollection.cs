@@ -25,7 +25,7 @@ namespace com.renvonix.admin.server
                     com.fenvovio.jgl.Array statements = new com.fenvovio.jgl.Array();
                     // Deletes are queued before inserts so that the inserts rebuild the team from
                     // an empty state rather than adding to old rows.
-                    statements.add((object)this.createDeleteStatement("RenvonixServer_Team_To_Member", new System.String[] { "teamID" }, new System.String[] { teamID }));
+                    statements.add(this.createDeleteStatement("RenvonixServer_Team_To_Member", new System.String[] { "teamID" }, new System.String[] { teamID }));
                     // Role_To_Member rows for the old roles are queued for deletion before the
                     // Role rows themselves. This keeps the membership rows from being left
                     // pointing at deleted roles.
@@ -33,7 +33,7 @@ namespace com.renvonix.admin.server
                     while (rolesGuidElem.hasMoreElements())
                     {
                         com.renvonix.utils.Guid roleGuid = (com.renvonix.utils.Guid)rolesGuidElem.nextElement();
-                        statements.add((object)this.createDeleteStatement("RenvonixServer_Role_To_Member", new System.String[] { "roleID" }, new System.String[] { roleGuid.ToString() }));
+                        statements.add(this.createDeleteStatement("RenvonixServer_Role_To_Member", new System.String[] { "roleID" }, new System.String[] { roleGuid.ToString() }));
                     }
                     // Walks the old role set a second time so that every Role delete comes after
                     // all Role_To_Member deletes in the batch.
@@ -41,12 +41,12 @@ namespace com.renvonix.admin.server
                     while (rolesGuidElem.hasMoreElements())
                     {
                         com.renvonix.utils.Guid roleGuid = (com.renvonix.utils.Guid)rolesGuidElem.nextElement();
-                        statements.add((object)this.createDeleteStatement("RenvonixServer_Role", new System.String[] { "roleID" }, new System.String[] { roleGuid.ToString() }));
+                        statements.add(this.createDeleteStatement("RenvonixServer_Role", new System.String[] { "roleID" }, new System.String[] { roleGuid.ToString() }));
                     }
                     // Maps role name to a set of user IDs. Because it is a set, a member listed
                     // twice under one role gets only one Role_To_Member row.
                     com.fenvovio.jgl.HashMap roleToUserIDSetMap = new com.fenvovio.jgl.HashMap();
-                    java.util.Enumeration memberElem = ((com.fenvovio.jgl.Container)team.getMembers()).elements();
+                    java.util.Enumeration memberElem = team.getMembers().elements();
                     int privileges = 0;
                     string roleName = "";
                     java.util.Enumeration roleElem;
@@ -60,20 +60,20 @@ namespace com.renvonix.admin.server
                         {
                             string userID = this.getUserIDForUser(member, false);
                             privileges = team.getPrivileges(member);
-                            statements.add((object)this.createInsertStatement("RenvonixServer_Team_To_Member", new System.String[] { "teamID", "memberID", "memberPrivileges" }, new System.String[] { teamID, userID, System.Convert.ToString(privileges) }));
-                            roleElem = ((com.fenvovio.jgl.Container)team.getRolesForMember(member)).elements();
+                            statements.add(this.createInsertStatement("RenvonixServer_Team_To_Member", new System.String[] { "teamID", "memberID", "memberPrivileges" }, new System.String[] { teamID, userID, System.Convert.ToString(privileges) }));
+                            roleElem = team.getRolesForMember(member).elements();
                             while (roleElem.hasMoreElements())
                             {
                                 roleName = (System.String)roleElem.nextElement();
                                 // The first member seen in a role creates that role's set; later
                                 // members are added to it.
-                                com.fenvovio.jgl.HashSet userIDSet = (com.fenvovio.jgl.HashSet)(object)roleToUserIDSetMap.@get((object)roleName);
-                                if ((object)userIDSet == (object)null)
+                                com.fenvovio.jgl.HashSet userIDSet = (com.fenvovio.jgl.HashSet)roleToUserIDSetMap.@get(roleName);
+                                if (userIDSet == null)
                                 {
                                     userIDSet = new com.fenvovio.jgl.HashSet();
-                                    roleToUserIDSetMap.put((object)roleName, (object)userIDSet);
+                                    roleToUserIDSetMap.put(roleName, userIDSet);
                                 }
-                                userIDSet.add((object)userID);
+                                userIDSet.add(userID);
                             }
                         }
                         catch (System.Exception)
@@ -84,28 +84,28 @@ namespace com.renvonix.admin.server
                     // Role rows come from teamSystemInfo, not from member roles. A role with no
                     // members still gets a Role row. A role name that appears only on members, and
                     // not in teamSystemInfo, gets no Role or Role_To_Member rows.
-                    java.util.Enumeration roleNameElem = ((com.fenvovio.jgl.Container)teamSystemInfo.getRoleNames()).elements();
+                    java.util.Enumeration roleNameElem = teamSystemInfo.getRoleNames().elements();
                     while (roleNameElem.hasMoreElements())
                     {
                         roleName = (System.String)roleNameElem.nextElement();
                         // The role ID comes from teamSystemInfo, so it may differ from the IDs in
                         // oldRolesGuidSet that were deleted above.
-                        System.String roleID = teamSystemInfo.getRoleID((System.String)roleName).ToString();
-                        statements.add((object)this.createInsertStatement("RenvonixServer_Role", new System.String[] { "roleID", "teamID", "roleName" }, new System.String[] { roleID, teamID, roleName }));
-                        com.fenvovio.jgl.HashSet userIDSet = (com.fenvovio.jgl.HashSet)(object)roleToUserIDSetMap.@get((object)roleName);
-                        if ((object)userIDSet != (object)null)
+                        System.String roleID = teamSystemInfo.getRoleID(roleName).ToString();
+                        statements.add(this.createInsertStatement("RenvonixServer_Role", new System.String[] { "roleID", "teamID", "roleName" }, new System.String[] { roleID, teamID, roleName }));
+                        com.fenvovio.jgl.HashSet userIDSet = (com.fenvovio.jgl.HashSet)roleToUserIDSetMap.@get(roleName);
+                        if (userIDSet != null)
                         {
                             java.util.Enumeration userIDElem = userIDSet.elements();
                             while (userIDElem.hasMoreElements())
                             {
                                 System.String userID = (System.String)userIDElem.nextElement();
-                                statements.add((object)this.createInsertStatement("RenvonixServer_Role_To_Member", new System.String[] { "roleID", "userID" }, new System.String[] { roleID, userID }));
+                                statements.add(this.createInsertStatement("RenvonixServer_Role_To_Member", new System.String[] { "roleID", "userID" }, new System.String[] { roleID, userID }));
                             }
                         }
                     }
                     // Nothing is written before this call. An exception thrown while the
                     // statements are being built leaves the database untouched.
-                    connector.execute((com.fenvovio.jgl.Sequence)statements);
+                    connector.execute(statements);
                 }
                 catch (System.Exception e)
                 {
@@ -257,7 +257,7 @@ namespace com.renvonix.admin.server
                     // back, once, with a null principalID.
                     bool[] innerJoinArray = new bool[] { false };
                     System.String statement = this.createSelectStatement(selectTableArray, selectColumnArray, whereColumnArray, fromColumnArray, innerJoinArray);
-                    java.util.Enumeration recordElem = getRecords(connector.execute((System.String)statement)).elements();
+                    java.util.Enumeration recordElem = getRecords(connector.execute(statement)).elements();
                     while (recordElem.hasMoreElements())
                     {
                         System.Object[] record = (System.Object[])recordElem.nextElement();
@@ -265,18 +265,18 @@ namespace com.renvonix.admin.server
                         // still read.
                         try
                         {
-                            System.String entityID = (System.String)(object)record[0];
-                            com.renvonix.admin.server.Publishing3 collectivePublishing = (com.renvonix.admin.server.Publishing3)(object)collectivePublishingMap.@get((object)entityID);
+                            System.String entityID = (System.String)record[0];
+                            com.renvonix.admin.server.Publishing3 collectivePublishing = (com.renvonix.admin.server.Publishing3)collectivePublishingMap.@get(entityID);
                             // One record arrives per principal. Only the first record for an
                             // entity sets owner and isPublishedToAll; later records only add
                             // principals. For example, an entity with three principals gives three
                             // records, one Publishing3 and three principal IDs.
-                            if ((object)collectivePublishing == (object)null)
+                            if (collectivePublishing == null)
                             {
-                                collectivePublishing = new com.renvonix.admin.server.Publishing3(new com.renvonix.utils.Guid((System.String)(object)record[1]), ((java.lang.Boolean)record[2]).booleanValue());
-                                collectivePublishingMap.put((object)entityID, (object)collectivePublishing);
+                                collectivePublishing = new com.renvonix.admin.server.Publishing3(new com.renvonix.utils.Guid((System.String)record[1]), ((java.lang.Boolean)record[2]).booleanValue());
+                                collectivePublishingMap.put(entityID, collectivePublishing);
                             }
-                            System.String principalID = (System.String)(object)record[3];
+                            System.String principalID = (System.String)record[3];
                             if (principalID != null)
                             {
                                 collectivePublishing.addPrincipalID(new com.renvonix.utils.Guid(principalID));
@@ -320,27 +320,27 @@ namespace com.renvonix.admin.server
                     // with a null userID and is still added to its team.
                     bool[] innerJoinArray = new bool[] { false };
                     System.String statement = this.createSelectStatement(selectTableArray, selectColumnArray, whereColumnArray, fromColumnArray, innerJoinArray);
-                    java.util.Enumeration recordElem = getRecords(connector.execute((System.String)statement)).elements();
+                    java.util.Enumeration recordElem = getRecords(connector.execute(statement)).elements();
                     while (recordElem.hasMoreElements())
                     {
                         System.Object[] record = (System.Object[])recordElem.nextElement();
-                        System.String roleID = (System.String)(object)record[0];
-                        System.String teamID = (System.String)(object)record[1];
-                        System.String roleName = (System.String)(object)record[2];
-                        System.String userID = (System.String)(object)record[3];
+                        System.String roleID = (System.String)record[0];
+                        System.String teamID = (System.String)record[1];
+                        System.String roleName = (System.String)record[2];
+                        System.String userID = (System.String)record[3];
                         // teamThumbnailToTeamIDMap is searched by value. Only the first thumbnail
                         // with this team ID is used. A record whose team ID is in no thumbnail
                         // entry is skipped without a warning.
-                        java.util.Enumeration teamThumbnailEnum = teamThumbnailToTeamIDMap.keys((System.Object)teamID);
+                        java.util.Enumeration teamThumbnailEnum = teamThumbnailToTeamIDMap.keys(teamID);
                         if (teamThumbnailEnum.hasMoreElements())
                         {
                             com.renvonix.admin.TeamThumbnail teamThumbnail = (com.renvonix.admin.TeamThumbnail)teamThumbnailEnum.nextElement();
-                            com.renvonix.admin.Team3 team = (com.renvonix.admin.Team3)(object)teamThumbnailToTeamMap.@get((object)teamThumbnail);
-                            if ((object)team != (object)null)
+                            com.renvonix.admin.Team3 team = (com.renvonix.admin.Team3)teamThumbnailToTeamMap.@get(teamThumbnail);
+                            if (team != null)
                             {
                                 // The role is added once per record. A role with several members
                                 // is therefore added once for each of them.
-                                team.addRole((System.String)roleName);
+                                team.addRole(roleName);
                                 if (userID != null)
                                 {
                                     try
@@ -348,8 +348,8 @@ namespace com.renvonix.admin.server
                                         // A member ID that no longer resolves to a user gets a
                                         // warning, and the role stays on the team without that
                                         // member.
-                                        com.renvonix.admin.BoundUser member = this.getUserForUserID((System.String)userID);
-                                        team.addRoleToMember(member, (System.String)roleName);
+                                        com.renvonix.admin.BoundUser member = this.getUserForUserID(userID);
+                                        team.addRoleToMember(member, roleName);
                                     }
                                     catch (System.Exception)
                                     {
@@ -363,10 +363,10 @@ namespace com.renvonix.admin.server
                             }
                             // The role ID pair is recorded even when the team itself was missing,
                             // as long as TeamSystemInfo exists.
-                            com.renvonix.admin.server.TeamSystemInfo teamSystemInfo = (com.renvonix.admin.server.TeamSystemInfo)(object)teamThumbnailToInfoMap.@get((object)teamThumbnail);
-                            if ((object)teamSystemInfo != (object)null)
+                            com.renvonix.admin.server.TeamSystemInfo teamSystemInfo = (com.renvonix.admin.server.TeamSystemInfo)teamThumbnailToInfoMap.@get(teamThumbnail);
+                            if (teamSystemInfo != null)
                             {
-                                teamSystemInfo.addRoleToRoleIDPair(new com.fenvovio.jgl.Pair((System.Object)roleName, (System.Object)new com.renvonix.utils.Guid((System.String)roleID)));
+                                teamSystemInfo.addRoleToRoleIDPair(new com.fenvovio.jgl.Pair(roleName, new com.renvonix.utils.Guid(roleID)));
                             }
                             else
                             {
@@ -406,8 +406,8 @@ namespace com.renvonix.admin.server
                 com.fenvovio.jgl.ForwardIterator iter = userIDToInfoMap.start();
                 while (!iter.atEnd())
                 {
-                    com.fenvovio.jgl.Pair element = (com.fenvovio.jgl.Pair)(object)iter.@get();
-                    userToInfoMap.put((System.Object)userIDToUserMap.@get((System.Object)element.first), (System.Object)element.second);
+                    com.fenvovio.jgl.Pair element = (com.fenvovio.jgl.Pair)iter.@get();
+                    userToInfoMap.put(userIDToUserMap.@get(element.first), element.second);
                     iter.advance();
                 }
             }
@@ -431,14 +431,14 @@ namespace com.renvonix.admin.server
                     com.fenvovio.jgl.ForwardIterator iter = userToUserIDMap.start();
                     while (!iter.atEnd())
                     {
-                        com.fenvovio.jgl.Pair element = (com.fenvovio.jgl.Pair)(object)iter.@get();
+                        com.fenvovio.jgl.Pair element = (com.fenvovio.jgl.Pair)iter.@get();
                         com.renvonix.admin.BoundUser user = (com.renvonix.admin.BoundUser)element.first;
                         System.String userID = (System.String)element.second;
                         // The number in CacheKey keeps the three entry kinds apart: 0 for user
                         // IDs, 1 for team IDs and 2 for forwarding options. A user's ID and
                         // forwarding option share the same string and differ only in this number.
-                        DatabaseInfoPersistor.CacheKey key = new DatabaseInfoPersistor.CacheKey((System.String)user.ToString(), 0);
-                        cache.put((System.Object)key, (System.Object)this.newStartupReference(key, userID));
+                        DatabaseInfoPersistor.CacheKey key = new DatabaseInfoPersistor.CacheKey(user.ToString(), 0);
+                        cache.put(key, this.newStartupReference(key, userID));
                         iter.advance();
                     }
                 }
@@ -446,11 +446,11 @@ namespace com.renvonix.admin.server
                     com.fenvovio.jgl.ForwardIterator iter = teamThumbnailToTeamIDMap.start();
                     while (!iter.atEnd())
                     {
-                        com.fenvovio.jgl.Pair element = (com.fenvovio.jgl.Pair)(object)iter.@get();
+                        com.fenvovio.jgl.Pair element = (com.fenvovio.jgl.Pair)iter.@get();
                         com.renvonix.admin.TeamThumbnail teamThumbnail = (com.renvonix.admin.TeamThumbnail)element.first;
                         System.String teamID = (System.String)element.second;
-                        DatabaseInfoPersistor.CacheKey key = new DatabaseInfoPersistor.CacheKey((System.String)teamThumbnail.ToString(), 1);
-                        cache.put((System.Object)key, (System.Object)this.newStartupReference(key, teamID));
+                        DatabaseInfoPersistor.CacheKey key = new DatabaseInfoPersistor.CacheKey(teamThumbnail.ToString(), 1);
+                        cache.put(key, this.newStartupReference(key, teamID));
                         iter.advance();
                     }
                 }
@@ -458,11 +458,11 @@ namespace com.renvonix.admin.server
                     com.fenvovio.jgl.ForwardIterator iter = userToForwardingOptionMap.start();
                     while (!iter.atEnd())
                     {
-                        com.fenvovio.jgl.Pair element = (com.fenvovio.jgl.Pair)(object)iter.@get();
+                        com.fenvovio.jgl.Pair element = (com.fenvovio.jgl.Pair)iter.@get();
                         com.renvonix.admin.BoundUser user = (com.renvonix.admin.BoundUser)element.first;
                         java.lang.Integer forwardingOption = (java.lang.Integer)element.second;
-                        DatabaseInfoPersistor.CacheKey key = new DatabaseInfoPersistor.CacheKey((System.String)user.ToString(), 2);
-                        cache.put((System.Object)key, (System.Object)this.newStartupReference(key, forwardingOption));
+                        DatabaseInfoPersistor.CacheKey key = new DatabaseInfoPersistor.CacheKey(user.ToString(), 2);
+                        cache.put(key, this.newStartupReference(key, forwardingOption));
                         iter.advance();
                     }
                 }

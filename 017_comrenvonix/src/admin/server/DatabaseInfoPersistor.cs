@@ -396,7 +396,7 @@ namespace com.renvonix.admin.server
 					commands.add(createDeleteStatement("RenvonixServer_Publishing", new string[] { "entityID" }, new string[] { teamID }));
 					// All queued statements go to the connector in a single execute call. A
 					// failure here is logged, and it is never rethrown to the caller.
-					connector.execute((com.fenvovio.jgl.Sequence) commands);
+					connector.execute(commands);
 				}
 				catch (System.Exception e0)
 				{

@@ -18,7 +18,7 @@ namespace com.renvonix.admin.server
 		public EmailDispatcher(System.String serverAlias, System.String host) : base()
 		{
 			// The sender has only a display alias and no address.
-			sendingEntity = new com.renvonix.email.Entity((com.renvonix.email.EmailAddress) null, serverAlias);
+			sendingEntity = new com.renvonix.email.Entity(null, serverAlias);
 			connection = new com.renvonix.email.smtp.SmtpConnection(host);
 		}
 
@@ -77,14 +77,14 @@ namespace com.renvonix.admin.server
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		new public System.Object MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

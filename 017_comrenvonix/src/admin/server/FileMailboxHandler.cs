@@ -40,7 +40,7 @@ namespace com.renvonix.admin.server
 			// and that user's mailbox is then skipped.
 			if (!backupMailboxDir.exists() && !backupMailboxDir.mkdirs())
 			{
-				backupLog.add(new java.lang.StringBuffer().append("Could not create directory ").append((object) backupUsersDir).ToString());
+				backupLog.add(new java.lang.StringBuffer().append("Could not create directory ").append(backupUsersDir).ToString());
 			}
 			else
 			{
@@ -105,7 +105,7 @@ namespace com.renvonix.admin.server
 			// exception.
 			if (dir.exists())
 			{
-				com.renvonix.utils.ApplicationContext.advise(new java.lang.StringBuffer().append("Warning: attempt to create existing mailbox \"").append((object) dir).append("\"").ToString());
+				com.renvonix.utils.ApplicationContext.advise(new java.lang.StringBuffer().append("Warning: attempt to create existing mailbox \"").append(dir).append("\"").ToString());
 				return ;
 			}
 			dir.mkdirs();
@@ -153,12 +153,12 @@ namespace com.renvonix.admin.server
 				startDir = new java.io.File(userDir, "Mailbox");
 				// The returned root mailbox has no parent and holds the start name, with its
 				// subfolders added beneath it.
-				topMailbox = new com.renvonix.messaging.Mailbox((com.renvonix.messaging.Mailbox) null, "Mailbox");
+				topMailbox = new com.renvonix.messaging.Mailbox(null, "Mailbox");
 			}
 			else
 			{
 				startDir = findUserMailbox(userName, startMailboxName);
-				topMailbox = new com.renvonix.messaging.Mailbox((com.renvonix.messaging.Mailbox) null, startMailboxName);
+				topMailbox = new com.renvonix.messaging.Mailbox(null, startMailboxName);
 			}
 			buildMailboxTree(topMailbox, startDir);
 			return topMailbox;
@@ -217,7 +217,7 @@ namespace com.renvonix.admin.server
 				{
 					if (!backupEntry.exists() && !backupEntry.mkdirs())
 					{
-						backupLog.add(new java.lang.StringBuffer().append("Could not create directory ").append((object) backupEntry).ToString());
+						backupLog.add(new java.lang.StringBuffer().append("Could not create directory ").append(backupEntry).ToString());
 					}
 					else
 					{
@@ -238,7 +238,7 @@ namespace com.renvonix.admin.server
 					catch (System.Exception e)
 					{
 						java.lang.Throwable eCopy = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-						backupLog.add(new java.lang.StringBuffer().append("backup of file ").append((object) entry).append(" failed, exception = ").append((object) eCopy).ToString());
+						backupLog.add(new java.lang.StringBuffer().append("backup of file ").append(entry).append(" failed, exception = ").append(eCopy).ToString());
 					}
 				}
 			}

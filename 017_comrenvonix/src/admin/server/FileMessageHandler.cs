@@ -32,7 +32,7 @@ namespace com.renvonix.admin.server
 			
             // Console entry point. "-S file [id]" shows, and optionally overwrites, the 8-byte
             // counter. "-M files..." dumps message files. This mode takes no synchronizer locks.
-            if (args.Length == 0 || com.ms.vjsharp.lang.StringImpl.equals(args[0], (object) "-?"))
+            if (args.Length == 0 || com.ms.vjsharp.lang.StringImpl.equals(args[0], "-?"))
 			{
 				java.lang.System.@out.println("Usage:com.renvonix.admin.server.FileMessageHandler -[M|S|?]");
 				java.lang.System.@out.println("\t-M:\tPrints out contents of message files [messageID].msg "
@@ -90,7 +90,7 @@ namespace com.renvonix.admin.server
 								java.lang.System.@out.println();
 							}
 							java.io.File messageFile = new java.io.File(args[i]);
-							java.lang.System.@out.println(new java.lang.StringBuffer().append("Processing ").append((object) messageFile).ToString());
+							java.lang.System.@out.println(new java.lang.StringBuffer().append("Processing ").append(messageFile).ToString());
 							if (messageFile.exists())
 							{
 								java.io.FileInputStream fis = new java.io.FileInputStream(messageFile);
@@ -102,19 +102,19 @@ namespace com.renvonix.admin.server
 								
 								java.io.ObjectInputStream ois = new java.io.ObjectInputStream(dis);
 								com.renvonix.messaging.Message message = (com.renvonix.messaging.Message) ois.readObject();
-								java.lang.System.@out.println(new java.lang.StringBuffer().append("   from: ").append((object) message.getSender()).ToString());
+								java.lang.System.@out.println(new java.lang.StringBuffer().append("   from: ").append(message.getSender()).ToString());
 								java.lang.System.@out.print("   to:");
-								java.util.Enumeration toEnum = ((com.fenvovio.jgl.Container) message.getUserRecipients()).elements();
+								java.util.Enumeration toEnum = message.getUserRecipients().elements();
 								while (toEnum.hasMoreElements())
 								{
 									java.lang.System.@out.print(new java.lang.StringBuffer().append(" ").append(toEnum.nextElement().ToString()).ToString());
 								}
-								java.util.Enumeration roleEnum = ((com.fenvovio.jgl.Container) message.getRoleRecipients()).elements();
+								java.util.Enumeration roleEnum = message.getRoleRecipients().elements();
 								while (roleEnum.hasMoreElements())
 								{
 									java.lang.System.@out.print(new java.lang.StringBuffer().append(" ").append(roleEnum.nextElement().ToString()).ToString());
 								}
-								java.util.Enumeration teamEnum = ((com.fenvovio.jgl.Container) message.getTeamRecipients()).elements();
+								java.util.Enumeration teamEnum = message.getTeamRecipients().elements();
 								while (teamEnum.hasMoreElements())
 								{
 									java.lang.System.@out.print(new java.lang.StringBuffer().append(" ").append(teamEnum.nextElement().ToString()).ToString());
@@ -146,7 +146,7 @@ namespace com.renvonix.admin.server
 			// cannot change it in the middle of the copy.
 			if (!backupUsersDir.exists() && !backupUsersDir.mkdirs())
 			{
-				backupLog.add(new java.lang.StringBuffer().append("Could not create directory ").append((object) backupUsersDir).ToString());
+				backupLog.add(new java.lang.StringBuffer().append("Could not create directory ").append(backupUsersDir).ToString());
 			}
 			else
 			{
@@ -166,7 +166,7 @@ namespace com.renvonix.admin.server
 				    catch (System.Exception e)
 				{
 					java.lang.Throwable eCopy = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-					backupLog.add(new java.lang.StringBuffer().append("backup of file ").append((object) messageIdFile).append(" failed, exception = ").append((object) eCopy).ToString());
+					backupLog.add(new java.lang.StringBuffer().append("backup of file ").append(messageIdFile).append(" failed, exception = ").append(eCopy).ToString());
 				}
 				finally
 				{
@@ -178,7 +178,7 @@ namespace com.renvonix.admin.server
 			java.io.File backupMailRoot = new java.io.File(backupDir, "Mail");
 			if (!backupMailRoot.exists() && !backupMailRoot.mkdirs())
 			{
-				backupLog.add(new java.lang.StringBuffer().append("Could not create directory ").append((object) backupMailRoot).ToString());
+				backupLog.add(new java.lang.StringBuffer().append("Could not create directory ").append(backupMailRoot).ToString());
 			}
 			else
 			{
@@ -212,7 +212,7 @@ namespace com.renvonix.admin.server
 				// branch below.
 				if (refCount <= 0L)
 				{
-					com.renvonix.utils.ApplicationContext.advise(new java.lang.StringBuffer().append("Warning: attempt to reduce reference count below zero for message ").append((object) messageFile).ToString());
+					com.renvonix.utils.ApplicationContext.advise(new java.lang.StringBuffer().append("Warning: attempt to reduce reference count below zero for message ").append(messageFile).ToString());
 				}
 				if (refCount <= 1L)
 				{
@@ -234,8 +234,8 @@ namespace com.renvonix.admin.server
 			catch (java.io.IOException ioe)
 			{
 				java.io.IOException realException = ioe;
-				((java.lang.Throwable) realException).printStackTrace();
-				throw new IMessageRepository.MessageRepositoryIOException(new java.lang.StringBuffer().append("Referential integrity failed for message ").append((object) messageFile).append(": ").append(((java.lang.Throwable) realException).getMessage()).ToString(), false);
+                realException.printStackTrace();
+				throw new IMessageRepository.MessageRepositoryIOException(new java.lang.StringBuffer().append("Referential integrity failed for message ").append(messageFile).append(": ").append(realException.getMessage()).ToString(), false);
 			}
 			finally
 			{
@@ -273,8 +273,8 @@ namespace com.renvonix.admin.server
 			catch (java.io.IOException ioe)
 			{
 				java.io.IOException realException = ioe;
-				((java.lang.Throwable) realException).printStackTrace();
-				throw new IMessageRepository.MessageRepositoryIOException(new java.lang.StringBuffer().append("Referential integrity failed for message ").append((object) messageFile).append(": ").append(((java.lang.Throwable) realException).getMessage()).ToString(), false);
+                realException.printStackTrace();
+				throw new IMessageRepository.MessageRepositoryIOException(new java.lang.StringBuffer().append("Referential integrity failed for message ").append(messageFile).append(": ").append(realException.getMessage()).ToString(), false);
 			}
 			finally
 			{
@@ -297,7 +297,7 @@ namespace com.renvonix.admin.server
 			// a while for this, so this must be an extreme edge case)
 			if (messageFile.exists())
 			{
-				com.renvonix.utils.ErrorHandling.assert(false, new java.lang.StringBuffer().append("Attempt to write duplicate message \"").append((object) messageFile).append("\"").ToString());
+				com.renvonix.utils.ErrorHandling.assert(false, new java.lang.StringBuffer().append("Attempt to write duplicate message \"").append(messageFile).append("\"").ToString());
 				throw new IMessageRepository.DuplicateMessageException(messageId);
 			}
 			
@@ -318,11 +318,11 @@ namespace com.renvonix.admin.server
 			catch (java.io.IOException e)
 			{
 				java.io.IOException realException = e;
-				throw new IMessageRepository.MessageRepositoryIOException(new java.lang.StringBuffer().append("Unable to insert the new message: ").append(((java.lang.Throwable) realException).getMessage()).ToString(), false);
+				throw new IMessageRepository.MessageRepositoryIOException(new java.lang.StringBuffer().append("Unable to insert the new message: ").append(realException.getMessage()).ToString(), false);
 			}
 			finally
 			{
-				com.renvonix.utils.FileHelper.closeStream((java.io.OutputStream) fos);
+				com.renvonix.utils.FileHelper.closeStream(fos);
 			}
 		}
 		
@@ -378,7 +378,7 @@ namespace com.renvonix.admin.server
 			java.io.File messageFile = getMessageFile(messageId);
 			if (!messageFile.exists())
 			{
-				com.renvonix.utils.ErrorHandling.assert(false, new java.lang.StringBuffer().append("Attempt to read non-existent message \"").append((object) messageFile).append("\"").ToString());
+				com.renvonix.utils.ErrorHandling.assert(false, new java.lang.StringBuffer().append("Attempt to read non-existent message \"").append(messageFile).append("\"").ToString());
 				// A missing message gives null, not an exception.
 				return null;
 			}
@@ -400,7 +400,7 @@ namespace com.renvonix.admin.server
 				{
 					if (!backupEntry.exists() && !backupEntry.mkdirs())
 					{
-						backupLog.add(new java.lang.StringBuffer().append("Could not create directory ").append((object) backupEntry).ToString());
+						backupLog.add(new java.lang.StringBuffer().append("Could not create directory ").append(backupEntry).ToString());
 					}
 					else
 					{
@@ -427,7 +427,7 @@ namespace com.renvonix.admin.server
 					catch (System.Exception e)
 					{
 						java.lang.Throwable eCopy = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-						backupLog.add(new java.lang.StringBuffer().append("backup of file ").append((object) entry).append(" failed, exception = ").append((object) eCopy).ToString());
+						backupLog.add(new java.lang.StringBuffer().append("backup of file ").append(entry).append(" failed, exception = ").append(eCopy).ToString());
 					}
 					finally
 					{
@@ -494,12 +494,12 @@ namespace com.renvonix.admin.server
 			catch (System.Exception e)
 			{
 				java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-				com.renvonix.utils.ApplicationContext.advise(new java.lang.StringBuffer().append("Unable to read message \"").append((object) messageFile).append("\": ").append(t.getMessage()).ToString());
+				com.renvonix.utils.ApplicationContext.advise(new java.lang.StringBuffer().append("Unable to read message \"").append(messageFile).append("\": ").append(t.getMessage()).ToString());
 			}
 			finally
 			{
 				synchronizer.unlock();
-				com.renvonix.utils.FileHelper.closeStream((java.io.InputStream) fis);
+				com.renvonix.utils.FileHelper.closeStream(fis);
 			}
 			
 			return null;

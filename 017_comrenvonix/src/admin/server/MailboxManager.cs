@@ -98,7 +98,7 @@ namespace com.renvonix.admin.server
 			System.Object __traceObject = Tracer.push(this, "deleteMailboxTree", new System.Object[]{userContext, mailboxTree});
 			try
 			{
-				for (java.util.Enumeration it = ((com.fenvovio.jgl.Container) mailboxTree.getChildren()).elements(); it.hasMoreElements(); )
+				for (java.util.Enumeration it = mailboxTree.getChildren().elements(); it.hasMoreElements(); )
 				{
 					Mailbox m = (Mailbox) it.nextElement();
 					deleteMailboxTree(userContext, m);
@@ -181,7 +181,7 @@ namespace com.renvonix.admin.server
 				Mailbox mailboxTree = messageRepository.readMailboxesForUser(userContext.getUser().getUserName(), mailboxName);
 				Mailbox inboxMailboxSubtree = mailboxTree.findMailbox(mailboxName);
 				com.fenvovio.jgl.Sequence childMailboxes = inboxMailboxSubtree.getChildren();
-				for (java.util.Enumeration it = ((com.fenvovio.jgl.Container) childMailboxes).elements(); it.hasMoreElements(); )
+				for (java.util.Enumeration it = childMailboxes.elements(); it.hasMoreElements(); )
 				{
 					Mailbox m = (Mailbox) it.nextElement();
 					deleteMailboxTree(userContext, m);
@@ -576,7 +576,7 @@ namespace com.renvonix.admin.server
 						messageRepository.incrementMessageReferenceCount(messageID);
 					}
 					com.fenvovio.jgl.Array remoteDomains = new com.fenvovio.jgl.Array();
-					for (java.util.Enumeration recipientIter = ((com.fenvovio.jgl.Container) recipients).elements(); recipientIter.hasMoreElements(); )
+					for (java.util.Enumeration recipientIter = recipients.elements(); recipientIter.hasMoreElements(); )
 					{
 						com.renvonix.admin.BoundUser recipient = (com.renvonix.admin.BoundUser) recipientIter.nextElement();
 						if (serverAlias.Equals(recipient.serverAlias, System.StringComparison.OrdinalIgnoreCase))

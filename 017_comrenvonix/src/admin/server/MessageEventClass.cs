@@ -47,7 +47,7 @@ namespace com.renvonix.admin.server{
 				// false for every user.
 				if (recipeints != null)
 				{
-					java.util.Enumeration elements = ((Container) recipeints).elements();
+					java.util.Enumeration elements = recipeints.elements();
 					while (elements.hasMoreElements())
 					{
 						recipientSet.put(elements.nextElement());

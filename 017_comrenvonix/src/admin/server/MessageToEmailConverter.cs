@@ -23,7 +23,7 @@ namespace com.renvonix.admin.server{
 		{
 			MessageToEmailConverter messageToEmailConverter = this;
 			MimeEmail email = new MimeEmail();
-			((com.renvonix.email.AddressableMessage) email).setSubject(messageToEmailConverter.getEmailSubject(message));
+            email.setSubject(messageToEmailConverter.getEmailSubject(message));
 			email.setBody(messageToEmailConverter.getEmailMessageBody(message));
 			return email;
 		}
@@ -67,7 +67,7 @@ namespace com.renvonix.admin.server{
 			// users share one list.
 			bool comma = true;
 
-			java.util.Enumeration teamRecipients = ((com.fenvovio.jgl.Container) message.getTeamRecipients()).elements();
+			java.util.Enumeration teamRecipients = message.getTeamRecipients().elements();
 			while (teamRecipients.hasMoreElements())
 			{
 				if (comma)
@@ -81,7 +81,7 @@ namespace com.renvonix.admin.server{
 				buffer.Append(teamRecipients.nextElement().ToString());
 			}
 
-			java.util.Enumeration userRecipients = ((com.fenvovio.jgl.Container) message.getUserRecipients()).elements();
+			java.util.Enumeration userRecipients = message.getUserRecipients().elements();
 			while (userRecipients.hasMoreElements())
 			{
 				if (comma)
@@ -224,8 +224,8 @@ namespace com.renvonix.admin.server{
 			// First and last occurrence of the token bound the converted span; if the token
 			// appears only once both indexes match, the span is empty and the token itself is
 			// dropped from the output.
-			int beginTagPosition = content.IndexOf((System.String) MESSAGE_BODY_TOKEN);
-			int endTagPosition = content.LastIndexOf((System.String) MESSAGE_BODY_TOKEN);
+			int beginTagPosition = content.IndexOf(MESSAGE_BODY_TOKEN);
+			int endTagPosition = content.LastIndexOf(MESSAGE_BODY_TOKEN);
 
 			// Text without the token is returned unchanged, tokens included.
 			if (beginTagPosition == - 1 || endTagPosition == - 1)
@@ -269,7 +269,7 @@ namespace com.renvonix.admin.server{
 		/// </summary>
 		private System.String processBreaks(System.String text)
 		{
-			int indexOf = text.IndexOf((System.String) CRLF);
+			int indexOf = text.IndexOf(CRLF);
 			System.String convertedText;
 			System.Text.StringBuilder buffer;
 			System.String result;
@@ -287,7 +287,7 @@ namespace com.renvonix.admin.server{
 					buffer.Append(CRLF + BREAK);
 					// Skips the two characters of CRLF before searching again.
 					convertedText = convertedText.Substring(indexOf + 2);
-					indexOf = convertedText.IndexOf((System.String) CRLF);
+					indexOf = convertedText.IndexOf(CRLF);
 				}
 				buffer.Append(convertedText);
 				result = buffer.ToString();

@@ -89,13 +89,13 @@ namespace com.renvonix.admin.server
 			RuntimeHelpers.RunClassConstructor(typeof(ObjectImpl).TypeHandle);
 			try
 			{
-				Publishing3 publishing = (Publishing3) FileHelper.readObjectFromFile(((string) args[0]));
+				Publishing3 publishing = (Publishing3) FileHelper.readObjectFromFile(args[0]);
 				publishing.dump();
 			}
 			catch (System.Exception cause)
 			{
 				Throwable t = ThrowableWrapper.wrapThrowable(cause);
-				java.lang.System.@out.println((object) t);
+				java.lang.System.@out.println(t);
 			}
 			Utilities.cleanupAfterMainReturns();
 			return ;
@@ -234,7 +234,7 @@ namespace com.renvonix.admin.server
 			// with the same ID are harmless.
 			if (null != (principalID))
 			{
-				if (!principalIDs.contains((Guid) principalID))
+				if (!principalIDs.contains(principalID))
 				{
 					principalIDs.add(principalID);
 				}
@@ -307,7 +307,7 @@ namespace com.renvonix.admin.server
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public bool isPublishedTo(Guid principalID)
 		{
-			return principalIDs.contains((Guid) principalID);
+			return principalIDs.contains(principalID);
 		}
 
 		/// 
@@ -327,7 +327,7 @@ namespace com.renvonix.admin.server
 		{
 			java.lang.System.@out.println(new StringBuffer().append("canPublishToAll = ").append(canPublishToAll).ToString());
 			java.lang.System.@out.println(new StringBuffer().append("isPublishedToAll = ").append(isPublishedToAll).ToString());
-			java.lang.System.@out.println(new StringBuffer().append("ownerID = ").append((object) ownerID).ToString());
+			java.lang.System.@out.println(new StringBuffer().append("ownerID = ").append(ownerID).ToString());
 			java.lang.System.@out.println("principalIDs:");
 			for (int i = 0; i < principalIDs.size(); i++)
 			{

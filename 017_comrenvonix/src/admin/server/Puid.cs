@@ -41,7 +41,7 @@ namespace com.renvonix.admin.server
 			else
 			{
 				Puid thatPuid = (Puid) that;
-				result = StringImpl.equals(thatPuid.puidString, (object) puidString);
+				result = StringImpl.equals(thatPuid.puidString, puidString);
 			}
 			return result;
 		}

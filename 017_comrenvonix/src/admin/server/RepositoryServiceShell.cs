@@ -67,7 +67,7 @@ namespace com.renvonix.admin.server
 						case RepositoryServiceEvent.TYPE_ADD_ITEM:  {
 								// For an added item, the item is the first element of the event
 								// arguments.
-								ItemThumbnail itemThumbnail = (ItemThumbnail) ((object[]) e.arguments)[0];
+								ItemThumbnail itemThumbnail = (ItemThumbnail)e.arguments[0];
 								callback.onAddItem(this, e.thumbnail, itemThumbnail);
 								break;
 							}
@@ -119,7 +119,7 @@ namespace com.renvonix.admin.server
 		{
 			// Makes sure the application context exists before the thread is assigned.
 			ApplicationContext.getSingleton();
-			ApplicationContext.assignThreadTo((Runnable) this, "RepositoryServiceShell");
+			ApplicationContext.assignThreadTo(this, "RepositoryServiceShell");
 		}
 
 		/// 

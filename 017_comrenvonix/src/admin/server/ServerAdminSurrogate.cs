@@ -87,7 +87,7 @@ namespace com.renvonix.admin.server
 		{
 			// This is the one member that works with no admin set, so it reads the admin directly
 			// instead of using getServerAdminForMethodCall.
-			IServerAdmin serverAdminl = (IServerAdmin) this.getServerAdmin();
+			IServerAdmin serverAdminl = this.getServerAdmin();
 			// Without an admin, the alias comes from the "ServerAlias" instance property of the
 			// application context. It can therefore be answered before an admin is set or after it
 			// is cleared.

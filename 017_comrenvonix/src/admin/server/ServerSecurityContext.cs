@@ -53,7 +53,7 @@ namespace com.renvonix.admin.server
             return
               peerEndPoint.isDomainServer()
                 ? base.getInitialState(peerEndPoint)
-                : (SecurityState)new AnonymousClientState(this);
+                : new AnonymousClientState(this);
         }
 
         /// <exception cref="AuthenticationException">

@@ -25,7 +25,7 @@ namespace com.renvonix.admin.server
         {
             // The argument is ignored, so every object maps to the same key of class Integer, and
             // the producer keeps at most one entry.
-            return new WebObjectKey(keyClass, (object)SINGELTON_KEY);
+            return new WebObjectKey(keyClass, SINGELTON_KEY);
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227077)]

@@ -203,7 +203,7 @@ namespace com.renvonix.admin.server
 			}
 		}
 
-		private const long serialVersionUID = (long)(4L);
+		private const long serialVersionUID = 4L;
 
 		private SystemAppointmentAttendeeStatus2 attendeeStatus;
 

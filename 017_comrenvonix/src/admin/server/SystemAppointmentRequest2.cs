@@ -95,7 +95,7 @@ namespace com.renvonix.admin.server
 				keys.add(e.nextElement());
 			}
 			Guid[] ids = new Guid[keys.size()];
-			keys.copyTo((object[])ids);
+			keys.copyTo(ids);
 			return ids;
 		}
 
@@ -159,7 +159,7 @@ namespace com.renvonix.admin.server
 			return request;
 		}
 
-		private const long serialVersionUID = (long)(4L);
+		private const long serialVersionUID = 4L;
 
 		private HashMap attendeeStatusMap;
 	}

@@ -213,7 +213,7 @@ namespace com.renvonix.admin.server
 			this.reminders = reminders;
 		}
 
-		private const long serialVersionUID = (long)(4L);
+		private const long serialVersionUID = 4L;
 
 		private Reminder[] reminders;
 

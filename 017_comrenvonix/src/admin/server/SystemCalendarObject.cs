@@ -144,7 +144,7 @@ namespace com.renvonix.admin.server
 				keys.add(e.nextElement());
 			}
 			string[] propertyKeys = new string[keys.size()];
-			keys.copyTo((object[])propertyKeys);
+			keys.copyTo(propertyKeys);
 			return propertyKeys;
 		}
 
@@ -160,7 +160,7 @@ namespace com.renvonix.admin.server
 			propertyMap.clear();
 			for (int i = 0; i < pairs.Length; i++)
 			{
-				Pair current = (Pair)pairs[i];
+				Pair current = pairs[i];
 				Pair pair = current;
 				// The pairs' first elements become keys as they stand; nothing here checks that
 				// they are strings, while getPropertyKeys assumes string keys.
@@ -203,7 +203,7 @@ namespace com.renvonix.admin.server
 			return ObjectImpl.jloToString(this);
 		}
 
-		private const long serialVersionUID = (long)(4L);
+		private const long serialVersionUID = 4L;
 
 		private int attributes;
 

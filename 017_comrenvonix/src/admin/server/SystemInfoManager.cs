@@ -103,8 +103,8 @@ namespace com.renvonix.admin.server {
 				this.persistorArray.add(this.databasePersistor);
 			
 			this.persistorArray.add(this.filePersistor);
-			
-			((ExtendedObservable) ApplicationContext.getSingleton().getClock15()).addObserver(this);
+
+            ApplicationContext.getSingleton().getClock15().addObserver(this);
 		}
 
 		/// <summary>
@@ -682,7 +682,7 @@ namespace com.renvonix.admin.server {
 			try {
 				UserSystemInfo userSystemInfo = (UserSystemInfo) this.userToInfoMap.get(owner);
 				if (null != userSystemInfo) {
-					Sequence identifierHashSet = (Sequence) userSystemInfo.getOwnedRepositoryIdentifiers();			
+					Sequence identifierHashSet = userSystemInfo.getOwnedRepositoryIdentifiers();			
 					int size = identifierHashSet.size();
 					RepositoryIdentifier[] ownedRepositoryIdentifiers = new RepositoryIdentifier[size];
 
@@ -705,7 +705,7 @@ namespace com.renvonix.admin.server {
 						this.cache.put(cacheKey, this.newCacheReference(cacheKey, userSystemInfo));
 					}
 					
-					Sequence identifierHashSet = (Sequence) userSystemInfo.getOwnedRepositoryIdentifiers();			
+					Sequence identifierHashSet = userSystemInfo.getOwnedRepositoryIdentifiers();			
 					int size = identifierHashSet.size();
 					RepositoryIdentifier[] ownedRepositoryIdentifiers = new RepositoryIdentifier[size];
 
@@ -749,7 +749,7 @@ namespace com.renvonix.admin.server {
 						this.cache.put(cacheKey, this.newCacheReference(cacheKey, userSystemInfo));
 					}
 					
-					Sequence teamHashSet = (Sequence) userSystemInfo.getOwnedTeamNames();
+					Sequence teamHashSet = userSystemInfo.getOwnedTeamNames();
 					int size = teamHashSet.size();
 					ownedTeamThumbnails = new TeamThumbnail[size];
 
@@ -1653,7 +1653,7 @@ namespace com.renvonix.admin.server {
 				try {
 					DecayingReference cachedReference = (DecayingReference) this.manager.cache.get(this.cacheKey);
 					// This compares references, not values, on purpose; see the class comment.
-					if ((object) cachedReference == reference)
+					if (cachedReference == reference)
 						this.manager.cache.remove(this.cacheKey);
 				}
 				finally {
@@ -1684,7 +1684,7 @@ namespace com.renvonix.admin.server {
 				synchronizer.lockRead();
 				try {
 					DecayingReference cachedReference = (DecayingReference) this.manager.cache.get(this.cacheKey);
-					if ((object) cachedReference == reference)
+					if (cachedReference == reference)
 						this.manager.cache.remove(this.cacheKey);
 				}
 				finally {
@@ -1701,16 +1701,16 @@ namespace com.renvonix.admin.server {
 		/// </summary>
 		private DecayingReference newCacheReference(SystemInfoManager.CacheKey cacheKey, object referent)
 		{
-			DecayingReference cacheReference = new DecayingReference(referent, SystemInfoManager.RUNTIME_DECAY_TIME, (UnaryFunction) null
-				, new SystemInfoManager.RuntimeCacheEvictor(this, cacheKey));
+			DecayingReference cacheReference = new DecayingReference(referent, SystemInfoManager.RUNTIME_DECAY_TIME, null
+                , new SystemInfoManager.RuntimeCacheEvictor(this, cacheKey));
 
 			return cacheReference;
 		}
 
 		private DecayingReference newStartupReference(SystemInfoManager.CacheKey cacheKey, object referent)
 		{
-			DecayingReference cacheReference = new DecayingReference(referent, SystemInfoManager.STARTUP_DECAY_TIME, (UnaryFunction) null
-				, new SystemInfoManager.StartupCacheEvictor(this, cacheKey));
+			DecayingReference cacheReference = new DecayingReference(referent, SystemInfoManager.STARTUP_DECAY_TIME, null
+                , new SystemInfoManager.StartupCacheEvictor(this, cacheKey));
 			
 			return cacheReference;
 		}		

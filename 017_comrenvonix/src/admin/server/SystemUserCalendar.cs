@@ -33,7 +33,7 @@ public SystemUserCalendar(IPrincipalExchange authenticator, UserCalendar calenda
     // Only requests and invites are kept; any other kind of calendar event is dropped.
     java.util.Enumeration it = calendar.getCalendarEvents().elements();
     while (it.hasMoreElements()) {
-        object calendarEvent = ((object)it.nextElement());
+        object calendarEvent = it.nextElement();
         if (calendarEvent is AppointmentRequest) {
             AppointmentRequest appointmentRequest = ((AppointmentRequest)calendarEvent);
             SystemAppointmentRequest2 systemAppointmentRequest = new SystemAppointmentRequest2(authenticator, appointmentRequest);
@@ -164,7 +164,7 @@ SystemAppointmentInvite2 result;
         if (properties != null) {
             java.util.Enumeration e = properties.elements();
             while (e.hasMoreElements()) {
-                object property = (object)e.nextElement();
+                object property = e.nextElement();
                 if (property is com.renvonix.utils.NameValuePair) {
                     com.renvonix.utils.NameValuePair pair = (com.renvonix.utils.NameValuePair)property;
                     attendeeStatus.setProperty(pair.getName(), pair.getValue());
@@ -195,7 +195,7 @@ SystemAppointmentInvite2 result;
         if (properties != null) {
             java.util.Enumeration e = properties.elements();
             while (e.hasMoreElements()) {
-                object property = (object)e.nextElement();
+                object property = e.nextElement();
                 if (property is com.renvonix.utils.NameValuePair) {
                     com.renvonix.utils.NameValuePair pair = (com.renvonix.utils.NameValuePair)property;
                     result.setProperty(pair.getName(), pair.getValue());
@@ -224,7 +224,7 @@ SystemAppointmentRequest2 result;
         if (properties != null) {
             java.util.Enumeration e = properties.elements();
             while (e.hasMoreElements()) {
-                object property = (object)e.nextElement();
+                object property = e.nextElement();
                 if (property is com.renvonix.utils.NameValuePair) {
                     com.renvonix.utils.NameValuePair pair = (com.renvonix.utils.NameValuePair)property;
                     result.setProperty(pair.getName(), pair.getValue());
@@ -394,7 +394,7 @@ com.fenvovio.jgl.Array result;
                 while (i < reminders.Length) {
                     // Reminder bit 1 means it has already fired, and it is set in place below so
                     // the reminder fires only once.
-                    if ((((CalendarObject)reminders[i]).getAttributes() & 1) == 0) {
+                    if ((reminders[i].getAttributes() & 1) == 0) {
                         // A reminder fires once fewer minutes remain than it asks for. With
                         // minutes = 15 and 10 minutes left, 15 > 10 holds.
                         if (reminders[i].getMinutes() > minutesToStart) {
@@ -404,7 +404,7 @@ com.fenvovio.jgl.Array result;
                             // This writes into the array returned by getReminders(). The flag
                             // sticks only if that array is the event's own storage, and
                             // ReminderEvent refers to the reminder by this index i.
-                            reminders[i] = new Reminder(((CalendarObject)reminders[i]).getAttributes() | 1, reminders[i].getMinutes());
+                            reminders[i] = new Reminder(reminders[i].getAttributes() | 1, reminders[i].getMinutes());
                             // report only if the reminder time has not passed by more than 5 minutes
                             if (reminders[i].getMinutes() - minutesToStart <= 5) {
                                 result.add(new SystemUserCalendar.ReminderEvent(calendarEvent, i));

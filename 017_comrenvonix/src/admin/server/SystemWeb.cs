@@ -2317,7 +2317,7 @@ namespace com.renvonix.admin.server
 					com.renvonix.repository.DesignRepositoryThumbnail incumbentThumbnail = (com.renvonix.repository.DesignRepositoryThumbnail) this.getObjectComponent(3, 0, thumbnail.getIdentifier(), 1);
 					// The entry is removed only if it still holds the same design repository. A
 					// stale thumbnail from an earlier registration cannot remove a newer one.
-					if (((System.Object) thumbnail.getDesignRepository()).Equals(incumbentThumbnail.getDesignRepository()))
+					if (thumbnail.getDesignRepository().Equals(incumbentThumbnail.getDesignRepository()))
 					{
 						this.removeObject(3, 0, thumbnail.getIdentifier());
 					}

@@ -406,7 +406,7 @@ namespace com.renvonix.admin.server
             }
 
             java.lang.System.@out.println("properties:");
-            java.util.Enumeration properties = ((Container)userProperties.getProperties()).elements();
+            java.util.Enumeration properties = userProperties.getProperties().elements();
             while (properties.hasMoreElements())
             {
                 java.lang.System.@out.println("    " + properties.nextElement());
