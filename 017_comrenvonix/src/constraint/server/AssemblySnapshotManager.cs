@@ -125,7 +125,7 @@ public sealed class AssemblySnapshotManager : IDCM2Constants
         }
 
         IReferenceSetXYZ set = inclusion.getReferenceSet();
-        if ((set!=null) && ((IReferenceFigureXYZ)set).isConstrained())
+        if ((set!=null) && set.isConstrained())
         {
             Sequence planes = getPlanes();
             for (ForwardIterator itr = planes.start(); !itr.atEnd();)
@@ -166,7 +166,7 @@ public sealed class AssemblySnapshotManager : IDCM2Constants
         }
 
         IReferenceSetXYZ set = member.getReferenceSet();
-        if ((set!=null) && ((IReferenceFigureXYZ)set).isConstrained())
+        if ((set!=null) && set.isConstrained())
         {
             Sequence planes = getPlanes();
             for (ForwardIterator itr = planes.start(); !itr.atEnd();)
@@ -208,12 +208,12 @@ public sealed class AssemblySnapshotManager : IDCM2Constants
         if(pair.first is DesignInclusion)
         {
           DesignInclusion inclusion=(DesignInclusion)pair.first;
-          java.lang.System.@out.println("++DesignInclusion - "+((IEngineeringWorkspace)((DesignComponent)inclusion).getOwner()).getName()+" "+pair.second);
+          java.lang.System.@out.println("++DesignInclusion - "+ inclusion.getOwner().getName()+" "+pair.second);
         }
         else if (pair.first is DesignMember)
         {
           DesignMember member=(DesignMember)pair.first;
-          java.lang.System.@out.println("+++++++DesignMember - "+((IEngineeringWorkspace)((DesignComponent)member).getOwner()).getName()+" "+pair.second);
+          java.lang.System.@out.println("+++++++DesignMember - "+ member.getOwner().getName()+" "+pair.second);
         }
       }
       java.lang.System.@out.println("Assembly Snapshot ++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++");
@@ -239,7 +239,7 @@ public sealed class AssemblySnapshotManager : IDCM2Constants
                 // A zero reference means the dimension is not in the solver's dimension node set.
                 if (sd.getReference() != 0)
                 {
-                    context.getSystem().eraseDimensionNode((DCMUTILSLib.IApplicationDimensionXYZ)COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationDimensionXYZCallback)sd));
+                    context.getSystem().eraseDimensionNode(COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance(sd));
                     sd.setReference(0);
                 }
             }
@@ -260,7 +260,7 @@ public sealed class AssemblySnapshotManager : IDCM2Constants
 
             // All temporary constraints are solved together in one evaluation after every part has
             // been set up.
-            context.evaluateAll((Sequence)null, 2);
+            context.evaluateAll(null, 2);
 
             bool retStatus =getResizeStatus();
             if (!retStatus)
@@ -289,9 +289,9 @@ public sealed class AssemblySnapshotManager : IDCM2Constants
                 // Every remaining constraint is assumed to reference at least two figures.
                 ApplicationGeometryXYZ figure1g = (ApplicationGeometryXYZ) shapes.at(0);
                 ApplicationGeometryXYZ figure2g = (ApplicationGeometryXYZ) shapes.at(1);
-                context.getSystem().addDimensionNode((DCMUTILSLib.IApplicationDimensionXYZ)COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationDimensionXYZCallback)sd),
-                                                     (DCMUTILSLib.IApplicationGeometryXYZ)COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)figure1g),
-                                                     (DCMUTILSLib.IApplicationGeometryXYZ)COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)figure2g)
+                context.getSystem().addDimensionNode(COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance(sd),
+                                                     COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(figure1g),
+                                                     COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(figure2g)
                 );
             }
             // Regeneration runs even when the solve failed, since it is inside finally.

@@ -31,7 +31,7 @@ namespace com.renvonix.constraint.server
 		public static  ConstraintContextFactory getSingleton()
 		{
 			ConstraintContextFactory instance = ConstraintContextFactory.singleton;
-			return (ConstraintContextFactory)instance;
+			return instance;
 		}
 		
 		[JavaFlags(12)]
@@ -54,7 +54,7 @@ namespace com.renvonix.constraint.server
 		[JavaFlags(4227073)] public override String ToString()
 		{
 			String text = ObjectImpl.jloToString(this);
-			return (String)text;
+			return text;
 		}
 	}
 }

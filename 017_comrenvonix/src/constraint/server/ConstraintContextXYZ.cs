@@ -279,7 +279,7 @@ namespace com.renvonix.constraint.server
 		[JavaFlags(4227073)] public override String ToString()
 		{
 			String text = ObjectImpl.jloToString(this);
-			return (String)text;
+			return text;
 		}
 	}
 }

@@ -25,7 +25,7 @@ namespace com.renvonix.constraint.server
 		public virtual bool  fixHelpParameter(IReferenceFigureUV refFigure)
 		{
 			bool result = false;
-			return (bool)result;
+			return result;
 		}
 		
 		/// <summary>
@@ -41,7 +41,7 @@ namespace com.renvonix.constraint.server
 		{
 			// Single-figure form. The second slot is null, so overrides must accept a null second
 			// figure.
-			this.setHelpData(refFigure, helpData, (ReferenceFigureUV)null, null);
+			this.setHelpData(refFigure, helpData, null, null);
 		}
 		
 		/// <summary>
@@ -57,7 +57,7 @@ namespace com.renvonix.constraint.server
 		public virtual bool  unfixHelpParameter(IReferenceFigureUV refFigure)
 		{
 			bool result = false;
-			return (bool)result;
+			return result;
 		}
 
         public ConstraintPairUV()

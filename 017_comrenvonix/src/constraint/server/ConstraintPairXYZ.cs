@@ -66,7 +66,7 @@ namespace com.renvonix.constraint.server
 		public virtual bool fixHelpParameter(IReferenceFigureXYZ refFigure)
 		{
 			bool result = false;
-			return (bool)result;
+			return result;
 		}
 
 		public virtual object getHelpData(IReferenceFigureXYZ figure)
@@ -88,7 +88,7 @@ namespace com.renvonix.constraint.server
 		{
 			// Single-figure form. Overrides of the four-argument method must allow a null second
 			// figure and null data.
-			this.setHelpData(refFigure, helpData, (IReferenceFigureXYZ)null, null);
+			this.setHelpData(refFigure, helpData, null, null);
 		}
 		
 		public virtual void setHelpData(IReferenceFigureXYZ refFigure1, Object helpData1, IReferenceFigureXYZ refFigure2, Object helpData2)
@@ -99,7 +99,7 @@ namespace com.renvonix.constraint.server
 		public virtual bool unfixHelpParameter(IReferenceFigureXYZ refFigure)
 		{
 			bool result = false;
-			return (bool)result;
+			return result;
 		}
 		
 		/// <summary>
@@ -127,7 +127,7 @@ namespace com.renvonix.constraint.server
 				// print distinctly.
 				result = new java.lang.StringBuffer().append(shortName).append(" : ").append(java.lang.System.identityHashCode(obj)).ToString();
 			}
-			return (String)result;
+			return result;
 		}
 		
 		public virtual void  debugDump(String offsetPrefix)

@@ -268,13 +268,13 @@ namespace com.renvonix.constraint.server
         public bool prepareBSplineResize(BlockPrimitive primitive, BSplineCurveUV newBSpline)
         {
             bool isPrepared ;
-            if(((Primitive)primitive).getFigure() is SplineUV)
+            if(primitive.getFigure() is SplineUV)
             {
-                SplineUV spline = (SplineUV)((Primitive)primitive).getFigure();
-                bool isOpen = ((FigureUV)spline).isOpen();
+                SplineUV spline = (SplineUV)primitive.getFigure();
+                bool isOpen = spline.isOpen();
                 // The list is cloned because removeReferenceFigure edits the primitive's own list
                 // while it is iterated.
-                Sequence refFigures = (Sequence)((Primitive)primitive).getReferenceFigures().MemberwiseClone();
+                Sequence refFigures = (Sequence)primitive.getReferenceFigures().MemberwiseClone();
                 int count = refFigures.size();
                 // The front and back points are kept and reused as the new curve's end points.
                 ReferencePointUV referencepointuv = (ReferencePointUV)refFigures.front();
@@ -284,13 +284,13 @@ namespace com.renvonix.constraint.server
                     ReferencePointUV referencepointuv2 = (ReferencePointUV)refFigures.at(index);
                     // On an open spline the end points keep their constraints. Every other point
                     // is unfixed and stripped of its constraints. All points leave the primitive.
-                    if(!isOpen || !(((ReferencePointUV)referencepointuv2).Equals(referencepointuv) || ((ReferencePointUV)referencepointuv2).Equals(referencepointuv1)))
+                    if(!isOpen || !(referencepointuv2.Equals(referencepointuv) || referencepointuv2.Equals(referencepointuv1)))
                     {
-                        if(((ReferenceFigureUV)referencepointuv2).isFixed())
+                        if(referencepointuv2.isFixed())
                         {
                             referencepointuv2.unfix();
                         }
-                        Sequence constraints = this.context.findConstraints((ReferenceFigureUV)referencepointuv2);
+                        Sequence constraints = this.context.findConstraints(referencepointuv2);
                         if(constraints != null)
                         {
                             java.util.Enumeration enumeration = constraints.elements();
@@ -301,7 +301,7 @@ namespace com.renvonix.constraint.server
                             }
                         }
                     }
-                    primitive.removeReferenceFigure((ReferenceFigureUV)referencepointuv2);
+                    primitive.removeReferenceFigure(referencepointuv2);
                 }
 
                 primitive.setFigure(newBSpline);
@@ -312,18 +312,18 @@ namespace com.renvonix.constraint.server
                 // For an open curve the kept end points are moved to the curve's ends and bound
                 // there by coincident constraints with fixed help parameters. This keeps outside
                 // constraints on the ends valid.
-                if(((FigureUV)newBSpline).isOpen())
+                if(newBSpline.isOpen())
                 {
                     referencepointuv.setPoint(newBSpline.getStart());
-                    ConstraintPairUV constraintpairuv = this.context.newCoincidentConstraint((ReferenceFigureUV)refBSpline, referencepointuv.getPoint(), (ReferenceFigureUV)referencepointuv, null);
-                    constraintpairuv.constrain(refBSpline, (ReferenceFigureUV)referencepointuv);
+                    ConstraintPairUV constraintpairuv = this.context.newCoincidentConstraint(refBSpline, referencepointuv.getPoint(), referencepointuv, null);
+                    constraintpairuv.constrain(refBSpline, referencepointuv);
                     constraintpairuv.fixHelpParameter(refBSpline);
                     referencepointuv1.setPoint(newBSpline.getEnd());
-                    ConstraintPairUV constraintpairuv1 = this.context.newCoincidentConstraint((ReferenceFigureUV)refBSpline, referencepointuv1.getPoint(), (ReferenceFigureUV)referencepointuv1, null);
-                    constraintpairuv1.constrain(refBSpline, (ReferenceFigureUV)referencepointuv1);
+                    ConstraintPairUV constraintpairuv1 = this.context.newCoincidentConstraint(refBSpline, referencepointuv1.getPoint(), referencepointuv1, null);
+                    constraintpairuv1.constrain(refBSpline, referencepointuv1);
                     constraintpairuv1.fixHelpParameter(refBSpline);
-                    primitive.addReferenceFigure((ReferenceFigureUV)referencepointuv);
-                    primitive.addReferenceFigure((ReferenceFigureUV)referencepointuv1);
+                    primitive.addReferenceFigure(referencepointuv);
+                    primitive.addReferenceFigure(referencepointuv1);
                 }
                 isPrepared = true;
             } else
@@ -342,10 +342,10 @@ namespace com.renvonix.constraint.server
         public bool prepareSplineResize(BlockPrimitive primitive, SplineUV newSpline)
         {
             bool isPrepared ;
-            SplineUV spline = (SplineUV)((Primitive)primitive).getFigure();
-            Sequence refFigures = ((Primitive)primitive).getReferenceFigures();
-            Sequence pointHolders = ((PolyPointUV)spline).getPointHolders();
-            Sequence pointHolders1 = ((PolyPointUV)newSpline).getPointHolders();
+            SplineUV spline = (SplineUV)primitive.getFigure();
+            Sequence refFigures = primitive.getReferenceFigures();
+            Sequence pointHolders = spline.getPointHolders();
+            Sequence pointHolders1 = newSpline.getPointHolders();
             if(pointHolders.size() != refFigures.size())
             {
                 isPrepared = false;
@@ -364,8 +364,8 @@ namespace com.renvonix.constraint.server
                     isPrepared = true;
                 } else
                 {
-                    bool newSplineIsOpen = !((FigureUV)newSpline).isClosed();
-                    bool oldSplineIsOpen = !((FigureUV)spline).isClosed();
+                    bool newSplineIsOpen = !newSpline.isClosed();
+                    bool oldSplineIsOpen = !spline.isClosed();
                     if(newSplineIsOpen != oldSplineIsOpen)
                     {
                         isPrepared = false;
@@ -416,7 +416,7 @@ namespace com.renvonix.constraint.server
                             while(!forwarditerator.atEnd()) 
                             {
                                 ReferencePointUV referencepointuv2 = (ReferencePointUV)forwarditerator.nextElement();
-                                Sequence constraints = this.context.findConstraints((ReferenceFigureUV)referencepointuv2);
+                                Sequence constraints = this.context.findConstraints(referencepointuv2);
                                 ForwardIterator forwarditerator2 = constraints.start();
                                 while(!forwarditerator2.atEnd()) 
                                 {
@@ -429,8 +429,8 @@ namespace com.renvonix.constraint.server
                             while(!forwarditerator1.atEnd()) 
                             {
                                 ReferencePointUV referencepointuv3 = (ReferencePointUV)forwarditerator1.nextElement();
-                                this.context.removeReferenceFigure((ReferenceFigureUV)referencepointuv3);
-                                primitive.removeReferenceFigure((ReferenceFigureUV)referencepointuv3);
+                                this.context.removeReferenceFigure(referencepointuv3);
+                                primitive.removeReferenceFigure(referencepointuv3);
                             }
 
                             // The kept end references are moved from the old holders to the new
@@ -440,14 +440,14 @@ namespace com.renvonix.constraint.server
                             {
                                 referencepointuv.removeDependentPoint(ownedpointholderuv2);
                                 referencepointuv1.removeDependentPoint(ownedpointholderuv3);
-                                primitive.removeReferenceFigure((ReferenceFigureUV)referencepointuv);
-                                primitive.removeReferenceFigure((ReferenceFigureUV)referencepointuv1);
+                                primitive.removeReferenceFigure(referencepointuv);
+                                primitive.removeReferenceFigure(referencepointuv1);
                             }
                             Sequence sequence1 = new Array();
                             if(isClosed)
                             {
                                 referencepointuv.addDependentPoint(ownedpointholderuv);
-                                primitive.addReferenceFigure((ReferenceFigureUV)referencepointuv);
+                                primitive.addReferenceFigure(referencepointuv);
                                 this.addPoint(referencepointuv, ownedpointholderuv.getPoint());
                                 sequence1.add(ownedpointholderuv);
                             }
@@ -461,7 +461,7 @@ namespace com.renvonix.constraint.server
                                 // The new point is constrained to itself. The constraint is kept
                                 // as it stands.
                                 constraintpairuv1.constrain(referencepointuv4, referencepointuv4);
-                                primitive.addReferenceFigure((ReferenceFigureUV)referencepointuv4);
+                                primitive.addReferenceFigure(referencepointuv4);
                                 this.addPoint(referencepointuv4, ownedpointholderuv4.getPoint());
                                 sequence1.add(ownedpointholderuv4);
                             }
@@ -469,11 +469,11 @@ namespace com.renvonix.constraint.server
                             if(isClosed)
                             {
                                 referencepointuv1.addDependentPoint(ownedpointholderuv1);
-                                primitive.addReferenceFigure((ReferenceFigureUV)referencepointuv1);
+                                primitive.addReferenceFigure(referencepointuv1);
                                 this.addPoint(referencepointuv1, ownedpointholderuv1.getPoint());
                                 sequence1.add(ownedpointholderuv1);
                             }
-                            ((PolyPointUV)newSpline).setPointHolders(sequence1);
+                            newSpline.setPointHolders(sequence1);
                             primitive.setFigure(newSpline);
                             isPrepared = true;
                         }
@@ -606,7 +606,7 @@ namespace com.renvonix.constraint.server
             while(!forwarditerator.atEnd()) 
             {
                 ReferencePointUV referencepointuv = (ReferencePointUV)forwarditerator.nextElement();
-                Sequence constraints = this.context.findConstraints((ReferenceFigureUV)referencepointuv);
+                Sequence constraints = this.context.findConstraints(referencepointuv);
                 ForwardIterator forwarditerator1 = constraints.start();
                 while(!forwarditerator1.atEnd()) 
                 {

@@ -83,7 +83,7 @@ namespace com.renvonix.constraint.server
 				com.fenvovio.jgl.Sequence refPoints = ((IReferenceInterpolatedBSplineCurveXYZ) refFigure).getInterpolatedReferencePoints();
 				// Interpolated splines are rebuilt from their reference points with the same
 				// degree rather than by copying the curve.
-				int degree = ((IReferenceBSplineCurveXYZ) ((IReferenceInterpolatedBSplineCurveXYZ) refFigure)).getBSpline().getDegree();
+				int degree = ((IReferenceInterpolatedBSplineCurveXYZ)refFigure).getBSpline().getDegree();
 				result = DCM3BSplineData.fromReferencePoints(refPoints, degree);
 			}
 			else if (refFigure is IReferencePlaneXYZ)
@@ -112,7 +112,7 @@ namespace com.renvonix.constraint.server
 			com.fenvovio.jgl.ForwardIterator i = refFigures.start();
 			while (!i.atEnd())
 			{
-				IReferenceFigureXYZ refFigure = (IReferenceFigureXYZ) ((System.Object) i.nextElement());
+				IReferenceFigureXYZ refFigure = (IReferenceFigureXYZ)i.nextElement();
 				result.add(new com.fenvovio.jgl.Pair(refFigure, getOriginal(refFigure)));
 			}
 			
@@ -120,7 +120,7 @@ namespace com.renvonix.constraint.server
 			com.fenvovio.jgl.ForwardIterator j = constraints.start();
 			while (!j.atEnd())
 			{
-				ConstraintXYZ c = (ConstraintXYZ) ((System.Object) j.nextElement());
+				ConstraintXYZ c = (ConstraintXYZ)j.nextElement();
 				if (c is ConstraintPairXYZ)
 				{
 					result.add(new com.fenvovio.jgl.Pair(c, ((ConstraintPairXYZ) c).getDimension().getHelpData2()));
@@ -168,7 +168,7 @@ namespace com.renvonix.constraint.server
 			com.fenvovio.jgl.ForwardIterator i = refFigures.start();
 			while (!i.atEnd())
 			{
-				IReferenceFigureXYZ refFigure = (IReferenceFigureXYZ) ((System.Object) i.nextElement());
+				IReferenceFigureXYZ refFigure = (IReferenceFigureXYZ)i.nextElement();
 				addFigure(refFigure, getOriginal(refFigure));
 			}
 		}
@@ -241,12 +241,12 @@ namespace com.renvonix.constraint.server
 			// otherwise it is skipped without notice.
 			if (constraint.getReferenceFigures().size() == helpData.size())
 			{
-				IReferenceFigureXYZ figure1 = (IReferenceFigureXYZ) ((System.Object) constraint.getReferenceFigures().front());
-				IReferenceFigureXYZ figure2 = (IReferenceFigureXYZ) ((System.Object) constraint.getReferenceFigures().back());
-				com.fenvovio.jgl.Pair pair1 = (com.fenvovio.jgl.Pair) ((System.Object) helpData.front());
-				com.fenvovio.jgl.Pair pair2 = (com.fenvovio.jgl.Pair) ((System.Object) helpData.back());
-				IReferenceFigureXYZ refFigure1 = (IReferenceFigureXYZ) ((System.Object) pair1.first);
-				IReferenceFigureXYZ refFigure2 = (IReferenceFigureXYZ) ((System.Object) pair2.first);
+				IReferenceFigureXYZ figure1 = (IReferenceFigureXYZ)constraint.getReferenceFigures().front();
+				IReferenceFigureXYZ figure2 = (IReferenceFigureXYZ)constraint.getReferenceFigures().back();
+				com.fenvovio.jgl.Pair pair1 = (com.fenvovio.jgl.Pair)helpData.front();
+				com.fenvovio.jgl.Pair pair2 = (com.fenvovio.jgl.Pair)helpData.back();
+				IReferenceFigureXYZ refFigure1 = (IReferenceFigureXYZ)pair1.first;
+				IReferenceFigureXYZ refFigure2 = (IReferenceFigureXYZ)pair2.first;
 				System.Object tempHelpData1 = pair1.second;
 				System.Object tempHelpData2 = pair2.second;
 				// A null figure in the saved pair is accepted as is; a non-null one must still
@@ -298,7 +298,7 @@ namespace com.renvonix.constraint.server
 			com.fenvovio.jgl.ForwardIterator i = refFigures.start();
 			while (!i.atEnd())
 			{
-				addPassenger((IReferenceFigureXYZ) ((System.Object) i.nextElement()));
+				addPassenger((IReferenceFigureXYZ)i.nextElement());
 			}
 		}
 		
@@ -375,14 +375,14 @@ namespace com.renvonix.constraint.server
 				com.fenvovio.jgl.ForwardIterator j = newFigures.start();
 				while (!j.atEnd())
 				{
-					((IReferenceFigureXYZ) ((System.Object) j.nextElement())).unfix();
+					((IReferenceFigureXYZ)j.nextElement()).unfix();
 				}
 				
 				// This step is to guarantee no dependent constraint becomes inconsistent.
 				com.fenvovio.jgl.ForwardIterator k = oldFigures.start();
 				while (!k.atEnd())
 				{
-					IReferenceFigureXYZ oldFigure = (IReferenceFigureXYZ) ((System.Object) k.nextElement());
+					IReferenceFigureXYZ oldFigure = (IReferenceFigureXYZ)k.nextElement();
 					if (freeFigures.get(oldFigure) == null)
 					{
 						oldFigure.fix();
@@ -414,7 +414,7 @@ namespace com.renvonix.constraint.server
 			com.fenvovio.jgl.ForwardIterator i = snapshot.start();
 			while (!i.atEnd())
 			{
-				com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair) ((System.Object) i.nextElement());
+				com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair)i.nextElement();
 				if (pair.first is IReferenceFigureXYZ)
 				{
 					addFigure((IReferenceFigureXYZ) pair.first, pair.second);
@@ -442,7 +442,7 @@ namespace com.renvonix.constraint.server
 			com.fenvovio.jgl.ForwardIterator i = oldFigures.start();
 			while (!i.atEnd())
 			{
-				context.getGeometryStatus((IReferenceFigureXYZ) ((System.Object) i.nextElement()), relationStatus);
+				context.getGeometryStatus((IReferenceFigureXYZ)i.nextElement(), relationStatus);
 				status = relationStatus[0];
 				if (com.ms.vjsharp.lang.StringImpl.equals(status, "not-consistent") || com.ms.vjsharp.lang.StringImpl.equals(status, "not-changed") || com.ms.vjsharp.lang.StringImpl.equals(status, "over-defined"))
 				{
@@ -458,12 +458,12 @@ namespace com.renvonix.constraint.server
 			com.fenvovio.jgl.ForwardIterator i = candidates.start();
 			while (!i.atEnd())
 			{
-				IReferencePointXYZ point = (IReferencePointXYZ) ((System.Object) i.nextElement());
+				IReferencePointXYZ point = (IReferencePointXYZ)i.nextElement();
 				com.fenvovio.jgl.Sequence constraints = context.findConstraints(point);
 				com.fenvovio.jgl.ForwardIterator j = constraints.start();
 				while (!j.atEnd())
 				{
-					ConstraintXYZ constraint = (ConstraintXYZ) ((System.Object) j.nextElement());
+					ConstraintXYZ constraint = (ConstraintXYZ)j.nextElement();
 					com.fenvovio.jgl.Sequence RF = constraint.getReferenceFigures();
 					// A constraint with no figure list is skipped.
 					if (RF == null)
@@ -471,7 +471,7 @@ namespace com.renvonix.constraint.server
 					com.fenvovio.jgl.ForwardIterator k = RF.start();
 					while (!k.atEnd())
 					{
-						IReferenceFigureXYZ RF2 = (IReferenceFigureXYZ) ((System.Object) k.nextElement());
+						IReferenceFigureXYZ RF2 = (IReferenceFigureXYZ)k.nextElement();
 						// True as soon as any constraint on a candidate point touches a figure
 						// outside the candidates.
 						if (!candidates.contains(RF2))
@@ -500,7 +500,7 @@ namespace com.renvonix.constraint.server
 			com.fenvovio.jgl.ForwardIterator i = oldRF.start();
 			while (!i.atEnd())
 			{
-				IReferenceFigureXYZ R = (IReferenceFigureXYZ) ((System.Object) i.nextElement());
+				IReferenceFigureXYZ R = (IReferenceFigureXYZ)i.nextElement();
 				// All the primitive's figures, not just the ellipse, are unfixed so the whole
 				// primitive can move.
 				addPassenger(R);
@@ -518,11 +518,11 @@ namespace com.renvonix.constraint.server
 				//      mj = major radius pt
 				//		mn = minor radius pt
 				//      a  = major radius axis
-				IReferencePointXYZ f = (IReferencePointXYZ) ((System.Object) RFV.at(1));
-				IReferencePlaneXYZ pl = (IReferencePlaneXYZ) ((System.Object) RFV.at(2));
-				IReferencePointXYZ mj = (IReferencePointXYZ) ((System.Object) RFV.at(3));
-				IReferencePointXYZ mn = (IReferencePointXYZ) ((System.Object) RFV.at(4));
-				IReferenceAxisXYZ a = (IReferenceAxisXYZ) ((System.Object) RFV.at(5));
+				IReferencePointXYZ f = (IReferencePointXYZ)RFV.at(1);
+				IReferencePlaneXYZ pl = (IReferencePlaneXYZ)RFV.at(2);
+				IReferencePointXYZ mj = (IReferencePointXYZ)RFV.at(3);
+				IReferencePointXYZ mn = (IReferencePointXYZ)RFV.at(4);
+				IReferenceAxisXYZ a = (IReferenceAxisXYZ)RFV.at(5);
 				// Ellipse RFs
 				// R1 = center pt (cp)
 				// R2 = base plane (p)
@@ -601,7 +601,7 @@ namespace com.renvonix.constraint.server
 			int dataMask = 0;
 			if (resizeStatus)
 			{
-				resizeStatus = context.modifyBSplineGeometry((IReferenceBSplineCurveXYZ) refBSpline, target, dataMask);
+				resizeStatus = context.modifyBSplineGeometry(refBSpline, target, dataMask);
 			}
 			if (isFixed)
 			{
