@@ -207,7 +207,7 @@ namespace com.renvonix.dcm
 				com.fenvovio.jgl.ForwardIterator e = dependents.start();
 				while (!e.atEnd())
 				{
-					((com.renvonix.geometry.IAxisHolderUV) ((System.Object) e.nextElement())).setAxis(axis);
+					((com.renvonix.geometry.IAxisHolderUV)e.nextElement()).setAxis(axis);
 				}
 			}
 		}

@@ -42,7 +42,7 @@ namespace com.renvonix.dcm
 		{
 			// A null transform is treated as identity, so the result is then an untransformed
 			// copy.
-			if ((System.Object) transform == null)
+			if (transform == null)
 			{
 				transform = TransformXYZ.IDENTITY_TRANSFORM;
 			}

@@ -119,7 +119,7 @@ namespace com.renvonix.dcm
 				geom = new ApplicationGeometryUV[1];
 				direction = new com.renvonix.geometry.VectorUV[1];
 				type = directedData.getType(direction, geom);
-				if (((object)direction[0]) != null)
+				if (direction[0] != null)
 				{
 					u[0] = direction[0].u;
 					v[0] = direction[0].v;
@@ -381,7 +381,7 @@ namespace com.renvonix.dcm
 			{
 				endHelpData.setHelpPoint(transform.transform(endHelpData.getHelpPoint()));
 			}
-			if (((object)context) != null)
+			if (context != null)
 			{
 				context.makeDirty();
 			}
@@ -549,10 +549,10 @@ namespace com.renvonix.dcm
 		{
 			com.renvonix.design.rose.HelpDataHelper start = (com.renvonix.design.rose.HelpDataHelper)helpData.at(0);
 			com.renvonix.constraint.server.ReferenceFigureUV startRF = start == null?null:start.getReferenceFigure();
-			ApplicationGeometryUV startGeometry = ((object)startRF) == null?null:((IApplicationGeometryHolderUV)((object)startRF)).getGeometry();
+			ApplicationGeometryUV startGeometry = startRF == null?null:((IApplicationGeometryHolderUV)((object)startRF)).getGeometry();
 			com.renvonix.design.rose.HelpDataHelper end = (com.renvonix.design.rose.HelpDataHelper)helpData.at(1);
 			com.renvonix.constraint.server.ReferenceFigureUV endRF = end == null?null:end.getReferenceFigure();
-			ApplicationGeometryUV endGeometry = ((object)endRF) == null?null:((IApplicationGeometryHolderUV)((object)endRF)).getGeometry();
+			ApplicationGeometryUV endGeometry = endRF == null?null:((IApplicationGeometryHolderUV)((object)endRF)).getGeometry();
 			setBoundedSequence(startGeometry, endGeometry);
 			if (startGeometry != null)
 			{
@@ -594,7 +594,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public virtual void setHelpParameter(ApplicationGeometryUV geometry, double parameterValue, bool parameterFixed)
 		{
-			if ((object)startGeometry == (object)geometry)
+			if (startGeometry == geometry)
 			{
 				if (startHelpData == null || startHelpData.getHelpParameter() == null)
 				{
@@ -617,7 +617,7 @@ namespace com.renvonix.dcm
 					}
 				}
 			}
-			else if ((object)endGeometry == (object)geometry)
+			else if (endGeometry == geometry)
 			{
 				if (endHelpData == null || endHelpData.getHelpParameter() == null)
 				{
@@ -648,7 +648,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public virtual void setHelpPoint(ApplicationGeometryUV geometry, com.renvonix.geometry.PointUV loc)
 		{
-			if ((object)startGeometry == (object)geometry)
+			if (startGeometry == geometry)
 			{
 				if (startHelpData == null)
 				{
@@ -659,7 +659,7 @@ namespace com.renvonix.dcm
 					startHelpData.setHelpPoint(loc);
 				}
 			}
-			else if ((object)endGeometry == (object)geometry)
+			else if (endGeometry == geometry)
 			{
 				if (endHelpData == null)
 				{

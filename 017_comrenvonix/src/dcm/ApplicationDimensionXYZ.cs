@@ -145,8 +145,8 @@ namespace com.renvonix.dcm
 		public Sequence getHelpData()
 		{
 			Sequence data = new com.fenvovio.jgl.Array();
-			data.add((Object)helpDataA);
-			data.add((Object)helpDataB);
+			data.add(helpDataA);
+			data.add(helpDataB);
 			return data;
 		} // getHelpData
 
@@ -200,7 +200,7 @@ namespace com.renvonix.dcm
 								 new Pair(new java.lang.Double(helpDataA.getHelpParameter().getValue()),
 										  new java.lang.Boolean(helpDataA.getHelpParameter().isFixed())));
 			}
-			data.add((Object)a);
+			data.add(a);
 
 			Pair b = new Pair();
 			if (helpDataB != null)
@@ -212,7 +212,7 @@ namespace com.renvonix.dcm
 								 new Pair(new java.lang.Double(helpDataB.getHelpParameter().getValue()),
 										  new java.lang.Boolean(helpDataB.getHelpParameter().isFixed())));
 			}
-			data.add((Object)b);
+			data.add(b);
 			return data;
 		} // getHelpData2
 

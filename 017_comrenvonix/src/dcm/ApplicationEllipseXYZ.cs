@@ -81,8 +81,8 @@ namespace com.renvonix.dcm {
 
       [com.ms.vjsharp.cor.JavaFlags(4)]
       public virtual PointXYZ implementGetEllipseCenter() {
-         PointXYZ ret_ar_com_renvonix_geometry_PointXYZ= 
-                   ((EllipticalFigureXYZ) ellipse).getCenter();
+         PointXYZ ret_ar_com_renvonix_geometry_PointXYZ=
+                   ellipse.getCenter();
          return ret_ar_com_renvonix_geometry_PointXYZ;
       }
 
@@ -90,9 +90,9 @@ namespace com.renvonix.dcm {
       public override EllipticalFigureXYZ implementGetEllipseData() {
          // Hands back a fresh ellipse with the same centre, radius points and base plane, so
          // whoever reads the data cannot change the wrapped ellipse through it.
-         EllipseXYZ e = new EllipseXYZ(((EllipticalFigureXYZ) ellipse).
-                                                    getCenter(), ((EllipticalFigureXYZ) ellipse).
-                                                    getMajorRadiusPoint(), ((EllipticalFigureXYZ) ellipse).getMinorRadiusPoint());
+         EllipseXYZ e = new EllipseXYZ(ellipse.
+                                                    getCenter(), ellipse.
+                                                    getMajorRadiusPoint(), ellipse.getMinorRadiusPoint());
          e.setBasePlane(ellipse.getBasePlane());
          EllipticalFigureXYZ ret_ar_com_renvonix_geometry_EllipticalFigureXYZ= 
                    e;
@@ -101,29 +101,29 @@ namespace com.renvonix.dcm {
 
       [com.ms.vjsharp.cor.JavaFlags(4)]
       public virtual LineXYZ implementGetMajorAxis() {
-         LineXYZ ret_ar_com_renvonix_geometry_LineXYZ= 
-                   ((EllipticalFigureXYZ) ellipse).getMajorAxis();
+         LineXYZ ret_ar_com_renvonix_geometry_LineXYZ=
+                   ellipse.getMajorAxis();
          return ret_ar_com_renvonix_geometry_LineXYZ;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(4)]
       public virtual double implementGetMajorRadius() {
-         double ret_ar_double= 
-                   ((EllipticalFigureXYZ) ellipse).getMajorRadius();
+         double ret_ar_double=
+                   ellipse.getMajorRadius();
          return ret_ar_double;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(4)]
       public virtual LineXYZ implementGetMinorAxis() {
-         LineXYZ ret_ar_com_renvonix_geometry_LineXYZ= 
-                   ((EllipticalFigureXYZ) ellipse).getMinorAxis();
+         LineXYZ ret_ar_com_renvonix_geometry_LineXYZ=
+                   ellipse.getMinorAxis();
          return ret_ar_com_renvonix_geometry_LineXYZ;
       }
 
       [com.ms.vjsharp.cor.JavaFlags(4)]
       public virtual double implementGetMinorRadius() {
-         double ret_ar_double= 
-                   ((EllipticalFigureXYZ) ellipse).getMinorRadius();
+         double ret_ar_double=
+                   ellipse.getMinorRadius();
          return ret_ar_double;
       }
 
@@ -133,7 +133,7 @@ namespace com.renvonix.dcm {
       /// </summary>
       [com.ms.vjsharp.cor.JavaFlags(4)]
       public override void implementTransform(TransformXYZ transform) {
-         ((EllipticalFigureXYZ) ellipse).applyTransform(transform);
+            ellipse.applyTransform(transform);
       }
 
       /// <summary>

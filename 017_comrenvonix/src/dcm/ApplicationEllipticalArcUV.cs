@@ -58,8 +58,8 @@ namespace com.renvonix.dcm {
          
          AngleUV startAngle= arc.getStartAngle();
          alpha= arc.getIncludedAngle().getRadians();
-         a= ((EllipticalFigureUV) arc).getMajorRadius();
-         b= ((EllipticalFigureUV) arc).getMinorRadius();
+         a= arc.getMajorRadius();
+         b= arc.getMinorRadius();
          
          // If we are out of the parameter bounds or the
          // included angle is zero, we have a bad arc
@@ -71,7 +71,7 @@ namespace com.renvonix.dcm {
          
          else {
             // Evaluate the arc
-            PointUV center= ((EllipticalFigureUV) arc).getCenter();
+            PointUV center= arc.getCenter();
             double a2;
             // Each derivative picks up a factor of beta by the chain rule. This division is
             // undefined when the bounds are equal.
@@ -104,9 +104,9 @@ namespace com.renvonix.dcm {
          
          AngleUV startAngle= arc.getStartAngle();
          alpha= arc.getIncludedAngle().getRadians();
-         a= ((EllipticalFigureUV) arc).getMajorRadius();
-         b= ((EllipticalFigureUV) arc).getMinorRadius();
-         PointUV center= ((EllipticalFigureUV) arc).getCenter();
+         a= arc.getMajorRadius();
+         b= arc.getMinorRadius();
+         PointUV center= arc.getCenter();
          t= uB;
          beta= (alpha / (uB - lB));
          double a2= beta * (t - lB) + startAngle.getRadians();
@@ -139,9 +139,9 @@ namespace com.renvonix.dcm {
          
          AngleUV startAngle= arc.getStartAngle();
          alpha= arc.getIncludedAngle().getRadians();
-         a= ((EllipticalFigureUV) arc).getMajorRadius();
-         b= ((EllipticalFigureUV) arc).getMinorRadius();
-         PointUV center= ((EllipticalFigureUV) arc).getCenter();
+         a= arc.getMajorRadius();
+         b= arc.getMinorRadius();
+         PointUV center= arc.getCenter();
          t= lB;
          beta= (alpha / (uB - lB));
          double a2= beta * (t - lB) + startAngle.getRadians();

@@ -49,7 +49,7 @@ namespace com.renvonix.dcm {
          this.constant= constant;
          // Registration takes place inside the constructor, so the solver and the context know
          // about the equation before any subclass constructor body runs.
-         getSystem().addEquationNode((IApplicationEquationUV) ApplicationEquationUVCallback.
+         getSystem().addEquationNode(ApplicationEquationUVCallback.
                                                     newInstance(this));
          context.rememberEquation(this);
       }
@@ -71,7 +71,7 @@ namespace com.renvonix.dcm {
       public double getEquationCoefficient(int variableReference) {
          java.lang.Double returnValue= 
                    (java.lang.Double) coefficientMap.get(new java.lang.Integer(variableReference));
-         double ret_ar_double= (object) returnValue == 
+         double ret_ar_double= returnValue == 
                                                     null ? 1 : returnValue.doubleValue();
          return ret_ar_double;
       }
@@ -132,7 +132,7 @@ namespace com.renvonix.dcm {
          // The equation is invalid while no reference has been assigned, or when the solver
          // reports its node status as 1.
          if (reference == 0 || context.getSystem().getEquationNodeStatus(
-                                                       (IApplicationEquationUV) 
+
                              ApplicationEquationUVCallback.newInstance(this)) == 
                                                     1) {
             ret_ar_boolean= 0;
@@ -155,7 +155,7 @@ namespace com.renvonix.dcm {
       public sealed override void remove() {
          if (reference != 0) {
             context.forgetEquation(this);
-            getSystem().eraseEquationNode((IApplicationEquationUV) 
+            getSystem().eraseEquationNode(
                       ApplicationEquationUVCallback.newInstance(this));
          }
          while (!variables.isEmpty()) {

@@ -83,7 +83,7 @@ namespace com.renvonix.dcm
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public bool isEqual(com.renvonix.constraint.IReferenceFigureUV other)
 		{
-			return Equals((object)other);
+			return Equals(other);
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(17)]
@@ -317,7 +317,7 @@ namespace com.renvonix.dcm
 				// Adds the reference before calling the system, because the first reference
 				// restores context, and context is null while the count is zero.
 				addReference();
-				context.getSystem().fix((DCMUTILSLib.IApplicationGeometryUV)COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback)this));
+				context.getSystem().fix(COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance(this));
 			}
 		}
 
@@ -401,7 +401,7 @@ namespace com.renvonix.dcm
 				@fixed = false;
 				// Runs before removeReference because dropping the last reference sets context to
 				// null, and getSystem would then fail.
-				context.getSystem().fix((DCMUTILSLib.IApplicationGeometryUV)COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback)this));
+				context.getSystem().fix(COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance(this));
 				removeReference();
 			}
 		}
@@ -650,21 +650,21 @@ namespace com.renvonix.dcm
 
 		private void frustumFailure(java.lang.Exception exception)
 		{
-			java.lang.System.@out.println(new java.lang.StringBuffer().append("Frustum Failure: ").append((object)exception).ToString());
+			java.lang.System.@out.println(new java.lang.StringBuffer().append("Frustum Failure: ").append(exception).ToString());
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual object MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace com.renvonix.dcm {
         private NonLinearEquationConsort consort;
 
         public ApplicationNonLinearEquationUV(DimensionSystemAdapterUV context, Sequence terms) : 
-                base(context, (short)(1), terms, 0.0) {
+                base(context, 1, terms, 0.0) {
             this.terms = new Array();
             consort = new NonLinearEquationConsort(terms);
             // Terms whose variable is null are skipped, so only terms that have a variable get a
@@ -28,8 +28,8 @@ namespace com.renvonix.dcm {
                     int varRef = 0;
                     // A fresh callback wrapper is made per variable, so the solver sees a new
                     // wrapper object each time around the loop.
-                    getSystem().addVariableToNonLinearEquation(ref varRef, (DCMUTILSLib.IApplicationEquationUV)ApplicationEquationUVCallback.newInstance(
-                                    this), (DCMUTILSLib.IApplicationVariableUV)addVariable(variable, 1.0));
+                    getSystem().addVariableToNonLinearEquation(ref varRef, ApplicationEquationUVCallback.newInstance(
+                                    this), addVariable(variable, 1.0));
                 }
             }
         }

@@ -21,7 +21,7 @@ namespace com.renvonix.dcm {
 
         public ApplicationOffsetUV(DimensionSystemAdapterUV context, 
                 ApplicationGeometryUV parent, int orient, double distance) : 
-                base(context, null, ((short)(11))) {
+                base(context, null, 11) {
             this.parent = parent;
             this.orient = orient;
             this.distance = distance;

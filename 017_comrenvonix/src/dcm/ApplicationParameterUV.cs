@@ -60,7 +60,7 @@ namespace com.renvonix.dcm {
             if (!this.@fixed) {
                 this.@fixed = true;
                 this.addReference();
-                this.context.getSystem().fixParameter((DCMUTILSLib.IApplicationParameterUV)ApplicationParameterUVCallback.newInstance(this));
+                this.context.getSystem().fixParameter(ApplicationParameterUVCallback.newInstance(this));
             }
         }
 
@@ -126,7 +126,7 @@ namespace com.renvonix.dcm {
         public void unfix() {
             if (this.@fixed) {
                 this.@fixed = false;
-                this.context.getSystem().fixParameter((DCMUTILSLib.IApplicationParameterUV)ApplicationParameterUVCallback.newInstance(this));
+                this.context.getSystem().fixParameter(ApplicationParameterUVCallback.newInstance(this));
                 this.removeReference();
             }
         }
@@ -138,7 +138,7 @@ namespace com.renvonix.dcm {
         [JavaFlags(16)]
         public void addReference() {
             if ((this.referenceCount++ == 0)) {
-                this.context.getSystem().addParameterNode((DCMUTILSLib.IApplicationParameterUV)ApplicationParameterUVCallback.newInstance(this), (DCMUTILSLib.IApplicationGeometryUV)ApplicationGeometryUVCallback.newInstance(this.geometry), (DCMUTILSLib.IApplicationDimensionUV)ApplicationDimensionUVCallback.newInstance(this.dimension));
+                this.context.getSystem().addParameterNode(ApplicationParameterUVCallback.newInstance(this), ApplicationGeometryUVCallback.newInstance(this.geometry), ApplicationDimensionUVCallback.newInstance(this.dimension));
                 this.context.rememberParameter(this);
             }
         }
@@ -151,7 +151,7 @@ namespace com.renvonix.dcm {
         public void removeReference() {
             if ((--(this.referenceCount) == 0)) {
                 this.context.forgetParameter(this);
-                this.context.getSystem().eraseParameterNode((DCMUTILSLib.IApplicationParameterUV)ApplicationParameterUVCallback.newInstance(this));
+                this.context.getSystem().eraseParameterNode(ApplicationParameterUVCallback.newInstance(this));
                 this.reference = 0;
             }
         }

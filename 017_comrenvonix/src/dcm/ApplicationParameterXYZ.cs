@@ -59,7 +59,7 @@ namespace com.renvonix.dcm {
             if (!this.@fixed) {
                 this.@fixed = true;
                 this.addReference();
-                this.context.getSystem().fixParameter((DCMUTILSLib.IApplicationParameterXYZ)new ApplicationParameterXYZCallback(this));
+                this.context.getSystem().fixParameter(new ApplicationParameterXYZCallback(this));
             }
         }
 
@@ -122,7 +122,7 @@ namespace com.renvonix.dcm {
         public void unfix() {
             if (this.@fixed) {
                 this.@fixed = false;
-                this.context.getSystem().fixParameter((DCMUTILSLib.IApplicationParameterXYZ)new ApplicationParameterXYZCallback(this));
+                this.context.getSystem().fixParameter(new ApplicationParameterXYZCallback(this));
                 this.removeReference();
             }
         }
@@ -134,7 +134,7 @@ namespace com.renvonix.dcm {
         [JavaFlags(16)]
         public void addReference() {
             if ((this.referenceCount++ == 0)) {
-                this.context.getSystem().addParameterNode((DCMUTILSLib.IApplicationParameterXYZ)ApplicationParameterXYZCallback.newInstance(this), (DCMUTILSLib.IApplicationGeometryXYZ)ApplicationGeometryXYZCallback.newInstance(this.geometry), (DCMUTILSLib.IApplicationDimensionXYZ)ApplicationDimensionXYZCallback.newInstance(this.dimension));
+                this.context.getSystem().addParameterNode(ApplicationParameterXYZCallback.newInstance(this), ApplicationGeometryXYZCallback.newInstance(this.geometry), ApplicationDimensionXYZCallback.newInstance(this.dimension));
                 // removeReference forgets a separately built wrapper, so remember and forget rely
                 // on the context matching wrappers of the same parameter.
                 this.context.rememberParameter(ApplicationParameterXYZCallback.newInstance(this));
@@ -149,7 +149,7 @@ namespace com.renvonix.dcm {
         public void removeReference() {
             if ((--(this.referenceCount) == 0)) {
                 this.context.forgetParameter(new ApplicationParameterXYZCallback(this));
-                this.context.getSystem().eraseParameterNode((DCMUTILSLib.IApplicationParameterXYZ)new ApplicationParameterXYZCallback(this));
+                this.context.getSystem().eraseParameterNode(new ApplicationParameterXYZCallback(this));
                 this.reference = 0;
             }
         }

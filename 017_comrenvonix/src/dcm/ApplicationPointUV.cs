@@ -25,7 +25,7 @@ namespace com.renvonix.dcm {
 
         public ApplicationPointUV(DimensionSystemAdapterUV context, 
                 ReferencePointUV refPoint, PointUV point) : 
-                base(context, refPoint, ((short)(0))) {
+                base(context, refPoint, 0) {
             this.point = point;
         }
 

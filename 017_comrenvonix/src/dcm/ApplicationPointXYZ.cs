@@ -17,7 +17,7 @@ namespace com.renvonix.dcm {
 
         public ApplicationPointXYZ(DimensionSystemAdapterXYZ context, 
                 PointXYZ point) : 
-                base(context, ((short)(0))) {
+                base(context, 0) {
             this.point = point;
         }
 

@@ -63,7 +63,7 @@ namespace com.renvonix.dcm
 
 			// Tell the system to inforcement the moving of geometry from figure
 			// to set.
-			getOwner().getSystem().moveToSet(COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback) geom), COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback) this));
+			getOwner().getSystem().moveToSet(COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance(geom), COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance(this));
 
 			// The figure is recorded only after the solver move, so a failing move leaves it out
 			// of the list.
@@ -105,7 +105,7 @@ namespace com.renvonix.dcm
 			ApplicationGeometryUV geom;
 
 			geom = ((IApplicationGeometryHolderUV) refFigure).getGeometry();
-			getOwner().getSystem().moveToSet(COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback) geom), null);
+			getOwner().getSystem().moveToSet(COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance(geom), null);
 			geom.removeReference();
 			this.removeReference();
 			this.refFigures.remove(refFigure);

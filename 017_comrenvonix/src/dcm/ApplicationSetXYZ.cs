@@ -96,7 +96,7 @@ namespace com.renvonix.dcm
 			geom.addReference();
 
 			// Tell the system to inforcement the moving of geometry from figure to set.
-			getOwner().getSystem().moveToSet(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) geom), COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) this));
+			getOwner().getSystem().moveToSet(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(geom), COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(this));
 			this.primitiveInclude(geom);
 		}
 
@@ -126,7 +126,7 @@ namespace com.renvonix.dcm
 					return;
 				}
 
-				this.getOwner().getSystem().moveToSet(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) geom), null);
+				this.getOwner().getSystem().moveToSet(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(geom), null);
 				geom.removeReference();
 				this.removeReference();
 				this.primitiveFigures.remove(geom);
@@ -150,7 +150,7 @@ namespace com.renvonix.dcm
 			{
 				ApplicationGeometryXYZ geom = (ApplicationGeometryXYZ) iter.get();
 
-				getOwner().getSystem().moveToSet(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) geom), null);
+				getOwner().getSystem().moveToSet(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(geom), null);
 				geom.removeReference();
 				this.removeReference();
 				this.primitiveFigures.remove(geom);

@@ -77,7 +77,7 @@ namespace com.renvonix.dcm
                 r = initialValue;
             else
             {
-			    r = context.getSystem().getVariableValue((DCMUTILSLib.IApplicationVariableUV) this);
+			    r = context.getSystem().getVariableValue(this);
             }
 			return r;
 		}
@@ -109,7 +109,7 @@ namespace com.renvonix.dcm
 			// count.
 			if (previousCount == 0)
 			{
-				context.getSystem().addSimpleVariableNode((DCMUTILSLib.IApplicationVariableUV) this);
+				context.getSystem().addSimpleVariableNode(this);
 				context.rememberVariable(this);
 			}
 		}
@@ -122,7 +122,7 @@ namespace com.renvonix.dcm
 			if ((referenceCount += - 1) == 0)
 			{
 				context.forgetVariable(this);
-				context.getSystem().eraseVariableNode((DCMUTILSLib.IApplicationVariableUV) this);
+				context.getSystem().eraseVariableNode(this);
 				reference = 0;
 			}
 		}

@@ -514,7 +514,7 @@ namespace com.renvonix.dcm
 			Array buffer = new Array();
 			Array polygonList = new Array();
 			Sequence polygon = spline.getMeshPoints();
-			polygonList.add(new Pair(polygon, (System.Int32) (-1)));
+			polygonList.add(new Pair(polygon, -1));
 			while (!polygonList.isEmpty() && iter < 100)
 			{
 				iter++;
@@ -555,7 +555,7 @@ namespace com.renvonix.dcm
 						}
 						else
 						{
-							Pair newPair = new Pair(spline.getLocalPolygon(index, stackSize, it.getLeftBound(), it.getRightBound()), (System.Int32) index);
+							Pair newPair = new Pair(spline.getLocalPolygon(index, stackSize, it.getLeftBound(), it.getRightBound()), index);
 							polygonList.add(newPair);
 							continue;
 						}
@@ -584,8 +584,8 @@ namespace com.renvonix.dcm
 			Array polygonList2 = new Array();
 			Sequence polygon1 = splineA.getMeshPoints();
 			Sequence polygon2 = splineB.getMeshPoints();
-			polygonList1.add(new Pair(polygon1, (System.Int32) (-1)));
-			polygonList2.add(new Pair(polygon2, (System.Int32) (-1)));
+			polygonList1.add(new Pair(polygon1, -1));
+			polygonList2.add(new Pair(polygon2, -1));
 			while (!polygonList1.isEmpty() && !polygonList2.isEmpty() && iter < 100)
 			{
 				iter++;
@@ -624,7 +624,7 @@ namespace com.renvonix.dcm
 						}
 						else
 						{
-							Pair newPair = new Pair(splineA.getLocalPolygon(index, stackSize, it.getLeftBound(), it.getRightBound()), (System.Int32) index);
+							Pair newPair = new Pair(splineA.getLocalPolygon(index, stackSize, it.getLeftBound(), it.getRightBound()), index);
 							polygonList1.add(newPair);
 							continue;
 						}
@@ -658,7 +658,7 @@ namespace com.renvonix.dcm
 						}
 						else
 						{
-							Pair newPair = new Pair(splineB.getLocalPolygon(index, stackSize, it.getLeftBound(), it.getRightBound()), (System.Int32) index);
+							Pair newPair = new Pair(splineB.getLocalPolygon(index, stackSize, it.getLeftBound(), it.getRightBound()), index);
 							polygonList2.add(newPair);
 							continue;
 						}

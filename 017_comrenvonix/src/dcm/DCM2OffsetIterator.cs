@@ -119,14 +119,14 @@ namespace com.renvonix.dcm
 			}
 			else if (figure is geometry.CircleUV)
 			{
-				constraint.server.ReferenceCircleUV refCircle = this.context.newReferenceCircle((geometry.CircularFigureUV)((geometry.CircleUV)figure));
+				constraint.server.ReferenceCircleUV refCircle = this.context.newReferenceCircle((geometry.CircleUV)figure);
 				// This centre point is created in the context but not kept or constrained here.
-				constraint.server.ReferencePointUV refStart2 = this.context.newReferencePoint(((geometry.CircularFigureUV)((geometry.CircleUV)figure)).getCenter());
+				constraint.server.ReferencePointUV refStart2 = this.context.newReferencePoint(((geometry.CircleUV)figure).getCenter());
 				result = new DCM2OffsetIterator.CircleEntity(this, refCircle);
 			}
 			else if (figure is geometry.CircularArcUV)
 			{
-				constraint.server.ReferenceCircleUV referenceCircleUV = this.context.newReferenceCircle((geometry.CircularFigureUV)((geometry.CircularArcUV)figure).asCircle());
+				constraint.server.ReferenceCircleUV referenceCircleUV = this.context.newReferenceCircle(((geometry.CircularArcUV)figure).asCircle());
 				constraint.server.ReferencePointUV referencePointUV = this.context.newReferencePoint(((geometry.CircularArcUV)figure).getStart());
 				constraint.server.ReferencePointUV referencePointUV2 = this.context.newReferencePoint(((geometry.CircularArcUV)figure).getEnd());
 				constraint.server.ConstraintPairUV constraintPairUV3 = this.context.newCoincidentConstraint();

@@ -205,7 +205,7 @@ namespace com.renvonix.dcm
 				closedParameters[closedIndex] = chordLengths[pointCount - 1];
 				closedTypes[closedIndex] = 3;
 				// openSpline is null if the solver fails, and then null is returned.
-				com.renvonix.geometry.BSplineCurveUV openSpline = createBSplineByInterpolation(degree, periodicity, rationality, rigidity, closedVectors, closedParameters, closedTypes, (double[])null, (int[])null);
+				com.renvonix.geometry.BSplineCurveUV openSpline = createBSplineByInterpolation(degree, periodicity, rationality, rigidity, closedVectors, closedParameters, closedTypes, null, null);
 				if (openSpline == null)
 				{
 					return null;
@@ -288,7 +288,7 @@ namespace com.renvonix.dcm
 			// curve has a kink.
 			int side = evaluateAtUpperSide ? 1 : 0;
 			System.Array derivatives = new double[0];
-			int status = context.getSystem().getSplineDerivatives((DCMUTILSLib.IApplicationGeometryUV)COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback)(object)geometry), parameter, numDerivatives, side, ref derivatives);
+			int status = context.getSystem().getSplineDerivatives(COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback)(object)geometry), parameter, numDerivatives, side, ref derivatives);
 			double[] values = (double[])derivatives;
 			if (status == 0)
 			{
@@ -595,7 +595,7 @@ namespace com.renvonix.dcm
 			ApplicationGeometryUV geometry = ((IApplicationGeometryHolderUV)(object)referenceBSplineCurveUV).getGeometry();
 			// Every condition is a two-value vector, so the count is half the array length.
 			int vectorCount = ipVectors.Length / 2;
-			status = context.getSystem().addSplineFromInterpolationPoints((DCMUTILSLib.IApplicationGeometryUV)COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback)(object)geometry), vectorCount, ipDegree, ipPeriodicity, ipRationality, ipRigidity, ref vectorsArray, ref parametersArray, ref typesArray, ref weightsArray, ref durationsArray);
+			status = context.getSystem().addSplineFromInterpolationPoints(COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback)(object)geometry), vectorCount, ipDegree, ipPeriodicity, ipRationality, ipRigidity, ref vectorsArray, ref parametersArray, ref typesArray, ref weightsArray, ref durationsArray);
 			if (status != 0)
 			{
 				com.renvonix.utils.ApplicationContext.logVerbose("DCM2Solver:createBSplineByInterpolation () - Failed to create interpolated spline : DCM_BS_STATUS = " + status);
@@ -607,7 +607,7 @@ namespace com.renvonix.dcm
 			int rationality = 0;
 			int periodicity = 0;
 			int knotCount = 0;
-			status = context.getSystem().enquireSplineProperties((DCMUTILSLib.IApplicationGeometryUV)COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback)(object)geometry), ref controlPointCount, ref degree, ref rationality, ref periodicity, ref knotCount);
+			status = context.getSystem().enquireSplineProperties(COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback)(object)geometry), ref controlPointCount, ref degree, ref rationality, ref periodicity, ref knotCount);
 			if (status != 0)
 			{
 				com.renvonix.utils.ApplicationContext.logVerbose("DCM2Solver:createBSplineByInterpolation () - Failed to enquire spline properties : DCM_BS_STATUS = " + status);
@@ -620,7 +620,7 @@ namespace com.renvonix.dcm
 			System.Array idsData = new int[0];
 			int startIndex = 0;
 			int endIndex = 0;
-			status = context.getSystem().enquireSplineData((DCMUTILSLib.IApplicationGeometryUV)COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback)(object)geometry), controlPointCount, startIndex, endIndex, degree, rationality, periodicity, knotCount, ref weightsData, ref controlPointsData, ref knotsData, ref idsData);
+			status = context.getSystem().enquireSplineData(COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback)(object)geometry), controlPointCount, startIndex, endIndex, degree, rationality, periodicity, knotCount, ref weightsData, ref controlPointsData, ref knotsData, ref idsData);
 			if (status != 0)
 			{
 				com.renvonix.utils.ApplicationContext.logVerbose("DCM2Solver:createBSplineByInterpolation () - Failed to enquire spline data : DCM_BS_STATUS = " + status);

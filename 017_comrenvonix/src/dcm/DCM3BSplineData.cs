@@ -1066,12 +1066,12 @@ namespace com.renvonix.dcm
             cpTypes     [cpWriteIndex] = DCM3BSplineData.IP_BS_DERIV2;
 
             BSplineCurveXYZ curveCalc
-                = (BSplineCurveXYZ)(CalculatorXYZ.getSingleton().createBSplineByInterpolation(
+                = CalculatorXYZ.getSingleton().createBSplineByInterpolation(
                     degree,
                     0,		// non-periodic
                     0,		// non-rational
                     2,		// flexible
-                    cpVectors, cpParameters, cpTypes, null, null));
+                    cpVectors, cpParameters, cpTypes, null, null);
 
             double[] parametricRange = new double[2];
             parametricRange=curveCalc.getParametricRange();

@@ -161,11 +161,11 @@ namespace com.renvonix.dcm {
             double[] weights = (double[])weightData;
             // A periodicity value of 1 is taken as periodic.
             bool periodic = periodicity[0]==1;
-            PointXYZ firstControlPoint = new PointXYZ((double)controlPoints[0], (double)controlPoints[1], (double)controlPoints[2]);
+            PointXYZ firstControlPoint = new PointXYZ(controlPoints[0], controlPoints[1], controlPoints[2]);
             // The last control point is read from the final three doubles of the flat array, so at
             // least one xyz triple must be present. An empty result would fail with an index
             // error.
-            PointXYZ lastControlPoint = new PointXYZ((double)controlPoints[controlPoints.Length - 3], (double)controlPoints[controlPoints.Length - 2], (double)controlPoints[controlPoints.Length - 1]);
+            PointXYZ lastControlPoint = new PointXYZ(controlPoints[controlPoints.Length - 3], controlPoints[controlPoints.Length - 2], controlPoints[controlPoints.Length - 1]);
             // The curve is marked closed only when the first and last control points compare
             // equal.
             bool closed = firstControlPoint.Equals(lastControlPoint);

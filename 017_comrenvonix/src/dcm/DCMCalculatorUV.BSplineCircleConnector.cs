@@ -14,7 +14,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedCircle)
 			{
-				calculator.addIntersectionPoints((FigureUV)(CircleUV)assumedCircle, (BSplineCurveUV)@object);
+				calculator.addIntersectionPoints((CircleUV)assumedCircle, (BSplineCurveUV)@object);
 			}
 
 			public BSplineCircleConnector(DCMCalculatorUV calculator)

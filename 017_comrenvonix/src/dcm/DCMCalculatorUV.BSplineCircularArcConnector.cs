@@ -14,7 +14,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedCircularArc)
 			{
-				calculator.addIntersectionPoints((FigureUV)(CircularArcUV)assumedCircularArc, (BSplineCurveUV)@object);
+				calculator.addIntersectionPoints((CircularArcUV)assumedCircularArc, (BSplineCurveUV)@object);
 			}
 
 			public BSplineCircularArcConnector(DCMCalculatorUV calculator)

@@ -14,7 +14,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedEllipse)
 			{
-				calculator.addIntersectionPoints((FigureUV)(EllipseUV)assumedEllipse, (BSplineCurveUV)@object);
+				calculator.addIntersectionPoints((EllipseUV)assumedEllipse, (BSplineCurveUV)@object);
 			}
 
 			public BSplineEllipseConnector(DCMCalculatorUV calculator)

@@ -14,7 +14,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedEllipticalArc)
 			{
-				calculator.addIntersectionPoints((FigureUV)(EllipticalArcUV)assumedEllipticalArc, (BSplineCurveUV)@object);
+				calculator.addIntersectionPoints((EllipticalArcUV)assumedEllipticalArc, (BSplineCurveUV)@object);
 			}
 
 			public BSplineEllipticalArcConnector(DCMCalculatorUV calculator)

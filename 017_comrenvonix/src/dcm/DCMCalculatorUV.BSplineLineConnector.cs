@@ -14,7 +14,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedLine)
 			{
-				calculator.addIntersectionPoints((FigureUV)(LineUV)assumedLine, (BSplineCurveUV)@object);
+				calculator.addIntersectionPoints((LineUV)assumedLine, (BSplineCurveUV)@object);
 			}
 
 			public BSplineLineConnector(DCMCalculatorUV calculator)

@@ -64,7 +64,7 @@ namespace com.renvonix.dcm
 				double result;
 				if (!isCoincide())
 				{
-					for (int i = 0; i < ((Container)localPolygon).size() - 1; i++)
+					for (int i = 0; i < localPolygon.size() - 1; i++)
 					{
 						PointUV pointUV = (PointUV)localPolygon.at(i);
 						PointUV pointUV2 = (PointUV)localPolygon.at(i + 1);
@@ -78,7 +78,7 @@ namespace com.renvonix.dcm
 					PointUV pointUV3 = (PointUV)globalPolygon.at(globalIndex);
 					PointUV pointUV4 = (PointUV)globalPolygon.at(globalIndex + 1);
 					PointUV pointUV5 = (PointUV)localPolygon.at(0);
-					PointUV pointUV6 = (PointUV)localPolygon.at(((Container)localPolygon).size() - 1);
+					PointUV pointUV6 = (PointUV)localPolygon.at(localPolygon.size() - 1);
 					double startGap = pointUV3.distance(pointUV5);
 					double endGap = pointUV6.distance(pointUV4);
 					double totalLength = startGap + localLength + endGap;

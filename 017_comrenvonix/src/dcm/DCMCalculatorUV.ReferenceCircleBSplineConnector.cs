@@ -16,7 +16,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedSpline)
 			{
-				calculator.addIntersectionPoints((FigureUV)((IReferenceCircleUV)@object).getCircle(), (BSplineCurveUV)assumedSpline);
+				calculator.addIntersectionPoints(((IReferenceCircleUV)@object).getCircle(), (BSplineCurveUV)assumedSpline);
 			}
 
 			public ReferenceCircleBSplineConnector(DCMCalculatorUV calculator)

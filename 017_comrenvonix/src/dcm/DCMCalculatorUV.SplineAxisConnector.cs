@@ -14,7 +14,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedAxis)
 			{
-				calculator.addIntersectionPoints((SplineUV)@object, (object)(AxisUV)assumedAxis);
+				calculator.addIntersectionPoints((SplineUV)@object, (AxisUV)assumedAxis);
 			}
 
 			public SplineAxisConnector(DCMCalculatorUV calculator)

@@ -14,7 +14,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedCircle)
 			{
-				calculator.addIntersectionPoints((SplineUV)@object, (object)(CircleUV)assumedCircle);
+				calculator.addIntersectionPoints((SplineUV)@object, (CircleUV)assumedCircle);
 			}
 
 			public SplineCircleConnector(DCMCalculatorUV calculator)

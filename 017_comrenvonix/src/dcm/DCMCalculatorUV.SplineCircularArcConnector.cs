@@ -14,7 +14,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedCircularArc)
 			{
-				calculator.addIntersectionPoints((SplineUV)@object, (object)(CircularArcUV)assumedCircularArc);
+				calculator.addIntersectionPoints((SplineUV)@object, (CircularArcUV)assumedCircularArc);
 			}
 
 			public SplineCircularArcConnector(DCMCalculatorUV calculator)

@@ -15,7 +15,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedEllipse)
 			{
-				calculator.addIntersectionPoints((SplineUV)@object, (object)(EllipseUV)assumedEllipse);
+				calculator.addIntersectionPoints((SplineUV)@object, (EllipseUV)assumedEllipse);
 			}
 
 			public SplineEllipseConnector(DCMCalculatorUV calculator)

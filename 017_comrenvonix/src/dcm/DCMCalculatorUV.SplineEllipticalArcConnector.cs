@@ -15,7 +15,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedEllipticalArc)
 			{
-				calculator.addIntersectionPoints((SplineUV)@object, (object)(EllipticalArcUV)assumedEllipticalArc);
+				calculator.addIntersectionPoints((SplineUV)@object, (EllipticalArcUV)assumedEllipticalArc);
 			}
 
 			public SplineEllipticalArcConnector(DCMCalculatorUV calculator)

@@ -14,7 +14,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedLine)
 			{
-				calculator.addIntersectionPoints((SplineUV)@object, (object)(LineUV)assumedLine);
+				calculator.addIntersectionPoints((SplineUV)@object, (LineUV)assumedLine);
 			}
 
 			public SplineLineConnector(DCMCalculatorUV calculator)

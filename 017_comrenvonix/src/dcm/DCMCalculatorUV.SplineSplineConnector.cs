@@ -14,7 +14,7 @@ namespace com.renvonix.dcm
 
 			public virtual void execute(object @object, object assumedSpline)
 			{
-				calculator.addIntersectionPoints((SplineUV)@object, (object)(SplineUV)assumedSpline);
+				calculator.addIntersectionPoints((SplineUV)@object, (SplineUV)assumedSpline);
 			}
 
 			public SplineSplineConnector(DCMCalculatorUV calculator)

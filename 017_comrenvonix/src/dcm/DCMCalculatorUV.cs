@@ -275,8 +275,8 @@ namespace com.renvonix.dcm
 		/// </summary>
 		private void addIntersectionPoints(AxisUV axis, CircleUV circle)
 		{
-			PointUV center = ((CircularFigureUV)circle).getCenter();
-			double radius = ((CircularFigureUV)circle).getRadius();
+			PointUV center = circle.getCenter();
+			double radius = circle.getRadius();
 			LineUV lineUV = new LineUV(center, axis.perpendicular().direction);
 			LineUV lineUV2 = new LineUV(axis.origin, axis.direction);
 			PointUV pointUV = lineUV.findIntersection(lineUV2);
@@ -378,7 +378,7 @@ namespace com.renvonix.dcm
 		private void addIntersectionPoints(AxisUV axis, SplineUV spline)
 		{
 			DCMCalculatorUV dCMCalculatorUV = this;
-			dCMCalculatorUV.addIntersectionPoints(spline, (object)axis);
+			dCMCalculatorUV.addIntersectionPoints(spline, axis);
 		}
 
 		private void addIntersectionPoints(CircleUV circle, AxisUV axis)
@@ -439,7 +439,7 @@ namespace com.renvonix.dcm
 		private void addIntersectionPoints(CircleUV circle, SplineUV spline)
 		{
 			DCMCalculatorUV dCMCalculatorUV = this;
-			dCMCalculatorUV.addIntersectionPoints(spline, (object)circle);
+			dCMCalculatorUV.addIntersectionPoints(spline, circle);
 		}
 
 		private void addIntersectionPoints(CircularArcUV circularArc, AxisUV axis)
@@ -489,7 +489,7 @@ namespace com.renvonix.dcm
 		private void addIntersectionPoints(CircularArcUV circularArc, SplineUV spline)
 		{
 			DCMCalculatorUV dCMCalculatorUV = this;
-			dCMCalculatorUV.addIntersectionPoints(spline, (object)circularArc);
+			dCMCalculatorUV.addIntersectionPoints(spline, circularArc);
 		}
 
 		private void addIntersectionPoints(EllipseUV ellipse, AxisUV axis)
@@ -541,7 +541,7 @@ namespace com.renvonix.dcm
 		private void addIntersectionPoints(EllipseUV ellipse, SplineUV spline)
 		{
 			DCMCalculatorUV dCMCalculatorUV = this;
-			dCMCalculatorUV.addIntersectionPoints(spline, (object)ellipse);
+			dCMCalculatorUV.addIntersectionPoints(spline, ellipse);
 		}
 
 		private void addIntersectionPoints(EllipticalArcUV ellipticalArc, AxisUV axis)
@@ -585,7 +585,7 @@ namespace com.renvonix.dcm
 		private void addIntersectionPoints(EllipticalArcUV ellipticalArc, SplineUV spline)
 		{
 			DCMCalculatorUV dCMCalculatorUV = this;
-			dCMCalculatorUV.addIntersectionPoints(spline, (object)ellipticalArc);
+			dCMCalculatorUV.addIntersectionPoints(spline, ellipticalArc);
 		}
 
 		private void addIntersectionPoints(LineUV line, AxisUV axis)
@@ -628,7 +628,7 @@ namespace com.renvonix.dcm
 		private void addIntersectionPoints(LineUV line, SplineUV spline)
 		{
 			DCMCalculatorUV dCMCalculatorUV = this;
-			dCMCalculatorUV.addIntersectionPoints(spline, (object)line);
+			dCMCalculatorUV.addIntersectionPoints(spline, line);
 		}
 
 		/// <summary>
@@ -647,7 +647,7 @@ namespace com.renvonix.dcm
 			Array pending = new Array();
 			Sequence meshPoints = spline.getMeshPoints();
 			SplineSolutionHolder splineSolutionHolder = new SplineSolutionHolder(this, 75.0E-3);
-			for (int i = 0; i < ((Container)meshPoints).size() - 1; i++)
+			for (int i = 0; i < meshPoints.size() - 1; i++)
 			{
 				Pair pair = new Pair(new Integer(i), new Double(0.0625));
 				Pair o = new Pair(spline.getLocalPolygon(i, 16, 0.0, 1.0), pair);
@@ -670,7 +670,7 @@ namespace com.renvonix.dcm
 				{
 					continue;
 				}
-				for (int j = 0; j < ((Container)sequence).size(); j++)
+				for (int j = 0; j < sequence.size(); j++)
 				{
 					double[] splineU = new double[1];
 					double[] splineV = new double[1];
@@ -714,12 +714,12 @@ namespace com.renvonix.dcm
 			// copied into it.
 			dCMCalculatorUV.initializeSolutionSet();
 			Sequence missing = splineSolutionHolder.getMissing(new Array());
-			for (int k = 0; k < ((Container)missing).size(); k++)
+			for (int k = 0; k < missing.size(); k++)
 			{
 				int segmentIndex2 = ((Integer)missing.at(k)).intValue();
 				accepted.add(splineSolutionHolder.getIntersectionTriplet(segmentIndex2));
 			}
-			Copying.copy((Container)accepted, (Container)intersectionsArray);
+			Copying.copy(accepted, intersectionsArray);
 		}
 
 		/// <summary>
@@ -730,7 +730,7 @@ namespace com.renvonix.dcm
 		private void addIntersectionPoints(AxisUV axis, BSplineCurveUV bspline)
 		{
 			DCMCalculatorUV dCMCalculatorUV = this;
-			ExtentUV extents = ((FigureUV)bspline).getExtents();
+			ExtentUV extents = bspline.getExtents();
 			PointUV pointUV = extents.getCenter();
 			pointUV = axis.getPointProjection(pointUV);
 			double height = extents.getHeight();
@@ -744,7 +744,7 @@ namespace com.renvonix.dcm
 			LineUV lineUV = new LineUV(pointUV.subtract(vectorUV.asPoint()), pointUV.add(vectorUV.asPoint()));
 			if (lineUV != null)
 			{
-				dCMCalculatorUV.addIntersectionPoints((FigureUV)lineUV, bspline);
+				dCMCalculatorUV.addIntersectionPoints(lineUV, bspline);
 			}
 		}
 
@@ -763,7 +763,7 @@ namespace com.renvonix.dcm
 			ForwardIterator forwardIterator2 = sequence.start();
 			while (!forwardIterator.atEnd())
 			{
-				IntersectionTriplet o = new IntersectionTriplet((PointUV)((Enumeration)forwardIterator).nextElement(), -1, ((Double)((Enumeration)forwardIterator2).nextElement()).doubleValue());
+				IntersectionTriplet o = new IntersectionTriplet((PointUV)forwardIterator.nextElement(), -1, ((Double)forwardIterator2.nextElement()).doubleValue());
 				intersectionsArray.add(o);
 			}
 		}
@@ -860,7 +860,7 @@ namespace com.renvonix.dcm
 			DCMCalculatorUV dCMCalculatorUV = this;
 			Array candidates = new Array();
 			Sequence polygon = lpData.getPolygon();
-			for (int i = 0; i < ((Container)polygon).size() - 1; i++)
+			for (int i = 0; i < polygon.size() - 1; i++)
 			{
 				// Cleared for each chord, because the add/remove helpers collect into the shared
 				// array.
@@ -1094,7 +1094,7 @@ namespace com.renvonix.dcm
 			ForwardIterator forwardIterator = sequence.start();
 			while (!forwardIterator.atEnd())
 			{
-				IntersectionTriplet intersectionTriplet = (IntersectionTriplet)((Enumeration)forwardIterator).nextElement();
+				IntersectionTriplet intersectionTriplet = (IntersectionTriplet)forwardIterator.nextElement();
 				if (domainFinder.getDomain(circularArc, intersectionTriplet.getIntersection()) == 0)
 				{
 					intersectionsArray.add(intersectionTriplet);
@@ -1113,7 +1113,7 @@ namespace com.renvonix.dcm
 			ForwardIterator forwardIterator = sequence.start();
 			while (!forwardIterator.atEnd())
 			{
-				IntersectionTriplet intersectionTriplet = (IntersectionTriplet)((Enumeration)forwardIterator).nextElement();
+				IntersectionTriplet intersectionTriplet = (IntersectionTriplet)forwardIterator.nextElement();
 				if (domainFinder.getDomain(ellipticalArc, intersectionTriplet.getIntersection()) == 0)
 				{
 					intersectionsArray.add(intersectionTriplet);
@@ -1135,7 +1135,7 @@ namespace com.renvonix.dcm
 			ForwardIterator forwardIterator = sequence.start();
 			while (!forwardIterator.atEnd())
 			{
-				IntersectionTriplet intersectionTriplet = (IntersectionTriplet)((Enumeration)forwardIterator).nextElement();
+				IntersectionTriplet intersectionTriplet = (IntersectionTriplet)forwardIterator.nextElement();
 				if (intersectionTriplet != null && domainFinder.getDomain(line, intersectionTriplet.getIntersection()) == 0)
 				{
 					intersectionsArray.add(intersectionTriplet);

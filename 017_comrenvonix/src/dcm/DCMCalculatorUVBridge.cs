@@ -26,9 +26,9 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		public SplineSolutionHolder(DCMCalculatorUV outer, double delta)
 		{
 			calculator = outer;
-			if ((global::System.Object)outer == null)
+			if (outer == null)
 			{
-				com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)outer);
+				com.ms.vjsharp.lang.ObjectImpl.getClass(outer);
 			}
 			candidates = new com.fenvovio.jgl.Array();
 			this.delta = delta;
@@ -53,7 +53,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 				solutionHolder = holder;
 				if (holder == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)holder);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(holder);
 				}
 				this.segment = segment;
 				this.parameter = parameter;
@@ -90,14 +90,14 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			public virtual object  MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string  ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -115,7 +115,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 				solutionHolder = holder;
 				if (holder == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)holder);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(holder);
 				}
 				this.segment = segment;
 				this.b0 = b0;
@@ -158,21 +158,21 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object  MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string  ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
 		public virtual void  Add(int segment, double parameter, Interval interval, PointUV point)
 		{
 			DCMCalculatorUV.SplineSolutionHolder.Identifier candidate = new DCMCalculatorUV.SplineSolutionHolder.Identifier(this, segment, parameter, interval, point);
-			candidates.@add((global::System.Object) candidate);
+			candidates.@add(candidate);
 		}
 
 		/// <summary>
@@ -183,12 +183,12 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		{
 			com.fenvovio.jgl.Array missing = new com.fenvovio.jgl.Array();
 			ForwardIterator iterator = candidates.start();
-			while (!((InputIterator) iterator).atEnd())
+			while (!iterator.atEnd())
 			{
-				DCMCalculatorUV.SplineSolutionHolder.Identifier candidate = (DCMCalculatorUV.SplineSolutionHolder.Identifier) ((InputIterator) iterator).@get();
+				DCMCalculatorUV.SplineSolutionHolder.Identifier candidate = (DCMCalculatorUV.SplineSolutionHolder.Identifier)iterator.@get();
 				bool found = false;
 				// Keeps scanning after a match; this only affects time, not the result.
-				for (int index = 0; index < ((Container) intersections).size(); index++)
+				for (int index = 0; index < intersections.size(); index++)
 				{
 					PointUV intersection = (PointUV) intersections.at(index);
 					if (intersection.distance(candidate.getPoint()) < delta)
@@ -198,7 +198,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 				}
 				if (!found)
 				{
-					missing.@add((global::System.Object) new java.lang.Integer(candidate.getSegmentIndex()));
+					missing.@add(new java.lang.Integer(candidate.getSegmentIndex()));
 				}
 				iterator.advance();
 			}
@@ -214,13 +214,13 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		{
 			PointUV result = null;
 			ForwardIterator iterator = candidates.start();
-			while (!((InputIterator) iterator).atEnd())
+			while (!iterator.atEnd())
 			{
-				DCMCalculatorUV.SplineSolutionHolder.Identifier candidate = (DCMCalculatorUV.SplineSolutionHolder.Identifier) ((InputIterator) iterator).@get();
+				DCMCalculatorUV.SplineSolutionHolder.Identifier candidate = (DCMCalculatorUV.SplineSolutionHolder.Identifier)iterator.@get();
 				if (segment == candidate.getSegmentIndex())
 				{
 					result = candidate.getPoint();
-					candidates.@remove((global::System.Object) candidate);
+					candidates.@remove(candidate);
 					break;
 				}
 				iterator.advance();
@@ -235,13 +235,13 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		{
 			com.renvonix.geometry.IntersectionTriplet result = null;
 			ForwardIterator iterator = candidates.start();
-			while (!((InputIterator) iterator).atEnd())
+			while (!iterator.atEnd())
 			{
-				DCMCalculatorUV.SplineSolutionHolder.Identifier candidate = (DCMCalculatorUV.SplineSolutionHolder.Identifier) ((InputIterator) iterator).@get();
+				DCMCalculatorUV.SplineSolutionHolder.Identifier candidate = (DCMCalculatorUV.SplineSolutionHolder.Identifier)iterator.@get();
 				if (segment == candidate.getSegmentIndex())
 				{
 					result = new com.renvonix.geometry.IntersectionTriplet(candidate.getPoint(), candidate.getSegmentIndex(), candidate.getParameter());
-					candidates.@remove((global::System.Object) candidate);
+					candidates.@remove(candidate);
 					break;
 				}
 				iterator.advance();
@@ -260,23 +260,23 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 			if (!candidates.isEmpty())
 			{
 				ForwardIterator iterator = candidates.start();
-				while (!((InputIterator) iterator).atEnd())
+				while (!iterator.atEnd())
 				{
-					DCMCalculatorUV.SplineSolutionHolder.Identifier candidate = (DCMCalculatorUV.SplineSolutionHolder.Identifier) ((InputIterator) iterator).@get();
+					DCMCalculatorUV.SplineSolutionHolder.Identifier candidate = (DCMCalculatorUV.SplineSolutionHolder.Identifier)iterator.@get();
 					// Candidates whose width is at least PARAMETRIC_SPACE_INITIAL_INTERVAL are
 					// never replaced, so the initial coarse entries stay.
 					if (candidate.getInterval().isIntersected(interval) && candidate.getIntervalValue() < PARAMETRIC_SPACE_INITIAL_INTERVAL)
 					{
-						overlapped.@add((global::System.Object) candidate);
+						overlapped.@add(candidate);
 					}
 					iterator.advance();
 				}
 				// Removal happens in a second pass so the candidates list is not changed while it
 				// is being iterated.
 				ForwardIterator overlappedIterator = overlapped.start();
-				while (!((InputIterator) overlappedIterator).atEnd())
+				while (!overlappedIterator.atEnd())
 				{
-					candidates.@remove(((InputIterator) overlappedIterator).@get());
+					candidates.@remove(overlappedIterator.@get());
 					overlappedIterator.advance();
 				}
 			}
@@ -287,14 +287,14 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual object  MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string  ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

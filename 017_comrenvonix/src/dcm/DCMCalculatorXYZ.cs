@@ -927,7 +927,7 @@ namespace com.renvonix.dcm
             /// </summary>
             public void execute(object @object, object assumedAxis)
 			{
-				this.calculator.addIntersectionPoints((SplineXYZ)@object, (object)((com.renvonix.geometry.AxisXYZ)assumedAxis));
+				this.calculator.addIntersectionPoints((SplineXYZ)@object, (com.renvonix.geometry.AxisXYZ)assumedAxis);
 			}
 			public SplineAxisConnector(DCMCalculatorXYZ calculator)
 			{

@@ -24,9 +24,9 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 		public SplineSolutionHolder(DCMCalculatorXYZ outer, double delta)
 		{
 			calculator = outer;
-			if ((global::System.Object)outer == null)
+			if (outer == null)
 			{
-				com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)outer);
+				com.ms.vjsharp.lang.ObjectImpl.getClass(outer);
 			}
 			candidates = new com.fenvovio.jgl.Array();
 			this.delta = delta;
@@ -50,7 +50,7 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 				solutionHolder = holder;
 				if (holder == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)holder);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(holder);
 				}
 				this.segment = segment;
 				this.parameter = parameter;
@@ -87,14 +87,14 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object  MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string  ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -112,7 +112,7 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 				solutionHolder = holder;
 				if (holder == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)holder);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(holder);
 				}
 				this.segment = segment;
 				this.b0 = b0;
@@ -154,21 +154,21 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object  MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string  ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
 		public virtual void  Add(int segment, double parameter, Interval interval, PointXYZ point)
 		{
 			DCMCalculatorXYZ.SplineSolutionHolder.Identifier candidate = new DCMCalculatorXYZ.SplineSolutionHolder.Identifier(this, segment, parameter, interval, point);
-			candidates.@add((global::System.Object) candidate);
+			candidates.@add(candidate);
 		}
 
 		/// <summary>
@@ -179,11 +179,11 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 		{
 			com.fenvovio.jgl.Array missing = new com.fenvovio.jgl.Array();
 			ForwardIterator iterator = candidates.start();
-			while (!((InputIterator) iterator).atEnd())
+			while (!iterator.atEnd())
 			{
-				DCMCalculatorXYZ.SplineSolutionHolder.Identifier candidate = (DCMCalculatorXYZ.SplineSolutionHolder.Identifier) ((InputIterator) iterator).@get();
+				DCMCalculatorXYZ.SplineSolutionHolder.Identifier candidate = (DCMCalculatorXYZ.SplineSolutionHolder.Identifier)iterator.@get();
 				bool found = false;
-				for (int index = 0; index < ((Container) intersections).size(); index++)
+				for (int index = 0; index < intersections.size(); index++)
 				{
 					PointXYZ intersection = (PointXYZ) intersections.at(index);
 					// A strict less-than test: a distance exactly equal to delta counts as not
@@ -195,7 +195,7 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 				}
 				if (!found)
 				{
-					missing.@add((global::System.Object) new java.lang.Integer(candidate.getSegmentIndex()));
+					missing.@add(new java.lang.Integer(candidate.getSegmentIndex()));
 				}
 				iterator.advance();
 			}
@@ -210,13 +210,13 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 		{
 			PointXYZ result = null;
 			ForwardIterator iterator = candidates.start();
-			while (!((InputIterator) iterator).atEnd())
+			while (!iterator.atEnd())
 			{
-				DCMCalculatorXYZ.SplineSolutionHolder.Identifier candidate = (DCMCalculatorXYZ.SplineSolutionHolder.Identifier) ((InputIterator) iterator).@get();
+				DCMCalculatorXYZ.SplineSolutionHolder.Identifier candidate = (DCMCalculatorXYZ.SplineSolutionHolder.Identifier)iterator.@get();
 				if (segment == candidate.getSegmentIndex())
 				{
 					result = candidate.getPoint();
-					candidates.@remove((global::System.Object) candidate);
+					candidates.@remove(candidate);
 					break;
 				}
 				iterator.advance();
@@ -243,20 +243,20 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 			if (!candidates.isEmpty())
 			{
 				ForwardIterator iterator = candidates.start();
-				while (!((InputIterator) iterator).atEnd())
+				while (!iterator.atEnd())
 				{
-					DCMCalculatorXYZ.SplineSolutionHolder.Identifier candidate = (DCMCalculatorXYZ.SplineSolutionHolder.Identifier) ((InputIterator) iterator).@get();
+					DCMCalculatorXYZ.SplineSolutionHolder.Identifier candidate = (DCMCalculatorXYZ.SplineSolutionHolder.Identifier)iterator.@get();
 					if (candidate.getInterval().isIntersected(interval) && candidate.getIntervalValue() < PARAMETRIC_SPACE_INITIAL_INTERVAL)
 					{
-						overlapped.@add((global::System.Object) candidate);
+						overlapped.@add(candidate);
 					}
 					iterator.advance();
 				}
 				// Removals are deferred until the scan over candidates has finished.
 				ForwardIterator overlappedIterator = overlapped.start();
-				while (!((InputIterator) overlappedIterator).atEnd())
+				while (!overlappedIterator.atEnd())
 				{
-					candidates.@remove(((InputIterator) overlappedIterator).@get());
+					candidates.@remove(overlappedIterator.@get());
 					overlappedIterator.advance();
 				}
 			}
@@ -267,14 +267,14 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual object  MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string  ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

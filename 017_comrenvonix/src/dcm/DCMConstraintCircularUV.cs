@@ -91,7 +91,7 @@ namespace com.renvonix.dcm
 		{
 			// The remote handle is narrowed to the local object so that the identity comparison
 			// with refFigure can succeed.
-			ReferenceFigureUV a = (ReferenceFigureUV) Orb.getSingleton().narrow((IRemote) figureA);		
+			ReferenceFigureUV a = (ReferenceFigureUV) Orb.getSingleton().narrow(figureA);		
 			return (a == refFigure);
 		}
 		
@@ -104,8 +104,8 @@ namespace com.renvonix.dcm
 		/// <returns>True if the figures match, false otherwise.</returns>
 		public override bool matches(IReferenceFigureUV figureA, IReferenceFigureUV figureB)
 		{
-			ReferenceFigureUV a = (ReferenceFigureUV) Orb.getSingleton().narrow((IRemote) figureA);
-			ReferenceFigureUV b = (ReferenceFigureUV) Orb.getSingleton().narrow((IRemote) figureB);	
+			ReferenceFigureUV a = (ReferenceFigureUV) Orb.getSingleton().narrow(figureA);
+			ReferenceFigureUV b = (ReferenceFigureUV) Orb.getSingleton().narrow(figureB);	
 			// This matches when the single figure is in either slot and the other slot is empty.
 			// The first branch tests the raw figureB for null.
 			return (((a == refFigure) && (figureB == null)) 
@@ -135,7 +135,7 @@ namespace com.renvonix.dcm
 			// refFigure is set only for the duration of the check and its previous value is
 			// restored before returning.
 			ReferenceFigureUV previousFigure = refFigure;
-			refFigure = (ReferenceFigureUV) Orb.getSingleton().narrow((IRemote) figure);
+			refFigure = (ReferenceFigureUV) Orb.getSingleton().narrow(figure);
 			ApplicationGeometryUV geom = ((IApplicationGeometryHolderUV) refFigure).getGeometry();
 			// The geometry's reference count is raised around the solver check and lowered right
 			// after, leaving the net count unchanged.

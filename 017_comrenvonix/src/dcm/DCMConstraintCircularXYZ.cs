@@ -51,7 +51,7 @@ namespace com.renvonix.dcm
 		public override int getStatus()
 		{
 			// call into the constraint context and get the status
-			return context.getSystem().getRadiusDimensionNodeStatus((DCMUTILSLib.IApplicationDimensionXYZ) COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationDimensionXYZCallback) dimension));
+			return context.getSystem().getRadiusDimensionNodeStatus(COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance(dimension));
 		}
 		
 		/// <summary> Return the type of constraint represented by this constraint instance.
@@ -94,7 +94,7 @@ namespace com.renvonix.dcm
 			ErrorHandling.assert(this.geometry == null);
 			// This check requires an unset geometry, because the field is borrowed only while the
 			// solver check runs and is reset to null afterwards.
-			this.geometry = (ApplicationGeometryXYZ) Orb.getSingleton().narrow((IRemote) figure);
+			this.geometry = (ApplicationGeometryXYZ) Orb.getSingleton().narrow(figure);
 			// The reference count is raised for the solver call and lowered right after, leaving
 			// the net count unchanged.
 			this.geometry.addReference();
@@ -122,7 +122,7 @@ namespace com.renvonix.dcm
 			// Returns 0 when there is no dimension; otherwise the solver node status is returned.
 			if (dimension != null)
 			{
-				retVal = context.getSystem().getRadiusDimensionNodeStatus((DCMUTILSLib.IApplicationDimensionXYZ) COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationDimensionXYZCallback) dimension));
+				retVal = context.getSystem().getRadiusDimensionNodeStatus(COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance(dimension));
 			}
 			return retVal;
 		}
@@ -145,7 +145,7 @@ namespace com.renvonix.dcm
 		public override void constrain(IReferenceFigureXYZ figure)
 		{
 			ErrorHandling.assert(figure != null);
-			this.geometry = (ApplicationGeometryXYZ) Orb.getSingleton().narrow((IRemote) figure);
+			this.geometry = (ApplicationGeometryXYZ) Orb.getSingleton().narrow(figure);
 			// This reference is held until remove releases it.
 			this.geometry.addReference();
 			context.getSystem().addRadiusDimensionNode((DCMUTILSLib.IApplicationDimensionXYZ) COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationDimensionXYZCallback) dimension), (DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) this.geometry));
@@ -272,7 +272,7 @@ namespace com.renvonix.dcm
 			// The context forgets the constraint before the solver node is erased; the geometry
 			// reference is released last.
 			context.forgetConstraint(this);
-			context.getSystem().eraseRadiusDimensionNode((DCMUTILSLib.IApplicationDimensionXYZ) COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationDimensionXYZCallback) dimension));
+			context.getSystem().eraseRadiusDimensionNode(COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance(dimension));
 			if (this.geometry != null)
 			{
 				this.geometry.removeReference();

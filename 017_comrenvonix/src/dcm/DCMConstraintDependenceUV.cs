@@ -64,7 +64,7 @@ namespace com.renvonix.dcm
 		{
 			bool retVal = false;
 			ReferenceFigureUV checkFigureA = 
-				(ReferenceFigureUV) Orb.getSingleton().narrow((IRemote) figureA);
+				(ReferenceFigureUV) Orb.getSingleton().narrow(figureA);
 			if (checkFigureA == refFigure)
 			{
 				retVal = true;
@@ -77,9 +77,9 @@ namespace com.renvonix.dcm
 		{
 			bool retVal = false;
 			ReferenceFigureUV checkFigureA = 
-				(ReferenceFigureUV) Orb.getSingleton().narrow((IRemote) figureA);
+				(ReferenceFigureUV) Orb.getSingleton().narrow(figureA);
 			ReferenceFigureUV checkFigureB = 
-				(ReferenceFigureUV) Orb.getSingleton().narrow((IRemote) figureB);
+				(ReferenceFigureUV) Orb.getSingleton().narrow(figureB);
 			// Exactly one of the two arguments must be given: figure A matching with B null, or A
 			// null with B matching. Two non-null figures never match.
 			if ( (checkFigureA == refFigure && figureB == null) ||
@@ -96,7 +96,7 @@ namespace com.renvonix.dcm
 			// on entry; it is cleared again before returning.
 			ErrorHandling.assert(refFigure == null);
 			refFigure = 
-				(ReferenceFigureUV) Orb.getSingleton().narrow((IRemote) figure);
+				(ReferenceFigureUV) Orb.getSingleton().narrow(figure);
 			IApplicationGeometryHolderUV geometryHolder =
 				(IApplicationGeometryHolderUV) refFigure;
 			ApplicationGeometryUV geometry = geometryHolder.getGeometry();
@@ -114,7 +114,7 @@ namespace com.renvonix.dcm
 		{
 			ErrorHandling.assert(refFigure == null);
 			refFigure = 
-				(ReferenceFigureUV) Orb.getSingleton().narrow((IRemote) figure);
+				(ReferenceFigureUV) Orb.getSingleton().narrow(figure);
 			IApplicationGeometryHolderUV geometryHolder =
 				(IApplicationGeometryHolderUV) refFigure;
 			ApplicationGeometryUV geometry = geometryHolder.getGeometry();

@@ -69,8 +69,8 @@ namespace com.renvonix.dcm
 		{
 			bool retValue;
 			com.renvonix.constraint.server.ReferenceFigureUV figure;
-			figure = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figureA);
-			retValue = ((object) figure == (object) refFigure)? true:false;
+			figure = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow(figureA);
+			retValue = (figure == refFigure) ? true:false;
 			return retValue;
 		}
 
@@ -79,11 +79,11 @@ namespace com.renvonix.dcm
 			bool retValue;
 			com.renvonix.constraint.server.ReferenceFigureUV figure1;
 			com.renvonix.constraint.server.ReferenceFigureUV figure2;
-			figure1 = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figureA);
-			figure2 = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figureB);
+			figure1 = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow(figureA);
+			figure2 = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow(figureB);
 			// Two-figure match: the first figure is this constraint's figure with no second given,
 			// or the first is null and the second is this constraint's figure.
-			retValue = ((((object) figure1 == (object) refFigure && figureB == null) || ((object) figure1 == null && (object) figure2 == (object) refFigure))?true:false);
+			retValue = (((figure1 == refFigure && figureB == null) || (figure1 == null && figure2 == refFigure))?true:false);
 			return retValue;
 		}
 
@@ -94,7 +94,7 @@ namespace com.renvonix.dcm
 			// Check borrows refFigure as scratch, so it must be empty on entry; it is cleared
 			// again before returning.
 			com.renvonix.utils.ErrorHandling.assert(refFigure == null);
-			refFigure = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figure);
+			refFigure = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow(figure);
 			geometry = ((IApplicationGeometryHolderUV) refFigure).getGeometry();
 			// The geometry's reference is raised only around the solver check and dropped right
 			// after, leaving the count unchanged.

@@ -66,8 +66,8 @@ namespace com.renvonix.dcm
 		{
 			bool retValue;
 			com.renvonix.constraint.server.ReferenceFigureUV figure;
-			figure = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figureA);
-			retValue = ((object) figure == (object) refFigure)? true:false;
+			figure = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow(figureA);
+			retValue = (figure == refFigure) ? true:false;
 			return retValue;
 		}
 
@@ -76,11 +76,11 @@ namespace com.renvonix.dcm
 			bool retValue;
 			com.renvonix.constraint.server.ReferenceFigureUV figure1;
 			com.renvonix.constraint.server.ReferenceFigureUV figure2;
-			figure1 = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figureA);
-			figure2 = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figureB);
+			figure1 = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow(figureA);
+			figure2 = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow(figureB);
 			// Match is true when the first figure is ours and the second is null, or the first is
 			// null and the second is ours.
-			retValue = ((((object) figure1 == (object) refFigure && figureB == null) || ((object) figure1 == null && (object) figure2 == (object) refFigure))?true:false);
+			retValue = (((figure1 == refFigure && figureB == null) || (figure1 == null && figure2 == refFigure))?true:false);
 			return retValue;
 		}
 
@@ -90,7 +90,7 @@ namespace com.renvonix.dcm
 			ApplicationGeometryUV geometry;
 			// refFigure is used only as scratch during check and must be empty on entry.
 			com.renvonix.utils.ErrorHandling.assert(refFigure == null);
-			refFigure = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figure);
+			refFigure = (com.renvonix.constraint.server.ReferenceFigureUV) com.renvonix.net.Orb.getSingleton().narrow(figure);
 			geometry = ((IApplicationGeometryHolderUV) refFigure).getGeometry();
 			// The reference is added and removed around the check, so the net count does not
 			// change.

@@ -76,8 +76,8 @@ namespace com.renvonix.dcm
 			int retValue;
 			// Returns 0 only when both pair checks pass; otherwise pair1's result when it failed,
 			// else pair2's result.
-			retValue = pair1.check(figureA, (com.renvonix.constraint.IReferenceFigureUV) point);
-			retValue = ((retValue != 0)?retValue:pair2.check(figureB, (com.renvonix.constraint.IReferenceFigureUV) point));
+			retValue = pair1.check(figureA, point);
+			retValue = ((retValue != 0)?retValue:pair2.check(figureB, point));
 			return retValue;
 		}
 

@@ -53,21 +53,21 @@ public class DCMConstraintMidPointUV : com.renvonix.constraint.server.Constraint
     {
         com.renvonix.constraint.server.ReferenceFigureUV refFigureA =
             (com.renvonix.constraint.server.ReferenceFigureUV)
-            Orb.getSingleton().narrow((IRemote)figureA);
+            Orb.getSingleton().narrow(figureA);
         com.renvonix.constraint.server.ReferenceFigureUV refFigureB =
             (com.renvonix.constraint.server.ReferenceFigureUV)
-            Orb.getSingleton().narrow((IRemote)figureB);
+            Orb.getSingleton().narrow(figureB);
         com.renvonix.constraint.server.ReferenceFigureUV refFigureC =
             (com.renvonix.constraint.server.ReferenceFigureUV)
-            Orb.getSingleton().narrow((IRemote)figureC);
+            Orb.getSingleton().narrow(figureC);
         Sequence refFigures = pair.getReferenceFigures();
         // Matching is order-sensitive, unlike the two-figure pair match: the two ends and the
         // midpoint must sit in the first three slots in the same order, and a constraint holding
         // any other number of figures never matches.
         bool match = (refFigures.size() == 3
-            && (object)refFigureA == refFigures.at(0)
-            && (object)refFigureB == refFigures.at(1)
-            && (object)refFigureC == refFigures.at(2));
+            && refFigureA == refFigures.at(0)
+            && refFigureB == refFigures.at(1)
+            && refFigureC == refFigures.at(2));
         return match;
     }
 
@@ -97,13 +97,13 @@ public class DCMConstraintMidPointUV : com.renvonix.constraint.server.Constraint
     {
         com.renvonix.constraint.server.ReferenceFigureUV refFigureA =
             (com.renvonix.constraint.server.ReferenceFigureUV)
-            Orb.getSingleton().narrow((IRemote)figureA);
+            Orb.getSingleton().narrow(figureA);
         com.renvonix.constraint.server.ReferenceFigureUV refFigureB =
             (com.renvonix.constraint.server.ReferenceFigureUV)
-            Orb.getSingleton().narrow((IRemote)figureB);
+            Orb.getSingleton().narrow(figureB);
         com.renvonix.constraint.server.ReferenceFigureUV refFigureC =
             (com.renvonix.constraint.server.ReferenceFigureUV)
-            Orb.getSingleton().narrow((IRemote)figureC);
+            Orb.getSingleton().narrow(figureC);
         ApplicationGeometryUV geometryA = ((IApplicationGeometryHolderUV)refFigureA).getGeometry();
         ApplicationGeometryUV geometryB = ((IApplicationGeometryHolderUV)refFigureB).getGeometry();
         ApplicationGeometryUV geometryC = ((IApplicationGeometryHolderUV)refFigureC).getGeometry();

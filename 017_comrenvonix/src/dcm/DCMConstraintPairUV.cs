@@ -66,10 +66,10 @@ public sealed class DCMConstraintPairUV : com.renvonix.constraint.server.Constra
     {
         com.renvonix.constraint.server.ReferenceFigureUV refFigureA =
             (com.renvonix.constraint.server.ReferenceFigureUV)
-            Orb.getSingleton().narrow((IRemote)figureA);
+            Orb.getSingleton().narrow(figureA);
         com.renvonix.constraint.server.ReferenceFigureUV refFigureB =
             (com.renvonix.constraint.server.ReferenceFigureUV)
-            Orb.getSingleton().narrow((IRemote)figureB);
+            Orb.getSingleton().narrow(figureB);
         // Order does not matter within a pair: A-B is tested both ways, and so is C-D. A mixed
         // pair such as A with C never matches.
         bool match = (
@@ -84,7 +84,7 @@ public sealed class DCMConstraintPairUV : com.renvonix.constraint.server.Constra
     {
         com.renvonix.constraint.server.ReferenceFigureUV refFigure =
             (com.renvonix.constraint.server.ReferenceFigureUV)
-            Orb.getSingleton().narrow((IRemote)figure);
+            Orb.getSingleton().narrow(figure);
         bool match = (
             (this.refFigureA == refFigure)
             || (this.refFigureB == refFigure)
@@ -97,10 +97,10 @@ public sealed class DCMConstraintPairUV : com.renvonix.constraint.server.Constra
     {
         com.renvonix.constraint.server.ReferenceFigureUV refFigureA =
             (com.renvonix.constraint.server.ReferenceFigureUV)
-            Orb.getSingleton().narrow((IRemote)figureA);
+            Orb.getSingleton().narrow(figureA);
         com.renvonix.constraint.server.ReferenceFigureUV refFigureB =
             (com.renvonix.constraint.server.ReferenceFigureUV)
-            Orb.getSingleton().narrow((IRemote)figureB);
+            Orb.getSingleton().narrow(figureB);
         ApplicationGeometryUV geometryA = ((IApplicationGeometryHolderUV)refFigureA).getGeometry();
         ApplicationGeometryUV geometryB = ((IApplicationGeometryHolderUV)refFigureB).getGeometry();
         geometryA.addReference();
@@ -163,7 +163,7 @@ public sealed class DCMConstraintPairUV : com.renvonix.constraint.server.Constra
 
     public override ConstraintContextUV getConstraintContext()
     {
-        return (ConstraintContextUV)context;
+        return context;
     }
 
     /// <summary>

@@ -225,7 +225,7 @@ namespace com.renvonix.dcm
                     var dimensionHandler = getOwner().getSystem();
                     // The solver works through the COM interface, so the dimension is wrapped in a
                     // callback object before the status query.
-                    DCMUTILSLib.IApplicationDimensionXYZ tempAppDimension = (DCMUTILSLib.IApplicationDimensionXYZ)ApplicationDimensionXYZCallback.newInstance((IApplicationDimensionXYZCallback)dimension);
+                    DCMUTILSLib.IApplicationDimensionXYZ tempAppDimension = ApplicationDimensionXYZCallback.newInstance(dimension);
 
                     result = dimensionHandler.getDimensionNodeStatus(tempAppDimension);
                 }
@@ -264,8 +264,8 @@ namespace com.renvonix.dcm
         {
             // check overwrites the stored geometry fields with the figures being tested, even
             // though the constraint is not applied.
-            geometryA = (ApplicationGeometryXYZ)Orb.getSingleton().narrow((IRemote)figureA);
-            geometryB = (ApplicationGeometryXYZ)Orb.getSingleton().narrow((IRemote)figureB);
+            geometryA = (ApplicationGeometryXYZ)Orb.getSingleton().narrow(figureA);
+            geometryB = (ApplicationGeometryXYZ)Orb.getSingleton().narrow(figureB);
             // References are held only while the context evaluates the pair. They are released
             // straight after, so a successful check leaves no extra reference count.
             geometryA.addReference();
@@ -573,8 +573,8 @@ namespace com.renvonix.dcm
         {
             // Null figures pass through as null, which tells primitiveSetHelpData to skip that
             // side. A non-null figure must be an ApplicationGeometryXYZ or the cast throws.
-            ApplicationGeometryXYZ figureA = ((object)refFigureA == null) ? null : (ApplicationGeometryXYZ)refFigureA;
-            ApplicationGeometryXYZ figureB = ((object)refFigureB == null) ? null : (ApplicationGeometryXYZ)refFigureB;
+            ApplicationGeometryXYZ figureA = (refFigureA == null) ? null : (ApplicationGeometryXYZ)refFigureA;
+            ApplicationGeometryXYZ figureB = (refFigureB == null) ? null : (ApplicationGeometryXYZ)refFigureB;
             primitiveSetHelpData(figureA, helpDataA, figureB, helpDataB);
         }
 
@@ -656,8 +656,8 @@ namespace com.renvonix.dcm
             // geometries and any angle axis are written into the dimension, and only then is the
             // node added to the solver.
             DCMConstraintPairXYZ currentPointer = this;
-            geometryA = (ApplicationGeometryXYZ)Orb.getSingleton().narrow((IRemote)figureA);
-            geometryB = (ApplicationGeometryXYZ)Orb.getSingleton().narrow((IRemote)figureB);
+            geometryA = (ApplicationGeometryXYZ)Orb.getSingleton().narrow(figureA);
+            geometryB = (ApplicationGeometryXYZ)Orb.getSingleton().narrow(figureB);
             // These references are held while the constraint exists. primitiveRemove releases
             // them.
             geometryA.addReference();
@@ -670,9 +670,9 @@ namespace com.renvonix.dcm
 
             // The dimension and both geometries cross to the COM solver as callback wrappers. The
             // solver then calls back into these objects.
-            DCMUTILSLib.IApplicationDimensionXYZ tempAppDimension = (DCMUTILSLib.IApplicationDimensionXYZ)ApplicationDimensionXYZCallback.newInstance((IApplicationDimensionXYZCallback)dimension);
-            DCMUTILSLib.IApplicationGeometryXYZ tempAppGeoA = (DCMUTILSLib.IApplicationGeometryXYZ)ApplicationGeometryXYZCallback.newInstance((IApplicationGeometryXYZCallback)geometryA);
-            DCMUTILSLib.IApplicationGeometryXYZ tempAppGeoB = (DCMUTILSLib.IApplicationGeometryXYZ)ApplicationGeometryXYZCallback.newInstance((IApplicationGeometryXYZCallback)geometryB);
+            DCMUTILSLib.IApplicationDimensionXYZ tempAppDimension = ApplicationDimensionXYZCallback.newInstance(dimension);
+            DCMUTILSLib.IApplicationGeometryXYZ tempAppGeoA = ApplicationGeometryXYZCallback.newInstance(geometryA);
+            DCMUTILSLib.IApplicationGeometryXYZ tempAppGeoB = ApplicationGeometryXYZCallback.newInstance(geometryB);
             dim.addDimensionNode(tempAppDimension, tempAppGeoA, tempAppGeoB);
         }
 
@@ -798,7 +798,7 @@ namespace com.renvonix.dcm
             if (dimension.getReference() != IDCM3Constants.DCM_NULL)
             {
                 var dimensionalHandler = context.getSystem();
-                DCMUTILSLib.IApplicationDimensionXYZ tempAppDimension = (DCMUTILSLib.IApplicationDimensionXYZ)ApplicationDimensionXYZCallback.newInstance((IApplicationDimensionXYZCallback)dimension);
+                DCMUTILSLib.IApplicationDimensionXYZ tempAppDimension = ApplicationDimensionXYZCallback.newInstance(dimension);
 
                 dimensionalHandler.eraseDimensionNode(tempAppDimension);
             }
@@ -953,7 +953,7 @@ namespace com.renvonix.dcm
             {
                 // Geodesic help points are computed only when neither figure already has help
                 // data. One existing entry blocks both.
-                if (dimension != null && (dimension.getHelpData((IReferenceFigureXYZ)geometryA) == null) && (dimension.getHelpData((IReferenceFigureXYZ)geometryB) == null))
+                if (dimension != null && (dimension.getHelpData(geometryA) == null) && (dimension.getHelpData(geometryB) == null))
                 {
                     PointXYZ[] helper1 = new PointXYZ[1];
                     PointXYZ[] helper2 = new PointXYZ[1];

@@ -88,16 +88,16 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override int check(com.renvonix.constraint.IReferenceFigureUV figureA, com.renvonix.constraint.IReferenceFigureUV figureB, com.renvonix.constraint.IReferenceFigureUV figureC)
 		{
-			com.renvonix.constraint.server.ReferenceFigureUV referenceA = (com.renvonix.constraint.server.ReferenceFigureUV)Orb.getSingleton().narrow((IRemote)figureA);
-			com.renvonix.constraint.server.ReferenceFigureUV referenceB = (com.renvonix.constraint.server.ReferenceFigureUV)Orb.getSingleton().narrow((IRemote)figureB);
-			com.renvonix.constraint.server.ReferenceFigureUV referenceC = (com.renvonix.constraint.server.ReferenceFigureUV)Orb.getSingleton().narrow((IRemote)figureC);
+			com.renvonix.constraint.server.ReferenceFigureUV referenceA = (com.renvonix.constraint.server.ReferenceFigureUV)Orb.getSingleton().narrow(figureA);
+			com.renvonix.constraint.server.ReferenceFigureUV referenceB = (com.renvonix.constraint.server.ReferenceFigureUV)Orb.getSingleton().narrow(figureB);
+			com.renvonix.constraint.server.ReferenceFigureUV referenceC = (com.renvonix.constraint.server.ReferenceFigureUV)Orb.getSingleton().narrow(figureC);
 			ApplicationGeometryUV geometryA = ((IApplicationGeometryHolderUV)referenceA).getGeometry();
 			ApplicationGeometryUV geometryB = ((IApplicationGeometryHolderUV)referenceB).getGeometry();
 			ApplicationGeometryUV geometryC = ((IApplicationGeometryHolderUV)referenceC).getGeometry();
 			geometryA.addReference();
 			geometryB.addReference();
 			geometryC.addReference();
-			int status = pair.getOwner().checkConstraint(pair.getDimension(),geometryA,geometryB,geometryC,(ApplicationGeometryUV)null);
+			int status = pair.getOwner().checkConstraint(pair.getDimension(),geometryA,geometryB,geometryC, null);
 			geometryA.removeReference();
 			geometryB.removeReference();
 			geometryC.removeReference();

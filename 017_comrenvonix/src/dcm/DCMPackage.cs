@@ -45,7 +45,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public void selfDestruct()
 		{
-			if ((global::System.Object) (singleton) != null)
+			if (singleton != null)
 			{
 				try
 				{
@@ -119,7 +119,7 @@ namespace com.renvonix.dcm
 			global::System.Threading.Monitor.Enter(tempObject4);
 			try
 			{
-				return ((global::System.Object) (DCMPackage.singleton) != null?1:0) != 0;
+				return (DCMPackage.singleton != null?1:0) != 0;
 			}
 			finally
 			{
@@ -133,7 +133,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public static void terminate()
 		{
-			if ((global::System.Object) (singleton) != null)
+			if (singleton != null)
 			{
 				singleton.host.terminate();
 				singleton = null;

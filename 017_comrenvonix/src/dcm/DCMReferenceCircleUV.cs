@@ -80,7 +80,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override ReferenceFigureUV copy(ConstraintContextUV target)
 		{
-			return target.newReferenceCircle((CircularFigureUV) this.getCircle());
+			return target.newReferenceCircle(this.getCircle());
 		}
 
 		public override void fix()

@@ -59,7 +59,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override ReferenceFigureUV copy(ConstraintContextUV target)
 		{
-			return target.newReferenceEllipse((EllipticalFigureUV) this.getEllipse());
+			return target.newReferenceEllipse(this.getEllipse());
 		}
 
 		public override void fix()

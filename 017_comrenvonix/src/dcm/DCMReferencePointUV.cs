@@ -50,7 +50,7 @@ namespace com.renvonix.dcm
 			bool retValue_1;
 			// Equality is plain object equality, so two reference points at the same coordinates
 			// are still unequal.
-			retValue_1 = this.Equals((Object)other);
+			retValue_1 = this.Equals(other);
 			return retValue_1;
 		}
 

@@ -42,7 +42,7 @@ namespace com.renvonix.dcm
 		public override bool isEqual(IReferenceFigureUV other)
 		{
 			bool retValue_1;
-			retValue_1 = this.Equals((Object)other);
+			retValue_1 = this.Equals(other);
 			return retValue_1;
 		}
 

@@ -62,7 +62,7 @@ namespace com.renvonix.dcm
 
 		private static IApplicationGeometryUV wrap(ApplicationGeometryUV geometry)
 		{
-			return geometry == null ? null : (IApplicationGeometryUV)COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryUVCallback)geometry);
+			return geometry == null ? null : (IApplicationGeometryUV)COMCallbackWrappers.dcm.ApplicationGeometryUVCallback.newInstance(geometry);
 		}
 
 		private static IApplicationDimensionUV wrap(ApplicationDimensionUV dimension)
@@ -287,7 +287,7 @@ namespace com.renvonix.dcm
 			}
 			catch (com.ms.com.ComFailException e)
 			{
-				com.renvonix.utils.ApplicationContext.logException((java.lang.Throwable)e);
+				com.renvonix.utils.ApplicationContext.logException(e);
 			}
 			computeConstraintBalance();
 		}
@@ -947,7 +947,7 @@ namespace com.renvonix.dcm
 					ForwardIterator fi = refFigures.start();
 					while (!fi.atEnd())
 					{
-						replaced.add(fi.get() == (object)oldRef ? newRef : fi.get());
+						replaced.add(fi.get() == oldRef ? newRef : fi.get());
 						fi.advance();
 					}
 					constraint.constrain(replaced);

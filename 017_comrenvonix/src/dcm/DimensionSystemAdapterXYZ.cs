@@ -125,7 +125,7 @@ namespace com.renvonix.dcm
 			int type = appGeometry.getType();
 			if (type != BSPLINE_FIGURE_TYPE)
 			{
-				system.addGeometryNode((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) appGeometry));
+				system.addGeometryNode(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(appGeometry));
 			}
 			else if (appGeometry is ApplicationControlPointBSplineCurveXYZ)
 			{
@@ -142,7 +142,7 @@ namespace com.renvonix.dcm
 				// Passed as null and filled by reference by the solver. The handles are not read
 				// afterwards.
 				System.Array pControlGNodeHandles = null;
-				status = system.addSpline((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) appGeometry), numControlPoints, degree, periodicity, rationality, rigidity, ref knots, ref controlAr, ref weights, ref pControlGNodeHandles);
+				status = system.addSpline(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(appGeometry), numControlPoints, degree, periodicity, rationality, rigidity, ref knots, ref controlAr, ref weights, ref pControlGNodeHandles);
 				if (status != BSPLINE_STATUS_SUCCESS)
 				{
 					com.renvonix.utils.ApplicationContext.logVerbose("DimensionSystemAdapterXYZ.addSpline () :Failed to create B-spline : DCM_BS_STATUS = " + status);
@@ -160,7 +160,7 @@ namespace com.renvonix.dcm
 				System.Array ipGNodeHandles = splineData.ipGNodeHandles;
 				System.Array ipWeights = splineData.ipWeights;
 				System.Array ipDurations = splineData.ipDurations;
-				status = system.addSplineFromInterpolationPoints((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) appGeometry), splineData.ipNumber, splineData.ipDegree, splineData.ipPeriodicity, splineData.ipRationality, splineData.ipRigidity, ref ipVectors, ref ipParameters, ref ipTypes, ref ipGNodeHandles, ref ipWeights, ref ipDurations);
+				status = system.addSplineFromInterpolationPoints(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(appGeometry), splineData.ipNumber, splineData.ipDegree, splineData.ipPeriodicity, splineData.ipRationality, splineData.ipRigidity, ref ipVectors, ref ipParameters, ref ipTypes, ref ipGNodeHandles, ref ipWeights, ref ipDurations);
 				if (status != BSPLINE_STATUS_SUCCESS)
 				{
 					com.renvonix.utils.ApplicationContext.logVerbose("DCM3Solver:createBSplineByInterpolation () - Failed to create interpolated spline : DCM3_BS_STATUS = " + status);
@@ -193,8 +193,8 @@ namespace com.renvonix.dcm
 			com.fenvovio.jgl.ForwardIterator fi = setFigureList.start();
 			while (!fi.atEnd())
 			{
-				com.renvonix.constraint.IReferenceFigureXYZ refFigure = (com.renvonix.constraint.IReferenceFigureXYZ) ((java.util.Enumeration)fi).nextElement();
-				queue.push((System.Object)refFigure);
+				com.renvonix.constraint.IReferenceFigureXYZ refFigure = (com.renvonix.constraint.IReferenceFigureXYZ)fi.nextElement();
+				queue.push(refFigure);
 			}
 
 			while (!queue.isEmpty())
@@ -213,7 +213,7 @@ namespace com.renvonix.dcm
 					com.fenvovio.jgl.ForwardIterator ci = constraints.start();
 					while (!ci.atEnd())
 					{
-						com.renvonix.constraint.server.ConstraintXYZ constraint = (com.renvonix.constraint.server.ConstraintXYZ) ((java.util.Enumeration)ci).nextElement();
+						com.renvonix.constraint.server.ConstraintXYZ constraint = (com.renvonix.constraint.server.ConstraintXYZ)ci.nextElement();
 						// Constraints in the ignore list are treated as absent, so callers can ask
 						// whether the sets would stay connected without them.
 						if (constraintsToBeIgnored != null && constraintsToBeIgnored.indexOf(constraint) != - 1)
@@ -224,7 +224,7 @@ namespace com.renvonix.dcm
 						com.fenvovio.jgl.ForwardIterator gi = pEntityConstraints.start();
 						while (!gi.atEnd())
 						{
-							com.renvonix.constraint.IReferenceFigureXYZ anotherRefFigure = (com.renvonix.constraint.IReferenceFigureXYZ) ((java.util.Enumeration)gi).nextElement();
+							com.renvonix.constraint.IReferenceFigureXYZ anotherRefFigure = (com.renvonix.constraint.IReferenceFigureXYZ)gi.nextElement();
 							if (!System.Object.ReferenceEquals(anotherRefFigure, refFigure))
 							{
 								com.renvonix.constraint.IReferenceSetXYZ set = getReferenceSetOfGeometry(anotherRefFigure);
@@ -236,7 +236,7 @@ namespace com.renvonix.dcm
 								// through its own constraints.
 								if (set == null)
 								{
-									queue.push((System.Object)anotherRefFigure);
+									queue.push(anotherRefFigure);
 								}
 								else
 								{
@@ -244,7 +244,7 @@ namespace com.renvonix.dcm
 									com.fenvovio.jgl.ForwardIterator sfi = setIncludedFigures.start();
 									while (!sfi.atEnd())
 									{
-										queue.push(((java.util.Enumeration)sfi).nextElement());
+										queue.push(sfi.nextElement());
 									}
 								}
 							}
@@ -268,7 +268,7 @@ namespace com.renvonix.dcm
 				return null;
 			}
 			com.renvonix.constraint.IConstraintPairXYZ constraint = (com.renvonix.constraint.IConstraintPairXYZ) original;
-			int type = ((com.renvonix.constraint.IConstraint) original).getType();
+			int type = original.getType();
 			if (type == CONSTRAINT_ANGLE)
 			{
 				com.renvonix.constraint.IReferenceFigureXYZ refFigure = constraint.getAngleAxis();
@@ -359,7 +359,7 @@ namespace com.renvonix.dcm
 		public virtual void  eraseGeometryNode(com.renvonix.constraint.IReferenceFigureXYZ refFigure)
 		{
 			ApplicationGeometryXYZ appGeometry = (ApplicationGeometryXYZ) refFigure;
-			system.eraseGeometryNode((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) appGeometry));
+			system.eraseGeometryNode(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(appGeometry));
 		}
 		
 		/// <summary>
@@ -391,7 +391,7 @@ namespace com.renvonix.dcm
 			try
 			{
 				int[] constraintIssue = new int[1];
-				system.dynamicEvaluateDrag1((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) geometry), transform.m00, transform.m01, transform.m02, transform.m10, transform.m11, transform.m12, transform.m20, transform.m21, transform.m22, transform.m30, transform.m31, transform.m32, EVALUATE_SOLVING_OPTION_NORMAL, EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_NORMAL, 0, ref constraintIssue[0]);
+				system.dynamicEvaluateDrag1(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)geometry), transform.m00, transform.m01, transform.m02, transform.m10, transform.m11, transform.m12, transform.m20, transform.m21, transform.m22, transform.m30, transform.m31, transform.m32, EVALUATE_SOLVING_OPTION_NORMAL, EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_NORMAL, 0, ref constraintIssue[0]);
 				return constraintIssue[0] == 0;
 			}
 			catch (System.Exception)
@@ -411,7 +411,7 @@ namespace com.renvonix.dcm
 			try
 			{
 				int[] constraintIssue = new int[1];
-				system.dynamicEvaluateDrag1((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) geometry), transform.m00, transform.m01, transform.m02, transform.m10, transform.m11, transform.m12, transform.m20, transform.m21, transform.m22, transform.m30, transform.m31, transform.m32, EVALUATE_SOLVING_OPTION_NORMAL, EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_RIGID, 0, ref constraintIssue[0]);
+				system.dynamicEvaluateDrag1(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)geometry), transform.m00, transform.m01, transform.m02, transform.m10, transform.m11, transform.m12, transform.m20, transform.m21, transform.m22, transform.m30, transform.m31, transform.m32, EVALUATE_SOLVING_OPTION_NORMAL, EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_RIGID, 0, ref constraintIssue[0]);
 				return constraintIssue[0] == 0;
 			}
 			catch (System.Exception)
@@ -427,7 +427,7 @@ namespace com.renvonix.dcm
 			try
 			{
 				int[] constraintIssue = new int[1];
-				system.dynamicEvaluateDrag1((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) geometry), transform.m00, transform.m01, transform.m02, transform.m10, transform.m11, transform.m12, transform.m20, transform.m21, transform.m22, transform.m30, transform.m31, transform.m32, EVALUATE_SOLVING_OPTION_NORMAL, EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_NORMAL, 0, ref constraintIssue[0]);
+				system.dynamicEvaluateDrag1(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)geometry), transform.m00, transform.m01, transform.m02, transform.m10, transform.m11, transform.m12, transform.m20, transform.m21, transform.m22, transform.m30, transform.m31, transform.m32, EVALUATE_SOLVING_OPTION_NORMAL, EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_NORMAL, 0, ref constraintIssue[0]);
 				return constraintIssue[0] == 0;
 			}
 			catch (System.Exception)
@@ -469,8 +469,8 @@ namespace com.renvonix.dcm
 			try
 			{
 				ApplicationGeometryList list = new ApplicationGeometryList(1, "a list");
-				system.addGeometryList(list, (DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) geometry));
-				system.addGeometryList(list, (DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) rotationAxis));
+				system.addGeometryList(list, COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)geometry));
+				system.addGeometryList(list, COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)rotationAxis));
 				int[] constraintIssue = new int[1];
 				system.dynamicEvaluateDrag(list, transform.m00, transform.m01, transform.m02, transform.m10, transform.m11, transform.m12, transform.m20, transform.m21, transform.m22, transform.m30, transform.m31, transform.m32, EVALUATE_SOLVING_OPTION_EXPLORE, EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_NORMAL, 0, ref constraintIssue[0]);
 				system.removeGeometryList(list);
@@ -494,7 +494,7 @@ namespace com.renvonix.dcm
 			try
 			{
 				DCMUTILSLib.IApplicationGeometryList list = CreateGeometryList(geometries, null);
-				system.addGeometryList(list, (DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) rotationAxis));
+				system.addGeometryList(list, COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)rotationAxis));
 				int[] constraintIssue = new int[1];
 				system.dynamicEvaluateDrag(list, transform.m00, transform.m01, transform.m02, transform.m10, transform.m11, transform.m12, transform.m20, transform.m21, transform.m22, transform.m30, transform.m31, transform.m32, EVALUATE_SOLVING_OPTION_EXPLORE, EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_NORMAL, 0, ref constraintIssue[0]);
 				system.removeGeometryList(list);
@@ -518,7 +518,7 @@ namespace com.renvonix.dcm
 			try
 			{
 				int[] constraintIssue = new int[1];
-				system.dynamicEvaluateDrag1((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) geometry), transform.m00, transform.m01, transform.m02, transform.m10, transform.m11, transform.m12, transform.m20, transform.m21, transform.m22, transform.m30, transform.m31, transform.m32, EVALUATE_SOLVING_OPTION_REFORMULATE, EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_RIGID, 0, ref constraintIssue[0]);
+				system.dynamicEvaluateDrag1(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)geometry), transform.m00, transform.m01, transform.m02, transform.m10, transform.m11, transform.m12, transform.m20, transform.m21, transform.m22, transform.m30, transform.m31, transform.m32, EVALUATE_SOLVING_OPTION_REFORMULATE, EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_RIGID, 0, ref constraintIssue[0]);
 				return constraintIssue[0] == 0;
 			}
 			catch (System.Exception)
@@ -554,7 +554,7 @@ namespace com.renvonix.dcm
 		public override bool evaluateRayDrag(com.renvonix.constraint.IReferenceFigureXYZ geometry, com.renvonix.geometry.PointXYZ pt, com.renvonix.geometry.PointXYZ dir, bool minimumMove)
 		{
 			int[] constraintIssue = new int[1];
-			system.dynamicEvaluateRayDrag((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) geometry), pt.x, pt.y, pt.z, dir.x, dir.y, dir.z, ((minimumMove == true)?RAYDRAG_MINIMUM_MOVE:RAYDRAG_NORMAL_MOVE), EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_NORMAL, ref constraintIssue[0]);
+			system.dynamicEvaluateRayDrag(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)geometry), pt.x, pt.y, pt.z, dir.x, dir.y, dir.z, ((minimumMove == true)?RAYDRAG_MINIMUM_MOVE:RAYDRAG_NORMAL_MOVE), EVALUATE_DRAG_SOLVING_SUB_OPTION_DRAG_NORMAL, ref constraintIssue[0]);
 			return constraintIssue[0] == 0;
 		}
 		
@@ -583,7 +583,7 @@ namespace com.renvonix.dcm
 			com.fenvovio.jgl.ForwardIterator fi = geometries.start();
 			while (!fi.atEnd())
 			{
-				figure = ((java.util.Enumeration) fi).nextElement();
+				figure = fi.nextElement();
 				if (figure is COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)
 				{
 					DCMUTILSLib.IApplicationGeometryXYZ geo = COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) figure);
@@ -600,8 +600,8 @@ namespace com.renvonix.dcm
 		public override com.fenvovio.jgl.Sequence findConstraints(com.renvonix.constraint.IReferenceFigureXYZ figureA, com.renvonix.constraint.IReferenceFigureXYZ figureB)
 		{
 			com.fenvovio.jgl.Sequence result = null;
-			ApplicationGeometryXYZ geomA = (ApplicationGeometryXYZ) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figureA);
-			ApplicationGeometryXYZ geomB = (ApplicationGeometryXYZ) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figureB);
+			ApplicationGeometryXYZ geomA = (ApplicationGeometryXYZ) com.renvonix.net.Orb.getSingleton().narrow(figureA);
+			ApplicationGeometryXYZ geomB = (ApplicationGeometryXYZ) com.renvonix.net.Orb.getSingleton().narrow(figureB);
 			com.fenvovio.jgl.ForwardIterator ci = constraints.start();
 			while (!ci.atEnd())
 			{
@@ -626,7 +626,7 @@ namespace com.renvonix.dcm
 		public override com.fenvovio.jgl.Sequence findConstraints(com.renvonix.constraint.IReferenceFigureXYZ figure)
 		{
 			com.fenvovio.jgl.Sequence result = null;
-			ApplicationGeometryXYZ geom = (ApplicationGeometryXYZ) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figure);
+			ApplicationGeometryXYZ geom = (ApplicationGeometryXYZ) com.renvonix.net.Orb.getSingleton().narrow(figure);
 			com.fenvovio.jgl.ForwardIterator ci = constraints.start();
 			while (!ci.atEnd())
 			{
@@ -720,7 +720,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override com.fenvovio.jgl.Sequence getConstraintsConstrainingGeometry(com.renvonix.constraint.IReferenceFigureXYZ figure)
 		{
-			System.Array intArray = system.getDimensionsForGeometry((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) figure));
+			System.Array intArray = system.getDimensionsForGeometry(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)figure));
 			int[] intConstraints = (int[]) intArray;
 			com.fenvovio.jgl.Array result = new com.fenvovio.jgl.Array();
 			for (int i = 0; i < intConstraints.Length; i++)
@@ -741,7 +741,7 @@ namespace com.renvonix.dcm
 			{
 				if (((DCMConstraintPairXYZ) dimension).getDimension().getReference() != 0)
 				{
-					return system.getDimensionNodeStatus((DCMUTILSLib.IApplicationDimensionXYZ) COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationDimensionXYZCallback) ((DCMConstraintPairXYZ) dimension).getDimension()));
+					return system.getDimensionNodeStatus(COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance(((DCMConstraintPairXYZ)dimension).getDimension()));
 				}
 				return 0;
 			}
@@ -753,7 +753,7 @@ namespace com.renvonix.dcm
 		
 		public override com.fenvovio.jgl.Sequence getGeometriesConstrainedByConstraint(com.renvonix.constraint.IConstraintXYZ constraint)
 		{
-			System.Array intArray = system.getGeometriesForDimension((DCMUTILSLib.IApplicationDimensionXYZ) COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationDimensionXYZCallback) constraint));
+			System.Array intArray = system.getGeometriesForDimension(COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationDimensionXYZCallback)constraint));
 			int[] intGeoms = (int[]) intArray;
 			com.fenvovio.jgl.Array result = new com.fenvovio.jgl.Array();
 			for (int i = 0; i < intGeoms.Length; i++)
@@ -766,7 +766,7 @@ namespace com.renvonix.dcm
 		
 		public override com.fenvovio.jgl.Sequence getGeometriesConstrainedToGeometry(com.renvonix.constraint.IReferenceFigureXYZ figure)
 		{
-			System.Array intArray = system.getGeometriesForGeometry((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) figure));
+			System.Array intArray = system.getGeometriesForGeometry(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)figure));
 			int[] intGeoms = (int[]) intArray;
 			com.fenvovio.jgl.Array result = new com.fenvovio.jgl.Array();
 			for (int i = 0; i < intGeoms.Length; i++)
@@ -786,7 +786,7 @@ namespace com.renvonix.dcm
 			{
 				if (figure != null)
 				{
-					return system.getGeometryType((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) ((ApplicationGeometryXYZ) figure)));
+					return system.getGeometryType(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((ApplicationGeometryXYZ)figure));
 				}
 				return 0;
 			}
@@ -829,9 +829,9 @@ namespace com.renvonix.dcm
 			double[] direction4X = new double[1];
 			double[] direction4Y = new double[1];
 			double[] direction4Z = new double[1];
-			ApplicationGeometryXYZ pGeometry = (ApplicationGeometryXYZ)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)figure);
-			int result = system.getUnderdefinedDOF((DCMUTILSLib.IApplicationGeometryXYZ)COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.
-				newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)pGeometry), ref firstDof[0], ref secondDof[0], ref thirdDof[0], ref fourthDof[0],
+			ApplicationGeometryXYZ pGeometry = (ApplicationGeometryXYZ)com.renvonix.net.Orb.getSingleton().narrow(figure);
+			int result = system.getUnderdefinedDOF(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.
+                newInstance(pGeometry), ref firstDof[0], ref secondDof[0], ref thirdDof[0], ref fourthDof[0],
 				ref point1Code[0], ref point1X[0], ref point1Y[0], ref point1Z[0],
 				ref point2Code[0], ref point2X[0], ref point2Y[0], ref point2Z[0],
 				ref direction1Code[0], ref direction1X[0], ref direction1Y[0], ref direction1Z[0],
@@ -855,7 +855,7 @@ namespace com.renvonix.dcm
 		
 		public override int getGeometryStatus(com.renvonix.constraint.IReferenceFigureXYZ figure)
 		{
-			return system.getGeometryNodeStatus((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) ((ApplicationGeometryXYZ) figure)));
+			return system.getGeometryNodeStatus(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((ApplicationGeometryXYZ)figure));
 		}
 		
 		/// <summary>
@@ -864,7 +864,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override void  getGeometryStatus(com.renvonix.constraint.IReferenceFigureXYZ figure, System.String[] @string)
 		{
-			int status = system.getGeometryNodeStatus((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) ((ApplicationGeometryXYZ) figure)));
+			int status = system.getGeometryNodeStatus(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((ApplicationGeometryXYZ)figure));
 			int switchVar = status;
 			if (switchVar == 0)
 			{
@@ -947,7 +947,7 @@ namespace com.renvonix.dcm
 			{
 				return null;
 			}
-			DCMUTILSLib.IApplicationGeometryXYZ applicationGeometry = system.getSetForGeometry((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) figure));
+			DCMUTILSLib.IApplicationGeometryXYZ applicationGeometry = system.getSetForGeometry(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)figure));
 			object setHandler = applicationGeometry is COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback ? (object)((COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback)(object)applicationGeometry).getHandler() : null;
 			if (setHandler is com.renvonix.constraint.IReferenceSetXYZ)
 			{
@@ -981,7 +981,7 @@ namespace com.renvonix.dcm
 		    double[] m33 = new double[1];
 		    double resolution = 0;
 		    double size = 0;
-		    system.transform((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) ((ApplicationGeometryXYZ) pGeometry)), ref  m00[0], ref  m01[0], ref  m02[0], ref  m03[0], ref  m10[0], ref  m11[0], ref  m12[0], ref  m13[0], ref  m20[0], ref  m21[0], ref  m22[0], ref  m23[0], ref  m30[0], ref  m31[0], ref  m32[0], ref  m33[0], ref  resolution, ref  size);
+		    system.transform(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((ApplicationGeometryXYZ)pGeometry), ref  m00[0], ref  m01[0], ref  m02[0], ref  m03[0], ref  m10[0], ref  m11[0], ref  m12[0], ref  m13[0], ref  m20[0], ref  m21[0], ref  m22[0], ref  m23[0], ref  m30[0], ref  m31[0], ref  m32[0], ref  m33[0], ref  resolution, ref  size);
 		    return new com.renvonix.geometry.TransformXYZ(m00[0], m10[0], m20[0], m01[0], m11[0], m21[0], m02[0], m12[0], m22[0], m03[0], m13[0], m23[0]);
 		}
 		
@@ -997,7 +997,7 @@ namespace com.renvonix.dcm
 			}
 			else
 			{
-				group = system.getTransformGroup((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) ((ApplicationGeometryXYZ) pGeometry)));
+				group = system.getTransformGroup(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((ApplicationGeometryXYZ)pGeometry));
 			}
 			return group;
 		}
@@ -1030,7 +1030,7 @@ namespace com.renvonix.dcm
 			System.Array ipGNodeHandles = (dcm3SplineData.ipGNodeHandles != null)?dcm3SplineData.ipGNodeHandles:new int[0];
 			System.Array ipDurations = dcm3SplineData.ipDurations;
 			System.Array ipWeights = dcm3SplineData.ipWeights;
-			status = system.updateSplineInterpolatingConditions((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) nGeo), dataMask, dcm3SplineData.ipNumber, ref ipVectors, ref ipParameters, ref ipTypes, ref ipGNodeHandles, ref ipWeights, ref ipDurations);
+			status = system.updateSplineInterpolatingConditions(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(nGeo), dataMask, dcm3SplineData.ipNumber, ref ipVectors, ref ipParameters, ref ipTypes, ref ipGNodeHandles, ref ipWeights, ref ipDurations);
 			if (status != BSPLINE_STATUS_SUCCESS)
 			{
 				com.renvonix.utils.ApplicationContext.logVerbose("DimensionSystemAdapterXYZ.modifyInterpolatedBSplineGeometry () : Failed to modify B-spline : DCM_BS_STATUS = " + status);
@@ -1055,7 +1055,7 @@ namespace com.renvonix.dcm
 		    com.renvonix.geometry.BSplineCurveXYZ bSpline;
 		    
 		    ApplicationControlPointBSplineCurveXYZ cpBSpline = (ApplicationControlPointBSplineCurveXYZ) refBSpline;
-			if (((ApplicationGeometryXYZ) cpBSpline).getReference() == 0)
+			if (cpBSpline.getReference() == 0)
 			{
 				return false;
 			}
@@ -1068,13 +1068,13 @@ namespace com.renvonix.dcm
 			controlAr = targetBSpline.getControlPoints();
 			weights = targetBSpline.getWeights();
 			pControlGNodeHandles = null;
-			result = system.updateSpline((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) cpBSpline), numControlPoints, degree, periodicity, rationality, rigidity, ref knots, ref controlAr, ref weights, ref pControlGNodeHandles);
+			result = system.updateSpline(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(cpBSpline), numControlPoints, degree, periodicity, rationality, rigidity, ref knots, ref controlAr, ref weights, ref pControlGNodeHandles);
 			if (result != BSPLINE_STATUS_SUCCESS)
 			{
 				com.renvonix.utils.ApplicationContext.logVerbose("DimensionSystemAdapterXYZ.modifyBSplineGeometry () : Failed to modify B-spline : DCM_BS_STATUS = " + result);
 				return false;
 			}
-			bSpline = ((ApplicationBSplineCurveXYZ) cpBSpline).getBSpline();
+			bSpline = cpBSpline.getBSpline();
 			bSpline.setDegree(degree);
 			bSpline.setPeriodic(targetBSpline.getPeriodic());
 			bSpline.setControlPoints((double[]) controlAr);
@@ -1104,7 +1104,7 @@ namespace com.renvonix.dcm
             //Reason is we dont want core dumps at the solver.
 
             ApplicationBSplineCurveXYZ refCurve = (ApplicationBSplineCurveXYZ) refBSpline;
-			if (((ApplicationGeometryXYZ) refCurve).getReference() == 0)
+			if (refCurve.getReference() == 0)
 			{
 				return false;
 			}
@@ -1170,7 +1170,7 @@ namespace com.renvonix.dcm
 			System.Array pIPdurations = (ipDurations != null)?ipDurations:new int[0];
 			System.Array pIPweights = (ipWeights != null)?ipWeights:new double[0];
 
-            status = system.updateSplineInterpolatingConditions((DCMUTILSLib.IApplicationGeometryXYZ)COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)refCurve), DataMask, numIPs, ref pIPvectors, ref pIPparameters, ref pIPtypes, ref pIPgNodeHandles, ref pIPweights, ref pIPdurations);
+            status = system.updateSplineInterpolatingConditions(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(refCurve), DataMask, numIPs, ref pIPvectors, ref pIPparameters, ref pIPtypes, ref pIPgNodeHandles, ref pIPweights, ref pIPdurations);
 
 			if (status != BSPLINE_STATUS_SUCCESS)
 			{
@@ -1184,7 +1184,7 @@ namespace com.renvonix.dcm
 			int[] periodicity = new int[1];
 			int[] rationality = new int[1];
 			int[] rigidity = new int[1];
-			status = system.enquireSplineProperties((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) refCurve), ref  numControlPoints[0], ref  degree[0], ref  periodicity[0], ref  rationality[0], ref  rigidity[0]);
+			status = system.enquireSplineProperties(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(refCurve), ref  numControlPoints[0], ref  degree[0], ref  periodicity[0], ref  rationality[0], ref  rigidity[0]);
 			if (status != BSPLINE_STATUS_SUCCESS)
 			{
 				com.renvonix.utils.ApplicationContext.logVerbose("DimensionSystemAdapterXYZ:modifyBSplineGeometry () - Failed to enquire spline properties : DCM_BS_STATUS = " + status);
@@ -1194,7 +1194,7 @@ namespace com.renvonix.dcm
 			System.Array controlPoints = new double[0];
 			System.Array weights = new double[0];
 			System.Array controlGNodeHandles = new int[0];
-			status = system.enquireSplineData((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) refCurve), numControlPoints[0], 0, 0, degree[0], periodicity[0], rationality[0], rigidity[0], ref  knots, ref  controlPoints, ref  weights, ref  controlGNodeHandles);
+			status = system.enquireSplineData(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(refCurve), numControlPoints[0], 0, 0, degree[0], periodicity[0], rationality[0], rigidity[0], ref  knots, ref  controlPoints, ref  weights, ref  controlGNodeHandles);
 			if (status != BSPLINE_STATUS_SUCCESS)
 			{
 				com.renvonix.utils.ApplicationContext.logVerbose("DimensionSystemAdapterXYZ:modifyBSplineGeometry () - Failed to enquire spline data : DCM_BS_STATUS = " + status);
@@ -1230,7 +1230,7 @@ namespace com.renvonix.dcm
 			com.renvonix.geometry.PointXYZ tempStrPnt, tempEndPnt;
 			bool throughEnds;
 
-		    status = system.enquireSplineProperties((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) refBSpline), ref  numControlPoints[0], ref  degree[0], ref  periodicity[0], ref  rationality[0], ref  rigidity[0]);
+		    status = system.enquireSplineProperties(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)refBSpline), ref  numControlPoints[0], ref  degree[0], ref  periodicity[0], ref  rationality[0], ref  rigidity[0]);
 			if (status != BSPLINE_STATUS_SUCCESS)
 			{
 				com.renvonix.utils.ApplicationContext.logVerbose("DimensionSystemAdapterXYZ::enquireBSplineDefinition() - Failed to enquire spline properties : DCM3_BS_STATUS = " + status);
@@ -1240,7 +1240,7 @@ namespace com.renvonix.dcm
 			controlPoints = new double[0];
 			weights = new double[0];
 			controlGNodeHandles = new int[0];
-			status = system.enquireSplineData((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) refBSpline), numControlPoints[0], 0, 0, degree[0], periodicity[0], rationality[0], rigidity[0], ref  knots, ref  controlPoints, ref  weights, ref  controlGNodeHandles);
+			status = system.enquireSplineData(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)refBSpline), numControlPoints[0], 0, 0, degree[0], periodicity[0], rationality[0], rigidity[0], ref  knots, ref  controlPoints, ref  weights, ref  controlGNodeHandles);
 			if (status != BSPLINE_STATUS_SUCCESS)
 			{
 				com.renvonix.utils.ApplicationContext.logVerbose("DimensionSystemAdapterXYZ::enquireBSplineDefinition() - Failed to enquire spline data : DCM3_BS_STATUS = " + status);
@@ -1273,7 +1273,7 @@ namespace com.renvonix.dcm
 		    int[] ipRigidity = new int[1];
 		    System.Array pVectors, pParameters, pTypes, pGNodeHandles, pWeights, pDurations;
 		    
-		    status = system.enquireSplineInterpolationProperties((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) refBSpline), ref  numIPs[0], ref  ipDegree[0], ref  ipPeriodicity[0], ref  ipRationality[0], ref  ipRigidity[0]);
+		    status = system.enquireSplineInterpolationProperties(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)refBSpline), ref  numIPs[0], ref  ipDegree[0], ref  ipPeriodicity[0], ref  ipRationality[0], ref  ipRigidity[0]);
 			if (status != BSPLINE_STATUS_SUCCESS)
 			{
 				com.renvonix.utils.ApplicationContext.logVerbose("DimensionSystemAdapterXYZ::enquireSplineInterpolationProperties() - Failed to enquire spline properties : DCM3_BS_STATUS = " + status);
@@ -1285,7 +1285,7 @@ namespace com.renvonix.dcm
 			pGNodeHandles = new int[0];
 			pWeights = new double[0];
 			pDurations = new int[0];
-			status = system.enquireSplineInterpolationData((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) refBSpline), numIPs[0], 0, 0, ref  pVectors, ref  pParameters, ref  pTypes, ref  pGNodeHandles, ref  pWeights, ref  pDurations);
+			status = system.enquireSplineInterpolationData(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback)refBSpline), numIPs[0], 0, 0, ref  pVectors, ref  pParameters, ref  pTypes, ref  pGNodeHandles, ref  pWeights, ref  pDurations);
 			if (status != BSPLINE_STATUS_SUCCESS)
 			{
 				com.renvonix.utils.ApplicationContext.logVerbose("DimensionSystemAdapterXYZ::enquireBSplineDefinition() - Failed to enquire spline data : DCM3_BS_STATUS = " + status);
@@ -1493,7 +1493,7 @@ namespace com.renvonix.dcm
 		{
 			// The three points are wrapped in an ellipse and routed through the elliptical
 			// overload, so both paths build the same figure type.
-			return newReferenceEllipseXYZ((com.renvonix.geometry.EllipticalFigureXYZ) new com.renvonix.geometry.EllipseXYZ(center, majorRadius, minorRadius));
+			return newReferenceEllipseXYZ(new com.renvonix.geometry.EllipseXYZ(center, majorRadius, minorRadius));
 		}
 		
 		public override com.renvonix.constraint.IReferenceEllipseXYZ newReferenceEllipseXYZ(com.renvonix.geometry.EllipticalFigureXYZ elliptical)
@@ -1587,7 +1587,7 @@ namespace com.renvonix.dcm
 			}
 			double resolution = 0;
 			double size = 0;
-			system.transform((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) ((ApplicationGeometryXYZ) pGeometry)), ref  m00[0], ref  m01[0], ref  m02[0], ref  m03[0], ref  m10[0], ref  m11[0], ref  m12[0], ref  m13[0], ref  m20[0], ref  m21[0], ref  m22[0], ref  m23[0], ref  m30[0], ref  m31[0], ref  m32[0], ref  m33[0], ref  resolution, ref  size);
+			system.transform(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((ApplicationGeometryXYZ)pGeometry), ref  m00[0], ref  m01[0], ref  m02[0], ref  m03[0], ref  m10[0], ref  m11[0], ref  m12[0], ref  m13[0], ref  m20[0], ref  m21[0], ref  m22[0], ref  m23[0], ref  m30[0], ref  m31[0], ref  m32[0], ref  m33[0], ref  resolution, ref  size);
 			java.lang.System.@out.println("<<------------------------->>");
 			java.lang.System.@out.println(comment);
 			getGeometryStatus(pGeometry, statusText);
@@ -1628,7 +1628,7 @@ namespace com.renvonix.dcm
 			ApplicationGeometryXYZ geom = (ApplicationGeometryXYZ) figure;
 			if (geom.getReference() != 0)
 			{
-				system.eraseGeometryNode((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) geom));
+				system.eraseGeometryNode(COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(geom));
 				forgetGeometry(geom);
 				computeConstraintBalance();
 			}
@@ -1651,7 +1651,7 @@ namespace com.renvonix.dcm
 				com.fenvovio.jgl.ForwardIterator ci = constraints.start();
 				while (!ci.atEnd())
 				{
-					com.renvonix.constraint.server.ConstraintXYZ constraint = (com.renvonix.constraint.server.ConstraintXYZ) ((java.util.Enumeration)ci).nextElement();
+					com.renvonix.constraint.server.ConstraintXYZ constraint = (com.renvonix.constraint.server.ConstraintXYZ)ci.nextElement();
 					constraint.remove();
 				}
 			}
@@ -1662,7 +1662,7 @@ namespace com.renvonix.dcm
 			    	com.fenvovio.jgl.ForwardIterator gi = geometries.start();
 			    	while (!gi.atEnd())
 			    	{
-			    		com.renvonix.constraint.IReferenceFigureXYZ geometry = (com.renvonix.constraint.IReferenceFigureXYZ) ((java.util.Enumeration)gi).nextElement();
+			    		com.renvonix.constraint.IReferenceFigureXYZ geometry = (com.renvonix.constraint.IReferenceFigureXYZ)gi.nextElement();
 			    		geometry.unfix();
 			    	}
 			    }	
@@ -1714,7 +1714,7 @@ namespace com.renvonix.dcm
 			com.fenvovio.jgl.ForwardIterator ogi = oldGeometries.start();
 			while (!ogi.atEnd())
 			{
-				ApplicationGeometryXYZ aG = (ApplicationGeometryXYZ) ((java.util.Enumeration)ogi).nextElement();
+				ApplicationGeometryXYZ aG = (ApplicationGeometryXYZ)ogi.nextElement();
 				if (aG is ApplicationSetXYZ)
 				{
                     setGeometries.add(aG);
@@ -1724,10 +1724,10 @@ namespace com.renvonix.dcm
 					ApplicationInterpolatedBSplineCurveXYZ iBSpline = (ApplicationInterpolatedBSplineCurveXYZ) aG;
 					com.fenvovio.jgl.Sequence intGeometries = iBSpline.getInterpolatedAppGeometry();
 					com.fenvovio.jgl.ForwardIterator i = intGeometries.start();
-					while (((java.util.Enumeration)i).hasMoreElements())
+					while (i.hasMoreElements())
 					{
 						ApplicationPointXYZ pXYZ = (ApplicationPointXYZ) i.get();
-						((ApplicationGeometryXYZ)pXYZ).includeInSolution();
+                        pXYZ.includeInSolution();
 						i.advance();
 					}
 					aG.includeInSolution();
@@ -1742,7 +1742,7 @@ namespace com.renvonix.dcm
 			com.fenvovio.jgl.ForwardIterator itr = setGeometries.start();
 			while (!itr.atEnd())
 			{
-				ApplicationGeometryXYZ aG = (ApplicationGeometryXYZ) ((java.util.Enumeration)itr).nextElement();
+				ApplicationGeometryXYZ aG = (ApplicationGeometryXYZ)itr.nextElement();
 				aG.reApply(this);
 			}
 			// Constraints are rebuilt into a fresh set for the same reason as geometries. The old
@@ -1751,7 +1751,7 @@ namespace com.renvonix.dcm
 			com.fenvovio.jgl.ForwardIterator oci = oldConstraints.start();
 			while (!oci.atEnd())
 			{
-				com.renvonix.constraint.server.ConstraintXYZ c = (com.renvonix.constraint.server.ConstraintXYZ) ((java.util.Enumeration)oci).nextElement();
+				com.renvonix.constraint.server.ConstraintXYZ c = (com.renvonix.constraint.server.ConstraintXYZ)oci.nextElement();
 				c.reApply(this);
 			}
 		}
@@ -1784,7 +1784,7 @@ namespace com.renvonix.dcm
 			{
 				gg2 = g2.getReference();
 			}
-			check = ((gg1 != 0) || (gg2 != 0))?system.check((DCMUTILSLib.IApplicationDimensionXYZ) COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationDimensionXYZCallback) ad), (DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) g1), (DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) g2)):0;
+			check = ((gg1 != 0) || (gg2 != 0))?system.check(COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback.newInstance(ad), COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(g1), COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(g2)) :0;
 			return check;
 		}
 		
@@ -1899,8 +1899,8 @@ namespace com.renvonix.dcm
 				com.fenvovio.jgl.ForwardIterator fi = softReferenceFigures.start();
 				while (!fi.atEnd())
 				{
-					ApplicationGeometryXYZ n = (ApplicationGeometryXYZ) ((java.util.Enumeration)fi).nextElement();
-					system.addGeometryList(list, (DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) n));
+					ApplicationGeometryXYZ n = (ApplicationGeometryXYZ)fi.nextElement();
+					system.addGeometryList(list, COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance(n));
 				}
 			}
 			try
@@ -1919,7 +1919,7 @@ namespace com.renvonix.dcm
 			}
 			catch (com.ms.com.ComFailException e)
 			{
-				com.renvonix.utils.ApplicationContext.logException((java.lang.Throwable) e);
+				com.renvonix.utils.ApplicationContext.logException(e);
 			}
 			computeConstraintBalance();
 		}
