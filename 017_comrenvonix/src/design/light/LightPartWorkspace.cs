@@ -62,7 +62,7 @@ namespace com.renvonix.design.light
 			LightPartWorkspace result;
 			if (success)
 			{
-				lightPartWorkspace.session = (EngineeringSession)targetSession; 
+				lightPartWorkspace.session = targetSession; 
 				result = lightPartWorkspace;
 			}
 			else
@@ -167,8 +167,8 @@ namespace com.renvonix.design.light
 		{
 			// The remote reference is moved local before narrowing, so the SerializedWorkspace
 			// overload receives a local object.
-			Orb.getSingleton().moveObjectLocal((IRemote)source);
-			return this.loadBody((SerializedWorkspace)Orb.getSingleton().narrow((IRemote)source), configurationId);
+			Orb.getSingleton().moveObjectLocal(source);
+			return this.loadBody((SerializedWorkspace)Orb.getSingleton().narrow(source), configurationId);
 		}
 		//------------------------------------------------------------------------
 		// loadbody
@@ -398,7 +398,7 @@ namespace com.renvonix.design.light
 				// Configuration data is loaded before the active configuration is looked up,
 				// because the lookup reads from it.
 				lightPart.loadConfigurationData(rootStorage, targetSession);
-				IDesignConfiguration config = (IDesignConfiguration)lightPart.getConfigurationById(lightPart.getActiveConfigurationId());
+				IDesignConfiguration config = lightPart.getConfigurationById(lightPart.getActiveConfigurationId());
 				lightPart.getConfigurationContext().setActiveConfiguration((DesignConfiguration)config);
 				this.design = lightPart;
 				return true;
@@ -736,7 +736,7 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			// LightPart - constructor
 			//------------------------------------------------------------------------
-			public LightPart(LightPartWorkspace outerWorkspace, LightPartWorkspace workspace, LightPartWorkspace.LightSolidBody body, Integer inputActiveConfigurationId) : base((DesignWorkspace)workspace, (SolidBody)null, false)
+			public LightPart(LightPartWorkspace outerWorkspace, LightPartWorkspace workspace, LightPartWorkspace.LightSolidBody body, Integer inputActiveConfigurationId) : base(workspace, null, false)
 			{
 				this.outerWorkspace = outerWorkspace;
 				this.configBodyMap = new HashMap();
@@ -825,7 +825,7 @@ namespace com.renvonix.design.light
 				// null.
 				if (solidBody != null && configurationId != null)
 				{
-					this.configBodyMap.put(configurationId, (object)solidBody);
+					this.configBodyMap.put(configurationId, solidBody);
 				}
 			}
 			//------------------------------------------------------------------------
@@ -872,9 +872,9 @@ namespace com.renvonix.design.light
 					try
 					{
 						RepositoryVersionReference originalVersion = this.workspace.getOriginalVersion();
-						com.renvonix.admin.UserContext repositoryUserContext = ((EngineeringSession)this.workspace.getSession()).getRepositoryUserContext(originalVersion.getRepositoryIdentifier());
+						com.renvonix.admin.UserContext repositoryUserContext = this.workspace.getSession().getRepositoryUserContext(originalVersion.getRepositoryIdentifier());
 						ISerializedWorkspace serializedWorkspace = null;
-						EngineeringSession serverSession = (EngineeringSession)((EngineeringSession)this.workspace.getSession()).getRootSession();
+						EngineeringSession serverSession = (EngineeringSession)this.workspace.getSession().getRootSession();
 						Pair serializedWorkspace2 = serverSession.getSerializedWorkspace(originalVersion);
 						if (serializedWorkspace2 != null)
 						{
@@ -882,8 +882,8 @@ namespace com.renvonix.design.light
 						}
 						if (serializedWorkspace != null)
 						{
-							Orb.getSingleton().moveObjectLocal((IRemote)serializedWorkspace);
-							SerializedWorkspace serializedWorkspace3 = (SerializedWorkspace)Orb.getSingleton().narrow((IRemote)serializedWorkspace);
+							Orb.getSingleton().moveObjectLocal(serializedWorkspace);
+							SerializedWorkspace serializedWorkspace3 = (SerializedWorkspace)Orb.getSingleton().narrow(serializedWorkspace);
 							string absolutePath = serializedWorkspace3.getStorageFile().getAbsolutePath();
 							Ole32API.StgOpenStorage(absolutePath, null, STGM.READ | STGM.SHARE_DENY_WRITE, System.IntPtr.Zero, 0u, ref rootStorage);
 							LightSolidBody lightSolidBody = new LightSolidBody(this.outerWorkspace, this.workspace);
@@ -1893,9 +1893,9 @@ namespace com.renvonix.design.light
 				try
 				{
 					RepositoryVersionReference originalVersion = this.workspace.getOriginalVersion();
-					com.renvonix.admin.UserContext repositoryUserContext = ((EngineeringSession)this.workspace.getSession()).getRepositoryUserContext(originalVersion.getRepositoryIdentifier());
+					com.renvonix.admin.UserContext repositoryUserContext = this.workspace.getSession().getRepositoryUserContext(originalVersion.getRepositoryIdentifier());
 					ISerializedWorkspace serializedWorkspace = null;
-					EngineeringSession serverSession = (EngineeringSession)((EngineeringSession)this.workspace.getSession()).getRootSession();
+					EngineeringSession serverSession = (EngineeringSession)this.workspace.getSession().getRootSession();
 					Pair serializedWorkspace2 = serverSession.getSerializedWorkspace(originalVersion);
 					if (serializedWorkspace2 != null)
 					{
@@ -1903,8 +1903,8 @@ namespace com.renvonix.design.light
 					}
 					if (serializedWorkspace != null)
 					{
-						Orb.getSingleton().moveObjectLocal((IRemote)serializedWorkspace);
-						SerializedWorkspace serializedWorkspace3 = (SerializedWorkspace)Orb.getSingleton().narrow((IRemote)serializedWorkspace);
+						Orb.getSingleton().moveObjectLocal(serializedWorkspace);
+						SerializedWorkspace serializedWorkspace3 = (SerializedWorkspace)Orb.getSingleton().narrow(serializedWorkspace);
 						string absolutePath = serializedWorkspace3.getStorageFile().getAbsolutePath();
 						Ole32API.StgOpenStorage(absolutePath, null, STGM.READ | STGM.SHARE_DENY_WRITE, System.IntPtr.Zero, 0u, ref storage);
 						DesignWorkspace ownedDesignLocal = this.workspace;

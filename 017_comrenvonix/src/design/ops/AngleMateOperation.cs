@@ -47,7 +47,7 @@ namespace com.renvonix.design.ops
 
         public override IAngleParameter getAngle()
 		{
-            IAngleParameter result = (IAngleParameter)(angle);
+            IAngleParameter result = angle;
 			return result;
 		}
 

@@ -43,8 +43,8 @@ namespace com.renvonix.design.ops
 			{
 				// axis1 and plane are read but never used; only the calculated axis goes into the
 				// figures.
-				AxisXYZ axis1 = ((IAxisProducerXYZ)producer.getSourceAxis()).getAxis();
-				PlaneXYZ plane = ((IPlaneProducerXYZ)producer.getSourcePlane()).getPlane();
+				AxisXYZ axis1 = producer.getSourceAxis().getAxis();
+				PlaneXYZ plane = producer.getSourcePlane().getPlane();
 				AxisXYZ normAx = (AxisXYZ)producer.calculateGeometry();
 				IReferenceFigureXYZ refAxis = getContext().newReferenceAxis(normAx);
 				((MateOperation.MateTarget)getSecondTargetSet().at(0)).addReferenceFigure(refAxis);
@@ -65,7 +65,7 @@ namespace com.renvonix.design.ops
         public override void removeReferenceFigures()
 		{
 			DesignAssociatedAxis axis = (DesignAssociatedAxis)getAssociatedGeometry();
-			ForwardIterator refIter = (ForwardIterator)getSecondTargetSet().start();
+			ForwardIterator refIter = getSecondTargetSet().start();
 			while (!refIter.atEnd())
 			{
 				MateOperation.MateTarget target = (MateOperation.MateTarget)refIter.nextElement();

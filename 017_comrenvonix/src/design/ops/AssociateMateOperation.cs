@@ -142,7 +142,7 @@ namespace com.renvonix.design.ops
 				OperationTargetProxy target = (OperationTargetProxy)iter.nextElement();
 				// Targets are compared by reference identity, so every proxy for the owner
 				// geometry is left out.
-				if (target.getProxiedTarget() == (object)getAssociatedGeometry())
+				if (target.getProxiedTarget() == getAssociatedGeometry())
 				{
 					removeOwners.add(target);
 				}

@@ -37,8 +37,8 @@ namespace com.renvonix.design.ops
 			DesignAssociatedPlane plane = (DesignAssociatedPlane)getAssociatedGeometry();
 			OffsetPointPlaneProducer producer = (OffsetPointPlaneProducer)plane.getGeometryProducer();
 			// point and plane2 are read but never used in building the constraints.
-			PointXYZ point = ((IPointProducerXYZ)producer.getSourcePoint()).getPoint();
-			PlaneXYZ plane2 = ((IPlaneProducerXYZ)producer.getSourcePlane()).getPlane();
+			PointXYZ point = producer.getSourcePoint().getPoint();
+			PlaneXYZ plane2 = producer.getSourcePlane().getPlane();
 			constraints.add(getContext().newParallelConstraint());
 			constraints.add(getContext().newCoincidentConstraint());
 			return constraints;

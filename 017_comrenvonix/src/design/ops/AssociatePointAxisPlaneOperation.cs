@@ -40,7 +40,7 @@ namespace com.renvonix.design.ops
 			if (axisIsNormal == true)
 			{
 				com.renvonix.geometry.AxisXYZ sourceAxis;
-				sourceAxis = ((com.renvonix.geometry.IAxisProducerXYZ)pap.getSourceAxis()).getAxis();
+				sourceAxis = pap.getSourceAxis().getAxis();
 				com.renvonix.geometry.PlaneXYZ refPlane;
 				refPlane = new com.renvonix.geometry.PlaneXYZ(sourceAxis.origin, sourceAxis.direction, ownerPlane.getUvector());
 				com.renvonix.constraint.IReferenceFigureXYZ refFig;
@@ -106,7 +106,7 @@ namespace com.renvonix.design.ops
 			// constraint and figure types will not line up.
 			if (axisIsNormal == true)
 			{
-				constraints.add(this.getContext().newAngleConstraint((com.renvonix.constraint.IReferenceFigureXYZ)null, com.renvonix.geometry.AngleUV.fromDegrees(0.0)));
+				constraints.add(this.getContext().newAngleConstraint(null, com.renvonix.geometry.AngleUV.fromDegrees(0.0)));
 			}
 			else
 			{

@@ -31,7 +31,7 @@ namespace com.renvonix.design.ops
 			MateOperation.MateTarget axisTarget;
 			axisTarget = (MateOperation.MateTarget)secondSet.at(1);
 			com.renvonix.geometry.PlaneXYZ sourceRefPlane;
-			sourceRefPlane = ((com.renvonix.geometry.IPlaneProducerXYZ)ppa.getSourcePlane()).getPlane();
+			sourceRefPlane = ppa.getSourcePlane().getPlane();
 			com.renvonix.geometry.TransformXYZ planeTransform;
 			// The producer's plane is in the source's local frame. It is moved by the plane
 			// proxy's transform before the axis is built, or the axis would sit at the

@@ -54,8 +54,8 @@ namespace com.renvonix.design.ops
 					refPoint = this.getContext().newReferencePoint(refPlane.getOrigin());
 					com.renvonix.constraint.IReferenceAxisXYZ refAxis;
 					refAxis = this.getContext().newReferenceAxis(refPlane.getOrigin(), point.getPoint());
-					((IDesignAssociatedGeometry)(IDesignAssociatedPlane)this.first.getProxy().getProxiedTarget()).getReferenceSet().include((com.renvonix.constraint.IReferenceFigureXYZ)refPoint);
-					((IDesignAssociatedGeometry)(IDesignAssociatedPlane)this.first.getProxy().getProxiedTarget()).getReferenceSet().include((com.renvonix.constraint.IReferenceFigureXYZ)refAxis);
+					((IDesignAssociatedPlane)this.first.getProxy().getProxiedTarget()).getReferenceSet().include(refPoint);
+					((IDesignAssociatedPlane)this.first.getProxy().getProxiedTarget()).getReferenceSet().include(refAxis);
 					secondFigureCreated = true;
 					// The constraint indexes follow newConstraints: 0 tangent, 1 and 2 coincident.
 					this.constraints = this.newConstraints();
@@ -119,7 +119,7 @@ namespace com.renvonix.design.ops
 			if (firstFigureCreated == true)
 			{
 				com.renvonix.constraint.IReferenceSetXYZ refSet;
-				refSet = ((IDesignAssociatedGeometry)(IDesignAssociatedPlane)first.getProxy().getProxiedTarget()).getReferenceSet();
+				refSet = ((IDesignAssociatedPlane)first.getProxy().getProxiedTarget()).getReferenceSet();
 				refSet.removeAll();
 				firstFigureCreated = false;
 			}
@@ -127,7 +127,7 @@ namespace com.renvonix.design.ops
 			{
 				for (com.fenvovio.jgl.ForwardIterator i = this.getSecondTargetSet().start(); i.atEnd() == false; )
 				{
-					MateOperation.MateTarget target = (MateOperation.MateTarget)((java.util.Enumeration)i).nextElement();
+					MateOperation.MateTarget target = (MateOperation.MateTarget)i.nextElement();
 					target.removeReferenceFigure();
 				}
 				secondFigureCreated = false;

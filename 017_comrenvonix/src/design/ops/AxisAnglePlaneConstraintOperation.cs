@@ -51,7 +51,7 @@ namespace com.renvonix.design.ops
 			
 			dependentTransform = getDependentTransform();
 			secondTransform = getSecondMateTarget().getTransform();
-			axis = ((IAxisProducerXYZ) ((IAxisAnglePlaneProducer) ((IDesignAssociatedPlane) getFirstTarget()).getGeometryProducer()).getSourceAxis()).getAxis();
+			axis = ((IAxisAnglePlaneProducer)((IDesignAssociatedPlane)getFirstTarget()).getGeometryProducer()).getSourceAxis().getAxis();
 			// The axis direction is recorded before the second transform is applied, so it is kept
 			// in the source axis frame.
 			setAngleAxisDirection(axis.direction);
@@ -116,9 +116,9 @@ namespace com.renvonix.design.ops
 			secondTransform = getSecondMateTarget().getTransform();
 			// These casts use the concrete producer and plane types, while newConstraints uses the
 			// interfaces. A target of another class throws InvalidCastException here.
-			axis = ((IAxisProducerXYZ) ((AxisAnglePlaneProducer) ((DesignAssociatedPlane) getFirstTarget()).getGeometryProducer()).getSourceAxis()).getAxis();
+			axis = ((AxisAnglePlaneProducer)((DesignAssociatedPlane)getFirstTarget()).getGeometryProducer()).getSourceAxis().getAxis();
 			axis = secondTransform.transform(axis);
-			targetPlane = ((IPlaneProducerXYZ)((AxisAnglePlaneProducer) ((DesignAssociatedPlane)getFirstTarget()).getGeometryProducer()).getSourcePlane()).getPlane();
+			targetPlane = ((AxisAnglePlaneProducer)((DesignAssociatedPlane)getFirstTarget()).getGeometryProducer()).getSourcePlane().getPlane();
 			targetPlane = secondTransform.transform(targetPlane);
 			
 			PointXYZ axisOrigin = axis.origin;
@@ -126,7 +126,7 @@ namespace com.renvonix.design.ops
 			OperationTargetProxy axisProxy = ((AxisAnglePlaneProducer) ((DesignAssociatedPlane) getFirstMateTarget().getProxiedTarget()).getGeometryProducer()).getAxisProxy();
 			OperationTargetProxy planeProxy = ((AxisAnglePlaneProducer) ((DesignAssociatedPlane) getFirstMateTarget().getProxiedTarget()).getGeometryProducer()).getPlaneProxy();
 			
-			dependentPlane = ((DesignPlane) ((DesignAssociatedPlane) getFirstTarget())).getPlane();
+			dependentPlane = ((DesignAssociatedPlane)getFirstTarget()).getPlane();
 			dependentPlane = dependentTransform.transform(dependentPlane);
 			dependentAxis = new AxisXYZ(dependentPlane.origin, dependentPlane.getUvector());
 			dependentOrigin = dependentPlane.origin;

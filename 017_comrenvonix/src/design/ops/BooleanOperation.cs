@@ -66,7 +66,7 @@ namespace com.renvonix.design.ops
                 // back here.
                 if (solidBodyWasSet)
                 {
-                    state.setSolidBody(transaction, (SolidBody)null);
+                    state.setSolidBody(transaction, null);
                 }
                 // The original exception is rethrown unchanged after the cleanup.
                 throw;

@@ -29,7 +29,7 @@ namespace com.renvonix.design.ops
 		}
 		
 		
-		public CircularComponentPatternOperation(com.renvonix.design.server.DesignWorkspace workspace, IPatternable patternSeed, OperationTargetProxy axisProxy, com.renvonix.parametrics.server.AngleParameter circularAngle, com.renvonix.parametrics.server.IntegerParameter circularNumber, com.renvonix.parametrics.server.IntegerParameter layerNumber, com.renvonix.parametrics.server.DoubleParameter layerSpacing, com.renvonix.parametrics.server.AngleParameter layerTwist, bool angleDirectionReversed, bool layerDirectionReversed):this(workspace, patternSeed, axisProxy, circularAngle, circularNumber, layerNumber, layerSpacing, layerTwist, angleDirectionReversed, layerDirectionReversed, (com.fenvovio.jgl.Sequence) null, (com.fenvovio.jgl.Sequence) null)
+		public CircularComponentPatternOperation(com.renvonix.design.server.DesignWorkspace workspace, IPatternable patternSeed, OperationTargetProxy axisProxy, com.renvonix.parametrics.server.AngleParameter circularAngle, com.renvonix.parametrics.server.IntegerParameter circularNumber, com.renvonix.parametrics.server.IntegerParameter layerNumber, com.renvonix.parametrics.server.DoubleParameter layerSpacing, com.renvonix.parametrics.server.AngleParameter layerTwist, bool angleDirectionReversed, bool layerDirectionReversed):this(workspace, patternSeed, axisProxy, circularAngle, circularNumber, layerNumber, layerSpacing, layerTwist, angleDirectionReversed, layerDirectionReversed, null, null)
 		{
 		}
 		
@@ -318,7 +318,7 @@ namespace com.renvonix.design.ops
 			// after currentAxis is updated.
 			com.renvonix.utils.Restorer thisRestorer = patternHolder.repopulate(dims, previousRestorer);
 			
-			System.Object axis = (System.Object) axisProxy.findSimpleTarget(getOwner());
+			System.Object axis = axisProxy.findSimpleTarget(getOwner());
 			// If the target does not produce an axis, currentAxis keeps its previous value.
 			com.renvonix.geometry.AxisXYZ from = axis is com.renvonix.geometry.IRemoteAxisProducerXYZ ? ((com.renvonix.geometry.IRemoteAxisProducerXYZ) axis).getAxis() : null;
 			// The axis is moved into this workspace through the member's transform, or left as is
@@ -377,7 +377,7 @@ namespace com.renvonix.design.ops
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override com.renvonix.geometry.TransformXYZ getTransform(int circleNum, int layerNum, int dummyParam)
 		{
-			double unitConvFactor = (((com.renvonix.engineering.IEngineeringWorkspace) getOwner()).getDefaultUnitConversionFactor());
+			double unitConvFactor = (getOwner().getDefaultUnitConversionFactor());
 			
 			if (circleNum == 0 && layerNum == 0)
 			{

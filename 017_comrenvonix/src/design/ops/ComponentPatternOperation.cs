@@ -799,7 +799,7 @@ namespace com.renvonix.design.ops
 					// The new inclusion takes the seed's configuration only when the seed is a
 					// single inclusion; for a pattern of a pattern the config id stays null. It
 					// starts at the identity transform, which transformElements replaces later.
-					DesignAssembly owningAssembly = (DesignAssembly)((DesignWorkspace)((DesignComponent)operation).getOwner()).getOwnedDesignLocal();
+					DesignAssembly owningAssembly = (DesignAssembly)((DesignWorkspace)operation.getOwner()).getOwnedDesignLocal();
 					java.lang.Integer configId = null;
 					IPatternable seed = operation.getPatternSeed();
 					if (seed is DesignInclusion)

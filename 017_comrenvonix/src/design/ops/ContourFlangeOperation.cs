@@ -162,7 +162,7 @@ namespace com.renvonix.design.ops
                 // Created on first use as a scale parameter, copied from the current value of the
                 // part's sheet-metal K-factor. Later changes to the anchor value are not picked
                 // up.
-                this.kFactorParameter_global = ((com.renvonix.parametrics.server.DoubleParameter)(((com.renvonix.engineering.server.EngineeringSession)(((com.renvonix.design.server.DesignSession)(this.getWorkspace().getEngineeringSession()))))
+                this.kFactorParameter_global = ((com.renvonix.parametrics.server.DoubleParameter)(((com.renvonix.design.server.DesignSession)(this.getWorkspace().getEngineeringSession()))
                             .newScaleParameter(null, new java.lang.Double(((com.renvonix.parametrics.server.DoubleParameter)(((com.renvonix.design.server.DesignPart)(this.getDesign()))
                                             .getSheetMetalAnchor().getKFactor())).getDoubleValue()))));
                 this.kFactorParameter_global.setOwner(this);
@@ -219,7 +219,7 @@ namespace com.renvonix.design.ops
             if ((this.unfoldLengthParameter_global == null))
             {
                 // Created on first use with a default value of 1.
-                this.unfoldLengthParameter_global = ((com.renvonix.parametrics.server.DoubleParameter)(((com.renvonix.engineering.server.EngineeringSession)(((com.renvonix.design.server.DesignSession)(this.getWorkspace().getEngineeringSession()))))
+                this.unfoldLengthParameter_global = ((com.renvonix.parametrics.server.DoubleParameter)(((com.renvonix.design.server.DesignSession)(this.getWorkspace().getEngineeringSession()))
                             .newDoubleParameter(null, new java.lang.Double(1d))));
                 this.unfoldLengthParameter_global.setOwner(this);
             }
@@ -443,7 +443,7 @@ namespace com.renvonix.design.ops
         public override void startCreatingChildStates()
         {
             double thickness = ((com.renvonix.design.server.DesignPart)this.getDesign()).getSheetMetalAnchor().getThickness().getDoubleValue();
-            this.helper = new com.renvonix.design.SM.ContourFlangeHelper((com.renvonix.design.IDesignWorkspace)this.getWorkspace(), this.profileSketch, this.bendRadiusParameter_global.getDoubleValue(), thickness, this.reverseThickness, this.tabAutomatic, this.tabPrimitive, this.kFactorParameter_global.getDoubleValue(), this.unfoldLengthParameter_global.getDoubleValue(), this.useUnfoldLength_global, this.getStateLocal());
+            this.helper = new com.renvonix.design.SM.ContourFlangeHelper(this.getWorkspace(), this.profileSketch, this.bendRadiusParameter_global.getDoubleValue(), thickness, this.reverseThickness, this.tabAutomatic, this.tabPrimitive, this.kFactorParameter_global.getDoubleValue(), this.unfoldLengthParameter_global.getDoubleValue(), this.useUnfoldLength_global, this.getStateLocal());
             if (this.flanges == null)
             {
                 this.flanges = this.helper.getFlanges();
@@ -471,7 +471,7 @@ namespace com.renvonix.design.ops
             // reuse next time.
             if ((this.primitiveID != null))
             {
-                designState = ((com.renvonix.design.server.DesignState)(state));
+                designState = state;
                 java.lang.Integer stateID;
                 stateID = new java.lang.Integer(designState.getStateID());
                 // Records which child state was just built for the current primitive. This assumes
@@ -501,7 +501,7 @@ namespace com.renvonix.design.ops
             
             com.renvonix.parametrics.IParameterTransaction txn;
             // All child parameter edits happen inside one parameter transaction.
-            txn = ((com.renvonix.engineering.server.EngineeringSession)(self.getDesignSession())).openParameterTransaction();
+            txn = self.getDesignSession().openParameterTransaction();
             com.fenvovio.jgl.ForwardIterator i;
             i = operations.start();
             while ((i.atEnd() == false))
@@ -645,7 +645,7 @@ namespace com.renvonix.design.ops
             {
                 // When a previous tab exists, its sketch is passed in so that sketch is reused
                 // instead of a new one being created.
-                newOp = self.getSheetMetalOperationFactory().newTabOperation(sketch, this.getTabPrimitive(), self.getNextSketchName(1), ((com.renvonix.design.ops.BooleanSketchOperation)(oldTabOperation)).getSketch(), this.depth, this.depthType, this.reverseThickness, parent);
+                newOp = self.getSheetMetalOperationFactory().newTabOperation(sketch, this.getTabPrimitive(), self.getNextSketchName(1), oldTabOperation.getSketch(), this.depth, this.depthType, this.reverseThickness, parent);
             }
             else
             {
@@ -735,7 +735,7 @@ namespace com.renvonix.design.ops
                             && (oldFlangeOperation.getLegLengthType() == flangeData.getLengthType())) 
                             && oldFlangeOperation.getLegLength().Equals(flangeData.getLength())))
                 {
-                    oldProfileSketch = ((com.renvonix.design.ops.BooleanSketchOperation)(oldFlangeOperation)).getSketch();
+                    oldProfileSketch = oldFlangeOperation.getSketch();
                 }
                 else
                 {
@@ -879,7 +879,7 @@ namespace com.renvonix.design.ops
             
             public override void restore()
             {
-                ((com.renvonix.engineering.server.EngineeringSession)(this.outer.getDesignSession())).openParameterTransaction();
+                this.outer.getDesignSession().openParameterTransaction();
                 com.fenvovio.jgl.ForwardIterator bendIterator;
                 bendIterator = this.bendRadiusParameters.start();
                 while ((bendIterator.atEnd() == false))

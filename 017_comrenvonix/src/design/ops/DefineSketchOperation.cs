@@ -54,13 +54,13 @@ namespace com.renvonix.design.ops
         /// <summary> <p>Returns the Sketch that this operation defines.</p></summary>
         public virtual IDesignSketch getDefinedSketch()
         {
-            return (IDesignSketch)sketch;
+            return sketch;
         }
 
         /// <summary> <p>Returns the Sketch that this operation defines.</p></summary>
         public virtual DesignSketch getDefinedSketchLocal()
         {
-            return (DesignSketch)sketch;
+            return sketch;
         }
 
         public override Sequence getTargetProxies()

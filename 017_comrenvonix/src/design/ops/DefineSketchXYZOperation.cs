@@ -50,7 +50,7 @@ namespace com.renvonix.design.ops
         /// <summary> <p>Returns the Sketch3d that this operation defines.</p></summary>
         public virtual com.renvonix.design.sketchXYZ.IDesignSketchXYZ getDefinedSketchXYZ()
         {
-            com.renvonix.design.sketchXYZ.IDesignSketchXYZ def = (com.renvonix.design.sketchXYZ.IDesignSketchXYZ)
+            com.renvonix.design.sketchXYZ.IDesignSketchXYZ def =
                 sketchXYZ;
             return def;
         }

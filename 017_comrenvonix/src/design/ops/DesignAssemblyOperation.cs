@@ -58,12 +58,12 @@ namespace com.renvonix.design.ops
 
         public virtual IMating getMating()
         {
-            return (IMating)mating;
+            return mating;
         }
 
         public virtual Mating getMatingLocal()
         {
-            return (Mating)mating;
+            return mating;
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace com.renvonix.design.ops
         /// </summary>
         public override void terminate()
         {
-            mating = (Mating)null;
+            mating = null;
             base.terminate();
         }
     }

@@ -51,7 +51,7 @@ namespace com.renvonix.design.ops
             {
                 // The producer is captured at construction so that updateGeometry can put it back
                 // before each update.
-                this.axisProducer = (IGeometryProducer)
+                this.axisProducer =
                     ((DesignAssociatedAxis)axis).getGeometryProducer();
             }
         }
@@ -63,7 +63,7 @@ namespace com.renvonix.design.ops
             java.lang.System.@out.println("            axis.getClass() = " + ObjectImpl.getClass(this.axis).getName());
             if (axis is DesignAssociatedAxis)
             {
-                IGeometryProducer geomProd = (IGeometryProducer)
+                IGeometryProducer geomProd =
                     ((DesignAssociatedAxis)axis).getGeometryProducer();
                 java.lang.System.@out.println("            axis.getGeometryProducer() = " +
                     ObjectImpl.getClass(geomProd).getName());
@@ -75,7 +75,7 @@ namespace com.renvonix.design.ops
         /// <summary> <p>Returns the DesignAxis operation owns.</p> </summary>
         public virtual IDesignAxis getAxis()
         {
-            return (IDesignAxis)axis;
+            return axis;
         }
 
         /// <summary> <p>Updates the geometry cache.</p> </summary>
@@ -100,7 +100,7 @@ namespace com.renvonix.design.ops
         public override IDesignReferenceGeometry getGeometry()
         {
             // Same object as getAxis(), returned through the reference-geometry interface.
-            IDesignReferenceGeometry result = (IDesignReferenceGeometry)this.
+            IDesignReferenceGeometry result = this.
                 getAxis();
             return result;
         }

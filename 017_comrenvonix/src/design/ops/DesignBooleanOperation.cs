@@ -124,13 +124,13 @@ namespace com.renvonix.design.ops
                             (DesignInclusion)iter.nextElement();
                         // Suppressed inclusions and those whose configuration is not available are
                         // left out of the map; blank parts are also skipped.
-                        if (inclusion.isSuppressed((java.lang.Integer)
+                        if (inclusion.isSuppressed(
                             null))
                         {
                             continue;
                         }
                         if (!inclusion.
-                            isDesignConfigurationAvailable((java.lang.Integer)null))
+                            isDesignConfigurationAvailable(null))
                         {
                             continue;
                         }
@@ -157,7 +157,7 @@ namespace com.renvonix.design.ops
             {
                 DesignAssembly assembly = (DesignAssembly)
                     assemblyWorkspace.getOwnedDesignLocal();
-                return assembly.hasInclusionsWithMissingConfig((java.lang.Integer)
+                return assembly.hasInclusionsWithMissingConfig(
                     null, recurseIntoSubAssemblies);
             }
             return false;
@@ -177,7 +177,7 @@ namespace com.renvonix.design.ops
                 if (assembly != null)
                 {
                     Sequence missingInclusions = null;
-                    missingInclusions = assembly.getInclusionsWithMissingConfig((java.lang.Integer)
+                    missingInclusions = assembly.getInclusionsWithMissingConfig(
                         null, recurseIntoSubAssemblies, parentInclusionPath);
                     // Results are appended to the caller's sequence; existing entries are kept.
                     Copying.copy(missingInclusions, missingInclusionPaths);
@@ -201,7 +201,7 @@ namespace com.renvonix.design.ops
                     // empty tree.
                     assemblyToCheck = (DesignAssembly)assemblyWorkspace.getOwnedDesignLocal();
                 }
-                this.createToolInfoHolders((ToolInfoHolder)
+                this.createToolInfoHolders(
                     null, assemblyToCheck, new java.lang.Integer(0),
                     false);
                 setVisibilityOnToolInfoHolders();
@@ -369,7 +369,7 @@ namespace com.renvonix.design.ops
                     IComponentPatternOperation patternOpp = (IComponentPatternOperation)
                     mating.getOperation();
                     ToolInfoHolder patternHolder = 
-                        new ToolInfoHolder(((INameProducer)mating).getName(), thisF);
+                        new ToolInfoHolder(mating.getName(), thisF);
                     if (parent == null)
                     {
                         toolInfoHolders.add(patternHolder);
@@ -440,8 +440,8 @@ namespace com.renvonix.design.ops
                                 getConfigurationById(configId);
                             if (conf != null)
                             {
-                                string confName = 
-                                    ((INameProducer)conf).getName();
+                                string confName =
+                                    conf.getName();
                                 includedDesign += " - " + confName;
                             }
                             else
@@ -450,8 +450,8 @@ namespace com.renvonix.design.ops
                                 // the name the assembly assigned to it instead.
                                 isMissingConfig = true;
                                 anyToolsMissing = true;
-                                IDesignConfiguration activeConfig = ((IDesign)inclusion.
-                                    getAssembly()).getConfigurationById(assemblyConfigID);
+                                IDesignConfiguration activeConfig = inclusion.
+                                    getAssembly().getConfigurationById(assemblyConfigID);
                                 string assignedConfigName =
                                     activeConfig.getInclusionConfigName(inclusion);
                                 includedDesign += " - " + assignedConfigName;

@@ -49,7 +49,7 @@ namespace com.renvonix.design.ops
                 InputIterator iter = proxies.start();
                 while (!(iter.atEnd()))
                 {
-                    java.lang.System.@out.println("OperationTargetProxy = " + (Object)iter.nextElement());
+                    java.lang.System.@out.println("OperationTargetProxy = " + iter.nextElement());
                 }
             }
         }
@@ -65,7 +65,7 @@ namespace com.renvonix.design.ops
         public sealed override void execute()
         {
             // A trace line is printed on every execute, before the geometry is updated.
-            java.lang.System.@out.println(((INameProducer)getState()).getName() + ".execute()");
+            java.lang.System.@out.println(getState().getName() + ".execute()");
             this.updateGeometry();
         }
 

@@ -170,7 +170,7 @@ namespace com.renvonix.design.ops {
                 if (j == null)  this.dimensions.add (new DesignDimension(dimUV,dimXYZ.getPlane(),sp));
                 else {
                     DesignDimension dd = (DesignDimension) j.nextElement();
-                    dd.setDimension ((DimensionUV) dimUV);
+                    dd.setDimension (dimUV);
                     dd.setPlane (dimXYZ.getPlane());
                     dd.setParameter(sp);
                 }                 

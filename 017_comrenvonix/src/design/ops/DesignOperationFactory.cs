@@ -38,11 +38,11 @@ namespace com.renvonix.design.ops
 					// when no sponsor exists and null is returned. The proxy has no member, and it
 					// wraps the associated geometry itself rather than its producer.
 					com.renvonix.design.ops.OperationTargetProxy target = factory.session.newTargetProxy(null, (com.renvonix.net.IRemote) argument);
-					_result = (((object)sponsor == null) ? null : sponsor.newInstance(target));
+					_result = ((sponsor == null) ? null : sponsor.newInstance(target));
 				}
 				else
 				{
-					_result = (object) null;
+					_result = null;
 				}
 				return _result;
 			}
@@ -1087,19 +1087,19 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.AngleParameter aptr = null;
 			// Optional parameters stay null when the old operation has none. Only non-null ones
 			// are mapped through parameterMap.
-			if ((((object) angle) != null))
+			if ((angle != null))
 			{
 				aptr = (com.renvonix.parametrics.server.AngleParameter) parameterMap.get(angle);
 			}
 			com.renvonix.parametrics.IDoubleParameter outsideOffset = oldExtrudeOp.getOutsideOffset();
 			com.renvonix.parametrics.server.DoubleParameter outside = null;
-			if ((((object) outsideOffset) != null))
+			if ((outsideOffset != null))
 			{
 				outside = (com.renvonix.parametrics.server.DoubleParameter) parameterMap.get(outsideOffset);
 			}
 			com.renvonix.parametrics.IDoubleParameter insideOffset = oldExtrudeOp.getInsideOffset();
 			com.renvonix.parametrics.server.DoubleParameter inside = null;
-			if ((((object) insideOffset) != null))
+			if ((insideOffset != null))
 			{
 				inside = (com.renvonix.parametrics.server.DoubleParameter) parameterMap.get(insideOffset);
 			}
@@ -1108,7 +1108,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.design.IBoundaryCondition oldCondition = oldExtrudeOp.getBoundaryCondition();
 			// The boundary condition is rebuilt through the session with the same maps and
 			// transform, so it refers to the new sketch and parameters.
-			com.renvonix.design.server.BoundaryCondition newCondition =(com.renvonix.design.server.BoundaryCondition) this.session.newBoundaryCondition(oldCondition, sketchMap, parameterMap, oldSCStoNewSCS);
+			com.renvonix.design.server.BoundaryCondition newCondition = this.session.newBoundaryCondition(oldCondition, sketchMap, parameterMap, oldSCStoNewSCS);
 			return new com.renvonix.design.ops.ExtrudeSketchOperation(sketch, newCondition, aptr, outside, inside, gapType, @operator);
 		}
 
@@ -1170,7 +1170,7 @@ namespace com.renvonix.design.ops
 			// The hole direction always follows the locating sketch's normal, whatever direction
 			// producer the condition had before.
 			clientBC.setDirectionProducer(dsptr.getNormalProducer());
-			hole.setBoundaryCondition((com.renvonix.design.IBoundaryCondition) clientBC);
+			hole.setBoundaryCondition(clientBC);
 			return new com.renvonix.design.ops.HoleOperation(dsptr, hole);
 		}
 
@@ -1187,10 +1187,10 @@ namespace com.renvonix.design.ops
 			// instead.
 			com.renvonix.design.Hole newHole = hole.copyTransform(com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM, false);
 			com.renvonix.design.IBoundaryCondition oldCondition = hole.getBoundaryCondition();
-			com.renvonix.design.server.BoundaryCondition newCondition = (com.renvonix.design.server.BoundaryCondition) this.session.newBoundaryCondition(oldCondition, sketchMap, parameterMap, oldSCStoNewSCS);
+			com.renvonix.design.server.BoundaryCondition newCondition = this.session.newBoundaryCondition(oldCondition, sketchMap, parameterMap, oldSCStoNewSCS);
 			// As in the public overload, the direction comes from the mapped sketch's normal.
 			newCondition.setDirectionProducer(sketch.getNormalProducer());
-			newHole.setBoundaryCondition((com.renvonix.design.IBoundaryCondition) newCondition);
+			newHole.setBoundaryCondition(newCondition);
 			return new com.renvonix.design.ops.HoleOperation(sketch, newHole);
 		}
 
@@ -1202,7 +1202,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.AngleParameter patternSpan = null;
 			// Spacing is optional, and null passes through as a null span. The count has no such
 			// check.
-			if ((((object) patternSpacing) != null))
+			if ((patternSpacing != null))
 			{
 				patternSpan = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(patternSpacing);
 			}
@@ -1217,7 +1217,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.design.ops.OperationTargetProxy otpptr1 = (com.renvonix.design.ops.OperationTargetProxy) this.newProxyForTarget(seedFace, false);
 			com.fenvovio.jgl.Sequence proxies = this.newProxiesForTargets(noCrossFaces, false);
 			com.renvonix.parametrics.server.AngleParameter patternSpan = null;
-			if ((((object) patternSpacing) != null))
+			if ((patternSpacing != null))
 			{
 				patternSpan = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(patternSpacing);
 			}
@@ -1456,10 +1456,10 @@ namespace com.renvonix.design.ops
 			com.renvonix.design.server.NamedDesignInhabitant named = null;
 			// A non-null geometry must be a NamedDesignInhabitant, or the cast throws. It is
 			// modified in place, while null creates new design geometry.
-			if ((((object) geometry) != null))
+			if ((geometry != null))
 				named = (com.renvonix.design.server.NamedDesignInhabitant) geometry;
 			com.renvonix.design.IDesignGeometryOperation retValue;
-			if ((((object) geometry) != null))
+			if ((geometry != null))
 				retValue = this.session.modifyDesignGeometry(named, geometryProducer);
 			else
 				retValue = this.session.newDesignGeometry(geometryProducer);
@@ -1470,7 +1470,7 @@ namespace com.renvonix.design.ops
 		{
 			// An existing surface is transformed in place, while null creates one from the entity
 			// string. The cast below requires a server DesignSurface either way.
-			if ((((object) surface) != null))
+			if ((surface != null))
 				this.session.modifyDesignSurface(surface, transform);
 			else
 				surface = this.session.newDesignSurface(entityStringWrapper, transform);

@@ -164,7 +164,7 @@ namespace com.renvonix.design.ops
         private PlaneXYZ getPlane()
         {
             EdgeBasedDraftOperation edgeBasedDraftOperation = this;
-            return ((IPlaneProducerXYZ)((IFace)edgeBasedDraftOperation.getPlaneObject())).getPlane();
+            return ((IFace)edgeBasedDraftOperation.getPlaneObject()).getPlane();
         }
         /// <summary>
         /// The plane target is resolved once and cached; a failed resolve returns null and is

@@ -24,7 +24,7 @@ namespace com.renvonix.design.ops
 			TransformXYZ secondTransform = getSecondMateTarget().getTransform();
 			com.fenvovio.jgl.Array cons = new com.fenvovio.jgl.Array();
 			OperationTargetProxy start = getStartProxyFromRemote();
-			IEdgeEndPlaneProducer endPlaneProducer = (IEdgeEndPlaneProducer) (((IDesignAssociatedGeometry) (IDesignAssociatedPlane) getFirstMateTarget().getProxiedTarget())).getGeometryProducer();
+			IEdgeEndPlaneProducer endPlaneProducer = (IEdgeEndPlaneProducer) ((IDesignAssociatedPlane)getFirstMateTarget().getProxiedTarget()).getGeometryProducer();
 			com.fenvovio.jgl.Sequence endProxies = endPlaneProducer.getAllProxies();
 			// The producer's proxies are read by position: index 0 is the edge, index 1 is the
 			// end-plane face.
@@ -52,7 +52,7 @@ namespace com.renvonix.design.ops
 		{
 			OperationTargetProxy start = getStartProxyFromRemote();
 			com.fenvovio.jgl.Array figures = new com.fenvovio.jgl.Array();
-			IEdgeEndPlaneProducer endPlaneProducer = (IEdgeEndPlaneProducer) (((IDesignAssociatedGeometry) (IDesignAssociatedPlane) getFirstMateTarget().getProxiedTarget())).getGeometryProducer();
+			IEdgeEndPlaneProducer endPlaneProducer = (IEdgeEndPlaneProducer) ((IDesignAssociatedPlane)getFirstMateTarget().getProxiedTarget()).getGeometryProducer();
 			com.fenvovio.jgl.Sequence endProxies = endPlaneProducer.getAllProxies();
 			OperationTargetProxy edgeTarget = (OperationTargetProxy) endProxies.at(0);
 			OperationTargetProxy endPlaneTarget = (OperationTargetProxy) endProxies.at(1);
@@ -62,16 +62,16 @@ namespace com.renvonix.design.ops
 			{
 				TransformXYZ firstTransform = getDependentTransform();
 				TransformXYZ secondTransform = getSecondMateTarget().getTransform();
-				PlaneXYZ endPlane1 = ((IPlaneProducerXYZ) (IDesignAssociatedPlane) getFirstTarget()).getPlane();
+				PlaneXYZ endPlane1 = ((IDesignAssociatedPlane)getFirstTarget()).getPlane();
 				// The end plane is moved by the dependent transform so it lies in the same space
 				// as the second plane.
 				endPlane1 = firstTransform.transform(endPlane1);
-				IDesignWorkspace workspace = ((IDesignComponent) (IDesignAssociatedPlane) getFirstTarget()).getOwner();
+				IDesignWorkspace workspace = ((IDesignAssociatedPlane)getFirstTarget()).getOwner();
 				IEdge edge1 = (IEdge) edgeTarget.findTarget(workspace);
 				IFace face1 = (IFace) endPlaneTarget.findTarget(workspace);
 				// The tangent at the coedge start on the end face gives the other plane's origin
 				// and normal; the producer's reversed flag picks which end of the edge is used.
-				AxisXYZ edgeTangent = edge1.getCoedgeStartTangent(((com.renvonix.utils.IHandleMeshProducer) face1).getHandle(), endPlaneProducer.isReversed());
+				AxisXYZ edgeTangent = edge1.getCoedgeStartTangent(face1.getHandle(), endPlaneProducer.isReversed());
 				AxisXYZ edgeTangent1 = edgeTangent;
 				PlaneXYZ otherPlane = new PlaneXYZ(edgeTangent1.origin, edgeTangent1.direction);
 				// The second mate target's transform places the tangent plane in the same space as

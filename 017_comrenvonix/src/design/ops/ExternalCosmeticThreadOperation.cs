@@ -120,14 +120,14 @@ namespace com.renvonix.design.ops
 					// crossed by two diameters at parameters 0 to 0.5 and 0.25 to 0.75.
 					CircleXYZ line = new CircleXYZ(planeOrient, this.minorDiameter.getDoubleValue() / 2.0d);
 					compFig.addFigure(line);
-					PointXYZ origP = ((CircularFigureXYZ) line).getParametricPoint(0.0d);
-					PointXYZ destP = ((CircularFigureXYZ) line).getParametricPoint(0.5d);
+					PointXYZ origP = line.getParametricPoint(0.0d);
+					PointXYZ destP = line.getParametricPoint(0.5d);
 					
 					LineXYZ lin1 = new LineXYZ(origP, destP);
 					compFig.addFigure(lin1);
 					
-					origP = ((CircularFigureXYZ) line).getParametricPoint(0.25d);
-					destP = ((CircularFigureXYZ) line).getParametricPoint(0.75d);
+					origP = line.getParametricPoint(0.25d);
+					destP = line.getParametricPoint(0.75d);
 					
 					LineXYZ lin2 = new LineXYZ(origP, destP);
 					compFig.addFigure(lin2);

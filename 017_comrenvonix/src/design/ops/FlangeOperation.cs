@@ -128,7 +128,7 @@ namespace com.renvonix.design.ops
             com.renvonix.topology.IEdge result = null;
             if (edgeProxy != null)
             {
-                return (com.renvonix.topology.IEdge)(edgeProxy.findSimpleTarget((IDesignWorkspace)getWorkspace()));
+                return (com.renvonix.topology.IEdge)(edgeProxy.findSimpleTarget(getWorkspace()));
             }
             return result;
         }
@@ -191,7 +191,7 @@ namespace com.renvonix.design.ops
         {
             if (kFactor == null)
             {
-                kFactor = (DoubleParameter)((getWorkspace().getEngineeringSession().newScaleParameter((string)null, new java.lang.Double(((DoubleParameter)((DesignPart)getDesign()).getSheetMetalAnchor().getKFactor()).getDoubleValue()))));
+                kFactor = (DoubleParameter)((getWorkspace().getEngineeringSession().newScaleParameter(null, new java.lang.Double(((DoubleParameter)((DesignPart)getDesign()).getSheetMetalAnchor().getKFactor()).getDoubleValue()))));
                 kFactor.setOwner(this);
             }
             return this.kFactor;
@@ -204,7 +204,7 @@ namespace com.renvonix.design.ops
         {
             if (unfoldLength == null)
             {
-                unfoldLength = (DoubleParameter)((getWorkspace().getEngineeringSession().newDoubleParameter((string)null, new java.lang.Double(1d))));
+                unfoldLength = (DoubleParameter)((getWorkspace().getEngineeringSession().newDoubleParameter(null, new java.lang.Double(1d))));
                 unfoldLength.setOwner(this);
             }
             return this.unfoldLength;
@@ -475,7 +475,7 @@ namespace com.renvonix.design.ops
             if (((DesignSketch)getSketch()).getPlaneProducer() is AxisAnglePlaneProducer)
             {
                 OperationTargetProxy proxy = ((AxisAnglePlaneProducer)((DesignSketch)getSketch()).getPlaneProducer()).getAxisProxy();
-                com.renvonix.topology.ITopologyObject target = (com.renvonix.topology.ITopologyObject)(proxy.findTopologyTarget((IDesignWorkspace)getWorkspace()));
+                com.renvonix.topology.ITopologyObject target = proxy.findTopologyTarget(getWorkspace());
 
                 DesignSketch sketch = session.updateFlangeSketch((DesignSketch)getSketch(), faceEdgeProxy, opposingFaceEdgeProxy, bendAngle, bendAlignmentType,
                                                                 bendRadius, thickness, useUnfoldLength, kFactor, unfoldLength,

@@ -293,7 +293,7 @@ namespace com.renvonix.design.ops
             // The axis is resolved from the workspace on each build, so the helix follows the
             // current position of the referenced axis target.
             axisProducerXYZ = axisProxy.findAxisTarget(getWorkspace());
-            axis            = ((IAxisProducerXYZ)axisProducerXYZ).getAxis() ;
+            axis            = axisProducerXYZ.getAxis() ;
             // Every absent parameter is passed as 0.0, not rejected. Angles are sent in radians.
             // The profile body goes in as toolBody, and the loop map is read from the sketch when
             // the caller gives none.
@@ -318,7 +318,7 @@ namespace com.renvonix.design.ops
                                                                         (getEndFlatAngle()          != null) ? getEndFlatAngle().getAngle().getRadians()         : 0.0,
                                                                         toolBody,
                                                                         getParallelOrientation(),
-                                                                        (loopIdMap != null) ? loopIdMap : ((BooleanSketchOperation)this).getSketch().getLoopIdMap()) ;
+                                                                        (loopIdMap != null) ? loopIdMap : this.getSketch().getLoopIdMap()) ;
 
             return body ;
         }
@@ -483,7 +483,7 @@ namespace com.renvonix.design.ops
         private AxisXYZ getRevolveAxis()
         {
             IRemoteAxisProducerXYZ producer = getAxisProducer();
-            return producer == null ? null : ((IAxisProducerXYZ)producer).getAxis();
+            return producer == null ? null : producer.getAxis();
         }
     }
 }

@@ -31,7 +31,7 @@ namespace com.renvonix.design.ops {
                 IDesignState  state = getState();
                 com.renvonix.design.server.DesignState  stateReal = (com.renvonix.design.server.DesignState)state;
                 com.renvonix.design.server.DesignWorkspace  realWorkspace
-                   = (com.renvonix.design.server.DesignWorkspace)stateReal.getWorkspace();
+                   = stateReal.getWorkspace();
                 realWorkspace.setConversionLogBuffer(logBuffer);
             }
             if (LastSolidBodyInserted != null) {

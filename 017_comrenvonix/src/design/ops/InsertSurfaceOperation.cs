@@ -18,7 +18,7 @@ namespace com.renvonix.design.ops
 		[Serializable]
 		public class TopologyIOException : TopologyException
 		{
-			public /*protected internal*/ TopologyIOException(java.lang.Exception exec) : base((java.lang.Throwable)exec)
+			public /*protected internal*/ TopologyIOException(java.lang.Exception exec) : base(exec)
 			{
 			}
 

@@ -89,13 +89,13 @@ namespace com.renvonix.design.ops{
 			{
 				return diskPath;
 			}
-			IDesignAssembly topDesign = ((com.renvonix.design.ops.DesignAssemblyOperation) this).getMating().getAssembly();
+			IDesignAssembly topDesign = this.getMating().getAssembly();
 			com.fenvovio.jgl.Sequence allMasters;
 			com.renvonix.utils.Guid topMasterGuid;
 			// The walk ends early when a master GUID has no inclusion at the current level, or
 			// when the included design is not an assembly. Either way, only the GUIDs found so far
 			// are returned.
-			while (!((com.fenvovio.jgl.Container) path).isEmpty() && topDesign != null)
+			while (!path.isEmpty() && topDesign != null)
 			{
 				allMasters = topDesign.getAllMasters();
 				topMasterGuid = (com.renvonix.utils.Guid) path.popFront();
@@ -181,7 +181,7 @@ namespace com.renvonix.design.ops{
 		public virtual void  removeFigures()
 		{
 			com.renvonix.design.server.DesignMember member = null;
-			com.renvonix.constraint.IReferenceFigureXYZ figure = (com.renvonix.constraint.IReferenceFigureXYZ) null;
+			com.renvonix.constraint.IReferenceFigureXYZ figure = null;
 			com.fenvovio.jgl.ForwardIterator figEnum = this.allFigures.start();
 			while (!figEnum.atEnd())
 			{
@@ -290,7 +290,7 @@ namespace com.renvonix.design.ops{
 				if (target is com.renvonix.design.server.IDesignSlave)
 				{
 					slave = (com.renvonix.design.server.IDesignSlave) target;
-					if (((com.renvonix.engineering.IEngineeringWorkspace) slave.getOwner()).getCurrentVersion().Equals(workspace.getCurrentVersion()))
+					if (slave.getOwner().getCurrentVersion().Equals(workspace.getCurrentVersion()))
 					{
 						done = true;
 					}
@@ -319,9 +319,9 @@ namespace com.renvonix.design.ops{
 				com.fenvovio.jgl.Sequence diskPath = this.masterGuidPathToDependent;
 				IDesign design = getWorkspace().getOwnedDesign();
 				com.fenvovio.jgl.Sequence allMasters = ((IDesignAssembly) design).getAllMasters();
-				com.renvonix.design.server.IDesignMaster master = (com.renvonix.design.server.IDesignMaster) null;
+				com.renvonix.design.server.IDesignMaster master = null;
 				IDesignInclusion inclusion = null;
-				com.renvonix.utils.Guid masterGuid = (com.renvonix.utils.Guid) null;
+				com.renvonix.utils.Guid masterGuid = null;
 				com.fenvovio.jgl.ForwardIterator pathEnum = diskPath.start();
 				while (!pathEnum.atEnd())
 				{
@@ -375,7 +375,7 @@ namespace com.renvonix.design.ops{
 					if (target is com.renvonix.design.server.IDesignSlave)
 					{
 						slave = (com.renvonix.design.server.IDesignSlave) target;
-						if (((com.renvonix.engineering.IEngineeringWorkspace) slave.getOwner()).getCurrentVersion().Equals(workspace.getCurrentVersion()))
+						if (slave.getOwner().getCurrentVersion().Equals(workspace.getCurrentVersion()))
 						{
 							done = true;
 						}
@@ -409,7 +409,7 @@ namespace com.renvonix.design.ops{
 		private IDesignInclusion getInclusionForMaster(IDesignAssembly assembly, com.renvonix.utils.Guid masterGuid)
 		{
 			IDesignInclusion inclusion = null;
-			com.renvonix.design.server.IDesignMaster master = (com.renvonix.design.server.IDesignMaster) null;
+			com.renvonix.design.server.IDesignMaster master = null;
 			com.fenvovio.jgl.Sequence allMasters = assembly.getAllMasters();
 			com.fenvovio.jgl.ForwardIterator mastersEnum = allMasters.start();
 			while (!mastersEnum.atEnd())

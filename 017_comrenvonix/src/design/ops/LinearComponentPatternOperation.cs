@@ -390,9 +390,9 @@ namespace com.renvonix.design.ops {
          // The target is used only if it produces an axis. Otherwise the axis is null and the
          // cached direction below keeps its previous value. The proxies are dereferenced without a
          // null check, so all three must be set before execution.
-         AxisXYZ rowAxis = (rowDirectionProxy.findSimpleTarget((IDesignWorkspace)design) is IRemoteAxisProducerXYZ) ? ((IAxisProducerXYZ)(IRemoteAxisProducerXYZ)rowDirectionProxy.findSimpleTarget((IDesignWorkspace)design)).getAxis() : null;
-         AxisXYZ columnAxis = (columnDirectionProxy.findSimpleTarget((IDesignWorkspace)design) is IRemoteAxisProducerXYZ) ? ((IAxisProducerXYZ)(IRemoteAxisProducerXYZ)columnDirectionProxy.findSimpleTarget((IDesignWorkspace)design)).getAxis() : null;
-         AxisXYZ layerAxis = (layerDirectionProxy.findSimpleTarget((IDesignWorkspace)design) is IRemoteAxisProducerXYZ) ? ((IAxisProducerXYZ)(IRemoteAxisProducerXYZ)layerDirectionProxy.findSimpleTarget((IDesignWorkspace)design)).getAxis() : null;
+         AxisXYZ rowAxis = (rowDirectionProxy.findSimpleTarget(design) is IRemoteAxisProducerXYZ) ? ((IRemoteAxisProducerXYZ)rowDirectionProxy.findSimpleTarget(design)).getAxis() : null;
+         AxisXYZ columnAxis = (columnDirectionProxy.findSimpleTarget(design) is IRemoteAxisProducerXYZ) ? ((IRemoteAxisProducerXYZ)columnDirectionProxy.findSimpleTarget(design)).getAxis() : null;
+         AxisXYZ layerAxis = (layerDirectionProxy.findSimpleTarget(design) is IRemoteAxisProducerXYZ) ? ((IRemoteAxisProducerXYZ)layerDirectionProxy.findSimpleTarget(design)).getAxis() : null;
 
          // The producer gives its axis in the local frame of its member. The member transform
          // brings it into the frame where the grid is laid out. If there is no member, the
@@ -479,7 +479,7 @@ namespace com.renvonix.design.ops {
       {
          // This conversion factor is read here but takes no part in the translation below, which
          // uses the spacing values as they stand.
-         double convFactor = ((IEngineeringWorkspace)getOwner()).getDefaultUnitConversionFactor();
+         double convFactor = getOwner().getDefaultUnitConversionFactor();
 
 
          VectorXYZ rowAxis, columnAxis, layerAxis;
@@ -532,9 +532,9 @@ namespace com.renvonix.design.ops {
 			// These lines repeat the axis lookup in executeWithRecord, so both must resolve
 			// directions the same way or the out-of-date test will disagree with what execution
 			// caches.
-			AxisXYZ row = (this.rowDirectionProxy.findSimpleTarget((IDesignWorkspace)work) is IRemoteAxisProducerXYZ) ? ((IAxisProducerXYZ)(IRemoteAxisProducerXYZ)this.rowDirectionProxy.findSimpleTarget((IDesignWorkspace)work)).getAxis() : null;
-			AxisXYZ column = (this.columnDirectionProxy.findSimpleTarget((IDesignWorkspace)work) is IRemoteAxisProducerXYZ) ? ((IAxisProducerXYZ)(IRemoteAxisProducerXYZ)this.columnDirectionProxy.findSimpleTarget((IDesignWorkspace)work)).getAxis() : null;
-			AxisXYZ layer = (this.layerDirectionProxy.findSimpleTarget((IDesignWorkspace)work) is IRemoteAxisProducerXYZ) ? ((IAxisProducerXYZ)(IRemoteAxisProducerXYZ)this.layerDirectionProxy.findSimpleTarget((IDesignWorkspace)work)).getAxis() : null;
+			AxisXYZ row = (this.rowDirectionProxy.findSimpleTarget(work) is IRemoteAxisProducerXYZ) ? ((IRemoteAxisProducerXYZ)this.rowDirectionProxy.findSimpleTarget(work)).getAxis() : null;
+			AxisXYZ column = (this.columnDirectionProxy.findSimpleTarget(work) is IRemoteAxisProducerXYZ) ? ((IRemoteAxisProducerXYZ)this.columnDirectionProxy.findSimpleTarget(work)).getAxis() : null;
+			AxisXYZ layer = (this.layerDirectionProxy.findSimpleTarget(work) is IRemoteAxisProducerXYZ) ? ((IRemoteAxisProducerXYZ)this.layerDirectionProxy.findSimpleTarget(work)).getAxis() : null;
 
          TransformXYZ rowTransform    = (this.rowDirectionProxy.getMemberLocal(true) != null)    ? this.rowDirectionProxy.getMemberLocal(true).getTransform() : TransformXYZ.IDENTITY_TRANSFORM;
 	      TransformXYZ columnTransform = (this.columnDirectionProxy.getMemberLocal(true) != null) ? this.columnDirectionProxy.getMemberLocal(true).getTransform() : TransformXYZ.IDENTITY_TRANSFORM;

@@ -237,7 +237,7 @@ namespace com.renvonix.design.ops
             ForwardIterator iL2 = guideCurves.start();
             while (iL2.hasMoreElements())
             {
-                if ((object)sketch == iL2.get())
+                if (sketch == iL2.get())
                 {
                     return true;
                 }
@@ -251,7 +251,7 @@ namespace com.renvonix.design.ops
             ForwardIterator iL = guideCurves.start();
             while (iL.hasMoreElements())
             {
-                if ((object)sketch == iL.get())
+                if (sketch == iL.get())
                 {
                     return true;
                 }

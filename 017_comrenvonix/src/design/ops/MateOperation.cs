@@ -43,7 +43,7 @@ namespace com.renvonix.design.ops
     {
       com.renvonix.constraint.server.ConstraintXYZ constraint;
       // Only the first constraint is returned; null means no constraint exists yet.
-      if (((com.fenvovio.jgl.Container)constraints).size() == 0)
+      if (constraints.size() == 0)
         constraint = null;
       else
         constraint = (com.renvonix.constraint.server.ConstraintXYZ)constraints.at(0);
@@ -91,18 +91,18 @@ namespace com.renvonix.design.ops
         {
           com.renvonix.design.IDesignInclusion inclusion = firstMember.getInclusion();
           if (inclusion != null)
-            ((com.fenvovio.jgl.Container)result).@add((System.Object)new com.fenvovio.jgl.Pair((System.Object)inclusion, (System.Object)firstMember));
+                        result.@add(new com.fenvovio.jgl.Pair(inclusion, firstMember));
         }
       }
 
       com.fenvovio.jgl.Sequence secondMembers = getSecondMembersOriginal();
-      com.fenvovio.jgl.ForwardIterator iterator = ((com.fenvovio.jgl.Container)secondMembers).start();
-      while (((java.util.Enumeration)iterator).hasMoreElements())
+      com.fenvovio.jgl.ForwardIterator iterator = secondMembers.start();
+      while (iterator.hasMoreElements())
       {
-        com.renvonix.design.IMember m = (com.renvonix.design.IMember)((com.fenvovio.jgl.InputIterator)iterator).@get();
+        com.renvonix.design.IMember m = (com.renvonix.design.IMember)iterator.@get();
         com.renvonix.design.IDesignInclusion inclusion = m.getInclusion();
         if (inclusion != null)
-          ((com.fenvovio.jgl.Container)result).@add((System.Object)new com.fenvovio.jgl.Pair((System.Object)inclusion, (System.Object)m));
+                    result.@add(new com.fenvovio.jgl.Pair(inclusion, m));
 
         iterator.advance();
       }
@@ -122,7 +122,7 @@ namespace com.renvonix.design.ops
     public virtual com.renvonix.design.ops.MateOperation.MateTarget getSecond()
     {
       MateOperation.MateTarget second;
-      if (((com.fenvovio.jgl.Container)secondTargetSet).size() > 0)
+      if (secondTargetSet.size() > 0)
         second = (com.renvonix.design.ops.MateOperation.MateTarget)secondTargetSet.at(0);
       else
         second = null;
@@ -155,9 +155,9 @@ namespace com.renvonix.design.ops
     public virtual com.fenvovio.jgl.Sequence getSecondProxySet()
     {
       com.fenvovio.jgl.Sequence proxies = new com.fenvovio.jgl.Array();
-      var iterator = ((com.fenvovio.jgl.Container)secondTargetSet).start();
-      while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
-        ((com.fenvovio.jgl.Container)proxies).@add((System.Object)((com.renvonix.design.ops.MateOperation.MateTarget)((java.util.Enumeration)iterator).nextElement()).getProxy());
+      var iterator = secondTargetSet.start();
+      while (!iterator.atEnd())
+                proxies.@add(((com.renvonix.design.ops.MateOperation.MateTarget)iterator.nextElement()).getProxy());
 
       return proxies;
     }
@@ -170,10 +170,10 @@ namespace com.renvonix.design.ops
       if (!hasExecuteErrors && getMating() != null)
         getMatingLocal().setError(null);
 
-      var iterator = ((com.fenvovio.jgl.Container)constraints).start();
-      while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+      var iterator = constraints.start();
+      while (!iterator.atEnd())
       {
-        com.renvonix.constraint.server.ConstraintXYZ constraint = (com.renvonix.constraint.server.ConstraintXYZ)((java.util.Enumeration)iterator).nextElement();
+        com.renvonix.constraint.server.ConstraintXYZ constraint = (com.renvonix.constraint.server.ConstraintXYZ)iterator.nextElement();
         if (constraint != null)
         {
           try
@@ -268,11 +268,11 @@ namespace com.renvonix.design.ops
         return null;
 
       com.fenvovio.jgl.Sequence members = new com.fenvovio.jgl.Array();
-      var iterator = ((com.fenvovio.jgl.Container)secondTargetSet).start();
-      while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+      var iterator = secondTargetSet.start();
+      while (!iterator.atEnd())
       {
-        com.renvonix.design.ops.MateOperation.MateTarget target = (com.renvonix.design.ops.MateOperation.MateTarget)((java.util.Enumeration)iterator).nextElement();
-        ((com.fenvovio.jgl.Container)members).@add((System.Object)target.getMemberLocal());
+        com.renvonix.design.ops.MateOperation.MateTarget target = (com.renvonix.design.ops.MateOperation.MateTarget)iterator.nextElement();
+                members.@add(target.getMemberLocal());
       }
 
       return members;
@@ -289,13 +289,13 @@ namespace com.renvonix.design.ops
       if (secondTargetSet == null)
         return members;
 
-      var iterator = ((com.fenvovio.jgl.Container)secondTargetSet).start();
-      while (((java.util.Enumeration)iterator).hasMoreElements())
+      var iterator = secondTargetSet.start();
+      while (iterator.hasMoreElements())
       {
-        com.renvonix.design.ops.MateOperation.MateTarget target = (com.renvonix.design.ops.MateOperation.MateTarget)((com.fenvovio.jgl.InputIterator)iterator).@get();
+        com.renvonix.design.ops.MateOperation.MateTarget target = (com.renvonix.design.ops.MateOperation.MateTarget)iterator.@get();
         IMember m = target.getMemberOriginal();
         if (m != null)
-          ((com.fenvovio.jgl.Container)members).@add((System.Object)m);
+                    members.@add(m);
 
         iterator.advance();
       }
@@ -336,15 +336,15 @@ namespace com.renvonix.design.ops
       com.fenvovio.jgl.Sequence proxies = base.getTargetProxies();
       System.Object firstProxy = first != null ? first.getProxy() : null;
       if (firstProxy != null)
-        ((com.fenvovio.jgl.Container)proxies).@add(firstProxy);
+                proxies.@add(firstProxy);
 
-      var iterator = ((com.fenvovio.jgl.Container)secondTargetSet).start();
-      while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+      var iterator = secondTargetSet.start();
+      while (!iterator.atEnd())
       {
-        com.renvonix.design.ops.MateOperation.MateTarget mateTarget = (com.renvonix.design.ops.MateOperation.MateTarget)((java.util.Enumeration)iterator).nextElement();
+        com.renvonix.design.ops.MateOperation.MateTarget mateTarget = (com.renvonix.design.ops.MateOperation.MateTarget)iterator.nextElement();
         com.renvonix.design.ops.OperationTargetProxy targetProxy = mateTarget.getProxy();
         if (targetProxy != null)
-          ((com.fenvovio.jgl.Container)proxies).@add((System.Object)targetProxy);
+                    proxies.@add(targetProxy);
       }
 
       return proxies;
@@ -391,8 +391,8 @@ namespace com.renvonix.design.ops
       // first and through secondTargetSet.
       cleanup();
       first = null;
-      ((com.fenvovio.jgl.Container)secondTargetSet).clear();
-      ((com.fenvovio.jgl.Container)constraints).clear();
+            secondTargetSet.clear();
+            constraints.clear();
       // The base class is terminated last, after this class has dropped its own targets and
       // constraints.
       base.terminate();
@@ -403,10 +403,10 @@ namespace com.renvonix.design.ops
       // The second set is scanned only until one target matches.
       System.Boolean firstUses = first != null && first.usesInclusion(inclusion);
       System.Boolean secondUses = false;
-      var iterator = ((com.fenvovio.jgl.Container)secondTargetSet).start();
-      while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+      var iterator = secondTargetSet.start();
+      while (!iterator.atEnd())
       {
-        com.renvonix.design.ops.MateOperation.MateTarget target = (com.renvonix.design.ops.MateOperation.MateTarget)((java.util.Enumeration)iterator).nextElement();
+        com.renvonix.design.ops.MateOperation.MateTarget target = (com.renvonix.design.ops.MateOperation.MateTarget)iterator.nextElement();
         if (target.usesInclusion(inclusion))
         {
           secondUses = true;
@@ -427,7 +427,7 @@ namespace com.renvonix.design.ops
     /// </summary>
     public virtual void addSecondTarget(com.renvonix.design.ops.MateOperation.MateTarget newTarget)
     {
-      ((com.fenvovio.jgl.Container)secondTargetSet).@add((System.Object)newTarget);
+            secondTargetSet.@add(newTarget);
     }
 
     [JavaThrownExceptions("1;com/renvonix/constraint/ConstraintException;")]
@@ -460,10 +460,10 @@ namespace com.renvonix.design.ops
       // MateTarget.removeReferenceFigure does nothing for a target with no figure.
       if (secondFigureCreated)
       {
-        var iterator = ((com.fenvovio.jgl.Container)secondTargetSet).start();
-        while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+        var iterator = secondTargetSet.start();
+        while (!iterator.atEnd())
         {
-          com.renvonix.design.ops.MateOperation.MateTarget target = (com.renvonix.design.ops.MateOperation.MateTarget)((java.util.Enumeration)iterator).nextElement();
+          com.renvonix.design.ops.MateOperation.MateTarget target = (com.renvonix.design.ops.MateOperation.MateTarget)iterator.nextElement();
           target.removeReferenceFigure();
         }
 
@@ -480,15 +480,15 @@ namespace com.renvonix.design.ops
       // emptied, so the operation holds no stale constraints afterwards.
       if (constraintApplied)
       {
-        var iterator = ((com.fenvovio.jgl.Container)constraints).start();
-        while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+        var iterator = constraints.start();
+        while (!iterator.atEnd())
         {
-          com.renvonix.constraint.server.ConstraintXYZ constraint = (com.renvonix.constraint.server.ConstraintXYZ)((java.util.Enumeration)iterator).nextElement();
+          com.renvonix.constraint.server.ConstraintXYZ constraint = (com.renvonix.constraint.server.ConstraintXYZ)iterator.nextElement();
           constraint.remove();
         }
       }
 
-      ((com.fenvovio.jgl.Container)constraints).clear();
+            constraints.clear();
       constraintApplied = false;
     }
 
@@ -586,7 +586,7 @@ namespace com.renvonix.design.ops
       {
         this.aom = aom;
         if (aom == null)
-          com.ms.vjsharp.lang.ObjectImpl.getClass((System.Object)aom);
+          com.ms.vjsharp.lang.ObjectImpl.getClass(aom);
 
         this.operation = operation;
         this.proxy = proxy;
@@ -728,7 +728,7 @@ namespace com.renvonix.design.ops
       {
         com.renvonix.design.server.Member member = proxy.getMemberLocal(true);
         // Compared by reference, so only the same inclusion object counts.
-        return member != null && (System.Object)member.getInclusionLocal() == (System.Object)inclusion;
+        return member != null && member.getInclusionLocal() == inclusion;
       }
 
       public virtual System.Boolean usesProxiedObject(System.Object @object)
@@ -741,14 +741,14 @@ namespace com.renvonix.design.ops
       [JavaFlags(4227077)]
       public virtual System.Object MemberwiseClone()
       {
-        com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
+        com.ms.vjsharp.lang.ObjectImpl.clone(this);
         return base.MemberwiseClone();
       }
 
       [JavaFlags(4227073)]
       public override System.String ToString()
       {
-        return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
+        return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
       }
     }
 
@@ -768,7 +768,7 @@ namespace com.renvonix.design.ops
       [JavaFlags(4227077)]
       public override System.Object MemberwiseClone()
       {
-        com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
+        com.ms.vjsharp.lang.ObjectImpl.clone(this);
         return base.MemberwiseClone();
       }
     }
@@ -785,7 +785,7 @@ namespace com.renvonix.design.ops
       [JavaFlags(4227077)]
       public override System.Object MemberwiseClone()
       {
-        com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
+        com.ms.vjsharp.lang.ObjectImpl.clone(this);
         return base.MemberwiseClone();
       }
     }
@@ -802,7 +802,7 @@ namespace com.renvonix.design.ops
       [JavaFlags(4227077)]
       public override System.Object MemberwiseClone()
       {
-        com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
+        com.ms.vjsharp.lang.ObjectImpl.clone(this);
         return base.MemberwiseClone();
       }
     }

@@ -270,10 +270,10 @@ namespace com.renvonix.design.ops
 				// Both points are projected onto the plane before they are subtracted, so the move
 				// lies within the plane. For example, with the plane z=0, moving from (0,0,5) to
 				// (3,0,9) translates by (3,0,0).
-				PlaneXYZ plane = ((IPlaneProducerXYZ) planeProxy.findPlanarTarget(getWorkspace())).getPlane();
-				PointXYZ fromPoint = ((IPointProducerXYZ) fromPointProxy.findPointTarget(getWorkspace())).getPoint();
+				PlaneXYZ plane = planeProxy.findPlanarTarget(getWorkspace()).getPlane();
+				PointXYZ fromPoint = fromPointProxy.findPointTarget(getWorkspace()).getPoint();
 				fromPoint = plane.project(fromPoint);
-				PointXYZ toPoint = ((IPointProducerXYZ) toPointProxy.findPointTarget(getWorkspace())).getPoint();
+				PointXYZ toPoint = toPointProxy.findPointTarget(getWorkspace()).getPoint();
 				toPoint = plane.project(toPoint);
 				transformToPerform = TransformXYZ.newTranslation(toPoint.subtract(fromPoint));
 			}

@@ -49,8 +49,8 @@ public virtual Container getEdges(bool tangentPropagate, bool smPropagate)
 		}
 		for (com.fenvovio.jgl.ForwardIterator it = targetProxies.start(); !it.atEnd();)
 		{
-			OperationTargetProxy proxy = (OperationTargetProxy)((java.util.Enumeration)it).nextElement();
-			ITopologyObject target = (ITopologyObject)proxy.findTopologyTarget((IDesignWorkspace)getWorkspace());
+			OperationTargetProxy proxy = (OperationTargetProxy)it.nextElement();
+			ITopologyObject target = proxy.findTopologyTarget(getWorkspace());
 			if (target is IEdge)
 			{
 				// A picked edge is replaced by its tangent-continuous chain. Those edges are added
@@ -59,9 +59,9 @@ public virtual Container getEdges(bool tangentPropagate, bool smPropagate)
 				{
 					IEdge edge = (IEdge)target;
 					Sequence tangentContinuousEdges = edge.getTangentContinuousEdges();
-					for (com.fenvovio.jgl.ForwardIterator eit = tangentContinuousEdges.start(); (((java.util.Enumeration)eit).hasMoreElements());)
+					for (com.fenvovio.jgl.ForwardIterator eit = tangentContinuousEdges.start(); (eit.hasMoreElements());)
 					{
-						edges.add(((java.util.Enumeration)eit).nextElement());
+						edges.add(eit.nextElement());
 					}
 				}
 				else
@@ -80,11 +80,11 @@ public virtual Container getEdges(bool tangentPropagate, bool smPropagate)
 				}
 				else
 				{
-					edgesonFace = ((IEdgeSource)(IFace)target).getEdges();
+					edgesonFace = ((IFace)target).getEdges();
 				}
 				for (com.fenvovio.jgl.ForwardIterator efaceit = edgesonFace.start(); !efaceit.atEnd();)
 				{
-					IEdge edgeonFace = (IEdge)((com.fenvovio.jgl.InputIterator)efaceit).get();
+					IEdge edgeonFace = (IEdge)efaceit.get();
 					if (!edges.contains(edgeonFace))
 					{
 						edges.add(edgeonFace);

@@ -24,8 +24,8 @@ public override Sequence newConstraints()
 	// The plane is refreshed before it is read, so the offset constraint uses its current
 	// geometry.
 	plane1.updatePlane(false);
-	PlaneXYZ plane = ((com.renvonix.design.server.DesignPlane)plane1).getPlane();
-	double offset = ((com.renvonix.parametrics.IParameter)((OffsetPlaneProducer)(OffsetPlaneProducer)plane1.getGeometryProducer()).getOffset()).getDoubleValue();
+	PlaneXYZ plane = plane1.getPlane();
+	double offset = ((OffsetPlaneProducer)plane1.getGeometryProducer()).getOffset().getDoubleValue();
 	// The distance is the negated offset of the plane's producer; for example an offset of 5 gives
 	// a distance of -5.
 	result.add(getContext().newDistanceConstraint(-offset, true, true));
@@ -48,8 +48,8 @@ public override Sequence newReferenceFigures()
 	TransformXYZ transform1 = getDependentTransform();
 	TransformXYZ transform2 = getSecondMateTarget().getTransform();
 	DesignAssociatedPlane plane1 = (DesignAssociatedPlane)firstTarget;
-	PlaneXYZ planeLocal = ((com.renvonix.design.server.DesignPlane)plane1).getPlane();
-	PlaneXYZ planeRemote = ((com.renvonix.geometry.IPlaneProducerXYZ)(com.renvonix.geometry.IRemotePlaneProducerXYZ)secondTarget).getPlane();
+	PlaneXYZ planeLocal = plane1.getPlane();
+	PlaneXYZ planeRemote = ((com.renvonix.geometry.IRemotePlaneProducerXYZ)secondTarget).getPlane();
 	AxisXYZ axisLocal = new com.renvonix.geometry.AxisXYZ(planeLocal.origin, planeLocal.getUvector());
 	AxisXYZ centLocal = planeLocal.getAxisPerpendicular(planeLocal.origin);
 	AxisXYZ axisRemote = new com.renvonix.geometry.AxisXYZ(planeRemote.origin, planeRemote.getUvector());

@@ -22,7 +22,7 @@ public override Sequence newConstraints()
 	TransformXYZ transform1 = getDependentTransform();
 	TransformXYZ transform2 = getSecondMateTarget().getTransform();
 	Sequence constraints = new com.fenvovio.jgl.Array();
-	Sequence localProxies = ((IGeometryProducer)(IOffsetPointPlaneProducer)((IDesignAssociatedGeometry)(IDesignAssociatedPlane)getFirstMateTarget().getProxiedTarget()).getGeometryProducer()).getAllProxies();
+	Sequence localProxies = ((IOffsetPointPlaneProducer)((IDesignAssociatedPlane)getFirstMateTarget().getProxiedTarget()).getGeometryProducer()).getAllProxies();
 	// The producer's proxies are read as the plane at index 0 and the point at index 1.
 	OperationTargetProxy localPlaneProxy = (OperationTargetProxy)localProxies.at(0);
 	OperationTargetProxy localPointProxy = (OperationTargetProxy)localProxies.at(1);
@@ -49,15 +49,15 @@ public override Sequence newReferenceFigures()
 {
 	OperationTargetProxy remoteProxy = getStartProxyFromRemote();
 	Sequence result = new com.fenvovio.jgl.Array();
-	Sequence localProxies = ((IGeometryProducer)(IOffsetPointPlaneProducer)((IDesignAssociatedGeometry)(IDesignAssociatedPlane)getFirstMateTarget().getProxiedTarget()).getGeometryProducer()).getAllProxies();
+	Sequence localProxies = ((IOffsetPointPlaneProducer)((IDesignAssociatedPlane)getFirstMateTarget().getProxiedTarget()).getGeometryProducer()).getAllProxies();
 	OperationTargetProxy localPlaneProxy = (OperationTargetProxy)localProxies.at(0);
 	OperationTargetProxy localPointProxy = (OperationTargetProxy)localProxies.at(1);
 	TransformXYZ transform1 = getDependentTransform();
 	TransformXYZ transform2 = getSecondMateTarget().getTransform();
 	if (remoteProxy.Equals(localPlaneProxy))
 	{
-		PlaneXYZ localPlane = ((com.renvonix.geometry.IPlaneProducerXYZ)(IDesignAssociatedPlane)getFirstTarget()).getPlane();
-		PlaneXYZ remotePlane = ((com.renvonix.geometry.IPlaneProducerXYZ)(com.renvonix.geometry.IRemotePlaneProducerXYZ)getSecondTarget()).getPlane();
+		PlaneXYZ localPlane = ((IDesignAssociatedPlane)getFirstTarget()).getPlane();
+		PlaneXYZ remotePlane = ((com.renvonix.geometry.IRemotePlaneProducerXYZ)getSecondTarget()).getPlane();
 		// Both geometries are transformed into the shared space before the figures are made from
 		// them.
 		localPlane = transform1.transform(localPlane);
@@ -77,8 +77,8 @@ public override Sequence newReferenceFigures()
 	}
 	else if (remoteProxy.Equals(localPointProxy))
 	{
-		PlaneXYZ localPlane = ((com.renvonix.design.server.DesignPlane)(com.renvonix.design.server.DesignAssociatedPlane)getFirstTarget()).getPlane();
-		PointXYZ remotePoint = ((com.renvonix.geometry.IPointProducerXYZ)(com.renvonix.geometry.IRemotePointProducerXYZ)getSecondTarget()).getPoint();
+		PlaneXYZ localPlane = ((com.renvonix.design.server.DesignAssociatedPlane)getFirstTarget()).getPlane();
+		PointXYZ remotePoint = ((com.renvonix.geometry.IRemotePointProducerXYZ)getSecondTarget()).getPoint();
 		localPlane = transform1.transform(localPlane);
 		remotePoint = transform2.transform(remotePoint);
 		IReferenceFigureXYZ localPlaneX = getContext().newReferencePlane(localPlane);

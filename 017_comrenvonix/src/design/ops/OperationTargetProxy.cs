@@ -188,7 +188,7 @@ namespace com.renvonix.design.ops
 		private bool fullAutograph;
 
 		public OperationTargetProxy(object original)
-			: this((com.renvonix.design.server.Member)null, original, 0)
+			: this(null, original, 0)
 		{
 		}
 
@@ -232,11 +232,11 @@ namespace com.renvonix.design.ops
 				com.renvonix.topology.ITopologyObject i = (com.renvonix.topology.ITopologyObject)original;
 				// stateID is recorded only for objects that belong to a surface; it stays 0
 				// otherwise, which disables the surface-body lookup in findSimpleTarget.
-				if (((com.renvonix.topology.ITopologyObject)i).belongsToSurface())
+				if (i.belongsToSurface())
 				{
-					stateID = ((com.renvonix.topology.ITopologyObject)i).getStateID();
+					stateID = i.getStateID();
 				}
-				topologyAutographOrGuid = ((com.renvonix.topology.ITopologyObject)i).getAutograph();
+				topologyAutographOrGuid = i.getAutograph();
 				
 			}
 			else if (com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.isInstanceOfString(original)
@@ -380,7 +380,7 @@ namespace com.renvonix.design.ops
 		public virtual com.renvonix.geometry.AxisXYZ findAxis(IDesignWorkspace workspace)
 		{
 			com.renvonix.geometry.IRemoteAxisProducerXYZ remoteAxisProducerXYZ = findAxisTarget(workspace);
-			com.renvonix.geometry.AxisXYZ axisXYZ = ((com.renvonix.geometry.IAxisProducerXYZ)remoteAxisProducerXYZ).getAxis();
+			com.renvonix.geometry.AxisXYZ axisXYZ = remoteAxisProducerXYZ.getAxis();
 			com.renvonix.geometry.AxisXYZ axisXYZ2;
 			// A producer that gives no axis is reported the same way as a missing producer.
 			if (axisXYZ != null)
@@ -402,7 +402,7 @@ namespace com.renvonix.design.ops
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/constraint/ConstraintException;")]
 		public virtual object findConstraintTarget(IDesignWorkspace workspace, java.lang.Integer assemblyConfigId, bool refreshProxyTimeStamp)
 		{
-			com.renvonix.net.IRemote remote = findSimpleTarget(workspace, (com.renvonix.topology.ISolidBody)null, true, assemblyConfigId, refreshProxyTimeStamp);
+			com.renvonix.net.IRemote remote = findSimpleTarget(workspace, null, true, assemblyConfigId, refreshProxyTimeStamp);
 			if (remote == null)
 			{
 				throw new OperationTargetProxy.ConstraintTargetUnavailableException(this);
@@ -431,7 +431,7 @@ namespace com.renvonix.design.ops
 		public virtual com.renvonix.geometry.PlaneXYZ findPlane(IDesignWorkspace workspace)
 		{
 			com.renvonix.geometry.IRemotePlaneProducerXYZ remotePlaneProducerXYZ = findPlanarTarget(workspace);
-			com.renvonix.geometry.PlaneXYZ planeXYZ = ((com.renvonix.geometry.IPlaneProducerXYZ)remotePlaneProducerXYZ).getPlane();
+			com.renvonix.geometry.PlaneXYZ planeXYZ = remotePlaneProducerXYZ.getPlane();
 			com.renvonix.geometry.PlaneXYZ planeXYZ2;
 			if (planeXYZ != null)
 			{
@@ -466,7 +466,7 @@ namespace com.renvonix.design.ops
 		public virtual com.renvonix.geometry.PointXYZ findPoint(IDesignWorkspace workspace)
 		{
 			com.renvonix.geometry.IRemotePointProducerXYZ remotePointProducerXYZ = findPointTarget(workspace);
-			com.renvonix.geometry.PointXYZ pointXYZ = ((com.renvonix.geometry.IPointProducerXYZ)remotePointProducerXYZ).getPoint();
+			com.renvonix.geometry.PointXYZ pointXYZ = remotePointProducerXYZ.getPoint();
 			com.renvonix.geometry.PointXYZ pointXYZ2;
 			if (pointXYZ != null)
 			{
@@ -563,27 +563,27 @@ namespace com.renvonix.design.ops
 
 		public virtual com.renvonix.net.IRemote findSimpleTarget(IDesignWorkspace workspace)
 		{
-			return findSimpleTarget(workspace, (com.renvonix.topology.ISolidBody)null, true, (java.lang.Integer)null, true, (com.renvonix.design.server.DesignMember)null);
+			return findSimpleTarget(workspace, null, true, null, true, null);
 		}
 
 		public virtual com.renvonix.net.IRemote findSimpleTarget(IDesignWorkspace workspace, com.renvonix.topology.ISolidBody body)
 		{
-			return findSimpleTarget(workspace, body, true, (java.lang.Integer)null, true, (com.renvonix.design.server.DesignMember)null);
+			return findSimpleTarget(workspace, body, true, null, true, null);
 		}
 
 		public virtual com.renvonix.net.IRemote findSimpleTarget(IDesignWorkspace workspace, com.renvonix.topology.ISolidBody body, bool remember)
 		{
-			return findSimpleTarget(workspace, body, remember, (java.lang.Integer)null, true, (com.renvonix.design.server.DesignMember)null);
+			return findSimpleTarget(workspace, body, remember, null, true, null);
 		}
 
 		public virtual com.renvonix.net.IRemote findSimpleTarget(IDesignWorkspace workspace, com.renvonix.topology.ISolidBody body, bool remember, java.lang.Integer designConfigId)
 		{
-			return findSimpleTarget(workspace, body, remember, designConfigId, true, (com.renvonix.design.server.DesignMember)null);
+			return findSimpleTarget(workspace, body, remember, designConfigId, true, null);
 		}
 
 		public virtual com.renvonix.net.IRemote findSimpleTarget(IDesignWorkspace workspace, com.renvonix.topology.ISolidBody body, bool remember, java.lang.Integer designConfigId, bool refreshProxyTimeStamp)
 		{
-			return findSimpleTarget(workspace, body, remember, designConfigId, refreshProxyTimeStamp, (com.renvonix.design.server.DesignMember)null);
+			return findSimpleTarget(workspace, body, remember, designConfigId, refreshProxyTimeStamp, null);
 		}
 
 		public virtual com.renvonix.net.IRemote findSimpleTarget(IDesignWorkspace workspace, com.renvonix.topology.ISolidBody body, bool remember, java.lang.Integer designConfigId, bool refreshProxyTimeStamp, com.renvonix.design.server.DesignMember overrideMember)
@@ -676,7 +676,7 @@ namespace com.renvonix.design.ops
 					java.lang.Integer configurationId = null;
 					// Only the first entry in sequence is used as the configuration id; an empty
 					// sequence leaves it null.
-					if (((com.fenvovio.jgl.Container)sequence).size() > 0)
+					if (sequence.size() > 0)
 					{
 						configurationId = (java.lang.Integer)sequence.at(0);
 					}
@@ -695,7 +695,7 @@ namespace com.renvonix.design.ops
 				    }
 				    else if (topologyAutographOrGuid[0] != '#')
 				    {
-				        com.renvonix.design.server.DesignWorkspace designWorkspace2 = (com.renvonix.design.server.DesignWorkspace)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)workspace);
+				        com.renvonix.design.server.DesignWorkspace designWorkspace2 = (com.renvonix.design.server.DesignWorkspace)com.renvonix.net.Orb.getSingleton().narrow(workspace);
 				        com.renvonix.engineering.server.EngineeringSession engineeringSession = designWorkspace2.getEngineeringSession();
 				        if (engineeringSession is com.renvonix.design.server.DesignSession)
 				        {
@@ -723,7 +723,7 @@ namespace com.renvonix.design.ops
 
 		public virtual void rememberAutograph(com.renvonix.design.server.DesignWorkspace workspace)
 		{
-			rememberAutograph(workspace, (com.renvonix.topology.ISolidBody)null);
+			rememberAutograph(workspace, null);
 		}
 
 		public virtual void rememberAutograph(com.renvonix.design.server.DesignWorkspace workspace, com.renvonix.topology.ISolidBody rememberInBody)
@@ -1230,7 +1230,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.net.Orb singleton = com.renvonix.net.Orb.getSingleton();
 			// Both references are narrowed through the ORB singleton so that remote references
 			// become local objects where possible.
-			member = (IDesignMember)singleton.narrow((com.renvonix.net.IRemote)member);
+			member = (IDesignMember)singleton.narrow(member);
 			original = singleton.narrow(original);
 		}
 
@@ -1278,7 +1278,7 @@ namespace com.renvonix.design.ops
 				IDesignPart designPart = (member == null) ? null : ((IDesignMember)member).getPart();
 				if (designPart != null)
 				{
-					text = text + "\n     member.getPart().getName() = " + ((com.renvonix.utils.INameProducer)designPart).getName();
+					text = text + "\n     member.getPart().getName() = " + designPart.getName();
 					
 				}
 			}
@@ -1297,7 +1297,7 @@ namespace com.renvonix.design.ops
 			}
 			else if (original is com.renvonix.utils.INameHolder)
 			{
-				result = text + "\n     original instanceof INameHolder = " + ((com.renvonix.utils.INameProducer)(com.renvonix.utils.INameHolder)original).getName();
+				result = text + "\n     original instanceof INameHolder = " + ((com.renvonix.utils.INameHolder)original).getName();
 				
 			}
 			else if (original is com.renvonix.design.server.DesignSlave)
@@ -1348,12 +1348,12 @@ namespace com.renvonix.design.ops
 			// its part's owner, matching the order used by findSuitableWorkspace.
 			if (member != null && member is IDesignMember && ((IDesignMember)member).hasOverride())
 			{
-				designWorkspace = ((IDesignComponent)member).getOwner();
+				designWorkspace = member.getOwner();
 				
 			}
 			else if (member != null && member is IDesignMember && ((IDesignMember)member).getPart() != null)
 			{
-				designWorkspace = ((IDesignComponent)((IDesignMember)member).getPart()).getOwner();
+				designWorkspace = ((IDesignMember)member).getPart().getOwner();
 			}
 			if (designWorkspace == null)
 			{
@@ -1395,12 +1395,12 @@ namespace com.renvonix.design.ops
 			{
 				com.fenvovio.jgl.Sequence states = workspace.getOwnedDesign().getStates();
 				com.fenvovio.jgl.ForwardIterator forwardIterator = states.start();
-				while (!((com.fenvovio.jgl.InputIterator)forwardIterator).atEnd())
+				while (!forwardIterator.atEnd())
 				{
 					com.renvonix.design.server.DesignPartState designPartState = (com.renvonix.design.server.DesignPartState)forwardIterator.nextElement();
-					if (((com.renvonix.design.server.DesignState)designPartState).getStateID() == stateID)
+					if (designPartState.getStateID() == stateID)
 					{
-						return ((com.renvonix.design.server.DesignState)designPartState).getOperation();
+						return designPartState.getOperation();
 					}
 				}
 			}
@@ -1423,7 +1423,7 @@ namespace com.renvonix.design.ops
 					// which also fills configurationIdHolder.
 					if (((IDesignMember)inputMember).hasOverride())
 					{
-						designWorkspace = ((IDesignComponent)inputMember).getOwner();
+						designWorkspace = inputMember.getOwner();
 						
 					}
 					else
@@ -1431,7 +1431,7 @@ namespace com.renvonix.design.ops
 						IDesignPart designPart = ((IDesignMember)inputMember).getPart(designConfigId, configurationIdHolder);
 						if (designPart != null)
 						{
-							designWorkspace = ((IDesignComponent)designPart).getOwner();
+							designWorkspace = designPart.getOwner();
 						}
 					}
 				}
@@ -1440,7 +1440,7 @@ namespace com.renvonix.design.ops
 					IDesignAssembly designAssembly = ((IDesignSubAssemblyMember)inputMember).getAssembly(configurationIdHolder);
 					if (designAssembly != null)
 					{
-						designWorkspace = ((IDesignComponent)designAssembly).getOwner();
+						designWorkspace = designAssembly.getOwner();
 					}
 				}
 			}
@@ -1513,7 +1513,7 @@ namespace com.renvonix.design.ops
 			{
 				// When the caller gave no usable configuration id, one is derived: from the
 				// member's part or assembly, or else from the design's active configuration.
-				if (configurationIdHolder == null || ((com.fenvovio.jgl.Container)configurationIdHolder).size() == 0 || configurationIdHolder.at(0) == null)
+				if (configurationIdHolder == null || configurationIdHolder.size() == 0 || configurationIdHolder.at(0) == null)
 				{
 					configurationIdHolder = new com.fenvovio.jgl.Array();
 					if (member != null)
@@ -1530,20 +1530,20 @@ namespace com.renvonix.design.ops
 				java.lang.Integer val2 = (java.lang.Integer)configurationIdHolder.front();
 				com.fenvovio.jgl.Sequence states = workspace.getOwnedDesign().getStates();
 				com.fenvovio.jgl.ForwardIterator forwardIterator = states.start();
-				while (!((com.fenvovio.jgl.InputIterator)forwardIterator).atEnd())
+				while (!forwardIterator.atEnd())
 				{
 					com.renvonix.topology.ISolidBody solidBody = null;
 					com.renvonix.design.server.DesignPartState designPartState = (com.renvonix.design.server.DesignPartState)forwardIterator.nextElement();
 					// Only a state that matches the id and is applied yields a body; unapplied
 					// states are skipped, and the first match ends the search.
-					if (((com.renvonix.design.server.DesignState)designPartState).getStateID() == localStateID && ((com.renvonix.design.server.DesignState)designPartState).isApplied())
+					if (designPartState.getStateID() == localStateID && designPartState.isApplied())
 					{
 						// A surface insertion keeps its body per configuration on the surface, so
 						// it is fetched with the configuration id; other states hold a single
 						// solid body.
-						if (((com.renvonix.design.server.DesignState)designPartState).getOperation() is IInsertSurfaceOperation)
+						if (designPartState.getOperation() is IInsertSurfaceOperation)
 						{
-							IInsertSurfaceOperation insertSurfaceOperation = (IInsertSurfaceOperation)((com.renvonix.design.server.DesignState)designPartState).getOperation();
+							IInsertSurfaceOperation insertSurfaceOperation = (IInsertSurfaceOperation)designPartState.getOperation();
 							solidBody = insertSurfaceOperation.getSurface().getSurfaceBody(val2);
 						}
 						else

@@ -33,7 +33,7 @@ public class ParallelDistanceMateOperation : DesignMateOperation, IParallelDista
     {
         // The distance is appended after the base parameters, so it is always the last entry.
         Sequence parameters = base.getParameters();
-        parameters.add((Object) distance);
+        parameters.add(distance);
         return parameters;
     } //getParameters
 

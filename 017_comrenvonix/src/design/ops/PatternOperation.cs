@@ -236,7 +236,7 @@ public abstract class PatternOperation : TopologyOperation, IPatternOperation
     [java::JavaThrownExceptions(@"1;com/renvonix/topology/TopologyException;"), java::JavaFlags(20)]
     public void executeValidOperations(DesignPartState state, TopologyTransaction transaction)
     {
-        IDesignConfiguration designConfiguration = ((DesignComponent) this).getOwner().getOwnedDesign().getActiveConfiguration();
+        IDesignConfiguration designConfiguration = this.getOwner().getOwnedDesign().getActiveConfiguration();
         ForwardIterator operationListIterator = validOperations.start();
         
         while (!operationListIterator.atEnd())
@@ -258,7 +258,7 @@ public abstract class PatternOperation : TopologyOperation, IPatternOperation
             } //else
             if (newOperation != null)
             {
-                IDesignState state1 = ((DesignOperation) newOperation.getOriginalOperation()).getState();
+                IDesignState state1 = newOperation.getOriginalOperation().getState();
                 
                 // Suppressed features are not executed but still get matching states and are kept
                 // as executed.

@@ -80,9 +80,9 @@ public class PointAxisPlaneConstraintOperation : InterDesignOperation
         
         TransformXYZ dependentTransform = getDependentTransform();
         TransformXYZ proxiedTargetTransform = getSecondMateTarget().getTransform();
-        PlaneXYZ plane1 = ((IPlaneProducerXYZ) (IDesignAssociatedPlane) getFirstTarget()).getPlane();
-        AxisXYZ axis = ((IAxisProducerXYZ) (IRemoteAxisProducerXYZ) getSecondTarget()).getAxis();
-        PointXYZ point = ((IPointProducerXYZ) ((IPointAxisPlaneProducer) ((IDesignAssociatedPlane) getFirstTarget()).getGeometryProducer()).getSourcePoint()).getPoint();
+        PlaneXYZ plane1 = ((IDesignAssociatedPlane)getFirstTarget()).getPlane();
+        AxisXYZ axis = ((IRemoteAxisProducerXYZ)getSecondTarget()).getAxis();
+        PointXYZ point = ((IPointAxisPlaneProducer)((IDesignAssociatedPlane)getFirstTarget()).getGeometryProducer()).getSourcePoint().getPoint();
 
         // The plane moves with the dependent transform; the point and axis move with the second
         // target's transform.

@@ -105,7 +105,7 @@ namespace com.renvonix.design.ops
 			{
 				return this.revolveAxisCache;
 			}
-			return axisProxy.getTransform().transform(((IAxisProducerXYZ)producer).getAxis());
+			return axisProxy.getTransform().transform(producer.getAxis());
 		}
 
 		public virtual AxisXYZ getRevolveAxisCache()
@@ -172,12 +172,12 @@ namespace com.renvonix.design.ops
 					// original position.
 					if (producer is com.renvonix.design.server.SketchLineAxisProducer)
 					{
-						AxisXYZ axis = ((IAxisProducerXYZ)producer).getAxis();
+						AxisXYZ axis = producer.getAxis();
 						actualAxis = transform.transform(axis);
 					}
 					else if (producer != null)
 					{
-						actualAxis = ((IAxisProducerXYZ)producer).getAxis();
+						actualAxis = producer.getAxis();
 					}
 					OperationTargetProxy newTargetProxy = new OperationTargetProxy(new DesignPrimaryAxis(this.getWorkspace(), actualAxis, "CopyPattern"));
 					// When the producer is null, actualAxis stays null and the new proxy wraps a
@@ -252,12 +252,12 @@ namespace com.renvonix.design.ops
 					AxisXYZ actualAxis = null;
 					if (producer is com.renvonix.design.server.SketchLineAxisProducer)
 					{
-						AxisXYZ axis = ((IAxisProducerXYZ)producer).getAxis();
+						AxisXYZ axis = producer.getAxis();
 						actualAxis = mirrorTransform.transform(axis);
 					}
 					else if (producer != null)
 					{
-						actualAxis = ((IAxisProducerXYZ)producer).getAxis();
+						actualAxis = producer.getAxis();
 					}
 					// This branch uses the same "CopyPattern" label as the transform case, while
 					// the versioned branch above uses "MirroredAxis".
@@ -317,7 +317,7 @@ namespace com.renvonix.design.ops
 			{
 				// axisProxy must be set here; operations built with a null proxy reach this line
 				// only if they are geometry instances.
-				IAxisProducerXYZ producer = (IAxisProducerXYZ) this.axisProxy.findAxisTarget(this.getWorkspace());
+				IAxisProducerXYZ producer = this.axisProxy.findAxisTarget(this.getWorkspace());
 				revolveAxis = producer.getAxis();
 				// the cache is updated even if the operation fails below.
 				this.revolveAxisCache = revolveAxis;

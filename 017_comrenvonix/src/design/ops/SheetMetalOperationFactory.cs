@@ -133,7 +133,7 @@ namespace com.renvonix.design.ops
 					// below, and the catch block cancels whatever session is current.
 					if (this.session.getCurrentSketchSession() != null)
 					{
-						((IBlockDefinitionSession)this.session.getCurrentSketchSession()).cancel();
+                        this.session.getCurrentSketchSession().cancel();
 					}
 					vector = sketchPlane.normal;
 					// The extrusion vector is the profile plane's unit normal scaled to the depth.
@@ -181,11 +181,11 @@ namespace com.renvonix.design.ops
 						LineUV figure4 = new LineUV(referenceStart2UV, referenceStart1UV);
 						// Four construction lines form a closed loop: near edge, side, far edge,
 						// side.
-						IBlockPrimitive referencePrimitive1 = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).newPrimitive(figure1, true, false, new EntityHeaderProperties(0, null));
-						IBlockPrimitive referencePrimitive2 = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).newPrimitive(figure2, true, false, new EntityHeaderProperties(0, null));
-						IBlockPrimitive referencePrimitive3 = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).newPrimitive(figure3, true, false, new EntityHeaderProperties(0, null));
-						IBlockPrimitive referencePrimitive4 = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).newPrimitive(figure4, true, false, new EntityHeaderProperties(0, null));
-						IBlockPrimitive blockPrimitive1 = ((IBlockDefinitionSession)iDesignSketchSession).newPrimitiveForObject(null, remoteAxisProducer, false, true, true);
+						IBlockPrimitive referencePrimitive1 = iDesignSketchSession.newPrimitive(figure1, true, false, new EntityHeaderProperties(0, null));
+						IBlockPrimitive referencePrimitive2 = iDesignSketchSession.newPrimitive(figure2, true, false, new EntityHeaderProperties(0, null));
+						IBlockPrimitive referencePrimitive3 = iDesignSketchSession.newPrimitive(figure3, true, false, new EntityHeaderProperties(0, null));
+						IBlockPrimitive referencePrimitive4 = iDesignSketchSession.newPrimitive(figure4, true, false, new EntityHeaderProperties(0, null));
+						IBlockPrimitive blockPrimitive1 = iDesignSketchSession.newPrimitiveForObject(null, remoteAxisProducer, false, true, true);
 						Array relationTargets = new Array();
 						IReferencePointUV referencePointSide1 = null;
 						IReferencePointUV referencePointSide2 = null;
@@ -201,43 +201,43 @@ namespace com.renvonix.design.ops
 						referencePointSide2 = referencePrimitive2.getReferencePoint(referenceEnd1UV);
 						relationTargets.add(referencePointSide1);
 						relationTargets.add(referencePointSide2);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						success = iDesignSketchSession.addBlockRelations(parallelxy, relationTargets, sketchChanged);
 						relationTargets.clear();
 						referencePointSide1 = referencePrimitive2.getReferencePoint(referenceEnd2UV);
 						referencePointSide2 = referencePrimitive3.getReferencePoint(referenceEnd2UV);
 						relationTargets.add(referencePointSide1);
 						relationTargets.add(referencePointSide2);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						success = iDesignSketchSession.addBlockRelations(parallelxy, relationTargets, sketchChanged);
 						relationTargets.clear();
 						referencePointSide1 = referencePrimitive3.getReferencePoint(referenceStart2UV);
 						referencePointSide2 = referencePrimitive4.getReferencePoint(referenceStart2UV);
 						relationTargets.add(referencePointSide1);
 						relationTargets.add(referencePointSide2);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						success = iDesignSketchSession.addBlockRelations(parallelxy, relationTargets, sketchChanged);
 						relationTargets.clear();
 						referencePointSide1 = referencePrimitive4.getReferencePoint(referenceStart1UV);
 						referencePointSide2 = referencePrimitive1.getReferencePoint(referenceStart1UV);
 						relationTargets.add(referencePointSide1);
 						relationTargets.add(referencePointSide2);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						success = iDesignSketchSession.addBlockRelations(parallelxy, relationTargets, sketchChanged);
 						relationTargets.clear();
 						// Opposite sides are constrained pairwise, and equal-length relations tie
 						// adjacent sides, so the rectangle keeps its shape under edits.
 						relationTargets.add(referencePrimitive1.getReferenceFigures().front());
 						relationTargets.add(referencePrimitive3.getReferenceFigures().front());
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(collinear, relationTargets, sketchChanged);
+						success = iDesignSketchSession.addBlockRelations(collinear, relationTargets, sketchChanged);
 						relationTargets.clear();
 						relationTargets.add(referencePrimitive2);
 						relationTargets.add(referencePrimitive4);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(collinear, relationTargets, sketchChanged);
+						success = iDesignSketchSession.addBlockRelations(collinear, relationTargets, sketchChanged);
 						relationTargets.clear();
 						relationTargets.add(referencePrimitive1);
 						relationTargets.add(referencePrimitive2);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(equallength, relationTargets, sketchChanged);
+						success = iDesignSketchSession.addBlockRelations(equallength, relationTargets, sketchChanged);
 						relationTargets.clear();
 						relationTargets.add(referencePrimitive4);
 						relationTargets.add(referencePrimitive1);
-						success = ((IBlockDefinitionSessionReplicated)iDesignSketchSession).addBlockRelations(equallength, relationTargets, sketchChanged);
+						success = iDesignSketchSession.addBlockRelations(equallength, relationTargets, sketchChanged);
 						relationTargets.clear();
 						// Commits the current session. If the commit yields null, control falls
 						// through and null is returned.
@@ -253,10 +253,10 @@ namespace com.renvonix.design.ops
 			}
 			catch (System.Exception exception)
 			{
-				Throwable throwable = (Throwable)ThrowableWrapper.wrapThrowable(exception);
+				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
 				if (this.session.getCurrentSketchSession() != null)
 				{
-					((IBlockDefinitionSession)this.session.getCurrentSketchSession()).cancel();
+                    this.session.getCurrentSketchSession().cancel();
 				}
 			}
 			// Every failure path, including a caught exception, ends here with null and no
@@ -319,7 +319,7 @@ namespace com.renvonix.design.ops
 				{
 					if (this.session.getCurrentSketchSession() != null)
 					{
-						((IBlockDefinitionSession)this.session.getCurrentSketchSession()).cancel();
+                        this.session.getCurrentSketchSession().cancel();
 					}
 					IDesignSketchSession sketchSession = null;
 					FlangeAxisProducer newInnerAxisProducer = null;
@@ -427,8 +427,8 @@ namespace com.renvonix.design.ops
 						PointUV innerEnd = plane.mapXYZtoUV(newInnerAxisProducer.GetEndPoint());
 						PointUV outerStart = plane.mapXYZtoUV(newOuterAxisProducer.GetStartPoint());
 						PointUV outerEnd = plane.mapXYZtoUV(newOuterAxisProducer.GetEndPoint());
-						IBlockPrimitive innerAxisProducerPrimitive = ((IBlockDefinitionSession)sketchSession).newPrimitiveForObject(null, newInnerAxisProducer, false, true, true);
-						IBlockPrimitive outerAxisProducerPrimitive = ((IBlockDefinitionSession)sketchSession).newPrimitiveForObject(null, newOuterAxisProducer, false, true, true);
+						IBlockPrimitive innerAxisProducerPrimitive = sketchSession.newPrimitiveForObject(null, newInnerAxisProducer, false, true, true);
+						IBlockPrimitive outerAxisProducerPrimitive = sketchSession.newPrimitiveForObject(null, newOuterAxisProducer, false, true, true);
 						PointUV innerStart2 = plane.mapXYZtoUV(endPoint0Inner);
 						PointUV innerEnd2 = plane.mapXYZtoUV(endPoint1Inner2);
 						PointUV outerStart2 = plane.mapXYZtoUV(endPoint0Outer);
@@ -460,13 +460,13 @@ namespace com.renvonix.design.ops
 						// producers supply these primitives rather than the model edges.
 						if (includePrimitiveForProducer)
 						{
-							innerFlangePrimitive = ((IBlockDefinitionSession)sketchSession).newPrimitiveForObject(null, innerEdge, false, true, true);
-							outerFlangePrimitive = ((IBlockDefinitionSession)sketchSession).newPrimitiveForObject(null, outerEdge, false, true, true);
+							innerFlangePrimitive = sketchSession.newPrimitiveForObject(null, innerEdge, false, true, true);
+							outerFlangePrimitive = sketchSession.newPrimitiveForObject(null, outerEdge, false, true, true);
 						}
 						else
 						{
-							innerFlangePrimitive = ((IBlockDefinitionSession)sketchSession).newPrimitiveForObject(null, newInnerPlaneProfileAxisProducer, false, true, true);
-							outerFlangePrimitive = ((IBlockDefinitionSession)sketchSession).newPrimitiveForObject(null, newOuterPlaneProfileAxisProducer, false, true, true);
+							innerFlangePrimitive = sketchSession.newPrimitiveForObject(null, newInnerPlaneProfileAxisProducer, false, true, true);
+							outerFlangePrimitive = sketchSession.newPrimitiveForObject(null, newOuterPlaneProfileAxisProducer, false, true, true);
 						}
 						// The four lines run inner edge, end side, outer edge, start side, so
 						// consecutive lines share a corner point.
@@ -474,10 +474,10 @@ namespace com.renvonix.design.ops
 						LineUV figure2 = new LineUV(innerEnd2, outerEnd2);
 						LineUV figure3 = new LineUV(outerEnd2, outerStart2);
 						LineUV figure4 = new LineUV(outerStart2, innerStart2);
-						IBlockPrimitive referencePrimitive0 = ((IBlockDefinitionSessionReplicated)sketchSession).newPrimitive(figure1, true, false, new EntityHeaderProperties(0, null));
-						IBlockPrimitive referencePrimitive1 = ((IBlockDefinitionSessionReplicated)sketchSession).newPrimitive(figure2, true, false, new EntityHeaderProperties(0, null));
-						IBlockPrimitive referencePrimitive2 = ((IBlockDefinitionSessionReplicated)sketchSession).newPrimitive(figure3, true, false, new EntityHeaderProperties(0, null));
-						IBlockPrimitive referencePrimitive3 = ((IBlockDefinitionSessionReplicated)sketchSession).newPrimitive(figure4, true, false, new EntityHeaderProperties(0, null));
+						IBlockPrimitive referencePrimitive0 = sketchSession.newPrimitive(figure1, true, false, new EntityHeaderProperties(0, null));
+						IBlockPrimitive referencePrimitive1 = sketchSession.newPrimitive(figure2, true, false, new EntityHeaderProperties(0, null));
+						IBlockPrimitive referencePrimitive2 = sketchSession.newPrimitive(figure3, true, false, new EntityHeaderProperties(0, null));
+						IBlockPrimitive referencePrimitive3 = sketchSession.newPrimitive(figure4, true, false, new EntityHeaderProperties(0, null));
 						LineUV diffFigure = new LineUV(innerStart2, innerEnd2);
 						LineUV diffFigure2 = new LineUV(shiftPointUVStart, shiftPointUVEnd);
 						Array relationTargets = new Array();
@@ -498,36 +498,36 @@ namespace com.renvonix.design.ops
 						referencePoint2 = referencePrimitive1.getReferencePoint(innerEnd2);
 						relationTargets.add(referencePoint1);
 						relationTargets.add(referencePoint2);
-						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						success = sketchSession.addBlockRelations(parallelxy, relationTargets, sketchChanged);
 						relationTargets.clear();
 						referencePoint1 = referencePrimitive1.getReferencePoint(outerEnd2);
 						referencePoint2 = referencePrimitive2.getReferencePoint(outerEnd2);
 						relationTargets.add(referencePoint1);
 						relationTargets.add(referencePoint2);
-						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						success = sketchSession.addBlockRelations(parallelxy, relationTargets, sketchChanged);
 						relationTargets.clear();
 						referencePoint1 = referencePrimitive2.getReferencePoint(outerStart2);
 						referencePoint2 = referencePrimitive3.getReferencePoint(outerStart2);
 						relationTargets.add(referencePoint1);
 						relationTargets.add(referencePoint2);
-						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						success = sketchSession.addBlockRelations(parallelxy, relationTargets, sketchChanged);
 						relationTargets.clear();
 						referencePoint1 = referencePrimitive3.getReferencePoint(innerStart2);
 						referencePoint2 = referencePrimitive0.getReferencePoint(innerStart2);
 						relationTargets.add(referencePoint1);
 						relationTargets.add(referencePoint2);
-						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(parallelxy, relationTargets, sketchChanged);
+						success = sketchSession.addBlockRelations(parallelxy, relationTargets, sketchChanged);
 						relationTargets.clear();
 						relationTargets.add(referencePrimitive0.getReferenceFigures().front());
 						relationTargets.add(referencePrimitive2.getReferenceFigures().front());
 						// Inner and outer profile lines are constrained to each other. The next
 						// relation ties the inner line to the inner axis primitive so the profile
 						// follows the bend axis.
-						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(collinear, relationTargets, sketchChanged);
+						success = sketchSession.addBlockRelations(collinear, relationTargets, sketchChanged);
 						relationTargets.clear();
 						relationTargets.add(referencePrimitive0.getReferenceFigures().front());
 						relationTargets.add(innerAxisProducerPrimitive.getReferenceFigures().front());
-						success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(horizontal, relationTargets, sketchChanged);
+						success = sketchSession.addBlockRelations(horizontal, relationTargets, sketchChanged);
 						relationTargets.clear();
 						DimensionStyle defaultDimStyle = this.workspace.getDefaultDimStyle();
 						DimensionAnnotation annotation = new DimensionAnnotation(defaultDimStyle, this.workspace.getUnitOptions(), new EntityHeaderProperties(0, null), this.workspace.getDistanceFactory().newMeasurement(0.0), new TextBundle(defaultDimStyle.dimTextFont));
@@ -552,11 +552,11 @@ namespace com.renvonix.design.ops
 							linearDimensionUV = LinearDimensionUV.newParallelDimension(defaultDimStyle, annotation, new EntityHeaderProperties(0, null), pt2, pt1, textPoint1, dimensionAxis);
 							if (iReferencedFigure != null)
 							{
-								IBlockDimension blockDimension = ((IBlockDefinitionSessionReplicated)sketchSession).newCartesianDimension(linearDimensionUV, iReferencedFigure, (IReferenceFigureUV)referencePoint1, referencePoint2, referencePoint1, true);
+								IBlockDimension blockDimension = sketchSession.newCartesianDimension(linearDimensionUV, iReferencedFigure, referencePoint1, referencePoint2, referencePoint1, true);
 							}
 							else
 							{
-								IBlockDimension blockDimension2 = ((IBlockDefinitionSessionReplicated)sketchSession).newCartesianDimension(linearDimensionUV, (IReferenceFigureUV)referencePoint1, (IReferenceFigureUV)referencePoint2, referencePoint1, referencePoint2, true);
+								IBlockDimension blockDimension2 = sketchSession.newCartesianDimension(linearDimensionUV, referencePoint1, referencePoint2, referencePoint1, referencePoint2, true);
 							}
 						}
 						IReferenceFigureUV iReferencedFigure2 = (IReferenceFigureUV)referencePrimitive1.getReferenceFigures().front();
@@ -577,11 +577,11 @@ namespace com.renvonix.design.ops
 							linearDimensionUV2 = LinearDimensionUV.newParallelDimension(defaultDimStyle, annotation2, new EntityHeaderProperties(0, null), pt1, pt2, textPoint2, dimensionAxis);
 							if (iReferencedFigure2 != null)
 							{
-								IBlockDimension blockDimension3 = ((IBlockDefinitionSessionReplicated)sketchSession).newCartesianDimension(linearDimensionUV2, (IReferenceFigureUV)referencePoint1, iReferencedFigure2, referencePoint1, referencePoint2, true);
+								IBlockDimension blockDimension3 = sketchSession.newCartesianDimension(linearDimensionUV2, referencePoint1, iReferencedFigure2, referencePoint1, referencePoint2, true);
 							}
 							else
 							{
-								IBlockDimension blockDimension4 = ((IBlockDefinitionSessionReplicated)sketchSession).newCartesianDimension(linearDimensionUV2, (IReferenceFigureUV)referencePoint1, (IReferenceFigureUV)referencePoint2, referencePoint1, referencePoint2, true);
+								IBlockDimension blockDimension4 = sketchSession.newCartesianDimension(linearDimensionUV2, referencePoint1, referencePoint2, referencePoint1, referencePoint2, true);
 							}
 						}
 						IReferenceFigureUV legPrimitive = null;
@@ -622,11 +622,11 @@ namespace com.renvonix.design.ops
 							diamensionUV = LinearDimensionUV.newParallelDimension(defaultDimStyle, annotation3, new EntityHeaderProperties(0, null), pt1, pt2, textPoint3, dimensionAxis);
 							if (legPrimitive != null && otherFlange != null)
 							{
-								IBlockDimension blockDimension5 = ((IBlockDefinitionSessionReplicated)sketchSession).newCartesianDimension(diamensionUV, (IDoubleParameter)newLegLengthParameter, otherFlange, legPrimitive, referencePoint1, referencePoint2, true);
+								IBlockDimension blockDimension5 = sketchSession.newCartesianDimension(diamensionUV, newLegLengthParameter, otherFlange, legPrimitive, referencePoint1, referencePoint2, true);
 							}
 							else
 							{
-								IBlockDimension blockDimension6 = ((IBlockDefinitionSessionReplicated)sketchSession).newCartesianDimension(diamensionUV, (IDoubleParameter)newLegLengthParameter, (IReferenceFigureUV)referencePoint1, (IReferenceFigureUV)referencePoint2, referencePoint1, referencePoint2, true);
+								IBlockDimension blockDimension6 = sketchSession.newCartesianDimension(diamensionUV, newLegLengthParameter, referencePoint1, referencePoint2, referencePoint1, referencePoint2, true);
 							}
 						}
 						// Without taper matching, equal-length and collinear relations keep the
@@ -636,15 +636,15 @@ namespace com.renvonix.design.ops
 						{
 							relationTargets.add(referencePrimitive0);
 							relationTargets.add(referencePrimitive1);
-							success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(equallength, relationTargets, sketchChanged);
+							success = sketchSession.addBlockRelations(equallength, relationTargets, sketchChanged);
 							relationTargets.clear();
 							relationTargets.add(referencePrimitive3);
 							relationTargets.add(referencePrimitive0);
-							success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(equallength, relationTargets, sketchChanged);
+							success = sketchSession.addBlockRelations(equallength, relationTargets, sketchChanged);
 							relationTargets.clear();
 							relationTargets.add(referencePrimitive1);
 							relationTargets.add(referencePrimitive3);
-							success = ((IBlockDefinitionSessionReplicated)sketchSession).addBlockRelations(collinear, relationTargets, sketchChanged);
+							success = sketchSession.addBlockRelations(collinear, relationTargets, sketchChanged);
 							relationTargets.clear();
 						}
 						else
@@ -669,7 +669,7 @@ namespace com.renvonix.design.ops
 								// below.
 								if (iReferencedFigure != null && angularDimension1 != null)
 								{
-									IBlockDimension blockDimension7 = ((IBlockDefinitionSessionReplicated)sketchSession).newAngularDimension(angularDimension1, (IReferenceAxisUV)iRefFigureNewFlange, (IReferenceAxisUV)iReferencedFigure, referencePoint2, referencePoint1, true);
+									IBlockDimension blockDimension7 = sketchSession.newAngularDimension(angularDimension1, (IReferenceAxisUV)iRefFigureNewFlange, (IReferenceAxisUV)iReferencedFigure, referencePoint2, referencePoint1, true);
 								}
 							}
 							DimensionAnnotation annotation5 = new DimensionAnnotation(defaultDimStyle, this.workspace.getUnitOptions(), new EntityHeaderProperties(0, null), this.workspace.getAngleFactory().newMeasurement(0.0), new TextBundle(defaultDimStyle.dimTextFont));
@@ -688,7 +688,7 @@ namespace com.renvonix.design.ops
 								angularDimension2 = new AngularDimensionUV(defaultDimStyle, annotation5, new EntityHeaderProperties(0, null), 1, figure, figure2Axis, pt2, pt1, textPoint5);
 								if (iReferencedFigure != null && angularDimension2 != null)
 								{
-									IBlockDimension blockDimension8 = ((IBlockDefinitionSessionReplicated)sketchSession).newAngularDimension(angularDimension2, (IReferenceAxisUV)iReferencedFigure2, (IReferenceAxisUV)iRefFigureNewFlange, referencePoint2, referencePoint1, true);
+									IBlockDimension blockDimension8 = sketchSession.newAngularDimension(angularDimension2, (IReferenceAxisUV)iReferencedFigure2, (IReferenceAxisUV)iRefFigureNewFlange, referencePoint2, referencePoint1, true);
 								}
 							}
 						}
@@ -707,10 +707,10 @@ namespace com.renvonix.design.ops
 			{
 				// On any exception the open session is cancelled, so no half-built sketch stays
 				// active.
-				Throwable throwable = (Throwable)ThrowableWrapper.wrapThrowable(exception);
+				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
 				if (this.session.getCurrentSketchSession() != null)
 				{
-					((IBlockDefinitionSession)this.session.getCurrentSketchSession()).cancel();
+                    this.session.getCurrentSketchSession().cancel();
 				}
 			}
 			iDesignSketch = null;
@@ -786,7 +786,7 @@ namespace com.renvonix.design.ops
 			catch (System.Exception exception)
 			{
 				// Exceptions are converted and swallowed, so callers see only a null operation.
-				Throwable throwable = (Throwable)ThrowableWrapper.wrapThrowable(exception);
+				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
 				flangeOperation = null;
 			}
 			return flangeOperation;
@@ -1087,7 +1087,7 @@ namespace com.renvonix.design.ops
 			}
 			else if (allowSketches)
 			{
-				proxy = this.orb.narrow((IRemote)((IDesignSketch)target));
+				proxy = this.orb.narrow((IDesignSketch)target);
 			}
 			else
 			{
@@ -1124,7 +1124,7 @@ namespace com.renvonix.design.ops
 		{
 			// Returns the first layer face in the edge's face order. An edge with several layer
 			// faces yields only that first one.
-			ForwardIterator f = ((IFaceSource)edge).getFaces().start();
+			ForwardIterator f = edge.getFaces().start();
 			while (!f.atEnd())
 			{
 				IFace face = (IFace)f.nextElement();
@@ -1144,7 +1144,7 @@ namespace com.renvonix.design.ops
 		private IFace getNonLayerFace(IEdge edge)
 		{
 			// Returns the first face that is not a layer face, in the same iteration order.
-			ForwardIterator f = ((IFaceSource)edge).getFaces().start();
+			ForwardIterator f = edge.getFaces().start();
 			while (!f.atEnd())
 			{
 				IFace face = (IFace)f.nextElement();
@@ -1181,7 +1181,7 @@ namespace com.renvonix.design.ops
 			int[] bends = new int[1];
 			int[] n = new int[1];
 			bool success = layerFace.getSheetMetalIDs(bends, n);
-			ForwardIterator f = ((IEdgeSource)nonLayerFace).getEdges().start();
+			ForwardIterator f = nonLayerFace.getEdges().start();
 			while (!f.atEnd())
 			{
 				IEdge layerEdge = (IEdge)f.nextElement();
@@ -1225,7 +1225,7 @@ namespace com.renvonix.design.ops
 			int same;
 			// Exact point equality in the stored direction. An edge with the same end points but
 			// reversed direction does not count as the same edge.
-			if (!thisStart.Equals((object)thatStart) || !thisEnd.Equals((object)thatEnd))
+			if (!thisStart.Equals(thatStart) || !thisEnd.Equals(thatEnd))
 			{
 				same = 0;
 			}

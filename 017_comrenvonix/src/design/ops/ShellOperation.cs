@@ -191,7 +191,7 @@ namespace com.renvonix.design.ops
 				OperationTargetProxy proxy = (OperationTargetProxy)removedIt.nextElement();
 				// Each proxy is looked up again by face so renumbered topology after an upstream
 				// change is still found.
-				ITopologyObject target = proxy.findTopologyTarget((IDesignWorkspace)this.getWorkspace());
+				ITopologyObject target = proxy.findTopologyTarget(this.getWorkspace());
 				removedFaces.add(target);
 			} 
 
@@ -202,7 +202,7 @@ namespace com.renvonix.design.ops
 			while (!multiThickIt.atEnd())
 			{
 				OperationTargetProxy proxy = (OperationTargetProxy)multiThickIt.nextElement();
-				ITopologyObject target = proxy.findTopologyTarget((IDesignWorkspace)this.getWorkspace());
+				ITopologyObject target = proxy.findTopologyTarget(this.getWorkspace());
 				multiThickFaces.add(target);
 			}
 

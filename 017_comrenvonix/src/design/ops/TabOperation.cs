@@ -38,7 +38,7 @@ namespace com.renvonix.design.ops
         {
 
             bool flip = true;
-            com.renvonix.design.server.DesignSketch newSketch = ((com.renvonix.design.server.DesignSketch)((BooleanSketchOperation)this).getSketch()).mirror(plane);
+            com.renvonix.design.server.DesignSketch newSketch = ((com.renvonix.design.server.DesignSketch)this.getSketch()).mirror(plane);
 
             TopologyOperation result = new TabOperation(newSketch, isReversed ^ flip);
             TopologyOperation _retval = result;
@@ -58,7 +58,7 @@ namespace com.renvonix.design.ops
                 throw new BooleanSketchOperation.InvalidGeometryForOperationException(this);
             }
 
-            double thickness = ((com.renvonix.parametrics.IParameter)((com.renvonix.design.server.DesignPart)getDesign()).getSheetMetalAnchor().getThickness()).getDoubleValue();
+            double thickness = ((com.renvonix.design.server.DesignPart)getDesign()).getSheetMetalAnchor().getThickness().getDoubleValue();
 
             if (isReversed)
             {

@@ -49,7 +49,7 @@ namespace com.renvonix.design.ops
 
             if (distance != null)
             {
-                ((com.fenvovio.jgl.Container)parameters).add((object)distance);
+                parameters.add(distance);
             }
 
             com.fenvovio.jgl.Sequence _retval = parameters;
@@ -109,8 +109,8 @@ namespace com.renvonix.design.ops
             double firstRadius = 0.0;
             double secondRadius = 0.0;
             double answer = 0.0;
-            object firstProxy = (object)getFirstTarget();
-            object secondProxy = (object)getSecondTarget();
+            object firstProxy = getFirstTarget();
+            object secondProxy = getSecondTarget();
 
             com.renvonix.topology.IGeometrySource firstSource = null;
             if (firstProxy is com.renvonix.topology.IGeometrySource)
@@ -122,16 +122,16 @@ namespace com.renvonix.design.ops
             {
                 secondSource = (com.renvonix.topology.IGeometrySource)secondProxy;
             }
-            double defaultConvert = ((com.renvonix.engineering.IEngineeringWorkspace)((com.renvonix.design.server.DesignComponent)this).getOwner()).getDefaultUnitConversionFactor();
+            double defaultConvert = this.getOwner().getDefaultUnitConversionFactor();
 
             double memberOneUnits;
             double memberTwoUnits;
             memberOneUnits = (getFirstMemberLocal() != null) ?
-                    ((com.renvonix.engineering.IEngineeringWorkspace)((com.renvonix.design.server.DesignComponent)getFirstMemberLocal()).getOwner()).
+                    getFirstMemberLocal().getOwner().
                     getDefaultUnitConversionFactor() : defaultConvert;
 
             memberTwoUnits = (getSecondMemberLocal() != null) ?
-                    ((com.renvonix.engineering.IEngineeringWorkspace)((com.renvonix.design.server.DesignComponent)getSecondMemberLocal()).getOwner()).
+                    getSecondMemberLocal().getOwner().
                     getDefaultUnitConversionFactor() : defaultConvert;
 
             if (firstSource != null)

@@ -37,14 +37,14 @@ namespace com.renvonix.design.ops
                     1);
 
             com.renvonix.geometry.PointXYZ firstTangentTargetOrigin =
-                    ((com.renvonix.geometry.IPointProducerXYZ)((ITangentPlaneProducer)((com.renvonix.design.server.DesignAssociatedPlane)getFirstTarget())
-                    .getGeometryProducer()).getSourcePoint()).getPoint();
+                    ((ITangentPlaneProducer)((com.renvonix.design.server.DesignAssociatedPlane)getFirstTarget())
+                    .getGeometryProducer()).getSourcePoint().getPoint();
 
             com.renvonix.geometry.PlaneXYZ sourceFacetan =
                     ((ITangentPlaneProducer)((com.renvonix.design.server.DesignAssociatedPlane)getFirstTarget())
                      .getGeometryProducer()).getSourceFace().getTangentPlane(firstTangentTargetOrigin);
 
-            com.renvonix.geometry.PlaneXYZ restingPlane = ((com.renvonix.design.server.DesignPlane)(com.renvonix.design.server.DesignAssociatedPlane)getFirstTarget()).getPlane();
+            com.renvonix.geometry.PlaneXYZ restingPlane = ((com.renvonix.design.server.DesignAssociatedPlane)getFirstTarget()).getPlane();
 
             if (startProxyLocal.Equals(paProxy))
             {
@@ -82,8 +82,8 @@ namespace com.renvonix.design.ops
                     1);
 
             com.renvonix.geometry.PointXYZ firstTangentTargetOrigin =
-                    ((com.renvonix.geometry.IPointProducerXYZ)((ITangentPlaneProducer)((IDesignAssociatedGeometry)getFirstTarget())
-                    .getGeometryProducer()).getSourcePoint()).getPoint();
+                    ((ITangentPlaneProducer)((IDesignAssociatedGeometry)getFirstTarget())
+                    .getGeometryProducer()).getSourcePoint().getPoint();
             com.renvonix.geometry.PlaneXYZ sourceFacetan =
                     ((ITangentPlaneProducer)((IDesignAssociatedGeometry)getFirstTarget())
                     .getGeometryProducer()).getSourceFace().getTangentPlane(firstTangentTargetOrigin);
@@ -92,7 +92,7 @@ namespace com.renvonix.design.ops
 
             com.renvonix.geometry.TransformXYZ stx = getSecondMateTarget().getTransform();
 
-            com.renvonix.geometry.PlaneXYZ restingPlane = ((com.renvonix.geometry.IPlaneProducerXYZ)
+            com.renvonix.geometry.PlaneXYZ restingPlane = (
                     (IDesignAssociatedPlane)getFirstTarget()).getPlane();
 
             restingPlane = dtx.transform(restingPlane);

@@ -71,7 +71,7 @@ namespace com.renvonix.design.ops
 
             com.renvonix.geometry.TransformXYZ dtx = getDependentTransform();
 
-            com.renvonix.geometry.PlaneXYZ restingPlane = ((com.renvonix.geometry.IPlaneProducerXYZ)
+            com.renvonix.geometry.PlaneXYZ restingPlane = (
                     (IDesignAssociatedPlane)getFirstTarget()).getPlane();
 
             restingPlane = dtx.transform(restingPlane);
@@ -105,9 +105,9 @@ namespace com.renvonix.design.ops
             {
                 if (startProxyLocal.Equals(paProxy))
                 {
-                    com.renvonix.geometry.PlaneXYZ sourceFacePlane = ((com.renvonix.geometry.IPlaneProducerXYZ)
+                    com.renvonix.geometry.PlaneXYZ sourceFacePlane =
                             ((ITangentSlopePlaneProducer)((IDesignAssociatedGeometry)getFirstTarget()).
-                            getGeometryProducer()).getSourcePlane()).getPlane();
+                            getGeometryProducer()).getSourcePlane().getPlane();
 
                     com.renvonix.geometry.TransformXYZ stx = getSecondMateTarget().getTransform();
 

@@ -50,7 +50,7 @@ namespace com.renvonix.design.ops
         {
 
             com.fenvovio.jgl.Sequence proxies = base.getTargetProxies();
-            ((com.fenvovio.jgl.Container)proxies).add((object)getSurfaceProxy());
+            proxies.add(getSurfaceProxy());
             com.fenvovio.jgl.Sequence _retval = proxies;
 
             return _retval;
@@ -66,17 +66,17 @@ namespace com.renvonix.design.ops
             com.fenvovio.jgl.Sequence proxyTargets = getTargetProxies();
 
             com.fenvovio.jgl.Sequence targets = new com.fenvovio.jgl.Array();
-            if (getWorkspace().getOwnedDesignLocal() is com.renvonix.design.server.DesignPart && ((com.fenvovio.jgl.Container)proxyTargets).isEmpty() == false)
+            if (getWorkspace().getOwnedDesignLocal() is com.renvonix.design.server.DesignPart && proxyTargets.isEmpty() == false)
             {
-                for (com.fenvovio.jgl.ForwardIterator iter = ((com.fenvovio.jgl.Container)proxyTargets).start(); !iter.atEnd(); )
+                for (com.fenvovio.jgl.ForwardIterator iter = proxyTargets.start(); !iter.atEnd(); )
                 {
-                    Object targetProxy = (Object)((java.util.Enumeration)iter).nextElement();
+                    Object targetProxy = iter.nextElement();
                     if ((targetProxy) is OperationTargetProxy)
                     {
                         try
                         {
                             IDesignSurface target = ((OperationTargetProxy)targetProxy).findSurface(getWorkspace());
-                            ((com.fenvovio.jgl.Container)targets).add((object)target);
+                            targets.add(target);
                         }
                         catch (com.renvonix.topology.TopologyException)
                         {
@@ -84,7 +84,7 @@ namespace com.renvonix.design.ops
                     }
                     else
                     {
-                        ((com.fenvovio.jgl.Container)targets).add(targetProxy);
+                        targets.add(targetProxy);
                     }
                 }
             }
@@ -98,7 +98,7 @@ namespace com.renvonix.design.ops
         {
 
             IDesignSurface srfTarget = getTargetFromProxy(surfaceProxy);
-            return ((com.renvonix.utils.INameProducer)srfTarget).getName();
+            return srfTarget.getName();
         }
         [JavaFlags(4)]
         [JavaThrownExceptions(
@@ -137,7 +137,7 @@ namespace com.renvonix.design.ops
         {
 
             IDesignSurface target = getTargetFromProxy(surfaceProxy);
-            IDesign design = ((IDesignComponent)((DesignOperation)this).getState()).getOwner().getOwnedDesign();
+            IDesign design = this.getState().getOwner().getOwnedDesign();
             java.lang.Integer id = design.getActiveConfiguration().getId();
             com.renvonix.topology.ISolidBody srfBody = target.getSurfaceBody(id);
             com.renvonix.topology.ISolidBody _retval = srfBody;

@@ -45,12 +45,12 @@ namespace com.renvonix.design.ops
 
             if (outsideOffset != null)
             {
-                ((com.fenvovio.jgl.Container)parameters).add((object)outsideOffset);
+                parameters.add(outsideOffset);
             }
 
             if (insideOffset != null)
             {
-                ((com.fenvovio.jgl.Container)parameters).add((object)insideOffset);
+                parameters.add(insideOffset);
             }
 
             return parameters;
@@ -125,8 +125,8 @@ namespace com.renvonix.design.ops
                 throw new ThinSketchOperation.ThinWallComplexFigureSketchNotSupportedException(this);
             }
 
-            com.renvonix.geometry.PlaneXYZ dataPlane = ((BooleanSketchOperation)this).getSketch().getPlane();
-            com.renvonix.geometry.FigureUV sketch = ((BooleanSketchOperation)this).getSketch().getFigure();
+            com.renvonix.geometry.PlaneXYZ dataPlane = this.getSketch().getPlane();
+            com.renvonix.geometry.FigureUV sketch = this.getSketch().getFigure();
 
             if (sketch == null)
             {
@@ -140,9 +140,9 @@ namespace com.renvonix.design.ops
 
             bool bodyCreated = false;
             // create the closed figures
-            for (com.fenvovio.jgl.ForwardIterator iter = ((com.fenvovio.jgl.Container)sketch.getClosedFigures()).start(); !iter.atEnd(); )
+            for (com.fenvovio.jgl.ForwardIterator iter = sketch.getClosedFigures().start(); !iter.atEnd(); )
             {
-                com.renvonix.geometry.FigureUV figure = (com.renvonix.geometry.FigureUV)((com.fenvovio.jgl.InputIterator)iter).get();
+                com.renvonix.geometry.FigureUV figure = (com.renvonix.geometry.FigureUV)iter.get();
 
                 if (applyToolBodyFigure(state, transaction, dataPlane, figure, null))
                 {
@@ -152,9 +152,9 @@ namespace com.renvonix.design.ops
                 iter.advance();
             }
             // create the open figures
-            for (com.fenvovio.jgl.ForwardIterator iter = ((com.fenvovio.jgl.Container)sketch.getOpenFigures()).start(); !iter.atEnd(); )
+            for (com.fenvovio.jgl.ForwardIterator iter = sketch.getOpenFigures().start(); !iter.atEnd(); )
             {
-                com.renvonix.geometry.FigureUV figure = (com.renvonix.geometry.FigureUV)((com.fenvovio.jgl.InputIterator)iter).get();
+                com.renvonix.geometry.FigureUV figure = (com.renvonix.geometry.FigureUV)iter.get();
 
                 if (applyToolBodyFigure(state, transaction, dataPlane, figure, null))
                 {
@@ -188,7 +188,7 @@ namespace com.renvonix.design.ops
         public com.renvonix.parametrics.server.DoubleParameter getInsideOffsetCopy()
         {
 
-            com.renvonix.parametrics.server.DoubleParameter _retval = insideOffset == null ? null : (com.renvonix.parametrics.server.DoubleParameter)insideOffset.copy();
+            com.renvonix.parametrics.server.DoubleParameter _retval = insideOffset == null ? null : insideOffset.copy();
 
             return _retval;
         }
@@ -196,7 +196,7 @@ namespace com.renvonix.design.ops
         public com.renvonix.parametrics.server.DoubleParameter getOutsideOffsetCopy()
         {
 
-            com.renvonix.parametrics.server.DoubleParameter _retval = outsideOffset == null ? null : (com.renvonix.parametrics.server.DoubleParameter)outsideOffset.copy();
+            com.renvonix.parametrics.server.DoubleParameter _retval = outsideOffset == null ? null : outsideOffset.copy();
 
             return _retval;
         }
@@ -239,7 +239,7 @@ namespace com.renvonix.design.ops
                 this.operation = operation;
                 if (operation == null)
                 {
-                    ObjectImpl.getClass((object)operation);
+                    ObjectImpl.getClass(operation);
                 }
             }
         }

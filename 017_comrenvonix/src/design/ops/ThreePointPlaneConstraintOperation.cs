@@ -31,7 +31,7 @@ public class ThreePointPlaneConstraintOperation : InterDesignOperation
         OperationTargetProxy startProxyFromRemote = this.getStartProxyFromRemote();
         // Only the first three producer proxies are compared; a producer with fewer than three
         // proxies makes the later at() calls fail before a match is found.
-        com.fenvovio.jgl.Sequence allProxies = ((IDesignAssociatedGeometry)((IDesignAssociatedPlane)this.getFirstMateTarget().getProxiedTarget())).getGeometryProducer().getAllProxies();
+        com.fenvovio.jgl.Sequence allProxies = ((IDesignAssociatedPlane)this.getFirstMateTarget().getProxiedTarget()).getGeometryProducer().getAllProxies();
         if (startProxyFromRemote.Equals(allProxies.at(0)))
         {
             constraints.add(this.getContext().newCoincidentConstraint(true));
@@ -44,7 +44,7 @@ public class ThreePointPlaneConstraintOperation : InterDesignOperation
         {
             constraints.add(this.getContext().newCoincidentConstraint(true));
         }
-        return (com.fenvovio.jgl.Sequence)constraints;
+        return constraints;
     }
 
     /// <summary>
@@ -57,7 +57,7 @@ public class ThreePointPlaneConstraintOperation : InterDesignOperation
     {
         OperationTargetProxy startProxyFromRemote = this.getStartProxyFromRemote();
         com.fenvovio.jgl.Array referenceFigures = new com.fenvovio.jgl.Array();
-        com.fenvovio.jgl.Sequence allProxies = ((IDesignAssociatedGeometry)((IDesignAssociatedPlane)this.getFirstTarget())).getGeometryProducer().getAllProxies();
+        com.fenvovio.jgl.Sequence allProxies = ((IDesignAssociatedPlane)this.getFirstTarget()).getGeometryProducer().getAllProxies();
         IReferenceFigureXYZ referenceFigureXYZ = null;
         IReferenceFigureXYZ referenceFigureXYZ2 = null;
         TransformXYZ dependentTransform = this.getDependentTransform();
@@ -65,16 +65,16 @@ public class ThreePointPlaneConstraintOperation : InterDesignOperation
         // Index 0 matches the plane's origin to the point, so both figures are points.
         if (startProxyFromRemote.Equals(allProxies.at(0)))
         {
-            PointXYZ origin = ((IPlaneProducerXYZ)((IDesignAssociatedPlane)this.getFirstTarget())).getPlane().origin;
-            PointXYZ point = ((IPointProducerXYZ)((IRemotePointProducerXYZ)this.getSecondTarget())).getPoint();
+            PointXYZ origin = ((IDesignAssociatedPlane)this.getFirstTarget()).getPlane().origin;
+            PointXYZ point = ((IRemotePointProducerXYZ)this.getSecondTarget()).getPoint();
             referenceFigureXYZ = this.getContext().newReferencePoint(dependentTransform.transform(origin));
             referenceFigureXYZ2 = this.getContext().newReferencePoint(transform.transform(point));
         }
         else if (startProxyFromRemote.Equals(allProxies.at(1)))
         {
-            PointXYZ origin2 = ((IPlaneProducerXYZ)((IDesignAssociatedPlane)this.getFirstTarget())).getPlane().origin;
-            VectorXYZ uvector = ((IPlaneProducerXYZ)((IDesignAssociatedPlane)this.getFirstTarget())).getPlane().getUvector();
-            PointXYZ point2 = ((IPointProducerXYZ)((IRemotePointProducerXYZ)this.getSecondTarget())).getPoint();
+            PointXYZ origin2 = ((IDesignAssociatedPlane)this.getFirstTarget()).getPlane().origin;
+            VectorXYZ uvector = ((IDesignAssociatedPlane)this.getFirstTarget()).getPlane().getUvector();
+            PointXYZ point2 = ((IRemotePointProducerXYZ)this.getSecondTarget()).getPoint();
             // The axis is built in the plane's local frame; the dependent transform below moves it
             // as a whole.
             AxisXYZ axis = new AxisXYZ(origin2, uvector);
@@ -83,14 +83,14 @@ public class ThreePointPlaneConstraintOperation : InterDesignOperation
         }
         else if (startProxyFromRemote.Equals(allProxies.at(2)))
         {
-            PlaneXYZ plane = ((IPlaneProducerXYZ)((IDesignAssociatedPlane)this.getFirstTarget())).getPlane();
-            PointXYZ point3 = ((IPointProducerXYZ)((IRemotePointProducerXYZ)this.getSecondTarget())).getPoint();
+            PlaneXYZ plane = ((IDesignAssociatedPlane)this.getFirstTarget()).getPlane();
+            PointXYZ point3 = ((IRemotePointProducerXYZ)this.getSecondTarget()).getPoint();
             referenceFigureXYZ = this.getContext().newReferencePlane(dependentTransform.transform(plane));
             referenceFigureXYZ2 = this.getContext().newReferencePoint(transform.transform(point3));
         }
         // With no matching proxy both figures stay null and the sequence holds two null entries.
         referenceFigures.add(referenceFigureXYZ);
         referenceFigures.add(referenceFigureXYZ2);
-        return (com.fenvovio.jgl.Sequence)referenceFigures;
+        return referenceFigures;
     }
 }

@@ -101,7 +101,7 @@ public partial class TopologyCircularPatternOperation : TopologyPatternOperation
         AxisXYZ axis;
         // The axis is taken from the target and mapped through the proxy transform, as
         // getRotationAxis does.
-        AxisXYZ axis2 = axis = this.axisProxy.getTransform().transform(((IAxisProducerXYZ)((IRemoteAxisProducerXYZ)this.axisProxy.findAxisTarget(this.getWorkspace()))).getAxis());
+        AxisXYZ axis2 = axis = this.axisProxy.getTransform().transform(this.axisProxy.findAxisTarget(this.getWorkspace()).getAxis());
         // Reversing keeps the origin and flips only the direction, which turns the pattern the
         // other way about the same line.
         if (this.reversed)
@@ -122,7 +122,7 @@ public partial class TopologyCircularPatternOperation : TopologyPatternOperation
         if (axis != null)
         {
             AxisXYZ axis2;
-            AxisXYZ axis3 = axis2 = ((IAxisProducerXYZ)axis).getAxis();
+            AxisXYZ axis3 = axis2 = axis.getAxis();
             axis3 = this.axisProxy.getTransform().transform(axis2);
             result = axis3;
         }

@@ -21,18 +21,18 @@ namespace com.renvonix.design.ops
 		/// pattern and are not kept when the operation is serialized.
 		/// </summary>
 		[NonSerialized, JavaFlags(0x82)]
-		private bool isGeometryPatternInstance = (bool) false;
+		private bool isGeometryPatternInstance = false;
 		
 		[NonSerialized, JavaFlags(0x82)]
-		private geometry.TransformXYZ geometryPatternTransform = (geometry.TransformXYZ) null;
+		private geometry.TransformXYZ geometryPatternTransform = null;
 		
 		[NonSerialized, JavaFlags(0x82)]
-		private TopologyOperation originalOperation = (TopologyOperation) null;
+		private TopologyOperation originalOperation = null;
 		
 		/// <summary>
 		/// Unlike the pattern fields above, the shaded-preview flag is serialized.
 		/// </summary>
-		private bool shadedPreview = (bool) false;
+		private bool shadedPreview = false;
 		
 		public TopologyOperation(server.DesignWorkspace workspace) : base(workspace)
 		{
@@ -55,10 +55,10 @@ namespace com.renvonix.design.ops
 			else
 			{
 				fenvovio.jgl.Sequence newTargets = new fenvovio.jgl.Array();
-				fenvovio.jgl.ForwardIterator oldTargetsi = (fenvovio.jgl.ForwardIterator) oldTargets.start();
+				fenvovio.jgl.ForwardIterator oldTargetsi = oldTargets.start();
 				while (!oldTargetsi.atEnd())
 				{
-					object oldTarget = (object) oldTargetsi.nextElement();
+					object oldTarget = oldTargetsi.nextElement();
 					if (oldTarget is server.DesignSketch)
 					{
 						newTargets.add(((server.DesignSketch) oldTarget).copyTransform(transform));
@@ -104,10 +104,10 @@ namespace com.renvonix.design.ops
 			else
 			{
 				fenvovio.jgl.Sequence newTargets = new fenvovio.jgl.Array();
-				fenvovio.jgl.ForwardIterator oldTargetsi = (fenvovio.jgl.ForwardIterator) oldTargets.start();
+				fenvovio.jgl.ForwardIterator oldTargetsi = oldTargets.start();
 				while (!oldTargetsi.atEnd())
 				{
-					object oldTarget = (object) oldTargetsi.nextElement();
+					object oldTarget = oldTargetsi.nextElement();
 					if (oldTarget is server.DesignSketch)
 					{
 						newTargets.add(((server.DesignSketch) oldTarget).mirror(plane));
@@ -190,7 +190,7 @@ namespace com.renvonix.design.ops
 		/// </summary>
 		public virtual TopologyOperation copyTransform(geometry.TransformXYZ transform)
 		{
-			return (TopologyOperation) null;
+			return null;
 		}
 		
 		/// <summary>
@@ -226,19 +226,19 @@ namespace com.renvonix.design.ops
 		[JavaFlags(0x11)]
 		public void execute(topology.server.TopologyTransaction transaction)
 		{
-			java.lang.System.@out.println(((utils.INameProducer) this.getState()).getName() + ".execute()");
+			java.lang.System.@out.println(this.getState().getName() + ".execute()");
 			try
 			{
 				object design = this.getDesign();
 				if (design is server.DesignPart)
 				{
-					this.executePart((server.DesignPartState) ((server.DesignPartState) this.getStateLocal()), transaction);
+					this.executePart((server.DesignPartState)this.getStateLocal(), transaction);
 				}
 				else
 				{
 					if (design is server.DesignAssembly)
 					{
-						this.executeAssembly((server.DesignAssemblyState) ((server.DesignAssemblyState) this.getStateLocal()), transaction);
+						this.executeAssembly((server.DesignAssemblyState)this.getStateLocal(), transaction);
 					}
 					else
 					{
@@ -248,24 +248,24 @@ namespace com.renvonix.design.ops
 			}
 			catch (topology.TopologyException ec)
 			{
-				topology.TopologyException exception = (topology.TopologyException) ec;
-				this.recordError((java.lang.Exception) exception);
+				topology.TopologyException exception = ec;
+				this.recordError(exception);
 			}
 		}
 		
 		public virtual bool includesSketch(server.DesignSketch sketch)
 		{
-			return (bool) false;
+			return false;
 		}
 		
 		public virtual bool includesSketchXYZ(server.sketchXYZ.DesignSketchXYZ sketch)
 		{
-			return (bool) false;
+			return false;
 		}
 		
 		public virtual TopologyOperation mirror(geometry.PlaneXYZ plane)
 		{
-			return (TopologyOperation) null;
+			return null;
 		}
 		
 		/// <summary>
@@ -313,13 +313,13 @@ namespace com.renvonix.design.ops
 		[JavaFlags(0x11)]
 		public void recordError(java.lang.Exception exception)
 		{
-			this.getStateLocal().addError(newErrorState((java.lang.Exception) exception));
+			this.getStateLocal().addError(newErrorState(exception));
 		}
 		
 		[JavaFlags(0x11)]
 		public void recordWarning(java.lang.Exception exception)
 		{
-			this.getStateLocal().addWarning(newErrorState((java.lang.Exception) exception));
+			this.getStateLocal().addWarning(newErrorState(exception));
 		}
 		
 		/// <summary>
@@ -328,7 +328,7 @@ namespace com.renvonix.design.ops
 		/// </summary>
 		public override utils.Restorer removeFromDesign()
 		{
-			this.setState((server.DesignState) null);
+			this.setState(null);
 			return base.removeFromDesign();
 		}
 		
@@ -340,22 +340,22 @@ namespace com.renvonix.design.ops
 		[JavaFlags(0x11)]
 		public override sealed void setState(server.DesignState state)
 		{
-			base.setState((server.DesignState) state);
+			base.setState(state);
 			if (state != null)
 			{
-				this.setStateIDs((int) ((server.DesignState) state).getStateID(), (int) 0);
+				this.setStateIDs(state.getStateID(), 0);
 				{
-					fenvovio.jgl.ForwardIterator si = (fenvovio.jgl.ForwardIterator) this.getSketches().start();
+					fenvovio.jgl.ForwardIterator si = this.getSketches().start();
 					while (!si.atEnd())
 					{
-						((server.DesignSketch) ((server.DesignSketch) si.nextElement())).setOperation((TopologyOperation) this);
+						((server.DesignSketch)si.nextElement()).setOperation(this);
 					}
 				}
 				{
-					fenvovio.jgl.ForwardIterator si = (fenvovio.jgl.ForwardIterator) this.getSketchXYZs().start();
+					fenvovio.jgl.ForwardIterator si = this.getSketchXYZs().start();
 					while (!si.atEnd())
 					{
-						((server.sketchXYZ.DesignSketchXYZ) ((server.sketchXYZ.DesignSketchXYZ) si.nextElement())).setOperation((TopologyOperation) this);
+						((server.sketchXYZ.DesignSketchXYZ)si.nextElement()).setOperation(this);
 					}
 				}
 			}
@@ -369,17 +369,17 @@ namespace com.renvonix.design.ops
 		public override void terminate()
 		{
 			{
-				fenvovio.jgl.ForwardIterator sketchesi = (fenvovio.jgl.ForwardIterator) this.getSketches().start();
+				fenvovio.jgl.ForwardIterator sketchesi = this.getSketches().start();
 				while (!sketchesi.atEnd())
 				{
-					server.DesignSketch sketch = (server.DesignSketch) ((server.DesignSketch) sketchesi.nextElement());
+					server.DesignSketch sketch = (server.DesignSketch)sketchesi.nextElement();
 					if (this == sketch.getOperation())
 					{
-						((server.DesignSketch) sketch).terminate();
+                        sketch.terminate();
 					}
 				}
 			}
-			this.setState((server.DesignState) null);
+			this.setState(null);
 			base.terminate();
 		}
 		
@@ -392,24 +392,24 @@ namespace com.renvonix.design.ops
 			try
 			{
 				{
-					fenvovio.jgl.ForwardIterator si = (fenvovio.jgl.ForwardIterator) this.getSketches().start();
+					fenvovio.jgl.ForwardIterator si = this.getSketches().start();
 					while (!si.atEnd())
 					{
-						((server.DesignSketch) ((server.DesignSketch) si.nextElement())).updateDependencies((TopologyOperation) this);
+						((server.DesignSketch)si.nextElement()).updateDependencies(this);
 					}
 				}
 				{
-					fenvovio.jgl.ForwardIterator si = (fenvovio.jgl.ForwardIterator) this.getSketchXYZs().start();
+					fenvovio.jgl.ForwardIterator si = this.getSketchXYZs().start();
 					while (!si.atEnd())
 					{
-						((server.sketchXYZ.DesignSketchXYZ) ((server.sketchXYZ.DesignSketchXYZ) si.nextElement())).updateDependencies((TopologyOperation) this);
+						((server.sketchXYZ.DesignSketchXYZ)si.nextElement()).updateDependencies(this);
 					}
 				}
 			}
 			catch (topology.TopologyException ec)
 			{
-				topology.TopologyException exception = (topology.TopologyException) ec;
-				this.recordError((java.lang.Exception) exception);
+				topology.TopologyException exception = ec;
+				this.recordError(exception);
 			}
 		}
 		
@@ -420,16 +420,16 @@ namespace com.renvonix.design.ops
 		{
 			try
 			{
-				fenvovio.jgl.ForwardIterator si = (fenvovio.jgl.ForwardIterator) this.getTargetProxies().start();
+				fenvovio.jgl.ForwardIterator si = this.getTargetProxies().start();
 				while (!si.atEnd())
 				{
-					((OperationTargetProxy) ((OperationTargetProxy) si.nextElement())).updateCache();
+					((OperationTargetProxy)si.nextElement()).updateCache();
 				}
 			}
 			catch (global::System.Exception ec)
 			{
-				global::System.Exception exception = (global::System.Exception) ec;
-				java.lang.Throwable throwable1 = (java.lang.Throwable) ThrowableWrapper.wrapThrowable((global::System.Exception) exception);
+				global::System.Exception exception = ec;
+				java.lang.Throwable throwable1 = ThrowableWrapper.wrapThrowable(exception);
 				java.lang.Throwable throwable2 = throwable1;
 			}
 		}
@@ -441,21 +441,21 @@ namespace com.renvonix.design.ops
 		[JavaFlags(0x04)]
 		public virtual void addSubStateOperations(fenvovio.jgl.Sequence subStateOperations, geometry.TransformXYZ currentTransform)
 		{
-			subStateOperations.add((object) new fenvovio.jgl.Pair((object) this, (object) currentTransform));
+			subStateOperations.add(new fenvovio.jgl.Pair(this, currentTransform));
 		}
 		
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		[JavaFlags(0x04)]
 		public virtual void executeAssembly(server.DesignAssemblyState state, topology.server.TopologyTransaction transaction)
 		{
-			throw new DesignAssemblyNotSupportedException((TopologyOperation) this);
+			throw new DesignAssemblyNotSupportedException(this);
 		}
 		
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		[JavaFlags(0x04)]
 		public virtual void executePart(server.DesignPartState state, topology.server.TopologyTransaction transaction)
 		{
-			throw new DesignPartNotSupportedException((TopologyOperation) this);
+			throw new DesignPartNotSupportedException(this);
 		}
 		
 		/// <summary>
@@ -471,7 +471,7 @@ namespace com.renvonix.design.ops
 			server.Design workspaceDesign = this.getWorkspace().getOwnedDesignLocal();
 			if (workspaceDesign is server.DesignPart && !proxies.isEmpty())
 			{
-				fenvovio.jgl.ForwardIterator proxiesi = (fenvovio.jgl.ForwardIterator) proxies.start();
+				fenvovio.jgl.ForwardIterator proxiesi = proxies.start();
 				while (!proxiesi.atEnd())
 				{
 					object item = proxiesi.nextElement();
@@ -479,13 +479,13 @@ namespace com.renvonix.design.ops
 					{
 						try
 						{
-							topology.ITopologyObject topologyTarget = ((OperationTargetProxy) item).findTopologyTarget((IDesignWorkspace) this.getWorkspace());
+							topology.ITopologyObject topologyTarget = ((OperationTargetProxy) item).findTopologyTarget(this.getWorkspace());
 							targets.add(topologyTarget);
 						}
 						catch (topology.TopologyException ex)
 						{
-							topology.TopologyException exception = (topology.TopologyException) ex;
-							utils.ApplicationContext.logException((java.lang.Throwable) exception);
+							topology.TopologyException exception = ex;
+							utils.ApplicationContext.logException(exception);
 						}
 					}
 					else
@@ -505,13 +505,13 @@ namespace com.renvonix.design.ops
 			server.Design workspaceDesign = this.getWorkspace().getOwnedDesignLocal();
 			if (workspaceDesign is server.DesignPart && !proxies.isEmpty())
 			{
-				fenvovio.jgl.ForwardIterator proxiesi = (fenvovio.jgl.ForwardIterator) proxies.start();
+				fenvovio.jgl.ForwardIterator proxiesi = proxies.start();
 				while (!proxiesi.atEnd())
 				{
 					object item = proxiesi.nextElement();
 					if (item is OperationTargetProxy)
 					{
-						topology.ITopologyObject topologyTarget = ((OperationTargetProxy) item).findTopologyTarget((IDesignWorkspace) this.getWorkspace());
+						topology.ITopologyObject topologyTarget = ((OperationTargetProxy) item).findTopologyTarget(this.getWorkspace());
 						targets.add(topologyTarget);
 					}
 					else
@@ -532,7 +532,7 @@ namespace com.renvonix.design.ops
 		[JavaFlags(0x04)]
 		public virtual void setGeometryPatternInstanceTrue()
 		{
-			this.isGeometryPatternInstance = (bool) true;
+			this.isGeometryPatternInstance = true;
 		}
 		
 		[JavaFlags(0x04)]
@@ -544,7 +544,7 @@ namespace com.renvonix.design.ops
 		[JavaFlags(0x04)]
 		public virtual void setGeometryPatternTransform(geometry.TransformXYZ value)
 		{
-			this.geometryPatternTransform = (geometry.TransformXYZ) value;
+			this.geometryPatternTransform = value;
 		}
 		
 		[JavaFlags(0x04)]
@@ -556,12 +556,12 @@ namespace com.renvonix.design.ops
 		[JavaFlags(0x04)]
 		public virtual void setOriginalOperation(TopologyOperation target)
 		{
-			this.originalOperation = (TopologyOperation) target;
+			this.originalOperation = target;
 		}
 		
 		public virtual void setIsShadedPreview(bool flag)
 		{
-			this.shadedPreview = (bool) flag;
+			this.shadedPreview = flag;
 		}
 		
 		public virtual bool isShadedPreview()
@@ -580,12 +580,12 @@ namespace com.renvonix.design.ops
 			[JavaFlags(0x8002)]
 			private TopologyOperation operation;
 			
-			public DesignAssemblyNotSupportedException(TopologyOperation operation) : base((string) "SERVER_9003_ASSEMBLIES_ARE", (bool) true)
+			public DesignAssemblyNotSupportedException(TopologyOperation operation) : base("SERVER_9003_ASSEMBLIES_ARE", true)
 			{
-				this.operation = (TopologyOperation) operation;
+				this.operation = operation;
 				if (operation == null)
 				{
-					ObjectImpl.getClass((object) operation);
+					ObjectImpl.getClass(operation);
 				}
 			}
 			
@@ -593,7 +593,7 @@ namespace com.renvonix.design.ops
 			[JavaFlags(0x408005)]
 			public override object MemberwiseClone()
 			{
-				return ObjectImpl.clone((object) this);
+				return ObjectImpl.clone(this);
 			}
 		}
 		
@@ -607,12 +607,12 @@ namespace com.renvonix.design.ops
 			[JavaFlags(0x8002)]
 			private TopologyOperation operation;
 			
-			public DesignPartNotSupportedException(TopologyOperation operation) : base((string) "SERVER_9004_PARTS_ARE", (bool) true)
+			public DesignPartNotSupportedException(TopologyOperation operation) : base("SERVER_9004_PARTS_ARE", true)
 			{
-				this.operation = (TopologyOperation) operation;
+				this.operation = operation;
 				if (operation == null)
 				{
-					ObjectImpl.getClass((object) operation);
+					ObjectImpl.getClass(operation);
 				}
 			}
 			
@@ -620,7 +620,7 @@ namespace com.renvonix.design.ops
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public override object MemberwiseClone()
 			{
-				return ObjectImpl.clone((object) this);
+				return ObjectImpl.clone(this);
 			}
 		}
 		
@@ -634,12 +634,12 @@ namespace com.renvonix.design.ops
 			[JavaFlags(0x8002)]
 			private TopologyOperation operation;
 			
-			public SolidBodyNotFoundException(TopologyOperation operation) : base((string) "SERVER_9005_NO_SOLID", (bool) true)
+			public SolidBodyNotFoundException(TopologyOperation operation) : base("SERVER_9005_NO_SOLID", true)
 			{
-				this.operation = (TopologyOperation) operation;
+				this.operation = operation;
 				if (operation == null)
 				{
-					ObjectImpl.getClass((object) operation);
+					ObjectImpl.getClass(operation);
 				}
 			}
 			
@@ -647,7 +647,7 @@ namespace com.renvonix.design.ops
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public override object MemberwiseClone()
 			{
-				return ObjectImpl.clone((object) this);
+				return ObjectImpl.clone(this);
 			}
 		}
 	}

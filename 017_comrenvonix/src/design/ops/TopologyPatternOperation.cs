@@ -26,9 +26,9 @@ namespace com.renvonix.design.ops
 		public TopologyPatternOperation(server.DesignWorkspace workspace, OperationTargetProxy seedFaceProxy, fenvovio.jgl.Sequence noCrossFaceProxies, bool checkResult) : base(workspace)
 		{
 			this.noCrossFaceProxies = new fenvovio.jgl.Array();
-			checkResults = (bool) checkResult;
-			this.seedFaceProxy = (OperationTargetProxy) seedFaceProxy;
-			fenvovio.jgl.algorithms.Copying.copy((fenvovio.jgl.Container) noCrossFaceProxies, (fenvovio.jgl.Container) this.noCrossFaceProxies);
+			checkResults = checkResult;
+			this.seedFaceProxy = seedFaceProxy;
+			fenvovio.jgl.algorithms.Copying.copy(noCrossFaceProxies, this.noCrossFaceProxies);
 		}
 		
 		/// <summary>
@@ -40,13 +40,13 @@ namespace com.renvonix.design.ops
 		public virtual topology.server.TopologyContainer getSeedAndNoCrossFaces(topology.server.TopologyTransaction transaction)
 		{
 			topology.server.TopologyContainer seedAndNoCrossFaces = transaction.getContext().newContainer();
-			object target = this.seedFaceProxy.findTopologyTarget((IDesignWorkspace) this.getWorkspace());
+			object target = this.seedFaceProxy.findTopologyTarget(this.getWorkspace());
 			seedAndNoCrossFaces.add((topology.ITopologyObject) target);
 			fenvovio.jgl.ForwardIterator noCrossFaceProxiesi = noCrossFaceProxies.start();
 			while (!noCrossFaceProxiesi.atEnd())
 			{
-				OperationTargetProxy noCrossFaceProxy = (OperationTargetProxy) ((fenvovio.jgl.InputIterator) noCrossFaceProxiesi).@get();
-				object noCrossFace = ((OperationTargetProxy) noCrossFaceProxy).findTopologyTarget((IDesignWorkspace) this.getWorkspace());
+				OperationTargetProxy noCrossFaceProxy = (OperationTargetProxy)noCrossFaceProxiesi.@get();
+				object noCrossFace = noCrossFaceProxy.findTopologyTarget(this.getWorkspace());
 				seedAndNoCrossFaces.add((topology.ITopologyObject) noCrossFace);
 				noCrossFaceProxiesi.advance();
 			}
@@ -60,13 +60,13 @@ namespace com.renvonix.design.ops
 		{
 			try
 			{
-				object seedFace = (object) this.seedFaceProxy.findTopologyTarget((IDesignWorkspace) this.getWorkspace());
+				object seedFace = this.seedFaceProxy.findTopologyTarget(this.getWorkspace());
 				return (topology.IFace) seedFace;
 			}
 			catch (topology.TopologyException ec)
 			{
-				topology.TopologyException exception = (topology.TopologyException) ec;
-				return (topology.IFace) null;
+				topology.TopologyException exception = ec;
+				return null;
 			}
 		}
 		
@@ -77,18 +77,18 @@ namespace com.renvonix.design.ops
 		public virtual fenvovio.jgl.Sequence getNoCrossFaces()
 		{
 			fenvovio.jgl.Sequence noCrossFaces = new fenvovio.jgl.Array();
-			fenvovio.jgl.ForwardIterator noCrossFaceProxiesi = (fenvovio.jgl.ForwardIterator) this.noCrossFaceProxies.start();
+			fenvovio.jgl.ForwardIterator noCrossFaceProxiesi = this.noCrossFaceProxies.start();
 			while (!noCrossFaceProxiesi.atEnd())
 			{
-				OperationTargetProxy noCrossFaceProxy = (OperationTargetProxy) ((OperationTargetProxy) noCrossFaceProxiesi.@get());
+				OperationTargetProxy noCrossFaceProxy = (OperationTargetProxy)noCrossFaceProxiesi.@get();
 				try
 				{
-					object noCrossFace = noCrossFaceProxy.findTopologyTarget((IDesignWorkspace) this.getWorkspace());
+					object noCrossFace = noCrossFaceProxy.findTopologyTarget(this.getWorkspace());
 					noCrossFaces.add(noCrossFace);
 				}
 				catch (topology.TopologyException ec)
 				{
-					topology.TopologyException exception = (topology.TopologyException) ec;
+					topology.TopologyException exception = ec;
 				}
 				noCrossFaceProxiesi.advance();
 			}
@@ -122,24 +122,24 @@ namespace com.renvonix.design.ops
 		
 		public override TopologyOperation copyTransform(geometry.TransformXYZ transform)
 		{
-			return (TopologyOperation) null;
+			return null;
 		}
 		
 		[JavaFlags(0x11)]
 		public override sealed TopologyOperation copyTransform(geometry.TransformXYZ transform, bool isGeometryPatternInstance, utils.ProductVersion patternVersion)
 		{
-			return (TopologyOperation) null;
+			return null;
 		}
 		
 		public override TopologyOperation mirror(geometry.PlaneXYZ plane)
 		{
-			return (TopologyOperation) null;
+			return null;
 		}
 		
 		[JavaFlags(0x11)]
 		public override sealed TopologyOperation mirror(geometry.PlaneXYZ plane, bool isGeometryPatternInstance, utils.ProductVersion patternVersion)
 		{
-			return (TopologyOperation) null;
+			return null;
 		}
 		
 		[JavaThrownExceptions("2;java/io/IOException;java/lang/ClassNotFoundException;")]
@@ -160,7 +160,7 @@ namespace com.renvonix.design.ops
 			[JavaFlags(0x408005)]
 			public override object MemberwiseClone()
 			{
-				return ObjectImpl.clone((object) this);
+				return ObjectImpl.clone(this);
 			}
 		}
 	}

@@ -18,11 +18,11 @@ namespace com.renvonix.design.ops
 		
 		public TrimModelOperation(server.DesignWorkspace workspace, OperationTargetProxy surfaceProxy, bool isReversed) : base(workspace)
 		{
-			this.surfaceProxy = (OperationTargetProxy) surfaceProxy;
-			this.reversed = (bool) isReversed;
+			this.surfaceProxy = surfaceProxy;
+			this.reversed = isReversed;
 			// Turns off the patterning that the base constructor enables, so this operation cannot
 			// be patterned.
-			this.setIsPatternable((bool) false);
+			this.setIsPatternable(false);
 		}
 		
 		public virtual bool isReversed()
@@ -33,7 +33,7 @@ namespace com.renvonix.design.ops
 		public override fenvovio.jgl.Sequence getTargetProxies()
 		{
 			fenvovio.jgl.Sequence proxies = base.getTargetProxies();
-			proxies.add((object) this.getSurfaceProxy());
+			proxies.add(this.getSurfaceProxy());
 			return proxies;
 		}
 		
@@ -53,7 +53,7 @@ namespace com.renvonix.design.ops
 			server.Design workspaceDesign = this.getWorkspace().getOwnedDesignLocal();
 			if (workspaceDesign is server.DesignPart && !proxies.isEmpty())
 			{
-				fenvovio.jgl.ForwardIterator proxiesi = (fenvovio.jgl.ForwardIterator) proxies.start();
+				fenvovio.jgl.ForwardIterator proxiesi = proxies.start();
 				while (!proxiesi.atEnd())
 				{
 					object item = proxiesi.nextElement();
@@ -66,7 +66,7 @@ namespace com.renvonix.design.ops
 						}
 						catch (topology.TopologyException ex)
 						{
-							topology.TopologyException exception = (topology.TopologyException) ex;
+							topology.TopologyException exception = ex;
 						}
 					}
 					else
@@ -90,15 +90,15 @@ namespace com.renvonix.design.ops
 		public override void executePart(server.DesignPartState state, topology.server.TopologyTransaction transaction)
 		{
 			server.DesignPart part = (server.DesignPart) this.getWorkspace().getOwnedDesignLocal();
-			topology.server.SolidBody blankBody = (topology.server.SolidBody) part.getSolidBodyLocal();
+			topology.server.SolidBody blankBody = part.getSolidBodyLocal();
 			if (blankBody == null)
 			{
-				throw new acis.ACISException((java.lang.Throwable) new java.lang.Exception((string) executive.locale.LString.getLocalizedString((string) "STR_NO_BLANK_BODY_EXCEPTION")));
+				throw new acis.ACISException(new java.lang.Exception(executive.locale.LString.getLocalizedString("STR_NO_BLANK_BODY_EXCEPTION")));
 			}
-			topology.ISolidBody surfaceBody = (topology.ISolidBody) this.getSurfaceBody();
+			topology.ISolidBody surfaceBody = this.getSurfaceBody();
 			if (surfaceBody == null)
 			{
-				throw new acis.ACISException((java.lang.Throwable) new java.lang.Exception((string) executive.locale.LString.getLocalizedString((string) "STR_NO_SURFACE_FOUND")));
+				throw new acis.ACISException(new java.lang.Exception(executive.locale.LString.getLocalizedString("STR_NO_SURFACE_FOUND")));
 			}
 			blankBody.trimBodyWithSurface((topology.server.SolidBody) surfaceBody, (bool) this.reversed, (int) 2);
 		}
@@ -106,7 +106,7 @@ namespace com.renvonix.design.ops
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		private IDesignSurface getTargetFromProxy(OperationTargetProxy surfaceProxy)
 		{
-			return (IDesignSurface) surfaceProxy.findSurface(this.getWorkspace());
+			return surfaceProxy.findSurface(this.getWorkspace());
 		}
 		
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
@@ -115,9 +115,9 @@ namespace com.renvonix.design.ops
 			IDesignSurface surface = (IDesignSurface) this.getTargetFromProxy((OperationTargetProxy) this.surfaceProxy);
 			// The surface body is taken for the owning design's active configuration, so the
 			// result depends on which configuration is active when this runs.
-			IDesign design = (IDesign) ((IDesignComponent) this.getState()).getOwner().getOwnedDesign();
-			java.lang.Integer configurationID = (java.lang.Integer) ((IDesign) design).getActiveConfiguration().getId();
-			return (topology.ISolidBody) surface.getSurfaceBody(configurationID);
+			IDesign design = this.getState().getOwner().getOwnedDesign();
+			java.lang.Integer configurationID = design.getActiveConfiguration().getId();
+			return surface.getSurfaceBody(configurationID);
 		}
 	}
 }

@@ -21,8 +21,8 @@ namespace com.renvonix.design.ops {
 			com.renvonix.design.ops.OperationTargetProxy startProxy = getStartProxyFromRemote();
 			// The first target's geometry producer must yield at least two proxies; index 0 is
 			// taken as the first source axis and index 1 as the second.
-			com.fenvovio.jgl.Sequence axisProxies = ((IGeometryProducer)((ITwoAxesPlaneProducer)((IDesignAssociatedGeometry)((IDesignAssociatedPlane)getFirstMateTarget().
-				getProxiedTarget())).getGeometryProducer())).getAllProxies();
+			com.fenvovio.jgl.Sequence axisProxies = ((ITwoAxesPlaneProducer)((IDesignAssociatedPlane)getFirstMateTarget().
+                getProxiedTarget()).getGeometryProducer()).getAllProxies();
 			com.renvonix.design.ops.OperationTargetProxy firstAxisProxy = ((com.renvonix.design.ops.OperationTargetProxy)(axisProxies.at(0)));
 			com.renvonix.design.ops.OperationTargetProxy secondAxisProxy = ((com.renvonix.design.ops.OperationTargetProxy)(axisProxies.at(1)));
 			// The figures built in newReferenceFigures for this branch come in the same order as
@@ -47,19 +47,19 @@ namespace com.renvonix.design.ops {
 		public override com.fenvovio.jgl.Sequence newReferenceFigures() {
 			com.renvonix.design.ops.OperationTargetProxy startProxy = getStartProxyFromRemote();
 			com.fenvovio.jgl.Sequence figures = new com.fenvovio.jgl.Array();
-			com.fenvovio.jgl.Sequence axisProxies = ((IGeometryProducer)((ITwoAxesPlaneProducer)((IDesignAssociatedGeometry)((IDesignAssociatedPlane)getFirstMateTarget().
-				getProxiedTarget())).getGeometryProducer())).getAllProxies();
+			com.fenvovio.jgl.Sequence axisProxies = ((ITwoAxesPlaneProducer)((IDesignAssociatedPlane)getFirstMateTarget().
+                getProxiedTarget()).getGeometryProducer()).getAllProxies();
 			com.renvonix.design.ops.OperationTargetProxy firstAxisProxy = ((com.renvonix.design.ops.OperationTargetProxy)(axisProxies.at(0)));
 			com.renvonix.design.ops.OperationTargetProxy secondAxisProxy = ((com.renvonix.design.ops.OperationTargetProxy)(axisProxies.at(1)));
 			com.renvonix.geometry.TransformXYZ dependent_transformXYZ = getDependentTransform();
 			com.renvonix.geometry.TransformXYZ target_transformXYZ = getSecondMateTarget().getTransform();
-			com.renvonix.geometry.PlaneXYZ dependentPlaneXYZ = ((com.renvonix.geometry.PlaneXYZ)((com.renvonix.geometry.IPlaneProducerXYZ)((IDesignAssociatedPlane)getFirstTarget()))
-				.getPlane());
-			com.renvonix.geometry.AxisXYZ targetAxis = ((com.renvonix.geometry.AxisXYZ)((com.renvonix.geometry.IAxisProducerXYZ)((com.renvonix.geometry.IRemoteAxisProducerXYZ)getSecondTarget())).getAxis());
-			com.renvonix.geometry.AxisXYZ sourceAxis1 = ((com.renvonix.geometry.AxisXYZ)((com.renvonix.geometry.IAxisProducerXYZ)((ITwoAxesPlaneProducer)((IDesignAssociatedGeometry)((IDesignAssociatedPlane)getFirstTarget()))
-				.getGeometryProducer()).getSourceAxis1()).getAxis());
-			com.renvonix.geometry.AxisXYZ sourceAxis2 = ((com.renvonix.geometry.AxisXYZ)((com.renvonix.geometry.IAxisProducerXYZ)((ITwoAxesPlaneProducer)((IDesignAssociatedGeometry)((IDesignAssociatedPlane)getFirstTarget()))
-				.getGeometryProducer()).getSourceAxis2()).getAxis());
+			com.renvonix.geometry.PlaneXYZ dependentPlaneXYZ = ((IDesignAssociatedPlane)getFirstTarget())
+                .getPlane();
+			com.renvonix.geometry.AxisXYZ targetAxis = ((com.renvonix.geometry.IRemoteAxisProducerXYZ)getSecondTarget()).getAxis();
+			com.renvonix.geometry.AxisXYZ sourceAxis1 = ((ITwoAxesPlaneProducer)((IDesignAssociatedPlane)getFirstTarget())
+                .getGeometryProducer()).getSourceAxis1().getAxis();
+			com.renvonix.geometry.AxisXYZ sourceAxis2 = ((ITwoAxesPlaneProducer)((IDesignAssociatedPlane)getFirstTarget())
+                .getGeometryProducer()).getSourceAxis2().getAxis();
 			// The plane is moved by the dependent transform while all three axes are moved by the
 			// target transform, so every figure is built in one common frame.
 			dependentPlaneXYZ = dependent_transformXYZ.transform(dependentPlaneXYZ);

@@ -66,7 +66,7 @@ namespace com.renvonix.design.ops {
 			com.renvonix.topology.server.SolidBody body = part.getSolidBodyLocal();
 			if (body != null) {
 				com.renvonix.topology.IFace fixedFace = ((com.renvonix.topology.IFace)(referenceFaceProxy.findSimpleTarget(getWorkspace())));
-				double thickness = ((com.renvonix.parametrics.IParameter)part.getSheetMetalAnchor().getThickness()).getDoubleValue();
+				double thickness = part.getSheetMetalAnchor().getThickness().getDoubleValue();
 				com.fenvovio.jgl.Sequence bendFaces = getBendFaces();
 				if (bendFaces.size() > 0) {
 					// Every proxy has to resolve; if only some faces are found, the unbend is

@@ -108,7 +108,7 @@ namespace com.renvonix.design.rose
 			
 			System.Object object_Renamed = new Approval(status, level, dateTime, approvers);
 			
-			return (System.Object) object_Renamed;
+			return object_Renamed;
 		}
 		//------------------------------------------------------------------------
 		private com.renvonix.design.StepPDM.DateTime getApprovalDateTime(RoseObject entity)

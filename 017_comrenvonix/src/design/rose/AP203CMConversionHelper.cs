@@ -56,7 +56,7 @@ namespace com.renvonix.design.rose
 			if (assignments == null)
 				return ;
 			// A null sequence means there is nothing to attach; an empty one adds no items either.
-			for (com.fenvovio.jgl.ForwardIterator assignment_enumerator = ((com.fenvovio.jgl.Container) assignments).start(); !assignment_enumerator.atEnd(); )
+			for (com.fenvovio.jgl.ForwardIterator assignment_enumerator = assignments.start(); !assignment_enumerator.atEnd(); )
 			{
 				RoseObject dateTimeRole = converter.getExportObject(assignment_enumerator.nextElement());
 				RoseObject itemSelect = converter.getRoseDesign().newInstance(itemSelectAttr, null);
@@ -77,7 +77,7 @@ namespace com.renvonix.design.rose
 		public void  exportCCDesignXX(System.String ccDesignXX, System.String assignedAttr, com.fenvovio.jgl.Sequence xxSequence, System.String actedItemSelect, System.String unionMember, RoseObject entity)
 		{
 			// xxSequence must not be null, because this method has no null check.
-			for (com.fenvovio.jgl.ForwardIterator xx_enumerator = ((com.fenvovio.jgl.Container) xxSequence).start(); !xx_enumerator.atEnd(); )
+			for (com.fenvovio.jgl.ForwardIterator xx_enumerator = xxSequence.start(); !xx_enumerator.atEnd(); )
 			{
 				RoseObject dateOrTime = (RoseObject) xx_enumerator.nextElement();
 				RoseObject ccDesignEntity = converter.getRoseDesign().newInstance(ccDesignXX, null);
@@ -115,11 +115,11 @@ namespace com.renvonix.design.rose
 			if (designApprovals == null)
 				return null;
 			com.fenvovio.jgl.Sequence approvals = new com.fenvovio.jgl.Array();
-			for (com.fenvovio.jgl.ForwardIterator myEnum = ((com.fenvovio.jgl.Container) designApprovals).start(); !myEnum.atEnd(); )
+			for (com.fenvovio.jgl.ForwardIterator myEnum = designApprovals.start(); !myEnum.atEnd(); )
 			{
 				RoseObject designApproval = (RoseObject) myEnum.nextElement();
 				Approval approval = (Approval) converter.getImportObject(designApproval.getObject("assigned_approval"));
-				((com.fenvovio.jgl.Container) approvals).add(approval);
+                approvals.add(approval);
 			}
 			return approvals;
 		}
@@ -135,13 +135,13 @@ namespace com.renvonix.design.rose
 			if (ccDesignDateTimeAssigns == null)
 				return null;
 			com.fenvovio.jgl.Sequence assignments = new com.fenvovio.jgl.Array();
-			for (com.fenvovio.jgl.ForwardIterator myEnum = ((com.fenvovio.jgl.Container) ccDesignDateTimeAssigns).start(); !myEnum.atEnd(); )
+			for (com.fenvovio.jgl.ForwardIterator myEnum = ccDesignDateTimeAssigns.start(); !myEnum.atEnd(); )
 			{
 				RoseObject ccDateTimeAssignment = (RoseObject) myEnum.nextElement();
 				String roleName = ccDateTimeAssignment.getObject("role").getString("name");
 				RoseObject item = ccDateTimeAssignment.getObject("assigned_date_and_time");
 				DateTime dateTime = (DateTime) converter.getImportObject(item);
-				((com.fenvovio.jgl.Container) assignments).add(new DateTimeAssignment(new DateTimeRole(roleName), dateTime));
+                assignments.add(new DateTimeAssignment(new DateTimeRole(roleName), dateTime));
 			}
 			return assignments;
 		}
@@ -169,10 +169,10 @@ namespace com.renvonix.design.rose
 			if (ccPersonOrgAssigns == null)
 				return null;
 			com.fenvovio.jgl.Sequence assignments = new com.fenvovio.jgl.Array();
-			for (com.fenvovio.jgl.ForwardIterator myEnum = ((com.fenvovio.jgl.Container) ccPersonOrgAssigns).start(); !myEnum.atEnd(); )
+			for (com.fenvovio.jgl.ForwardIterator myEnum = ccPersonOrgAssigns.start(); !myEnum.atEnd(); )
 			{
 				RoseObject rosePersonOrg = (RoseObject) myEnum.nextElement();
-				((com.fenvovio.jgl.Container) assignments).add(converter.getImportObject(rosePersonOrg));
+                assignments.add(converter.getImportObject(rosePersonOrg));
 			}
 			return assignments;
 		}
@@ -189,11 +189,11 @@ namespace com.renvonix.design.rose
 			if (designSecurityClassifications == null)
 				return null;
 			com.fenvovio.jgl.Sequence securityClassifications = new com.fenvovio.jgl.Array();
-			for (com.fenvovio.jgl.ForwardIterator myEnum = ((com.fenvovio.jgl.Container) designSecurityClassifications).start(); !myEnum.atEnd(); )
+			for (com.fenvovio.jgl.ForwardIterator myEnum = designSecurityClassifications.start(); !myEnum.atEnd(); )
 			{
 				RoseObject designSecurityClassification = (RoseObject) myEnum.nextElement();
 				SecurityClassification securityClassification = (SecurityClassification) converter.getImportObject(designSecurityClassification.getObject("assigned_security_classification"));
-				((com.fenvovio.jgl.Container) securityClassifications).add(securityClassification);
+                securityClassifications.add(securityClassification);
 			}
 			return securityClassifications;
 		}
@@ -300,7 +300,7 @@ namespace com.renvonix.design.rose
 							// this point, so either one inserts it.
 							designXXMap.add(designItem, sequence);
 						}
-						((com.fenvovio.jgl.Container) sequence).add(ccDesignXX);
+                        sequence.add(ccDesignXX);
 					}
 				}
 			}
@@ -326,7 +326,7 @@ namespace com.renvonix.design.rose
 						sequence = new com.fenvovio.jgl.Array();
 						productVersionToDefinitions.put(productVersion, sequence);
 					}
-					((com.fenvovio.jgl.Container) sequence).add(productDef);
+                    sequence.add(productDef);
 				}
 			}
 		}
@@ -352,7 +352,7 @@ namespace com.renvonix.design.rose
 							sequence = new com.fenvovio.jgl.Array();
 							productToProductRelatedCategoryMap.put(product, sequence);
 						}
-						((com.fenvovio.jgl.Container) sequence).add(productCategory);
+                        sequence.add(productCategory);
 					}
 				}
 			}
@@ -378,7 +378,7 @@ namespace com.renvonix.design.rose
 						sequence = new com.fenvovio.jgl.Array();
 						productToProductVersions.put(product, sequence);
 					}
-					((com.fenvovio.jgl.Container) sequence).add(productVersion);
+                    sequence.add(productVersion);
 				}
 			}
 		}

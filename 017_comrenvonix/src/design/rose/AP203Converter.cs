@@ -72,7 +72,7 @@ namespace com.renvonix.design.rose
             // Export runs non-recursively: only the assembly's direct inclusions get
             // relationships, and sub-assemblies are not walked.
             converter.initializeExportMap();
-            converter.exportWorkspace(converter.getRoseDesign(), (com.renvonix.design.server.DesignWorkspace)assembly.getWorkspace(), false, cfg);
+            converter.exportWorkspace(converter.getRoseDesign(), assembly.getWorkspace(), false, cfg);
         }
 
         /*
@@ -263,7 +263,7 @@ namespace com.renvonix.design.rose
                 // other configurations keep overrides, falling back to the inclusion transform
                 // when none is stored.
                 TransformXYZ transform2 = null;
-                IDesignConfiguration activeConfiguration = ((Design)assembly).getActiveConfiguration();
+                IDesignConfiguration activeConfiguration = assembly.getActiveConfiguration();
                 if (activeConfiguration == configuration)
                 {
                     transform2 = inclusion.getTransform();

@@ -23,19 +23,19 @@ namespace com.renvonix.design.rose {
 			// A holder that matches none of the four holders is written as -1.
 			int dependentIndex = -1;
 			// Holders are matched by reference identity, not by Equals.
-			if (((object)(holder) == (object)(dimension.getStartAxisHolder()))) {
+			if ((holder == dimension.getStartAxisHolder())) {
 				dependentIndex = START_AXIS_DEPENDENT;
 			}
 			else {
-				if (((object)(holder) == (object)(dimension.getEndAxisHolder()))) {
+				if ((holder == dimension.getEndAxisHolder())) {
 					dependentIndex = END_AXIS_DEPENDENT;
 				}
 				else {
-					if (((object)(holder) == (object)(dimension.getStartPointHolder()))) {
+					if ((holder == dimension.getStartPointHolder())) {
 						dependentIndex = START_POINT_DEPENDENT;
 					}
 					else {
-						if (((object)(holder) == (object)(dimension.getEndPointHolder()))) {
+						if ((holder == dimension.getEndPointHolder())) {
 							dependentIndex = END_POINT_DEPENDENT;
 						}
 					}
@@ -94,8 +94,8 @@ namespace com.renvonix.design.rose {
 			com.renvonix.rose.RoseDesign roseDesign = getConverter().getRoseDesign();
 			entity.putObject(getExportObject(dimension.getStartAxisHolder()), "startAxis");
 			entity.putObject(getExportObject(dimension.getEndAxisHolder()), "endAxis");
-			entity.putObject(com.renvonix.rose.RoseUtility.newCartesianPoint2D(roseDesign, ((com.renvonix.geometry.IPointProducerUV)dimension.getStartPointHolder()).getPoint()), "startPoint");
-			entity.putObject(com.renvonix.rose.RoseUtility.newCartesianPoint2D(roseDesign, ((com.renvonix.geometry.IPointProducerUV)dimension.getEndPointHolder()).getPoint()), "endPoint");
+			entity.putObject(com.renvonix.rose.RoseUtility.newCartesianPoint2D(roseDesign, dimension.getStartPointHolder().getPoint()), "startPoint");
+			entity.putObject(com.renvonix.rose.RoseUtility.newCartesianPoint2D(roseDesign, dimension.getEndPointHolder().getPoint()), "endPoint");
 			entity.putObject(getExportObject(dimension.getTextAngle()), "textAngle");
 			entity.putDouble(dimension.getDimensionArcRadius(), "leaderRadius");
 			entity.putInteger(dimension.getAngleStatus(), "angleStatus");
@@ -104,7 +104,7 @@ namespace com.renvonix.design.rose {
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override object makeObject(com.renvonix.rose.RoseObject source) {
 			// Created with a null header; doForceAssociation fills in the fields later.
-			return new com.renvonix.engineering.AngularDimensionUV(getDimensionStyle(), ((com.renvonix.engineering.EntityHeaderProperties)(null)));
+			return new com.renvonix.engineering.AngularDimensionUV(getDimensionStyle(), null);
 		}
 	}
 }

@@ -26,19 +26,19 @@ namespace com.renvonix.design.rose {
 		public void exportDependentIndex(com.renvonix.geometry.OwnedValue holder, com.renvonix.rose.RoseObject referenceDependent) {
 			com.renvonix.engineering.AngularDimensionXYZ dimension = ((com.renvonix.engineering.AngularDimensionXYZ)(holder.getOwner()));
 			int dependentIndex = -1;
-			if (((object)(holder) == (object)(dimension.getStartAxisHolder()))) {
+			if ((holder == dimension.getStartAxisHolder())) {
 				dependentIndex = START_AXIS_DEPENDENT;
 			}
 			else {
-				if (((object)(holder) == (object)(dimension.getEndAxisHolder()))) {
+				if ((holder == dimension.getEndAxisHolder())) {
 					dependentIndex = END_AXIS_DEPENDENT;
 				}
 				else {
-					if (((object)(holder) == (object)(dimension.getStartHolder()))) {
+					if ((holder == dimension.getStartHolder())) {
 						dependentIndex = START_POINT_DEPENDENT;
 					}
 					else {
-						if (((object)(holder) == (object)(dimension.getEndHolder()))) {
+						if ((holder == dimension.getEndHolder())) {
 							dependentIndex = END_POINT_DEPENDENT;
 						}
 					}
@@ -93,15 +93,15 @@ namespace com.renvonix.design.rose {
 		public override void exportObject(com.renvonix.rose.RoseObject entity, object source) {
 			com.renvonix.rose.RoseDesign roseDesign = getConverter().getRoseDesign();
 			com.renvonix.engineering.AngularDimensionXYZ dimension = ((com.renvonix.engineering.AngularDimensionXYZ)(source));
-			entity.putObject(getExportObject(((com.renvonix.engineering.DimensionXYZ)dimension).getDimension()), "dimension");
-			entity.putObject(getExportObject(((com.renvonix.engineering.DimensionXYZ)dimension).getPlane()), "plane");
-			entity.putObject(getExportObject(((com.renvonix.engineering.DimensionXYZ)dimension).getParameter()), "parameter");
-			entity.putObject(com.renvonix.rose.RoseUtility.newCartesianPoint3D(roseDesign, ((com.renvonix.geometry.IPointProducerXYZ)dimension.getStartHolder()).getPoint()), "start");
-			entity.putObject(com.renvonix.rose.RoseUtility.newCartesianPoint3D(roseDesign, ((com.renvonix.geometry.IPointProducerXYZ)dimension.getEndHolder()).getPoint()), "endPoint");
+			entity.putObject(getExportObject(dimension.getDimension()), "dimension");
+			entity.putObject(getExportObject(dimension.getPlane()), "plane");
+			entity.putObject(getExportObject(dimension.getParameter()), "parameter");
+			entity.putObject(com.renvonix.rose.RoseUtility.newCartesianPoint3D(roseDesign, dimension.getStartHolder().getPoint()), "start");
+			entity.putObject(com.renvonix.rose.RoseUtility.newCartesianPoint3D(roseDesign, dimension.getEndHolder().getPoint()), "endPoint");
 			// Only the axis value is written, not the holder, so the holder is rebuilt from the
 			// axis on import.
-			entity.putObject(getExportObject(((com.renvonix.geometry.IAxisProducerXYZ)dimension.getStartAxisHolder()).getAxis()), "startAxis");
-			entity.putObject(getExportObject(((com.renvonix.geometry.IAxisProducerXYZ)dimension.getEndAxisHolder()).getAxis()), "endAxis");
+			entity.putObject(getExportObject(dimension.getStartAxisHolder().getAxis()), "startAxis");
+			entity.putObject(getExportObject(dimension.getEndAxisHolder().getAxis()), "endAxis");
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]

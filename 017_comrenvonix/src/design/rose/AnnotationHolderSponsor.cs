@@ -27,7 +27,7 @@ namespace com.renvonix.design.rose
 			// AbstractAnnotation subtype.
 			System.Object object_Renamed = new AnnotationHolder((Annotation) abstractAnnotation);
 			
-			return (System.Object) object_Renamed;
+			return object_Renamed;
 		}
 		//------------------------------------------------------------------------
 	}

@@ -67,7 +67,7 @@ namespace com.renvonix.design.rose
 			annotationOptions.datumTargetColor = entity.getInteger("datumTargetColor");
 			annotationOptions.datumTargetDrawArrowhead = entity.getBoolean("datumTargetDrawArrowhead");
 			System.Object object_Renamed = annotationOptions;
-			return (System.Object) object_Renamed;
+			return object_Renamed;
 		}
 		//------------------------------------------------------------------------
 	}

@@ -93,7 +93,7 @@ namespace com.renvonix.design.rose
 			// A missing header falls back to a new EntityHeaderProperties(0, null), so callers
 			// never get null from this method.
 			if (importedHeaderProperties == null)
-				importedHeaderProperties = new EntityHeaderProperties(0, (EntityHeaderProperties) null);
+				importedHeaderProperties = new EntityHeaderProperties(0, null);
 			
 			return importedHeaderProperties;
 		}
@@ -103,13 +103,13 @@ namespace com.renvonix.design.rose
 		{
 			// Returns null only when the attribute is absent; when it is present but imports as
 			// null, it gets the same default header as getImportedHeaderProperties.
-			RoseObject cachedHeaderPropertiesObj = (RoseObject) entity.getObject("cachedHeaderProperties");
+			RoseObject cachedHeaderPropertiesObj = entity.getObject("cachedHeaderProperties");
 			
 			if (cachedHeaderPropertiesObj != null)
 			{
 				EntityHeaderProperties importedCachedHeaderProperties = (EntityHeaderProperties) getImportObject(cachedHeaderPropertiesObj);
 				if (importedCachedHeaderProperties == null)
-					importedCachedHeaderProperties = new EntityHeaderProperties(0, (EntityHeaderProperties) null);
+					importedCachedHeaderProperties = new EntityHeaderProperties(0, null);
 				return importedCachedHeaderProperties;
 			}
 			else

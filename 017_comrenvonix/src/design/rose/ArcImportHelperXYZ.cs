@@ -110,14 +110,14 @@ namespace com.renvonix.design.rose
     {
       // The runtime clone check runs first so a class without clone support throws before any copy
       // is made.
-      ObjectImpl.clone((object)this);
+      ObjectImpl.clone(this);
       return base.MemberwiseClone();
     }
 
     [JavaFlags(4227073)]
     public override string ToString()
     {
-      return ObjectImpl.jloToString((object)this);
+      return ObjectImpl.jloToString(this);
     }
   }
 }

@@ -30,8 +30,8 @@ namespace com.renvonix.design.rose
 			BlockDimension castObject = (BlockDimension)source;
 
 			// The casts to Object make each call resolve to the general export overload.
-			entity.putObject(getExportObject((Object)castObject.getDimension()), "dimension");
-			entity.putObject(getExportObject((Object)castObject.getParameter()), "parameter");
+			entity.putObject(getExportObject(castObject.getDimension()), "dimension");
+			entity.putObject(getExportObject(castObject.getParameter()), "parameter");
 
 		}
 		///<summary>

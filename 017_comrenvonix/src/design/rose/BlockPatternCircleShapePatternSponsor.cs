@@ -35,7 +35,7 @@ namespace com.renvonix.design.rose
 			// addDependenceToReference then ignores the record on import.
 			int dependentIndex = - 1;
 			// Compared by reference: only the exact holder object returned by the pattern matches.
-			if (holder == ((com.renvonix.engineering.Standard2DShapePattern) thisCircleShape).getPatternPointHolder())
+			if (holder == thisCircleShape.getPatternPointHolder())
 			{
 				dependentIndex = CIRCLE_SHAPE_PATTERN_REFERENCE;
 			}
@@ -58,7 +58,7 @@ namespace com.renvonix.design.rose
 				com.renvonix.constraint.server.ReferencePointUV refPoint = (com.renvonix.constraint.server.ReferencePointUV) @ref;
 				// Makes the rebuilt pattern point follow the reference point again, as it did
 				// before export.
-				refPoint.addDependentPoint(((com.renvonix.engineering.Standard2DShapePattern) thisCircleShape).getPatternPointHolder());
+				refPoint.addDependentPoint(thisCircleShape.getPatternPointHolder());
 			}
 		}
 		
@@ -70,9 +70,9 @@ namespace com.renvonix.design.rose
 			com.renvonix.engineering.CircleShapePattern cp = (com.renvonix.engineering.CircleShapePattern) source;
 			// The shape is exported as its own entity through its own sponsor and stored by
 			// reference.
-			entity.putObject(getExportObject(((com.renvonix.engineering.Standard2DShapePattern) cp).getShape()), "principalShape");
+			entity.putObject(getExportObject(cp.getShape()), "principalShape");
 			entity.putObject(getExportObject(cp.getStartAngle()), "patternAngle");
-			entity.putInteger(((com.renvonix.engineering.Standard2DShapePattern) cp).getNumShapes(), "shapeCount");
+			entity.putInteger(cp.getNumShapes(), "shapeCount");
 			entity.putDouble(cp.getRadius(), "radius");
 			entity.putBoolean(cp.getAngleVector(), "applyAngleVector");
 		}

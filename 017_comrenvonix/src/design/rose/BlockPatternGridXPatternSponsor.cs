@@ -32,7 +32,7 @@ namespace com.renvonix.design.rose
 			com.renvonix.engineering.GridXShapePattern thisGridXShape = (com.renvonix.engineering.GridXShapePattern) holder.getOwner();
 			int dependentIndex = - 1;
 			// Compared by reference: only the exact pattern point holder object matches.
-			if (holder == ((com.renvonix.engineering.Standard2DShapePattern) thisGridXShape).getPatternPointHolder())
+			if (holder == thisGridXShape.getPatternPointHolder())
 			{
 				dependentIndex = GRIDX_SHAPE_PATTERN_REFERENCE;
 			}
@@ -52,7 +52,7 @@ namespace com.renvonix.design.rose
 			{
 				// The reference must be a ReferencePointUV for this index, or the cast throws.
 				com.renvonix.constraint.server.ReferencePointUV refPoint = (com.renvonix.constraint.server.ReferencePointUV) @ref;
-				refPoint.addDependentPoint(((com.renvonix.engineering.Standard2DShapePattern) thisGridXShape).getPatternPointHolder());
+				refPoint.addDependentPoint(thisGridXShape.getPatternPointHolder());
 			}
 		}
 		

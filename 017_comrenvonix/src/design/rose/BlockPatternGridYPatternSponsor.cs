@@ -31,7 +31,7 @@ namespace com.renvonix.design.rose
 			com.renvonix.engineering.GridYShapePattern thisGridYShape = (com.renvonix.engineering.GridYShapePattern) holder.getOwner();
 			int dependentIndex = - 1;
 			// Compared by reference: only the exact pattern point holder object matches.
-			if (holder == ((com.renvonix.engineering.Standard2DShapePattern) thisGridYShape).getPatternPointHolder())
+			if (holder == thisGridYShape.getPatternPointHolder())
 			{
 				dependentIndex = GRIDY_SHAPE_PATTERN_REFERENCE;
 			}
@@ -51,7 +51,7 @@ namespace com.renvonix.design.rose
 			{
 				// The reference must be a ReferencePointUV for this index, or the cast throws.
 				com.renvonix.constraint.server.ReferencePointUV refPoint = (com.renvonix.constraint.server.ReferencePointUV) @ref;
-				refPoint.addDependentPoint(((com.renvonix.engineering.Standard2DShapePattern) thisGridYShape).getPatternPointHolder());
+				refPoint.addDependentPoint(thisGridYShape.getPatternPointHolder());
 			}
 		}
 		

@@ -32,7 +32,7 @@ namespace com.renvonix.design.rose
 			com.renvonix.engineering.LineShapePattern thisLineShape = (com.renvonix.engineering.LineShapePattern) holder.getOwner();
 			int dependentIndex = - 1;
 			// Compared by reference: only the exact pattern point holder object matches.
-			if (holder == ((com.renvonix.engineering.Standard2DShapePattern) thisLineShape).getPatternPointHolder())
+			if (holder == thisLineShape.getPatternPointHolder())
 			{
 				dependentIndex = LINE_SHAPE_PATTERN_REFERENCE;
 			}
@@ -52,7 +52,7 @@ namespace com.renvonix.design.rose
 			{
 				// The reference must be a ReferencePointUV for this index, or the cast throws.
 				com.renvonix.constraint.server.ReferencePointUV refPoint = (com.renvonix.constraint.server.ReferencePointUV) @ref;
-				refPoint.addDependentPoint(((com.renvonix.engineering.Standard2DShapePattern) thisLineShape).getPatternPointHolder());
+				refPoint.addDependentPoint(thisLineShape.getPatternPointHolder());
 			}
 		}
 		
@@ -62,10 +62,10 @@ namespace com.renvonix.design.rose
 		{
 			// The field names written here must match those read in importObject.
 			com.renvonix.engineering.LineShapePattern lp = (com.renvonix.engineering.LineShapePattern) source;
-			entity.putObject(getExportObject(((com.renvonix.engineering.Standard2DShapePattern) lp).getShape()), "principalShape");
+			entity.putObject(getExportObject(lp.getShape()), "principalShape");
 			entity.putDouble(lp.getPitch(), "pitch");
-			entity.putObject(getExportObject(((com.renvonix.engineering.Standard2DShapePattern) lp).getAngle()), "patternAngle");
-			entity.putInteger(((com.renvonix.engineering.Standard2DShapePattern) lp).getNumShapes(), "shapeCount");
+			entity.putObject(getExportObject(lp.getAngle()), "patternAngle");
+			entity.putInteger(lp.getNumShapes(), "shapeCount");
 		}
 		
 		/// <summary> 

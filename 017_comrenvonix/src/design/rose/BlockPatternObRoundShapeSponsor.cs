@@ -28,9 +28,9 @@ namespace com.renvonix.design.rose
 			entity.putDouble(obRoundShape.getWidth(), "shapewidth");
 			// The offset type is stored as a raw integer and passed back to the constructor
 			// unchanged.
-			entity.putInteger(((com.renvonix.engineering.Standard2DShape) obRoundShape).getOffsetType(), "offsetType");
-			entity.putObject(getExportObject(((com.renvonix.engineering.Standard2DShape) obRoundShape).getAngle()), "shapeAngle");
-			entity.putObject(getExportObject(((com.renvonix.engineering.Standard2DShape) obRoundShape).getShapeOrigin()), "shapeOrigin");
+			entity.putInteger(obRoundShape.getOffsetType(), "offsetType");
+			entity.putObject(getExportObject(obRoundShape.getAngle()), "shapeAngle");
+			entity.putObject(getExportObject(obRoundShape.getShapeOrigin()), "shapeOrigin");
 		}
 		
 		/// <summary> 

@@ -48,9 +48,9 @@ namespace com.renvonix.design.rose
 				RoseDesign design = getConverter().getRoseDesign();
 				// Each map entry becomes one ParameterPair entity holding its string key and an
 				// exported value. The key must be a string, or the cast throws.
-				while (((java.util.Enumeration) pairs).hasMoreElements())
+				while (pairs.hasMoreElements())
 				{
-					com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) pairs).nextElement();
+					com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair)pairs.nextElement();
 					RoseObject roseInfo = design.newInstance("ParameterPair", null);
 					roseInfo.putString((System.String) pair.first, "key");
 					RoseObject value_Renamed = getExportObject(pair.second);
@@ -132,7 +132,7 @@ namespace com.renvonix.design.rose
 			// sponsors finds the pattern again.
 			pattern.setOwner(tempPattern);
 			System.Object tempObject = tempPattern;
-			return (System.Object) tempObject;
+			return tempObject;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(32)]

@@ -27,9 +27,9 @@ namespace com.renvonix.design.rose
 			entity.putDouble(rect_shape.getWidth(), "shapewidth");
 			// The offset type is stored as a raw integer and passed back to the constructor
 			// unchanged.
-			entity.putInteger(((com.renvonix.engineering.Standard2DShape) rect_shape).getOffsetType(), "offsetType");
-			entity.putObject(getExportObject(((com.renvonix.engineering.Standard2DShape) rect_shape).getAngle()), "shapeAngle");
-			entity.putObject(getExportObject(((com.renvonix.engineering.Standard2DShape) rect_shape).getShapeOrigin()), "shapeOrigin");
+			entity.putInteger(rect_shape.getOffsetType(), "offsetType");
+			entity.putObject(getExportObject(rect_shape.getAngle()), "shapeAngle");
+			entity.putObject(getExportObject(rect_shape.getShapeOrigin()), "shapeOrigin");
 		}
 		
 		/// <summary> 

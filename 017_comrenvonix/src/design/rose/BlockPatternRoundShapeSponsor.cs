@@ -23,9 +23,9 @@ namespace com.renvonix.design.rose
 			// and origin are stored as for the other shapes.
 			com.renvonix.engineering.RoundShape roundShape = (com.renvonix.engineering.RoundShape) source;
 			entity.putDouble(roundShape.getDiameter(), "diameter");
-			entity.putInteger(((com.renvonix.engineering.Standard2DShape) roundShape).getOffsetType(), "offsetType");
-			entity.putObject(getExportObject(((com.renvonix.engineering.Standard2DShape) roundShape).getAngle()), "shapeAngle");
-			entity.putObject(getExportObject(((com.renvonix.engineering.Standard2DShape) roundShape).getShapeOrigin()), "shapeOrigin");
+			entity.putInteger(roundShape.getOffsetType(), "offsetType");
+			entity.putObject(getExportObject(roundShape.getAngle()), "shapeAngle");
+			entity.putObject(getExportObject(roundShape.getShapeOrigin()), "shapeOrigin");
 		}
 		
 		/// <summary> 

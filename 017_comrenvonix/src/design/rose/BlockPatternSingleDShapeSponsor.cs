@@ -26,9 +26,9 @@ namespace com.renvonix.design.rose
 			entity.putDouble(dshape.getWidth(), "shapewidth");
 			// The offset type is stored as a raw integer and passed back to the constructor
 			// unchanged.
-			entity.putInteger(((com.renvonix.engineering.Standard2DShape) dshape).getOffsetType(), "offsetType");
-			entity.putObject(getExportObject(((com.renvonix.engineering.Standard2DShape) dshape).getAngle()), "shapeAngle");
-			entity.putObject(getExportObject(((com.renvonix.engineering.Standard2DShape) dshape).getShapeOrigin()), "shapeOrigin");
+			entity.putInteger(dshape.getOffsetType(), "offsetType");
+			entity.putObject(getExportObject(dshape.getAngle()), "shapeAngle");
+			entity.putObject(getExportObject(dshape.getShapeOrigin()), "shapeOrigin");
 		}
 		
 		/// <summary> 

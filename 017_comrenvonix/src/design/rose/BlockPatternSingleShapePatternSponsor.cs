@@ -42,7 +42,7 @@ namespace com.renvonix.design.rose
             int index = -1;
             // Compares by reference, not by value, so only the exact holder object returned by
             // getPatternPointHolder matches.
-            if (((object)holder == (object)shape.getPatternPointHolder())) {
+            if ((holder == shape.getPatternPointHolder())) {
                 index = BlockPatternSingleShapePatternSponsor.SINGLE_SHAPE_PATTERN_REFERENCE;
             }
             referenceDependent.putInteger(index, "dependentIndex");

@@ -116,7 +116,7 @@ namespace com.renvonix.design.rose
             RoseDesign design = getConverter().getRoseDesign();
             // The center is written as a new 2D cartesian point, not as a reference to the holder
             // object.
-            entity.putObject(RoseUtility.newCartesianPoint2D(design, ((IPointProducerUV)dimension.getCenterHolder()).getPoint()), "center");
+            entity.putObject(RoseUtility.newCartesianPoint2D(design, dimension.getCenterHolder().getPoint()), "center");
 
 			entity.putDouble(dimension.getRadius(), "radius");
 			entity.putObject(getExportObject(dimension.getTextOffset()), "textOffset");
@@ -139,7 +139,7 @@ namespace com.renvonix.design.rose
         [JavaFlags(0x4)]
         public override System.Object makeObject(RoseObject source)
         {
-            return new CircularDimensionUV(getDimensionStyle(), (EntityHeaderProperties)null);
+            return new CircularDimensionUV(getDimensionStyle(), null);
         }
 	}
 }

@@ -95,7 +95,7 @@ namespace com.renvonix.design.rose
             entity.putObject(getExportObject(dimension.getParameter()), "parameter");
             // The "center" attribute is taken from the start holder; doForceAssociation reads it
             // back as the center.
-            entity.putObject(RoseUtility.newCartesianPoint3D(design, ((IPointProducerXYZ)dimension.getStartHolder()).getPoint()), "center");
+            entity.putObject(RoseUtility.newCartesianPoint3D(design, dimension.getStartHolder().getPoint()), "center");
 		}
 		
 		[JavaFlags(0x4)]

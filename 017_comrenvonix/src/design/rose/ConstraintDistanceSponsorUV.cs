@@ -34,12 +34,12 @@ namespace com.renvonix.design.rose
             // takes no direction is used.
             if (direction == null)
             {
-                constraint = new DCMConstraintDistanceUV((DimensionSystemAdapterUV)null, distance);
+                constraint = new DCMConstraintDistanceUV(null, distance);
             }
             else
             {
                 // The final 1 is passed as it stands when a direction is present.
-                constraint = new DCMConstraintDistanceUV((DimensionSystemAdapterUV)null, distance, direction, 1);
+                constraint = new DCMConstraintDistanceUV(null, distance, direction, 1);
             }
             // Help data is added start before end, then the reference figures are pre-applied, as
             // in the other UV constraints.

@@ -30,7 +30,7 @@ public abstract class ConstraintSponsorUV : ConversionSponsor
         // Collects the imported reference figures from the geometries aggregate into a new
         // sequence.
         Sequence referenceFigures = new Array();
-        getImportAggregate((RoseAggregate)entity.getAggregate("geometries"), referenceFigures);
+        getImportAggregate(entity.getAggregate("geometries"), referenceFigures);
         return referenceFigures;
     }
 

@@ -31,7 +31,7 @@ public abstract class ConstraintSponsorXYZ : ConversionSponsor
     public virtual Sequence getImportReferenceFigures(RoseObject entity)
     {
         Sequence referenceFigures = new Array();
-        getImportAggregate((RoseAggregate)entity.getAggregate("geometries"), referenceFigures);
+        getImportAggregate(entity.getAggregate("geometries"), referenceFigures);
         return referenceFigures;
     }
 

@@ -51,7 +51,7 @@ public sealed class ContourFlangeOperationSponsor : MultiFeatureOperationSponsor
         {
             object key = enumeration.nextElement();
             keys.add(key);
-            object value = (object)map.get(key);
+            object value = map.get(key);
             values.add(value);
         }
 

@@ -61,7 +61,7 @@ public abstract class DesignAssemblyOperationSponsor : DesignOperationSponsor
 			// Rare, but it can happen.
 			// This can happen when importing a design saved BEFORE the operation target change.
 			// In this case, we've had to use an operation target proxy with a null member.  Do the same here.
-			return new OperationTargetProxy((System.Object)null);
+			return new OperationTargetProxy(null);
 		}
 	}
 	

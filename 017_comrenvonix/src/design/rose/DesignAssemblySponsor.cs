@@ -113,7 +113,7 @@ public sealed class DesignAssemblySponsor : DesignSponsor
         }
         RoseAggregate designSubAssemblyMembers = entity.getAggregate("designSubAssemblyMembers");
         int numDesignSubAssemblyMembers = (designSubAssemblyMembers != null) ? designSubAssemblyMembers.getCount() : 0;
-        DesignWorkspace importWorkspace = (DesignWorkspace)((DesignComponent)assembly).getOwner();
+        DesignWorkspace importWorkspace = (DesignWorkspace)assembly.getOwner();
         for (int i = 0; i < numDesignSubAssemblyMembers; i++) 
         {
             DesignSubAssemblyMember designSubAssemblyMember = (DesignSubAssemblyMember)getImportObject(designSubAssemblyMembers.getObject(i));

@@ -35,7 +35,7 @@ public class DesignAssociatedAxisSponsor : DesignAxisSponsor
         IGeometryProducer producer = axis.getGeometryProducer();
 		// The producer is narrowed through the Orb to reach getAttributeName, which names the
 		// union branch; import reads that name back with getAttribute.
-		ReferenceGeometryProducer producerR = (ReferenceGeometryProducer)Orb.getSingleton().narrow((com.renvonix.net.IRemote)producer);
+		ReferenceGeometryProducer producerR = (ReferenceGeometryProducer)Orb.getSingleton().narrow(producer);
         producerObject.putUnionObject(getExportObject(producerR), producerR.getAttributeName());
 
         entity.putObject(producerObject, "associatedAxisProducer");
@@ -56,7 +56,7 @@ public class DesignAssociatedAxisSponsor : DesignAxisSponsor
 
         bool isUnHealthy = entity.getBoolean("isUnHealthy");
 
-        return new DesignAssociatedAxis(importWorkspace, name, (IGeometryXYZ)axis, producer, isUnHealthy);
+        return new DesignAssociatedAxis(importWorkspace, name, axis, producer, isUnHealthy);
 
     }
 }; // DesignAssociatedAxisSponsor

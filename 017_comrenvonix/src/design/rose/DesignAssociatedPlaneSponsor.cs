@@ -34,7 +34,7 @@ public class DesignAssociatedPlaneSponsor : DesignPlaneSponsor
         IGeometryProducer producer = plane.getGeometryProducer();
 		// The narrowed producer supplies the union branch name, while the unnarrowed producer is
 		// the object exported.
-		ReferenceGeometryProducer producerR = (ReferenceGeometryProducer)Orb.getSingleton().narrow((com.renvonix.net.IRemote)producer);
+		ReferenceGeometryProducer producerR = (ReferenceGeometryProducer)Orb.getSingleton().narrow(producer);
         producerObject.putUnionObject(getExportObject(producer), producerR.getAttributeName());
         
         entity.putObject(producerObject, "associatedPlaneProducer");
@@ -54,7 +54,7 @@ public class DesignAssociatedPlaneSponsor : DesignPlaneSponsor
         
         bool isUnHealthy = entity.getBoolean("isUnHealthy");
 
-        return new DesignAssociatedPlane(importWorkspace, name, (IGeometryXYZ)plane, producer, isUnHealthy);
+        return new DesignAssociatedPlane(importWorkspace, name, plane, producer, isUnHealthy);
     }
 }; // DesignAssociatedPlaneSponsor
 } // namespace com.renvonix.design.rose

@@ -35,7 +35,7 @@ public class DesignAssociatedPointSponsor : DesignPointSponsor
         IGeometryProducer producer = point.getGeometryProducer();
 		// The narrowed producer supplies the union branch name, while the unnarrowed producer is
 		// the object exported.
-		ReferenceGeometryProducer producerR = (ReferenceGeometryProducer)Orb.getSingleton().narrow((com.renvonix.net.IRemote)producer);
+		ReferenceGeometryProducer producerR = (ReferenceGeometryProducer)Orb.getSingleton().narrow(producer);
         producerObject.putUnionObject(getExportObject(producer), producerR.getAttributeName());
         
         entity.putObject(producerObject, "associatedPointProducer");
@@ -55,7 +55,7 @@ public class DesignAssociatedPointSponsor : DesignPointSponsor
 
         bool isUnHealthy = entity.getBoolean("isUnHealthy");
 
-        return new DesignAssociatedPoint(importWorkspace, (IGeometryXYZ)point, name, producer, isUnHealthy);
+        return new DesignAssociatedPoint(importWorkspace, point, name, producer, isUnHealthy);
     }
 }; // DesignAssociatedPointSponsor
 } // namespace com.renvonix.design.rose

@@ -32,7 +32,7 @@ public sealed class DesignAxisOperationSponsor : DesignOperationSponsor
 		// The axis is resolved through getImportObject, so it is shared with any other reference
 		// to the same entity.
 		DesignAxis	axis = (DesignAxis)getImportObject(entity.getObject("axis"));
-		return (DesignOperation)new DesignAxisOperation(axis);
+		return new DesignAxisOperation(axis);
     }
 }; // DesignAxisOperationSponsor
 } // namespace com.renvonix.design.rose

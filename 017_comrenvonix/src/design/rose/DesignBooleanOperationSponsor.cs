@@ -35,7 +35,7 @@ public sealed class DesignBooleanOperationSponsor : BooleanOperationSponsor
 		// the failure happens.  We need to make sure that the name of the workspace is the name of the op, to 
 		// bypass the rename-on-load.
 
-        String name = ((INameProducer) boolOp.getState()).getName();
+        String name = boolOp.getState().getName();
         // Renames the dedicated workspace to the operation's name before it is exported.
         ownedDesignWorkspace.setProperty("name", name);
         entity.putObject(getExportObject(ownedDesignWorkspace), "dedicatedAssemblyWorkspace");

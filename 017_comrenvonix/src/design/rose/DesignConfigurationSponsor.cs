@@ -136,13 +136,13 @@ namespace com.renvonix.design.rose {
                         // set to 1, so 0 for a real colour can still be told apart from "no
                         // override". The import reads these slots back by offset, so the order
                         // must not change.
-                        jTemp2.add((faceColor != null) ? faceColor : (Object) new Integer(0));
-                        jTemp2.add((faceColor != null) ? new Integer(0) : (Object) new Integer(1));
-                        jTemp2.add((edgeColor != null) ? edgeColor : (Object) new Integer(0));
-                        jTemp2.add((edgeColor != null) ? new Integer(0) : (Object) new Integer(1));
-                        jTemp2.add((plateTH != null) ? plateTH : (Object) new Integer(0));
-                        jTemp2.add((plateTH != null) ? new Integer(0) : (Object) new Integer(1));
-                        jTemp2.add((opacity != null) ? opacity : (Object) new Integer(0));
+                        jTemp2.add((faceColor != null) ? faceColor : new Integer(0));
+                        jTemp2.add((faceColor != null) ? new Integer(0) : new Integer(1));
+                        jTemp2.add((edgeColor != null) ? edgeColor : new Integer(0));
+                        jTemp2.add((edgeColor != null) ? new Integer(0) : new Integer(1));
+                        jTemp2.add((plateTH != null) ? plateTH : new Integer(0));
+                        jTemp2.add((plateTH != null) ? new Integer(0) : new Integer(1));
+                        jTemp2.add((opacity != null) ? opacity : new Integer(0));
                     }
                     } // while loop
 
@@ -542,7 +542,7 @@ namespace com.renvonix.design.rose {
                             infoBagMap.add(sketchXYZ, bag);
                         }
                     }
-                    dc.setStateInfoBagMap((HashMap) infoBagMap);
+                    dc.setStateInfoBagMap(infoBagMap);
                 }
             }
 
@@ -567,7 +567,7 @@ namespace com.renvonix.design.rose {
 
                         infoBagMap.add(key, bag);
                     }
-                    dc.setSlaveInfoBagMap((HashMap) infoBagMap);
+                    dc.setSlaveInfoBagMap(infoBagMap);
                 }
             }
         }

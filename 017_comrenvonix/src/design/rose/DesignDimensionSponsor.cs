@@ -33,7 +33,7 @@ namespace com.renvonix.design.rose
             DimensionUV dimensionUV = (DimensionUV)getImportObject(entity.getObject("dimension"));
             // An imported angular dimension may exceed 180 degrees, so a stored reflex angle is
             // kept rather than limited.
-            if ((object)dimensionUV is AngularDimensionUV)
+            if (dimensionUV is AngularDimensionUV)
             {
                 ((AngularDimensionUV)(object)dimensionUV).setAllowAngleGreaterThan180(true);
             }

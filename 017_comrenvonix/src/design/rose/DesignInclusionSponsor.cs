@@ -47,7 +47,7 @@ namespace com.renvonix.design.rose
                 entity.putString(designInclusion.getDefaultDesignConfigurationName(), "designConfigurationName");
             }
 
-            if ((object)designInclusion.getProperties() != null)
+            if (designInclusion.getProperties() != null)
             {
                 entity.putObject(getExportObject(designInclusion.getProperties()), "inclusionProperties");
             }
@@ -70,7 +70,7 @@ namespace com.renvonix.design.rose
             if (exportDesigns)
             {
                 Design design = (Design)(object)designInclusion.getIncludedDesign();
-                if ((object)design != null)
+                if (design != null)
                 {
                     entity.putObject(getExportObject(design.getWorkspace().getProperties()), "properties");
                     entity.putObject(getExportObject(design), "design");
@@ -78,7 +78,7 @@ namespace com.renvonix.design.rose
                     string str = (string)design.getWorkspace().getProperty("name");
                     // A design with a null or empty name takes the workspace "name" property, set
                     // on the exported design entity rather than on the design object.
-                    if (((NamedDesignComponent)design).getName() == null || StringImpl.length(((NamedDesignComponent)design).getName()) < 1)
+                    if (design.getName() == null || StringImpl.length(design.getName()) < 1)
                     {
                         @object.putString(str, "name");
                     }
@@ -115,14 +115,14 @@ namespace com.renvonix.design.rose
             text = layerName;
             RepositoryVersionReference repositoryVersionReference = (RepositoryVersionReference)getImportObject(entity.getObject("repoVersionReference"));
             // Without a version reference the inclusion cannot be built and import returns null.
-            if ((object)repositoryVersionReference != null)
+            if (repositoryVersionReference != null)
             {
                 // The stored reference is mapped to the converter's current version before the
                 // inclusion is created.
                 RepositoryVersionReference version = getConverter().getCurrentVersion(repositoryVersionReference);
                 DesignInclusion designInclusion = new DesignInclusion(designAssembly, version, guid);
                 designInclusion.setConfigurationId(configId, designConfigurationName);
-                if ((object)profile != null)
+                if (profile != null)
                 {
                     designInclusion.setProperties(profile);
                 }
@@ -132,10 +132,10 @@ namespace com.renvonix.design.rose
                 Sequence sequence = new Array();
                 getImportAggregate(entity.getAggregate("members"), sequence);
                 designInclusion.setMembers(sequence);
-                ForwardIterator forwardIterator = ((Container)sequence).start();
+                ForwardIterator forwardIterator = sequence.start();
                 while (!((InputIterator)(object)forwardIterator).atEnd())
                 {
-                    DesignMember designMember = (DesignMember)(object)((java.util.Enumeration)(object)forwardIterator).nextElement();
+                    DesignMember designMember = (DesignMember)((java.util.Enumeration)(object)forwardIterator).nextElement();
                     designMember.setInclusion(designInclusion);
                 }
 
@@ -147,10 +147,10 @@ namespace com.renvonix.design.rose
                     Sequence sequence2 = new Array();
                     getImportAggregate(aggregate, sequence2);
                     Sequence sequence3 = new Array();
-                    ForwardIterator forwardIterator2 = ((Container)sequence2).start();
+                    ForwardIterator forwardIterator2 = sequence2.start();
                     while (!((InputIterator)(object)forwardIterator2).atEnd())
                     {
-                        DesignMaster designMaster = (DesignMaster)(object)((java.util.Enumeration)(object)forwardIterator2).nextElement();
+                        DesignMaster designMaster = (DesignMaster)((java.util.Enumeration)(object)forwardIterator2).nextElement();
                         // Masters whose proxy did not resolve are dropped, so only masters with a
                         // target are attached.
                         if (designMaster.getProxy() != null)
@@ -165,7 +165,7 @@ namespace com.renvonix.design.rose
 
                 TransformXYZ transformXYZ = (TransformXYZ)getImportObject(entity.getObject("transform"));
                 // With no transform the inclusion keeps the one it was created with.
-                if ((object)transformXYZ != null)
+                if (transformXYZ != null)
                 {
                     designInclusion.setTransform(transformXYZ);
                 }

@@ -44,7 +44,7 @@ namespace com.renvonix.design.rose
             bool bool4 = entity.getBoolean("preferTargetAxis");
             // A design mate uses at most one second target: the first of the list, or null when
             // the list is empty.
-            OperationTargetProxy secondProxy = (OperationTargetProxy)(!((Container)secondProxyList).isEmpty() ? (object)secondProxyList.at(0) : null);
+            OperationTargetProxy secondProxy = (OperationTargetProxy)(!secondProxyList.isEmpty() ? secondProxyList.at(0) : null);
             // Subclasses build the concrete operation from these decoded values.
             return newImportDesignMateOperation(entity, integer, @bool, bool2, bool3, bool4, firstProxy, secondProxy);
         }

@@ -20,8 +20,8 @@ namespace com.renvonix.design.rose
             DesignMating designMating = (DesignMating)source;
             // The name is written as is but read back through the workspace codepage, so both
             // steps must agree on the encoding.
-            entity.putString(((NamedDesignInhabitant)designMating).getName(), "name");
-            entity.putObject(getExportObject(((Mating)designMating).getOperation()), "operation");
+            entity.putString(designMating.getName(), "name");
+            entity.putObject(getExportObject(designMating.getOperation()), "operation");
         }
 
         [JavaFlags(4)]
@@ -31,7 +31,7 @@ namespace com.renvonix.design.rose
             DesignWorkspaceSponsor designWorkspaceSponsor = (DesignWorkspaceSponsor)(object)getConversionSponsor("DesignWorkspace");
             // The mating belongs to the assembly of the workspace being imported.
             DesignMating designMating = new DesignMating((DesignAssembly)(object)designWorkspaceSponsor.getCurrentImportWorkspace().getOwnedDesignLocal(), operation);
-            ((NamedDesignInhabitant)designMating).setName(entity.getString("name", getWorkspaceCodepage()));
+            designMating.setName(entity.getString("name", getWorkspaceCodepage()));
             return designMating;
         }
 
@@ -44,7 +44,7 @@ namespace com.renvonix.design.rose
         {
             string rootObject = getConverter().getRootObject();
             ConversionSponsor conversionSponsor = getConversionSponsor(rootObject);
-            return ((!((object)conversionSponsor is EngineeringWorkspaceSponsor)) ? 0 : ((EngineeringWorkspaceSponsor)(object)conversionSponsor).getWorkspaceCodepage());
+            return ((!(conversionSponsor is EngineeringWorkspaceSponsor)) ? 0 : ((EngineeringWorkspaceSponsor)(object)conversionSponsor).getWorkspaceCodepage());
         }
     }
 }

@@ -37,7 +37,7 @@ namespace com.renvonix.design.rose
             designMemberExplodedViewInfoHolder.setMovable(boolean2);
             // A trail is optional; when present it is given this holder as parent before being
             // attached, so it can reach its owner.
-            if ((object)trailDefinition != null)
+            if (trailDefinition != null)
             {
                 trailDefinition.setParent(designMemberExplodedViewInfoHolder);
                 designMemberExplodedViewInfoHolder.setTrailDefinition(trailDefinition);

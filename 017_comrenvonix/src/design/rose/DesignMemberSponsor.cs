@@ -23,11 +23,11 @@ namespace com.renvonix.design.rose
             bool @bool = true;
             DesignMember designMember = (DesignMember)source;
             entity.putBoolean(designMember.isVisible() ^ @bool, "isHidden");
-            entity.putString(((Member)designMember).getGuid().ToString(), "guid");
+            entity.putString(designMember.getGuid().ToString(), "guid");
             entity.putObject(getExportObject(designMember.getIndependentTransform()), "independentTransform");
             // The sub-member guid is optional and written only when set.
             Guid subMemberGuid = designMember.getSubMemberGuid();
-            if ((object)subMemberGuid != null)
+            if (subMemberGuid != null)
             {
                 entity.putString(subMemberGuid.ToString(), "subMemberGuid");
             }

@@ -29,7 +29,7 @@ namespace com.renvonix.design.rose
 				topologyContext.saveAutographTablesToFile(tmpFile);
 				// STGM_CREATE replaces any existing AUTOGRAPH_DATA stream, so each save overwrites
 				// the tables from the previous save.
-				rootStorage.CreateStream("AUTOGRAPH_DATA",(System.UInt32)(com.renvonix.utils.STGM)(com.renvonix.utils.STGM.STGM_CREATE | com.renvonix.utils.STGM.STGM_READWRITE | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE), 0U, 0U, ref istmAutographTables);
+				rootStorage.CreateStream("AUTOGRAPH_DATA",(System.UInt32)(com.renvonix.utils.STGM.STGM_CREATE | com.renvonix.utils.STGM.STGM_READWRITE | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE), 0U, 0U, ref istmAutographTables);
 				com.renvonix.utils.FileHelper.copyFileToIStream(tmpFile, istmAutographTables);
 				System.Runtime.InteropServices.Marshal.ReleaseComObject(istmAutographTables);
 				istmAutographTables = null;
@@ -73,7 +73,7 @@ namespace com.renvonix.design.rose
 			System.String distanceDelimiterSet = designPart.getWorkspace().getDefaultUnitString();
 			int unitOptions = com.renvonix.engineering.UnitOptions.mapDistanceDelimiterSetToUnitOptions(distanceDelimiterSet);
 			
-			com.renvonix.topology.server.TopologyContext tc = ((com.renvonix.design.server.DesignPart) designPart).getWorkspace().getTopologyContext();
+			com.renvonix.topology.server.TopologyContext tc = designPart.getWorkspace().getTopologyContext();
 			
 			workspaceStorage = getConverter().getWorkspaceRootStorage();
 			if (workspaceStorage != null)
@@ -81,7 +81,7 @@ namespace com.renvonix.design.rose
 				__.exportAutographTables(tc, workspaceStorage);
 			}
 			
-			com.renvonix.topology.server.SolidBody localBody = ((com.renvonix.design.server.DesignPart) designPart).getSolidBodyLocal();
+			com.renvonix.topology.server.SolidBody localBody = designPart.getSolidBodyLocal();
 			if (localBody != null)
 			{
                 //-- Save tmp solid body with attributes if there is no storage file; if there is
@@ -92,7 +92,7 @@ namespace com.renvonix.design.rose
 					if (workspaceStorage != null)
 					{
 						
-						com.fenvovio.jgl.Sequence states = ((com.renvonix.design.server.Design) designPart).getStates();
+						com.fenvovio.jgl.Sequence states = designPart.getStates();
 						bool hasNoImport = true;
 						com.fenvovio.jgl.ForwardIterator it = states.start();
 						while (!it.atEnd())
@@ -116,12 +116,12 @@ namespace com.renvonix.design.rose
 						{
 							
 							int meshProviderHandle = ((DesignWorkspaceConverter) getConverter()).getMeshProviderHandle();
-							saveLightPartDataForConfiguration(localBody, tc, designPart, (com.renvonix.design.server.DesignPartConfiguration) ((com.renvonix.design.server.Design) designPart).getActiveConfiguration(), workspaceStorage, meshProviderHandle);
+							saveLightPartDataForConfiguration(localBody, tc, designPart, (com.renvonix.design.server.DesignPartConfiguration)designPart.getActiveConfiguration(), workspaceStorage, meshProviderHandle);
 							
 							tmpFile = com.renvonix.os.OSAdapter.getSingleton().getTempFileName(null, "DP", ".sab");
 							tc.saveToFile(tmpFile, false, saveColor, unitOptions);
 							
-							workspaceStorage.CreateStream("SAB_DATA",(System.UInt32)(com.renvonix.utils.STGM)(com.renvonix.utils.STGM.STGM_CREATE | com.renvonix.utils.STGM.STGM_READWRITE | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE), 0U, 0U, ref istmSAB);
+							workspaceStorage.CreateStream("SAB_DATA",(System.UInt32)(com.renvonix.utils.STGM.STGM_CREATE | com.renvonix.utils.STGM.STGM_READWRITE | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE), 0U, 0U, ref istmSAB);
 							com.renvonix.utils.FileHelper.copyFileToIStream(tmpFile, istmSAB);
 							System.Console.Out.WriteLine(" Wrote stream namded : SAB_DATA");
 							System.Runtime.InteropServices.Marshal.ReleaseComObject(istmSAB);
@@ -163,7 +163,7 @@ namespace com.renvonix.design.rose
 					entity.putObject(solidBody, "solidBody");
 					entity.putObject(tableRObject, "topologyTable");
 					
-					com.renvonix.rose.RoseObject product = getConverter().getAP203CMConversionHelper().exportAP203CMData(((com.renvonix.design.server.Design) designPart).getProduct(), solidBody);
+					com.renvonix.rose.RoseObject product = getConverter().getAP203CMConversionHelper().exportAP203CMData(designPart.getProduct(), solidBody);
 					entity.putObject(product, "product");
 				}
 			}
@@ -171,7 +171,7 @@ namespace com.renvonix.design.rose
 			//--- Deal with itco nfigs other than active
 			if (workspaceStorage != null)
 			{
-				com.fenvovio.jgl.ForwardIterator iter = ((com.renvonix.design.server.Design) designPart).getConfigurations().start();
+				com.fenvovio.jgl.ForwardIterator iter = designPart.getConfigurations().start();
 				for (; !iter.atEnd(); )
 				{
 					//-- If no further design changes are possible, then the config 
@@ -180,7 +180,7 @@ namespace com.renvonix.design.rose
 					com.renvonix.design.server.DesignPartConfiguration configuration = (com.renvonix.design.server.DesignPartConfiguration) iter.nextElement();
 					// The active configuration was saved above from the workspace's own body and
 					// context, so it is skipped here.
-					if (configuration == ((com.renvonix.design.server.Design) designPart).getConfigurationContext().getActiveConfiguration())
+					if (configuration == designPart.getConfigurationContext().getActiveConfiguration())
 						continue;
 					
 					com.renvonix.design.server.DesignPartConfiguration.DesignChangeRecorder recorder = configuration.getDesignChangeRecorder();
@@ -197,18 +197,18 @@ namespace com.renvonix.design.rose
 					{
 						System.Console.Out.WriteLine(" !!!!!!!! DesignPartSponsor.exportDesign() ...");
 						System.Console.Out.WriteLine("             Inacitve configuration ... current state is valid but lastStateID = -1 ");
-						System.Console.Out.WriteLine("             Skipping SAB stream for configuration " + ((com.renvonix.design.server.DesignConfiguration) configuration).getName());
+						System.Console.Out.WriteLine("             Skipping SAB stream for configuration " + configuration.getName());
 						continue;
 					}
 					
 					//--- We have valid SAB Data to save for a config,
 					//---    create one last solid body for that config
 					
-					localBody = (com.renvonix.topology.server.SolidBody) designPart.getSolidBodyForConfiguration(((com.renvonix.design.server.DesignConfiguration) configuration).getId(), false);
+					localBody = (com.renvonix.topology.server.SolidBody) designPart.getSolidBodyForConfiguration(configuration.getId(), false);
 					if (localBody == null)
 						continue;
 					
-					tc = ((com.renvonix.design.server.DesignPart) designPart).getWorkspace().getTopologyContextForConfiguration(((com.renvonix.design.server.DesignConfiguration) configuration).getId(), false);
+					tc = designPart.getWorkspace().getTopologyContextForConfiguration(configuration.getId(), false);
 					int meshProviderHandle = ((DesignWorkspaceConverter) getConverter()).getMeshProviderHandle();
 					saveLightPartDataForConfiguration(localBody, tc, designPart, configuration, workspaceStorage, meshProviderHandle);
 					
@@ -220,8 +220,8 @@ namespace com.renvonix.design.rose
 						// The stream name is the configuration ID plus a suffix, e.g. ID 3 gives
 						// "3_SAB_DATA". It must match the name built by getSABStreamName when the
 						// part is opened.
-						System.String SABStreamName = ((com.renvonix.design.server.DesignConfiguration) configuration).getId().ToString() + "_SAB_DATA";
-						workspaceStorage.CreateStream(SABStreamName,(System.UInt32)(com.renvonix.utils.STGM)(com.renvonix.utils.STGM.STGM_CREATE | com.renvonix.utils.STGM.STGM_READWRITE | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE), 0U, 0U, ref istmSAB);
+						System.String SABStreamName = configuration.getId().ToString() + "_SAB_DATA";
+						workspaceStorage.CreateStream(SABStreamName,(System.UInt32)(com.renvonix.utils.STGM.STGM_CREATE | com.renvonix.utils.STGM.STGM_READWRITE | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE), 0U, 0U, ref istmSAB);
 						com.renvonix.utils.FileHelper.copyFileToIStream(tmpFile, istmSAB);
 						System.Console.Out.WriteLine(" Wrote stream namded : " + SABStreamName);
 						System.Runtime.InteropServices.Marshal.ReleaseComObject(istmSAB);
@@ -298,7 +298,7 @@ namespace com.renvonix.design.rose
 			
 			try
 			{
-				rootStorage.OpenStream("AUTOGRAPH_DATA", System.IntPtr.Zero,(System.UInt32)(com.renvonix.utils.STGM)(com.renvonix.utils.STGM.STGM_READ | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE), 0U, ref istmAutographTables);
+				rootStorage.OpenStream("AUTOGRAPH_DATA", System.IntPtr.Zero,(System.UInt32)(com.renvonix.utils.STGM.STGM_READ | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE), 0U, ref istmAutographTables);
 				if (istmAutographTables != null)
 				{
 					tmpFile = com.renvonix.os.OSAdapter.getSingleton().getTempFileName(null, "DP", ".dat");
@@ -502,9 +502,9 @@ namespace com.renvonix.design.rose
 				com.renvonix.topology.server.TopologyContext currentTplgCtx = null;
 				if (lightWorkspace != null)
 				{
-					currentTplgCtx = lightWorkspace.getTopologyContextForConfiguration(((com.renvonix.design.server.DesignConfiguration) configuration).getId(), false);
+					currentTplgCtx = lightWorkspace.getTopologyContextForConfiguration(configuration.getId(), false);
 					// If there is feature information in the file then use it to build the cached TransientTopology instead
-					if (((com.fenvovio.jgl.Container) ((com.renvonix.design.server.DesignPart) design).getSurfaces()).size() > 0)
+					if (((com.renvonix.design.server.DesignPart)design).getSurfaces().size() > 0)
 					{
 						// We get here when there is already a surface in design - we then clear the topology states
 						// and rebuild the light part from scratch.
@@ -541,9 +541,9 @@ namespace com.renvonix.design.rose
 							}
 							else
 							{
-								((com.renvonix.design.server.DesignPart) design).getWorkspace().setTopologyContextForConfiguration(((com.renvonix.design.server.DesignConfiguration) configuration).getId(), currentTplgCtx);
+								((com.renvonix.design.server.DesignPart) design).getWorkspace().setTopologyContextForConfiguration(configuration.getId(), currentTplgCtx);
 							}
-							((com.renvonix.design.server.DesignPart) design).updateFeatureColorTable(((com.renvonix.design.server.DesignConfiguration) configuration).getId());
+							((com.renvonix.design.server.DesignPart) design).updateFeatureColorTable(configuration.getId());
 							// A body already exists in the light workspace, so the SAB restore and
 							// the STEP fallback are skipped for this configuration.
 							continue;
@@ -557,14 +557,14 @@ namespace com.renvonix.design.rose
 					if (workspaceStorage != null)
 					{
 						com.renvonix.design.server.DesignWorkspace restoreWorkSpace = ((com.renvonix.design.server.DesignPart) design).getWorkspace();
-						currentTplgCtx = restoreWorkSpace.getTopologyContextForConfiguration(((com.renvonix.design.server.DesignConfiguration) configuration).getId(), false);
-						((com.renvonix.design.server.DesignPart) design).updateFeatureColorTable(((com.renvonix.design.server.DesignConfiguration) configuration).getId());
+						currentTplgCtx = restoreWorkSpace.getTopologyContextForConfiguration(configuration.getId(), false);
+						((com.renvonix.design.server.DesignPart) design).updateFeatureColorTable(configuration.getId());
 						
 						System.String SABStreamName = __.getSABStreamName(configuration, isSolidBodyFromActiveConfig, design, appliableState);
 						
 						try
 						{
-							workspaceStorage.OpenStream(SABStreamName, System.IntPtr.Zero,(System.UInt32)(com.renvonix.utils.STGM)(com.renvonix.utils.STGM.STGM_READ | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE), 0U, ref istmSAB);
+							workspaceStorage.OpenStream(SABStreamName, System.IntPtr.Zero,(System.UInt32)(com.renvonix.utils.STGM.STGM_READ | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE), 0U, ref istmSAB);
 							System.Console.Out.WriteLine(" Obtained stream : " + SABStreamName);
 						}
 						catch (System.Exception)
@@ -584,7 +584,7 @@ namespace com.renvonix.design.rose
 							istmSAB = null;
 							
 							com.fenvovio.jgl.Sequence dummyIDSeq = new com.fenvovio.jgl.Array();
-							int restoreStateID = appliableState != null ? ((com.renvonix.design.server.DesignState) appliableState).getStateID() : INVALID_RESTORATION_STATE_ID;
+							int restoreStateID = appliableState != null ? appliableState.getStateID() : INVALID_RESTORATION_STATE_ID;
 							// An inactive configuration restores against its own current state.
 							// Without one, it is marked with sync value 2 and its stream is not
 							// restored.
@@ -594,7 +594,7 @@ namespace com.renvonix.design.rose
 								com.renvonix.design.server.DesignPartState restoreState = (com.renvonix.design.server.DesignPartState) configuration.getCurrentState();
 								if (restoreState != null)
 								{
-									restoreStateID = ((com.renvonix.design.server.DesignState) restoreState).getStateID();
+									restoreStateID = restoreState.getStateID();
 								}
 								else
 								{
@@ -602,7 +602,7 @@ namespace com.renvonix.design.rose
 									configuration.setIsInSyncWithActiveConfig(2);
 									System.Console.Out.WriteLine(" !!!!!!!!!!!! DesignPartSponsor.importDesign() ...");
 									System.Console.Out.WriteLine("                 Found SAB stream without valid current state ");
-									System.Console.Out.WriteLine("                 Skiping SAB stream for configuration: " + ((com.renvonix.design.server.DesignConfiguration) configuration).getName());
+									System.Console.Out.WriteLine("                 Skiping SAB stream for configuration: " + configuration.getName());
 								}
 							}
 							
@@ -613,7 +613,7 @@ namespace com.renvonix.design.rose
 								// The single state ID in dummyIDSeq tags the restored topology.
 								// The first generated topology state is then the one the
 								// applicable state is reapplied to.
-								generatedStateIDs = currentTplgCtx.restoreFromFile(tmpFile, false, false, dummyIDSeq, false, true, design, ((com.renvonix.design.server.DesignConfiguration) configuration).getId(), false);
+								generatedStateIDs = currentTplgCtx.restoreFromFile(tmpFile, false, false, dummyIDSeq, false, true, design, configuration.getId(), false);
 								System.Console.Out.WriteLine(" Read stream namded : " + SABStreamName);
 								
 								if (isSolidBodyFromActiveConfig)
@@ -674,7 +674,7 @@ namespace com.renvonix.design.rose
 					com.renvonix.rose.RoseObject topologyTableRObject = entity.getObject("topologyTable");
 					
 					com.renvonix.design.server.DesignWorkspace restoreWorkSpace = ((com.renvonix.design.server.DesignPart) design).getWorkspace();
-					currentTplgCtx = restoreWorkSpace.getTopologyContextForConfiguration(((com.renvonix.design.server.DesignConfiguration) configuration).getId(), false);
+					currentTplgCtx = restoreWorkSpace.getTopologyContextForConfiguration(configuration.getId(), false);
 					
 					if (solidBodyRObject != null)
 					{
@@ -690,7 +690,7 @@ namespace com.renvonix.design.rose
 						{
 							shouldUseOldTopology = false;
 							((com.renvonix.design.server.DesignPart) design).setSolidBody(solidBodyFromActiveConfig);
-							((com.renvonix.design.server.DesignPart) design).updateFeatureColorTable(((com.renvonix.design.server.DesignConfiguration) configuration).getId());
+							((com.renvonix.design.server.DesignPart) design).updateFeatureColorTable(configuration.getId());
 						}
 					}
 					
@@ -701,7 +701,7 @@ namespace com.renvonix.design.rose
 						com.renvonix.topology.server.TopologyTransaction t = currentTplgCtx.openTransaction(appliableState.getStateID(), appliableState.getVersion());
 						appliableState.setSolidBody(t, solidBodyFromActiveConfig);
 						
-						java.lang.Integer configID = ((com.renvonix.design.server.DesignConfiguration) configuration).getId();
+						java.lang.Integer configID = configuration.getId();
 						com.fenvovio.jgl.ForwardIterator it = ((com.renvonix.design.server.DesignPart) design).getSurfaces().start();
 						while (!it.atEnd())
 						{
@@ -736,7 +736,7 @@ namespace com.renvonix.design.rose
 							}
 						}
 						design.forceRegeneration();
-						design.regenerate((com.renvonix.design.server.DesignSession) null);
+						design.regenerate(null);
 					}
 				} //-- END if (isSolidBodyFromActiveConfig && solidBodyFromActiveConfig == null)
 			} //-- END For each Configuration Part
@@ -786,7 +786,7 @@ namespace com.renvonix.design.rose
 				// The topology context must be an ACISPartAdapter. Otherwise the cast throws and
 				// the method ends in the catch without writing data.
 				int acisMeshFactoryHandle = ((com.renvonix.acis.ACISPartAdapter) topologyContext).getRenvonixMeshFactoryHandle();
-				rootStorage.CreateStream(streamName, (System.UInt32)(com.renvonix.utils.STGM)(com.renvonix.utils.STGM.STGM_CREATE | com.renvonix.utils.STGM.STGM_READWRITE | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE), 0U, 0U, ref totalStream);
+				rootStorage.CreateStream(streamName, (System.UInt32)(com.renvonix.utils.STGM.STGM_CREATE | com.renvonix.utils.STGM.STGM_READWRITE | com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE), 0U, 0U, ref totalStream);
 				
 				int stateID;
 				if (isActiveConfig)
@@ -823,7 +823,7 @@ namespace com.renvonix.design.rose
 				while (!iter.atEnd())
 				{
 					com.renvonix.topology.IFace face = (com.renvonix.topology.IFace) iter.nextElement();
-					faceHandles[count] = ((com.renvonix.utils.IHandleMeshProducer) face).getHandle();
+					faceHandles[count] = face.getHandle();
 					count++;
 				}
 				
@@ -832,7 +832,7 @@ namespace com.renvonix.design.rose
 				while (!iter2.atEnd())
 				{
 					com.renvonix.topology.IEdge edge = (com.renvonix.topology.IEdge) iter2.nextElement();
-					edgeHandles[count] = ((com.renvonix.utils.IHandleMeshProducer) edge).getHandle();
+					edgeHandles[count] = edge.getHandle();
 					count++;
 				}
 				
@@ -846,10 +846,10 @@ namespace com.renvonix.design.rose
 					// the save is always closed, even when a setter throws.
 					helper.beginSave();
 					helper.setStateID(stateID);
-					helper.setColor(((com.renvonix.design.server.DesignConfiguration) configuration).getColor((object) part).intValue());
-					helper.setReflectivity(((com.renvonix.design.server.DesignConfiguration) configuration).getReflectivity((object) part).intValue());
-					helper.setExtents(part.getExtents(((com.renvonix.design.server.DesignConfiguration) configuration).getId()));
-					helper.setEdgeColor(((com.renvonix.design.server.DesignConfiguration) configuration).getEdgeColor((object) part).intValue());
+					helper.setColor(configuration.getColor(part).intValue());
+					helper.setReflectivity(configuration.getReflectivity(part).intValue());
+					helper.setExtents(part.getExtents(configuration.getId()));
+					helper.setEdgeColor(configuration.getEdgeColor(part).intValue());
 					
 					
 					object density = workspace.getProperty("Density");
@@ -865,7 +865,7 @@ namespace com.renvonix.design.rose
 					
 					helper.setName(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(workspace.getProperty("name")));
 					helper.setUnits(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(workspace.getProperty("Default Units")));
-					helper.setConfigurationId(((com.renvonix.design.server.DesignConfiguration) configuration).getId());
+					helper.setConfigurationId(configuration.getId());
 				}
 				finally
 				{

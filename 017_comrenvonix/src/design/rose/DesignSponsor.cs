@@ -26,7 +26,7 @@ namespace com.renvonix.design.rose {
 			com.fenvovio.jgl.Sequence instances = new com.fenvovio.jgl.Array();
 			com.fenvovio.jgl.ForwardIterator iterator = guidMap.start();
 			while (!iterator.atEnd()) {
-				com.fenvovio.jgl.Pair nextPair = ((com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement());
+				com.fenvovio.jgl.Pair nextPair = ((com.fenvovio.jgl.Pair)iterator.nextElement());
 				instances.add(nextPair.first);
 				guids.add(nextPair.second);
 			}
@@ -138,7 +138,7 @@ namespace com.renvonix.design.rose {
 			// which is needed before colour migration and regeneration.
 			com.fenvovio.jgl.ForwardIterator iterator = design.getAllStates().start();
 			while (!iterator.atEnd()) {
-				com.renvonix.design.server.DesignState state = (com.renvonix.design.server.DesignState) ((java.util.Enumeration) iterator).nextElement();
+				com.renvonix.design.server.DesignState state = (com.renvonix.design.server.DesignState)iterator.nextElement();
 				IDesignOperation op = state.getOperation();
 				if (op is IInsertSurfaceOperation) {
 					com.renvonix.design.ops.InsertSurfaceOperation iso = (com.renvonix.design.ops.InsertSurfaceOperation) op;
@@ -203,7 +203,7 @@ namespace com.renvonix.design.rose {
 			//Force regeneration if the import occurs to the part document
 			if ((design is DesignPart) && this.shouldRegen()) {
 				design.forceRegeneration();
-				design.regenerate((com.renvonix.design.server.DesignSession) null);
+				design.regenerate(null);
 			}
 			com.renvonix.rose.RoseObject product = entity.getObject("product");
 			// The product is imported only when the record's name is "product", compared without
@@ -318,7 +318,7 @@ namespace com.renvonix.design.rose {
 					configurationContext.addConfiguration(secondary);
 				}
 				com.renvonix.engineering.server.Configuration currentLayer = (com.renvonix.engineering.server.Configuration) sponsor.getImportObject(entity.getObject("currentLayer"));
-				if ((object) currentLayer == (object) primary) {
+				if (currentLayer == primary) {
 					currentLayer = defPrimary;
 				}
 				configurationContext.setCurrentConfiguration(currentLayer);
@@ -348,16 +348,16 @@ namespace com.renvonix.design.rose {
 					ms.writeInt(config.getId().intValue());
 					ms.writeBoolean(config.isInSyncWithActiveConfig());
 					int color = 0;
-					if (config.isColorOverriden((object) design)) {
-						color = config.getColor((object) design).intValue();
+					if (config.isColorOverriden(design)) {
+						color = config.getColor(design).intValue();
 					}
 					int edgeColor = 0;
 					if (config.isEdgeColorOverriden(design)) {
-						edgeColor = config.getEdgeColor((object) design).intValue();
+						edgeColor = config.getEdgeColor(design).intValue();
 					}
 					int reflectivity = 0;
 					if (config.isReflectivityOverriden(design)) {
-						reflectivity = config.getReflectivity((object) design).intValue();
+						reflectivity = config.getReflectivity(design).intValue();
 					}
 					ms.writeInt(color);
 					ms.writeInt(edgeColor);
@@ -548,7 +548,7 @@ namespace com.renvonix.design.rose {
 				while (iteratorStates.hasMoreElements()) {
 					com.renvonix.design.server.DesignState currentState = (com.renvonix.design.server.DesignState) iteratorStates.get();
 					com.renvonix.design.ops.TopologyOperation operation = (com.renvonix.design.ops.TopologyOperation) currentState.getOperationLocal();
-					com.renvonix.design.ops.HoleOperation holeOperation = (operation is com.renvonix.design.ops.HoleOperation) ? ((com.renvonix.design.ops.HoleOperation) operation) : (com.renvonix.design.ops.HoleOperation) null;
+					com.renvonix.design.ops.HoleOperation holeOperation = (operation is com.renvonix.design.ops.HoleOperation) ? ((com.renvonix.design.ops.HoleOperation) operation) : null;
 					com.renvonix.design.Hole hole = (holeOperation != null) ? holeOperation.getHole() : null;
 					ms.writeInt(currentState.getStateID());
 					ms.writeDouble((hole != null) ? hole.getDiameter() : 0);
@@ -719,7 +719,7 @@ namespace com.renvonix.design.rose {
 				if (isLog) {
 					java.lang.System.@out.println("SCHEMA_EXTERNAL_THREAD_OPERATIONS_DATA = " + 12014);
 				}
-				com.fenvovio.jgl.Sequence configurations = ((com.renvonix.design.server.Design) targetDesign).getConfigurations();
+				com.fenvovio.jgl.Sequence configurations = targetDesign.getConfigurations();
 				com.fenvovio.jgl.ForwardIterator iteratorConfigs = configurations.start();
 				while (iteratorConfigs.hasMoreElements()) {
 					com.renvonix.design.server.DesignConfiguration currentConfig = (com.renvonix.design.server.DesignConfiguration) iteratorConfigs.get();
@@ -841,7 +841,7 @@ namespace com.renvonix.design.rose {
 			public readonly com.renvonix.rose.STEPConverter roseDesign;
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override void executeAggregate(com.renvonix.rose.RoseAggregate aggregate, object source) {
-				com.renvonix.rose.RoseObject componentObject = (com.renvonix.rose.RoseObject) roseDesign.getRoseDesign().newInstance("OperationTargetType", null);
+				com.renvonix.rose.RoseObject componentObject = roseDesign.getRoseDesign().newInstance("OperationTargetType", null);
 				if (source is com.renvonix.design.server.DesignAxis) {
 					componentObject.putUnionObject(this.outer.getExportObject(source), "_DesignAxis");
 				}

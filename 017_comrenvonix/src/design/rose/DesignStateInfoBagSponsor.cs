@@ -29,11 +29,11 @@ namespace com.renvonix.design.rose
 			// Only the first error is written; any further errors in the bag are not exported, so
 			// a round trip keeps at most one.
 			if(bag.errors.size() > 0){
-				entity.putObject((RoseObject)getExportObject((ErrorState)bag.errors.at(0)),"error");
+				entity.putObject(getExportObject((ErrorState)bag.errors.at(0)), "error");
 			}
 			// As with errors, only the first warning is stored.
 			if(bag.warnings.size() > 0){
-				entity.putObject((RoseObject)getExportObject((ErrorState)bag.warnings.at(0)),"warning");
+				entity.putObject(getExportObject((ErrorState)bag.warnings.at(0)), "warning");
 			}
 			if(bag.refGeometry != null){
 				//create a union type defined "GeometryXYZ", use default UV
@@ -60,11 +60,11 @@ namespace com.renvonix.design.rose
 			}
 			if(bag.sketchPlane != null)
 			{
-				entity.putObject((RoseObject)getExportObject(bag.sketchPlane),"sketchPlane");
+				entity.putObject(getExportObject(bag.sketchPlane), "sketchPlane");
 			}
 			if(bag.sketchDisplayFigure != null)
 			{
-				entity.putObject((RoseObject)getExportObject(bag.sketchDisplayFigure),"sketchDisplayFigure");
+				entity.putObject(getExportObject(bag.sketchDisplayFigure), "sketchDisplayFigure");
 			}
 			if(bag.sketchXYZDisplayFigure != null)
 			{
@@ -80,11 +80,11 @@ namespace com.renvonix.design.rose
 			}
 			if(bag.holeLengthVector != null)
 			{
-				entity.putObject((RoseObject)getExportObject(bag.holeLengthVector),"holeLengthVector");
+				entity.putObject(getExportObject(bag.holeLengthVector), "holeLengthVector");
 			}
 			if(bag.threadLengthVector != null)
 			{
-				entity.putObject((RoseObject)getExportObject(bag.threadLengthVector),"threadLengthVector");
+				entity.putObject(getExportObject(bag.threadLengthVector), "threadLengthVector");
 			}
 			if(bag.designDimensions != null)
 			{
@@ -92,7 +92,7 @@ namespace com.renvonix.design.rose
 			}
 			if(bag.threadInfoBag != null)
 			{
-				entity.putObject((RoseObject)getExportObject(bag.threadInfoBag),"threadInfoBag");
+				entity.putObject(getExportObject(bag.threadInfoBag), "threadInfoBag");
 			}
 		}
 
@@ -108,12 +108,12 @@ namespace com.renvonix.design.rose
 
 			ErrorState error = (ErrorState)getImportObject(entity.getObject("error"));
 			if (error != null)
-				errors.add((Object)error);
+				errors.add(error);
 
 			Array warnings = new Array();
 			ErrorState warning = (ErrorState)getImportObject(entity.getObject("warning"));
 			if (warning != null)
-				warnings.add((Object)warning);
+				warnings.add(warning);
 
 			IGeometryXYZ refGeometry = null;
 			RoseObject refGeomUnion = entity.getObject("refGeometry");
@@ -185,7 +185,7 @@ namespace com.renvonix.design.rose
 
 			// The argument order must match the DesignStateInfoBag constructor.
 			DesignStateInfoBag designStateInfoBag = new DesignStateInfoBag(errors, warnings, refGeometry, refGeomDisplay, sketchPlane, sketchDisplayFigure, sketchXYZDisplayFigure, sketchDimensions, holeCenterNodes, holeLengthVector, threadLengthVector, designDimensions, threadInfoBag);
-			return (Object)designStateInfoBag;
+			return designStateInfoBag;
 		}
 	}
 }

@@ -27,16 +27,16 @@ namespace com.renvonix.design.rose
 		{
 			DesignState state = (DesignState)source;
 			entity.putString(state.getName(),"name");
-			entity.putObject((RoseObject)getExportObject(state.getOperationLocal()),"operation");
+			entity.putObject(getExportObject(state.getOperationLocal()), "operation");
 			entity.putBoolean(state.isApplied(),"isApplied");
 			entity.putInteger(state.getStateID(),"designStateID");
 			// Child states are written recursively as a nested aggregate.
 			entity.putAggregate(newExportAggregate("DesignState",state.getAllChildStates()),"childStates");
 			if (state.hasErrors()){
 				Sequence errors = state.getErrors();
-				entity.putObject((RoseObject)getExportObject((ErrorState)errors.at(0)),"error");
+				entity.putObject(getExportObject((ErrorState)errors.at(0)), "error");
 			}
-			entity.putObject((RoseObject)getExportObject(state.getVersion()),"stateVersion");
+			entity.putObject(getExportObject(state.getVersion()), "stateVersion");
 		}
 
 		/// <summary>

@@ -49,9 +49,9 @@ namespace com.renvonix.design.rose
 			
 			//a valid DesignInclusion will be restored by DesignInclusionSponsor	
 			DesignSubAssemblyMember subMember = new DesignSubAssemblyMember(
-				(DesignInclusion)null, path, guidvalue);
+                null, path, guidvalue);
 
-			return (Object)subMember;
+			return subMember;
 		}
 
 		/// <summary>

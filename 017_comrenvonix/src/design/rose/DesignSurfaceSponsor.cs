@@ -49,7 +49,7 @@ namespace com.renvonix.design.rose
 			EntityStringWrapper sabResource = new EntityStringWrapper(sabData);
 			DesignSurface surface = new DesignSurface(workspace, sabResource, xform);
 			surface.setNameInternal(name);
-			return (Object)surface;
+			return surface;
 		}
 	}
 }

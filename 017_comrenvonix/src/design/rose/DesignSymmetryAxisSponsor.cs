@@ -20,7 +20,7 @@ namespace com.renvonix.design.rose
 		{
 			base.exportObject(entity, source);
 			DesignSymmetryAxis axis = (DesignSymmetryAxis)source;
-			entity.putObject((RoseObject)getExportObject(axis.getSymmetryProxy()),"axisProxy");
+			entity.putObject(getExportObject(axis.getSymmetryProxy()), "axisProxy");
 		}
 
 		/// <summary>

@@ -20,8 +20,8 @@ namespace com.renvonix.design.rose
 		{
 			base.exportObject(entity, source);
 			DesignVertexAxis axis = (DesignVertexAxis)source;
-			entity.putObject((RoseObject)getExportObject(axis.getFirstVertexProxy()),"firstProxy");
-			entity.putObject((RoseObject)getExportObject(axis.getSecondVertexProxy()),"secondProxy");
+			entity.putObject(getExportObject(axis.getFirstVertexProxy()), "firstProxy");
+			entity.putObject(getExportObject(axis.getSecondVertexProxy()), "secondProxy");
 		}
 
 		/// <summary>

@@ -19,7 +19,7 @@ namespace com.renvonix.design.rose
 	{
 		public abstract void addDependenceToReference(object dependent, com.renvonix.rose.RoseObject referenceDependent, IReferenceFigureUV @ref);
 		public abstract void exportDependentIndex(OwnedValue holder, com.renvonix.rose.RoseObject referenceDependent);
-		public DimensionSponsorUV(com.renvonix.rose.STEPConverter converter, java.lang.Class sponsorClass, string entityName) : base(converter, sponsorClass, (string) entityName)
+		public DimensionSponsorUV(com.renvonix.rose.STEPConverter converter, java.lang.Class sponsorClass, string entityName) : base(converter, sponsorClass, entityName)
 		{
 		}
 		
@@ -34,24 +34,24 @@ namespace com.renvonix.design.rose
 			// A null style id is stored as -1, so the importer can tell an inline style from a
 			// shared one by the sign.
 			if (id == null)
-				entity.putInteger((int) -1, "id");
+				entity.putInteger(-1, "id");
 			else
 				entity.putInteger(id.intValue(), "id");
 
 			// Only a style without an id is written inline. A style with an id is found again by
 			// id from the root workspace on import.
 			if (id == null)
-				entity.putObject((com.renvonix.rose.RoseObject) getExportObject(dimension.getDimensionStyle()), "dimStyle");
+				entity.putObject(getExportObject(dimension.getDimensionStyle()), "dimStyle");
 
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(dimension.getMeasurementAnnotation()), "measurementAnnotation");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(dimension.getHeaderProperties()), "headerProperties");
+			entity.putObject(getExportObject(dimension.getMeasurementAnnotation()), "measurementAnnotation");
+			entity.putObject(getExportObject(dimension.getHeaderProperties()), "headerProperties");
 
 			// The dual text offset is written only together with the dual annotation, so on import
 			// it may be absent.
 			if (dimension.getDualMeasurementAnnotation() != null)
 			{
-				entity.putObject((com.renvonix.rose.RoseObject) getExportObject(dimension.getDualMeasurementAnnotation()), "alternateAnnotation");
-				entity.putObject((com.renvonix.rose.RoseObject) getExportObject(dimension.getDualTextOffset()), "alternateTextOffset");
+				entity.putObject(getExportObject(dimension.getDualMeasurementAnnotation()), "alternateAnnotation");
+				entity.putObject(getExportObject(dimension.getDualTextOffset()), "alternateTextOffset");
 			}
 
 			object driver = dimension.getDriver();
@@ -64,11 +64,11 @@ namespace com.renvonix.design.rose
 				com.renvonix.rose.RoseObject union = newExportUnion("DriverType");
 
 				if (driver is ConstraintUV)
-					union.putUnionObject((com.renvonix.rose.RoseObject) getExportObject(driver), "_ConstraintUV");
+					union.putUnionObject(getExportObject(driver), "_ConstraintUV");
 				else if (driver is ConstraintXYZ)
-					union.putUnionObject((com.renvonix.rose.RoseObject) getExportObject(driver), "_ConstraintXYZ");
+					union.putUnionObject(getExportObject(driver), "_ConstraintXYZ");
 				else if (driver is IParameter)
-					union.putUnionObject((com.renvonix.rose.RoseObject) getExportObject(driver), "_Parameter");
+					union.putUnionObject(getExportObject(driver), "_Parameter");
 				else
 				{
 					string details = new java.lang.StringBuffer().append(com.ms.vjsharp.lang.ObjectImpl.getClass(this).getName()).append(LString.getLocalizedString("SERVER__UNKNOWN_SELECT")).append(driver == null ? LString.getLocalizedString("SERVER_NULL_CLASS") : com.ms.vjsharp.lang.ObjectImpl.getClass(driver).getName()).ToString();
@@ -78,10 +78,10 @@ namespace com.renvonix.design.rose
 				entity.putObject(union, "driver");
 			}
 
-			entity.putBoolean((bool) dimension.getSuppressFirstDimensionLine(), "suppressFirstDimensionLine");
-			entity.putBoolean((bool) dimension.getSuppressFirstExtensionLine(), "suppressFirstExtensionLine");
-			entity.putBoolean((bool) dimension.getSuppressSecondDimensionLine(), "suppressSecondDimensionLine");
-			entity.putBoolean((bool) dimension.getSuppressSecondExtensionLine(), "suppressSecondExtensionLine");
+			entity.putBoolean(dimension.getSuppressFirstDimensionLine(), "suppressFirstDimensionLine");
+			entity.putBoolean(dimension.getSuppressFirstExtensionLine(), "suppressFirstExtensionLine");
+			entity.putBoolean(dimension.getSuppressSecondDimensionLine(), "suppressSecondDimensionLine");
+			entity.putBoolean(dimension.getSuppressSecondExtensionLine(), "suppressSecondExtensionLine");
 		}
 
 

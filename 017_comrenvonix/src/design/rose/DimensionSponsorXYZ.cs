@@ -17,9 +17,9 @@ namespace com.renvonix.design.rose
 		public override void exportObject(com.renvonix.rose.RoseObject entity, object source)
 		{
 			com.renvonix.engineering.DimensionXYZ dimension = (com.renvonix.engineering.DimensionXYZ) source;
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(dimension.getDimension()), "dimension");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(dimension.getPlane()), "plane");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(dimension.getParameter()), "parameter");
+			entity.putObject(getExportObject(dimension.getDimension()), "dimension");
+			entity.putObject(getExportObject(dimension.getPlane()), "plane");
+			entity.putObject(getExportObject(dimension.getParameter()), "parameter");
 		}
 		
 		public override object importObject(com.renvonix.rose.RoseObject entity)

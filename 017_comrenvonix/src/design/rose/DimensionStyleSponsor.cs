@@ -21,55 +21,55 @@ namespace com.renvonix.design.rose
 
 			// A null id is stored as -1. On import any negative value becomes a null id again.
 			if (dimStyle.getId() == null)
-				entity.putInteger((int) -1, "id");
+				entity.putInteger(-1, "id");
 			else
 				entity.putInteger(dimStyle.getId().intValue(), "id");
 			
 			entity.putString(dimStyle.getName(), "name");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(dimStyle.firstArrowHead), "firstArrowHead");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(dimStyle.secondArrowHead), "secondArrowHead");
-			entity.putInteger((int) dimStyle.dimLinePlacement, "dimLinePlacement");
-			entity.putInteger((int) dimStyle.diametricDimensionOption, "diametricDimensionOption");
-			entity.putDouble((double) dimStyle.dimLineOvershoot, "dimLineOvershoot");
-			entity.putDouble((double) dimStyle.extensionGap, "extensionGap");
-			entity.putDouble((double) dimStyle.extensionOvershoot, "extensionOvershoot");
-			entity.putDouble((double) dimStyle.shoulderLength, "shoulderLength");
-			entity.putDouble((double) dimStyle.textGap, "textGap");
-			entity.putInteger((int) dimStyle.annotationPlacement, "annotationPlacement");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(dimStyle.dimTextFont), "dimTextFont");
+			entity.putObject(getExportObject(dimStyle.firstArrowHead), "firstArrowHead");
+			entity.putObject(getExportObject(dimStyle.secondArrowHead), "secondArrowHead");
+			entity.putInteger(dimStyle.dimLinePlacement, "dimLinePlacement");
+			entity.putInteger(dimStyle.diametricDimensionOption, "diametricDimensionOption");
+			entity.putDouble(dimStyle.dimLineOvershoot, "dimLineOvershoot");
+			entity.putDouble(dimStyle.extensionGap, "extensionGap");
+			entity.putDouble(dimStyle.extensionOvershoot, "extensionOvershoot");
+			entity.putDouble(dimStyle.shoulderLength, "shoulderLength");
+			entity.putDouble(dimStyle.textGap, "textGap");
+			entity.putInteger(dimStyle.annotationPlacement, "annotationPlacement");
+			entity.putObject(getExportObject(dimStyle.dimTextFont), "dimTextFont");
 			entity.putString(dimStyle.diameterSymbol, "diameterSymbol");
 			entity.putString(dimStyle.radiusSymbol, "radiusSymbol");
 			entity.putString(dimStyle.thruSymbol, "thruSymbol");
 			entity.putString(dimStyle.minSymbol, "minSymbol");
 			entity.putString(dimStyle.maxSymbol, "maxSymbol");
-			entity.putInteger((int) dimStyle.lengthPrecision, "lengthPrecision");
+			entity.putInteger(dimStyle.lengthPrecision, "lengthPrecision");
 			// Units are written in their external form. On import they go back through
 			// setLengthUnits and setAngleUnits with the same dual flag.
-			entity.putInteger((int) dimStyle.getExternalLengthUnits(false), "lengthUnit");
-			entity.putInteger((int) dimStyle.lengthFormat, "lengthFormat");
-			entity.putInteger((int) dimStyle.anglePrecision, "anglePrecision");
-			entity.putInteger((int) dimStyle.getExternalAngleUnits(false), "angleUnit");
-			entity.putBoolean((bool) dimStyle.showPrimaryLeadingZero, "showPrimaryLeadingZero");
-			entity.putBoolean((bool) dimStyle.showPrimaryDimTrailingZeros, "showPrimaryDimTrailingZeros");
-			entity.putBoolean((bool) dimStyle.showParenthesis, "showParenthesis");
-			entity.putBoolean((bool) dimStyle.showDimensionUnits, "showDimensionUnits");
-			entity.putInteger((int) dimStyle.toleranceType, "toleranceType");
+			entity.putInteger(dimStyle.getExternalLengthUnits(false), "lengthUnit");
+			entity.putInteger(dimStyle.lengthFormat, "lengthFormat");
+			entity.putInteger(dimStyle.anglePrecision, "anglePrecision");
+			entity.putInteger(dimStyle.getExternalAngleUnits(false), "angleUnit");
+			entity.putBoolean(dimStyle.showPrimaryLeadingZero, "showPrimaryLeadingZero");
+			entity.putBoolean(dimStyle.showPrimaryDimTrailingZeros, "showPrimaryDimTrailingZeros");
+			entity.putBoolean(dimStyle.showParenthesis, "showParenthesis");
+			entity.putBoolean(dimStyle.showDimensionUnits, "showDimensionUnits");
+			entity.putInteger(dimStyle.toleranceType, "toleranceType");
 			// Each tolerance bound has a length value (false) and an angle value (true), so four
 			// values are stored.
 			entity.putDouble((double) dimStyle.getToleranceLowerValue(false), "toleranceLowerValue");
 			entity.putDouble((double) dimStyle.getToleranceLowerValue(true), "toleranceLowerAngleValue");
 			entity.putDouble((double) dimStyle.getToleranceUpperValue(false), "toleranceUpperValue");
 			entity.putDouble((double) dimStyle.getToleranceUpperValue(true), "toleranceUpperAngleValue");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(dimStyle.toleranceFont), "toleranceFont");
-			entity.putBoolean((bool) dimStyle.showDualDimensions, "showDualDimensions");
-			entity.putInteger((int) dimStyle.dualDimPosition, "dualDimPosition");
-			entity.putInteger((int) dimStyle.getExternalLengthUnits(true), "dualLengthUnit");
-			entity.putInteger((int) dimStyle.dualLengthPrecision, "dualLengthPrecision");
-			entity.putInteger((int) dimStyle.dualLengthFormat, "dualLengthFormat");
-			entity.putInteger((int) dimStyle.getExternalAngleUnits(true), "dualAngleUnit");
-			entity.putInteger((int) dimStyle.dualAnglePrecision, "dualAnglePrecision");
-			entity.putBoolean((bool) dimStyle.showDualLeadingZero, "showDualLeadingZero");
-			entity.putBoolean((bool) dimStyle.showDualDimTrailingZeros, "showDualDimTrailingZeros");
+			entity.putObject(getExportObject(dimStyle.toleranceFont), "toleranceFont");
+			entity.putBoolean(dimStyle.showDualDimensions, "showDualDimensions");
+			entity.putInteger(dimStyle.dualDimPosition, "dualDimPosition");
+			entity.putInteger(dimStyle.getExternalLengthUnits(true), "dualLengthUnit");
+			entity.putInteger(dimStyle.dualLengthPrecision, "dualLengthPrecision");
+			entity.putInteger(dimStyle.dualLengthFormat, "dualLengthFormat");
+			entity.putInteger(dimStyle.getExternalAngleUnits(true), "dualAngleUnit");
+			entity.putInteger(dimStyle.dualAnglePrecision, "dualAnglePrecision");
+			entity.putBoolean(dimStyle.showDualLeadingZero, "showDualLeadingZero");
+			entity.putBoolean(dimStyle.showDualDimTrailingZeros, "showDualDimTrailingZeros");
 		}
 		
 		public override object importObject(com.renvonix.rose.RoseObject entity)
@@ -80,7 +80,7 @@ namespace com.renvonix.design.rose
 			// Only ids of zero or more become real ids. The -1 that export writes for a null id
 			// comes back as null.
 			if (storedId >= 0)
-				id = new java.lang.Integer((int) storedId);
+				id = new java.lang.Integer(storedId);
 
 			string name = entity.getString("name");
 			DimensionStyle result = new DimensionStyle(id, name);

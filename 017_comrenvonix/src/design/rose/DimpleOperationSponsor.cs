@@ -22,17 +22,17 @@ namespace com.renvonix.design.rose
 			// importDesignSketch.
 			base.exportObject(entity, source);
 			DimpleOperation op = (DimpleOperation) source;
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(op.getDepth()), "depth");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(op.getDraftAngle()), "draftAngle");
-			entity.putBoolean((bool) op.getSketchAlignmentInside(), "sketchAlignmentInside");
+			entity.putObject(getExportObject(op.getDepth()), "depth");
+			entity.putObject(getExportObject(op.getDraftAngle()), "draftAngle");
+			entity.putBoolean(op.getSketchAlignmentInside(), "sketchAlignmentInside");
 			// Saved under the name "cutoutMaterial", which import reads back, not under the
 			// getter's name.
-			entity.putBoolean((bool) op.getMaterialCutOut(), "cutoutMaterial");
-			entity.putBoolean((bool) op.getIncludeRounding(), "includeRounding");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(op.getDieRadius()), "dieRadius");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(op.getPunchRadius()), "punchRadius");
-			entity.putBoolean((bool) op.getRoundProfileCorners(), "roundProfileCorners");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(op.getProfileRadius()), "profileCornerRadius");
+			entity.putBoolean(op.getMaterialCutOut(), "cutoutMaterial");
+			entity.putBoolean(op.getIncludeRounding(), "includeRounding");
+			entity.putObject(getExportObject(op.getDieRadius()), "dieRadius");
+			entity.putObject(getExportObject(op.getPunchRadius()), "punchRadius");
+			entity.putBoolean(op.getRoundProfileCorners(), "roundProfileCorners");
+			entity.putObject(getExportObject(op.getProfileRadius()), "profileCornerRadius");
 		}
 		
 		public override BooleanOperation newImportBooleanOperation(com.renvonix.rose.RoseObject entity, BooleanOperator @operator)

@@ -18,9 +18,9 @@ namespace com.renvonix.design.rose
 			DirectEntryPointProducer producer = (DirectEntryPointProducer) source;
 			// Assumes at least three coordinates, in x, y, z order.
 			DoubleParameter[] coordinates = (DoubleParameter[]) producer.getCoordinates();
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(coordinates[0]), "x");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(coordinates[1]), "y");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(coordinates[2]), "z");
+			entity.putObject(getExportObject(coordinates[0]), "x");
+			entity.putObject(getExportObject(coordinates[1]), "y");
+			entity.putObject(getExportObject(coordinates[2]), "z");
 		}
 		
 		public sealed override object importObject(com.renvonix.rose.RoseObject entity)

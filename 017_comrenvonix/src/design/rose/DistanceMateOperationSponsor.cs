@@ -19,9 +19,9 @@ namespace com.renvonix.design.rose
 		{
 			base.exportObject(entity, source);
 			DistanceMateOperation op = (DistanceMateOperation) source;
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(op.getDistance()), "distance");
+			entity.putObject(getExportObject(op.getDistance()), "distance");
 			// This flag is saved and restored, so a file keeps the behaviour it was created with.
-			entity.putBoolean((bool) op.getCreatedBeforeV11(), "createdBeforeV11");
+			entity.putBoolean(op.getCreatedBeforeV11(), "createdBeforeV11");
 		}
 		
 		public override DesignMateOperation newImportDesignMateOperation(com.renvonix.rose.RoseObject entity, int type, bool aligned, bool oriented, bool unspecified, bool preferAxis, OperationTargetProxy firstProxy, OperationTargetProxy secondProxy)

@@ -10,7 +10,7 @@ namespace com.renvonix.design.rose
 	/// </summary>
 	public abstract class DraftOperationSponsor : TopologyOperationSponsor
 	{
-		public DraftOperationSponsor(com.renvonix.rose.STEPConverter converter, java.lang.Class sponsorClass, string entityName) : base(converter, sponsorClass, (string) entityName)
+		public DraftOperationSponsor(com.renvonix.rose.STEPConverter converter, java.lang.Class sponsorClass, string entityName) : base(converter, sponsorClass, entityName)
 		{
 		}
 
@@ -18,7 +18,7 @@ namespace com.renvonix.design.rose
 		{
 			base.exportObject(entity, source);
 			IAngleParameter angle = ((DraftOperation) source).getAngleParameter();
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(angle), "draftAngle");
+			entity.putObject(getExportObject(angle), "draftAngle");
 		}
 		
 		public override TopologyOperation newImportTopologyOperation(com.renvonix.rose.RoseObject entity)

@@ -23,7 +23,7 @@ namespace com.renvonix.design.rose
 			// Both proxy lists are saved as aggregates of OperationTargetProxy.
 			entity.putAggregate(newExportAggregate("OperationTargetProxy", op.getEdgeProxies()), "edgeProxies");
 			entity.putAggregate(newExportAggregate("OperationTargetProxy", op.getFaceProxies()), "faceProxies");
-			entity.putObject((com.renvonix.rose.RoseObject) getExportObject(op.getDirectionPlane()), "PlaneXYZ");
+			entity.putObject(getExportObject(op.getDirectionPlane()), "PlaneXYZ");
 		}
 		
 		public override TopologyOperation newImportTopologyOperation(com.renvonix.rose.RoseObject entity)

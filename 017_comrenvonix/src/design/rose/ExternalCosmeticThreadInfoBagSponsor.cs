@@ -26,7 +26,7 @@ public class ExternalCosmeticThreadInfoBagSponsor : ConversionSponsor {
 	entity.putDouble(entry.chamferSetback, "chamferSetback");
 	// Cast to Sequence for the aggregate; the list must hold RayXYZ objects to match the declared
 	// element type.
-	RoseAggregate rays = newExportAggregate("RayXYZ", (Sequence) entry.startCenterRays);
+	RoseAggregate rays = newExportAggregate("RayXYZ", entry.startCenterRays);
 	entity.putAggregate(rays, "startCenterRays");
 
   }

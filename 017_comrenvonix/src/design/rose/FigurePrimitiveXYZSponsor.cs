@@ -26,15 +26,15 @@ namespace com.renvonix.design.rose
 		public override void exportObject(RoseObject entity, object source)
 		{
 			FigurePrimitiveXYZ primitiveXYZ = (FigurePrimitiveXYZ)source;
-			entity.putObject(getExportObject((object)primitiveXYZ.getPrimaryReferenceFigureLocal()), "primaryReferenceFigure");
-			entity.putAggregate(newExportAggregate("ReferenceFigureXYZ", (Sequence)primitiveXYZ.getSecondaryReferenceFigures()), "secondaryReferenceFigures");
-			entity.putObject(getExportObject((object)primitiveXYZ.getFullFigure()), "figure");
+			entity.putObject(getExportObject(primitiveXYZ.getPrimaryReferenceFigureLocal()), "primaryReferenceFigure");
+			entity.putAggregate(newExportAggregate("ReferenceFigureXYZ", primitiveXYZ.getSecondaryReferenceFigures()), "secondaryReferenceFigures");
+			entity.putObject(getExportObject(primitiveXYZ.getFullFigure()), "figure");
 			// The source is written as a union, so the attribute name recorded here is what
 			// makeObject reads back to find which branch was stored.
 			object sourceObject = primitiveXYZ.getSource();
 			if (null != sourceObject)
 			{
-				RoseObject roseObject = this.getConverter().getRoseDesign().newInstance("FigurePrimitiveXYZSource", (Class)null);
+				RoseObject roseObject = this.getConverter().getRoseDesign().newInstance("FigurePrimitiveXYZSource", null);
 				// A source that is neither kind still gets an empty union entity written, and
 				// import then reads it back through whatever attribute that entity reports.
 				if (sourceObject is OperationTargetProxy)
@@ -48,7 +48,7 @@ namespace com.renvonix.design.rose
 				entity.putObject(roseObject, "source");
 			}
 			entity.putInteger(primitiveXYZ.getID(), "id");
-			entity.putObject(getExportObject((object)primitiveXYZ.getHeaderProperties()), "headerProperties");
+			entity.putObject(getExportObject(primitiveXYZ.getHeaderProperties()), "headerProperties");
 			entity.putBoolean(primitiveXYZ.isHelper(), "isHelper");
 		}
 
@@ -91,7 +91,7 @@ namespace com.renvonix.design.rose
 			object headerProperties = this.getImportObject(entity.getObject("headerProperties"));
 			FigurePrimitiveXYZ primitiveXYZ = new FigurePrimitiveXYZ((FigureXYZ)figure, (EntityHeaderProperties)headerProperties);
 			// With no stored source entity, the source is explicitly set to null.
-			object importedSource = (object)null;
+			object importedSource = null;
 			RoseObject sourceEntity = entity.getObject("source");
 			if (null != sourceEntity)
 			{
@@ -102,9 +102,9 @@ namespace com.renvonix.design.rose
 				importedSource = this.getImportObject(target);
 			}
 			primitiveXYZ.setSource(importedSource);
-			primitiveXYZ.setID((int)entity.getInteger("id"));
+			primitiveXYZ.setID(entity.getInteger("id"));
 			primitiveXYZ.setIsHelper(entity.getBoolean("isHelper"));
-			return (object)primitiveXYZ;
+			return primitiveXYZ;
 		}
 	}
 }

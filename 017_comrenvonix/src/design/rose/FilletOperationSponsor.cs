@@ -28,8 +28,8 @@ namespace com.renvonix.design.rose
 			// presence in the file is tied to the setback being null.
 			if (null == filletOperation.getRadius())
 			{
-				entity.putAggregate(newExportAggregate("DoubleParameter", (Sequence)filletOperation.getStartRadiuses()), "startRadiuses");
-				entity.putAggregate(newExportAggregate("DoubleParameter", (Sequence)filletOperation.getEndRadiuses()), "endRadiuses");
+				entity.putAggregate(newExportAggregate("DoubleParameter", filletOperation.getStartRadiuses()), "startRadiuses");
+				entity.putAggregate(newExportAggregate("DoubleParameter", filletOperation.getEndRadiuses()), "endRadiuses");
 			}
 			entity.putBoolean(filletOperation.getTangentPropagate(), "tangentPropagate");
 		}
@@ -55,9 +55,9 @@ namespace com.renvonix.design.rose
 			// radius aggregates are read instead.
 			if (null == setback)
 			{
-				Sequence startRadiuses = (Sequence)new Array();
+				Sequence startRadiuses = new Array();
 				getImportAggregate(entity.getAggregate("startRadiuses"), startRadiuses);
-				Sequence endRadiuses = (Sequence)new Array();
+				Sequence endRadiuses = new Array();
 				getImportAggregate(entity.getAggregate("endRadiuses"), endRadiuses);
 				filletOperation = new FilletOperation(workspaceSponsor.getCurrentImportWorkspace(), targetProxies, startRadiuses, endRadiuses, tangentPropagate);
 			}
@@ -65,7 +65,7 @@ namespace com.renvonix.design.rose
 			{
 				filletOperation = new FilletOperation(workspaceSponsor.getCurrentImportWorkspace(), targetProxies, setback, tangentPropagate);
 			}
-			return (FilletOperation)filletOperation;
+			return filletOperation;
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace com.renvonix.design.rose
 			entity.putString(finishAnnotation.getWaveSpacing(), "waveSpacing");
 			entity.putString(finishAnnotation.getMethod(), "method");
 			// The rotation is stored in radians and rebuilt with AngleUV.fromRadians on import.
-			entity.putDouble(((Annotation)finishAnnotation).getRotationAngle().getRadians(), "angle");
+			entity.putDouble(finishAnnotation.getRotationAngle().getRadians(), "angle");
 			entity.putBoolean(finishAnnotation.getFlipText(), "flipTextRequired");
 		}
 
@@ -53,12 +53,12 @@ namespace com.renvonix.design.rose
 			EntityHeaderProperties importedHeaderProperties = this.getImportedHeaderProperties(entity);
 			EntityHeaderProperties importedCachedHeaderProperties = this.getImportedCachedHeaderProperties(entity);
 			FinishAnnotation finishAnnotation = new FinishAnnotation(this.getAnnotationOptions(), importedHeaderProperties, importedAnchorPoint, importedLeaders);
-			
-			((Annotation)finishAnnotation).setCachedHeaderProperties(importedCachedHeaderProperties);
-			((Annotation)finishAnnotation).setHasLeader(this.getImportedHasLeader(entity));
-			((Annotation)finishAnnotation).setSmartAnchor(this.getSmartAnchor(entity));
-			((Annotation)finishAnnotation).setAttachmentPointIndex(this.getAttachmentPointIndex(entity));
-			((Annotation)finishAnnotation).setVisible(this.getIsVisible(entity) ^ invertVisibility);
+
+            finishAnnotation.setCachedHeaderProperties(importedCachedHeaderProperties);
+            finishAnnotation.setHasLeader(this.getImportedHasLeader(entity));
+            finishAnnotation.setSmartAnchor(this.getSmartAnchor(entity));
+            finishAnnotation.setAttachmentPointIndex(this.getAttachmentPointIndex(entity));
+            finishAnnotation.setVisible(this.getIsVisible(entity) ^ invertVisibility);
 			// All text fields are decoded with the workspace codepage, so they depend on that
 			// codepage being the one used when the file was written.
 			int workspaceCodepage = this.getWorkspaceCodepage();
@@ -73,7 +73,7 @@ namespace com.renvonix.design.rose
 			finishAnnotation.setWaviness(entity.getString("waviness", workspaceCodepage));
 			finishAnnotation.setWaveSpacing(entity.getString("waveSpacing", workspaceCodepage));
 			finishAnnotation.setMethod(entity.getString("method", workspaceCodepage));
-			((Annotation)finishAnnotation).setRotationAngle(AngleUV.fromRadians(entity.getDouble("angle")));
+            finishAnnotation.setRotationAngle(AngleUV.fromRadians(entity.getDouble("angle")));
 			finishAnnotation.setFlipText(entity.getBoolean("flipTextRequired"));
 			// The scale is read here but never applied in this method.
 			double scale = this.getScale(entity);
@@ -86,18 +86,18 @@ namespace com.renvonix.design.rose
 				AnnotationOptions overrideAnnotationOptions = this.getImportedOverrideAnnotationOptions(entity);
 				if ((2 == (overrideFlags & 2)))
 				{
-					((Annotation)finishAnnotation).setFont(overrideAnnotationOptions.annotationFont);
+                    finishAnnotation.setFont(overrideAnnotationOptions.annotationFont);
 				}
 				if ((1 == (overrideFlags & 1)))
 				{
-					((Annotation)finishAnnotation).setArrowHead(overrideAnnotationOptions.annotationArrowHead);
+                    finishAnnotation.setArrowHead(overrideAnnotationOptions.annotationArrowHead);
 				}
 				if ((4 == (overrideFlags & 4)))
 				{
-					((Annotation)finishAnnotation).setBentLeader(overrideAnnotationOptions.annotationBentLeader);
+                    finishAnnotation.setBentLeader(overrideAnnotationOptions.annotationBentLeader);
 				}
 			}
-			return (object)finishAnnotation;
+			return finishAnnotation;
 		}
 	}
 }

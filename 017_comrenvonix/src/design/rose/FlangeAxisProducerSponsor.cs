@@ -28,15 +28,15 @@ namespace com.renvonix.design.rose
 		{
 			base.exportObject(entity, source);
 			FlangeAxisProducer flangeAxisProducer = (FlangeAxisProducer)source;
-			entity.putObject(getExportObject((object)flangeAxisProducer.GetEdgeProxy()), "edgeProxy");
+			entity.putObject(getExportObject(flangeAxisProducer.GetEdgeProxy()), "edgeProxy");
 			// The key says radians, but what is stored is the exported AngleParameter object.
-			entity.putObject(getExportObject((object)flangeAxisProducer.getBendAngle()), "BendAngleInRadians");
+			entity.putObject(getExportObject(flangeAxisProducer.getBendAngle()), "BendAngleInRadians");
 			entity.putInteger(flangeAxisProducer.getBendAlignmentType(), "bendAlignmentType");
-			entity.putObject(getExportObject((object)flangeAxisProducer.getBendRadius()), "bendRadius");
-			entity.putObject(getExportObject((object)flangeAxisProducer.getThickness()), "thickness");
+			entity.putObject(getExportObject(flangeAxisProducer.getBendRadius()), "bendRadius");
+			entity.putObject(getExportObject(flangeAxisProducer.getThickness()), "thickness");
 			entity.putBoolean(flangeAxisProducer.GetUseUnFoldLength(), "useUnfoldLength");
-			entity.putObject(getExportObject((object)flangeAxisProducer.GetKFactor()), "kFactor");
-			entity.putObject(getExportObject((object)flangeAxisProducer.GetUnfoldLength()), "unfoldLength");
+			entity.putObject(getExportObject(flangeAxisProducer.GetKFactor()), "kFactor");
+			entity.putObject(getExportObject(flangeAxisProducer.GetUnfoldLength()), "unfoldLength");
 			entity.putBoolean(flangeAxisProducer.GetIsMatchTaper(), "IsMatchTaper");
 			entity.putBoolean(flangeAxisProducer.GetIsTrimSideBends(), "IsTrimSideBends");
 			entity.putInteger(flangeAxisProducer.GetAxisType(), "AxisType");
@@ -61,11 +61,11 @@ namespace com.renvonix.design.rose
 			// The bend axis is not stored, so it starts as a zero vector, and the empty string is
 			// passed as the name instead of the name argument.
 			VectorXYZ bendAxis = new VectorXYZ(0.0, 0.0, 0.0);
-			FlangeAxisProducer flangeAxisProducer = new FlangeAxisProducer((IDesignWorkspace)currentImportWorkspace, axis, "", edgeProxy, bendAngle, bendAxis, bendAlignmentType, bendRadius, thickness, useUnfoldLength, kFactor, unfoldLength, isMatchTaper, isTrimSideBends, axisType);
+			FlangeAxisProducer flangeAxisProducer = new FlangeAxisProducer(currentImportWorkspace, axis, "", edgeProxy, bendAngle, bendAxis, bendAlignmentType, bendRadius, thickness, useUnfoldLength, kFactor, unfoldLength, isMatchTaper, isTrimSideBends, axisType);
 			// The workspace is set again after construction, besides being passed to the
 			// constructor.
 			flangeAxisProducer.setWorkspace(currentImportWorkspace);
-			return (DesignAxis)flangeAxisProducer;
+			return flangeAxisProducer;
 		}
 	}
 }

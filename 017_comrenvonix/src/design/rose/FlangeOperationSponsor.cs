@@ -25,23 +25,23 @@ namespace com.renvonix.design.rose
 		{
 			base.exportObject(entity, source);
 			FlangeOperation flangeOperation = (FlangeOperation)source;
-			entity.putObject(getExportObject((object)flangeOperation.getEdgeProxy()), "edgeProxy");
+			entity.putObject(getExportObject(flangeOperation.getEdgeProxy()), "edgeProxy");
 			entity.putInteger(flangeOperation.getLegLengthType(), "legLengthType");
-			entity.putObject(getExportObject((object)flangeOperation.getLegLength()), "legLength");
-			entity.putObject(getExportObject((object)flangeOperation.getBendRadius()), "bendRadius");
-			entity.putObject(getExportObject((object)flangeOperation.getBendAngle()), "bendAngle");
+			entity.putObject(getExportObject(flangeOperation.getLegLength()), "legLength");
+			entity.putObject(getExportObject(flangeOperation.getBendRadius()), "bendRadius");
+			entity.putObject(getExportObject(flangeOperation.getBendAngle()), "bendAngle");
 			entity.putInteger(flangeOperation.getBendAlignmentType(), "bendAlignmentType");
 			entity.putBoolean(flangeOperation.getReversed(), "reversed");
 			entity.putBoolean(flangeOperation.getIsBendOnly(), "isBendOnly");
 			entity.putBoolean(flangeOperation.getMatchTaper(), "matchTaper");
 			entity.putBoolean(flangeOperation.getUseUnfoldLength(), "useUnfoldLength");
-			entity.putObject(getExportObject((object)flangeOperation.getKFactor()), "kFactor");
-			entity.putObject(getExportObject((object)flangeOperation.getUnfoldLength()), "unfoldLength");
+			entity.putObject(getExportObject(flangeOperation.getKFactor()), "kFactor");
+			entity.putObject(getExportObject(flangeOperation.getUnfoldLength()), "unfoldLength");
 			// The relief type is written under "bendReliefTypeParameter" as a parameter object,
 			// unlike the plain integer type fields.
-			entity.putObject(getExportObject((object)flangeOperation.getBendReliefType()), "bendReliefTypeParameter");
-			entity.putObject(getExportObject((object)flangeOperation.getBendReliefDepth()), "bendReliefDepth");
-			entity.putObject(getExportObject((object)flangeOperation.getBendReliefWidth()), "bendReliefWidth");
+			entity.putObject(getExportObject(flangeOperation.getBendReliefType()), "bendReliefTypeParameter");
+			entity.putObject(getExportObject(flangeOperation.getBendReliefDepth()), "bendReliefDepth");
+			entity.putObject(getExportObject(flangeOperation.getBendReliefWidth()), "bendReliefWidth");
 			entity.putBoolean(flangeOperation.getTrimSideBends(), "trimSideBends");
 		}
 
@@ -60,7 +60,7 @@ namespace com.renvonix.design.rose
 			if (null == legLength)
 			{
 				java.lang.System.@out.println("Got null for Flange leglength parameter. Setting leg length to 1. ");
-				legLength = (DoubleParameter)parameterTable.newDoubleParameter(this.newDoubleName(), (string)null, new Double(1.0), false);
+				legLength = parameterTable.newDoubleParameter(this.newDoubleName(), null, new Double(1.0), false);
 			}
 			DoubleParameter bendRadius = (DoubleParameter)this.getImportObject(entity.getObject("bendRadius"));
 			AngleParameter bendAngle = (AngleParameter)this.getImportObject(entity.getObject("bendAngle"));
@@ -76,13 +76,13 @@ namespace com.renvonix.design.rose
 			// parameters are passed on as null.
 			if (null == bendReliefType)
 			{
-				bendReliefType = (IntegerParameter)parameterTable.newIntegerParameter(this.newIntegerName(), (string)null, new Integer(0), false);
+				bendReliefType = parameterTable.newIntegerParameter(this.newIntegerName(), null, new Integer(0), false);
 			}
 			DoubleParameter bendReliefDepth = (DoubleParameter)this.getImportObject(entity.getObject("bendReliefDepth"));
 			DoubleParameter bendReliefWidth = (DoubleParameter)this.getImportObject(entity.getObject("bendReliefWidth"));
 			bool trimSideBends = entity.getBoolean("trimSideBends");
 			FlangeOperation flangeOperation = new FlangeOperation(designSketch, edgeProxy, legLengthType, legLength, bendRadius, bendAngle, bendAlignmentType, reversed, isBendOnly, matchTaper, useUnfoldLength, kFactor, unfoldLength, bendReliefType, bendReliefDepth, bendReliefWidth, trimSideBends);
-			return (BooleanOperation)flangeOperation;
+			return flangeOperation;
 		}
 	}
 }

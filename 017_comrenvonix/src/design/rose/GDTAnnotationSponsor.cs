@@ -38,7 +38,7 @@ namespace com.renvonix.design.rose
 			entity.putString(gdtAnnotation.getTolerance1Relative(), "tolerance1");
 			entity.putString(gdtAnnotation.getTolerance1Pattern(), "tolerance2");
 			entity.putString(gdtAnnotation.getProjectionHeight(), "projectionHeight");
-			entity.putAggregate(newExportAggregate("DatumFrame", (Sequence)gdtAnnotation.getDatumFrames()), "datumFrame");
+			entity.putAggregate(newExportAggregate("DatumFrame", gdtAnnotation.getDatumFrames()), "datumFrame");
 			entity.putInteger(gdtAnnotation.getSymbolPatternIndex(), "symbol2Index");
 			entity.putInteger(gdtAnnotation.getTolMCIndex2Pattern(), "tolMCIndex4");
 			entity.putInteger(gdtAnnotation.getTolMCIndex2Relative(), "tolMCIndex3");
@@ -66,11 +66,11 @@ namespace com.renvonix.design.rose
 			EntityHeaderProperties importedHeaderProperties = this.getImportedHeaderProperties(entity);
 			EntityHeaderProperties importedCachedHeaderProperties = this.getImportedCachedHeaderProperties(entity);
 			GDTAnnotation gdtAnnotation = new GDTAnnotation(this.getAnnotationOptions(), this.getUnitOptions(), importedHeaderProperties, importedAnchorPoint, importedLeaders);
-			((Annotation)gdtAnnotation).setCachedHeaderProperties(importedCachedHeaderProperties);
-			((Annotation)gdtAnnotation).setHasLeader(this.getImportedHasLeader(entity));
-			((Annotation)gdtAnnotation).setSmartAnchor(this.getSmartAnchor(entity));
+            gdtAnnotation.setCachedHeaderProperties(importedCachedHeaderProperties);
+            gdtAnnotation.setHasLeader(this.getImportedHasLeader(entity));
+            gdtAnnotation.setSmartAnchor(this.getSmartAnchor(entity));
 			gdtAnnotation.setAttachmentPointIndex(this.getAttachmentPointIndex(entity));
-			((Annotation)gdtAnnotation).setVisible(this.getIsVisible(entity) ^ invertVisibility);
+            gdtAnnotation.setVisible(this.getIsVisible(entity) ^ invertVisibility);
 			int workspaceCodepage = this.getWorkspaceCodepage();
 			gdtAnnotation.setStandard(entity.getInteger("standard"));
 			gdtAnnotation.setSymbolRelativeIndex(entity.getInteger("symbolIndex"));
@@ -120,15 +120,15 @@ namespace com.renvonix.design.rose
 				AnnotationOptions overrideAnnotationOptions = this.getImportedOverrideAnnotationOptions(entity);
 				if ((2 == (overrideFlags & 2)))
 				{
-					((Annotation)gdtAnnotation).setFont(overrideAnnotationOptions.annotationFont);
+                    gdtAnnotation.setFont(overrideAnnotationOptions.annotationFont);
 				}
 				if ((1 == (overrideFlags & 1)))
 				{
-					((Annotation)gdtAnnotation).setArrowHead(overrideAnnotationOptions.annotationArrowHead);
+                    gdtAnnotation.setArrowHead(overrideAnnotationOptions.annotationArrowHead);
 				}
 				if ((4 == (overrideFlags & 4)))
 				{
-					((Annotation)gdtAnnotation).setBentLeader(overrideAnnotationOptions.annotationBentLeader);
+                    gdtAnnotation.setBentLeader(overrideAnnotationOptions.annotationBentLeader);
 				}
 			}
 			return gdtAnnotation;

@@ -66,7 +66,7 @@ namespace com.renvonix.design.rose
 			{
 				// Registering the operation lets seed transforms reach the pattern; this requires
 				// the operation to implement ITransformListenerXYZ.
-				importingSeed.registerTransformListener((com.renvonix.geometry.ITransformListenerXYZ)linearComponentPatternOperation);
+				importingSeed.registerTransformListener(linearComponentPatternOperation);
 			}
 			// The cached axes are set after construction, so they override any directions the
 			// constructor worked out from the proxies.

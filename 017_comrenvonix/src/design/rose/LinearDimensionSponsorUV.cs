@@ -23,15 +23,15 @@ namespace com.renvonix.design.rose
 			// A holder that is none of the three is saved with index -1, and
 			// addDependenceToReference then ignores it.
 			int index = -1;
-			if ((object)holder == (object)linear.getStartHolder())
+			if (holder == linear.getStartHolder())
 			{
 				index = START_DEPENDENT;
 			}
-			else if ((object)holder == (object)linear.getEndHolder())
+			else if (holder == linear.getEndHolder())
 			{
 				index = END_DEPENDENT;
 			}
-			else if ((object)holder == (object)linear.getAxisHolder())
+			else if (holder == linear.getAxisHolder())
 			{
 				index = AXIS_DEPENDENT;
 			}
@@ -78,8 +78,8 @@ namespace com.renvonix.design.rose
 			base.exportObject(entity, source);
 			com.renvonix.engineering.LinearDimensionUV linear = (com.renvonix.engineering.LinearDimensionUV)source;
 			com.renvonix.rose.RoseDesign roseDesign = getConverter().getRoseDesign();
-			entity.putObject(com.renvonix.rose.RoseUtility.newCartesianPoint2D(roseDesign, ((com.renvonix.geometry.IPointProducerUV)linear.getStartHolder()).getPoint()), "start");
-			entity.putObject(com.renvonix.rose.RoseUtility.newCartesianPoint2D(roseDesign, ((com.renvonix.geometry.IPointProducerUV)linear.getEndHolder()).getPoint()), "endPoint");
+			entity.putObject(com.renvonix.rose.RoseUtility.newCartesianPoint2D(roseDesign, linear.getStartHolder().getPoint()), "start");
+			entity.putObject(com.renvonix.rose.RoseUtility.newCartesianPoint2D(roseDesign, linear.getEndHolder().getPoint()), "endPoint");
 			entity.putObject(getExportObject(linear.getAxisHolder()), "axis");
 			entity.putObject(getExportObject(linear.getTextPoint()), "textPoint");
 		}
@@ -88,7 +88,7 @@ namespace com.renvonix.design.rose
 		{
 			// Created with null header properties; the real values are filled in by
 			// doForceAssociation when the entity is associated.
-			return new com.renvonix.engineering.LinearDimensionUV(getDimensionStyle(), (com.renvonix.engineering.EntityHeaderProperties)null);
+			return new com.renvonix.engineering.LinearDimensionUV(getDimensionStyle(), null);
 		}
 	}
 }

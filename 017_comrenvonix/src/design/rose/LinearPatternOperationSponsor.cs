@@ -28,7 +28,7 @@ namespace com.renvonix.design.rose
 			// can hold both design states and topology operations.
 			RoseAggregate roseAggregate = this.converter.getRoseDesign().newAggregate("LinearPatternOperationProxy");
 			Sequence features = linearPatternOperation.getFeatures();
-			int i = ((Container)features).size();
+			int i = features.size();
 			for (int j = 0; j < i; j++)
 			{
 				RoseObject roseObject = this.converter.getRoseDesign().newInstance("LinearPatternOperationProxy", features.at(j));

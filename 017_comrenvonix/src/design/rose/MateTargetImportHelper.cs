@@ -25,7 +25,7 @@ namespace com.renvonix.design.rose
             this.designMember = designMember;
             // With a member, a new proxy is built from the member, the proxied target and the
             // half-space; without one, the given proxy is used as is.
-            this.targetProxy = (object)designMember == null ? 
+            this.targetProxy = designMember == null ? 
                     targetProxy : 
                     new OperationTargetProxy(designMember, targetProxy.
                             getProxiedTarget(), halfSpace);

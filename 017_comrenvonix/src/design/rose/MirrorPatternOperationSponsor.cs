@@ -108,7 +108,7 @@ namespace com.renvonix.design.rose
 			}
 			OperationTargetProxy planeProxy = (OperationTargetProxy) getImportObject(entity.getObject("planeProxy"));
 			DesignWorkspaceSponsor designWorkspaceSponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
-			DesignWorkspace workSpace = ((DesignWorkspaceSponsor) designWorkspaceSponsor).getCurrentImportWorkspace();
+			DesignWorkspace workSpace = designWorkspaceSponsor.getCurrentImportWorkspace();
 			bool patternGeometry = entity.getBoolean("patternGeometry");
 			PlaneXYZ actualPlane = (PlaneXYZ) getImportObject(entity.getObject("actualPlane"));
 			// Features keep the order they had in the file, which is the order export wrote them.

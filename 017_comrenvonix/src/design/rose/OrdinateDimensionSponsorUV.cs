@@ -103,7 +103,7 @@ namespace com.renvonix.design.rose
 		{
 			// Only creates an empty dimension with the current style; its fields are filled in by
 			// doForceAssociation.
-			return new OrdinateDimensionUV(this.getDimensionStyle(), (EntityHeaderProperties) null);
+			return new OrdinateDimensionUV(this.getDimensionStyle(), null);
 		}
 	}
 }

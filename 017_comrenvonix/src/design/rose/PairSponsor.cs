@@ -88,7 +88,7 @@ namespace com.renvonix.design.rose
 
             Array realValues = (Array) pair.getValue();
 
-            RoseAggregate aggregate = newExportAggregate("double", (Sequence)realValues, new RealValuesAggregateFunction(this));
+            RoseAggregate aggregate = newExportAggregate("double", realValues, new RealValuesAggregateFunction(this));
 
             realValuesPair.putAggregate(aggregate, "realValues");
 

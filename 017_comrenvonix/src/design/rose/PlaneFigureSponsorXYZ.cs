@@ -25,7 +25,7 @@ namespace com.renvonix.design.rose
          // ignores -1, so no dependency is restored for it.
          int dependentIndex = -1;
 
-         if ((object) holder == (object) figure.getBasePlaneHolder())
+         if (holder == figure.getBasePlaneHolder())
          {
             dependentIndex = PLANE_DEPENDENT;
          }

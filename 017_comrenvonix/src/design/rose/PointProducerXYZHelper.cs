@@ -101,7 +101,7 @@ namespace com.renvonix.design.rose {
                     throw new RoseException(com.ms.vjsharp.lang.ObjectImpl.getClass(this).getName() + LString.getLocalizedString("SERVER__UNKNOWN_SELECT") + attributeName, false);
                 }
             }
-            return (IPointProducerXYZ)result;
+            return result;
         }
         [JavaFlags(4227077)]
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

@@ -33,7 +33,7 @@ namespace com.renvonix.design.rose {
             }
             // The cached target is read without a drawing view, and only its first element is
             // kept, and only if it is a ProjectedEdge.
-            Sequence cachedTarget = identifier.getCachedTarget((DrawingView)null);
+            Sequence cachedTarget = identifier.getCachedTarget(null);
             Object cachedProjectedEdge = null;
             if (cachedTarget != null && !cachedTarget.isEmpty()) {
                 cachedProjectedEdge = cachedTarget.at(0) as ProjectedEdge;

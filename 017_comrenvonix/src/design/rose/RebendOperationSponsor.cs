@@ -34,7 +34,7 @@ namespace com.renvonix.design.rose
 			base.exportObject(entity, source);
 			com.renvonix.design.ops.RebendOperation rebend = (com.renvonix.design.ops.RebendOperation) source;
 
-            entity.putAggregate(this.newExportAggregate("OperationTargetProxy", (Sequence) rebend.getTargetProxies()), "targetProxies"); //$NON-NLS-1$ //$NON-NLS-2$
+            entity.putAggregate(this.newExportAggregate("OperationTargetProxy", rebend.getTargetProxies()), "targetProxies"); //$NON-NLS-1$ //$NON-NLS-2$
 		}
 
 		public override com.renvonix.design.ops.TopologyOperation newImportTopologyOperation(RoseObject entity)
@@ -44,9 +44,9 @@ namespace com.renvonix.design.rose
 
             // Proxies are read back in the order they were written into the aggregate.
             Sequence roseProxies = new com.fenvovio.jgl.Array();
-            getImportAggregate(entity.getAggregate("targetProxies"), (Sequence) roseProxies); //$NON-NLS-1$
+            getImportAggregate(entity.getAggregate("targetProxies"), roseProxies); //$NON-NLS-1$
 			
-			com.renvonix.design.ops.TopologyOperation rebendOperation = (com.renvonix.design.ops.TopologyOperation) new com.renvonix.design.ops.RebendOperation(dw, roseProxies);
+			com.renvonix.design.ops.TopologyOperation rebendOperation = new com.renvonix.design.ops.RebendOperation(dw, roseProxies);
             
 			return rebendOperation;
 		}

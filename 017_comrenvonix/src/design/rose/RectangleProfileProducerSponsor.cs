@@ -44,7 +44,7 @@ namespace com.renvonix.design.rose
 			DoubleParameter roundRadius = (DoubleParameter) this.getImportObject(entity.getObject("roundRadius")); //$NON-NLS-1$
 			// Only the three rectangle parameters are set here. The other constructor arguments
 			// are passed as null.
-			return (object) new com.renvonix.design.server.RectangleProfileProducer(null, null, null, null, null, rectangleWidth, rectangleHeight, roundRadius, null);
+			return new com.renvonix.design.server.RectangleProfileProducer(null, null, null, null, null, rectangleWidth, rectangleHeight, roundRadius, null);
 		}
 	}
 }

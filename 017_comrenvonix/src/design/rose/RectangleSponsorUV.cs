@@ -32,11 +32,11 @@ namespace com.renvonix.design.rose
 			// A holder that is not the start, width or height is written as -1, and import then
 			// links it to nothing.
 			int dependentIndex = - 1;
-			if ((System.Object) holder == (System.Object) rectangle.getStartHolder())
+			if (holder == rectangle.getStartHolder())
 				dependentIndex = START_DEPENDENT;
-			else if ((System.Object) holder == (System.Object) rectangle.getWidthHolder())
+			else if (holder == rectangle.getWidthHolder())
 				dependentIndex = WIDTH_DEPENDENT;
-			else if ((System.Object) holder == (System.Object) rectangle.getHeightHolder())
+			else if (holder == rectangle.getHeightHolder())
 				dependentIndex = HEIGHT_DEPENDENT;
 			referenceDependent.putInteger(dependentIndex, "dependentIndex"); //$NON-NLS-1$
 		}
@@ -99,7 +99,7 @@ namespace com.renvonix.design.rose
 			PointUV point3UV = com.renvonix.rose.RoseUtility.makePointUV(pts.getObject(2));
 			// Only the first three points are read; together they fix the start, angle, width and
 			// height.
-			return (object) new RectangleUV(startUV, point2UV, point3UV);
+			return new RectangleUV(startUV, point2UV, point3UV);
 		}
 
 		private void  addPointToList(PointUV pointUV, RoseAggregate listOfCartesianPoints)

@@ -19,7 +19,7 @@ namespace com.renvonix.design.rose
 		public override System.Object importObject(RoseObject entity)
 		{
 			AbstractAnnotation abstractAnnotation = getAbstractAnnotation(entity);
-			return (object) new RedlineHolder((Redline) abstractAnnotation);
+			return new RedlineHolder((Redline)abstractAnnotation);
 		}
 	}
 }

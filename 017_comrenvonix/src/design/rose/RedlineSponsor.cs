@@ -40,7 +40,7 @@ namespace com.renvonix.design.rose
 		{
 			IPointProducerXYZ anchorPoint = getImportedAnchorPoint(entity);
 			Redline redline = new Redline();
-			((AbstractAnnotation) redline).setAnchorPoint(anchorPoint);
+            redline.setAnchorPoint(anchorPoint);
 			redline.setFigure((FigureUV) getImportObject(entity.getObject("figure"))); //$NON-NLS-1$
 			redline.setColor(entity.getInteger("color")); //$NON-NLS-1$
 			redline.setOrientation((TransformXYZ) getImportObject(entity.getObject("orientation"))); //$NON-NLS-1$

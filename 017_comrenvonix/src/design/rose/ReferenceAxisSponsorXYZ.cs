@@ -50,19 +50,19 @@ namespace com.renvonix.design.rose
 			
 			// Origin and direction are written as separate entities; getAxis rebuilds the axis
 			// from these two attributes on import.
-			entity.putObject(getExportObject((global::System.Object) refAxis.getOrigin()), "origin");
-			entity.putObject(getExportObject((global::System.Object) refAxis.getDirection()), "direction");
+			entity.putObject(getExportObject(refAxis.getOrigin()), "origin");
+			entity.putObject(getExportObject(refAxis.getDirection()), "direction");
 			
 			Sequence dependents = refAxis.getDependents();
 			RoseDesign design = getConverter().getRoseDesign();
 			RoseAggregate aDependents = design.newAggregate("ReferenceDependentXYZ");
-			ForwardIterator inConstraints = ((Container) dependents).start();
+			ForwardIterator inConstraints = dependents.start();
 			
 			// Each dependent becomes a ReferenceDependentXYZ wrapping a union; entries whose owner
 			// is null are dropped and are not restored on import.
-			while (!((InputIterator) inConstraints).atEnd())
+			while (!inConstraints.atEnd())
 			{
-				OwnedAxisHolderXYZ owned = (OwnedAxisHolderXYZ) ((Object) ((Enumeration) inConstraints).nextElement());
+				OwnedAxisHolderXYZ owned = (OwnedAxisHolderXYZ)inConstraints.nextElement();
 				global::System.Object dependent = owned.getOwner();
 				if (dependent != null)
 				{

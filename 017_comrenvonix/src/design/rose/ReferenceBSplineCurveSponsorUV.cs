@@ -27,7 +27,7 @@ namespace com.renvonix.design.rose
 			base.exportObject(entity, source);
 			ReferenceBSplineCurveUV rc = (ReferenceBSplineCurveUV) source;
 			
-			entity.putObject(getExportObject((global::System.Object) rc.getBSpline()), "bsplineCurve");
+			entity.putObject(getExportObject(rc.getBSpline()), "bsplineCurve");
 		}
 		
 		[JavaFlags(0x4)]

@@ -26,7 +26,7 @@ namespace com.renvonix.design.rose
 			base.exportObject(entity, source);
 			ApplicationBSplineCurveXYZ app = (ApplicationBSplineCurveXYZ) source;
 			
-			entity.putObject(getExportObject((global::System.Object) app.getBSpline()), "bsplineCurve");
+			entity.putObject(getExportObject(app.getBSpline()), "bsplineCurve");
 			// Only the first dependent is stored, under a single "dependent" attribute, and it is
 			// skipped when front() returns null.
 			global::System.Object dependent = app.getDependents().front();

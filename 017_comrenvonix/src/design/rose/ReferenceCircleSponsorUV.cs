@@ -31,18 +31,18 @@ namespace com.renvonix.design.rose
 			base.exportObject(entity, source);
 			ReferenceCircleUV rc = (ReferenceCircleUV) source;
 			
-			entity.putObject(getExportObject((global::System.Object) rc.getCircle()), "circle");
+			entity.putObject(getExportObject(rc.getCircle()), "circle");
 			
 			// Each dependent value becomes a ReferenceDependentUV; entries whose owner is null are
 			// dropped and are not restored.
 			Sequence dependents = rc.getDependentValues();
 			RoseDesign design = getConverter().getRoseDesign();
 			RoseAggregate dpCntrts = design.newAggregate("ReferenceDependentUV");
-			ForwardIterator inConstraints = ((Container) dependents).start();
+			ForwardIterator inConstraints = dependents.start();
 			
-			while (!((InputIterator) inConstraints).atEnd())
+			while (!inConstraints.atEnd())
 			{
-				OwnedDoubleValueHolder owned = (OwnedDoubleValueHolder) ((Object) ((Enumeration) inConstraints).nextElement());
+				OwnedDoubleValueHolder owned = (OwnedDoubleValueHolder)inConstraints.nextElement();
 				
 				global::System.Object dependent = owned.getOwner();
 				if (dependent != null)

@@ -31,18 +31,18 @@ namespace com.renvonix.design.rose
 			base.exportObject(entity, source);
 			ApplicationCircleXYZ rc = (ApplicationCircleXYZ) source;
 			
-			entity.putObject(getExportObject((global::System.Object) rc.getCircle()), "circle");
+			entity.putObject(getExportObject(rc.getCircle()), "circle");
 			
 			Sequence dependents = rc.getDependents();
 			RoseDesign design = getConverter().getRoseDesign();
 			RoseAggregate aDependents = design.newAggregate("ReferenceDependentXYZ");
-			ForwardIterator inConstraints = ((Container) dependents).start();
+			ForwardIterator inConstraints = dependents.start();
 			
-			while (!((InputIterator) inConstraints).atEnd())
+			while (!inConstraints.atEnd())
 			{
 				// Entries that are not OwnedValue are skipped silently, as are owned values with a
 				// null owner.
-				global::System.Object universal = ((Enumeration) inConstraints).nextElement();
+				global::System.Object universal = inConstraints.nextElement();
 				if (universal is OwnedValue)
 				{
 					OwnedValue owned = (OwnedValue) universal;
@@ -121,7 +121,7 @@ namespace com.renvonix.design.rose
 			CircleXYZ cirFigure = (CircleXYZ) getImportObject(entity.getObject("circle"));
 			// The null context is cast so the right constructor overload is chosen;
 			// doForceAssociation sets the real one.
-			return new ApplicationCircleXYZ((DimensionSystemAdapterXYZ) null, cirFigure);
+			return new ApplicationCircleXYZ(null, cirFigure);
 		}
 	}
 }

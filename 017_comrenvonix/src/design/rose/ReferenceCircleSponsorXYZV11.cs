@@ -58,7 +58,7 @@ namespace com.renvonix.design.rose
 			// Only the circle geometry is set here; the null context is filled in by
 			// doForceAssociation.
 			com.renvonix.geometry.CircleXYZ circle = (com.renvonix.geometry.CircleXYZ) getImportObject(entity.getObject("circle"));
-			ApplicationCircleXYZ refCircle = new ApplicationCircleXYZ((com.renvonix.dcm.DimensionSystemAdapterXYZ) null, circle);
+			ApplicationCircleXYZ refCircle = new ApplicationCircleXYZ(null, circle);
 			return refCircle;
 		}
 	}

@@ -26,7 +26,7 @@ namespace com.renvonix.design.rose
 			base.exportObject(entity, source);
 			ReferenceEllipseUV er = (ReferenceEllipseUV) source;
 			
-			entity.putObject(getExportObject((global::System.Object) er.getEllipse()), "ellipse");
+			entity.putObject(getExportObject(er.getEllipse()), "ellipse");
 		}
 		
 		[JavaFlags(0x4)]

@@ -29,7 +29,7 @@ namespace com.renvonix.design.rose
 			ReferenceFigureUV refFigure = (ReferenceFigureUV) source;
 			
 			entity.putBoolean(refFigure.isFixed(), "isFixed");
-			entity.putObject(getExportObject((global::System.Object) refFigure.getConstraintContext()), "constraintContext");
+			entity.putObject(getExportObject(refFigure.getConstraintContext()), "constraintContext");
 		}
 		
 		[JavaFlags(0x14)]

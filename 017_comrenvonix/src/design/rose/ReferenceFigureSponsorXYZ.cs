@@ -26,7 +26,7 @@ namespace com.renvonix.design.rose
 			ApplicationGeometryXYZ refFigure = (ApplicationGeometryXYZ) source;
 			
 			entity.putBoolean(refFigure.isFixed(), "isFixed");
-			entity.putObject(getExportObject((global::System.Object) refFigure.getConstraintContext()), "constraintContext");
+			entity.putObject(getExportObject(refFigure.getConstraintContext()), "constraintContext");
 		}
 		
 		[JavaFlags(0x14)]

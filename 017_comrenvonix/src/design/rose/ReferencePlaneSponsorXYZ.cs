@@ -41,18 +41,18 @@ namespace com.renvonix.design.rose
 			
 			base.exportObject(entity, source);
 			ApplicationPlaneXYZ refPlane = (ApplicationPlaneXYZ) source;
-			entity.putObject(getExportObject((global::System.Object) refPlane.getPlane()), "plane");
+			entity.putObject(getExportObject(refPlane.getPlane()), "plane");
 			
 			Sequence dependents = refPlane.getDependents();
 			RoseDesign design = getConverter().getRoseDesign();
 			RoseAggregate aDependents = design.newAggregate("ReferenceDependentXYZ");
-			ForwardIterator inConstraints = ((Container) dependents).start();
+			ForwardIterator inConstraints = dependents.start();
 			
-			while (!((InputIterator) inConstraints).atEnd())
+			while (!inConstraints.atEnd())
 			{
 				// Every element is cast to OwnedValue; entries whose owner is null are dropped and
 				// are not restored.
-				OwnedValue owned = (OwnedValue) ((object) ((Enumeration) inConstraints).nextElement());
+				OwnedValue owned = (OwnedValue)inConstraints.nextElement();
 				global::System.Object dependent = owned.getOwner();
 				if (dependent != null)
 				{

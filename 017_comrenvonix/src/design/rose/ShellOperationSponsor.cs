@@ -45,7 +45,7 @@ namespace com.renvonix.design.rose
 			entity.putAggregate(removedProxies, "removedProxies");
 
 			// get multi thicknesses
-			v = (Sequence)op.getThicknesses();
+			v = op.getThicknesses();
 			// Thicknesses are stored as plain doubles rather than as exported objects, using
 			// ThicknessAggregateFunction.
 			RoseAggregate multiThicknesses = newExportAggregate("double", v, new ThicknessAggregateFunction(this));

@@ -30,7 +30,7 @@ namespace com.renvonix.design.rose
 			// resolves to the same object.
 			tmpObject =  new com.renvonix.design.server.SketchCentroidProducerXYZ((com.renvonix.design.server.DesignSketch) getImportObject(entity.getObject("sketch")));
 			
-			return (System.Object) tmpObject;
+			return tmpObject;
 		}
 	}
 }

@@ -46,7 +46,7 @@ namespace com.renvonix.design.rose
 			System.Object tmpObject;
 			tmpObject =  producerE;
 			
-			return (System.Object) tmpObject;
+			return tmpObject;
 		}
 	}
 }

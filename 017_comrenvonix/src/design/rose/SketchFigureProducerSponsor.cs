@@ -41,7 +41,7 @@ namespace com.renvonix.design.rose
 			System.Object tmpObject;
 			tmpObject =  producerL;
 			
-			return (System.Object) tmpObject;
+			return tmpObject;
 		}
 	}
 }

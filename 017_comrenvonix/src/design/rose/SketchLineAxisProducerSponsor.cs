@@ -33,7 +33,7 @@ namespace com.renvonix.design.rose
 			System.Object tmpObject;
 			tmpObject =  new com.renvonix.design.server.SketchLineAxisProducer(sketch, blockPrimitive);
 			
-			return (System.Object) tmpObject;
+			return tmpObject;
 		}
 	}
 }

@@ -29,7 +29,7 @@ namespace com.renvonix.design.rose
 			// accepted.
 			tmpObject =  new com.renvonix.design.server.SketchNormalProducer((IDesignSketch) getImportObject(entity.getObject("sketch")));
 			
-			return (System.Object) tmpObject;
+			return tmpObject;
 		}
 	}
 }

@@ -35,7 +35,7 @@ namespace com.renvonix.design.rose
 			System.Object tmpObject;
 			tmpObject =  producerR;
 			
-			return (System.Object) tmpObject;
+			return tmpObject;
 		}
 	}
 }

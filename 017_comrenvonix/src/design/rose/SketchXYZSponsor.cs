@@ -54,7 +54,7 @@ namespace com.renvonix.design.rose
 				com.renvonix.design.server.sketchXYZ.FigurePrimitiveXYZ prim = (com.renvonix.design.server.sketchXYZ.FigurePrimitiveXYZ) getImportObject(primEntity);
 				// Primitives that fail to import or have no figure are dropped instead of added as
 				// empty entries.
-				if (prim != null && ((com.renvonix.design.server.sketchXYZ.PrimitiveXYZ) prim).getFigure() != null)
+				if (prim != null && prim.getFigure() != null)
 				{
 					sketch.addNormalPrimitive(prim);
 				}
@@ -68,7 +68,7 @@ namespace com.renvonix.design.rose
 			{
 				com.renvonix.rose.RoseObject primEntity = constPrims.getObject(i);
 				com.renvonix.design.server.sketchXYZ.FigurePrimitiveXYZ prim = (com.renvonix.design.server.sketchXYZ.FigurePrimitiveXYZ) getImportObject(primEntity);
-				if (prim != null && ((com.renvonix.design.server.sketchXYZ.PrimitiveXYZ) prim).getFigure() != null)
+				if (prim != null && prim.getFigure() != null)
 				{
 					sketch.addConstructionPrimitive(prim);
 				}

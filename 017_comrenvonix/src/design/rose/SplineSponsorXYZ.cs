@@ -19,7 +19,7 @@ namespace com.renvonix.design.rose
 			System.Object tmpObject;
 			tmpObject =  new com.renvonix.geometry.SplineXYZ(getImportedPoints(entity));
 			
-			return (System.Object) tmpObject;
+			return tmpObject;
 		}
 	}
 }

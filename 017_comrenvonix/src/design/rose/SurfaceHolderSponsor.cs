@@ -34,7 +34,7 @@ namespace com.renvonix.design.rose
 			System.Object tmpObject;
 			tmpObject =  new com.renvonix.design.server.SurfaceHolder(wss.getCurrentImportWorkspace(), plane, surface);
 			
-			return (System.Object) tmpObject;
+			return tmpObject;
 		}
 	}
 }

@@ -26,7 +26,7 @@ namespace com.renvonix.design.rose
 			System.Object tmpObject;
 			tmpObject =  new com.renvonix.design.server.SweepEntirePathCondition(wss.getCurrentImportWorkspace());
 			
-			return (System.Object) tmpObject;
+			return tmpObject;
 		}
 	}
 }

@@ -26,9 +26,9 @@ namespace com.renvonix.design.rose
 			entity.putAggregate(pathAggregate, "path");
 			// Draft angle and both offsets are read through the operation's draft and thin base
 			// types.
-			entity.putObject(getExportObject(((com.renvonix.design.ops.DraftSketchOperation) op).getDraftAngle()), "draftAngle");
-			entity.putObject(getExportObject(((com.renvonix.design.ops.ThinSketchOperation) op).getOutsideOffset()), "outsideOffset");
-			entity.putObject(getExportObject(((com.renvonix.design.ops.ThinSketchOperation) op).getInsideOffset()), "insideOffset");
+			entity.putObject(getExportObject(op.getDraftAngle()), "draftAngle");
+			entity.putObject(getExportObject(op.getOutsideOffset()), "outsideOffset");
+			entity.putObject(getExportObject(op.getInsideOffset()), "insideOffset");
 			entity.putBoolean(op.isRigid(), "isRigid");
 			entity.putInteger(op.getGapType(), "gapType");
 			entity.putObject(getExportObject(op.getTerminationCondition()), "sweepEndCondition");
@@ -58,7 +58,7 @@ namespace com.renvonix.design.rose
 				if (val is com.renvonix.design.server.DesignSketch || val is com.renvonix.geometry.PathXYZ || val is com.renvonix.design.server.EdgeFigureXYZHolder || val is com.renvonix.design.server.sketchXYZ.DesignSketchXYZ)
 					path.add(val);
 				else
-					throw new com.renvonix.rose.RoseException(((System.Object) this).GetType().FullName + com.renvonix.executive.locale.LString.getLocalizedString("SERVER__UNKNOWN_SELECT") + (val == null?com.renvonix.executive.locale.LString.getLocalizedString("SERVER_NULL_CLASS"):val.GetType().FullName), false);
+					throw new com.renvonix.rose.RoseException(this.GetType().FullName + com.renvonix.executive.locale.LString.getLocalizedString("SERVER__UNKNOWN_SELECT") + (val == null?com.renvonix.executive.locale.LString.getLocalizedString("SERVER_NULL_CLASS"):val.GetType().FullName), false);
 			}
 			bool isRigid = entity.getBoolean("isRigid");
 			com.renvonix.parametrics.server.AngleParameter draftAngle = (com.renvonix.parametrics.server.AngleParameter) getImportObject(entity.getObject("draftAngle"));
@@ -113,7 +113,7 @@ namespace com.renvonix.design.rose
 				{
 					// An unsupported element type or null stops the export with the class name in
 					// the message.
-					throw new com.renvonix.rose.RoseException(((System.Object) this).GetType().FullName + com.renvonix.executive.locale.LString.getLocalizedString("SERVER__UNKNOWN_SELECT") + (source != null?((System.Object) source).GetType().FullName:com.renvonix.executive.locale.LString.getLocalizedString("SERVER_NULL_CLASS")), false);
+					throw new com.renvonix.rose.RoseException(this.GetType().FullName + com.renvonix.executive.locale.LString.getLocalizedString("SERVER__UNKNOWN_SELECT") + (source != null? source.GetType().FullName:com.renvonix.executive.locale.LString.getLocalizedString("SERVER_NULL_CLASS")), false);
 				}
 			}
 			public PathAggregateFunction(SweepSketchOperationSponsor enclosingInstance)

@@ -49,9 +49,9 @@ namespace com.renvonix.design.rose
             // A missing surface holder selects the constructor without one, so records saved
             // without that field still read back; both forms bind to the workspace currently being
             // imported.
-            return surfaceHolder==null?(object)new SweepToGeometryCondition(workspaceSponsor.getCurrentImportWorkspace(),geometryTargetProxy,go
-                ):(object)new SweepToGeometryCondition(workspaceSponsor
-                .getCurrentImportWorkspace(),geometryTargetProxy,go,surfaceHolder);
+            return surfaceHolder==null? new SweepToGeometryCondition(workspaceSponsor.getCurrentImportWorkspace(), geometryTargetProxy, go
+                ) : new SweepToGeometryCondition(workspaceSponsor
+                .getCurrentImportWorkspace(), geometryTargetProxy, go, surfaceHolder);
         }//end of importObject()
 
     }//end of class definition

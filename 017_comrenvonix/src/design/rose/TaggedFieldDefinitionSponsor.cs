@@ -62,7 +62,7 @@ namespace com.renvonix.design.rose
             // A missing header record is replaced by fresh properties built with 0 and no parent,
             // so the constructor never gets null.
             if(headerProps==null)
-                headerProps=(new EntityHeaderProperties(0,(EntityHeaderProperties)null));
+                headerProps=(new EntityHeaderProperties(0, null));
 
             // Argument order differs from the read order above; keep it matched to the
             // constructor, not to the record fields.

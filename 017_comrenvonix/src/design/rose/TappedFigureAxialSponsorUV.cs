@@ -52,7 +52,7 @@ namespace com.renvonix.design.rose
 
             // Axial figures pass null start and empty angles; the same factory builds the radial
             // kind when those are given.
-            return TappedFigureUV.createTappedFigureUV(locator,thread,clippingFigure,threadTaper,isClosed,(AngleUV)null,(AngleUV)null);
+            return TappedFigureUV.createTappedFigureUV(locator,thread,clippingFigure,threadTaper,isClosed, null, null);
         }//end of importObject()
     }//end of class definition
 }

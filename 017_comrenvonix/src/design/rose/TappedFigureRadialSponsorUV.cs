@@ -46,7 +46,7 @@ namespace com.renvonix.design.rose
 
             // Radial figures have no clipping figure, zero taper and are never closed; only the
             // two angles distinguish them.
-            return TappedFigureUV.createTappedFigureUV(locator,thread,(FigureUV)null,AngleUV.ZERO,false,startAngle,emptyAngle);
+            return TappedFigureUV.createTappedFigureUV(locator,thread, null, AngleUV.ZERO,false,startAngle,emptyAngle);
         }//end of importObject()
     }//end of class definition
 }

@@ -268,9 +268,9 @@ namespace com.renvonix.design.rose
 			
 			HashMap glyphFiguresMap = new HashMap();
 			
-			java.util.Enumeration charStringKeysEnumerator = ((Container) charStringKeys).elements();
-			java.util.Enumeration useCountsEnumerator = ((Container) useCounts).elements();
-			java.util.Enumeration glyphFiguresEnumerator = ((Container) glyphFigures).elements();
+			java.util.Enumeration charStringKeysEnumerator = charStringKeys.elements();
+			java.util.Enumeration useCountsEnumerator = useCounts.elements();
+			java.util.Enumeration glyphFiguresEnumerator = glyphFigures.elements();
 			
 			// The key aggregate drives the loop. The use-count and glyph aggregates must hold at
 			// least as many elements, or nextElement fails.

@@ -119,7 +119,7 @@ namespace com.renvonix.design.rose
 			// the bent leader.
 			if (overrideFlags != 0)
 			{
-				com.renvonix.engineering.AnnotationOptions overrideOptions = (com.renvonix.engineering.AnnotationOptions) getImportedOverrideAnnotationOptions(entity);
+				com.renvonix.engineering.AnnotationOptions overrideOptions = getImportedOverrideAnnotationOptions(entity);
 				if ((overrideFlags & 2) == 2)
 				{
 					textAnnotation.setFont(overrideOptions.annotationFont);

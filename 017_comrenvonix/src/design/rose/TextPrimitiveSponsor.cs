@@ -104,7 +104,7 @@ namespace com.renvonix.design.rose
 		{
 			TextPrimitive tp = (TextPrimitive) holder.getOwner();
 			int dependentIndex = -1;
-			if ((object) holder == (object) tp.getLocationPointHolder())
+			if (holder == tp.getLocationPointHolder())
 			{
 				dependentIndex = 0;
 			}

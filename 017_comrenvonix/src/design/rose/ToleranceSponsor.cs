@@ -30,7 +30,7 @@ namespace com.renvonix.design.rose
 			int type = entity.getInteger("toleranceType");
 
 			// No text bundle is available during import, so null is passed.
-			return Tolerance.newTolerance(upper, lower, type, (TextBundle)null);
+			return Tolerance.newTolerance(upper, lower, type, null);
 		}
 	}
 }

@@ -36,7 +36,7 @@ namespace com.renvonix.design.rose
 			TopologyTableSponsor converter = this;
 
 			// Both lists are read back in the same face-then-edge order the constructor expects.
-			return new TopologyTable((Sequence)converter.getPersistantTopologyAttribute(entity.getAggregate("faces")), (Sequence)converter.getPersistantTopologyAttribute(entity.getAggregate("edges")));
+			return new TopologyTable(converter.getPersistantTopologyAttribute(entity.getAggregate("faces")), converter.getPersistantTopologyAttribute(entity.getAggregate("edges")));
 		}
 
 		private Array getPersistantTopologyAttribute(RoseAggregate aggregate)

@@ -20,17 +20,17 @@ namespace com.renvonix.design.server
 
 		public AssemblyExplodedView(DesignWorkspace workspace, com.fenvovio.jgl.Sequence memberList, string name) : base(workspace)
 		{
-			((NamedDesignComponent)this).setName(name);
+            this.setName(name);
 			// Each view gets a fresh id, including copies, so a copy never shares the source's id.
 			this.configId = com.renvonix.os.OSAdapter.getSingleton().createNewGuid();
 			if (memberList != null)
 			{
-				com.fenvovio.jgl.ForwardIterator memberIterator = ((com.fenvovio.jgl.Container)memberList).start();
-				while (!((com.fenvovio.jgl.InputIterator)memberIterator).atEnd())
+				com.fenvovio.jgl.ForwardIterator memberIterator = memberList.start();
+				while (!memberIterator.atEnd())
 				{
-					DesignMember m = (DesignMember)(object)((java.util.Enumeration)memberIterator).nextElement();
+					DesignMember m = (DesignMember)memberIterator.nextElement();
 					DesignMemberExplodedViewInfoHolder inputMemberConfig = new DesignMemberExplodedViewInfoHolder(m);
-					this.memberToConfigMap.@add((object)m, (object)inputMemberConfig);
+					this.memberToConfigMap.@add(m, inputMemberConfig);
 					inputMemberConfig.setOwnerView(this);
 				}
 			}
@@ -41,7 +41,7 @@ namespace com.renvonix.design.server
 			this.configId = com.renvonix.os.OSAdapter.getSingleton().createNewGuid();
 			if (sourceExplodedView != null)
 			{
-				this.setName(com.renvonix.executive.locale.LString.getLocalizedString("SERVER_COPY_OF_0", (object)((NamedDesignComponent)sourceExplodedView).getName()));
+				this.setName(com.renvonix.executive.locale.LString.getLocalizedString("SERVER_COPY_OF_0", sourceExplodedView.getName()));
 				this.setGlobalTrailVisibility(sourceExplodedView.getGlobalTrailVisibility());
 				this.setAutoExploded(sourceExplodedView.isAutoExploded());
 				java.util.Enumeration e = sourceExplodedView.getAllMemberInfoHolders();
@@ -49,20 +49,20 @@ namespace com.renvonix.design.server
 				{
 					// Each member holder is cloned so the copy and the source view do not share
 					// holder objects; addMember then points the clone's owner at this view.
-					DesignMemberExplodedViewInfoHolder memberInfoHolder = (DesignMemberExplodedViewInfoHolder)(DesignMemberExplodedViewInfoHolder)((DesignMemberExplodedViewInfoHolder)(object)e.nextElement()).MemberwiseClone();
+					DesignMemberExplodedViewInfoHolder memberInfoHolder = (DesignMemberExplodedViewInfoHolder)((DesignMemberExplodedViewInfoHolder)e.nextElement()).MemberwiseClone();
 					this.addMember(memberInfoHolder.getMemberLocal(), memberInfoHolder);
 				}
 				// Steps come from the source's copy getter and are added through addStep, so steps
 				// equal to one already added are skipped.
 				com.fenvovio.jgl.Sequence stepInfoHolderList = sourceExplodedView.getAllStepInfoHoldersCopy();
-				if (stepInfoHolderList != null && ((com.fenvovio.jgl.Container)stepInfoHolderList).size() > 0)
+				if (stepInfoHolderList != null && stepInfoHolderList.size() > 0)
 				{
 					int sizeSrc = 0;
-					sizeSrc = ((com.fenvovio.jgl.Container)stepInfoHolderList).size();
+					sizeSrc = stepInfoHolderList.size();
 					for (int i = 0; i < sizeSrc; i++)
 					{
 						ExplodedStepInfoHolder stepInfoHolder = null;
-						stepInfoHolder = (ExplodedStepInfoHolder)(ExplodedStepInfoHolder)stepInfoHolderList.at(i);
+						stepInfoHolder = (ExplodedStepInfoHolder)stepInfoHolderList.at(i);
 						this.addStep(stepInfoHolder);
 					}
 				}
@@ -73,8 +73,8 @@ namespace com.renvonix.design.server
 		{
 			// Removes any existing entry first so the new holder replaces it instead of being
 			// added next to it in a map that allows duplicate keys.
-			this.memberToConfigMap.@remove((object)inputMember);
-			this.memberToConfigMap.@add((object)inputMember, (object)inputMemberConfig);
+			this.memberToConfigMap.@remove(inputMember);
+			this.memberToConfigMap.@add(inputMember, inputMemberConfig);
 			inputMemberConfig.setOwnerView(this);
 			return;
 		}
@@ -83,12 +83,12 @@ namespace com.renvonix.design.server
 		{
 			// Keeps an existing holder so its displacement and trail are not reset when a member
 			// is added again.
-			if (this.memberToConfigMap.@get((object)inputMember) != null)
+			if (this.memberToConfigMap.@get(inputMember) != null)
 			{
 				return ;
 			}
 			DesignMemberExplodedViewInfoHolder inputMemberConfig = new DesignMemberExplodedViewInfoHolder(inputMember);
-			this.memberToConfigMap.@add((object)inputMember, (object)inputMemberConfig);
+			this.memberToConfigMap.@add(inputMember, inputMemberConfig);
 			inputMemberConfig.setOwnerView(this);
 			return;
 		}
@@ -118,7 +118,7 @@ namespace com.renvonix.design.server
 			// one-slot array receives the matching entry but is not used here.
 			if (!self.checkIfStepExists(stepInfoHolder, ownerInTheList))
 			{
-				this.explodedStepInfoHolderList.pushBack((object)stepInfoHolder);
+				this.explodedStepInfoHolderList.pushBack(stepInfoHolder);
 			}
 			ownerInTheList = null;
 			return ;
@@ -194,7 +194,7 @@ namespace com.renvonix.design.server
 				for (int j = 0; j < self.explodedStepInfoHolderList.size(); j++)
 				{
 					IExplodedStepInfoHolder expStepInfo_0 = null;
-					expStepInfo_0 = (IExplodedStepInfoHolder)(IExplodedStepInfoHolder)self.explodedStepInfoHolderList.at(j);
+					expStepInfo_0 = (IExplodedStepInfoHolder)self.explodedStepInfoHolderList.at(j);
 					if (com.ms.vjsharp.lang.StringImpl.compareTo(expStepInfo_0.getStepName(), stepName) == 0)
 					{
 						// Names not found leave their slot at 0, so an unknown name makes step 0
@@ -209,7 +209,7 @@ namespace com.renvonix.design.server
 				}
 			}
 			ExplodedStepInfoHolder minStepInfo = null;
-			minStepInfo = (ExplodedStepInfoHolder)(ExplodedStepInfoHolder)self.explodedStepInfoHolderList.at(min);
+			minStepInfo = (ExplodedStepInfoHolder)self.explodedStepInfoHolderList.at(min);
 			ExplodedStepInfoHolder mergedStepInfo = null;
 			// The merged step takes the name of the earliest listed step among those being merged,
 			// and is appended at the end of the list rather than at that position.
@@ -218,19 +218,19 @@ namespace com.renvonix.design.server
 			com.fenvovio.jgl.Array sortedStepArray = new com.fenvovio.jgl.Array();
 			for (int j = 0; j < stepsToBeMerged.Length; j++)
 			{
-				sortedStepArray.pushBack((object)new java.lang.Integer(stepCounts[j]));
+				sortedStepArray.pushBack(new java.lang.Integer(stepCounts[j]));
 			}
 			// Indices are sorted ascending so descriptions join in list order and the removal loop
 			// below can shift each index by how many were already removed.
-			com.fenvovio.jgl.algorithms.Sorting.sort((com.fenvovio.jgl.Sequence)sortedStepArray, (com.fenvovio.jgl.BinaryPredicate)new AssemblyExplodedView.StepIndexComparator(this));
+			com.fenvovio.jgl.algorithms.Sorting.sort(sortedStepArray, new AssemblyExplodedView.StepIndexComparator(this));
 			// Setting the description
 			string mergedDescription = com.ms.vjsharp.lang.StringImpl.createString();
 			com.fenvovio.jgl.ForwardIterator sortedIterator = sortedStepArray.start();
-			while (!((com.fenvovio.jgl.InputIterator)sortedIterator).atEnd())
+			while (!sortedIterator.atEnd())
 			{
-				int index = ((java.lang.Integer)(object)((java.util.Enumeration)sortedIterator).nextElement()).intValue();
+				int index = ((java.lang.Integer)sortedIterator.nextElement()).intValue();
 				ExplodedStepInfoHolder tempStepInfo = null;
-				tempStepInfo = (ExplodedStepInfoHolder)(ExplodedStepInfoHolder)self.explodedStepInfoHolderList.at(index);
+				tempStepInfo = (ExplodedStepInfoHolder)self.explodedStepInfoHolderList.at(index);
 				if (tempStepInfo.getStepDescription() != null && com.ms.vjsharp.lang.StringImpl.length(tempStepInfo.getStepDescription()) > 0)
 				{
 					// Each non-empty description is followed by a "-----" separator, so the merged
@@ -245,14 +245,14 @@ namespace com.renvonix.design.server
 			for (int i = 0; i < stepsToBeMerged.Length; i++)
 			{
 				ExplodedStepInfoHolder tempStepInfoHolder = null;
-				tempStepInfoHolder = (ExplodedStepInfoHolder)(ExplodedStepInfoHolder)self.explodedStepInfoHolderList.at(stepCounts[i]);
+				tempStepInfoHolder = (ExplodedStepInfoHolder)self.explodedStepInfoHolderList.at(stepCounts[i]);
 				memberInfoHolderList_1 = tempStepInfoHolder.getDesignMemberExplodedViewInfoHolders();
-				for (int k = 0; k < ((com.fenvovio.jgl.Container)memberInfoHolderList_1).size(); k++)
+				for (int k = 0; k < memberInfoHolderList_1.size(); k++)
 				{
 					// Member holders are reassigned to the merged step before the source steps are
 					// removed, so none is left pointing at a discarded step.
-					mergedStepInfo.addDesignMemberExplodedViewInfoHolder((DesignMemberExplodedViewInfoHolder)(DesignMemberExplodedViewInfoHolder)memberInfoHolderList_1.at(k));
-					((DesignMemberExplodedViewInfoHolder)(DesignMemberExplodedViewInfoHolder)memberInfoHolderList_1.at(k)).setOwnerStep(mergedStepInfo);
+					mergedStepInfo.addDesignMemberExplodedViewInfoHolder((DesignMemberExplodedViewInfoHolder)memberInfoHolderList_1.at(k));
+					((DesignMemberExplodedViewInfoHolder)memberInfoHolderList_1.at(k)).setOwnerStep(mergedStepInfo);
 				}
 			}
 			int counter = 0;
@@ -261,10 +261,10 @@ namespace com.renvonix.design.server
 				// Each removal shifts later steps down by one, so subtracting the running count
 				// keeps indices right; for sorted indices 1, 3, 4 it removes at 1, then 2, then 2.
 				// A duplicated name would give the same index twice and remove an extra step.
-				self.explodedStepInfoHolderList.@remove(((java.lang.Integer)(object)sortedStepArray.at(i)).intValue() - counter);
+				self.explodedStepInfoHolderList.@remove(((java.lang.Integer)sortedStepArray.at(i)).intValue() - counter);
 				counter++;
 			}
-			self.explodedStepInfoHolderList.pushBack((object)mergedStepInfo);
+			self.explodedStepInfoHolderList.pushBack(mergedStepInfo);
 			return ;
 		}
 
@@ -275,8 +275,8 @@ namespace com.renvonix.design.server
 			private AssemblyExplodedView outerView;
 			public virtual bool execute(object first, object second)
 			{
-				java.lang.Integer stepCount_0 = (java.lang.Integer)(java.lang.Integer)first;
-				java.lang.Integer stepCount_1 = (java.lang.Integer)(java.lang.Integer)second;
+				java.lang.Integer stepCount_0 = (java.lang.Integer)first;
+				java.lang.Integer stepCount_1 = (java.lang.Integer)second;
 				return stepCount_0.intValue() < stepCount_1.intValue();
 			}
 
@@ -285,7 +285,7 @@ namespace com.renvonix.design.server
 				this.outerView = a;
 				if (a == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object)a);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(a);
 				}
 				return ;
 			}
@@ -293,14 +293,14 @@ namespace com.renvonix.design.server
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -316,7 +316,7 @@ namespace com.renvonix.design.server
 			}
 			for (int i = 0; i < this.explodedStepInfoHolderList.size(); i++)
 			{
-				ExplodedStepInfoHolder expStep = (ExplodedStepInfoHolder)(ExplodedStepInfoHolder)this.explodedStepInfoHolderList.at(i);
+				ExplodedStepInfoHolder expStep = (ExplodedStepInfoHolder)this.explodedStepInfoHolderList.at(i);
 				if (com.ms.vjsharp.lang.StringImpl.compareTo(expStep.getStepName(), stepInfoHolder.getStepName()) == 0)
 				{
 					return i;
@@ -337,7 +337,7 @@ namespace com.renvonix.design.server
 			{
 				return null;
 			}
-			return (IExplodedStepInfoHolder)(IExplodedStepInfoHolder)this.explodedStepInfoHolderList.at(serialNumber);
+			return (IExplodedStepInfoHolder)this.explodedStepInfoHolderList.at(serialNumber);
 		}
 
 		public virtual IExplodedStepInfoHolder getStepInfoHolder(string stepName)
@@ -347,9 +347,9 @@ namespace com.renvonix.design.server
 				return null;
 			}
 			com.fenvovio.jgl.ForwardIterator stepIterator = this.explodedStepInfoHolderList.start();
-			while (!((com.fenvovio.jgl.InputIterator)stepIterator).atEnd())
+			while (!stepIterator.atEnd())
 			{
-				ExplodedStepInfoHolder stepInfo = (ExplodedStepInfoHolder)(ExplodedStepInfoHolder)((java.util.Enumeration)stepIterator).nextElement();
+				ExplodedStepInfoHolder stepInfo = (ExplodedStepInfoHolder)stepIterator.nextElement();
 				if (stepInfo != null && stepInfo.getStepName() != null && com.ms.vjsharp.lang.StringImpl.length(stepInfo.getStepName()) > 0 && com.ms.vjsharp.lang.StringImpl.compareTo(stepInfo.getStepName(), stepName) == 0)
 				{
 					return stepInfo;
@@ -396,9 +396,9 @@ namespace com.renvonix.design.server
 			if (this.explodedStepInfoHolderList != null || this.explodedStepInfoHolderList.size() > 0)
 			{
 				com.fenvovio.jgl.ForwardIterator stepIterator = this.explodedStepInfoHolderList.start();
-				while (!((com.fenvovio.jgl.InputIterator)stepIterator).atEnd())
+				while (!stepIterator.atEnd())
 				{
-					ExplodedStepInfoHolder stepInfoHolder = (ExplodedStepInfoHolder)(ExplodedStepInfoHolder)((java.util.Enumeration)stepIterator).nextElement();
+					ExplodedStepInfoHolder stepInfoHolder = (ExplodedStepInfoHolder)stepIterator.nextElement();
 					// Only steps whose holders all have a member with a transform are returned,
 					// and only if at least one of those members is unsuppressed and visible.
 					if (self.checkForValidStep(stepInfoHolder))
@@ -407,16 +407,16 @@ namespace com.renvonix.design.server
 						// as well as checking if the step is valid
 						com.fenvovio.jgl.Sequence memberInfoHolderList = null;
 						memberInfoHolderList = stepInfoHolder.getDesignMemberExplodedViewInfoHolders();
-						if (memberInfoHolderList == null || ((com.fenvovio.jgl.Container)memberInfoHolderList).size() <= 0)
+						if (memberInfoHolderList == null || memberInfoHolderList.size() <= 0)
 						{
 							continue;
 						}
 						bool foundMemberBelow = false;
-						for (int i = 0; i < ((com.fenvovio.jgl.Container)memberInfoHolderList).size(); i++)
+						for (int i = 0; i < memberInfoHolderList.size(); i++)
 						{
 							IDesignMember tempMember = null;
-							tempMember = ((DesignMemberExplodedViewInfoHolder)(DesignMemberExplodedViewInfoHolder)memberInfoHolderList.at(i)).getMember();
-							if (tempMember != null && !((com.renvonix.engineering.ISuppressible)tempMember).isSuppressed() && tempMember.isVisible())
+							tempMember = ((DesignMemberExplodedViewInfoHolder)memberInfoHolderList.at(i)).getMember();
+							if (tempMember != null && !tempMember.isSuppressed() && tempMember.isVisible())
 							{
 								foundMemberBelow = true;
 								break;
@@ -424,7 +424,7 @@ namespace com.renvonix.design.server
 						}
 						if (foundMemberBelow)
 						{
-							stepInfoHolderList_0.pushBack((object)stepInfoHolder);
+							stepInfoHolderList_0.pushBack(stepInfoHolder);
 						}
 					}
 				}
@@ -437,7 +437,7 @@ namespace com.renvonix.design.server
 		{
 			bool retVal = true;
 			// A step with no member holders counts as invalid.
-			if (stepInfoHolder == null || stepInfoHolder.getDesignMemberExplodedViewInfoHolders() == null || ((com.fenvovio.jgl.Container)stepInfoHolder.getDesignMemberExplodedViewInfoHolders()).size() <= 0)
+			if (stepInfoHolder == null || stepInfoHolder.getDesignMemberExplodedViewInfoHolders() == null || stepInfoHolder.getDesignMemberExplodedViewInfoHolders().size() <= 0)
 			{
 				return false;
 			}
@@ -446,17 +446,17 @@ namespace com.renvonix.design.server
 				retVal = true;
 			}
 			com.fenvovio.jgl.Sequence mInfoHolderList = stepInfoHolder.getDesignMemberExplodedViewInfoHolders();
-			com.fenvovio.jgl.ForwardIterator holderIterator = ((com.fenvovio.jgl.Container)mInfoHolderList).start();
-			while (!((com.fenvovio.jgl.InputIterator)holderIterator).atEnd())
+			com.fenvovio.jgl.ForwardIterator holderIterator = mInfoHolderList.start();
+			while (!holderIterator.atEnd())
 			{
 				DesignMemberExplodedViewInfoHolder mInfoHolder = null;
-				mInfoHolder = (DesignMemberExplodedViewInfoHolder)(DesignMemberExplodedViewInfoHolder)((java.util.Enumeration)holderIterator).nextElement();
+				mInfoHolder = (DesignMemberExplodedViewInfoHolder)holderIterator.nextElement();
 				if (mInfoHolder == null)
 				{
 					retVal = false;
 					break;
 				}
-				if (mInfoHolder.getMember() == null || ((IMember)mInfoHolder.getMember()).getTransform() == null)
+				if (mInfoHolder.getMember() == null || mInfoHolder.getMember().getTransform() == null)
 				{
 					retVal = false;
 					break;
@@ -478,7 +478,7 @@ namespace com.renvonix.design.server
 				{
 					continue;
 				}
-				ownerInTheList[0] = (ExplodedStepInfoHolder)(ExplodedStepInfoHolder)this.explodedStepInfoHolderList.at(i);
+				ownerInTheList[0] = (ExplodedStepInfoHolder)this.explodedStepInfoHolderList.at(i);
 				if (ownerInTheList[0].isEqualTo(stepInfoHolder))
 				{
 					foundWithSameName = true;
@@ -513,15 +513,15 @@ namespace com.renvonix.design.server
 
 		public virtual DesignMemberExplodedViewInfoHolder getMemberInfoHolder(DesignMember inputMember)
 		{
-			return (DesignMemberExplodedViewInfoHolder)(DesignMemberExplodedViewInfoHolder)this.memberToConfigMap.@get((object)inputMember);
+			return (DesignMemberExplodedViewInfoHolder)this.memberToConfigMap.@get(inputMember);
 		}
 
 		public virtual IDesignMemberExplodedViewInfoHolder getMemberInfoHolder(IDesignMember inputMember)
 		{
 			// Remote member references are narrowed to the local object, because the map is keyed
 			// by local members.
-			DesignMember inputMemberLocal = (DesignMember)(DesignMember)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)inputMember);
-			return (IDesignMemberExplodedViewInfoHolder)(IDesignMemberExplodedViewInfoHolder)this.memberToConfigMap.@get((object)inputMemberLocal);
+			DesignMember inputMemberLocal = (DesignMember)com.renvonix.net.Orb.getSingleton().narrow(inputMember);
+			return (IDesignMemberExplodedViewInfoHolder)this.memberToConfigMap.@get(inputMemberLocal);
 		}
 
 		public virtual bool getGlobalTrailVisibility()
@@ -541,7 +541,7 @@ namespace com.renvonix.design.server
 
 		public virtual com.renvonix.geometry.TransformXYZ getTransform(IDesignMember inputMember)
 		{
-			DesignMember inputMemberLocal = (DesignMember)(DesignMember)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)inputMember);
+			DesignMember inputMemberLocal = (DesignMember)com.renvonix.net.Orb.getSingleton().narrow(inputMember);
 			return this.getTransform(inputMemberLocal);
 		}
 
@@ -558,7 +558,7 @@ namespace com.renvonix.design.server
 			java.util.Enumeration e = this.getAllMemberInfoHolders();
 			while (e.hasMoreElements())
 			{
-				DesignMemberExplodedViewInfoHolder memberInfoHolder = (DesignMemberExplodedViewInfoHolder)(DesignMemberExplodedViewInfoHolder)e.nextElement();
+				DesignMemberExplodedViewInfoHolder memberInfoHolder = (DesignMemberExplodedViewInfoHolder)e.nextElement();
 				if (memberInfoHolder.getTrailDefinitionLocal() != null)
 				{
 					return true;
@@ -602,13 +602,13 @@ namespace com.renvonix.design.server
 		{
 			if (memberList != null)
 			{
-				com.fenvovio.jgl.ForwardIterator memberIterator = ((com.fenvovio.jgl.Container)memberList).start();
-				while (!((com.fenvovio.jgl.InputIterator)memberIterator).atEnd())
+				com.fenvovio.jgl.ForwardIterator memberIterator = memberList.start();
+				while (!memberIterator.atEnd())
 				{
-					DesignMember inputMemberLocal = (DesignMember)(DesignMember)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)(IDesignMember)(IDesignMember)((java.util.Enumeration)memberIterator).nextElement());
+					DesignMember inputMemberLocal = (DesignMember)com.renvonix.net.Orb.getSingleton().narrow((IDesignMember)memberIterator.nextElement());
 					// A member with no entry in the map gives a null holder here, and is
 					// skipped.
-					DesignMemberExplodedViewInfoHolder memberInfo = (DesignMemberExplodedViewInfoHolder)(DesignMemberExplodedViewInfoHolder)this.memberToConfigMap.@get((object)inputMemberLocal);
+					DesignMemberExplodedViewInfoHolder memberInfo = (DesignMemberExplodedViewInfoHolder)this.memberToConfigMap.@get(inputMemberLocal);
 					TrailDefinition trailDef = memberInfo == null ? null : memberInfo.getTrailDefinitionLocal();
 					if (trailDef != null)
 					{
@@ -626,18 +626,18 @@ namespace com.renvonix.design.server
 				java.util.Enumeration holderEnumeration = this.memberToConfigMap.elements();
 				while (holderEnumeration.hasMoreElements())
 				{
-					((DesignMemberExplodedViewInfoHolder)(DesignMemberExplodedViewInfoHolder)holderEnumeration.nextElement()).setVisibility(false);
+					((DesignMemberExplodedViewInfoHolder)holderEnumeration.nextElement()).setVisibility(false);
 				}
-				com.fenvovio.jgl.ForwardIterator memberIterator = ((com.fenvovio.jgl.Container)memberList).start();
-				while (!((com.fenvovio.jgl.InputIterator)memberIterator).atEnd())
+				com.fenvovio.jgl.ForwardIterator memberIterator = memberList.start();
+				while (!memberIterator.atEnd())
 				{
-					DesignMember inputMemberLocal = (DesignMember)(DesignMember)((java.util.Enumeration)memberIterator).nextElement();
+					DesignMember inputMemberLocal = (DesignMember)memberIterator.nextElement();
 					DesignMemberExplodedViewInfoHolder memberInfoHolder = this.getMemberInfoHolder(inputMemberLocal);
 					if (memberInfoHolder == null)
 					{
 						memberInfoHolder = new DesignMemberExplodedViewInfoHolder(inputMemberLocal);
 						// Members new to this view get a default holder on the fly.
-						this.memberToConfigMap.put((object)inputMemberLocal, (object)memberInfoHolder);
+						this.memberToConfigMap.put(inputMemberLocal, memberInfoHolder);
 					}
 					// set the visibility
 					memberInfoHolder.setVisibility(true);
@@ -653,10 +653,10 @@ namespace com.renvonix.design.server
 			// The assembly is taken from the first member that has an inclusion with an assembly;
 			// the remaining members are assumed to belong to the same one.
 			com.fenvovio.jgl.ForwardIterator mapIterator = this.memberToConfigMap.start();
-			while (((java.util.Enumeration)mapIterator).hasMoreElements())
+			while (mapIterator.hasMoreElements())
 			{
-				com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair)(com.fenvovio.jgl.Pair)((com.fenvovio.jgl.InputIterator)mapIterator).get();
-				Member member_1 = (Member)(Member)pair.first;
+				com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair)mapIterator.get();
+				Member member_1 = (Member)pair.first;
 				IDesignInclusion incl = member_1.getInclusion();
 				if (incl != null)
 				{
@@ -679,21 +679,21 @@ namespace com.renvonix.design.server
 			// without scanning the sequence.
 			com.fenvovio.jgl.Sequence allMembers = assemblyLocal.getAllMembers(true, true);
 			com.fenvovio.jgl.HashSet assemblyMembers = new com.fenvovio.jgl.HashSet();
-			com.fenvovio.jgl.ForwardIterator allMembersIterator = ((com.fenvovio.jgl.Container)allMembers).start();
-			while (((java.util.Enumeration)allMembersIterator).hasMoreElements())
+			com.fenvovio.jgl.ForwardIterator allMembersIterator = allMembers.start();
+			while (allMembersIterator.hasMoreElements())
 			{
-				Member member_2 = (Member)(Member)((com.fenvovio.jgl.InputIterator)allMembersIterator).get();
-				assemblyMembers.@add((object)member_2);
+				Member member_2 = (Member)allMembersIterator.get();
+				assemblyMembers.@add(member_2);
 				allMembersIterator.advance();
 			}
 			java.util.Enumeration allMemberKeys = this.memberToConfigMap.keys();
 			while (allMemberKeys.hasMoreElements())
 			{
-				Member member_3 = (Member)(Member)allMemberKeys.nextElement();
+				Member member_3 = (Member)allMemberKeys.nextElement();
 				// Member is no longer part of the assembly.
-				if (assemblyMembers.find((object)member_3).Equals((object)assemblyMembers.end()))
+				if (assemblyMembers.find(member_3).Equals(assemblyMembers.end()))
 				{
-					DesignMemberExplodedViewInfoHolder expMember = this.getMemberInfoHolder((DesignMember)(DesignMember)member_3);
+					DesignMemberExplodedViewInfoHolder expMember = this.getMemberInfoHolder((DesignMember)member_3);
 					ExplodedStepInfoHolder ownerStep_ = expMember.getOwnerStep();
 					if (ownerStep_ != null)
 					{
@@ -715,7 +715,7 @@ namespace com.renvonix.design.server
 						// of that step lose their step as well.
 						if (self.checkIfStepExists(ownerStep_, ownerInStepList))
 						{
-							this.explodedStepInfoHolderList.@remove((object)ownerInStepList[0]);
+							this.explodedStepInfoHolderList.@remove(ownerInStepList[0]);
 							expMember.setOwnerStep(null);
 							ownerStep_ = null;
 							ownerInStepList[0] = null;
@@ -723,7 +723,7 @@ namespace com.renvonix.design.server
 					}
 					// Removing keys while enumerating the same map relies on the enumeration
 					// tolerating removal.
-					this.memberToConfigMap.@remove((object)member_3);
+					this.memberToConfigMap.@remove(member_3);
 				}
 			}
 			return ;
@@ -742,9 +742,9 @@ namespace com.renvonix.design.server
 			{
 				nameMatches_ = false;
 				com.fenvovio.jgl.ForwardIterator stepIterator = this.explodedStepInfoHolderList.start();
-				while (!((com.fenvovio.jgl.InputIterator)stepIterator).atEnd())
+				while (!stepIterator.atEnd())
 				{
-					ExplodedStepInfoHolder StepInfo = (ExplodedStepInfoHolder)(ExplodedStepInfoHolder)((java.util.Enumeration)stepIterator).nextElement();
+					ExplodedStepInfoHolder StepInfo = (ExplodedStepInfoHolder)stepIterator.nextElement();
 					if (StepInfo != null)
 					{
 						string tempName = StepInfo.getStepName();

@@ -23,7 +23,7 @@ namespace com.renvonix.design.server
 		
 		private Orb orb;
 		
-		public AssemblyExplodedViewSession(DesignSession ownerSession, AssemblyExplodedView currentExplodedView, DesignAssembly inputAssembly) : this(((com.renvonix.engineering.server.EngineeringSession) (ownerSession)).getSessionBroker())
+		public AssemblyExplodedViewSession(DesignSession ownerSession, AssemblyExplodedView currentExplodedView, DesignAssembly inputAssembly) : this(ownerSession.getSessionBroker())
 		{
 			parentSession = ownerSession;
 			assemblyExplodedView = currentExplodedView;
@@ -34,7 +34,7 @@ namespace com.renvonix.design.server
 		/// Session id 0 is passed to the base. The change context is created here, so each session
 		/// keeps its own undo history.
 		/// </summary>
-		private AssemblyExplodedViewSession(com.renvonix.engineering.server.IEngineeringSessionBroker broker) : base((ICollaborationSessionAgent) broker, 0)
+		private AssemblyExplodedViewSession(com.renvonix.engineering.server.IEngineeringSessionBroker broker) : base(broker, 0)
 		{
 			changes = new ChangeContext();
 			orb = Orb.getSingleton();
@@ -185,7 +185,7 @@ namespace com.renvonix.design.server
 				ForwardIterator stepIter = steps.start();
 				while (!stepIter.atEnd())
 				{
-					IExplodedStepInfoHolder step = (IExplodedStepInfoHolder) ((Enumeration) stepIter).nextElement();
+					IExplodedStepInfoHolder step = (IExplodedStepInfoHolder)stepIter.nextElement();
 					stepInfoHolderList.pushBack(step);
 				}
 			}
@@ -303,7 +303,7 @@ namespace com.renvonix.design.server
 				ForwardIterator memberIter = memberList.start();
 				while (!memberIter.atEnd())
 				{
-					DesignMember member = (DesignMember) orb.narrow((IRemote) ((Enumeration) memberIter).nextElement());
+					DesignMember member = (DesignMember) orb.narrow((IRemote)memberIter.nextElement());
 					DesignMemberExplodedViewInfoHolder holder = assemblyExplodedView.getMemberInfoHolder(member);
 					if (holder != null)
 					{
@@ -385,7 +385,7 @@ namespace com.renvonix.design.server
 				{
 					// Each element is Pair(trail, Pair(step number, step holder)). Only the inner
 					// pair is needed here.
-					Pair indexPair = (Pair) ((Pair) ((Enumeration) indexIter).nextElement()).second;
+					Pair indexPair = (Pair) ((Pair)indexIter.nextElement()).second;
 					indexListBackup.pushBack(indexPair);
 					stepIndexHash.add(indexPair.first, indexPair.second);
 				}
@@ -396,9 +396,9 @@ namespace com.renvonix.design.server
 				ForwardIterator memberIter = memberList.start();
 				while (!memberIter.atEnd())
 				{
-					DesignMember member = (DesignMember) orb.narrow((IRemote) ((Enumeration) memberIter).nextElement());
+					DesignMember member = (DesignMember) orb.narrow((IRemote)memberIter.nextElement());
 					DesignMemberExplodedViewInfoHolder memberInfo = assemblyExplodedView.getMemberInfoHolder(member);
-					Pair pair = (Pair) ((Enumeration) indexBackupIter).nextElement();
+					Pair pair = (Pair)indexBackupIter.nextElement();
 					Pair stepPair = (Pair) pair.second;
 					// Looks the step up by number rather than taking it from the pair. This makes
 					// every member of one step get the same holder instance from the map.
@@ -445,12 +445,12 @@ namespace com.renvonix.design.server
 				ForwardIterator memberIter = memberList.start();
 				while (!memberIter.atEnd())
 				{
-					DesignMember member = (DesignMember) orb.narrow((IRemote) ((Enumeration) memberIter).nextElement());
+					DesignMember member = (DesignMember) orb.narrow((IRemote)memberIter.nextElement());
                     DesignMemberExplodedViewInfoHolder mHolder = assemblyExplodedView.getMemberInfoHolder(member);
 					if (mHolder != null)
 					{
-                        System.Int32 stepIndex = ((System.Int32) assemblyExplodedView.getStepNumber(mHolder.getOwnerStep()));
-                        Pair stepPair = new Pair(new java.lang.Integer(stepIndex), (ExplodedStepInfoHolder) mHolder.getOwnerStep());
+                        System.Int32 stepIndex = assemblyExplodedView.getStepNumber(mHolder.getOwnerStep());
+                        Pair stepPair = new Pair(new java.lang.Integer(stepIndex), mHolder.getOwnerStep());
 						trailDefinitionStepPairs.pushBack(stepPair);
 					}
 				}
@@ -459,13 +459,13 @@ namespace com.renvonix.design.server
 				ForwardIterator memberIter_Renamed = memberList.start();
 				while (!memberIter_Renamed.atEnd())
 				{
-					DesignMember member = (DesignMember) orb.narrow((IRemote) ((Enumeration) memberIter_Renamed).nextElement());
+					DesignMember member = (DesignMember) orb.narrow((IRemote)memberIter_Renamed.nextElement());
 					DesignMemberExplodedViewInfoHolder mHolder = assemblyExplodedView.getMemberInfoHolder(member);
 					if (mHolder != null)
 					{
 						// The pair iterator advances only for members with a holder, matching the
 						// first pass, which pushed pairs only for those.
-						Pair stepPair = (Pair) ((Enumeration) stepPairIter).nextElement();
+						Pair stepPair = (Pair)stepPairIter.nextElement();
 						
 						Pair pair = new Pair(mHolder.getTrailDefinitionLocal(), stepPair);
 						tempList.add(pair);
@@ -512,7 +512,7 @@ namespace com.renvonix.design.server
 				t.printStackTrace();
 			}
 			parentSession.notifyExplodedViewChange(assemblyExplodedView);
-			((com.renvonix.engineering.server.EngineeringSession) (parentSession)).makeDirty();
+            parentSession.makeDirty();
 		}
 		
 		private void  updateParentSession()

@@ -89,7 +89,7 @@ namespace com.renvonix.design.server
 				{
 					inclusionNode = (AssemblyHelper.InclusionNode)asmNode;
 					asmLevel	= (DesignAssembly )Orb.getSingleton().narrow(
-						(IRemote)inclusionNode.getInclusion().getIncludedDesign()) ;
+                        inclusionNode.getInclusion().getIncludedDesign()) ;
 				}
 				
 				// Pair constraints are found once per assembly design and cached. An assembly that
@@ -156,7 +156,7 @@ namespace com.renvonix.design.server
 				new_Link_Dist = 0;
 			else
 			{
-				ExtentXYZ	ext = ((IDesign)inputMember.getPart()).getExtents();
+				ExtentXYZ	ext = inputMember.getPart().getExtents();
 				if(ext==null)
 					new_Link_Dist = 0;
 				else
@@ -475,7 +475,7 @@ namespace com.renvonix.design.server
 			{
 				// Every path through this loop has to advance the iterator, or the loop never
 				// ends.
-				Mating currentMate = (Mating) ((InputIterator) i).get();
+				Mating currentMate = (Mating)i.get();
 				if( !( currentMate is ConstraintMating ))
 				{
 					i.advance();
@@ -779,8 +779,8 @@ namespace com.renvonix.design.server
 
 			private VectorXYZ getPreferredDirection(DesignMember rootPivotMember, DesignMember rootMovableMember)
 			{
-				ExtentXYZ	rootPivotMemberExtents = ((IDesign)rootPivotMember.getPart()).getExtents();
-				ExtentXYZ	rootMovableMemberExtents = ((IDesign)rootMovableMember.getPart()).getExtents();
+				ExtentXYZ	rootPivotMemberExtents = rootPivotMember.getPart().getExtents();
+				ExtentXYZ	rootMovableMemberExtents = rootMovableMember.getPart().getExtents();
 
 				PointXYZ	rootPivotMemberCentroid = rootPivotMemberExtents.getCentroid();
 				PointXYZ	rootMovableMemberCentroid = rootMovableMemberExtents.getCentroid();

@@ -162,7 +162,7 @@ namespace com.renvonix.design.server
 					{
 						com.renvonix.geometry.TransformXYZ transformXYZ2 = transformXYZ;
 						com.renvonix.geometry.TransformXYZ[] transforms = new com.renvonix.geometry.TransformXYZ[2];
-						transforms[0] = ((com.renvonix.design.server.Member)memberNode.getMember()).getUnitTransform();
+						transforms[0] = memberNode.getMember().getUnitTransform();
 						transforms[1] = memberNode.getMember().getTransform(integer);
 						transformXYZ = transformXYZ2.multiply(com.renvonix.geometry.TransformXYZ.newConcatenation(transforms));
 					}
@@ -331,7 +331,7 @@ namespace com.renvonix.design.server
 				// The root assembly and its active configuration are taken from the first member.
 				// An empty list leaves both null.
 				rootAssembly = ((com.renvonix.design.server.DesignMember)rootMembers.at(0)).getInclusionLocal().getAssemblyLocal();
-				rootConfigurationID = ((com.renvonix.design.server.Design)rootAssembly).getActiveConfiguration().getId();
+				rootConfigurationID = rootAssembly.getActiveConfiguration().getId();
 			}
 		}
 
@@ -339,11 +339,11 @@ namespace com.renvonix.design.server
 		{
 		}
 
-		public AssemblyHelper(com.renvonix.design.server.DesignAssembly assembly, bool includeEmptySubassemblyNodes) : this(assembly, ((com.renvonix.design.server.Design)assembly).getActiveConfiguration().getId(), false, includeEmptySubassemblyNodes)
+		public AssemblyHelper(com.renvonix.design.server.DesignAssembly assembly, bool includeEmptySubassemblyNodes) : this(assembly, assembly.getActiveConfiguration().getId(), false, includeEmptySubassemblyNodes)
 		{
 		}
 
-		public AssemblyHelper(com.renvonix.design.server.DesignAssembly assembly, bool includeSuppressedComponents, bool includeEmptySubassemblyNodes) : this(assembly, ((com.renvonix.design.server.Design)assembly).getActiveConfiguration().getId(), includeSuppressedComponents, includeEmptySubassemblyNodes)
+		public AssemblyHelper(com.renvonix.design.server.DesignAssembly assembly, bool includeSuppressedComponents, bool includeEmptySubassemblyNodes) : this(assembly, assembly.getActiveConfiguration().getId(), includeSuppressedComponents, includeEmptySubassemblyNodes)
 		{
 		}
 
@@ -376,7 +376,7 @@ namespace com.renvonix.design.server
 				inclusion = parentNode.getInclusion();
 				// The included design may be a remote reference, so it is narrowed to the server
 				// object before the type test.
-				design = (com.renvonix.design.server.Design)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)inclusion.getIncludedDesign());
+				design = (com.renvonix.design.server.Design)com.renvonix.net.Orb.getSingleton().narrow(inclusion.getIncludedDesign());
 			}
 			com.fenvovio.jgl.Sequence result = new com.fenvovio.jgl.Array();
 			com.fenvovio.jgl.Sequence result2;
@@ -483,7 +483,7 @@ namespace com.renvonix.design.server
 				}
 				else
 				{
-					com.renvonix.design.server.DesignAssembly designAssembly = (com.renvonix.design.server.DesignAssembly)((com.renvonix.design.IDesignComponent)designSubAssemblyMember).getOwner().getOwnedDesign();
+					com.renvonix.design.server.DesignAssembly designAssembly = (com.renvonix.design.server.DesignAssembly)designSubAssemblyMember.getOwner().getOwnedDesign();
 					if (designAssembly != this.rootAssembly)
 					{
 						result = null;
@@ -868,7 +868,7 @@ namespace com.renvonix.design.server
 					// A subassembly whose owning workspace has the "show as part in BOM" property
 					// set to Boolean TRUE is listed as a part. It is then not expanded further
 					// below, because of the partsMap check before recursion.
-					if (designAssembly != null && java.lang.Boolean.TRUE.Equals(((com.renvonix.utils.IWorkspace)((com.renvonix.design.server.DesignComponent)designAssembly).getOwner()).getProperty("show as part in BOM")))
+					if (designAssembly != null && java.lang.Boolean.TRUE.Equals(designAssembly.getOwner().getProperty("show as part in BOM")))
 					{
 						listAsPart = true;
 					}
@@ -1011,7 +1011,7 @@ namespace com.renvonix.design.server
 								sequence.add(inclusionNode);
 							}
 						}
-						if (design != null && this.createPartsList && designAssembly != null && java.lang.Boolean.TRUE.Equals(((com.renvonix.utils.IWorkspace)((com.renvonix.design.server.DesignComponent)designAssembly).getOwner()).getProperty("show as part in BOM")))
+						if (design != null && this.createPartsList && designAssembly != null && java.lang.Boolean.TRUE.Equals(designAssembly.getOwner().getProperty("show as part in BOM")))
 						{
 							com.fenvovio.jgl.HashMapIterator hashMapIterator2 = this.partsMap.find(design);
 							if (hashMapIterator2.atEnd())
@@ -1041,7 +1041,7 @@ namespace com.renvonix.design.server
 
 		private void copyConstraints(com.renvonix.design.server.DesignAssembly assembly, com.fenvovio.jgl.Sequence inclusionNodes)
 		{
-			java.lang.Integer id = ((com.renvonix.design.server.Design)assembly).getActiveConfiguration().getId();
+			java.lang.Integer id = assembly.getActiveConfiguration().getId();
 			com.fenvovio.jgl.Sequence matings = assembly.getMatings();
 			com.fenvovio.jgl.ForwardIterator forwardIterator = inclusionNodes.start();
 			while (!forwardIterator.atEnd())

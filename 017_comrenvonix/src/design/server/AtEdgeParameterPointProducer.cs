@@ -119,7 +119,7 @@ namespace com.renvonix.design.server
 		
 		public virtual IMember getEdgeMember()
 		{
-			return (IMember) edgeProxy.getMemberOriginal();
+			return edgeProxy.getMemberOriginal();
 		} //getEdgeMember
 		
 	} //class AtEdgeParameterPointProducer

@@ -56,8 +56,8 @@ namespace com.renvonix.design.server
 			bool useEdgeForAlign = true;
 			// Both sources are moved by their own proxy transforms before they are combined, so
 			// plane and axis meet in one common space.
-			com.renvonix.geometry.PlaneXYZ origPlaneTransformed = planeProxy.getTransform().transform(((com.renvonix.geometry.IPlaneProducerXYZ) getPlaneProducer(planeProxy)).getPlane());
-			com.renvonix.geometry.AxisXYZ axisTransformed = axisProxy.getTransform().transform(((com.renvonix.geometry.IAxisProducerXYZ) getAxisProducer(axisProxy)).getAxis());
+			com.renvonix.geometry.PlaneXYZ origPlaneTransformed = planeProxy.getTransform().transform(getPlaneProducer(planeProxy).getPlane());
+			com.renvonix.geometry.AxisXYZ axisTransformed = axisProxy.getTransform().transform(getAxisProducer(axisProxy).getAxis());
 			if(alignOption)
 			{
 				com.renvonix.net.IRemote axisObj = axisProxy.findSimpleTarget(getWorkspace());
@@ -76,13 +76,13 @@ namespace com.renvonix.design.server
 				{
 					// Reached only when the plane target is a tangent plane producer; the axis
 					// target is cast to an edge without a type check here.
-					com.fenvovio.jgl.Sequence faces = ((com.renvonix.topology.IFaceSource) (com.renvonix.topology.IEdge) axisObj).getFaces();
-					com.fenvovio.jgl.ForwardIterator faceIter = ((com.fenvovio.jgl.Container) faces).start();
+					com.fenvovio.jgl.Sequence faces = ((com.renvonix.topology.IEdge)axisObj).getFaces();
+					com.fenvovio.jgl.ForwardIterator faceIter = faces.start();
 					// Scans the edge's faces until one is both a layer face and cylindrical,
 					// stopping after the last face when none matches.
-					while(sourceFace == null && ((java.util.Enumeration) faceIter).hasMoreElements())
+					while(sourceFace == null && faceIter.hasMoreElements())
 					{
-						com.renvonix.topology.IFace face = (com.renvonix.topology.IFace) ((java.util.Enumeration) faceIter).nextElement();
+						com.renvonix.topology.IFace face = (com.renvonix.topology.IFace)faceIter.nextElement();
 						if(face.isLayerFace() == useEdgeForAlign && face.isCylindrical() == useEdgeForAlign)
 							sourceFace = face;
 					} //while
@@ -193,7 +193,7 @@ namespace com.renvonix.design.server
 		/// <returns>IMember Object</returns>
 		public virtual IMember getBasePlaneMember()
 		{
-			return (IMember) planeProxy.getMemberOriginal();
+			return planeProxy.getMemberOriginal();
 		} //getBasePlaneMember
 		
 		/// <summary>
@@ -202,7 +202,7 @@ namespace com.renvonix.design.server
 		/// <returns>IMember Object</returns>
 		public virtual IMember getAxisMember()
 		{
-			return (IMember) axisProxy.getMemberOriginal();
+			return axisProxy.getMemberOriginal();
 		} //getAxisMember
 		
 		/// <summary>
@@ -213,7 +213,7 @@ namespace com.renvonix.design.server
 		{
 			// The stored angle is narrowed through the Orb on every read, so callers get the
 			// remote form of the parameter.
-			return (IAngleParameter) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) angle);
+			return (IAngleParameter) com.renvonix.net.Orb.getSingleton().narrow(angle);
 		} //getAngle
 		
 		/// <summary>
@@ -224,7 +224,7 @@ namespace com.renvonix.design.server
 		{
 			// The narrowed value is cast to the concrete AngleParameter, so any other
 			// implementation fails here.
-			angle = (AngleParameter) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) newAngle);
+			angle = (AngleParameter) com.renvonix.net.Orb.getSingleton().narrow(newAngle);
 		} //setAngle
 		
 		/// <summary>
@@ -325,7 +325,7 @@ namespace com.renvonix.design.server
 		public override com.fenvovio.jgl.Sequence getParameters()
 		{
 			com.fenvovio.jgl.Sequence list = new com.fenvovio.jgl.Array();
-			((com.fenvovio.jgl.Container) list).add(getAngle());
+            list.add(getAngle());
 			return list;
 		} //getParameters
 		

@@ -35,12 +35,12 @@ namespace com.renvonix.design.server
 		/// <exception cref="com.renvonix.topology.TopologyException">Thrown when a topological error occurs.</exception>
 		public override com.renvonix.geometry.IGeometryXYZ calculateGeometry()
 		{
-			com.renvonix.geometry.AxisXYZ axisXYZ = axisProxy.getTransform().transform(((com.renvonix.geometry.IAxisProducerXYZ) getAxisProducer(axisProxy)).getAxis());
-			com.renvonix.geometry.PlaneXYZ planeXYZ = planeProxy.getTransform().transform(((com.renvonix.geometry.IPlaneProducerXYZ) getPlaneProducer(planeProxy)).getPlane());
+			com.renvonix.geometry.AxisXYZ axisXYZ = axisProxy.getTransform().transform(getAxisProducer(axisProxy).getAxis());
+			com.renvonix.geometry.PlaneXYZ planeXYZ = planeProxy.getTransform().transform(getPlaneProducer(planeProxy).getPlane());
 			// The axis is projected onto the plane before the offset is applied, so the offset is
 			// measured within the plane.
 			axisXYZ = planeXYZ.getProjectedAxis(axisXYZ);
-			return planeXYZ.getAxisWithOffset(axisXYZ, ((com.renvonix.parametrics.IParameter) getOffset()).getDoubleValue());
+			return planeXYZ.getAxisWithOffset(axisXYZ, getOffset().getDoubleValue());
 		} //calculateGeometry
 		
 		public override com.renvonix.geometry.LineXYZ getLine()
@@ -63,7 +63,7 @@ namespace com.renvonix.design.server
 					} //if
 					else if(edgeAxis.hasSymmetryAxis())
 					{
-						com.renvonix.geometry.AxisXYZ axis = ((com.renvonix.geometry.IAxisProducerXYZ) edgeAxis).getAxis();
+						com.renvonix.geometry.AxisXYZ axis = edgeAxis.getAxis();
 						start = axis.origin;
 						end = axis.getPointAtOffset(edgeAxis.getMajorRadius());
 					} //else
@@ -152,7 +152,7 @@ namespace com.renvonix.design.server
 		{
 			// The offset is narrowed through the Orb on each read, like the angle in the plane
 			// producer.
-			return (com.renvonix.parametrics.IDoubleParameter) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) distanceOffset);
+			return (com.renvonix.parametrics.IDoubleParameter) com.renvonix.net.Orb.getSingleton().narrow(distanceOffset);
 		} //getOffset
 		
 		/// <summary>
@@ -202,7 +202,7 @@ namespace com.renvonix.design.server
 		/// <returns>IMember Object</returns>
 		public virtual IMember getPlaneMember()
 		{
-			return (IMember) planeProxy.getMemberOriginal();
+			return planeProxy.getMemberOriginal();
 		} //getPlaneMember
 		
 		/// <summary>
@@ -211,7 +211,7 @@ namespace com.renvonix.design.server
 		/// <returns>IMember Object</returns>
 		public virtual IMember getAxisMember()
 		{
-			return (IMember) axisProxy.getMemberOriginal();
+			return axisProxy.getMemberOriginal();
 		} //getAxisMember
 		
 		/// <summary>

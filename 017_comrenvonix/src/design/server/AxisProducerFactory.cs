@@ -97,14 +97,14 @@ namespace com.renvonix.design.server{
 				// The members may arrive as remote references; narrowing through the Orb and
 				// casting to Member turns them into server-side members before proxies are built.
 				// The cast throws if the narrowed object is not a Member.
-				_plane1Member=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_plane1Member);
-				_plane2Member=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_plane2Member);
+				_plane1Member=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow(_plane1Member);
+				_plane2Member=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow(_plane2Member);
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(_plane1Member,_twoPlaneAxisInfoHolder.getPlane1());
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(_plane2Member,_twoPlaneAxisInfoHolder.getPlane2());
 				// Every connector follows the same order: store the producer through the outer
 				// factory, then give it the workspace. Each producer type must therefore be a
 				// ReferenceGeometryProducer, or the cast throws.
-				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.TwoPlaneAxisProducer(_targetProxy1,_targetProxy2));
+				this.outer.setAxisProducer(new com.renvonix.design.server.TwoPlaneAxisProducer(_targetProxy1, _targetProxy2));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -148,7 +148,7 @@ namespace com.renvonix.design.server{
 				com.renvonix.design.server.AxisProducerFactory _argumentFactory=(com.renvonix.design.server.AxisProducerFactory)argument;
 				com.renvonix.design.OneEdgeAxisInfoHolder _oneEdgeAxisInfoHolder=(com.renvonix.design.OneEdgeAxisInfoHolder)instance;
 				com.renvonix.design.IMember _edgeMember=_oneEdgeAxisInfoHolder.getEdgeMember();
-				_edgeMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_edgeMember);
+				_edgeMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow(_edgeMember);
 				if (_oneEdgeAxisInfoHolder.getEdge() is com.renvonix.topology.IEdge)
 				{
 					com.renvonix.topology.IEdge _edge=(com.renvonix.topology.IEdge)_oneEdgeAxisInfoHolder.getEdge();
@@ -160,7 +160,7 @@ namespace com.renvonix.design.server{
 						com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(_edgeMember,new com.renvonix.design.server.DesignPrimaryPoint((com.renvonix.design.server.DesignWorkspace)this.outer.workspace,_edge.getStartPoint(),""));
 						com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(_edgeMember,new com.renvonix.design.server.DesignPrimaryPoint((com.renvonix.design.server.DesignWorkspace)this.outer.workspace,_edge.getEndPoint(),""));
 						com.renvonix.design.server.TwoPointAxisProducer _twoPointAxisProducer=new com.renvonix.design.server.TwoPointAxisProducer(_targetProxy1,_targetProxy2);
-						this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)_twoPointAxisProducer);
+						this.outer.setAxisProducer(_twoPointAxisProducer);
 						((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
                         
 						// Return early so the single-edge producer below does not overwrite the
@@ -169,7 +169,7 @@ namespace com.renvonix.design.server{
 					}
 				}
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy=this.outer.session.newTargetProxy(_edgeMember,_oneEdgeAxisInfoHolder.getEdge());
-				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.OneEdgeAxisProducer(_targetProxy));
+				this.outer.setAxisProducer(new com.renvonix.design.server.OneEdgeAxisProducer(_targetProxy));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -213,20 +213,20 @@ namespace com.renvonix.design.server{
 				com.renvonix.design.server.AxisProducerFactory _argumentFactory=(com.renvonix.design.server.AxisProducerFactory)argument;
 				com.renvonix.design.EdgeEndAxisInfoHolder _edgeEndAxisInfoHolder=(com.renvonix.design.EdgeEndAxisInfoHolder)instance;
 				com.renvonix.design.IMember _edgeMember=_edgeEndAxisInfoHolder.getEdgeMember();
-				_edgeMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_edgeMember);
+				_edgeMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow(_edgeMember);
 				com.renvonix.topology.IEdge _edge=_edgeEndAxisInfoHolder.getEdge();
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(_edgeMember,_edge);
 				// This cast requires the edge to also be an IFaceSource.
-				com.fenvovio.jgl.Sequence _faces=((com.renvonix.topology.IFaceSource)_edge).getFaces();
+				com.fenvovio.jgl.Sequence _faces= _edge.getFaces();
 				double _dist=0;
 				// Stays null when the edge has no faces. The null face is then passed on to
 				// newTargetProxy.
-				com.renvonix.topology.IFace _closestFace=(com.renvonix.topology.IFace)null;
+				com.renvonix.topology.IFace _closestFace= null;
 
 				com.fenvovio.jgl.ForwardIterator itr=_faces.start();
 				while (itr.hasMoreElements())
 				{
-					com.renvonix.topology.IFace _face=(com.renvonix.topology.IFace)((com.fenvovio.jgl.InputIterator)itr).get();
+					com.renvonix.topology.IFace _face=(com.renvonix.topology.IFace)itr.get();
 					com.renvonix.geometry.PointXYZ _sp=_edge.getCoedgeStartPoint(_face.getHandle());
 					double _d=_sp.distance(_edgeEndAxisInfoHolder.getSelectionPoint());
 
@@ -250,7 +250,7 @@ namespace com.renvonix.design.server{
 					itr.advance();
 				}
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(_edgeMember,_closestFace);
-				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.EdgeEndAxisProducer(_targetProxy1,_targetProxy2));
+				this.outer.setAxisProducer(new com.renvonix.design.server.EdgeEndAxisProducer(_targetProxy1, _targetProxy2));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -294,11 +294,11 @@ namespace com.renvonix.design.server{
 				com.renvonix.design.PointPlaneAxisInfoHolder _pointPlaneAxisInfoHolder=(com.renvonix.design.PointPlaneAxisInfoHolder)instance;
 				com.renvonix.design.IMember _pointMember=_pointPlaneAxisInfoHolder.getPointMember();
 				com.renvonix.design.IMember _planeMember=_pointPlaneAxisInfoHolder.getPlaneMember();
-				_pointMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_pointMember);
-				_planeMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_planeMember);
+				_pointMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow(_pointMember);
+				_planeMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow(_planeMember);
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(_pointMember,_pointPlaneAxisInfoHolder.getPoint());
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(_planeMember,_pointPlaneAxisInfoHolder.getPlane());
-				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.PointPlaneAxisProducer(_targetProxy1,_targetProxy2));
+				this.outer.setAxisProducer(new com.renvonix.design.server.PointPlaneAxisProducer(_targetProxy1, _targetProxy2));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -342,11 +342,11 @@ namespace com.renvonix.design.server{
 				com.renvonix.design.TwoPointAxisInfoHolder _twoPointAxisInfoHolder=(com.renvonix.design.TwoPointAxisInfoHolder)instance;
 				com.renvonix.design.IMember _point1Member=_twoPointAxisInfoHolder.getPoint1Member();
 				com.renvonix.design.IMember _point2Member=_twoPointAxisInfoHolder.getPoint2Member();
-				_point1Member=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_point1Member);
-				_point2Member=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_point2Member);
+				_point1Member=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow(_point1Member);
+				_point2Member=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow(_point2Member);
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(_point1Member,_twoPointAxisInfoHolder.getPoint1());
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(_point2Member,_twoPointAxisInfoHolder.getPoint2());
-				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.TwoPointAxisProducer(_targetProxy1,_targetProxy2));
+				this.outer.setAxisProducer(new com.renvonix.design.server.TwoPointAxisProducer(_targetProxy1, _targetProxy2));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -392,12 +392,12 @@ namespace com.renvonix.design.server{
 				com.renvonix.design.AxisPlaneAxisInfoHolder _axisPlaneAxisInfoHolder=(com.renvonix.design.AxisPlaneAxisInfoHolder)instance;
 				com.renvonix.design.IMember _axisMember=_axisPlaneAxisInfoHolder.getAxisMember();
 				com.renvonix.design.IMember _planeMember=_axisPlaneAxisInfoHolder.getPlaneMember();
-				_axisMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_axisMember);
-				_planeMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_planeMember);
+				_axisMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow(_axisMember);
+				_planeMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow(_planeMember);
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(_axisMember,_axisPlaneAxisInfoHolder.getAxis());
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(_planeMember,_axisPlaneAxisInfoHolder.getPlane());
-				com.renvonix.parametrics.server.DoubleParameter _offset=(com.renvonix.parametrics.server.DoubleParameter)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)((com.renvonix.design.GeometryInfoHolder)_axisPlaneAxisInfoHolder).getDistanceOffset());
-				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.AxisPlaneAxisProducer(_targetProxy1,_targetProxy2,_offset));
+				com.renvonix.parametrics.server.DoubleParameter _offset=(com.renvonix.parametrics.server.DoubleParameter)com.renvonix.net.Orb.getSingleton().narrow(_axisPlaneAxisInfoHolder.getDistanceOffset());
+				this.outer.setAxisProducer(new com.renvonix.design.server.AxisPlaneAxisProducer(_targetProxy1, _targetProxy2, _offset));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -440,9 +440,9 @@ namespace com.renvonix.design.server{
 				com.renvonix.design.server.AxisProducerFactory _argumentFactory=(com.renvonix.design.server.AxisProducerFactory)argument;
 				com.renvonix.design.CylinderAxisInfoHolder _cylinderAxisInfoHolder=(com.renvonix.design.CylinderAxisInfoHolder)instance;
 				com.renvonix.design.IMember _cylinderMember=_cylinderAxisInfoHolder.getCurvedSurfaceMember();
-				_cylinderMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_cylinderMember);
+				_cylinderMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow(_cylinderMember);
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy=this.outer.session.newTargetProxy(_cylinderMember,_cylinderAxisInfoHolder.getCurvedSurface());
-				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.CylinderFaceAxisProducer(_targetProxy));
+				this.outer.setAxisProducer(new com.renvonix.design.server.CylinderFaceAxisProducer(_targetProxy));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -484,11 +484,11 @@ namespace com.renvonix.design.server{
 			public virtual void execute(Object instance, Object argument)
 			{
 				com.renvonix.design.OneLineSketchAxisInfoHolder _oneLineSketchAxisInfoHolder=(com.renvonix.design.OneLineSketchAxisInfoHolder)instance;
-				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_oneLineSketchAxisInfoHolder.getSketch());
-				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_oneLineSketchAxisInfoHolder.getPrimitive());
+				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(null, _oneLineSketchAxisInfoHolder.getSketch());
+				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(null, _oneLineSketchAxisInfoHolder.getPrimitive());
 				double _offset=_oneLineSketchAxisInfoHolder.getOffset();
 				com.renvonix.geometry.PlaneXYZ _sketchPlane=_oneLineSketchAxisInfoHolder.getSketchPlane();
-				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.OneLineSketchAxisProducer(_targetProxy1,_sketchPlane,_targetProxy2,_offset));
+				this.outer.setAxisProducer(new com.renvonix.design.server.OneLineSketchAxisProducer(_targetProxy1, _sketchPlane, _targetProxy2, _offset));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -530,11 +530,11 @@ namespace com.renvonix.design.server{
 			public virtual void execute(Object instance, Object argument)
 			{
 				com.renvonix.design.TwoPointSketchAxisInfoHolder _twoPointSketchAxisInfoHolder=(com.renvonix.design.TwoPointSketchAxisInfoHolder)instance;
-				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_twoPointSketchAxisInfoHolder.getSketch());
-				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_twoPointSketchAxisInfoHolder.getReferencePoint1());
-				com.renvonix.design.ops.OperationTargetProxy _targetProxy3=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_twoPointSketchAxisInfoHolder.getReferencePoint2());
+				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(null, _twoPointSketchAxisInfoHolder.getSketch());
+				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(null, _twoPointSketchAxisInfoHolder.getReferencePoint1());
+				com.renvonix.design.ops.OperationTargetProxy _targetProxy3=this.outer.session.newTargetProxy(null, _twoPointSketchAxisInfoHolder.getReferencePoint2());
 				com.renvonix.geometry.PlaneXYZ _sketchPlane=_twoPointSketchAxisInfoHolder.getSketchPlane();
-				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.TwoPointSketchAxisProducer(_targetProxy1,_sketchPlane,_targetProxy2,_targetProxy3));
+				this.outer.setAxisProducer(new com.renvonix.design.server.TwoPointSketchAxisProducer(_targetProxy1, _sketchPlane, _targetProxy2, _targetProxy3));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -575,10 +575,10 @@ namespace com.renvonix.design.server{
 			public virtual void execute(Object instance, Object argument)
 			{
 				com.renvonix.design.PointNormalSketchAxisInfoHolder _pointNormalSketchAxisInfoHolder=(com.renvonix.design.PointNormalSketchAxisInfoHolder)instance;
-				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_pointNormalSketchAxisInfoHolder.getSketch());
-				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_pointNormalSketchAxisInfoHolder.getReferencePoint());
+				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(null, _pointNormalSketchAxisInfoHolder.getSketch());
+				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(null, _pointNormalSketchAxisInfoHolder.getReferencePoint());
 				com.renvonix.geometry.PlaneXYZ _sketchPlane=_pointNormalSketchAxisInfoHolder.getSketchPlane();
-				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.PointNormalSketchAxisProducer(_targetProxy1,_sketchPlane,_targetProxy2));
+				this.outer.setAxisProducer(new com.renvonix.design.server.PointNormalSketchAxisProducer(_targetProxy1, _sketchPlane, _targetProxy2));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -621,9 +621,9 @@ namespace com.renvonix.design.server{
 				com.renvonix.design.server.AxisProducerFactory _argumentFactory=(com.renvonix.design.server.AxisProducerFactory)argument;
 				com.renvonix.design.RevolvedFaceAxisInfoHolder _revolvedFaceAxisInfoHolder=(com.renvonix.design.RevolvedFaceAxisInfoHolder)instance;
 				com.renvonix.design.IMember _cylinderMember=_revolvedFaceAxisInfoHolder.getCurvedSurfaceMember();
-				_cylinderMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_cylinderMember);
+				_cylinderMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow(_cylinderMember);
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy=this.outer.session.newTargetProxy(_cylinderMember,_revolvedFaceAxisInfoHolder.getCurvedSurface());
-				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.RevolvedFaceAxisProducer(_targetProxy));
+				this.outer.setAxisProducer(new com.renvonix.design.server.RevolvedFaceAxisProducer(_targetProxy));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             

@@ -30,7 +30,7 @@ namespace com.renvonix.design.server
 			// When keepPointProducer is false, the copy gets a fixed point holder and a copy of
 			// the depth. When it is true, it shares the original point producer and local depth,
 			// so changes to those reach both conditions.
-			return new BlindEndCondition(this.getWorkspace(),!keepPointProducer?(IPointProducerXYZ)new PointHolderXYZ(_rootPoint):this.getRootPointProducer(),this.getDirectionProducer()==null?null:this.getDirectionProducer().copyTransform(transform),!keepPointProducer?(DoubleParameter)this.getDepthCopy():this.getDepthLocal(),this.getIsDepthNegative());
+			return new BlindEndCondition(this.getWorkspace(),!keepPointProducer? new PointHolderXYZ(_rootPoint) : this.getRootPointProducer(),this.getDirectionProducer()==null?null:this.getDirectionProducer().copyTransform(transform),!keepPointProducer? this.getDepthCopy() : this.getDepthLocal(),this.getIsDepthNegative());
 		}
 	}
 }

@@ -204,12 +204,12 @@ namespace com.renvonix.design.server
             if (directionProducer is TopologyDirectionProducer)
             {
                 TopologyDirectionProducer producer = (TopologyDirectionProducer)directionProducer;
-                proxy = (OperationTargetProxy)producer.getTopoProxy();
+                proxy = producer.getTopoProxy();
             }
             else if (directionProducer is AxisDirectionProducer)
             {
                 AxisDirectionProducer producer = (AxisDirectionProducer)directionProducer;
-                proxy = (OperationTargetProxy)producer.getAxisProxy();
+                proxy = producer.getAxisProxy();
             }
 
             if (proxy != null)
@@ -227,17 +227,17 @@ namespace com.renvonix.design.server
             if (directionProducer is TopologyDirectionProducer)
             {
                 TopologyDirectionProducer producer = (TopologyDirectionProducer)directionProducer;
-                proxy = (OperationTargetProxy)producer.getTopoProxy();
+                proxy = producer.getTopoProxy();
             }
             else if (directionProducer is AxisDirectionProducer)
             {
                 AxisDirectionProducer producer = (AxisDirectionProducer)directionProducer;
-                proxy = (OperationTargetProxy)producer.getAxisProxy();
+                proxy = producer.getAxisProxy();
             }
 
             if (proxy != null)
             {
-                result = proxy.findSimpleTarget((IDesignWorkspace)getWorkspace());
+                result = proxy.findSimpleTarget(getWorkspace());
             }
             return result;
         }

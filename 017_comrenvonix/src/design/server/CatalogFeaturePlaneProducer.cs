@@ -71,7 +71,7 @@ namespace com.renvonix.design.server
 
         public override IGeometryXYZ calculateGeometry()
         {
-            PlaneXYZ plane = planeProxy.getTransform().transform(((IPlaneProducerXYZ)getPlaneProducer(planeProxy)).getPlane());
+            PlaneXYZ plane = planeProxy.getTransform().transform(getPlaneProducer(planeProxy).getPlane());
 
             PointXYZ tmpOrigin = plane.origin;
             if (originOffset != null)
@@ -89,7 +89,7 @@ namespace com.renvonix.design.server
             // onto the projected axis if necessary
             if (axisProxy != null)
             {
-                AxisXYZ projectionAxis = axisProxy.getTransform().transform(((IAxisProducerXYZ)getAxisProducer(axisProxy)).getAxis());
+                AxisXYZ projectionAxis = axisProxy.getTransform().transform(getAxisProducer(axisProxy).getAxis());
 
                 // A projection axis parallel to the normal has no in-plane projection, so the base
                 // plane's U vector is kept.
@@ -209,7 +209,7 @@ namespace com.renvonix.design.server
         /// <returns> The angle. </returns>
         public override IAngleParameter getAngle()
         {
-            return (IAngleParameter)Orb.getSingleton().narrow((IRemote)angle);
+            return (IAngleParameter)Orb.getSingleton().narrow(angle);
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace com.renvonix.design.server
 
             // The edge center is computed in the edge's own space, then moved into the assembly by
             // the proxy transform.
-            return transform.transform(((IGeometrySource)getEdgeProducer(edgeProxy)).getCenter());
+            return transform.transform(getEdgeProducer(edgeProxy).getCenter());
         }
 
         public override Sequence getAllProxies()

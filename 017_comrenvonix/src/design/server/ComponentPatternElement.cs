@@ -20,7 +20,7 @@ public class ComponentPatternElement : IComponentPatternElement
   /// <summary>
   /// With no inclusion the element reports the identity transform and ignores setTransform.
   /// </summary>
-  public ComponentPatternElement() : this ( (DesignInclusion) null, false )  { }
+  public ComponentPatternElement() : this (null, false )  { }
 
   public ComponentPatternElement(DesignInclusion inclusion) : this (inclusion, false) { } 
 

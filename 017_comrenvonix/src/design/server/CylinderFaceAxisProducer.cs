@@ -42,7 +42,7 @@ namespace com.renvonix.design.server
         /// </summary>
         public override IGeometryXYZ calculateGeometry()
         {
-            IGeometryXYZ tmpCreateAxis = faceProxy.getTransform().transform(((IGeometrySource)getFaceProducer(faceProxy)).getSymmetryAxis());
+            IGeometryXYZ tmpCreateAxis = faceProxy.getTransform().transform(getFaceProducer(faceProxy).getSymmetryAxis());
 
             return tmpCreateAxis;
         }
@@ -56,7 +56,7 @@ namespace com.renvonix.design.server
             try
             {
                 IFace face = getFaceProducer(faceProxy);
-                AxisXYZ axis = ((IGeometrySource)face).getSymmetryAxis();
+                AxisXYZ axis = face.getSymmetryAxis();
                 // Null intersections mean the axis misses the face extents, and then no line is
                 // made.
                 PointXYZ[] extents = face.getExtents().getIntersections(axis);

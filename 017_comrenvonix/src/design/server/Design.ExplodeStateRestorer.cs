@@ -39,17 +39,17 @@ namespace com.renvonix.design.server
 
 			public override void restore()
 			{
-				ForwardIterator iterator = ((Container)(childStates)).start();
-				while (!((InputIterator)(iterator)).atEnd())
+				ForwardIterator iterator = childStates.start();
+				while (!iterator.atEnd())
 				{
-					DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+					DesignState state = ((DesignState)(iterator.nextElement()));
 					design.removeState(state);
 				}
 				removeStateRestorer.restore();
-				ForwardIterator iterator2 = ((Container)(childStates)).start();
-				while (!((InputIterator)(iterator2)).atEnd())
+				ForwardIterator iterator2 = childStates.start();
+				while (!iterator2.atEnd())
 				{
-					DesignState state = ((DesignState)(((java.util.Enumeration)iterator2).nextElement()));
+					DesignState state = ((DesignState)(iterator2.nextElement()));
 					DesignOperation operation = state.getOperationLocal();
 					// Assigns the state's own operation back to it, in case removal changed the
 					// link between them.

@@ -48,9 +48,9 @@ namespace com.renvonix.design.server
 				if (design.currentIndex != priorCurrentIndex)
 				{
 					design.currentIndex = priorCurrentIndex;
-					DesignState target = (DesignState)(design.findIndexedState(design.currentIndex));
+					DesignState target = design.findIndexedState(design.currentIndex);
 					DesignConfiguration configuration = design.configurations.getActiveConfiguration();
-					if (((object)target) != null && ((object)configuration) != null)
+					if (target != null && configuration != null)
 					{
 						configuration.setCurrentState(target);
 					}
@@ -59,26 +59,26 @@ namespace com.renvonix.design.server
 				operationRestorer.restore();
 				if (state.definesSketch())
 				{
-					if (((object)geometryGuid) == null)
+					if (geometryGuid == null)
 					{
-						design.addToGuidTable(((IRemote)(state.getDefinedSketchLocal())));
+						design.addToGuidTable(state.getDefinedSketchLocal());
 					}
 					else
 					{
-						design.addToGuidTable(((IRemote)(state.getDefinedSketchLocal())), geometryGuid);
+						design.addToGuidTable(state.getDefinedSketchLocal(), geometryGuid);
 					}
 					state.getDefinedSketchLocal().selfConstrain();
 				}
 				else if (state.getOperationLocal() is DesignPlaneOperation)
 				{
 					DesignPlane plane = (DesignPlane)(((DesignPlaneOperation)(state.getOperationLocal())).getPlane());
-					if (((object)geometryGuid) == null)
+					if (geometryGuid == null)
 					{
-						design.addToGuidTable(((IRemote)(plane)));
+						design.addToGuidTable(plane);
 					}
 					else
 					{
-						design.addToGuidTable(((IRemote)(plane)), geometryGuid);
+						design.addToGuidTable(plane, geometryGuid);
 					}
 					if (plane is DesignAssociatedPlane)
 					{
@@ -88,13 +88,13 @@ namespace com.renvonix.design.server
 				else if (state.getOperationLocal() is InsertSurfaceOperation)
 				{
 					DesignSurface surface = (DesignSurface)(((InsertSurfaceOperation)(state.getOperationLocal())).getSurface());
-					if (((object)geometryGuid) == null)
+					if (geometryGuid == null)
 					{
-						design.addToGuidTable(((IRemote)(surface)));
+						design.addToGuidTable(surface);
 					}
 					else
 					{
-						design.addToGuidTable(((IRemote)(surface)), geometryGuid);
+						design.addToGuidTable(surface, geometryGuid);
 					}
 				}
 				// Parameters are re-evaluated after the operation is restored and before

@@ -109,7 +109,7 @@ namespace com.renvonix.design.server
 				plane.selfConstrain();
 				if (needsAGuidTableEntry(plane))
 				{
-					addToGuidTable((IRemote)plane);
+					addToGuidTable(plane);
 				}
 			}
 		}
@@ -134,11 +134,11 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual IRemote findDimensionSource(IDesignDimension dimension)
 		{
-			DesignDimension targetDimension = ((DesignDimension)(Orb.getSingleton().narrow((IRemote)dimension)));
+			DesignDimension targetDimension = ((DesignDimension)(Orb.getSingleton().narrow(dimension)));
 			ForwardIterator iterator = states.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			while (iterator.hasMoreElements())
 			{
-				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState state = ((DesignState)(iterator.nextElement()));
 				if (state.isAvailable() && state.getOperationLocal().includesDimension(targetDimension))
 				{
 					return state;
@@ -169,7 +169,7 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignConfiguration getConfiguration(java.lang.Integer configID)
 		{
-			return (((object)configID) == null) ? null : getConfigurationContext().getConfiguration(configID);
+			return (configID == null) ? null : getConfigurationContext().getConfiguration(configID);
 		}
 
 		public virtual Sequence getConfigurations()
@@ -238,7 +238,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual java.lang.Integer getDeclassifiedConfigurationID()
 		{
-			if (((object)declassifiedConfigurationID) == null)
+			if (declassifiedConfigurationID == null)
 			{
 				declassifiedConfigurationID = getActiveConfiguration().getId();
 			}
@@ -288,12 +288,12 @@ namespace com.renvonix.design.server
 		{
 			Sequence result = new Array();
 			ForwardIterator stateIterator = states.start();
-			while (!((InputIterator)(stateIterator)).atEnd())
+			while (!stateIterator.atEnd())
 			{
-				DesignState state = ((DesignState)(((java.util.Enumeration)stateIterator).nextElement()));
+				DesignState state = ((DesignState)(stateIterator.nextElement()));
 				if (state.isAvailable() && state.isApplied() && !state.hasErrors() && !state.isSuppressed() && !state.isPending())
 				{
-					Copying.copy(((Container)(state.getOperation().getDimensions())), ((Container)(result)));
+					Copying.copy(state.getOperation().getDimensions(), result);
 				}
 			}
 			return result;
@@ -313,10 +313,10 @@ namespace com.renvonix.design.server
 		{
 			com.renvonix.geometry.ExtentXYZ extentXYZ = new com.renvonix.geometry.ExtentXYZ(PointXYZ.ORIGIN_XYZ, PointXYZ.ORIGIN_XYZ);
 			Sequence sketches = getSketches();
-			ForwardIterator iterator = ((Container)(sketches)).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = sketches.start();
+			while (!iterator.atEnd())
 			{
-				DesignSketch sketch = ((DesignSketch)(((InputIterator)(iterator)).get()));
+				DesignSketch sketch = ((DesignSketch)(iterator.get()));
 				ExtentUV extentUV = sketch.getDefinition().getExtents(includeReferenceGeometry, includeDimensions, includeInstances, includeDisplayPrimitives);
 				PlaneXYZ plane = sketch.getPlane();
 				extentXYZ = extentXYZ.add(new com.renvonix.geometry.ExtentXYZ(plane.mapUVtoXYZ(extentUV.getCorners())));
@@ -338,15 +338,15 @@ namespace com.renvonix.design.server
 		public virtual com.renvonix.geometry.ExtentXYZ getExtentForSketchesNoOrigin(bool includeReferenceGeometry, bool includeDimensions, bool includeInstances, bool includeDisplayPrimitives)
 		{
 			com.renvonix.geometry.ExtentXYZ extentXYZ = null;
-			ForwardIterator iterator = ((Container)(getSketches())).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = getSketches().start();
+			while (!iterator.atEnd())
 			{
-				DesignSketch sketch = ((DesignSketch)(((java.util.Enumeration)iterator).nextElement()));
+				DesignSketch sketch = ((DesignSketch)(iterator.nextElement()));
 				ExtentUV extentUV = sketch.getDefinition().getExtents(includeReferenceGeometry, includeDimensions, includeInstances, includeDisplayPrimitives);
 				if (!extentUV.isEmpty())
 				{
 					PlaneXYZ plane = sketch.getPlane();
-					if (((object)(extentXYZ)) == null)
+					if (extentXYZ == null)
 					{
 						extentXYZ = new com.renvonix.geometry.ExtentXYZ(plane.mapUVtoXYZ(extentUV.getCorners()));
 					}
@@ -368,14 +368,14 @@ namespace com.renvonix.design.server
 			Sequence result = new Array();
 			Sequence allStates = getAllStates();
 			int index = 0;
-			ForwardIterator iterator = ((Container)(allStates)).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = allStates.start();
+			while (!iterator.atEnd())
 			{
-				DesignState designState = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState designState = ((DesignState)(iterator.nextElement()));
 				DesignOperation operation = designState.getOperationLocal();
 				if (operation is ExternalCosmeticThreadOperation)
 				{
-					((Container)(result)).add(designState);
+                    result.add(designState);
 				}
 				// The state at currentIndex is checked before the break, so it is included in the
 				// result.
@@ -460,7 +460,7 @@ namespace com.renvonix.design.server
 		public virtual com.renvonix.design.StepPDM.Product getProduct()
 		{
 			Product result;
-			if (((object)product) == null)
+			if (product == null)
 			{
 				System.String productName = (System.String)(getWorkspace().getProperty("name"));
 				product = Product.newProduct(productName);
@@ -476,14 +476,14 @@ namespace com.renvonix.design.server
 		public virtual Sequence getSketches()
 		{
 			Sequence sketches = new Array();
-			ForwardIterator iterator = ((Container)(getStates())).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = getStates().start();
+			while (!iterator.atEnd())
 			{
-				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState state = ((DesignState)(iterator.nextElement()));
 				DesignOperation operation = state.getOperationLocal();
 				if (operation is TopologyOperation)
 				{
-					Copying.copy(((Container)(((TopologyOperation)(operation)).getSketches())), ((Container)(sketches)));
+					Copying.copy(((TopologyOperation)(operation)).getSketches(), sketches);
 				}
 			}
 			return sketches;
@@ -492,14 +492,14 @@ namespace com.renvonix.design.server
 		public virtual Sequence getSketchXYZs()
 		{
 			Sequence sketchXYZs = new Array();
-			ForwardIterator iterator = ((Container)(getStates())).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = getStates().start();
+			while (!iterator.atEnd())
 			{
-				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState state = ((DesignState)(iterator.nextElement()));
 				DesignOperation operation = state.getOperationLocal();
 				if (operation is DefineSketchXYZOperation)
 				{
-					Copying.copy(((Container)(((DefineSketchXYZOperation)(operation)).getSketchXYZs())), ((Container)(sketchXYZs)));
+					Copying.copy(((DefineSketchXYZOperation)(operation)).getSketchXYZs(), sketchXYZs);
 				}
 			}
 			return sketchXYZs;
@@ -513,22 +513,22 @@ namespace com.renvonix.design.server
 		public virtual Sequence getOperations(java.lang.Class targetClassType, bool includedSuppressed, bool includedUnapplied, IDesignState priorOrEqualToDesignState)
 		{
 			Sequence foundFeatures = new Array();
-			ForwardIterator iterator = ((Container)(getStates())).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = getStates().start();
+			while (!iterator.atEnd())
 			{
-				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState state = ((DesignState)(iterator.nextElement()));
 				DesignOperation candidate = state.getOperationLocal();
-				if (targetClassType.isAssignableFrom(com.ms.vjsharp.lang.ObjectImpl.getClass((object)candidate)))
+				if (targetClassType.isAssignableFrom(com.ms.vjsharp.lang.ObjectImpl.getClass(candidate)))
 				{
 					if (includedSuppressed || !state.isSuppressed())
 					{
 						if (includedUnapplied || state.isApplied())
 						{
-							((Container)(foundFeatures)).add(candidate);
+                            foundFeatures.add(candidate);
 						}
 					}
 				}
-				if (((object)state) == ((object)priorOrEqualToDesignState))
+				if (state == priorOrEqualToDesignState)
 				{
 					break;
 				}
@@ -581,22 +581,22 @@ namespace com.renvonix.design.server
 		{
 			Sequence availableStates = new Array();
 			ForwardIterator iterator = states.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			while (iterator.hasMoreElements())
 			{
-				DesignState candidate = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState candidate = ((DesignState)(iterator.nextElement()));
 				if (candidate.isAvailable())
 				{
-					((Container)(availableStates)).add(candidate);
+                    availableStates.add(candidate);
 				}
 				if (includeChildStates && candidate.hasChildStates())
 				{
-					ForwardIterator childIterator = ((Container)(candidate.getAllChildStates())).start();
-					while (((java.util.Enumeration)childIterator).hasMoreElements())
+					ForwardIterator childIterator = candidate.getAllChildStates().start();
+					while (childIterator.hasMoreElements())
 					{
-						DesignState candidateChild = ((DesignState)(((java.util.Enumeration)childIterator).nextElement()));
+						DesignState candidateChild = ((DesignState)(childIterator.nextElement()));
 						if (candidateChild.isAvailable())
 						{
-							((Container)(availableStates)).add(candidateChild);
+                            availableStates.add(candidateChild);
 						}
 					}
 				}
@@ -653,9 +653,9 @@ namespace com.renvonix.design.server
 			// against this.currentIndex.
 			int currentIndex = 0;
 			ForwardIterator iterator = states.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			while (iterator.hasMoreElements())
 			{
-				DesignState state = (DesignState)(((java.util.Enumeration)iterator).nextElement());
+				DesignState state = (DesignState)(iterator.nextElement());
 				int id = state.getStateID();
 				System.String stateID = padInt(id);
 				System.String index = padInt(currentIndex);
@@ -737,24 +737,24 @@ namespace com.renvonix.design.server
 		public virtual bool hasValidSlaves(IDesignAssembly assembly)
 		{
 			bool result;
-			if (((object)assembly) == null)
+			if (assembly == null)
 			{
 				result = false;
 			}
 			else
 			{
 				ForwardIterator sIterator = slaves.start();
-				while (((java.util.Enumeration)sIterator).hasMoreElements())
+				while (sIterator.hasMoreElements())
 				{
-					DesignSlave slave = ((DesignSlave)(((java.util.Enumeration)sIterator).nextElement()));
-					ForwardIterator memberIterator = ((Container)(assembly.getAllMembers())).start();
-					while (((java.util.Enumeration)memberIterator).hasMoreElements())
+					DesignSlave slave = ((DesignSlave)(sIterator.nextElement()));
+					ForwardIterator memberIterator = assembly.getAllMembers().start();
+					while (memberIterator.hasMoreElements())
 					{
-						IDesignMember member = ((IDesignMember)(((java.util.Enumeration)memberIterator).nextElement()));
-						ForwardIterator mIterator = ((Container)(((IMember)(member)).getInclusion().getMasters())).start();
-						while (((java.util.Enumeration)mIterator).hasMoreElements())
+						IDesignMember member = ((IDesignMember)(memberIterator.nextElement()));
+						ForwardIterator mIterator = member.getInclusion().getMasters().start();
+						while (mIterator.hasMoreElements())
 						{
-							DesignMaster master = ((DesignMaster)(((java.util.Enumeration)mIterator).nextElement()));
+							DesignMaster master = ((DesignMaster)(mIterator.nextElement()));
 							if (slave.getGuid().Equals(master.getGuid()))
 							{
 								result = true;
@@ -794,7 +794,7 @@ namespace com.renvonix.design.server
 
 		public virtual void addToGuidTable(IRemote remote, com.renvonix.utils.Guid inputGuid)
 		{
-			if (((object)guidTable) == null)
+			if (guidTable == null)
 			{
 				guidTable = new HashMap();
 			}
@@ -830,24 +830,24 @@ namespace com.renvonix.design.server
 		{
 			Sequence unusedSlaves = new Array();
 			ForwardIterator iterator = slaves.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			while (iterator.hasMoreElements())
 			{
-				DesignSlave slave = ((DesignSlave)(((java.util.Enumeration)iterator).nextElement()));
+				DesignSlave slave = ((DesignSlave)(iterator.nextElement()));
 				if (!isInUse(slave))
 				{
-					((Container)(unusedSlaves)).add(slave);
+                    unusedSlaves.add(slave);
 				}
 			}
-			if (((Container)(unusedSlaves)).size() == 0)
+			if (unusedSlaves.size() == 0)
 			{
 				return;
 			}
 
 			configurations.onRemoveDesignSlaves(unusedSlaves);
-			ForwardIterator removalIterator = ((Container)(unusedSlaves)).start();
-			while (((java.util.Enumeration)removalIterator).hasMoreElements())
+			ForwardIterator removalIterator = unusedSlaves.start();
+			while (removalIterator.hasMoreElements())
 			{
-				DesignSlave slave = ((DesignSlave)(((java.util.Enumeration)removalIterator).nextElement()));
+				DesignSlave slave = ((DesignSlave)(removalIterator.nextElement()));
 				slave.cleanUp();
 				slaves.remove(slave);
 			}
@@ -855,13 +855,13 @@ namespace com.renvonix.design.server
 
 		public virtual void clearProjection(IDrawingView drawingView)
 		{
-			((DesignWorkspace)(getWorkspace())).getTopologyContext().clearProjection(drawingView);
+            getWorkspace().getTopologyContext().clearProjection(drawingView);
 		}
 
 		public virtual void clearSectionBodies(TopologyContainer sectionBodyContainer, HashMap memberGuidToSectionBodyMap)
 		{
 			Sequence sectionBodies = new Array();
-			if (((object)memberGuidToSectionBodyMap) != null)
+			if (memberGuidToSectionBodyMap != null)
 			{
 				java.util.Enumeration sectionBodyEnum = memberGuidToSectionBodyMap.elements();
 				while (sectionBodyEnum.hasMoreElements())
@@ -870,12 +870,12 @@ namespace com.renvonix.design.server
 					sectionBodies.pushBack(sectionBody);
 				}
 			}
-			((DesignWorkspace)(getWorkspace())).getTopologyContext().clearSectionBodies(sectionBodyContainer, sectionBodies);
+            getWorkspace().getTopologyContext().clearSectionBodies(sectionBodyContainer, sectionBodies);
 		}
 		
 		public virtual DesignAxis findAxis(AxisXYZ target)
 		{
-			InputIterator iterator = ((Container)(getAxesFromStates())).start();
+			InputIterator iterator = getAxesFromStates().start();
 			while (!iterator.atEnd())
 			{
 				DesignAxis axis = ((DesignAxis)(iterator.get()));
@@ -895,7 +895,7 @@ namespace com.renvonix.design.server
 		public virtual DesignPlane findPlane(PlaneXYZ target)
 		{
 			TransformXYZ targetTransform = target.asTransform();
-			InputIterator iterator = ((Container)(getPlanesFromStates())).start();
+			InputIterator iterator = getPlanesFromStates().start();
 			while (!iterator.atEnd())
 			{
 				DesignPlane plane = ((DesignPlane)(iterator.get()));
@@ -931,7 +931,7 @@ namespace com.renvonix.design.server
 
 		public virtual DesignPoint findPoint(PointXYZ target)
 		{
-			InputIterator iterator = ((Container)(getPointsFromStates())).start();
+			InputIterator iterator = getPointsFromStates().start();
 			while (!iterator.atEnd())
 			{
 				DesignPoint point = ((DesignPoint)(iterator.get()));
@@ -947,9 +947,9 @@ namespace com.renvonix.design.server
 		public virtual DesignSlave findSlaveForGuid(com.renvonix.utils.Guid guid)
 		{
 			ForwardIterator iterator = slaves.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			while (iterator.hasMoreElements())
 			{
-				DesignSlave candidate = ((DesignSlave)(((java.util.Enumeration)iterator).nextElement()));
+				DesignSlave candidate = ((DesignSlave)(iterator.nextElement()));
 				if (guid.Equals(candidate.getGuid()))
 				{
 					return candidate;
@@ -970,9 +970,9 @@ namespace com.renvonix.design.server
 		public virtual DesignState findStateForID(int stateID)
 		{
 			ForwardIterator iterator = states.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			while (iterator.hasMoreElements())
 			{
-				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState state = ((DesignState)(iterator.nextElement()));
 				if (state.getStateID() == stateID)
 				{
 					return state;
@@ -1030,10 +1030,10 @@ namespace com.renvonix.design.server
 			Sequence result = new Array();
 			System.Object candidate = null;
 			ForwardIterator iterator = guidTable.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			while (iterator.hasMoreElements())
 			{
-				candidate = (System.Object)(((java.util.Enumeration)iterator).nextElement());
-				((Container)(result)).add(candidate);
+				candidate = iterator.nextElement();
+                result.add(candidate);
 			}
 			return result;
 		}
@@ -1061,30 +1061,30 @@ namespace com.renvonix.design.server
 		{
 			Sequence result = new Array();
 			ForwardIterator iterator = states.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			while (iterator.hasMoreElements())
 			{
-				DesignState state = ((DesignState)(((InputIterator)(iterator)).get()));
+				DesignState state = ((DesignState)(iterator.get()));
 				IDesignOperation operation = state.getOperation();
 				if (operation is DesignGeometryOperation)
 				{
 					if (returnStates)
 					{
-						((Container)(result)).add(state);
+                        result.add(state);
 					}
 					else
 					{
-						((Container)(result)).add(((DesignGeometryOperation)(operation)).getGeometry());
+                        result.add(((DesignGeometryOperation)(operation)).getGeometry());
 					}
 				}
 				else if (operation is InsertSurfaceOperation)
 				{
 					if (returnStates)
 					{
-						((Container)(result)).add(state);
+                        result.add(state);
 					}
 					else
 					{
-						((Container)(result)).add(((InsertSurfaceOperation)(operation)).getSurface());
+                        result.add(((InsertSurfaceOperation)(operation)).getSurface());
 					}
 				}
 				iterator.advance();
@@ -1109,10 +1109,10 @@ namespace com.renvonix.design.server
 		public virtual int getStateCountWithErrors()
 		{
 			int count = 0;
-			ForwardIterator iterator = ((Container)(getAllStates())).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = getAllStates().start();
+			while (!iterator.atEnd())
 			{
-				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState state = ((DesignState)(iterator.nextElement()));
 				count += state.hasErrors() ? 1 : 0;	
 			}
 			return count;
@@ -1146,17 +1146,17 @@ namespace com.renvonix.design.server
 		public virtual IDefineSketchOperation getDefineSketchOperationForSketch(IDesignSketch targetSketch)
 		{
 			IDefineSketchOperation defineSketch;
-			if (((object)targetSketch) == null)
+			if (targetSketch == null)
 			{
 				defineSketch = null;
 			}
 			else
 			{
 				ForwardIterator iterator = states.start();
-				while (((java.util.Enumeration)iterator).hasMoreElements())
+				while (iterator.hasMoreElements())
 				{
-					DesignState candidate = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
-					if (((object)(candidate.getDefinedSketchLocal())) == ((object)targetSketch))
+					DesignState candidate = ((DesignState)(iterator.nextElement()));
+					if (candidate.getDefinedSketchLocal() == targetSketch)
 					{
 						defineSketch = (IDefineSketchOperation)(candidate.getOperation());
 						System.Object result = defineSketch;
@@ -1236,9 +1236,9 @@ namespace com.renvonix.design.server
 		public virtual bool isStateInPattern(DesignState target)
 		{
 			ForwardIterator iterator = states.start();
-			while (!((InputIterator)(iterator)).atEnd())
+			while (!iterator.atEnd())
 			{
-				DesignState candidate = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState candidate = ((DesignState)(iterator.nextElement()));
 				DesignOperation operation = candidate.getOperationLocal();
 				if (operation is PatternOperation)
 				{
@@ -1255,9 +1255,9 @@ namespace com.renvonix.design.server
 		{
 			Array result = new Array();
 			ForwardIterator iterator = states.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			while (iterator.hasMoreElements())
 			{
-				DesignState candidate = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState candidate = ((DesignState)(iterator.nextElement()));
 				DesignOperation operation = candidate.getOperationLocal();
 				if (operation is PatternOperation)
 				{
@@ -1277,27 +1277,27 @@ namespace com.renvonix.design.server
 		public virtual DesignState findOldestDependedState(IRemote target)
 		{
 			ForwardIterator iterator = states.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			while (iterator.hasMoreElements())
 			{
-				DesignState candidateState = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState candidateState = ((DesignState)(iterator.nextElement()));
 				DesignOperation candidateOperation = candidateState.getOperationLocal();
 				// Sketch proxies are added to this sequence. Whether that changes the operation's
 				// own list depends on whether getTargetProxies returns a copy.
 				Sequence proxyList = candidateOperation.getTargetProxies();
 				if (candidateOperation is TopologyOperation)
 				{
-					ForwardIterator sIterator = ((Container)(((TopologyOperation)(candidateOperation)).getSketches())).start();
-					while (((java.util.Enumeration)sIterator).hasMoreElements())
+					ForwardIterator sIterator = ((TopologyOperation)(candidateOperation)).getSketches().start();
+					while (sIterator.hasMoreElements())
 					{
-						DesignSketch sketch = ((DesignSketch)(((java.util.Enumeration)sIterator).nextElement()));
-						((Container)(proxyList)).add(sketch.getAllProxies().front());
+						DesignSketch sketch = ((DesignSketch)(sIterator.nextElement()));
+                        proxyList.add(sketch.getAllProxies().front());
 					}
 				}
 				
-				ForwardIterator oIterator = ((Container)(proxyList)).start();
-				while (((java.util.Enumeration)oIterator).hasMoreElements())
+				ForwardIterator oIterator = proxyList.start();
+				while (oIterator.hasMoreElements())
 				{
-					OperationTargetProxy proxy = ((OperationTargetProxy)(((java.util.Enumeration)oIterator).nextElement()));
+					OperationTargetProxy proxy = ((OperationTargetProxy)(oIterator.nextElement()));
 					if(isDependent(proxy, target))
 					{
 						return candidateState;
@@ -1321,9 +1321,9 @@ namespace com.renvonix.design.server
 			else
 			{
 				ForwardIterator stateIterator = states.start();
-				while (((java.util.Enumeration)stateIterator).hasMoreElements())
+				while (stateIterator.hasMoreElements())
 				{
-					DesignState state = ((DesignState)(((java.util.Enumeration)stateIterator).nextElement()));
+					DesignState state = ((DesignState)(stateIterator.nextElement()));
 					if (state.usesProxiedObject(@object))
 					{
 						result = true;
@@ -1350,7 +1350,7 @@ namespace com.renvonix.design.server
 		{
 			com.renvonix.utils.Guid targetGuid = master.getGuid();
 			DesignSlave result = findSlaveForGuid(targetGuid);
-			if (((object)result) == null)
+			if (result == null)
 			{
 				result = newSlaveForGuid(targetGuid);
 			}
@@ -1385,7 +1385,7 @@ namespace com.renvonix.design.server
 			}
 			DesignState candidate = newState(operation, id);
 			candidate.setName(name);
-			if (((object)parent) != null)
+			if (parent != null)
 			{
 				parent.addChildState(candidate);
 			}
@@ -1419,14 +1419,14 @@ namespace com.renvonix.design.server
 			state.invalidate();
 			Sequence states = state.getAllChildStates();
 			com.renvonix.utils.Restorer removeStateRestorer = removeState(state);
-			ForwardIterator iterator = ((Container)(states)).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = states.start();
+			while (!iterator.atEnd())
 			{
-				sibling = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				sibling = ((DesignState)(iterator.nextElement()));
 				insertCurrentState(sibling);
 				state.removeChildState(sibling, false);
 			}
-			if (((object)sibling) != null)
+			if (sibling != null)
 			{
 				setCurrentState(sibling);
 			}
@@ -1530,13 +1530,13 @@ namespace com.renvonix.design.server
 			DesignState target = getCurrentStateLocal();
 			if (target != null)
 			{
-				IBusyBodyContextObject bodyContext = ((session != null) ? ((com.renvonix.engineering.server.EngineeringSession)(session)).getBusyBodyContext() : null);
+				IBusyBodyContextObject bodyContext = ((session != null) ? session.getBusyBodyContext() : null);
 				try
 				{
 					// delayedStart and stop are paired through finally, so the progress indicator
 					// closes even if the apply throws.
 					if (bodyContext != null)
-						BusyBodyManager.delayedStart(bodyContext, (long)(getNumberOfStatesToApply(target)));
+						BusyBodyManager.delayedStart(bodyContext, getNumberOfStatesToApply(target));
 					target.apply(bodyContext);
 				}
 				finally
@@ -1544,7 +1544,7 @@ namespace com.renvonix.design.server
 					if (bodyContext != null)
 						BusyBodyManager.stop(bodyContext);
 				}
-				if ((object)session != null && !bWantSilentUpdate)
+				if (session != null && !bWantSilentUpdate)
 					session.getObservationContext().newSelectNote(target);
 			}
 			// Proxies are updated after the apply, so that they point at the newly generated
@@ -1660,11 +1660,11 @@ namespace com.renvonix.design.server
 					{
 						((DesignAssembly)(this)).setFlexible(flexibleInclusions, false);
 					}
-					if (((object)session) != null)
+					if (session != null)
 					{
 						IAssemblyExplodedView explodedView = null;
 						IAssemblyExplodedViewSession designExplodedViewSession = session.getCurrentAssemblyExplodedViewSession();
-						if (((object)designExplodedViewSession) != null)
+						if (designExplodedViewSession != null)
 						{
 							explodedView = designExplodedViewSession.getAssemblyExplodedView();
 						}
@@ -1677,8 +1677,8 @@ namespace com.renvonix.design.server
 			}
 			if (configurations.setActiveConfiguration(configuration))
 			{
-				DesignWorkspace workspace = (DesignWorkspace)(((DesignComponent)(this)).getOwner());
-				java.lang.Integer id = (java.lang.Integer)(configuration.getId());
+				DesignWorkspace workspace = (DesignWorkspace)(this.getOwner());
+				java.lang.Integer id = configuration.getId();
 				TopologyContext context = workspace.getTopologyContextForConfiguration(id, false);
 				// When the new configuration has no topology context, the state is left unchanged
 				// and only the flag is cleared, yet the method still returns true.
@@ -1772,20 +1772,20 @@ namespace com.renvonix.design.server
 		public override void terminate()
 		{
 			ForwardIterator iterator = states.start();
-			while (!((InputIterator)(iterator)).atEnd())
+			while (!iterator.atEnd())
 			{
-				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState state = ((DesignState)(iterator.nextElement()));
 				state.terminate();
 			}
 			states.clear();
 			Sequence parameters = getParameters();
-			if (((object)parameters) != null)
+			if (parameters != null)
 			{
-				ForwardIterator parmIterator = ((Container)(parameters)).start();
-				while (!((InputIterator)(parmIterator)).atEnd())
+				ForwardIterator parmIterator = parameters.start();
+				while (!parmIterator.atEnd())
 				{
-					com.renvonix.parametrics.server.Parameter parameter = ((com.renvonix.parametrics.server.Parameter)(((java.util.Enumeration)parmIterator).nextElement()));
-					if (((object)parameter) != null)
+					com.renvonix.parametrics.server.Parameter parameter = ((com.renvonix.parametrics.server.Parameter)(parmIterator.nextElement()));
+					if (parameter != null)
 					{
 						parameter.terminate();
 					}
@@ -1812,7 +1812,7 @@ namespace com.renvonix.design.server
 		public virtual bool getIsSectioning()
 		{
 			bool temp;
-			if (((object)currentDesignSectionView) == null)
+			if (currentDesignSectionView == null)
 				temp = false;
 			else
 				temp = true;
@@ -1838,11 +1838,11 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual void setCurrentSectionView(DesignSectionView sectionView)
 		{
-			if (((object)currentDesignSectionView) != null)
+			if (currentDesignSectionView != null)
 			{
 				currentDesignSectionView.setActive(false);
 			}
-			if (((object)sectionView) != null)
+			if (sectionView != null)
 			{
 				sectionView.setActive(true);
 			}
@@ -1851,10 +1851,10 @@ namespace com.renvonix.design.server
 
 		private bool isSlaveUsedByReferenceGeometry(DesignSlave slave)
 		{
-			ForwardIterator iterator = ((Container)(getPlanesFromStates())).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = getPlanesFromStates().start();
+			while (!iterator.atEnd())
 			{
-				DesignPlane plane = ((DesignPlane)(((java.util.Enumeration)iterator).nextElement()));
+				DesignPlane plane = ((DesignPlane)(iterator.nextElement()));
 				if (plane is DesignAssociatedPlane)
 				{
 					IGeometryProducer producer = ((DesignAssociatedPlane)(plane)).getGeometryProducer();
@@ -1865,10 +1865,10 @@ namespace com.renvonix.design.server
 				}
 			}
 
-			ForwardIterator axisIterator = ((Container)(getAxesFromStates())).start();
-			while (!((InputIterator)(axisIterator)).atEnd())
+			ForwardIterator axisIterator = getAxesFromStates().start();
+			while (!axisIterator.atEnd())
 			{
-				DesignAxis axis = ((DesignAxis)(((java.util.Enumeration)axisIterator).nextElement()));
+				DesignAxis axis = ((DesignAxis)(axisIterator.nextElement()));
 				if (axis is DesignAssociatedAxis)
 				{
 					IGeometryProducer producer = ((DesignAssociatedAxis)(axis)).getGeometryProducer();
@@ -1879,10 +1879,10 @@ namespace com.renvonix.design.server
 				}
 			}
 
-			ForwardIterator pointIterator = ((Container)(getPointsFromStates())).start();
-			while (!((InputIterator)(pointIterator)).atEnd())
+			ForwardIterator pointIterator = getPointsFromStates().start();
+			while (!pointIterator.atEnd())
 			{
-				DesignPoint point = ((DesignPoint)(((java.util.Enumeration)pointIterator).nextElement()));
+				DesignPoint point = ((DesignPoint)(pointIterator.nextElement()));
 				if (point is DesignAssociatedPoint)
 				{
 					IGeometryProducer producer = ((DesignAssociatedPoint)(point)).getGeometryProducer();
@@ -1903,9 +1903,9 @@ namespace com.renvonix.design.server
 		{
 			bool modified = false;
 			ForwardIterator iterator = states.start();
-			while (!((InputIterator)(iterator)).atEnd())
+			while (!iterator.atEnd())
 			{
-				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState state = ((DesignState)(iterator.nextElement()));
 				if (state.updateSlave(slave))
 				{
 					modified = true;
@@ -1926,11 +1926,11 @@ namespace com.renvonix.design.server
 		public virtual IDesignState findReferenceGeometryState(IDesignReferenceGeometry geometry)
 		{
 			ForwardIterator iterator = states.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			while (iterator.hasMoreElements())
 			{
-				DesignState candidate = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState candidate = ((DesignState)(iterator.nextElement()));
 				IDesignOperation operation = candidate.getOperation();
-				if (operation is IDesignGeometryOperation && (((IDesignGeometryOperation)(operation)).getGeometry() == (IDesignReferenceGeometry)geometry))
+				if (operation is IDesignGeometryOperation && (((IDesignGeometryOperation)(operation)).getGeometry() == geometry))
 				{
 					return candidate;
 				}
@@ -1941,9 +1941,9 @@ namespace com.renvonix.design.server
 		public virtual IDesignState findDesignSurfaceState(IDesignSurface surface)
 		{
 			ForwardIterator iterator = states.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			while (iterator.hasMoreElements())
 			{
-				DesignState candidate = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState candidate = ((DesignState)(iterator.nextElement()));
 				IDesignOperation operation = candidate.getOperation();
 				if (operation is IInsertSurfaceOperation && (((IInsertSurfaceOperation)(operation)).getSurface() == surface))
 				{
@@ -1960,13 +1960,13 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual void addToGuidTable(IRemote newObject)
 		{
-			if (((object)guidTable) == null)
+			if (guidTable == null)
 			{
 				guidTable = new HashMap();
 			}
 			if (newObject != null)
 			{
-				if (((object)guidTable.get(newObject)) == null)
+				if (guidTable.get(newObject) == null)
 				{
 					bool toAdd = false;
 					if (newObject is DesignReferenceGeometry)
@@ -2081,15 +2081,15 @@ namespace com.renvonix.design.server
 			{
 				targetIndex -= affectedSketchStates.size();
 			}
-			ForwardIterator iterator = ((Container)(affectedSketchStates)).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = affectedSketchStates.start();
+			while (!iterator.atEnd())
 			{
-				states.remove(((DesignState)(((java.util.Enumeration)iterator).nextElement())));
+				states.remove(((DesignState)(iterator.nextElement())));
 			}
-			ForwardIterator iterator2 = ((Container)(affectedSketchStates)).start();
-			while (!((InputIterator)(iterator2)).atEnd())
+			ForwardIterator iterator2 = affectedSketchStates.start();
+			while (!iterator2.atEnd())
 			{
-				DesignState sourceState = ((DesignState)(((java.util.Enumeration)iterator2).nextElement()));
+				DesignState sourceState = ((DesignState)(iterator2.nextElement()));
 				states.insert(++targetIndex, sourceState);
 				sourceState.reset();
 			}
@@ -2151,7 +2151,7 @@ namespace com.renvonix.design.server
 			
 			int minAvailableIndex;
 			Sequence availableStates = getStates();
-			if (((Container)(availableStates)).size() > 0)
+			if (availableStates.size() > 0)
 			{
 				minAvailableIndex = findStateIndex((DesignState)(availableStates.front()));
 			}
@@ -2170,9 +2170,9 @@ namespace com.renvonix.design.server
 			// The configuration is notified only when the current position actually changed.
 			if (currentIndex != priorCurrentIndex)
 			{
-				DesignState valuedState = ((DesignState)(findIndexedState(currentIndex)));
+				DesignState valuedState = findIndexedState(currentIndex);
 				DesignConfiguration configuration = configurations.getActiveConfiguration();
-				if (((object)valuedState) != null && ((object)configuration) != null)
+				if (valuedState != null && configuration != null)
 				{
 					configuration.setCurrentState(valuedState);
 				}
@@ -2189,11 +2189,11 @@ namespace com.renvonix.design.server
 		public virtual void setProduct(Product product)
 		{
 			this.product = product;
-			if (((object)product) != null)
+			if (product != null)
 			{
-				((DesignWorkspace)(getWorkspace())).setProperty("name", product.getName());
-				((DesignWorkspace)(getWorkspace())).setProperty("number", product.getID());
-				((DesignWorkspace)(getWorkspace())).setProperty("description", product.getDescription());
+                getWorkspace().setProperty("name", product.getName());
+                getWorkspace().setProperty("number", product.getID());
+                getWorkspace().setProperty("description", product.getDescription());
 			}
 		}
 
@@ -2205,10 +2205,10 @@ namespace com.renvonix.design.server
 		public virtual System.String getIndexedNewStateName(System.String prefix)
 		{
 			int stepCount = 1;
-			ForwardIterator iterator = ((Container)(getStates())).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = getStates().start();
+			while (!iterator.atEnd())
 			{
-				IDesignState state = ((IDesignState)(((java.util.Enumeration)iterator).nextElement()));
+				IDesignState state = ((IDesignState)(iterator.nextElement()));
 				if (!state.definesSketch() && !state.definesSketchXYZ())
 				{
 					stepCount++;
@@ -2230,10 +2230,10 @@ namespace com.renvonix.design.server
 		public virtual int getFeatureCount(java.lang.Class operationClass)
 		{
 			int count = 0;
-			ForwardIterator iterator = ((Container)(getStates())).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = getStates().start();
+			while (!iterator.atEnd())
 			{
-				IDesignState state = ((IDesignState)(((java.util.Enumeration)iterator).nextElement()));
+				IDesignState state = ((IDesignState)(iterator.nextElement()));
 				if (com.ms.vjsharp.lang.ObjectImpl.getClass(state.getOperation()).Equals(operationClass))
 				{
 					count++;
@@ -2281,20 +2281,20 @@ namespace com.renvonix.design.server
 
 		public virtual void updateDependencies()
 		{
-			InputIterator iterator = ((Container)(getPlanesFromStates())).start();
+			InputIterator iterator = getPlanesFromStates().start();
 			while (!iterator.atEnd())
 			{
-				((DesignPlane)(((java.util.Enumeration)iterator).nextElement())).updatePlane();
+				((DesignPlane)(iterator.nextElement())).updatePlane();
 			}
-			InputIterator axisIterator = ((Container)(getAxesFromStates())).start();
+			InputIterator axisIterator = getAxesFromStates().start();
 			while (!axisIterator.atEnd())
 			{
-				((DesignAxis)(((java.util.Enumeration)axisIterator).nextElement())).updateAxis();
+				((DesignAxis)(axisIterator.nextElement())).updateAxis();
 			}
-			InputIterator pointIterator = ((Container)(getPointsFromStates())).start();
+			InputIterator pointIterator = getPointsFromStates().start();
 			while (!pointIterator.atEnd())
 			{
-				((DesignPoint)(((java.util.Enumeration)pointIterator).nextElement())).updatePoint();
+				((DesignPoint)(pointIterator.nextElement())).updatePoint();
 			}
 		}
 
@@ -2307,9 +2307,9 @@ namespace com.renvonix.design.server
 			if (external)
 			{
 				ForwardIterator iterator = states.start();
-				while (!((InputIterator)(iterator)).atEnd())
+				while (!iterator.atEnd())
 				{
-					DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+					DesignState state = ((DesignState)(iterator.nextElement()));
 					DesignOperation candidate = state.getOperationLocal();
 					if (candidate is DesignGeometryOperation)
 					{
@@ -2325,44 +2325,44 @@ namespace com.renvonix.design.server
 
 		public virtual void updateDimensions()
 		{
-			ForwardIterator iterator = ((Container)(getStates())).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = getStates().start();
+			while (!iterator.atEnd())
 			{
-				DesignState candidateState = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState candidateState = ((DesignState)(iterator.nextElement()));
 				DesignOperation candidateOperation = candidateState.getOperationLocal();
 				if (candidateOperation is TopologyOperation)
 				{
 					Sequence dimensions = ((TopologyOperation)(candidateOperation)).getDimensions();
 					if (dimensions != null)
 					{
-						ForwardIterator stateIterator = ((Container)(dimensions)).start();
-						while (((java.util.Enumeration)stateIterator).hasMoreElements())
+						ForwardIterator stateIterator = dimensions.start();
+						while (stateIterator.hasMoreElements())
 						{
-							DesignDimension stateDimension = ((DesignDimension)(((java.util.Enumeration)stateIterator).nextElement()));
+							DesignDimension stateDimension = ((DesignDimension)(stateIterator.nextElement()));
 							updateDimensionFormat(stateDimension.getDimension());
 						}
 					}
 
-					ForwardIterator sketchIterator = ((Container)(((TopologyOperation)(candidateOperation)).getSketches())).start();
-					while (((java.util.Enumeration)sketchIterator).hasMoreElements())
+					ForwardIterator sketchIterator = ((TopologyOperation)(candidateOperation)).getSketches().start();
+					while (sketchIterator.hasMoreElements())
 					{
-						DesignSketch sketch = ((DesignSketch)(((java.util.Enumeration)sketchIterator).nextElement()));
-						ForwardIterator dimIterator = ((Container)(sketch.getDefinition().getDimensions())).start();
-						while (((java.util.Enumeration)dimIterator).hasMoreElements())
+						DesignSketch sketch = ((DesignSketch)(sketchIterator.nextElement()));
+						ForwardIterator dimIterator = sketch.getDefinition().getDimensions().start();
+						while (dimIterator.hasMoreElements())
 						{
-							BlockDimension dimension = ((BlockDimension)(((java.util.Enumeration)dimIterator).nextElement()));
+							BlockDimension dimension = ((BlockDimension)(dimIterator.nextElement()));
 							updateDimensionFormat(dimension.getDimension());
 						}
 					}
 
-					ForwardIterator sketchXYZIterator = ((Container)(((TopologyOperation)(candidateOperation)).getSketchXYZs())).start();
-					while (((java.util.Enumeration)sketchXYZIterator).hasMoreElements())
+					ForwardIterator sketchXYZIterator = ((TopologyOperation)(candidateOperation)).getSketchXYZs().start();
+					while (sketchXYZIterator.hasMoreElements())
 					{
-						DesignSketchXYZ sketch = ((DesignSketchXYZ)(((java.util.Enumeration)sketchXYZIterator).nextElement()));
-						ForwardIterator dimIterator = ((Container)(sketch.getSketchXYZ().getDimensions())).start();
-						while (((java.util.Enumeration)dimIterator).hasMoreElements())
+						DesignSketchXYZ sketch = ((DesignSketchXYZ)(sketchXYZIterator.nextElement()));
+						ForwardIterator dimIterator = sketch.getSketchXYZ().getDimensions().start();
+						while (dimIterator.hasMoreElements())
 						{
-							DimensionPrimitiveXYZ dimension = ((DimensionPrimitiveXYZ)(((java.util.Enumeration)dimIterator).nextElement()));
+							DimensionPrimitiveXYZ dimension = ((DimensionPrimitiveXYZ)(dimIterator.nextElement()));
 							updateDimensionFormat(dimension.getDimension());
 						}
 					}
@@ -2380,20 +2380,20 @@ namespace com.renvonix.design.server
 			var dimStyleHashSet = new DimStyleHashSet();
 
 
-			ForwardIterator iterator = ((Container)(getStates())).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = getStates().start();
+			while (!iterator.atEnd())
 			{
-				DesignState candidateState = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState candidateState = ((DesignState)(iterator.nextElement()));
 				DesignOperation candidateOperation = candidateState.getOperationLocal();
 				if (candidateOperation is TopologyOperation)
 				{
 					Sequence dimensions = ((TopologyOperation)(candidateOperation)).getDimensions();
 					if (dimensions != null)
 					{
-						ForwardIterator stateIterator = ((Container)(dimensions)).start();
-						while (((java.util.Enumeration)stateIterator).hasMoreElements())
+						ForwardIterator stateIterator = dimensions.start();
+						while (stateIterator.hasMoreElements())
 						{
-							DesignDimension stateDimension = ((DesignDimension)(((java.util.Enumeration)stateIterator).nextElement()));
+							DesignDimension stateDimension = ((DesignDimension)(stateIterator.nextElement()));
 							DimensionUV dim = stateDimension.getDimension();
 							java.lang.Integer dimStyleId = dim.getDimensionStyleId();
 							if (dimStyleId == null)
@@ -2408,14 +2408,14 @@ namespace com.renvonix.design.server
 						}
 					}
 
-					ForwardIterator sketchIterator = ((Container)(((TopologyOperation)(candidateOperation)).getSketches())).start();
-					while (((java.util.Enumeration)sketchIterator).hasMoreElements())
+					ForwardIterator sketchIterator = ((TopologyOperation)(candidateOperation)).getSketches().start();
+					while (sketchIterator.hasMoreElements())
 					{
-						DesignSketch sketch = ((DesignSketch)(((java.util.Enumeration)sketchIterator).nextElement()));
-						ForwardIterator dimIterator = ((Container)(sketch.getDefinition().getDimensions())).start();
-						while (((java.util.Enumeration)dimIterator).hasMoreElements())
+						DesignSketch sketch = ((DesignSketch)(sketchIterator.nextElement()));
+						ForwardIterator dimIterator = sketch.getDefinition().getDimensions().start();
+						while (dimIterator.hasMoreElements())
 						{
-							BlockDimension dimension = ((BlockDimension)(((java.util.Enumeration)dimIterator).nextElement()));
+							BlockDimension dimension = ((BlockDimension)(dimIterator.nextElement()));
 							DimensionUV dim = dimension.getDimension();
 							java.lang.Integer dimStyleId = dim.getDimensionStyleId();
 							if (dimStyleId == null)
@@ -2430,14 +2430,14 @@ namespace com.renvonix.design.server
 						}
 					}
 
-					ForwardIterator sketchXYZIterator = ((Container)(((TopologyOperation)(candidateOperation)).getSketchXYZs())).start();
-					while (((java.util.Enumeration)sketchXYZIterator).hasMoreElements())
+					ForwardIterator sketchXYZIterator = ((TopologyOperation)(candidateOperation)).getSketchXYZs().start();
+					while (sketchXYZIterator.hasMoreElements())
 					{
-						DesignSketchXYZ sketch = ((DesignSketchXYZ)(((java.util.Enumeration)sketchXYZIterator).nextElement()));
-						ForwardIterator dimIterator = ((Container)(sketch.getSketchXYZ().getDimensions())).start();
-						while (((java.util.Enumeration)dimIterator).hasMoreElements())
+						DesignSketchXYZ sketch = ((DesignSketchXYZ)(sketchXYZIterator.nextElement()));
+						ForwardIterator dimIterator = sketch.getSketchXYZ().getDimensions().start();
+						while (dimIterator.hasMoreElements())
 						{
-							DimensionPrimitiveXYZ dimension = ((DimensionPrimitiveXYZ)(((java.util.Enumeration)dimIterator).nextElement()));
+							DimensionPrimitiveXYZ dimension = ((DimensionPrimitiveXYZ)(dimIterator.nextElement()));
 							DimensionUV dim = dimension.getDimension();
 							java.lang.Integer dimStyleId = dim.getDimensionStyleId();
 							if (dimStyleId == null)
@@ -2483,9 +2483,9 @@ namespace com.renvonix.design.server
 			DesignState originationState = (DesignState)(targetOperation.getState());
 			DesignState updatedState = null;
 			ForwardIterator iterator = states.start();
-			while (!((InputIterator)(iterator)).atEnd())
+			while (!iterator.atEnd())
 			{
-				DesignState candidate = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState candidate = ((DesignState)(iterator.nextElement()));
 				if (candidate == originationState)
 				{
 					updatedState = originationState;
@@ -2544,9 +2544,9 @@ namespace com.renvonix.design.server
 			DesignState originationState = (DesignState)(targetOperation.getState());
 			DesignState updatedState = null;
 			ForwardIterator iterator = states.start();
-			while (!((InputIterator)(iterator)).atEnd())
+			while (!iterator.atEnd())
 			{
-				DesignState candidate = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState candidate = ((DesignState)(iterator.nextElement()));
 				if (candidate == originationState)
 				{
 					updatedState = originationState;
@@ -2588,16 +2588,16 @@ namespace com.renvonix.design.server
 		public virtual Sequence getVisibleDesignInhabitants(Sequence originals)
 		{
 			Sequence result = new Array();
-			ForwardIterator iterator = ((Container)(originals)).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = originals.start();
+			while (!iterator.atEnd())
 			{
-				IRemote annotation = (IRemote)(((java.util.Enumeration)iterator).nextElement());
+				IRemote annotation = (IRemote)(iterator.nextElement());
 				DesignConfiguration configuration = configurations.getActiveConfiguration();
 				if (configuration != null && configuration.isObjectHidden(annotation))
 				{
 					continue;
 				}
-				((Container)(result)).add(annotation);
+                result.add(annotation);
 			}
 			return result;
 		}
@@ -2631,10 +2631,10 @@ namespace com.renvonix.design.server
 				proxies = ((IDesignAssociatedGeometry)(target)).getGeometryProducer().getAllProxies();
 			}
 			
-			ForwardIterator iterator = ((Container)(proxies)).start();
-			while (((java.util.Enumeration)iterator).hasMoreElements())
+			ForwardIterator iterator = proxies.start();
+			while (iterator.hasMoreElements())
 			{
-				OperationTargetProxy proxy = ((OperationTargetProxy)(((java.util.Enumeration)iterator).nextElement()));
+				OperationTargetProxy proxy = ((OperationTargetProxy)(iterator.nextElement()));
 				if (proxy == candidateProxy)
 				{
 					continue;
@@ -2650,10 +2650,10 @@ namespace com.renvonix.design.server
 		
 		private void ensureBaseStateReadiness(PatternOperation pattern)
 		{
-			ForwardIterator iterator = ((Container)(pattern.getFeatures())).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = pattern.getFeatures().start();
+			while (!iterator.atEnd())
 			{
-				TopologyOperation operation = PatternOperation.getFeatureOperation(((java.util.Enumeration)iterator).nextElement());
+				TopologyOperation operation = PatternOperation.getFeatureOperation(iterator.nextElement());
 				DesignState state = (operation != null) ? operation.getStateLocal() : null;
 				if (state != null && !state.hasErrors() && !state.isValidated())
 				{
@@ -2670,9 +2670,9 @@ namespace com.renvonix.design.server
 		{
 			DesignState result = null;
 			ForwardIterator iterator = states.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements() && ((object)result) == null)
+			while (iterator.hasMoreElements() && result == null)
 			{
-				DesignState candidate = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState candidate = ((DesignState)(iterator.nextElement()));
 				DesignOperation operation = candidate.getOperationLocal();
 				if (operation is DesignGeometryOperation)
 				{
@@ -2704,10 +2704,10 @@ namespace com.renvonix.design.server
 
 		private bool hasSlaves(Sequence proxyList)
 		{
-			ForwardIterator iterator = ((Container)(proxyList)).start();
-			while (!((InputIterator)(iterator)).atEnd())
+			ForwardIterator iterator = proxyList.start();
+			while (!iterator.atEnd())
 			{
-				OperationTargetProxy proxy = ((OperationTargetProxy)(((java.util.Enumeration)iterator).nextElement()));
+				OperationTargetProxy proxy = ((OperationTargetProxy)(iterator.nextElement()));
 				if (proxy.getProxiedTarget() is DesignSlave)
 				{
 					return true;
@@ -2736,10 +2736,10 @@ namespace com.renvonix.design.server
 			if (candidatePlane != null && candidatePlane is DesignAssociatedPlane)
 			{
 				Sequence proxies = ((DesignAssociatedPlane)(candidatePlane)).getGeometryProducer().getAllProxies();
-				ForwardIterator iterator = ((Container)(proxies)).start();
-				while (!((InputIterator)(iterator)).atEnd())
+				ForwardIterator iterator = proxies.start();
+				while (!iterator.atEnd())
 				{
-					OperationTargetProxy proxy = ((OperationTargetProxy)(((java.util.Enumeration)iterator).nextElement()));
+					OperationTargetProxy proxy = ((OperationTargetProxy)(iterator.nextElement()));
 					if (proxy.getProxiedTarget() is DesignSlave)
 					{
 						return true;
@@ -2758,42 +2758,42 @@ namespace com.renvonix.design.server
 		{
 			Sequence sketches = operation.getSketches();
 			Sequence sketchXYZs = operation.getSketchXYZs();
-			if (!((Container)(sketches)).isEmpty() || !((Container)(sketchXYZs)).isEmpty())
+			if (!sketches.isEmpty() || !sketchXYZs.isEmpty())
 			{
 				ForwardIterator iterator = states.start();
-				while (((java.util.Enumeration)iterator).hasMoreElements())
+				while (iterator.hasMoreElements())
 				{
-					DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+					DesignState state = ((DesignState)(iterator.nextElement()));
 					DesignSketch stateSketch = state.getDefinedSketchLocal();
 					DesignSketchXYZ stateSketchXYZ = state.getDefinedSketchXYZLocal();
-					if (((object)stateSketch) != null)
+					if (stateSketch != null)
 					{
-						ForwardIterator sIterator = ((Container)(sketches)).start();
-						while (((java.util.Enumeration)sIterator).hasMoreElements())
+						ForwardIterator sIterator = sketches.start();
+						while (sIterator.hasMoreElements())
 						{
-							if (stateSketch == ((DesignSketch)(((java.util.Enumeration)sIterator).nextElement())))
+							if (stateSketch == ((DesignSketch)(sIterator.nextElement())))
 							{
 								state.reset();
-								if (((object)sketchStates) != null && baseIndex < findStateIndex(state))
+								if (sketchStates != null && baseIndex < findStateIndex(state))
 								{
-									((Container)(sketchStates)).add(state);
+                                    sketchStates.add(state);
 								}
 								break;
 							}
 						}
 					}
 
-					if (((object)stateSketchXYZ) != null)
+					if (stateSketchXYZ != null)
 					{
-						ForwardIterator sIterator = ((Container)(sketchXYZs)).start();
-						while (((java.util.Enumeration)sIterator).hasMoreElements())
+						ForwardIterator sIterator = sketchXYZs.start();
+						while (sIterator.hasMoreElements())
 						{
-							if (stateSketchXYZ == ((DesignSketchXYZ)(((java.util.Enumeration)sIterator).nextElement())))
+							if (stateSketchXYZ == ((DesignSketchXYZ)(sIterator.nextElement())))
 							{
 								state.reset();
-								if (((object)sketchStates) != null && baseIndex < findStateIndex(state))
+								if (sketchStates != null && baseIndex < findStateIndex(state))
 								{
-									((Container)(sketchStates)).add(state);
+                                    sketchStates.add(state);
 								}
 								break;
 							}
@@ -2812,9 +2812,9 @@ namespace com.renvonix.design.server
 		{
 			Sequence result = new Array();
 			ForwardIterator iterator = states.start();
-			while (!((InputIterator)(iterator)).atEnd())
+			while (!iterator.atEnd())
 			{
-				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState state = ((DesignState)(iterator.nextElement()));
 				DesignOperation operation = state.getOperationLocal();
 				if (operation is DesignPlaneOperation)
 				{
@@ -2825,11 +2825,11 @@ namespace com.renvonix.design.server
 					{
 						if (asPlaneStatePairs)
 						{
-							((Container)(result)).add(new Pair(plane, state));
+                            result.add(new Pair(plane, state));
 						}
 						else
 						{
-							((Container)(result)).add(plane);
+                            result.add(plane);
 						}
 					}
 				}
@@ -2846,9 +2846,9 @@ namespace com.renvonix.design.server
 		{
 			Sequence result = new Array();
 			ForwardIterator iterator = states.start();
-			while (!((InputIterator)(iterator)).atEnd())
+			while (!iterator.atEnd())
 			{
-				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState state = ((DesignState)(iterator.nextElement()));
 				DesignOperation operation = state.getOperationLocal();
 				if (operation is DesignAxisOperation)
 				{
@@ -2857,11 +2857,11 @@ namespace com.renvonix.design.server
 					{
 						if (asAxisStatePairs)
 						{
-							((Container)(result)).add(new Pair(axis, state));
+                            result.add(new Pair(axis, state));
 						}
 						else
 						{
-							((Container)(result)).add(axis);
+                            result.add(axis);
 						}
 					}
 				}
@@ -2878,9 +2878,9 @@ namespace com.renvonix.design.server
 		{
 			Sequence result = new Array();
 			ForwardIterator iterator = states.start();
-			while (!((InputIterator)(iterator)).atEnd())
+			while (!iterator.atEnd())
 			{
-				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
+				DesignState state = ((DesignState)(iterator.nextElement()));
 				DesignOperation operation = state.getOperationLocal();
 				if (operation is DesignPointOperation)
 				{
@@ -2889,11 +2889,11 @@ namespace com.renvonix.design.server
 					{
 						if (asPointStatePairs)
 						{
-							((Container)(result)).add(new Pair(point, state));
+                            result.add(new Pair(point, state));
 						}
 						else
 						{
-							((Container)(result)).add(point);
+                            result.add(point);
 						}
 					}
 				}
@@ -2907,9 +2907,9 @@ namespace com.renvonix.design.server
 		private bool checkName(System.String candidate)
 		{
 			ForwardIterator iterator = states.start();
-			while (!((InputIterator)(iterator)).atEnd())
+			while (!iterator.atEnd())
 			{
-				if (candidate.Equals(((INameProducer)(((DesignState)(((InputIterator)(iterator)).get())))).getName()))
+				if (candidate.Equals(((INameProducer)(((DesignState)(iterator.get())))).getName()))
 				{
 					return false;
 				}

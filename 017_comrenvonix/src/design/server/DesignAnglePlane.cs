@@ -37,8 +37,8 @@ namespace com.renvonix.design.server
 				return null;
 			// Each reference's geometry is moved by its proxy transform first, so base plane and
 			// axis are in the same frame before turning.
-			PlaneXYZ plane = planeTransform.transform(((IPlaneProducerXYZ)planeProducer).getPlane());
-			AxisXYZ axis = axisTransform.transform(((IAxisProducerXYZ)axisProducer).getAxis());
+			PlaneXYZ plane = planeTransform.transform(planeProducer.getPlane());
+			AxisXYZ axis = axisTransform.transform(axisProducer.getAxis());
 			return plane.atAngle(axis.direction, axis.origin, angle.getAngle());
 		}
 
@@ -70,7 +70,7 @@ namespace com.renvonix.design.server
 			Sequence parameters = base.getParameters();
 			if (this.angle != null)
 			{
-				((Container)parameters).add(angle);
+                parameters.add(angle);
 			}
 			return parameters;
 		}

@@ -130,8 +130,8 @@ namespace com.renvonix.design.server {
 			
 			System.Console.Out.WriteLine(com.renvonix.utils.ApplicationContext.getShortClassNameAndHash(this));
 			
-			System.Console.Out.WriteLine("Name = " + ((NamedDesignComponent) this).getName());
-			System.Console.Out.WriteLine("Active configuration = " + ((com.renvonix.utils.INameProducer) ((Design) this).getActiveConfiguration()).getName() + " ID = " + ((Design) this).getActiveConfiguration().getId());
+			System.Console.Out.WriteLine("Name = " + this.getName());
+			System.Console.Out.WriteLine("Active configuration = " + this.getActiveConfiguration().getName() + " ID = " + this.getActiveConfiguration().getId());
 			
 			System.Console.Out.WriteLine("number of inclusions = " + inclusions.size());
 			System.Console.Out.WriteLine("Inclusion and member Transforms...");
@@ -205,7 +205,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = matings.start();
 			while (!iter.atEnd())
 			{
-				Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating mating = (Mating)iter.nextElement();
 				errorCount += (mating.hasErrors()?1:0);
 			}
 			return errorCount;
@@ -234,7 +234,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator matingIncludedGeometriesIterator = matingIncludedGeometries.start();
 				while (!matingIncludedGeometriesIterator.atEnd())
 				{
-					System.Object figure = ((java.util.Enumeration) matingIncludedGeometriesIterator).nextElement();
+					System.Object figure = matingIncludedGeometriesIterator.nextElement();
 					softGeometries.add(figure);
 				}
 				getConstraintContext().evaluateAll(softGeometries);
@@ -258,10 +258,10 @@ namespace com.renvonix.design.server {
 			
 			while (!iter.atEnd())
 			{
-				Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating mating = (Mating)iter.nextElement();
 				
 				if (!mating.isSuppressed() && mating.isApplied())
-					Copying.copy((Container) ((IDesignOperation) mating.getOperation()).getDimensions(), (Container) returnValue);
+					Copying.copy(mating.getOperation().getDimensions(), returnValue);
 			}
 			
 			return returnValue;
@@ -297,7 +297,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator iter = designMembers.start();
 				while (!iter.atEnd())
 				{
-					DesignMember member = (DesignMember) ((java.util.Enumeration) iter).nextElement();
+					DesignMember member = (DesignMember)iter.nextElement();
 					
 					com.renvonix.topology.ISolidBody solidBody = member.getOverride();
 					
@@ -323,7 +323,7 @@ namespace com.renvonix.design.server {
 		
 		public override com.renvonix.geometry.ExtentXYZ getExtents()
 		{
-			return getExtents((IAssemblyExplodedView) null);
+			return getExtents(null);
 		}
 		
 		public virtual com.renvonix.geometry.ExtentXYZ getExtents(IAssemblyExplodedView explodedView)
@@ -334,7 +334,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = designMembers.start();
 			while (!iter.atEnd())
 			{
-				DesignMember member = (DesignMember) ((java.util.Enumeration) iter).nextElement();
+				DesignMember member = (DesignMember)iter.nextElement();
 				
 				com.renvonix.topology.ISolidBody solidBody = member.getOverride();
 				
@@ -421,8 +421,8 @@ namespace com.renvonix.design.server {
 		
 		public virtual Sequence findConstraints(com.renvonix.constraint.IReferenceFigureXYZ figureA, com.renvonix.constraint.IReferenceFigureXYZ figureB)
 		{
-			figureA = (com.renvonix.constraint.IReferenceFigureXYZ)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figureA);
-			figureB = (com.renvonix.constraint.IReferenceFigureXYZ)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) figureB);
+			figureA = (com.renvonix.constraint.IReferenceFigureXYZ)com.renvonix.net.Orb.getSingleton().narrow(figureA);
+			figureB = (com.renvonix.constraint.IReferenceFigureXYZ)com.renvonix.net.Orb.getSingleton().narrow(figureB);
 			
 			return constraintContext.findConstraints(figureA, figureB);
 		}
@@ -434,7 +434,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator iter = getAssemblyExplodedViews().start();
 				while (!iter.atEnd())
 				{
-					IAssemblyExplodedView currentExplodedView = (IAssemblyExplodedView) ((java.util.Enumeration) iter).nextElement();
+					IAssemblyExplodedView currentExplodedView = (IAssemblyExplodedView)iter.nextElement();
 					if (currentExplodedView.getId().Equals(inputGuid))
 					{
 						return currentExplodedView;
@@ -459,7 +459,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator iter = getInclusions().start();
 				while (!iter.atEnd())
 				{
-					IDesignInclusion candidate = (IDesignInclusion) ((java.util.Enumeration) iter).nextElement();
+					IDesignInclusion candidate = (IDesignInclusion)iter.nextElement();
 					if (candidate.getGuid().Equals(inputGuid))
 					{
 						guidInclusionMap.put(inputGuid, candidate);
@@ -651,14 +651,14 @@ namespace com.renvonix.design.server {
 			ForwardIterator inclusionsIter = inclusions.start();
 			while (!inclusionsIter.atEnd())
 			{
-				DesignInclusion inclusion = (DesignInclusion) ((java.util.Enumeration) inclusionsIter).nextElement();
+				DesignInclusion inclusion = (DesignInclusion)inclusionsIter.nextElement();
 				
 				Sequence masters = inclusion.getMasters();
 
 				ForwardIterator mastersIter = masters.start();
 				while (!mastersIter.atEnd())
 				{
-					returnValue.add((DesignMaster) ((java.util.Enumeration) mastersIter).nextElement());
+					returnValue.add((DesignMaster)mastersIter.nextElement());
 				}
 			}
 			
@@ -749,7 +749,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = matings.start();
 			while (!iter.atEnd())
 			{
-				Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating mating = (Mating)iter.nextElement();
 				
 				if (!(mating is ConstraintMating))
 					returnValue.add(mating);
@@ -760,7 +760,7 @@ namespace com.renvonix.design.server {
 		
 		public virtual int getIndexOfMating(IMating inputMating)
 		{
-			Mating mating = (Mating)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)inputMating);
+			Mating mating = (Mating)com.renvonix.net.Orb.getSingleton().narrow(inputMating);
 			return matings.indexOf(mating);
 		}
 		
@@ -791,7 +791,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = matings.start();
 			while (!iter.atEnd())
 			{
-				Mating curMating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating curMating = (Mating)iter.nextElement();
 				DesignAssemblyOperation curOp = curMating.getOperationLocal();
 				if (curOp is AssociateMateOperation)
 				{
@@ -830,7 +830,7 @@ namespace com.renvonix.design.server {
 		{
 			Sequence returnData = new Array();
 			
-			this.processInclusions((DesignInclusionFunction) new DesignAssembly.ConfigurationMembersCollector(this, assemblyConfigurationID, returnData));
+			this.processInclusions(new DesignAssembly.ConfigurationMembersCollector(this, assemblyConfigurationID, returnData));
 			
 			return returnData;
 		}
@@ -839,7 +839,7 @@ namespace com.renvonix.design.server {
 		{
 			HashSet partSet = new HashSet();
 			
-			this.processInclusions((DesignInclusionFunction) new DesignAssembly.UniquePartsCollector(this, partSet));
+			this.processInclusions(new DesignAssembly.UniquePartsCollector(this, partSet));
 			
 			int returnValue = partSet.size();
 			
@@ -899,7 +899,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = members.start();
 			while (!iter.atEnd())
 			{
-				com.renvonix.design.server.DesignMember member = (com.renvonix.design.server.DesignMember)((java.util.Enumeration) iter).nextElement();
+				com.renvonix.design.server.DesignMember member = (com.renvonix.design.server.DesignMember)iter.nextElement();
 
 				com.renvonix.geometry.TransformXYZ transform = null;
 				if (assemblyExplodedView != null)
@@ -975,7 +975,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = member.start();
 			while (!iter.atEnd())
 			{
-				DesignMember curMember = (DesignMember) ((java.util.Enumeration) iter).nextElement();
+				DesignMember curMember = (DesignMember)iter.nextElement();
 				Array partIds = new Array();
 				DesignPart curPart = (DesignPart) curMember.getPart(configId, partIds);
 				if (curPart != null)
@@ -997,7 +997,7 @@ namespace com.renvonix.design.server {
 			while (!iter.atEnd())
 			{
 				DesignAssemblyOperation operation;
-				Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating mating = (Mating)iter.nextElement();
 				if (!(mating is PatternMating))
 				{
 					continue;
@@ -1007,7 +1007,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator iterator1 = includedFigures.start();
 				while (!iterator1.atEnd())
 				{
-					returnValue.add(((java.util.Enumeration) iterator1).nextElement());
+					returnValue.add(iterator1.nextElement());
 				}
 			}
 			return returnValue;
@@ -1034,7 +1034,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = allMembers.start();
 			while (!iter.atEnd())
 			{
-				DesignMember member = (DesignMember) ((java.util.Enumeration) iter).nextElement();
+				DesignMember member = (DesignMember)iter.nextElement();
 				com.renvonix.topology.ISolidBody solidBody = member.getOverride();
 				
 				if (solidBody == null)
@@ -1072,7 +1072,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = getAllInclusions().start();
 			while (!iter.atEnd())
 			{
-				DesignInclusion inc = (DesignInclusion) ((java.util.Enumeration) iter).nextElement();
+				DesignInclusion inc = (DesignInclusion)iter.nextElement();
 				if (!inc.isBlankPart())
 				{
 					versions.add(inc.getVersion());
@@ -1101,7 +1101,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = thisAssembly.getMatings().start();
 			while (!iter.atEnd())
 			{
-				Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating mating = (Mating)iter.nextElement();
 				if (thisAssembly.showMating(mating, includeUserSuppressed))
 				{
 					returnValue.add(mating);
@@ -1148,12 +1148,12 @@ namespace com.renvonix.design.server {
 
 		public virtual bool isInclusionInUse(IDesignInclusion inclusion)
 		{
-			DesignInclusion inputInclusion = (DesignInclusion) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)inclusion);
+			DesignInclusion inputInclusion = (DesignInclusion) com.renvonix.net.Orb.getSingleton().narrow(inclusion);
 
 			ForwardIterator iter = matings.start();
 			while (!iter.atEnd())
 			{
-				Mating currentMating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating currentMating = (Mating)iter.nextElement();
 				if (currentMating.usesInclusion(inputInclusion))
                     return true;
 
@@ -1183,14 +1183,14 @@ namespace com.renvonix.design.server {
 				ForwardIterator iter = getInclusions().start();
 				while (!iter.atEnd())
 				{
-					DesignInclusion inclusion = (DesignInclusion) ((java.util.Enumeration) iter).nextElement();
+					DesignInclusion inclusion = (DesignInclusion)iter.nextElement();
 					if (inclusion == memberInclusion)
 						continue;
 					
 					ForwardIterator iter2 = inclusion.getMasters().start();
 					while (!iter2.atEnd())
 					{
-						DesignMaster current = (DesignMaster) ((java.util.Enumeration) iter2).nextElement();
+						DesignMaster current = (DesignMaster)iter2.nextElement();
 						if (current.getMember() == member)
 							return true;
 					}
@@ -1202,7 +1202,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator thisInclusionIter = getInclusions().start();
 				while (!thisInclusionIter.atEnd())
 				{
-					DesignInclusion currentSubAssyInclusion = (DesignInclusion) ((java.util.Enumeration) thisInclusionIter).nextElement();
+					DesignInclusion currentSubAssyInclusion = (DesignInclusion)thisInclusionIter.nextElement();
 					IDesignMember currentSubAssyMember = currentSubAssyInclusion.getMemberFromSubMember(member);
 					if (currentSubAssyMember != null)
 						return isDependentOnMember(currentSubAssyMember);
@@ -1226,7 +1226,7 @@ namespace com.renvonix.design.server {
 					ForwardIterator iter = matings.start();
 					while (!iter.atEnd())
 					{
-						Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+						Mating mating = (Mating)iter.nextElement();
                         if (mating.isInterDesignMating())
                         {
                             DesignMaster m = ((InterDesignMating)mating).getMaster();
@@ -1257,7 +1257,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator iter = getAllMatings().start();
 				while (!iter.atEnd())
 				{
-					Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+					Mating mating = (Mating)iter.nextElement();
 					if (mating is PatternMating)
 					{
 						DesignInclusion patternSeedInclusion = (DesignInclusion) ((com.renvonix.design.ops.ComponentPatternOperation) ((PatternMating) mating).getOperationLocal()).getSeedInclusion();
@@ -1304,7 +1304,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = matings.start();
 			while (!iter.atEnd())
 			{
-				DesignAssemblyOperation operation = ((Mating) ((java.util.Enumeration) iter).nextElement()).getOperationLocal();
+				DesignAssemblyOperation operation = ((Mating)iter.nextElement()).getOperationLocal();
 				if (operation is AssociateMateOperation && geometry.Equals(((AssociateMateOperation) operation).getAssociatedGeometry()))
 					return returnValue;
 				
@@ -1321,7 +1321,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator matIterator = matings.start();
 			while (!matIterator.atEnd())
 			{
-				Mating mat = (Mating) ((java.util.Enumeration) matIterator).nextElement();
+				Mating mat = (Mating)matIterator.nextElement();
 				if (mat.isApplied())
 					mat.unApply();
 			}
@@ -1337,7 +1337,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = inclusions.start();
 			while (!iter.atEnd())
 			{
-				DesignInclusion inclusion = (DesignInclusion) ((java.util.Enumeration) iter).nextElement();
+				DesignInclusion inclusion = (DesignInclusion)iter.nextElement();
 				
 				IDesign includedDesign = inclusion.getIncludedDesign();
 				
@@ -1365,7 +1365,7 @@ namespace com.renvonix.design.server {
 		{
 			Sequence returnData = new Array();
 			
-			this.processInclusions((DesignInclusionFunction) new DesignAssembly.MembersCollector(this, includeSuppressedInclusions, returnData));
+			this.processInclusions(new DesignAssembly.MembersCollector(this, includeSuppressedInclusions, returnData));
 			
 			return returnData;
 		}
@@ -1470,7 +1470,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = inclusions.start();
 			while (!iter.atEnd())
 			{
-				DesignInclusion inclusion = (DesignInclusion) ((java.util.Enumeration) iter).nextElement();
+				DesignInclusion inclusion = (DesignInclusion)iter.nextElement();
 				returnValue.add(inclusion.getVersion());
 			}
 			
@@ -1545,7 +1545,7 @@ namespace com.renvonix.design.server {
 					ForwardIterator allMembersIter = allMembers.start();
 					while (!allMembersIter.atEnd())
 					{
-						returnValue.add(((java.util.Enumeration) allMembersIter).nextElement());
+						returnValue.add(allMembersIter.nextElement());
 					}
 				}
 				else
@@ -1553,7 +1553,7 @@ namespace com.renvonix.design.server {
 					ForwardIterator viewMembersIter = viewMembers.start();
 					while (!viewMembersIter.atEnd())
 					{
-						IMember currentSelectedMember = (IMember) ((java.util.Enumeration) viewMembersIter).nextElement();
+						IMember currentSelectedMember = (IMember)viewMembersIter.nextElement();
 						if (currentSelectedMember is IDesignMember)
 						{
 							returnValue.add(currentSelectedMember);
@@ -1564,7 +1564,7 @@ namespace com.renvonix.design.server {
 							ForwardIterator iter = subParts.start();
 							while (!iter.atEnd())
 							{
-								returnValue.add(((java.util.Enumeration) iter).nextElement());
+								returnValue.add(iter.nextElement());
 							}
 						}
 					}
@@ -1699,7 +1699,7 @@ namespace com.renvonix.design.server {
 							Sequence subAssemblyInclusionsWithMissingConfig = null;
 
 							subAssemblyInclusionsWithMissingConfig = subAssembly.getInclusionsWithMissingConfig(inclusionConfig, true, newList);
-							Copying.copy((Container) subAssemblyInclusionsWithMissingConfig, (Container) returnValue);
+							Copying.copy(subAssemblyInclusionsWithMissingConfig, returnValue);
 						}
 						else
 						{
@@ -1724,7 +1724,7 @@ namespace com.renvonix.design.server {
 							Sequence subPartInclusionsWithMissingConfig = null;
 							
 							subPartInclusionsWithMissingConfig = subPart.getInclusionsWithMissingConfig(inclusionConfig, true, newList);
-							Copying.copy((Container) subPartInclusionsWithMissingConfig, (Container) returnValue);
+							Copying.copy(subPartInclusionsWithMissingConfig, returnValue);
 						}
 					}
 				}
@@ -1745,7 +1745,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = getAllMembers().start();
 			while (!iter.atEnd())
 			{
-				DesignMember member = (DesignMember) ((java.util.Enumeration) iter).nextElement();
+				DesignMember member = (DesignMember)iter.nextElement();
 				bool visible = member.isVisible();
 				bool suppressed = member.isSuppressed();
 				
@@ -1907,7 +1907,7 @@ namespace com.renvonix.design.server {
 			
 			while (!iter.atEnd())
 			{
-				Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating mating = (Mating)iter.nextElement();
 				
 				if ((mating.isInterDesignMating()) && (!mating.isApplied()))
 					return true;
@@ -1938,8 +1938,8 @@ namespace com.renvonix.design.server {
 				ComponentPatternOperation cpo = (ComponentPatternOperation) operation;
 				cpo.getPatternSeed().registerTransformListener(cpo);
 			}
-			
-			((NamedDesignInhabitant) addedMating).setName(name);
+
+            addedMating.setName(name);
 			
 			insertMating(index, addedMating);
 			
@@ -2144,7 +2144,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = getAllInclusions().start();
 			while (!iter.atEnd())
 			{
-				result = predicate.execute(((java.util.Enumeration) iter).nextElement());
+				result = predicate.execute(iter.nextElement());
 				if (!result)
 					break;
 			}
@@ -2193,7 +2193,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator iter = matings.start();
 				while (!iter.atEnd())
 				{
-					Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+					Mating mating = (Mating)iter.nextElement();
 					// Once firstChanged is set, every later mating is unapplied whatever its type.
 					// This includes plain matings, because their solution may depend on the member
 					// that is about to move.
@@ -2242,7 +2242,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator iter2 = matings.start();
 				while (!iter2.atEnd())
 				{
-					Mating mating = (Mating) ((java.util.Enumeration) iter2).nextElement();
+					Mating mating = (Mating)iter2.nextElement();
 					if (mating.isInterDesignMating())
 					{
 						InterDesignMating interMating = (InterDesignMating) mating;
@@ -2347,12 +2347,12 @@ namespace com.renvonix.design.server {
 			/// </summary>
 			public override void  executeInclusion(DesignInclusion inclusion)
 			{
-				if (((object) inclusion) != null && !inclusion.isSuppressed(configurationID))
+				if (inclusion != null && !inclusion.isSuppressed(configurationID))
 				{
 					ForwardIterator iter = inclusion.getMembers().start();
 					while (iter.hasMoreElements())
 					{
-						DesignMember member = (DesignMember) ((java.util.Enumeration) iter).nextElement();
+						DesignMember member = (DesignMember)iter.nextElement();
 						if (!member.isSuppressed(configurationID))
 						{
 							returnData.add(member);
@@ -2364,7 +2364,7 @@ namespace com.renvonix.design.server {
 			public ConfigurationMembersCollector(DesignAssembly assembly, java.lang.Integer configurationID, Sequence returnData)
 			{
 				outerAssembly = assembly;
-				if ((object)assembly == null)
+				if (assembly == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass(assembly);
 				}
@@ -2391,12 +2391,12 @@ namespace com.renvonix.design.server {
 			/// </summary>
 			public override void  executeInclusion(DesignInclusion inclusion)
 			{
-				if (((object) inclusion) != null)
+				if (inclusion != null)
 				{
 					ForwardIterator iter = inclusion.getMembers().start();
 					while (!iter.atEnd())
 					{
-						DesignMember member = (DesignMember) ((java.util.Enumeration) iter).nextElement();
+						DesignMember member = (DesignMember)iter.nextElement();
 						IDesignPart subPart = member.getPart();
 						
 						if (subPart != null && partSet.get(subPart) == null)
@@ -2410,7 +2410,7 @@ namespace com.renvonix.design.server {
 			public UniquePartsCollector(DesignAssembly assembly, HashSet partSet)
 			{
 				outerAssembly = assembly;
-				if ((object)assembly == null)
+				if (assembly == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass(assembly);
 				}
@@ -2438,17 +2438,17 @@ namespace com.renvonix.design.server {
 			/// </summary>
 			public override void  executeInclusion(DesignInclusion inclusion)
 			{
-				if (((object) inclusion) != null)
+				if (inclusion != null)
 				{
 					if (includeSuppressedInclusions || (!inclusion.isSuppressed()))
-						Copying.copy((Container) inclusion.getMembers(), (Container) returnData);
+						Copying.copy(inclusion.getMembers(), returnData);
 				}
 			}
 			
 			public MembersCollector(DesignAssembly assembly, bool includeSuppressedInclusions, Sequence returnData)
 			{
 				outerAssembly = assembly;
-				if ((object)assembly == null)
+				if (assembly == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass(assembly);
 				}
@@ -2482,7 +2482,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator currentIter = memberRestorers.start();
 				while (!currentIter.atEnd())
 				{
-					com.renvonix.utils.Restorer memberInfoResetter = (com.renvonix.utils.Restorer) ((java.util.Enumeration) currentIter).nextElement();
+					com.renvonix.utils.Restorer memberInfoResetter = (com.renvonix.utils.Restorer)currentIter.nextElement();
 					memberInfoResetter.restore();
 				}
 			}
@@ -2490,7 +2490,7 @@ namespace com.renvonix.design.server {
 			public AutoExplosionRestorer(DesignAssembly assembly, AssemblyExplodedView explodedView, Sequence memberRestorers)
 			{
 				outerAssembly = assembly;
-				if ((object)assembly == null)
+				if (assembly == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass(assembly);
 				}
@@ -2532,7 +2532,7 @@ namespace com.renvonix.design.server {
 			public InclusionRemovalRestorer(DesignAssembly assembly, DList dummy0, System.Object dummy1, DesignInclusion inclusion, bool wasFixed, Sequence removedMatings, Sequence matingRestorers):base(dummy0, dummy1)
 			{
 				outerAssembly = assembly;
-				if ((object)assembly == null)
+				if (assembly == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass(assembly);
 				}
@@ -2559,7 +2559,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator currentIter = inclusionRestorers.start();
 				while (!currentIter.atEnd())
 				{
-					com.renvonix.utils.Restorer matingRestorer = (com.renvonix.utils.Restorer) ((java.util.Enumeration) currentIter).nextElement();
+					com.renvonix.utils.Restorer matingRestorer = (com.renvonix.utils.Restorer)currentIter.nextElement();
 					matingRestorer.restore();
 				}
 			}
@@ -2567,7 +2567,7 @@ namespace com.renvonix.design.server {
 			public InclusionsRemovalRestorer(DesignAssembly assembly, Sequence inclusionRestorers)
 			{
 				outerAssembly = assembly;
-				if ((object)assembly == null)
+				if (assembly == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass(assembly);
 				}
@@ -2601,7 +2601,7 @@ namespace com.renvonix.design.server {
 			public ExplodedViewRemovalRestorer(DesignAssembly assembly, int index, AssemblyExplodedView explodedView, com.renvonix.utils.Restorer configurationRestorer)
 			{
 				outerAssembly = assembly;
-				if ((object)assembly == null)
+				if (assembly == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass(assembly);
 				}
@@ -2654,7 +2654,7 @@ namespace com.renvonix.design.server {
 			public MatingRemovalRestorer(DesignAssembly assembly, DList dummy0, System.Object dummy1, com.renvonix.utils.Restorer matingRestorer, Mating mating, bool breakAssociativity, com.renvonix.utils.Restorer associativeRestorer, com.renvonix.utils.Restorer configurationRestorer):base(dummy0, dummy1)
 			{
 				outerAssembly = assembly;
-				if ((object)assembly == null)
+				if (assembly == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass(assembly);
 				}
@@ -2681,7 +2681,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator iter = explodedMemberList.start();
 				while (!iter.atEnd())
 				{
-					DesignMember member = (DesignMember) ((java.util.Enumeration) iter).nextElement();
+					DesignMember member = (DesignMember)iter.nextElement();
 					DesignMemberExplodedViewInfoHolder memberExplodedInfoHolder = inputExplodedView.getMemberInfoHolder(member);
 					returnValue.add(memberExplodedInfoHolder.removeTrailDefinition());
 				}
@@ -2713,7 +2713,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator matesIter = matings.start();
 				while (!matesIter.atEnd())
 				{
-					Mating curMating = (Mating) ((java.util.Enumeration) matesIter).nextElement();
+					Mating curMating = (Mating)matesIter.nextElement();
 					if (curMating.usesInclusion(inclusion))
 						removedMatings.add(curMating);
 				}
@@ -2750,7 +2750,7 @@ namespace com.renvonix.design.server {
 				
 				while (!iter.atEnd())
 				{
-					removersList.pushFront(removeInclusion((DesignInclusion) ((java.util.Enumeration) iter).nextElement()));
+					removersList.pushFront(removeInclusion((DesignInclusion)iter.nextElement()));
 				}
 			}
 
@@ -2784,11 +2784,11 @@ namespace com.renvonix.design.server {
             
 			matingIter = matingList.start();
             while (!matingIter.atEnd())
-                reverseMatingList.pushFront(((java.util.Enumeration) matingIter).nextElement());
+                reverseMatingList.pushFront(matingIter.nextElement());
             
             matingRestorerIter = matingRestorerList.start();
             while (!matingRestorerIter.atEnd())
-                reverseMatingRestorerList.pushFront(((java.util.Enumeration) matingRestorerIter).nextElement());
+                reverseMatingRestorerList.pushFront(matingRestorerIter.nextElement());
             
             matingIter = reverseMatingList.start();
             matingRestorerIter = reverseMatingRestorerList.start();
@@ -2799,8 +2799,8 @@ namespace com.renvonix.design.server {
             
             while (!matingIter.atEnd() && !matingRestorerIter.atEnd())
             {
-                currentMating = (Mating) ((java.util.Enumeration) matingIter).nextElement();
-                currentRestorer = (com.renvonix.utils.Restorer) ((java.util.Enumeration) matingRestorerIter).nextElement();
+                currentMating = (Mating)matingIter.nextElement();
+                currentRestorer = (com.renvonix.utils.Restorer)matingRestorerIter.nextElement();
                 
                 currentRestorer.restore();
                 
@@ -2832,13 +2832,13 @@ namespace com.renvonix.design.server {
 					ForwardIterator iter = inclusions.start();
 					while (!iter.atEnd())
 					{
-						DesignInclusion inclusion = (DesignInclusion) ((java.util.Enumeration) iter).nextElement();
+						DesignInclusion inclusion = (DesignInclusion)iter.nextElement();
 						if (!inclusion.isSuppressed(activeConfigID) && inclusion.isFlexible())
 						{
 							ForwardIterator inclusionMembersIter = inclusion.getMembers().start();
 							while (!inclusionMembersIter.atEnd())
 							{
-								DesignMember currentMember = (DesignMember) ((java.util.Enumeration) inclusionMembersIter).nextElement();
+								DesignMember currentMember = (DesignMember)inclusionMembersIter.nextElement();
 								if (!currentMember.isSuppressed(activeConfigID))
 								{
 									membersToUnlock.add(currentMember);
@@ -2882,7 +2882,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = inclusions.start();
 			while (!iter.atEnd())
 			{
-				DesignInclusion inclusion = (DesignInclusion) ((java.util.Enumeration) iter).nextElement();
+				DesignInclusion inclusion = (DesignInclusion)iter.nextElement();
 				if (inclusion.getVersion().Equals(oldVersion))
 					inclusion.setVersion(newVersion);
 			}
@@ -2902,7 +2902,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = inclusions.start();
 			while (!iter.atEnd())
 			{
-				DesignInclusion inclusion = (DesignInclusion) ((java.util.Enumeration) iter).nextElement();
+				DesignInclusion inclusion = (DesignInclusion)iter.nextElement();
 				
 				if (inclusion.isBlankPart() == isBlank)
 				{
@@ -2911,7 +2911,7 @@ namespace com.renvonix.design.server {
 					inclusion.setVersion(version);
 					if (blankActiveConfig != null)
 					{
-						inclusion.setConfigurationId(blankActiveConfig.getId(), ((com.renvonix.utils.INameProducer) blankActiveConfig).getName(), IDesignConfiguration.AVAILABLE);
+						inclusion.setConfigurationId(blankActiveConfig.getId(), blankActiveConfig.getName(), IDesignConfiguration.AVAILABLE);
 					}
 				}
 			}
@@ -2930,11 +2930,11 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = inclusions.start();
 			while (!iter.atEnd())
 			{
-				DesignInclusion inclusion = (DesignInclusion) ((java.util.Enumeration) iter).nextElement();
+				DesignInclusion inclusion = (DesignInclusion)iter.nextElement();
 
 				if (inclusion.isBlankPart() == isBlank)
 				{
-					inclusion.setConfigurationId(blankActiveConfig.getId(), ((com.renvonix.utils.INameProducer)blankActiveConfig).getName(), IDesignConfiguration.AVAILABLE);
+					inclusion.setConfigurationId(blankActiveConfig.getId(), blankActiveConfig.getName(), IDesignConfiguration.AVAILABLE);
 					break;
 				}
 			}
@@ -2981,7 +2981,7 @@ namespace com.renvonix.design.server {
 					ForwardIterator iter3 = members.start();
 					while (!iter3.atEnd())
 					{
-						DesignMember currentMember = (DesignMember) ((java.util.Enumeration) iter3).nextElement();
+						DesignMember currentMember = (DesignMember)iter3.nextElement();
 						if (!currentMember.isSuppressed(getActiveConfiguration().getId()))
 						{
 							membersToUnlock.add(currentMember);
@@ -3028,14 +3028,14 @@ namespace com.renvonix.design.server {
 			ForwardIterator matIterator = matings.start();
 			while (!matIterator.atEnd())
 			{
-				((Mating) ((java.util.Enumeration) matIterator).nextElement()).terminate();
+				((Mating)matIterator.nextElement()).terminate();
 			}
 			
 			matings.clear();
 			ForwardIterator inclIterator = inclusions.start();
 			while (!inclIterator.atEnd())
 			{
-				((DesignInclusion) ((java.util.Enumeration) inclIterator).nextElement()).terminate();
+				((DesignInclusion)inclIterator.nextElement()).terminate();
 			}
 			
 			inclusions.clear();
@@ -3059,7 +3059,7 @@ namespace com.renvonix.design.server {
 		public override void  updateAllVersions(bool deepUpdate, com.renvonix.repository.RepositoryVersionReference overRidingParentRvr, HashMap inputReplacedReferencesMap, java.lang.Integer assemblyConfigID)
 		{
 			DesignAssembly thisAssembly = this;
-			com.renvonix.engineering.server.EngineeringSession session = (com.renvonix.engineering.server.EngineeringSession) getWorkspace().getEngineeringSession();
+			com.renvonix.engineering.server.EngineeringSession session = getWorkspace().getEngineeringSession();
 			com.renvonix.engineering.server.EngineeringSession masterSession = (com.renvonix.engineering.server.EngineeringSession) session.getRootSession();
 			com.renvonix.repository.RepositoryVersionReference currentAssemblyVersion = getWorkspace().getCurrentVersion();
 			
@@ -3077,7 +3077,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator inclusionsIter = inclusions.start();
 			while (!inclusionsIter.atEnd())
 			{
-				DesignInclusion inclusion = (DesignInclusion) ((java.util.Enumeration) inclusionsIter).nextElement();
+				DesignInclusion inclusion = (DesignInclusion)inclusionsIter.nextElement();
 				if (inclusion != null)
 				{
 					// Don't process blank part inclusion!
@@ -3124,7 +3124,7 @@ namespace com.renvonix.design.server {
 					inclusion.updateDesign(null, deepUpdate, assemblyConfigID);
 
 					IDesign includedDesign = inclusion.getIncludedDesign();
-					if (includedDesign != null && includedDesign is IDesignPart && ((com.renvonix.engineering.IEngineeringSession) ((IDesignPart) includedDesign).getOwner().getDesignSession()).isDirty() == true)
+					if (includedDesign != null && includedDesign is IDesignPart && ((IDesignPart)includedDesign).getOwner().getDesignSession().isDirty() == true)
 						session.makeDirty();
 					
 					if (includedDesign == null)
@@ -3149,7 +3149,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator matingIter = matings.start();
 			while (!matingIter.atEnd())
 			{
-				Mating mating = (Mating) ((java.util.Enumeration) matingIter).nextElement();
+				Mating mating = (Mating)matingIter.nextElement();
 				if (!mating.isSuppressed())
 				{
 					mating.reApply();
@@ -3224,7 +3224,7 @@ namespace com.renvonix.design.server {
 						java.lang.Integer inclusionConfigID = inclusion.getDefaultDesignConfigurationId();
 						
                         if (targetConfig.getId().Equals(inclusionConfigID))
-                            inclusion.setConfigurationId(inclusionConfigID, ((com.renvonix.utils.INameProducer) targetConfig).getName(), IDesignConfiguration.NOT_AVAILABLE);
+                            inclusion.setConfigurationId(inclusionConfigID, targetConfig.getName(), IDesignConfiguration.NOT_AVAILABLE);
 						
 					}
 					else if (actionCode == ADD_CONFIGURAITON)
@@ -3235,9 +3235,9 @@ namespace com.renvonix.design.server {
 						
 						if (inclusion.getDefaultDesignConfigurationAvailability().Equals(IDesignConfiguration.NOT_AVAILABLE))
 						{
-							if (com.ms.vjsharp.lang.StringImpl.equals(((com.renvonix.utils.INameProducer) targetConfig).getName(), inclusion.getDefaultDesignConfigurationName()) || targetConfig.getId().Equals(inclusion.getDefaultDesignConfigurationId()))
+							if (com.ms.vjsharp.lang.StringImpl.equals(targetConfig.getName(), inclusion.getDefaultDesignConfigurationName()) || targetConfig.getId().Equals(inclusion.getDefaultDesignConfigurationId()))
 							{
-								inclusion.setConfigurationId(targetConfig.getId(), ((com.renvonix.utils.INameProducer) targetConfig).getName(), IDesignConfiguration.AVAILABLE);
+								inclusion.setConfigurationId(targetConfig.getId(), targetConfig.getName(), IDesignConfiguration.AVAILABLE);
 							}
 							
 						}
@@ -3245,13 +3245,13 @@ namespace com.renvonix.design.server {
 					else if (actionCode == RENAME_CONFIGURAION)
 					{
 						
-						if (com.ms.vjsharp.lang.StringImpl.equals(((com.renvonix.utils.INameProducer) targetConfig).getName(), inclusion.getDefaultDesignConfigurationName()))
+						if (com.ms.vjsharp.lang.StringImpl.equals(targetConfig.getName(), inclusion.getDefaultDesignConfigurationName()))
 						{
-							inclusion.setConfigurationId(targetConfig.getId(), ((com.renvonix.utils.INameProducer) targetConfig).getName(), IDesignConfiguration.AVAILABLE);
+							inclusion.setConfigurationId(targetConfig.getId(), targetConfig.getName(), IDesignConfiguration.AVAILABLE);
 						}
 						else if (targetConfig.getId().Equals(inclusion.getDefaultDesignConfigurationId()))
 						{
-							inclusion.setConfigurationId(targetConfig.getId(), ((com.renvonix.utils.INameProducer) targetConfig).getName(), IDesignConfiguration.AVAILABLE);
+							inclusion.setConfigurationId(targetConfig.getId(), targetConfig.getName(), IDesignConfiguration.AVAILABLE);
 						}
 					}
 				}
@@ -3301,7 +3301,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = matings.start();
 			while (!iter.atEnd())
 			{
-				Mating curMating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating curMating = (Mating)iter.nextElement();
 				if (!curMating.isSuppressed())
 				{
 					curMating.unApply();
@@ -3322,7 +3322,7 @@ namespace com.renvonix.design.server {
 				ForwardIterator iter = explodedViews.start();
 				while (!iter.atEnd())
 				{
-					AssemblyExplodedView curExplodedView = (AssemblyExplodedView) ((java.util.Enumeration) iter).nextElement();
+					AssemblyExplodedView curExplodedView = (AssemblyExplodedView)iter.nextElement();
 					curExplodedView.updateExplodedView(allMembers);
 				}
 			}
@@ -3340,7 +3340,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator matingIter = matings.start();
 			while (!matingIter.atEnd())
 			{
-				Mating tempMating = (Mating) ((java.util.Enumeration) matingIter).nextElement();
+				Mating tempMating = (Mating)matingIter.nextElement();
 				if (tempMating.targetOutOfDate())
 					tempMating.unApply();
 			}
@@ -3348,7 +3348,7 @@ namespace com.renvonix.design.server {
             ForwardIterator iter = inclusions.start();
             while (!iter.atEnd())
             {
-                DesignInclusion inclusion = (DesignInclusion)((java.util.Enumeration)iter).nextElement();
+                DesignInclusion inclusion = (DesignInclusion)iter.nextElement();
                 inclusion.updateDesign(session);
             }
         }
@@ -3368,13 +3368,13 @@ namespace com.renvonix.design.server {
             ForwardIterator inclusionIter = inclusions.start();
             while (!inclusionIter.atEnd())
             {
-                DesignInclusion currentInclusion = (DesignInclusion) ((java.util.Enumeration) inclusionIter).nextElement();
+                DesignInclusion currentInclusion = (DesignInclusion)inclusionIter.nextElement();
                 if (!currentInclusion.isSuppressed(activeConfigID) && currentInclusion.isFlexible())
                 {
                     ForwardIterator memberIter = currentInclusion.getMembers().start();
                     while (!memberIter.atEnd())
                     {
-                        DesignMember curMember = (DesignMember) ((java.util.Enumeration) memberIter).nextElement();
+                        DesignMember curMember = (DesignMember)memberIter.nextElement();
                         if (!curMember.isSuppressed(activeConfigID))
                         {
                             unlockedList.add(curMember);
@@ -3394,7 +3394,7 @@ namespace com.renvonix.design.server {
                 ForwardIterator matingIter = changedMatings.start();
                 while (!matingIter.atEnd())
                 {
-                    Mating curMating = (Mating) ((java.util.Enumeration) matingIter).nextElement();
+                    Mating curMating = (Mating)matingIter.nextElement();
                     DesignAssemblyOperation op = curMating.getOperationLocal();
                     if (op is MateOperation)
                     {
@@ -3403,7 +3403,7 @@ namespace com.renvonix.design.server {
                         ForwardIterator unlockedMemberIter = unlockedList.start();
                         while (!unlockedMemberIter.atEnd())
                         {
-                            DesignMember curUnlockMember = (DesignMember) ((java.util.Enumeration) unlockedMemberIter).nextElement();
+                            DesignMember curUnlockMember = (DesignMember)unlockedMemberIter.nextElement();
                             if (curUnlockMember.Equals(mateOp.getFirstMemberLocal()) || curUnlockMember.Equals(mateOp.getSecondMemberLocal()))
                             {
                                 // Someone has edited a flexible mating and thus requires updating...
@@ -3440,7 +3440,7 @@ namespace com.renvonix.design.server {
             ForwardIterator iter = memberList.start();
             while (!iter.atEnd())
             {
-                DesignMember currentDesignMember = (DesignMember) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) ((IDesignMember) ((java.util.Enumeration) iter).nextElement()));
+                DesignMember currentDesignMember = (DesignMember) com.renvonix.net.Orb.getSingleton().narrow((IDesignMember)iter.nextElement());
                 if (!currentDesignMember.isVisible())
                     continue;
                 
@@ -3457,7 +3457,7 @@ namespace com.renvonix.design.server {
                         // need to do the sectionView on the body
                         int[] sectionedCode = new int[1];
                         int[] error = new int[1];
-                        com.renvonix.topology.ISolidBody cutResult = (com.renvonix.topology.ISolidBody) memberBody.sectionView(tempPlane, sectionedCode, error);
+                        com.renvonix.topology.ISolidBody cutResult = memberBody.sectionView(tempPlane, sectionedCode, error);
                         if (error[0] == 0) // no error...
                         {
                             if (cutResult != null)
@@ -3496,7 +3496,7 @@ namespace com.renvonix.design.server {
             ForwardIterator iter = matings.start();
             while (!iter.atEnd())
             {
-                Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+                Mating mating = (Mating)iter.nextElement();
                 if (mating.isInterDesignMating())
                 {
                     DesignMaster master = ((InterDesignMating) mating).getMaster();
@@ -3563,7 +3563,7 @@ namespace com.renvonix.design.server {
                 
                 while (!iter.atEnd())
                 {
-                    Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+                    Mating mating = (Mating)iter.nextElement();
                     if (mating.usesProxiedObject(@object) == true)
                         return true;
                 }
@@ -3572,7 +3572,7 @@ namespace com.renvonix.design.server {
                 
                 while (!iter.atEnd())
                 {
-                    DesignMaster master = (DesignMaster) ((java.util.Enumeration) iter).nextElement();
+                    DesignMaster master = (DesignMaster)iter.nextElement();
                     System.Object proxiedObject = master.getProxy().getProxiedTarget();
                     if (@object.Equals(proxiedObject) == true)
                         return true;
@@ -3599,7 +3599,7 @@ namespace com.renvonix.design.server {
 
             while (!iter.atEnd())
             {
-                DesignSubAssemblyMember current = (DesignSubAssemblyMember) ((java.util.Enumeration) iter).nextElement();
+                DesignSubAssemblyMember current = (DesignSubAssemblyMember)iter.nextElement();
                 Sequence sequence = current.getPath();
                 if (sequence.size() == inputGuidPath.size())
                 {
@@ -3609,8 +3609,8 @@ namespace com.renvonix.design.server {
 
                     while (isTheSame && !enumeration1.atEnd() && !enumeration2.atEnd())
                     {
-                        com.renvonix.utils.Guid path1 = (com.renvonix.utils.Guid) ((java.util.Enumeration) enumeration1).nextElement();
-                        com.renvonix.utils.Guid path2 = (com.renvonix.utils.Guid) ((java.util.Enumeration) enumeration2).nextElement();
+                        com.renvonix.utils.Guid path1 = (com.renvonix.utils.Guid)enumeration1.nextElement();
+                        com.renvonix.utils.Guid path2 = (com.renvonix.utils.Guid)enumeration2.nextElement();
                         if (path1 != null && path2 != null)
                         {
                             if (!path1.Equals(path2))
@@ -3641,7 +3641,7 @@ namespace com.renvonix.design.server {
                 ForwardIterator iter = designSubAssemblyMembers.start();
                 while (!iter.atEnd())
                 {
-                    DesignSubAssemblyMember current = (DesignSubAssemblyMember) ((java.util.Enumeration) iter).nextElement();
+                    DesignSubAssemblyMember current = (DesignSubAssemblyMember)iter.nextElement();
                     Sequence sequence = current.getPath();
 
                     if (sequence.size() == inputGuidPath.size())
@@ -3652,8 +3652,8 @@ namespace com.renvonix.design.server {
 
                         while (isTheSame && !enumeration1.atEnd() && !enumeration2.atEnd())
                         {
-                            com.renvonix.utils.Guid path1 = (com.renvonix.utils.Guid) ((java.util.Enumeration) enumeration1).nextElement();
-                            com.renvonix.utils.Guid path2 = (com.renvonix.utils.Guid) ((java.util.Enumeration) enumeration2).nextElement();
+                            com.renvonix.utils.Guid path1 = (com.renvonix.utils.Guid)enumeration1.nextElement();
+                            com.renvonix.utils.Guid path2 = (com.renvonix.utils.Guid)enumeration2.nextElement();
                             if (path1 != null && path2 != null)
                             {
                                 if (!path1.Equals(path2))
@@ -3754,7 +3754,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = configList.start();
 			while (!iter.atEnd())
 			{
-				AssemblyExplodedView curExplosion = (AssemblyExplodedView) ((java.util.Enumeration) iter).nextElement();
+				AssemblyExplodedView curExplosion = (AssemblyExplodedView)iter.nextElement();
 				returnValue.add(removeAssemblyExplodedView(curExplosion));
 			}
 			
@@ -3802,7 +3802,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = matings.start();
 			while (!iter.atEnd())
 			{
-				Mating current = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating current = (Mating)iter.nextElement();
 				if (current is InterDesignMating && ((InterDesignMating) current).getMaster().getGuid().Equals(guid))
 					removedMatings.add(current);
 			}
@@ -3810,7 +3810,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator removeIter = removedMatings.start();
 			while (!removeIter.atEnd())
 			{
-				matings.remove(((java.util.Enumeration) removeIter).nextElement());
+				matings.remove(removeIter.nextElement());
 			}
 			
 			inputInclusion.removeMaster(guid);
@@ -3828,7 +3828,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = matingList.start();
 			while (!iter.atEnd())
 			{
-				Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating mating = (Mating)iter.nextElement();
 				returnValue.add(removeMating(mating, resetToOldPosition, breakAssociativity));
 			}
 			
@@ -3875,7 +3875,7 @@ namespace com.renvonix.design.server {
 			
 			while (!iter.atEnd())
 			{
-				Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating mating = (Mating)iter.nextElement();
 				if (mating.isInterDesignMating() && !mating.isSuppressed() && !mating.isApplied())
 				{
 					mating.apply(false);
@@ -3898,7 +3898,7 @@ namespace com.renvonix.design.server {
 			
 			while (!iter.atEnd())
 			{
-				Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating mating = (Mating)iter.nextElement();
 				if (mating.isInterDesignMating() && mating.isApplied())
 				{
 					mating.unApply();
@@ -3969,7 +3969,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = matings.start();
 			while (!iter.atEnd())
 			{
-				Mating mating = (Mating) ((java.util.Enumeration) iter).nextElement();
+				Mating mating = (Mating)iter.nextElement();
 				mating.checkStatus();
 			}
 		}
@@ -3986,7 +3986,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = returnData.start();
 			while (!iter.atEnd())
 			{
-				DesignMember member = (DesignMember) ((java.util.Enumeration) iter).nextElement();
+				DesignMember member = (DesignMember)iter.nextElement();
 				com.renvonix.topology.ISolidBody solidBody = (member.hasOverride()?member.getOverride():member.getSolidBody(null, configID));
 				if (solidBody is com.renvonix.design.light.LightPartWorkspace.LightSolidBody)
 				{
@@ -4023,7 +4023,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = returnData.start();
 			while (!iter.atEnd())
 			{
-				DesignMember member = (DesignMember) ((java.util.Enumeration) iter).nextElement();
+				DesignMember member = (DesignMember)iter.nextElement();
 				if (excludedMembers.contains(member))
 					continue;
 
@@ -4048,7 +4048,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = returnData.start();
 			while (!iter.atEnd())
 			{
-				DesignMember member = (DesignMember) ((java.util.Enumeration) iter).nextElement();
+				DesignMember member = (DesignMember)iter.nextElement();
 				if (!excludedMembers.contains(member))
 				{
 					com.renvonix.topology.ISolidBody solidBody = (member.hasOverride()?member.getOverride():member.getSolidBody());
@@ -4115,7 +4115,7 @@ namespace com.renvonix.design.server {
 			int currentCount = 0;
 			while (!iter.atEnd())
 			{
-				DesignMember member = (DesignMember) ((java.util.Enumeration) iter).nextElement();
+				DesignMember member = (DesignMember)iter.nextElement();
 				
 				IDesignPart part = member.getPart();
 				if (part != null)
@@ -4149,18 +4149,18 @@ namespace com.renvonix.design.server {
 			
 			while (!inclusionsIter.atEnd())
 			{
-				DesignInclusion inclusion = (DesignInclusion) ((java.util.Enumeration) inclusionsIter).nextElement();
+				DesignInclusion inclusion = (DesignInclusion)inclusionsIter.nextElement();
 				ForwardIterator mastersIter = inclusion.getMasters().start();
 				
 				while (!mastersIter.atEnd())
 				{
-					DesignMaster master = (DesignMaster) ((java.util.Enumeration) mastersIter).nextElement();
+					DesignMaster master = (DesignMaster)mastersIter.nextElement();
 					bool found = false;
 					
 					ForwardIterator matingsIter = matings.start();
 					while (!matingsIter.atEnd())
 					{
-						Mating mating = (Mating) ((java.util.Enumeration) matingsIter).nextElement();
+						Mating mating = (Mating)matingsIter.nextElement();
 						if (mating.isInterDesignMating() && ((InterDesignMating) mating).getMaster().getGuid().Equals(master.getGuid()))
 						{
 							found = true;
@@ -4180,11 +4180,11 @@ namespace com.renvonix.design.server {
 				{
 					designSession.beginIntermediateUpdate();
 					designSession.regenerateForInterDesignMating(bWantSilentUpdate);
-					((com.renvonix.engineering.server.IEngineeringSessionReplicatedInternal)designSession).makeDirtyInternal();
+                    designSession.makeDirtyInternal();
 					designSession.endIntermediateUpdate();
 					
 					if ((masterSession != null) && !bWantSilentUpdate)
-						masterSession.getObservationContext().newModifyNote(((IDesignSession) designSession).getWorkspace().getOwnedDesign(), null);
+						masterSession.getObservationContext().newModifyNote(designSession.getWorkspace().getOwnedDesign(), null);
 				}
 				
 				changedMasters.clear();
@@ -4196,11 +4196,11 @@ namespace com.renvonix.design.server {
 			ForwardIterator inclusionsIter = inclusions.start();
 			while (!inclusionsIter.atEnd())
 			{
-				DesignInclusion inclusion = (DesignInclusion) ((java.util.Enumeration) inclusionsIter).nextElement();
+				DesignInclusion inclusion = (DesignInclusion)inclusionsIter.nextElement();
 				ForwardIterator mastersIter = inclusion.getMasters().start();
 				while (!mastersIter.atEnd())
 				{
-					DesignMaster master = (DesignMaster) ((java.util.Enumeration) mastersIter).nextElement();
+					DesignMaster master = (DesignMaster)mastersIter.nextElement();
 					master.getProxy().updateCache();
 				}
 			}
@@ -4211,13 +4211,13 @@ namespace com.renvonix.design.server {
 			ForwardIterator iterator = getMatings().start();
 			while (!iterator.atEnd())
 			{
-				Mating mating = (Mating) ((java.util.Enumeration) iterator).nextElement();
+				Mating mating = (Mating)iterator.nextElement();
 				com.renvonix.design.ops.DesignAssemblyOperation op = mating.getOperationLocal();
 				Sequence opTargets = op.getTargetProxies();
 				ForwardIterator targetIter = opTargets.start();
 				while (!targetIter.atEnd())
 				{
-					com.renvonix.design.ops.OperationTargetProxy proxy = (com.renvonix.design.ops.OperationTargetProxy) ((java.util.Enumeration) targetIter).nextElement();
+					com.renvonix.design.ops.OperationTargetProxy proxy = (com.renvonix.design.ops.OperationTargetProxy)targetIter.nextElement();
 					proxy.updateCache();
 				}
 			}

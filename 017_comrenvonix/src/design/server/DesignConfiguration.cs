@@ -43,7 +43,7 @@ namespace com.renvonix.design.server
 		public abstract bool isUnlocked();
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
-		public DesignConfiguration(System.String name, java.lang.Integer configurationId, Design design, bool isInDesignTable, int controlSetting, int customLocks, int defaultColor) : this(name, configurationId, design, isInDesignTable, controlSetting, customLocks, defaultColor, (IDesignConfiguration) null, 0)
+		public DesignConfiguration(System.String name, java.lang.Integer configurationId, Design design, bool isInDesignTable, int controlSetting, int customLocks, int defaultColor) : this(name, configurationId, design, isInDesignTable, controlSetting, customLocks, defaultColor, null, 0)
 		{
 		}
 		
@@ -109,73 +109,73 @@ namespace com.renvonix.design.server
 		public virtual IAssemblyExplodedView getAssemblyExplodedView()
 		{
 			IAssemblyExplodedView result = null;
-			return (IAssemblyExplodedView)result;
+			return result;
 		}
 		
 		public virtual DesignState getCurrentState()
 		{
 			DesignState result = currentState;
-			return (DesignState) result;
+			return result;
 		}
 		
 		public virtual DesignSectionView getCurrentSectionView()
 		{
 			DesignSectionView result = currentDesignSectionView;
-			return (DesignSectionView) result;
+			return result;
 		}
 		
 		public virtual Design getDesign()
 		{
 			Design result = design;
-			return (Design) result;
+			return result;
 		}
 		
 		public virtual com.fenvovio.jgl.Container getHiddenItems()
 		{
 			com.fenvovio.jgl.Container result = hiddenItems;
-			return (com.fenvovio.jgl.Container) result;
+			return result;
 		}
 		
 		public virtual com.fenvovio.jgl.Container getOverridenColorMap()
 		{
 			com.fenvovio.jgl.Container result = overridenColorMap;
-			return (com.fenvovio.jgl.Container) result;
+			return result;
 		}
 		
 		public virtual com.fenvovio.jgl.Container getOverridenParamsMap()
 		{
 			com.fenvovio.jgl.Container result = overridenParamsMap;
-			return (com.fenvovio.jgl.Container) result;
+			return result;
 		}
 		
 		public virtual com.fenvovio.jgl.Container getoverridenPropertiesMap()
 		{
 			com.fenvovio.jgl.Container result = overridenPropertiesMap;
-			return (com.fenvovio.jgl.Container) result;
+			return result;
 		}
 		
 		public virtual com.fenvovio.jgl.Container getOverridenInclusionsMap()
 		{
 			com.fenvovio.jgl.Container result = overridenInclusionsMap;
-			return (com.fenvovio.jgl.Container) result;
+			return result;
 		}
 		
 		public virtual com.fenvovio.jgl.Container getSuppressedItems()
 		{
 			com.fenvovio.jgl.Container result = suppressedItems;
-			return (com.fenvovio.jgl.Container) result;
+			return result;
 		}
 		
 		public virtual com.fenvovio.jgl.Map getSlaveInfoBagMap()
 		{
 			com.fenvovio.jgl.Map result = slaveInfoBagMap;
-			return (com.fenvovio.jgl.Map) result;
+			return result;
 		}
 		
 		public virtual com.fenvovio.jgl.Map getStateInfoBagMap()
 		{
 			com.fenvovio.jgl.Map result = stateInfoBagMap;
-			return (com.fenvovio.jgl.Map) result;
+			return result;
 		}
 		
 		public virtual bool isDirty()
@@ -994,19 +994,19 @@ namespace com.renvonix.design.server
 		public virtual int getControlSetting()
 		{
 			int result = localControlSetting;
-			return (int) result;
+			return result;
 		}
 		
 		public virtual int getCustomLocks()
 		{
 			int result = customLocks;
-			return (int) result;
+			return result;
 		}
 		
 		public virtual int getDefaultColor()
 		{
 			int result = defaultColor;
-			return (int) result;
+			return result;
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getDimensionsForSketch(DesignSketch targetSketch)
@@ -1019,7 +1019,7 @@ namespace com.renvonix.design.server
 				DesignStateInfoBag info = (DesignStateInfoBag) dimObj;
 				result = info.sketchDimensions;
 			}
-			return (com.fenvovio.jgl.Sequence) result;
+			return result;
 		}
 		
 		public virtual FigureUV getFigureForSketch(DesignSketch targetSketch)
@@ -1032,7 +1032,7 @@ namespace com.renvonix.design.server
 				DesignStateInfoBag info = (DesignStateInfoBag) figObj;
 				result = info.sketchDisplayFigure;
 			}
-			return (FigureUV) result;
+			return result;
 		}
 		
 		public virtual IGeometryXYZ getGeometryXYZForState(IDesignState targetDesignState)
@@ -1045,7 +1045,7 @@ namespace com.renvonix.design.server
 				DesignStateInfoBag info = (DesignStateInfoBag) geomObj;
 				result = info.refGeometry;
 			}
-			return (IGeometryXYZ) result;
+			return result;
 		}
 		
 		public virtual void  clearFigureForSketch(DesignSketch targetSketch, IDesignState defineSketchState)
@@ -1066,7 +1066,7 @@ namespace com.renvonix.design.server
 				DesignStateInfoBag info = (DesignStateInfoBag) figObj;
 				result = info.sketchXYZDisplayFigure;
 			}
-			return (FigureXYZ) result;
+			return result;
 		}
 		
 		public virtual void  clearFigureForSketchXYZ(com.renvonix.design.server.sketchXYZ.DesignSketchXYZ targetSketch)
@@ -1084,13 +1084,13 @@ namespace com.renvonix.design.server
 				DesignStateInfoBag info = (DesignStateInfoBag) holeNodes;
 				result = info.holeCenterNodes;
 			}
-			return (com.fenvovio.jgl.Sequence) result;
+			return result;
 		}
 		
 		public virtual DesignSlaveInfoBag getInfoBagForSlave(DesignSlave targetSlave)
 		{
 			DesignSlaveInfoBag bag = (DesignSlaveInfoBag) slaveInfoBagMap.get(targetSlave);
-			return (DesignSlaveInfoBag) bag;
+			return bag;
 		}
 		
 		public virtual VectorXYZ getHoleLengthVector(IDesignState targetDesignState)
@@ -1103,7 +1103,7 @@ namespace com.renvonix.design.server
 				DesignStateInfoBag info = (DesignStateInfoBag) holeLength;
 				result = info.holeLengthVector;
 			}
-			return (VectorXYZ) result;
+			return result;
 		}
 		
 		public virtual VectorXYZ getThreadLengthVector(IDesignState targetDesignState)
@@ -1116,7 +1116,7 @@ namespace com.renvonix.design.server
 				DesignStateInfoBag info = (DesignStateInfoBag) threadLength;
 				result = info.threadLengthVector;
 			}
-			return (VectorXYZ) result;
+			return result;
 		}
 		
 		public virtual void  clearStateInfoBagForDesignState(IDesignState targetState)
@@ -1127,7 +1127,7 @@ namespace com.renvonix.design.server
 		public virtual java.lang.Integer getId()
 		{
 			java.lang.Integer result = id;
-			return (java.lang.Integer) result;
+			return result;
 		}
 		
 		public virtual java.lang.Integer getInclusionConfiguration(IDesignInclusion inclusion)
@@ -1142,13 +1142,13 @@ namespace com.renvonix.design.server
 			{
 				result = (java.lang.Integer) configData.first;
 			}
-			return (java.lang.Integer) result;
+			return result;
 		}
 		
 		public virtual System.Object getInclusionOverrideConfigData(IDesignInclusion inclusion)
 		{
 			System.Object result = overridenInclusionsMap.get(inclusion);
-			return (System.Object) result;
+			return result;
 		}
 		
 		public virtual System.String getInclusionConfigName(IDesignInclusion inclusion)
@@ -1163,13 +1163,13 @@ namespace com.renvonix.design.server
 				// by setInclusionConfiguration.
 				result = (System.String) ((com.fenvovio.jgl.Pair) configData.second).first;
 			}
-			return (System.String) result;
+			return result;
 		}
 		
 		public virtual System.String getName()
 		{
 			System.String result = name;
-			return (System.String) result;
+			return result;
 		}
 		
 		public virtual System.Object getParameterExpression(IParameter parameter)
@@ -1196,13 +1196,13 @@ namespace com.renvonix.design.server
 					}
 				}
 			}
-			return (System.Object) result;
+			return result;
 		}
 		
 		public virtual Profile getStandardDesignProperties()
 		{
 			// determine the current set of design properties as contained in the overriden properties table
-			Profile props = (Profile) ((IWorkspace) ((DesignComponent) design).getOwner()).getProperty("standardDesignProperties");
+			Profile props = (Profile)design.getOwner().getProperty("standardDesignProperties");
 			Profile returnProps;
 			// With no property overrides the workspace profile itself is returned. Otherwise a
 			// memberwise clone is changed, so overrides never write into the shared profile.
@@ -1233,7 +1233,7 @@ namespace com.renvonix.design.server
 				}
 				returnProps = modifiedProps;
 			}
-			return (Profile) returnProps;
+			return returnProps;
 		}
 		
 		public virtual java.lang.Integer getReflectivity(System.Object member)
@@ -1423,25 +1423,25 @@ namespace com.renvonix.design.server
 		public virtual bool isInclusionOverriden(IDesignInclusion inclusion)
 		{
 			bool result = (overridenInclusionsMap.get(inclusion) != null)?true:false;
-			return (bool) result;
+			return result;
 		}
 		
 		public virtual bool isParameterOverriden(IParameter parameter)
 		{
 			bool result = (overridenParamsMap.get(parameter) != null)?true:false;
-			return (bool) result;
+			return result;
 		}
 		
 		public virtual bool isPropertyOverriden(System.String property)
 		{
 			bool result = (overridenPropertiesMap.get(property) != null)?true:false;
-			return (bool) result;
+			return result;
 		}
 		
 		public virtual bool isInSyncWithActiveConfig()
 		{
 			bool result = true;
-			return (bool) result;
+			return result;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -1629,7 +1629,7 @@ namespace com.renvonix.design.server
 					{
 						// Every IDesignState key is treated as a DesignState with a name. Sketch
 						// keys sharing the same bags are not listed.
-						System.String designStateName = ((NamedDesignInhabitant) (DesignState) key).getName();
+						System.String designStateName = ((DesignState)key).getName();
 						DesignStateInfoBag info = (DesignStateInfoBag) stateInfoBagMap.get(key);
 						System.String errs = "...";
 						if (info.errors != null)
@@ -1723,7 +1723,7 @@ namespace com.renvonix.design.server
 				result = curState.getStateID();
 			else
 				result = - 1;
-			return (int) result;
+			return result;
 		}
 		
 		public static bool isHideFeatureColorsBitSet(int targetBits)
@@ -1731,13 +1731,13 @@ namespace com.renvonix.design.server
 			// Flags count as set when the mask bit is present. This relies on the bit constants
 			// being positive single bits.
 			bool result = ((targetBits & HIDE_FEATURE_COLORS_BIT) > 0)?true:false;
-			return (bool) result;
+			return result;
 		}
 		
 		public static bool isUsePartColorBitSet(int targetBits)
 		{
 			bool result = ((targetBits & USE_PART_COLOR_BIT) > 0)?true:false;
-			return (bool) result;
+			return result;
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

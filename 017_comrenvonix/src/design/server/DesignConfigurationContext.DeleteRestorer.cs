@@ -45,7 +45,7 @@ namespace com.renvonix.design.server
 				bool bl = true;
 				if (this.isParameter)
 				{
-					ForwardIterator iter = (ForwardIterator) this.dependencyList.start();
+					ForwardIterator iter = this.dependencyList.start();
 					while (!iter.atEnd())
 					{
 						Pair pair = (Pair) iter.get();
@@ -62,7 +62,7 @@ namespace com.renvonix.design.server
 				}
 				else
 				{
-					ForwardIterator iter = (ForwardIterator) this.recorderList.start();
+					ForwardIterator iter = this.recorderList.start();
 					while (!iter.atEnd())
 					{
 						Pair pair = (Pair) iter.get();
@@ -99,7 +99,7 @@ namespace com.renvonix.design.server
 						}
 						iter.advance();
 					}
-					iter = (ForwardIterator) this.suppressedList.start();
+					iter = this.suppressedList.start();
 					while (!iter.atEnd())
 					{
 						DesignConfiguration currentConfig = (DesignConfiguration) iter.get();
@@ -108,21 +108,21 @@ namespace com.renvonix.design.server
 						currentConfig.setSuppression(this.item, this.undo);
 						iter.advance();
 					}
-					iter = (ForwardIterator) this.visibilityList.start();
+					iter = this.visibilityList.start();
 					while (!iter.atEnd())
 					{
 						DesignConfiguration currentConfig = (DesignConfiguration) iter.get();
 						currentConfig.setVisibility(this.item, !this.undo);
 						iter.advance();
 					}
-					iter = (ForwardIterator) this.flexibilityList.start();
+					iter = this.flexibilityList.start();
 					while (!iter.atEnd())
 					{
 						DesignAssemblyConfiguration currentConfig = (DesignAssemblyConfiguration) iter.get();
 						currentConfig.setInclusionFlexibility((DesignInclusion) this.item, this.undo);
 						iter.advance();
 					}
-					iter = (ForwardIterator) this.colorList.start();
+					iter = this.colorList.start();
 					while (!iter.atEnd())
 					{
 						Pair pair = (Pair) iter.get();
@@ -144,7 +144,7 @@ namespace com.renvonix.design.server
 							config.removeColorProperties(this.item);
 						iter.advance();
 					}
-					iter = (ForwardIterator) this.inclusionSectionList.start();
+					iter = this.inclusionSectionList.start();
 					while (!iter.atEnd())
 					{
 						Pair pair = (Pair) iter.get();
@@ -156,7 +156,7 @@ namespace com.renvonix.design.server
 							config.removeInclusionOverride((IDesignInclusion) this.item);
 						iter.advance();
 					}
-					iter = (ForwardIterator) this.inclusionList.start();
+					iter = this.inclusionList.start();
 					while (!iter.atEnd())
 					{
 						Pair pair = (Pair) iter.get();
@@ -170,14 +170,14 @@ namespace com.renvonix.design.server
 							config.removeInclusionOverride(targetInclusion);
 						iter.advance();
 					}
-					iter = (ForwardIterator) this.currentSectionViewList.start();
+					iter = this.currentSectionViewList.start();
 					while (iter.hasMoreElements())
 					{
 						DesignConfiguration currentConfig = (DesignConfiguration) iter.get();
 						currentConfig.setCurrentSectionView(this.undo ? (DesignSectionView) this.item : null, true);
 						iter.advance();
 					}
-					iter = (ForwardIterator) this.explodedViewList.start();
+					iter = this.explodedViewList.start();
 					while (iter.hasMoreElements())
 					{
 						DesignAssemblyConfiguration currentConfig = (DesignAssemblyConfiguration) iter.get();

@@ -30,7 +30,7 @@ namespace com.renvonix.design.server
 			public override void restore()
 			{
 				bool bl = true;
-				ForwardIterator iter = (ForwardIterator) this.undoValues.start();
+				ForwardIterator iter = this.undoValues.start();
 				while (!iter.atEnd())
 				{
 					Pair pair = (Pair) iter.get();

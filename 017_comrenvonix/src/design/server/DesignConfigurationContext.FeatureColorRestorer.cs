@@ -36,7 +36,7 @@ namespace com.renvonix.design.server
 			{
 				bool y = true;
 				HashSet cleanUpCacheIds = new HashSet();
-				ForwardIterator iter = (ForwardIterator) this.undoValues.start();
+				ForwardIterator iter = this.undoValues.start();
 				while (!iter.atEnd())
 				{
 					Pair pair = (Pair) iter.get();

@@ -29,7 +29,7 @@ namespace com.renvonix.design.server
 			public override void restore()
 			{
 				bool p = true;
-				ForwardIterator iter = (ForwardIterator) this.undoValues.start();
+				ForwardIterator iter = this.undoValues.start();
 				while (!iter.atEnd())
 				{
 					Pair pair = (Pair) iter.get();

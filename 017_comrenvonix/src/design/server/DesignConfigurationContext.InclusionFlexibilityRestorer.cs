@@ -28,7 +28,7 @@ namespace com.renvonix.design.server
 			public override void restore()
 			{
 				bool xe = true;
-				ForwardIterator iter = (ForwardIterator) this.inclusionRestorers.start();
+				ForwardIterator iter = this.inclusionRestorers.start();
 				while (iter.hasMoreElements())
 				{
 					Pair pair = (Pair) iter.get();

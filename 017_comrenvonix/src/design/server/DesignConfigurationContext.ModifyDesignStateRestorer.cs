@@ -28,7 +28,7 @@ namespace com.renvonix.design.server
 			public override void restore()
 			{
 				bool bl = true;
-				ForwardIterator iter = (ForwardIterator) this.recorderList.start();
+				ForwardIterator iter = this.recorderList.start();
 				while (iter.hasMoreElements())
 				{
 					DesignPartConfiguration configuration = (DesignPartConfiguration) iter.get();

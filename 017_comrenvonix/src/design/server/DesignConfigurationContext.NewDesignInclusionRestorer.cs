@@ -31,25 +31,25 @@ namespace com.renvonix.design.server
 			public override void restore()
 			{
 				bool w = true;
-				ForwardIterator iter = (ForwardIterator) this.suppressedList.start();
+				ForwardIterator iter = this.suppressedList.start();
 				while (!iter.atEnd())
 				{
 					DesignConfiguration config = (DesignConfiguration) iter.get();
 					config.setSuppression(this.inclusion, !this.undo);
 					iter.advance();
 				}
-				iter = (ForwardIterator) this.hiddenList.start();
+				iter = this.hiddenList.start();
 				while (!iter.atEnd())
 				{
 					DesignConfiguration config = (DesignConfiguration) iter.get();
-					ForwardIterator hiddenObjIter = (ForwardIterator) this.inclusion.getMembers().start();
+					ForwardIterator hiddenObjIter = this.inclusion.getMembers().start();
 					while (!hiddenObjIter.atEnd())
 					{
 						config.setVisibility((IVisibleServer) hiddenObjIter.nextElement(), this.undo);
 					}
 					iter.advance();
 				}
-				iter = (ForwardIterator) this.dirtyList.start();
+				iter = this.dirtyList.start();
 				while (!iter.atEnd())
 				{
 					DesignConfiguration config = (DesignConfiguration) iter.get();

@@ -33,14 +33,14 @@ namespace com.renvonix.design.server
 			public override void restore()
 			{
 				bool bl = true;
-				ForwardIterator iter = (ForwardIterator) this.suppressedList.start();
+				ForwardIterator iter = this.suppressedList.start();
 				while (!iter.atEnd())
 				{
 					DesignConfiguration config = (DesignConfiguration) iter.get();
 					config.setSuppression(this.state, !this.undo);
 					iter.advance();
 				}
-				iter = (ForwardIterator) this.dirtyList.start();
+				iter = this.dirtyList.start();
 				while (!iter.atEnd())
 				{
 					DesignConfiguration config = (DesignConfiguration) iter.get();
@@ -49,7 +49,7 @@ namespace com.renvonix.design.server
 					config.setDirty(!this.undo);
 					iter.advance();
 				}
-				iter = (ForwardIterator) this.recorderList.start();
+				iter = this.recorderList.start();
 				while (iter.hasMoreElements())
 				{
 					Pair pair = (Pair) iter.get();

@@ -33,21 +33,21 @@ namespace com.renvonix.design.server
 			public override void restore()
 			{
 				bool bl = true;
-				ForwardIterator iter = (ForwardIterator) this.suppressedList.start();
+				ForwardIterator iter = this.suppressedList.start();
 				while (!iter.atEnd())
 				{
 					DesignConfiguration config = (DesignConfiguration) iter.get();
 					config.setSuppression(this.mating, !this.undo);
 					iter.advance();
 				}
-				iter = (ForwardIterator) this.dirtyList.start();
+				iter = this.dirtyList.start();
 				while (!iter.atEnd())
 				{
 					DesignConfiguration config = (DesignConfiguration) iter.get();
 					config.setDirty(!this.undo);
 					iter.advance();
 				}
-				iter = (ForwardIterator) this.virtualList.start();
+				iter = this.virtualList.start();
 				while (!iter.atEnd())
 				{
 					Pair pair = (Pair) iter.get();
@@ -56,7 +56,7 @@ namespace com.renvonix.design.server
 					config.setSuppression(elementClosure, !this.undo);
 					iter.advance();
 				}
-				iter = (ForwardIterator) this.inclusionList.start();
+				iter = this.inclusionList.start();
 				while (!iter.atEnd())
 				{
 					Pair pair = (Pair) iter.get();

@@ -29,7 +29,7 @@ namespace com.renvonix.design.server
 			public override void restore()
 			{
 				bool r = true;
-				ForwardIterator iter = (ForwardIterator) this.expressionList.start();
+				ForwardIterator iter = this.expressionList.start();
 				while (iter.hasMoreElements())
 				{
 					Pair pair = (Pair) iter.get();
@@ -42,7 +42,7 @@ namespace com.renvonix.design.server
 						currentConfig.removeParameterOverride(this.parameter);
 					iter.advance();
 				}
-				iter = (ForwardIterator) this.dirtyList.start();
+				iter = this.dirtyList.start();
 				while (iter.hasMoreElements())
 				{
 					DesignConfiguration currentConfig = (DesignConfiguration) iter.get();

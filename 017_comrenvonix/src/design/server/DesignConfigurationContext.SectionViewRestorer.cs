@@ -28,7 +28,7 @@ namespace com.renvonix.design.server
 			public override void restore()
 			{
 				bool f = true;
-				ForwardIterator iter = (ForwardIterator) this.selectionHolder.start();
+				ForwardIterator iter = this.selectionHolder.start();
 				while (iter.hasMoreElements())
 				{
 					Pair pair = (Pair) iter.get();

@@ -32,7 +32,7 @@ namespace com.renvonix.design.server
 			public override void restore()
 			{
 				bool w = true;
-				ForwardIterator iter = (ForwardIterator) this.selectionList.start();
+				ForwardIterator iter = this.selectionList.start();
 				while (!iter.atEnd())
 				{
 					Pair pair = (Pair) iter.get();
@@ -41,7 +41,7 @@ namespace com.renvonix.design.server
 					config.setSuppression(this.target, this.undo ? suppressValue : (suppressValue ^ w));
 					iter.advance();
 				}
-				iter = (ForwardIterator) this.suppressionList.start();
+				iter = this.suppressionList.start();
 				while (iter.hasMoreElements())
 				{
 					Pair pair = (Pair) iter.get();
@@ -53,7 +53,7 @@ namespace com.renvonix.design.server
 						partConfiguration.getDesignChangeRecorder().suppressDesignState(recorderIndex);
 					iter.advance();
 				}
-				iter = (ForwardIterator) this.dirtyList.start();
+				iter = this.dirtyList.start();
 				while (!iter.atEnd())
 				{
 					DesignConfiguration config = (DesignConfiguration) iter.get();

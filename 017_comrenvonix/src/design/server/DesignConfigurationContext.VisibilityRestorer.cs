@@ -28,7 +28,7 @@ namespace com.renvonix.design.server
 			public override void restore()
 			{
 				bool i = true;
-				ForwardIterator iter = (ForwardIterator) this.selectionList.start();
+				ForwardIterator iter = this.selectionList.start();
 				while (!iter.atEnd())
 				{
 					Pair pair = (Pair) iter.get();

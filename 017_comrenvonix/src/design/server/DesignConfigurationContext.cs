@@ -126,7 +126,7 @@ namespace com.renvonix.design.server
 				return false;
 			}
 			Sequence allConfigs = getConfigurations(false);
-			ForwardIterator iter = (ForwardIterator) allConfigs.start();
+			ForwardIterator iter = allConfigs.start();
 			while (iter.hasMoreElements())
 			{
 				string currentConfigName = ((IDesignConfiguration) iter.get()).getName();
@@ -182,7 +182,7 @@ namespace com.renvonix.design.server
 			// active configuration only; other configurations are not touched.
 			Sequence refObjects = owner.getAllReferenceGeometry(true);
 			DesignConfiguration currentConfig = getActiveConfiguration();
-			ForwardIterator iter = (ForwardIterator) refObjects.start();
+			ForwardIterator iter = refObjects.start();
 			while(iter.hasMoreElements())
 			{
 				DesignState designState = (DesignState) iter.get();
@@ -247,7 +247,7 @@ namespace com.renvonix.design.server
 				// handlers all test the same bit.
 				if ((currentLocks & 1024) != 1024)
 				{
-					ForwardIterator iter = (ForwardIterator) targetSequence.start();
+					ForwardIterator iter = targetSequence.start();
 					while (!iter.atEnd())
 					{
 						Object target = iter.nextElement();
@@ -292,7 +292,7 @@ namespace com.renvonix.design.server
 				int currentLocks = currentConfig.getCurrentLocks();
 				if ((currentLocks & 1024) != 1024)
 				{
-					ForwardIterator iter = (ForwardIterator) targetSequence.start();
+					ForwardIterator iter = targetSequence.start();
 					while (!iter.atEnd())
 					{
 						Object target = iter.nextElement();
@@ -452,7 +452,7 @@ namespace com.renvonix.design.server
 					{
 						PatternMating pMating = (PatternMating ) item;
 						Sequence inclusionElements = pMating.getInclusions();
-						ForwardIterator eIter = (ForwardIterator) inclusionElements.start();
+						ForwardIterator eIter = inclusionElements.start();
 						while (eIter.hasMoreElements())
 						{
 							IDesignInclusion element = (IDesignInclusion) eIter.get();
@@ -469,7 +469,7 @@ namespace com.renvonix.design.server
 					// view does not throw.
 					if (item.Equals(currentConfig.getCurrentSectionView()))
 					{
-						currentConfig.setCurrentSectionView((DesignSectionView) null, true);
+						currentConfig.setCurrentSectionView(null, true);
 						currentSectionViewList.add(currentConfig);
 					}
 
@@ -623,7 +623,7 @@ namespace com.renvonix.design.server
 		{
 			Sequence matingRestorers = new Array();
 			
-			ForwardIterator matingsIter = (ForwardIterator) matings.start();
+			ForwardIterator matingsIter = matings.start();
 			while (!matingsIter.atEnd())
 			{
 				Mating mating = (Mating) ( matingsIter.nextElement() );
@@ -669,7 +669,7 @@ namespace com.renvonix.design.server
 				nSuppXMax = ((Integer) maxDimensions.at(3)).intValue();
 				
 				patternDimensionsMap = new HashMap();
-				ForwardIterator iter = (ForwardIterator) activePatternDimensions.start();
+				ForwardIterator iter = activePatternDimensions.start();
 				while (iter.hasMoreElements())
 				{
 					Pair keyValuePair = (Pair) iter.get();
@@ -779,7 +779,7 @@ namespace com.renvonix.design.server
 			if (dimensions != null)
 			{
 				int dimIndex = 0;
-				ForwardIterator iter = (ForwardIterator) dimensions.start();
+				ForwardIterator iter = dimensions.start();
 				while (iter.hasMoreElements())
 				{
 					int dimVal = ((Integer) iter.get()).intValue();
@@ -812,7 +812,7 @@ namespace com.renvonix.design.server
 
 			// Collect pattern dimension maps before and after the pattern change				
 			HashMap oldPatternDimensionsMap = new HashMap();
-			ForwardIterator iter = (ForwardIterator) oldPatternDimensions.start();
+			ForwardIterator iter = oldPatternDimensions.start();
 			while (iter.hasMoreElements())
 			{
 				Pair keyValuePair = (Pair) iter.get();
@@ -822,7 +822,7 @@ namespace com.renvonix.design.server
 				iter.advance();
 			}
 			HashMap activePatternDimensionsMap = new HashMap();
-			iter = (ForwardIterator) activePatternDimensions.start();
+			iter = activePatternDimensions.start();
 			while (iter.hasMoreElements())
 			{
 				Pair keyValuePair = (Pair) iter.get();
@@ -990,7 +990,7 @@ namespace com.renvonix.design.server
 				// since the configuration table entry doesn't have these properties, there is no change
 				if (!lockFlexibilityToTable)
 				{
-					ForwardIterator iter = (ForwardIterator) inclusionList.start();
+					ForwardIterator iter = inclusionList.start();
 					while (iter.hasMoreElements())
 					{
 						DesignInclusion inclusion = (DesignInclusion) iter.get();
@@ -1061,7 +1061,7 @@ namespace com.renvonix.design.server
 				if ((currentLocks & 64) == 64)
 				{
 					hiddenList.add(currentConfig);
-					ForwardIterator iter = (ForwardIterator) inclusion.getMembers().start();
+					ForwardIterator iter = inclusion.getMembers().start();
 					while (!iter.atEnd())
 					{
 						currentConfig.setVisibility((IVisibleServer) iter.nextElement(), false);
@@ -1122,7 +1122,7 @@ namespace com.renvonix.design.server
 				}
 			}
 			
-			ForwardIterator iter = (ForwardIterator) independentConfigurations.start();
+			ForwardIterator iter = independentConfigurations.start();
 			while( iter.hasMoreElements())
 			{
 				DesignConfiguration currentConfig = (DesignConfiguration) iter.nextElement();
@@ -1202,7 +1202,7 @@ namespace com.renvonix.design.server
 			// Flatten the passed-in properties 
 			Sequence theseProperties = properties2.getFlattenedProfile();
 			// Flatten the original properties (not those in the target)
-			Profile originalProperties = (Profile) ((DesignWorkspace)((DesignComponent) owner).getOwner()).getProperty("standardDesignProperties");
+			Profile originalProperties = (Profile) ((DesignWorkspace)owner.getOwner()).getProperty("standardDesignProperties");
 			Sequence originalPropertiesFlat = null;
 			if (originalProperties != null)
 			{
@@ -1215,7 +1215,7 @@ namespace com.renvonix.design.server
 			
 			// make a mapping of the base name 
 			HashMap originalPropertiesMap = new HashMap();
-			ForwardIterator iter = (ForwardIterator) originalPropertiesFlat.start();
+			ForwardIterator iter = originalPropertiesFlat.start();
 			while (iter.hasMoreElements())
 			{
 				NameValuePair currentPair = (NameValuePair) iter.get();
@@ -1225,7 +1225,7 @@ namespace com.renvonix.design.server
 			
 			// make a list of the part name-value pairs.
 			Sequence changedPropertiesList = new Array();
-			iter = (ForwardIterator) theseProperties.start();
+			iter = theseProperties.start();
 			// Have to rebuild the changes here in the initial configuration
 			while (iter.hasMoreElements())
 			{
@@ -1249,7 +1249,7 @@ namespace com.renvonix.design.server
 			}
 			
 			// if no change detected in the properties, do nothing
-			if (((Container)changedPropertiesList).size() == 0)
+			if (changedPropertiesList.size() == 0)
 			{
 				return;
 			}
@@ -1276,7 +1276,7 @@ namespace com.renvonix.design.server
 			}
 			
 			// Within this loop, we know whether we're overriding properties or not
-			iter = (ForwardIterator) changedPropertiesList.start();
+			iter = changedPropertiesList.start();
 			while(iter.hasMoreElements())
 			{
 				NameValuePair currentProperty = (NameValuePair) iter.get();
@@ -1357,7 +1357,7 @@ namespace com.renvonix.design.server
 				int currentLocks = currentConfig.getCurrentLocks();
 				if ((currentLocks & 1024) != 1024)
 				{
-					ForwardIterator iter = (ForwardIterator) targetSequence.start();
+					ForwardIterator iter = targetSequence.start();
 					while (!iter.atEnd())
 					{
 						Object target = iter.nextElement();
@@ -1401,7 +1401,7 @@ namespace com.renvonix.design.server
 				int currentLocks = currentConfig.getCurrentLocks();
 				if ((currentLocks & 1024) != 1024)
 				{
-					ForwardIterator iter = (ForwardIterator) targetSequence.start();
+					ForwardIterator iter = targetSequence.start();
 					while (!iter.atEnd())
 					{
 						Object target = iter.nextElement();
@@ -1445,7 +1445,7 @@ namespace com.renvonix.design.server
 				int currentLocks = currentConfig.getCurrentLocks();
 				if ((currentLocks & 1024) != 1024)
 				{
-					ForwardIterator iter = (ForwardIterator) targetSequence.start();
+					ForwardIterator iter = targetSequence.start();
 					while (!iter.atEnd())
 					{
 						Object target = iter.nextElement();
@@ -1497,7 +1497,7 @@ namespace com.renvonix.design.server
 				int currentLocks = currentConfig.getCurrentLocks();
 				if ((currentLocks & 1024) != 1024)
 				{
-					ForwardIterator iter = (ForwardIterator) targetSequence.start();
+					ForwardIterator iter = targetSequence.start();
 					while (!iter.atEnd())
 					{
 						Object target = iter.nextElement();
@@ -1727,7 +1727,7 @@ namespace com.renvonix.design.server
 				// Remember for each object whether it was visible or not
 				if (!lockedToTable)
 				{
-					ForwardIterator iter = (ForwardIterator) objectList.start();
+					ForwardIterator iter = objectList.start();
 					while (!iter.atEnd())
 					{
 						Object currentObject = iter.nextElement();
@@ -1823,16 +1823,16 @@ namespace com.renvonix.design.server
 				s.resetConfigurationsSyncFlag();
 			
 			
-			IDesignWorkspace iterWorkspace = ((DesignComponent) owner).getOwner();
+			IDesignWorkspace iterWorkspace = owner.getOwner();
 			// Set the properties for this workspace.  This also merges part properties stored
 			// in the configuration with the base properties.
 			Profile properties = configuration.getStandardDesignProperties();
 			if (properties != null)
-				((IWorkspace) iterWorkspace).setProperty("standardDesignProperties", properties);
+                iterWorkspace.setProperty("standardDesignProperties", properties);
 			
 			// Have to restore the parameters that were overriden in the new configuration
 			activateParametersForConfiguration(configuration.getId(), null);
-			ForwardIterator paramsIter = (ForwardIterator) owner.getParameters().start();
+			ForwardIterator paramsIter = owner.getParameters().start();
 			while (!paramsIter.atEnd())
 			{
 				Parameter parameter = (Parameter) paramsIter.nextElement();
@@ -1848,7 +1848,7 @@ namespace com.renvonix.design.server
 			}
 
 			// We must make sure that items hidden in this configuration are displayed
-			ForwardIterator iterDisplays = (ForwardIterator) oldConfiguration.getHiddenItems().start();
+			ForwardIterator iterDisplays = oldConfiguration.getHiddenItems().start();
 			while(iterDisplays.hasMoreElements())
 			{
 				Object item = iterDisplays.get();
@@ -1857,7 +1857,7 @@ namespace com.renvonix.design.server
 				iterDisplays.advance();
 			}
 			
-			ForwardIterator iterHides = (ForwardIterator) configuration.getHiddenItems().start();
+			ForwardIterator iterHides = configuration.getHiddenItems().start();
 			while(iterHides.hasMoreElements())
 			{
 				Object item = iterHides.get();
@@ -1917,7 +1917,7 @@ namespace com.renvonix.design.server
 				if (cachedValues != null)
 				{
 					Sequence values = new Array();
-					ForwardIterator iter = (ForwardIterator) targetParams.start();
+					ForwardIterator iter = targetParams.start();
 					while (iter.hasMoreElements())
 					{
 						Parameter parameter = (Parameter) iter.get();
@@ -1945,7 +1945,7 @@ namespace com.renvonix.design.server
 						activateParametersForConfiguration(currentConfig.getId(), null);
 
 					Sequence values = new Array();
-					ForwardIterator iter = (ForwardIterator) targetParams.start();
+					ForwardIterator iter = targetParams.start();
 					while (iter.hasMoreElements())
 					{
 						Parameter parameter = (Parameter) iter.get();
@@ -1962,7 +1962,7 @@ namespace com.renvonix.design.server
 			if (savedOwnerUpdateValues != null)
 				activateParametersForConfiguration(activeConfiguration.getId(), savedOwnerUpdateValues);
 			Sequence activeParamValues = new Array();
-			ForwardIterator activeIter = (ForwardIterator) targetParams.start();
+			ForwardIterator activeIter = targetParams.start();
 			while (activeIter.hasMoreElements())
 			{
 				Parameter parameter = (Parameter) activeIter.get();
@@ -1991,7 +1991,7 @@ namespace com.renvonix.design.server
 				if (cachedValues != null)
 				{
 					values = new Array();
-					ForwardIterator iter = (ForwardIterator) targetParams.start();
+					ForwardIterator iter = targetParams.start();
 					while (iter.hasMoreElements())
 					{
 						Parameter parameter = (Parameter) iter.get();
@@ -2013,7 +2013,7 @@ namespace com.renvonix.design.server
 			if (values == null)
 			{
 				values = new Array();
-				ForwardIterator iter = (ForwardIterator) targetParams.start();
+				ForwardIterator iter = targetParams.start();
 				while (iter.hasMoreElements())
 				{
 					Parameter parameter = (Parameter) iter.get();
@@ -2038,12 +2038,12 @@ namespace com.renvonix.design.server
 
 			Sequence previousOwnerUpdateValues = new Array();
 			Sequence parameters = owner.getParameters();
-			ForwardIterator iter = (ForwardIterator) parameters.start();
+			ForwardIterator iter = parameters.start();
 			while (!iter.atEnd())
 			{
 				Parameter parameter = (Parameter) iter.nextElement();
 				previousOwnerUpdateValues.add(parameter.getOwnerUpdateRequired());
-				Object expression = configuration.getParameterExpression((IParameter) parameter);
+				Object expression = configuration.getParameterExpression(parameter);
 				if (expression is Pair)
 				{
 					parameter.setValue(((Pair) expression).first);
@@ -2061,8 +2061,8 @@ namespace com.renvonix.design.server
 
 			if (ownerUpdateRequiredValues != null)
 			{
-				ForwardIterator paramIter = (ForwardIterator) parameters.start();
-				ForwardIterator valueIter = (ForwardIterator) ownerUpdateRequiredValues.start();
+				ForwardIterator paramIter = parameters.start();
+				ForwardIterator valueIter = ownerUpdateRequiredValues.start();
 				while (paramIter.hasMoreElements())
 				{
 					Parameter parameter = (Parameter) paramIter.get();
@@ -2075,7 +2075,7 @@ namespace com.renvonix.design.server
 
 			// Cache the parameter values of this configuration
 			HashMap parameterValues = new HashMap();
-			ForwardIterator cacheIter = (ForwardIterator) parameters.start();
+			ForwardIterator cacheIter = parameters.start();
 			while (cacheIter.hasMoreElements())
 			{
 				Parameter parameter = (Parameter) cacheIter.get();

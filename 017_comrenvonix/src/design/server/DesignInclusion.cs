@@ -125,7 +125,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 				IDesignSession session = getAssembly().getOwner().getDesignSession();
 				IDesignSessionServerOnly dsso = (IDesignSessionServerOnly)session;
 
-				((IDesignSessionReplicatedInternal)dsso).updateInactiveConfiguration( owningConfig.getId() );
+                    dsso.updateInactiveConfiguration( owningConfig.getId() );
 			}
 
 			// A configuration that stores no transform for this inclusion falls back to the active
@@ -201,7 +201,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 				IDesignSession session = getAssembly().getOwner().getDesignSession();
 				IDesignSessionServerOnly dsso = (IDesignSessionServerOnly)session;
 
-				((IDesignSessionReplicatedInternal)dsso).updateInactiveConfiguration( owningConfig.getId() );
+                    dsso.updateInactiveConfiguration( owningConfig.getId() );
 			}
 
 			TransformXYZ xform = null;
@@ -304,7 +304,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 		
 		if( transformListeners != null && !transformListeners.isEmpty() )
 		{
-			ForwardIterator iter = (ForwardIterator)transformListeners.start();
+			ForwardIterator iter = transformListeners.start();
 
 			while( !iter.atEnd() )
 			{
@@ -314,7 +314,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 		}
 		
 		// it's a member-level send transform - so go update it's existing inclusions
-		ForwardIterator iter2 = (ForwardIterator)members.start();
+		ForwardIterator iter2 = members.start();
 		while( !iter2.atEnd() )
 		{
 			DesignMember member = (DesignMember)iter2.nextElement();
@@ -481,7 +481,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 	{
 		DesignInclusion me = this;
 
-		IDesign design = (IDesign) getWorkspace().getDesignForVersion( version, true, includedDesignConfigID );
+		IDesign design = getWorkspace().getDesignForVersion(version, true, includedDesignConfigID);
 
 		//	-- check and see if we even have it
 		
@@ -539,7 +539,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 		int replaceIndex = 0;  // position of this inclusion
 		IDesign subDesign = getIncludedDesign();
 		Sequence inclusions = assembly.getInclusions();
-		ForwardIterator iter = (ForwardIterator)inclusions.start();
+		ForwardIterator iter = inclusions.start();
 
 		while( !iter.atEnd() )
 		{
@@ -683,7 +683,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 
 	public virtual DesignMaster findMaster( com.renvonix.design.ops.OperationTargetProxy proxy )
 	{
-		ForwardIterator iter = (ForwardIterator)masters.start();
+		ForwardIterator iter = masters.start();
 		
 		while( !iter.atEnd() )
 		{
@@ -998,7 +998,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 	public virtual void removeMaster( Guid inputGuid )
 	{
 		DesignMaster toDelete = null;
-		ForwardIterator iter = (ForwardIterator)masters.start();
+		ForwardIterator iter = masters.start();
 
 		while( !iter.atEnd() )
 		{
@@ -1062,7 +1062,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 		guidToMemberMap.clear();
 		subToNewMemberMap.clear();
 
-		ForwardIterator iter = (ForwardIterator)members.start();
+		ForwardIterator iter = members.start();
 
 		while( !iter.atEnd() )
 		{
@@ -1194,7 +1194,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 		if( owningPattern != null )
 			owningPattern.deleteElement( this );
 		
-		ForwardIterator iter = (ForwardIterator)members.start();
+		ForwardIterator iter = members.start();
 		
 		while( !iter.atEnd() )
 		{
@@ -1207,7 +1207,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 		if( owningPattern != null )
 			owningPattern.restoreElement( this );
 		
-		ForwardIterator iter = (ForwardIterator)members.start();
+		ForwardIterator iter = members.start();
 		
 		while( !iter.atEnd() )
 		{
@@ -1236,7 +1236,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 
 	public virtual void updateDesign( DesignSession session)
 	{
-		updateDesign( session, false, (Integer)null );
+		updateDesign( session, false, null);
 	}
 	
 	/// <summary>
@@ -1255,7 +1255,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 		// version moves to the workspace's current version, while originalVersion keeps the
 		// version this inclusion was created with.
 		if( subDesign != null )
-			version = ((IDesignWorkspace)subDesign.getOwner()).getCurrentVersion();
+			version = subDesign.getOwner().getCurrentVersion();
 		
 		//light parts
 		if( subDesign is com.renvonix.design.light.LightPartWorkspace.LightPart )
@@ -1306,7 +1306,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 			Sequence masters = getMasters();
 			HashSet slaves = subDesign.getSlaves();
 
-			ForwardIterator iter = (ForwardIterator)slaves.start();
+			ForwardIterator iter = slaves.start();
 			while( !iter.atEnd() )
 			{
 				IDesignSlave slave = (IDesignSlave)iter.nextElement();
@@ -1316,7 +1316,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 				if( slave.getMaster() == null )
 				{
 					// attempt to fix ?? (related issues within design involved)
-					ForwardIterator iter2 = (ForwardIterator)masters.start();
+					ForwardIterator iter2 = masters.start();
 
 					while( !iter2.atEnd() )
 					{
@@ -1346,7 +1346,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 				includedDesignConfigID = subAssembly.getActiveConfiguration().getId();
 
 			if( deepUpdate )
-				((DesignAssembly)subAssembly).updateAllVersions( deepUpdate, (RepositoryVersionReference)null, (HashMap)null, includedDesignConfigID );
+                    subAssembly.updateAllVersions( deepUpdate, null, null, includedDesignConfigID );
 			
 			allMembers = subAssembly.getAllMembers( true );
 
@@ -1410,7 +1410,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 				}
 
 				// fix up suppressed state
-				ForwardIterator iter = (ForwardIterator)savedMembers.start();
+				ForwardIterator iter = savedMembers.start();
 				
 				while( !iter.atEnd() )
 				{
@@ -1461,7 +1461,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 		subPath2.popFront();
 
 		//Iterate through all of our inclusions
-		ForwardIterator iter = (ForwardIterator)design.getInclusions().start();
+		ForwardIterator iter = design.getInclusions().start();
 
 		while( iter.hasMoreElements() )
 		{

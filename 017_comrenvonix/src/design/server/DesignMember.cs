@@ -28,16 +28,16 @@ namespace com.renvonix.design.server
 		/// while it is null.
 		/// </summary>
 		[NonSerialized][com.ms.vjsharp.cor.JavaFlags(130)]private com.fenvovio.jgl.Sequence memberConstraints;
-		public DesignMember() : this((DesignInclusion) null, new com.fenvovio.jgl.DList(), (com.renvonix.utils.Guid) null)
+		public DesignMember() : this(null, new com.fenvovio.jgl.DList(), null)
 		{
 		}
-		public DesignMember(com.renvonix.utils.Guid guid) : this((DesignInclusion) null, new com.fenvovio.jgl.DList(), guid)
+		public DesignMember(com.renvonix.utils.Guid guid) : this(null, new com.fenvovio.jgl.DList(), guid)
 		{
 		}
-		public DesignMember(DesignInclusion inclusion) : this(inclusion, new com.fenvovio.jgl.DList(), (com.renvonix.utils.Guid) null)
+		public DesignMember(DesignInclusion inclusion) : this(inclusion, new com.fenvovio.jgl.DList(), null)
 		{
 		}
-		public DesignMember(DesignInclusion inclusion, int index, com.fenvovio.jgl.Sequence path) : this(inclusion, path, (com.renvonix.utils.Guid) null)
+		public DesignMember(DesignInclusion inclusion, int index, com.fenvovio.jgl.Sequence path) : this(inclusion, path, null)
 		{
 			// The index is pushed onto the front of the supplied path, so the caller's sequence is
 			// modified.
@@ -70,7 +70,7 @@ namespace com.renvonix.design.server
 			com.renvonix.geometry.TransformXYZ result;
 			// Passing lockedOnly true asks for the locked placement, ignoring any independent
 			// transform.
-			result = (((Member) this).getInclusion() == null)?null:inclusion.getMemberLockedOrIndependentTransform(this, configID, lockedOnly);
+			result = (this.getInclusion() == null)?null:inclusion.getMemberLockedOrIndependentTransform(this, configID, lockedOnly);
 			return result;
 		}
 		public virtual com.renvonix.geometry.TransformXYZ getLocalTransform()
@@ -78,7 +78,7 @@ namespace com.renvonix.design.server
 			DesignMember self;
 			com.renvonix.geometry.TransformXYZ result;
 			self = this;
-			if (((Member) self).getInclusion() == null)
+			if (self.getInclusion() == null)
 			{
 				result = null;
 			}
@@ -113,7 +113,7 @@ namespace com.renvonix.design.server
 		{
 			DesignInclusion self;
 			IDesignPart result;
-			self = (DesignInclusion) ((Member) this).getInclusion();
+			self = (DesignInclusion)this.getInclusion();
 			if (self == null)
 			{
 				result = null;
@@ -134,7 +134,7 @@ namespace com.renvonix.design.server
 		public virtual com.renvonix.topology.ISolidBody getSolidBody()
 		{
 			com.renvonix.topology.ISolidBody result;
-			com.renvonix.topology.ISolidBody body = getSolidBody(null, (java.lang.Integer) null);
+			com.renvonix.topology.ISolidBody body = getSolidBody(null, null);
 			result = body;
 			return result;
 		}
@@ -142,7 +142,7 @@ namespace com.renvonix.design.server
 		{
 			DesignInclusion self;
 			com.renvonix.topology.ISolidBody result;
-			self = (DesignInclusion) ((Member) this).getInclusion();
+			self = (DesignInclusion)this.getInclusion();
 			if (self == null)
 			{
 				result = null;
@@ -253,7 +253,7 @@ namespace com.renvonix.design.server
 		public virtual java.lang.Integer getMemberColorProperty(java.lang.Integer targetConfigID, int colorPropertyType)
 		{
 			java.lang.Integer result;
-			DesignInclusion inclusion = (DesignInclusion) ((Member) this).getInclusion();
+			DesignInclusion inclusion = (DesignInclusion)this.getInclusion();
 			if (inclusion == null)
 			{
 				result = null;
@@ -275,7 +275,7 @@ namespace com.renvonix.design.server
 		public override bool getMemberConfigurationIsAvailable(java.lang.Integer owningAssemblyConfigID, bool checkForSuppressed)
 		{
 			bool result;
-			DesignInclusion inclusion = (DesignInclusion) ((Member) this).getInclusion();
+			DesignInclusion inclusion = (DesignInclusion)this.getInclusion();
 			if (inclusion == null)
 			{
 				result = false;
@@ -342,7 +342,7 @@ namespace com.renvonix.design.server
 			}
 			else
 			{
-				com.renvonix.geometry.TransformXYZ transform = getTransform((java.lang.Integer) null);
+				com.renvonix.geometry.TransformXYZ transform = getTransform(null);
 				result = transform;
 			}
 			return result;
@@ -366,7 +366,7 @@ namespace com.renvonix.design.server
 		public virtual bool isFixed()
 		{
 			bool result;
-			bool b = ((Member) this).getInclusion() != null && inclusion.isFixed();
+			bool b = this.getInclusion() != null && inclusion.isFixed();
 			result = b;
 			return result;
 		}
@@ -389,7 +389,7 @@ namespace com.renvonix.design.server
 						return true;
 					}
 					member = (DesignMember) getSubMember();
-					if (member != null && member.isSuppressed(config.getInclusionConfiguration((IDesignInclusion) inclusion)))
+					if (member != null && member.isSuppressed(config.getInclusionConfiguration(inclusion)))
 					{
 						return true;
 					}
@@ -400,7 +400,7 @@ namespace com.renvonix.design.server
 		public virtual bool isUnlocked()
 		{
 			bool result;
-			if (((Member) this).getInclusion() != null && ((Member) this).getInclusion().isFlexible())
+			if (this.getInclusion() != null && this.getInclusion().isFlexible())
 			{
 				// Only a flexible inclusion can hold unlocked members; unlocked means it owns a
 				// reference set.
@@ -453,19 +453,19 @@ namespace com.renvonix.design.server
 				// New transform applied after the current one; configurations are told before
 				// dependencies are refreshed.
 				independentTransform = com.renvonix.geometry.TransformXYZ.newConcatenation(loc);
-				inclusion = (DesignInclusion) ((Member) this).getInclusion();
+				inclusion = (DesignInclusion)this.getInclusion();
 				if (inclusion != null)
 				{
 					((DesignAssembly) inclusion.getAssembly()).configurations.onTransformChanging(this, independentTransform);
 				}
 			}
-			if (((Member) this).getInclusion() == null)
+			if (this.getInclusion() == null)
 			{
 				System.Console.Out.WriteLine(" DesignMember: ApplyTransform: Inclusion is null");
 			}
 			else
 			{
-				((DesignAssembly) ((Member) this).getInclusion().getAssembly()).updateDependencies();
+				((DesignAssembly)this.getInclusion().getAssembly()).updateDependencies();
 			}
 		}
 		public virtual void  clearSectionBody()
@@ -481,7 +481,7 @@ namespace com.renvonix.design.server
 			com.renvonix.constraint.IReferenceSetXYZ result;
 			// Falls back to the inclusion's shared reference set when the member has none of its
 			// own.
-			result = (referenceSet == null)?((((Member) this).getInclusion() == null)?null:inclusion.getReferenceSet()):referenceSet;
+			result = (referenceSet == null)?((this.getInclusion() == null)?null:inclusion.getReferenceSet()):referenceSet;
 			return result;
 		}
 		public virtual void  setLegacyColorProperties(int faceColor, int edgeColor, int reflectivity)

@@ -1137,12 +1137,12 @@ namespace com.renvonix.design.server
 						// An included workspace without its own session gets a dedicated assembly
 						// session created from this part's session, which must therefore be
 						// replicated.
-						includedSession = (DesignSession)((IDesignSessionReplicated)designSession).createDedicatedAssemblySession(null, null, designWorkspace);
+						includedSession = (DesignSession)designSession.createDedicatedAssemblySession(null, null, designWorkspace);
 					}
-					((EngineeringSession)includedSession).setSessionLoadingStatus(true);
+                    includedSession.setSessionLoadingStatus(true);
 					designWorkspace.updateAllVersions(true, getWorkspace().getCurrentVersion(), inputReplacedReferencesMap);
-					((EngineeringSession)includedSession).setSessionLoadingStatus(false);
-					anyChanged |= ((EngineeringSession)includedSession).areAnyConstituentsChanged();
+                    includedSession.setSessionLoadingStatus(false);
+					anyChanged |= includedSession.areAnyConstituentsChanged();
 					includedSession.loadWorkspacesForDesignBooleanTools(true, new java.lang.Integer(0));
 					IDesign ownedDesign = designWorkspace.getOwnedDesign();
 					anyChanged |= ownedDesign.hasInclusionsWithMissingConfig(new java.lang.Integer(0), true);
@@ -1152,8 +1152,8 @@ namespace com.renvonix.design.server
 				if (anyChanged == flag)
 				{
 					((DesignSession)designSession).regenerateDesignWithoutNotification();
-					((IEngineeringSession)designSession).makeDirty();
-					EngineeringSession engineeringSession = (EngineeringSession)((IEngineeringSession)designSession).getRootSession();
+                    designSession.makeDirty();
+					EngineeringSession engineeringSession = (EngineeringSession)designSession.getRootSession();
 					if (designSession != engineeringSession)
 					{
 						engineeringSession.setAnyConstituentsChanged(true);
@@ -1489,7 +1489,7 @@ namespace com.renvonix.design.server
 				bool result;
 				// A face also counts as tapped when a pattern's original operations include a
 				// tapped operation that taps it.
-				if ((!operationClassType.isInstance(operation) || ((ISuppressible)(IDesignOperation)operation).isSuppressed() || !((ITappedOperation)operation).isFaceTapped((IFace)face)) && !owner.containsAsSubOperation(java.lang.Class.FromType(typeof(ITappedOperation)), operation, face))
+				if ((!operationClassType.isInstance(operation) || ((IDesignOperation)operation).isSuppressed() || !((ITappedOperation)operation).isFaceTapped((IFace)face)) && !owner.containsAsSubOperation(java.lang.Class.FromType(typeof(ITappedOperation)), operation, face))
 				{
 					result = false;
 				}
@@ -1519,7 +1519,7 @@ namespace com.renvonix.design.server
 			public virtual bool execute(object operation, object face)
 			{
 				bool result;
-				if (!operationClassType.isInstance(operation) || ((ISuppressible)(IDesignOperation)operation).isSuppressed())
+				if (!operationClassType.isInstance(operation) || ((IDesignOperation)operation).isSuppressed())
 				{
 					result = false;
 				}

@@ -39,15 +39,15 @@ namespace com.renvonix.design.server
 			if (copyFromConfiguration == null)
 			{
 				Object prop;
-				prop = ((com.renvonix.utils.IWorkspace) ((DesignComponent) getDesign()).getOwner()).getProperty("Face Color");
+				prop = getDesign().getOwner().getProperty("Face Color");
 				// A workspace property that is missing or not an Integer falls back to the
 				// matching workspace default.
 				java.lang.Integer faceColor = (prop is java.lang.Integer)? (java.lang.Integer)prop : IEngineeringWorkspace.DEFAULT_FACE_COLOR;
 				
-				prop = ((com.renvonix.utils.IWorkspace) ((DesignComponent) getDesign()).getOwner()).getProperty("Edge Color");
+				prop = getDesign().getOwner().getProperty("Edge Color");
 				java.lang.Integer edgeColor = (prop is java.lang.Integer)? (java.lang.Integer)prop : IEngineeringWorkspace.DEFAULT_EDGE_COLOR;
 
-				prop = ((com.renvonix.utils.IWorkspace) ((DesignComponent) getDesign()).getOwner()).getProperty("Face Reflectivity");
+				prop = getDesign().getOwner().getProperty("Face Reflectivity");
 				java.lang.Integer faceReflectivity = (prop is java.lang.Integer)? (java.lang.Integer)prop : IEngineeringWorkspace.DEFAULT_FACE_REFLECTIVITY;
 				
 				// id and parent component is set already, set its appearance
@@ -65,7 +65,7 @@ namespace com.renvonix.design.server
 		public override bool isLocked()
 		{
 			//----------------------------------------------
-			if (((DesignConfiguration) this).getCustomLocks() == 3225)
+			if (this.getCustomLocks() == 3225)
 			{
 				return true;
 			}
@@ -81,7 +81,7 @@ namespace com.renvonix.design.server
 		public override bool isInSyncWithActiveConfig()
 		{
 			//----------------------------------------------
-			if (((DesignConfiguration) this).isActive())
+			if (this.isActive())
 			{	
 				// The active configuration is by definition in sync with itself, so its cached
 				// value is forced to 1 without consulting the recorder.
@@ -110,7 +110,7 @@ namespace com.renvonix.design.server
 		public override bool isUnlocked()
 		{
 			//----------------------------------------------
-			if (((DesignConfiguration) this).getCustomLocks() == 0)
+			if (this.getCustomLocks() == 0)
 			{
 				return true;
 			}
@@ -302,7 +302,7 @@ namespace com.renvonix.design.server
 					DesignStateChangeRecorder r;
 					// Every recorder starts with no topology state and zero modifications; only
 					// synchronize records which states actually have topology.
-					r = new DesignStateChangeRecorder(configuration, false, state.getStateID(), 0, ((DesignConfiguration) configuration).isObjectSuppressed(state));
+					r = new DesignStateChangeRecorder(configuration, false, state.getStateID(), 0, configuration.isObjectSuppressed(state));
 					designStateChangeRecorders.add(r);
 					it.advance();
 				}
@@ -390,7 +390,7 @@ namespace com.renvonix.design.server
 
 				DesignState activeState = null;
 						
-				activeState = ((DesignConfiguration) ((Design) configuration.designPart).getActiveConfiguration()).getCurrentState();
+				activeState = ((DesignConfiguration)configuration.designPart.getActiveConfiguration()).getCurrentState();
 				
 				// Returns 1 for in sync and 2 for out of sync, the same codes cached by
 				// isInSyncWithActiveConfig; this method itself never returns 0.
@@ -613,7 +613,7 @@ namespace com.renvonix.design.server
 			public virtual void synchronizeOnImport(int stateID)
 			{
 				//----------------------------------------
-				IDesignState state = ((Design) configuration.designPart).getStateForID(stateID);
+				IDesignState state = configuration.designPart.getStateForID(stateID);
 				int stateIndex = configuration.designPart.findStateIndex((DesignState) state);
 				// The state's position in the history is used as the index into the recorders, so
 				// both lists must have the same order.

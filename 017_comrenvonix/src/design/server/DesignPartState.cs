@@ -329,7 +329,7 @@ public class DesignPartState : com.renvonix.design.server.DesignState, IDesignPa
     {
       // A non-null body is added to the transaction only when one is given; with a null
       // transaction the part is still updated.
-      transaction.add((ITopologyObject)solidBody, copyIntoTopologyTransaction);
+      transaction.add(solidBody, copyIntoTopologyTransaction);
       accumulateScrap(transaction, solidBody);
     }
   }

@@ -104,7 +104,7 @@ public abstract class DesignPlane : DesignReferenceGeometry, IDesignPlane
   // Should be used in the future if DesignPlane is defined by multiple objects
   public virtual void applyScale(ParameterTransaction transaction, ScaleFactor scaleFactor)
   {
-    plane = scaleFactor.transformXYZ.transform(plane) as PlaneXYZ;
+    plane = scaleFactor.transformXYZ.transform(plane);
   }
 
   /// <summary>
@@ -120,7 +120,7 @@ public abstract class DesignPlane : DesignReferenceGeometry, IDesignPlane
     }
     else
     {
-      result = new DesignPrimaryPlane(getWorkspace(), transform.transform(this.plane) as PlaneXYZ, null);
+      result = new DesignPrimaryPlane(getWorkspace(), transform.transform(this.plane), null);
     }
 
     return result;

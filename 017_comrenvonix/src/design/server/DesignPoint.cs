@@ -101,7 +101,7 @@ public abstract class DesignPoint : DesignReferenceGeometry, IDesignPoint
   // Should be used in the future if DesignPoint is defined by multiple objects
   public virtual void applyScale(ParameterTransaction transaction, ScaleFactor scaleFactor)
   {
-    point = scaleFactor.transformXYZ.transform(point) as PointXYZ;
+    point = scaleFactor.transformXYZ.transform(point);
   }
 
 
@@ -118,7 +118,7 @@ public abstract class DesignPoint : DesignReferenceGeometry, IDesignPoint
     }
     else
     {
-      result = new DesignPrimaryPoint(getWorkspace(), transform.transform(this.point) as PointXYZ, null);
+      result = new DesignPrimaryPoint(getWorkspace(), transform.transform(this.point), null);
     }
     
     return result;

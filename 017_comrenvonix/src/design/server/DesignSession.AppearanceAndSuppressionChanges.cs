@@ -48,7 +48,7 @@ namespace com.renvonix.design.server
                 for (int index = 0; index < this.members.size(); index++)
                 {
                     IDesignMember member = (IDesignMember) this.members.at(index);
-                    DesignMember designMember = (DesignMember) this.session.orb.narrow((IRemote) member);
+                    DesignMember designMember = (DesignMember) this.session.orb.narrow(member);
                     this.session.getObservationContext().newModifyNote(designMember, this.session.design, IEngineeringSession.COLOR);
                 }
                 return null;
@@ -63,7 +63,7 @@ namespace com.renvonix.design.server
                 for (int index = 0; index < this.members.size(); index++)
                 {
                     IDesignMember member = (IDesignMember) this.members.at(index);
-                    DesignMember designMember = (DesignMember) this.session.orb.narrow((IRemote) member);
+                    DesignMember designMember = (DesignMember) this.session.orb.narrow(member);
                     this.session.getObservationContext().newModifyNote(designMember, this.session.design, IEngineeringSession.COLOR);
                 }
                 return null;
@@ -113,7 +113,7 @@ namespace com.renvonix.design.server
                 for (int index = 0; index < this.members.size(); index++)
                 {
                     IDesignMember member = (IDesignMember) this.members.at(index);
-                    DesignMember designMember = (DesignMember) this.session.orb.narrow((IRemote) member);
+                    DesignMember designMember = (DesignMember) this.session.orb.narrow(member);
                     // Edge color changes are reported under the same COLOR aspect as face colors,
                     // so observers cannot tell the two apart by aspect.
                     this.session.getObservationContext().newModifyNote(designMember, this.session.design, IEngineeringSession.COLOR);
@@ -128,7 +128,7 @@ namespace com.renvonix.design.server
                 for (int index = 0; index < this.members.size(); index++)
                 {
                     IDesignMember member = (IDesignMember) this.members.at(index);
-                    DesignMember designMember = (DesignMember) this.session.orb.narrow((IRemote) member);
+                    DesignMember designMember = (DesignMember) this.session.orb.narrow(member);
                     this.session.getObservationContext().newModifyNote(designMember, this.session.design, IEngineeringSession.COLOR);
                 }
                 return null;
@@ -174,7 +174,7 @@ namespace com.renvonix.design.server
                 for (int index = 0; index < this.members.size(); index++)
                 {
                     IDesignMember member = (IDesignMember) this.members.at(index);
-                    DesignMember designMember = (DesignMember) this.session.orb.narrow((IRemote) member);
+                    DesignMember designMember = (DesignMember) this.session.orb.narrow(member);
                     // Reflectivity has its own aspect, separate from COLOR.
                     this.session.getObservationContext().newModifyNote(designMember, this.session.design, 
                         IEngineeringSession.REFLECTIVITY);
@@ -189,7 +189,7 @@ namespace com.renvonix.design.server
                 for (int index = 0; index < this.members.size(); index++)
                 {
                     IDesignMember member = (IDesignMember) this.members.at(index);
-                    DesignMember designMember = (DesignMember) this.session.orb.narrow((IRemote) member);
+                    DesignMember designMember = (DesignMember) this.session.orb.narrow(member);
                     this.session.getObservationContext().newModifyNote(designMember, this.session.design, 
                         IEngineeringSession.REFLECTIVITY);
                 }
@@ -235,7 +235,7 @@ namespace com.renvonix.design.server
                 for (int index = 0; index < this.members.size(); index++)
                 {
                     IDesignMember member = (IDesignMember) this.members.at(index);
-                    DesignMember designMember = (DesignMember) this.session.orb.narrow((IRemote) member);
+                    DesignMember designMember = (DesignMember) this.session.orb.narrow(member);
                     // Hiding feature colors changes how members are drawn, so it is reported as a
                     // COLOR modification.
                     this.session.getObservationContext().newModifyNote(designMember, this.session.design, IEngineeringSession.COLOR);
@@ -250,7 +250,7 @@ namespace com.renvonix.design.server
                 for (int index = 0; index < this.members.size(); index++)
                 {
                     IDesignMember member = (IDesignMember) this.members.at(index);
-                    DesignMember designMember = (DesignMember) this.session.orb.narrow((IRemote) member);
+                    DesignMember designMember = (DesignMember) this.session.orb.narrow(member);
                     this.session.getObservationContext().newModifyNote(designMember, this.session.design, IEngineeringSession.COLOR);
                 }
                 return null;
@@ -295,7 +295,7 @@ namespace com.renvonix.design.server
                 for (int index = 0; index < this.members.size(); index++)
                 {
                     IDesignMember member = (IDesignMember) this.members.at(index);
-                    DesignMember designMember = (DesignMember) this.session.orb.narrow((IRemote) member);
+                    DesignMember designMember = (DesignMember) this.session.orb.narrow(member);
                     // Switching to or from the part color is likewise reported as a COLOR
                     // modification.
                     this.session.getObservationContext().newModifyNote(designMember, this.session.design, IEngineeringSession.COLOR);
@@ -310,7 +310,7 @@ namespace com.renvonix.design.server
                 for (int index = 0; index < this.members.size(); index++)
                 {
                     IDesignMember member = (IDesignMember) this.members.at(index);
-                    DesignMember designMember = (DesignMember) this.session.orb.narrow((IRemote) member);
+                    DesignMember designMember = (DesignMember) this.session.orb.narrow(member);
                     this.session.getObservationContext().newModifyNote(designMember, this.session.design, IEngineeringSession.COLOR);
                 }
                 return null;

@@ -334,7 +334,7 @@ namespace com.renvonix.design.server
             IDesign rootDesign = ((DesignSession)this.getRootSession()).getWorkspace().getOwnedDesign();
 
             if (rootDesign is IDesignAssembly) {
-                if (((IDesignAssembly)rootDesign).getMemberByGuid(((IMember)targetMember).getGuid()) != null) {
+                if (((IDesignAssembly)rootDesign).getMemberByGuid(targetMember.getGuid()) != null) {
                     return true;
                 }
             }
@@ -353,7 +353,7 @@ namespace com.renvonix.design.server
             }
 
             if (rootDesign is IDesignAssembly) {
-                if (((IDesignAssembly)rootDesign).getMemberByGuid(((IMember)targetMember).getGuid()) != null) {
+                if (((IDesignAssembly)rootDesign).getMemberByGuid(targetMember.getGuid()) != null) {
                     return true;
                 }
             }
@@ -870,7 +870,7 @@ namespace com.renvonix.design.server
                 } else {
                     AssemblyExplodedView newExplodedView = (AssemblyExplodedView) orb.narrow(inputExplodedView);
                     ((DesignAssembly) workspace.getOwnedDesignLocal()).setCurrentAssemblyExplodedView(newExplodedView);
-                    getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_CURRENT_EXPLODED_VIEW_0", ((NamedDesignComponent) newExplodedView).getName()));
+                    getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_CURRENT_EXPLODED_VIEW_0", newExplodedView.getName()));
                 }
             }
         }
@@ -909,7 +909,7 @@ namespace com.renvonix.design.server
                 IBusyBodyContextObject busy = this.getBusyBodyContext();
             
                 try {
-                    BusyBodyManager.delayedStart(busy, (long) this.design.getNumberOfStatesToApply(currentState));
+                    BusyBodyManager.delayedStart(busy, this.design.getNumberOfStatesToApply(currentState));
                     currentState.apply(busy);
                 } finally {
                     BusyBodyManager.stop(busy);

@@ -151,9 +151,9 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
         startRecordingAndObserving();
         {
             com.fenvovio.jgl.ForwardIterator iterator = sequenceOfObjectsToLock.start();
-            while (((java.util.Enumeration)iterator).hasMoreElements())
+            while (iterator.hasMoreElements())
             {
-                IDesignConfiguration designConfigToLock = (IDesignConfiguration)((com.fenvovio.jgl.InputIterator)iterator).@get();
+                IDesignConfiguration designConfigToLock = (IDesignConfiguration)iterator.@get();
                 if (designConfigToLock is IDesignPartConfiguration)
                 {
                     // Name and default colour are passed back unchanged, so only the value in the
@@ -188,9 +188,9 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
         startRecordingAndObserving();
         {
             com.fenvovio.jgl.ForwardIterator iterator = sequenceOfObjectsToUnlock.start();
-            while (((java.util.Enumeration)iterator).hasMoreElements())
+            while (iterator.hasMoreElements())
             {
-                IDesignConfiguration designConfigToLock = (IDesignConfiguration)((com.fenvovio.jgl.InputIterator)iterator).@get();
+                IDesignConfiguration designConfigToLock = (IDesignConfiguration)iterator.@get();
                 if (designConfigToLock is IDesignPartConfiguration)
                 {
                     // Unlocking passes 0 for both parts and assemblies, in place of the value used
@@ -215,7 +215,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
         {
             rootPointProducer = (IPointProducerXYZ)orb.narrow((IRemote)rootPointProducer);
         }
-        DoubleParameter doubleParameter = (DoubleParameter)orb.narrow((IRemote)depth);
+        DoubleParameter doubleParameter = (DoubleParameter)orb.narrow(depth);
         return new BlindEndCondition(workspace, rootPointProducer, direction, doubleParameter, isDepthNegative);
     }
 
@@ -241,7 +241,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
             IDesignSession session = (IDesignSession)this.getRootSession().getSubSessionForVersion(rvr);
             if (session != null)
             {
-                retVal = ((IDesignSessionReplicated)session).newDesignSubAssemblyMember(rvr, guidPath);
+                retVal = session.newDesignSubAssemblyMember(rvr, guidPath);
             }
         }
         return retVal;
@@ -253,7 +253,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
         {
             rootPointProducer = (IPointProducerXYZ)orb.narrow((IRemote)rootPointProducer);
         }
-        DoubleParameter doubleParameter = (DoubleParameter)orb.narrow((IRemote)depth);
+        DoubleParameter doubleParameter = (DoubleParameter)orb.narrow(depth);
         return new MidPlaneCondition(workspace, rootPointProducer, direction, doubleParameter, isDepthNegative);
     }
 
@@ -317,7 +317,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
     public virtual IRemoteVectorProducerXYZ newTopologyDirectionProducer(IDesignMember member, ITopologyObject topology)
     {
         OperationTargetProxy proxy = newTargetProxy(member, topology);
-        DesignMember partAssemblyToBeMoved = (DesignMember)orb.narrow((IRemote)member);
+        DesignMember partAssemblyToBeMoved = (DesignMember)orb.narrow(member);
         return new TopologyDirectionProducer(workspace, proxy, partAssemblyToBeMoved);
     }
 
@@ -351,7 +351,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
     public virtual IRemoteVectorProducerXYZ newAxisDirectionProducer(IDesignMember axisMember, IRemote target, IDesignAxis designAxis)
     {
         OperationTargetProxy proxy = newTargetProxy(axisMember, target);
-        DesignMember partAssemblyToBeMoved = (DesignMember)orb.narrow((IRemote)axisMember);
+        DesignMember partAssemblyToBeMoved = (DesignMember)orb.narrow(axisMember);
         return new AxisDirectionProducer(workspace, proxy, partAssemblyToBeMoved, designAxis);
     }
 
@@ -389,8 +389,8 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
 
     public virtual IRemoteAxisProducerXYZ newSketchLineAxisProducer(IDesignSketch sketch, IBlockPrimitive primitive)
     {
-        DesignSketch sketchToFindLine = (DesignSketch)orb.narrow((IRemote)sketch);
-        BlockPrimitive primitiveLineToFind = (BlockPrimitive)orb.narrow((IRemote)primitive);
+        DesignSketch sketchToFindLine = (DesignSketch)orb.narrow(sketch);
+        BlockPrimitive primitiveLineToFind = (BlockPrimitive)orb.narrow(primitive);
         return new SketchLineAxisProducer(sketchToFindLine, primitiveLineToFind);
     }
 
@@ -399,7 +399,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
         OperationTargetProxy proxy = newTargetProxy(member, planeProducer);
         TransformXYZ transform = proxy.getTransform();
         PlaneXYZ base_Renamed = transform.transform(planeProducer.getPlane());
-        DesignSketch sketchToModify = (DesignSketch)orb.narrow((IRemote)sketch);
+        DesignSketch sketchToModify = (DesignSketch)orb.narrow(sketch);
         return this.modifySketchPlaneInternal(base_Renamed, proxy, sketchToModify);
     }
 
@@ -416,14 +416,14 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
                     com.fenvovio.jgl.ForwardIterator iterator = members.start();
                     // Members are taken one at a time with nextElement, so the continue still
                     // advances the iterator and cannot loop forever.
-                    while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd())
+                    while (!iterator.atEnd())
                     {
-                        IDesignMember hiddenMember = (IDesignMember)((java.util.Enumeration)iterator).nextElement();
-                        DesignMember designMemberToClear = (DesignMember)Orb.getSingleton().narrow((IRemote)hiddenMember);
+                        IDesignMember hiddenMember = (IDesignMember)iterator.nextElement();
+                        DesignMember designMemberToClear = (DesignMember)Orb.getSingleton().narrow(hiddenMember);
                         // A member already hidden is skipped unless its guid is in the section
                         // view's hidden list; every other member is made visible and has its
                         // section body cleared.
-                        if (!designMemberToClear.isVisible() && (hiddenMembers == null || !hiddenMembers.contains(((Member)designMemberToClear).getGuid())))
+                        if (!designMemberToClear.isVisible() && (hiddenMembers == null || !hiddenMembers.contains(designMemberToClear.getGuid())))
                         {
                             continue ;
                         }
@@ -439,7 +439,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
     {
         DesignSectionView currentSectionView = this.design.getCurrentSectionView();
         startRecordingAndObserving();
-        ((EngineeringSession)this).applyParameterChanges(this.getCurrentParameterTransaction());
+            this.applyParameterChanges(this.getCurrentParameterTransaction());
         recordSessionChange(new NewSectionViewItem(this, sectionView, currentSectionView));
         stopRecordingAndObserving();
         // The message goes out after recording stops, once the change is complete.
@@ -463,7 +463,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
             bool isReversedForModify = currentSectionView.getReversed();
             Sequence memberListToModify = currentSectionView.getMemberList();
             startRecordingAndObserving();
-            ChangeContext cc = ((EngineeringSession)this).applyParameterChanges(this.getCurrentParameterTransaction());
+            ChangeContext cc = this.applyParameterChanges(this.getCurrentParameterTransaction());
             recordSessionChange(new ModifySectionViewItem(this, cc, currentSectionView, plane, isReversed, members, planeProducerToModify, isReversedForModify, memberListToModify));
             stopRecordingAndObserving();
             retVal = true;
@@ -510,8 +510,8 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
                 // local before narrowing so that its storage file and properties can be read in
                 // this process.
                 ISerializedWorkspace remoteSerializedWorkspaceClone = (ISerializedWorkspace)sw.first;
-                Orb.getSingleton().moveObjectLocal((IRemote)remoteSerializedWorkspaceClone);
-                SerializedWorkspace localSerializedWorkspaceClone = (SerializedWorkspace)Orb.getSingleton().narrow((IRemote)remoteSerializedWorkspaceClone);
+                Orb.getSingleton().moveObjectLocal(remoteSerializedWorkspaceClone);
+                SerializedWorkspace localSerializedWorkspaceClone = (SerializedWorkspace)Orb.getSingleton().narrow(remoteSerializedWorkspaceClone);
                 // A new workspace is built over the same storage file and properties rather than
                 // handing back the cached object, so the properties set below never change the
                 // cached entry.
@@ -546,7 +546,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
         // adds nothing to the autosaved workspace.
         if (currentSketchSession != null)
         {
-            DesignSketch designSketch = (DesignSketch)orb.narrow((IRemote)currentSketchSession.getDesignSketch());
+            DesignSketch designSketch = (DesignSketch)orb.narrow(currentSketchSession.getDesignSketch());
             if (designSketch == null)
             {
                 IBlockDefinition definition = currentSketchSession.getDefinition();
@@ -605,7 +605,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
                     // An empty assembly session is created with the part's default units when no
                     // workspace is given.
                     string units = (string)this.workspace.getProperty("Default Units");
-                    newSession = this.sessionFactory.newEmptyAssemblySession(getUserContext(), userProfile, name, (IDesignSession)this, units);
+                    newSession = this.sessionFactory.newEmptyAssemblySession(getUserContext(), userProfile, name, this, units);
                 }
                 else
                 {
@@ -624,8 +624,8 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
                 }
                 if (newSession != null)
                 {
-                    ((IEngineeringSession)newSession).clearDirty();
-                    ((IStandardChangeHandler)newSession).resetChanges();
+                        newSession.clearDirty();
+                        newSession.resetChanges();
                     newSession.setIsDedicatedAssemblySession(true);
                     ((DesignAssembly)newSession.getWorkspace().getOwnedDesign()).setIsDedicatedAssembly();
                     observeSubSession(newSession);
@@ -637,8 +637,8 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
                         // changes the assembly.
                         DesignInclusion dummyInclusion = assembly.newVersionInclusion(getWorkspace().getCurrentVersion(), TransformXYZ.IDENTITY_TRANSFORM);
                         dummyInclusion.setProperty("IsBlankPart", new java.lang.Boolean(true));
-                        ((IEngineeringSession)newSession).clearDirty();
-                        ((IStandardChangeHandler)newSession).resetChanges();
+                            newSession.clearDirty();
+                            newSession.resetChanges();
                     }
                     retVal = newSession;
                 }
@@ -676,7 +676,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
             DesignAssembly da = (DesignAssembly)assemblyWorkspace.getOwnedDesign();
             // Blank inclusions are pointed at this part's current version and active configuration
             // before regenerating, so the assembly shows the part as it is now.
-            da.replaceVersionOfBlankInclusions(this.getWorkspaceLocal().getCurrentVersion(), ((IDesign)part).getActiveConfiguration());
+            da.replaceVersionOfBlankInclusions(this.getWorkspaceLocal().getCurrentVersion(), part.getActiveConfiguration());
             assemblySession.regenerateDesignWithoutNotification(true, false);
             assemblySession.refreshMemberConstraints();
             // The assembly session starts changing only after regeneration and constraint refresh,
@@ -708,7 +708,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
             // Only a committed operation marks the owning part's session dirty.
             if (commitOperation == booleanTrue)
             {
-                ((IEngineeringSession)((IDesignComponent)con).getOwner().getDesignSession()).makeDirty();
+                    con.getOwner().getDesignSession().makeDirty();
             }
         }
         // The note is sent even when no info holder exists, in which case a null holder is passed.
@@ -725,21 +725,21 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
             IDesignAssembly assembly = currentDesignBooleanInfoHolder.getDedicatedAssembly();
             if (assembly != null)
             {
-                IDesignSession assemblyDesignSession = ((IDesignComponent)assembly).getOwner().getDesignSession();
+                IDesignSession assemblyDesignSession = assembly.getOwner().getDesignSession();
                 // Committing stops the assembly's change session; cancelling undoes its
                 // transaction instead.
                 if (commitOperation == booleanTrue)
                 {
-                    ((IEngineeringSessionReplicated)assemblyDesignSession).stopChangingSession();
+                        assemblyDesignSession.stopChangingSession();
                 }
                 else
                 {
-                    ((IEngineeringSessionReplicated)assemblyDesignSession).cancelChangeTransaction();
+                        assemblyDesignSession.cancelChangeTransaction();
                     // When the assembly was newly created rather than edited, its observers are
                     // removed after cancelling.
                     if (currentDesignBooleanInfoHolder.isEditing() == false)
                     {
-                        ((IEngineeringSessionReplicated)assemblyDesignSession).removeAllObservers();
+                            assemblyDesignSession.removeAllObservers();
                     }
                 }
                 assemblyDesignSession.setCurrentDesignBooleanInfoHolder(null);

@@ -30,12 +30,12 @@ namespace com.renvonix.design.server
             // recorded together.
             startRecordingAndObserving();
 
-            int size = ((Container)states).size();
+            int size = states.size();
             for (int i = 0; i < size; i++)
             {
                 // Each state passed in is narrowed to its local server object; a state that is not
                 // local would fail the cast.
-                DesignState stateLocal = (DesignState)orb.narrow((IRemote)(IDesignState)states.at(i));
+                DesignState stateLocal = (DesignState)orb.narrow((IDesignState)states.at(i));
                 // A state with no children explodes to nothing; its change is still recorded.
                 recordSessionChange(new ExplodeStateChange(this, stateLocal));
             }
@@ -149,7 +149,7 @@ namespace com.renvonix.design.server
 
             if (transformedMember != null && finalTransform != null)
             {
-                thisSession.implementSetMemberTransform((DesignMember)orb.narrow((IRemote)transformedMember), finalTransform, true, false);
+                thisSession.implementSetMemberTransform((DesignMember)orb.narrow(transformedMember), finalTransform, true, false);
             }
             Sequence matingList = new com.fenvovio.jgl.Array();
             for (int i = 0; i < operations.size(); i++)
@@ -160,7 +160,7 @@ namespace com.renvonix.design.server
             }
             if (regenerateAssembly)
             {
-                thisSession.evaluateConstraints(fixedMember == null ? null : (Member)orb.narrow((IRemote)fixedMember));
+                thisSession.evaluateConstraints(fixedMember == null ? null : (Member)orb.narrow(fixedMember));
             }
 
             thisSession.reapplyViewingParameters(viewingRestorerList);
@@ -209,7 +209,7 @@ namespace com.renvonix.design.server
 
             // The sketch session is pointed at the new sketch only when adjustPlane is false; the
             // five-argument overload always passes true, so it never rebinds the session.
-            if (((object)sketchSession.getDesignSketch() != sketchSession) && (!adjustPlane))
+            if ((sketchSession.getDesignSketch() != sketchSession) && (!adjustPlane))
             {
                 sketchSession.setDesignSketch(sketchLocal);
             }
@@ -346,7 +346,7 @@ namespace com.renvonix.design.server
         {
             DesignSession thisSession = this;
 
-            IDesignState stateLocal = design.findReferenceGeometryState((IDesignReferenceGeometry)axis);
+            IDesignState stateLocal = design.findReferenceGeometryState(axis);
 
             //need configuration removal restorer before we actually do any dependency removal.
             Restorer configurationRemovalRestorer = design.getConfigurationContext().onDelete(stateLocal);
@@ -453,7 +453,7 @@ namespace com.renvonix.design.server
         {
             DesignSession thisSession = this;
 
-            IDesignState stateLocal = design.findDesignSurfaceState((IDesignSurface)surface);
+            IDesignState stateLocal = design.findDesignSurfaceState(surface);
 
             //need configuration removal restorer before we actually do any dependency removal.
             Restorer configurationRemovalRestorer = design.getConfigurationContext().onDelete(stateLocal);
@@ -475,7 +475,7 @@ namespace com.renvonix.design.server
         {
             DesignSession thisSession = this;
 
-            IDesignState stateLocal = design.findReferenceGeometryState((IDesignReferenceGeometry)plane);
+            IDesignState stateLocal = design.findReferenceGeometryState(plane);
 
             //need configuration removal restorer before we actually do any dependency removal.
             Restorer configurationRemovalRestorer = design.getConfigurationContext().onDelete(stateLocal);
@@ -505,7 +505,7 @@ namespace com.renvonix.design.server
         {
             DesignSession thisSession = this;
 
-            IDesignState stateLocal = design.findReferenceGeometryState((IDesignReferenceGeometry)point);
+            IDesignState stateLocal = design.findReferenceGeometryState(point);
 
             //need configuration removal restorer before we actually do any dependency removal.
             Restorer configurationRemovalRestorer = design.getConfigurationContext().onDelete(stateLocal);
@@ -627,7 +627,7 @@ namespace com.renvonix.design.server
             Sequence stateSequence = new com.fenvovio.jgl.Array();
             if (fixMember != null)
             {
-                DesignMember member = (DesignMember)orb.narrow((IRemote)fixMember);
+                DesignMember member = (DesignMember)orb.narrow(fixMember);
                 stateSequence.add(member.getInclusionLocal().getReferenceSet());
             }
             assem.restoreMatings(stateSequence, matingList, matingRestorerList);
@@ -727,7 +727,7 @@ namespace com.renvonix.design.server
                     {
                         // The progress indicator is sized by the number of states to apply;
                         // finally stops it even if apply throws.
-                        BusyBodyManager.delayedStart(busyBodyContext, (long)design.getNumberOfStatesToApply(state)); 
+                        BusyBodyManager.delayedStart(busyBodyContext, design.getNumberOfStatesToApply(state)); 
                         state.apply(busyBodyContext);
                     }
                     finally
@@ -809,7 +809,7 @@ namespace com.renvonix.design.server
             for (int i = 0; i < memberList.size(); i++)
             {
                 IDesignMember iMember = (IDesignMember)memberList.at(i);
-                DesignMember serverMember = (DesignMember)orb.narrow((IRemote)iMember);
+                DesignMember serverMember = (DesignMember)orb.narrow(iMember);
                 getObservationContext().newModifyNote(serverMember, design, IEngineeringSession.COLOR);
             }
         }

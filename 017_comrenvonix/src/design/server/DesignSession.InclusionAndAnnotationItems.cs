@@ -656,7 +656,7 @@ namespace com.renvonix.design.server
 			{
 				this.reApplyParameterChanges = (parameterChangeContext != null);
 				
-                if ((object)parameterChangeContext != null)
+                if (parameterChangeContext != null)
                 {
                     this.designSession.design.getConfigurationContext().setParameterChangeStatus(DesignConfigurationContext.UNDO_PARAMETER_CHANGES);
                     parameterChangeContext.undo();

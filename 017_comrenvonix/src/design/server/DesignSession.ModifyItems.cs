@@ -70,7 +70,7 @@ namespace com.renvonix.design.server
 				
 				// The member passed is null and the transform is null, so only the mating's
 				// member, operation and name change here.
-				previousRestorer = session.implementModifyMating(newFixMember, (IDesignMember) null, (com.renvonix.geometry.TransformXYZ) null, previousRestorer, designMating, newAssemblyOperation, newMatingName, false);
+				previousRestorer = session.implementModifyMating(newFixMember, null, null, previousRestorer, designMating, newAssemblyOperation, newMatingName, false);
 				return null;
 			}
 			
@@ -99,7 +99,7 @@ namespace com.renvonix.design.server
 					session.design.getParameterTable().updateOwners();
 				}
 				
-				previousRestorer = session.implementModifyMating(oldFixMember, (IDesignMember) null, (com.renvonix.geometry.TransformXYZ) null, previousRestorer, designMating, oldAssemblyOperation, oldMatingName, false);
+				previousRestorer = session.implementModifyMating(oldFixMember, null, null, previousRestorer, designMating, oldAssemblyOperation, oldMatingName, false);
 				return null;
 			}
 			
@@ -354,7 +354,7 @@ namespace com.renvonix.design.server
 				
 				// Observers are notified after every change in this item has been made, so they
 				// see a single, complete modification.
-				session.getObservationContext().newModifyNote((System.Object) partConfiguration, null);
+				session.getObservationContext().newModifyNote(partConfiguration, null);
 				return null;
 			}
 			
@@ -371,7 +371,7 @@ namespace com.renvonix.design.server
 				if (activate)
 					session.implementUnapplySetActiveDesignConfiguration(partConfiguration, previousConfiguration);
 				
-				session.getObservationContext().newModifyNote((System.Object) partConfiguration, null);
+				session.getObservationContext().newModifyNote(partConfiguration, null);
 				return null;
 			}
 			
@@ -458,7 +458,7 @@ namespace com.renvonix.design.server
 				if (activate)
 					session.implementApplySetActiveDesignConfiguration(assemblyConfiguration, previousConfiguration);
 				
-				session.getObservationContext().newModifyNote((System.Object) assemblyConfiguration, null);
+				session.getObservationContext().newModifyNote(assemblyConfiguration, null);
 				return null;
 			}
 			
@@ -474,7 +474,7 @@ namespace com.renvonix.design.server
 				if (activate)
 					session.implementUnapplySetActiveDesignConfiguration(assemblyConfiguration, previousConfiguration);
 				
-				session.getObservationContext().newModifyNote((System.Object) assemblyConfiguration, null);
+				session.getObservationContext().newModifyNote(assemblyConfiguration, null);
 				return null;
 			}
 			
@@ -723,14 +723,14 @@ namespace com.renvonix.design.server
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override object implementApply()
 			{
-				oldAnchor = ((com.renvonix.engineering.AbstractAnnotation) movedAnnotation).getAnchorPoint();
+				oldAnchor = movedAnnotation.getAnchorPoint();
 				movedAnnotation.setAnchorPoint(newAnchor);
 				
 				// The first leader's from point is changed only when the annotation has a leader
 				// and a from point was given. Otherwise oldFromPoint keeps its previous value.
 				if (movedAnnotation.hasLeader() && newFromPoint != null)
 				{
-					com.renvonix.engineering.Leader firstLeader = (com.renvonix.engineering.Leader) (object) movedAnnotation.getLeaders().front();
+					com.renvonix.engineering.Leader firstLeader = (com.renvonix.engineering.Leader)movedAnnotation.getLeaders().front();
 					oldFromPoint = firstLeader.getFromPoint();
 					firstLeader.setFromPoint(newFromPoint);
 				}
@@ -739,13 +739,13 @@ namespace com.renvonix.design.server
 				// index must be within the range of the leader sequence.
 				if (rootLeaderIndex >= 0)
 				{
-					oldRoot = ((com.renvonix.engineering.Leader) (object) movedAnnotation.getLeaders().at(rootLeaderIndex)).getToPoint();
-					((com.renvonix.engineering.Leader) (object) movedAnnotation.getLeaders().at(rootLeaderIndex)).setToPoint(newRoot);
+					oldRoot = ((com.renvonix.engineering.Leader)movedAnnotation.getLeaders().at(rootLeaderIndex)).getToPoint();
+					((com.renvonix.engineering.Leader)movedAnnotation.getLeaders().at(rootLeaderIndex)).setToPoint(newRoot);
 				}
 				
 				// The design is passed with the note so that observers can relate the modified
 				// annotation to its design.
-				session.getObservationContext().newModifyNote((System.Object) movedAnnotation, (System.Object) session.design);
+				session.getObservationContext().newModifyNote(movedAnnotation, session.design);
 				return null;
 			}
 			
@@ -758,15 +758,15 @@ namespace com.renvonix.design.server
 				
 				if (rootLeaderIndex >= 0)
 				{
-					((com.renvonix.engineering.Leader) (object) movedAnnotation.getLeaders().at(rootLeaderIndex)).setToPoint(oldRoot);
+					((com.renvonix.engineering.Leader)movedAnnotation.getLeaders().at(rootLeaderIndex)).setToPoint(oldRoot);
 				}
 				
 				if (movedAnnotation.hasLeader() && newFromPoint != null)
 				{
-					((com.renvonix.engineering.Leader) (object) movedAnnotation.getLeaders().front()).setFromPoint(oldFromPoint);
+					((com.renvonix.engineering.Leader)movedAnnotation.getLeaders().front()).setFromPoint(oldFromPoint);
 				}
 				
-				session.getObservationContext().newModifyNote((System.Object) movedAnnotation, (System.Object) session.design);
+				session.getObservationContext().newModifyNote(movedAnnotation, session.design);
 				return null;
 			}
 			
@@ -973,7 +973,7 @@ namespace com.renvonix.design.server
 				state = session.implementNewCurrentState(stateOperation, stateName);
 				configurationRestorer = session.design.getConfigurationContext().onNewDesignState(state);
 				// The message is posted only when the state is created. Removing it posts nothing.
-				session.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_3_0", (object) stateName));
+				session.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_3_0", stateName));
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4)]

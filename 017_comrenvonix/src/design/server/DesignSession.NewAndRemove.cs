@@ -238,7 +238,7 @@ namespace com.renvonix.design.server
 					}
 
 					System.String message = LString.getLocalizedString("SERVER_THIS_FILE_CANNOT");
-					object argument = (@out as com.renvonix.net.dom.ArgumentHolder).getArgument();
+					object argument = @out.getArgument();
 					if (argument is com.fenvovio.jgl.Sequence)
 					{
 						(argument as com.fenvovio.jgl.Sequence).add(message);
@@ -487,7 +487,7 @@ namespace com.renvonix.design.server
 			// Sub-sessions are rebuilt only when this is the root session; a child session, or a
 			// call with regenerateSubSessions false, skips straight to rebuilding its own design
 			// at the end.
-			if (regenerateSubSessions && (((EngineeringSession)this).getRootSession() == this))
+			if (regenerateSubSessions && (this.getRootSession() == this))
 			{
 				com.fenvovio.jgl.Sequence workspaces = new com.fenvovio.jgl.Array();
 				this.loadFullWorkspaces(workspaces);

@@ -41,19 +41,19 @@ namespace com.renvonix.design.server
 			/// </summary>
 			public virtual void  beginIntermediateUpdate()
 			{
-				unblockedThreadSet.put(new java.lang.Integer((int) com.ms.win32.Kernel32.GetCurrentThreadId()));
+				unblockedThreadSet.put(new java.lang.Integer(com.ms.win32.Kernel32.GetCurrentThreadId()));
 			}
 			
 			public virtual void  endIntermediateUpdate()
 			{
-				unblockedThreadSet.remove(new java.lang.Integer((int) com.ms.win32.Kernel32.GetCurrentThreadId()));
+				unblockedThreadSet.remove(new java.lang.Integer(com.ms.win32.Kernel32.GetCurrentThreadId()));
 			}
 			
 			public override void  startObserving()
 			{
 				// Membership is keyed by the Win32 thread id, so only the thread that called
 				// beginIntermediateUpdate bypasses the lock.
-				bool b = (unblockedThreadSet.@get(new java.lang.Integer((int) com.ms.win32.Kernel32.GetCurrentThreadId())) != null);
+				bool b = (unblockedThreadSet.@get(new java.lang.Integer(com.ms.win32.Kernel32.GetCurrentThreadId())) != null);
 				
 				// The lock is taken before base.startObserving so observation never begins while
 				// another model update can run.
@@ -66,7 +66,7 @@ namespace com.renvonix.design.server
 				// This is the reverse of startObserving: observation ends first and the lock is
 				// released last, so the summary is noted while the lock is still held.
 				base.stopObserving();
-				bool b = (unblockedThreadSet.@get(new java.lang.Integer((int) com.ms.win32.Kernel32.GetCurrentThreadId())) != null);
+				bool b = (unblockedThreadSet.@get(new java.lang.Integer(com.ms.win32.Kernel32.GetCurrentThreadId())) != null);
 				
 				if (!b)
 					ownerSession.getRootSession().unlockModelUpdate();
@@ -74,7 +74,7 @@ namespace com.renvonix.design.server
 			
 			public override com.renvonix.utils.ObservationSummary newSummary()
 			{
-				com.renvonix.utils.ObservationSummary summary = (com.renvonix.utils.ObservationSummary) new DesignObservationSummary();
+				com.renvonix.utils.ObservationSummary summary = new DesignObservationSummary();
 				
 				return summary;
 			}
@@ -331,8 +331,8 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 		{
 			// This reads the thickness parameter, so a sheet metal anchor must exist even though
 			// the value itself does not affect the search.
-			double thickness = 
-				((com.renvonix.parametrics.IParameter)this.getSheetMetalAnchor().getThickness()).getDoubleValue();
+			double thickness =
+                this.getSheetMetalAnchor().getThickness().getDoubleValue();
 			com.renvonix.topology.IFace smFaceOfLayerEdge = this.getNonLayerFace(layerEdge);
 			// An edge with no non-layer face has no opposing face.
 			if(smFaceOfLayerEdge == null)
@@ -343,7 +343,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 			bool yes = thisLayerFace.getSheetMetalIDs(myID,myMasterID);
 			
 			// The search walks the edges of the sheet metal face, not those of the layer face.
-			com.fenvovio.jgl.Sequence edges = ((com.renvonix.topology.IEdgeSource)smFaceOfLayerEdge).getEdges();
+			com.fenvovio.jgl.Sequence edges = smFaceOfLayerEdge.getEdges();
 			for(com.fenvovio.jgl.ForwardIterator f = edges.start(); !f.atEnd(); )
 			{
 				com.renvonix.topology.IEdge nextEdge = (com.renvonix.topology.IEdge) f.nextElement();
@@ -650,8 +650,8 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 		
 		private com.renvonix.topology.IEdge getSMOpposingLayerEdge(com.renvonix.topology.IEdge layerEdge)
 		{
-			double thickness = 
-				((com.renvonix.parametrics.IParameter)this.getSheetMetalAnchor().getThickness()).getDoubleValue();
+			double thickness =
+                this.getSheetMetalAnchor().getThickness().getDoubleValue();
 			com.renvonix.topology.IFace smFaceOfLayerEdge = this.getNonLayerFace(layerEdge);
 			if(smFaceOfLayerEdge == null)
 				return null;
@@ -660,7 +660,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 			int []myMasterID = new int[1];
 			bool yes = thisLayerFace.getSheetMetalIDs(myID,myMasterID);
 			
-			com.fenvovio.jgl.Sequence edges = ((com.renvonix.topology.IEdgeSource)smFaceOfLayerEdge).getEdges();
+			com.fenvovio.jgl.Sequence edges = smFaceOfLayerEdge.getEdges();
 			for(com.fenvovio.jgl.ForwardIterator f = edges.start(); !f.atEnd(); )
 			{
 				com.renvonix.topology.IEdge nextEdge = (com.renvonix.topology.IEdge) f.nextElement();
@@ -698,7 +698,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 		* face linked with it, which this method returns null if that is the case*/
 		private com.renvonix.topology.IFace getLayerFace(com.renvonix.topology.IEdge edge)
 		{
-			for(com.fenvovio.jgl.ForwardIterator f = ((com.renvonix.topology.IFaceSource)edge).getFaces().start();
+			for(com.fenvovio.jgl.ForwardIterator f = edge.getFaces().start();
 				!f.atEnd();)
 			{
 				com.renvonix.topology.IFace face = (com.renvonix.topology.IFace)f.nextElement();
@@ -714,7 +714,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 		*/
 		private com.renvonix.topology.IFace getNonLayerFace(com.renvonix.topology.IEdge edge)
 		{
-			for(com.fenvovio.jgl.ForwardIterator f = ((com.renvonix.topology.IFaceSource)edge).getFaces().start();
+			for(com.fenvovio.jgl.ForwardIterator f = edge.getFaces().start();
 				!f.atEnd();)
 			{
 				com.renvonix.topology.IFace face = (com.renvonix.topology.IFace)f.nextElement();

@@ -20,7 +20,7 @@ namespace com.renvonix.design.server
 		public RemovePlaneItem(DesignSession session, DesignPlane plane) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.plane = plane;
 		}
@@ -62,7 +62,7 @@ namespace com.renvonix.design.server
 		public RemovePointItem(DesignSession session, DesignPoint point) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.point = point;
 		}
@@ -109,7 +109,7 @@ namespace com.renvonix.design.server
 		public RemoveSectionViewItem(DesignSession session, DesignSectionView sectionView, bool isOldSectionView) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.sectionView = sectionView;
 			this.isOldSectionView = isOldSectionView;
@@ -179,7 +179,7 @@ namespace com.renvonix.design.server
 		public RemoveStateItem(DesignSession session, DesignState state) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.state = state;
 			this.configContextRestorer = null;
@@ -239,7 +239,7 @@ namespace com.renvonix.design.server
 		public SetActiveConfigurationItem(DesignSession session, DesignConfiguration configuration, DesignConfiguration previousConfiguration) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.configuration = configuration;
 			this.previousConfiguration = previousConfiguration;
@@ -289,7 +289,7 @@ namespace com.renvonix.design.server
 		public SetAutoRegenerateItem(DesignSession session, bool autoRegenerate) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.autoRegenerate = autoRegenerate;
 		}
@@ -340,7 +340,7 @@ namespace com.renvonix.design.server
 		public SetUpdateActivatedConfigurationItem(DesignSession session, bool updateActivated) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.updateActivated = updateActivated;
 		}
@@ -392,7 +392,7 @@ namespace com.renvonix.design.server
 		public SetComponentConfigurationItem(DesignSession session, IDesignInclusion inclusion, java.lang.Integer newConfigurationId, java.lang.Integer oldConfigurationId, string oldConfigurationName, java.lang.Integer oldConfigurationOption) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.inclusion = inclusion;
 			this.newConfigurationId = newConfigurationId;
@@ -414,7 +414,7 @@ namespace com.renvonix.design.server
 			{
 				this.togglingRestorer.restore();
 			}
-			INameProducer configuration = (INameProducer)this.inclusion.getIncludedDesign().getConfigurationById(this.newConfigurationId);
+			INameProducer configuration = this.inclusion.getIncludedDesign().getConfigurationById(this.newConfigurationId);
 			string configurationName = configuration.getName();
 			this.inclusion.setConfigurationId(this.newConfigurationId, configurationName);
 			com.renvonix.repository.RepositoryVersionReference version = this.inclusion.getVersion();
@@ -427,7 +427,7 @@ namespace com.renvonix.design.server
 			// An included assembly loads light bodies for its parts; any other included design
 			// loads a single body for the light workspace. Both use the sub-session found for the
 			// inclusion's repository version.
-			if ((Object)includedDesign is DesignAssembly) 
+			if (includedDesign is DesignAssembly) 
 			{
 				subSession.loadLightPartBodiesInternal(false, this.newConfigurationId);
 			}
@@ -507,7 +507,7 @@ namespace com.renvonix.design.server
 		public SetCurrentStateItem(DesignSession session, int newStateIndex, int oldStateIndex) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.newStateIndex = newStateIndex;
 			this.oldStateIndex = oldStateIndex;
@@ -570,7 +570,7 @@ namespace com.renvonix.design.server
 		public SetInclusionFlexibilityItem(DesignSession session, com.fenvovio.jgl.Sequence inclusions, bool flexible) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.inclusions = inclusions;
 			this.flexible = flexible;
@@ -636,7 +636,7 @@ namespace com.renvonix.design.server
 		public SetDesignColorItem(DesignSession session, int color) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.color = color;
 		}
@@ -656,14 +656,14 @@ namespace com.renvonix.design.server
 			}
 			// The modify note has no specific object and names the whole design, so observers
 			// refresh the design as a whole.
-			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
+			this.session.getObservationContext().newModifyNote(null, this.session.design);
 			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
 		{
 			this.togglingRestorer.restore();
-			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
+			this.session.getObservationContext().newModifyNote(null, this.session.design);
 			return null;
 		}
 		private Restorer togglingRestorer;
@@ -695,7 +695,7 @@ namespace com.renvonix.design.server
 		public SetDesignEdgeColorItem(DesignSession session, int edgeColor) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.edgeColor = edgeColor;
 		}
@@ -712,14 +712,14 @@ namespace com.renvonix.design.server
 			{
 				this.togglingRestorer.restore();
 			}
-			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
+			this.session.getObservationContext().newModifyNote(null, this.session.design);
 			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
 		{
 			this.togglingRestorer.restore();
-			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
+			this.session.getObservationContext().newModifyNote(null, this.session.design);
 			return null;
 		}
 		private Restorer togglingRestorer;
@@ -751,7 +751,7 @@ namespace com.renvonix.design.server
 		public SetDesignReflectivityItem(DesignSession session, int reflectivity) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.reflectivity = reflectivity;
 		}
@@ -768,14 +768,14 @@ namespace com.renvonix.design.server
 			{
 				this.togglingRestorer.restore();
 			}
-			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
+			this.session.getObservationContext().newModifyNote(null, this.session.design);
 			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
 		{
 			this.togglingRestorer.restore();
-			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
+			this.session.getObservationContext().newModifyNote(null, this.session.design);
 			return null;
 		}
 		private Restorer togglingRestorer;
@@ -807,7 +807,7 @@ namespace com.renvonix.design.server
 		public SetDesignHideFeatureColorsItem(DesignSession session, bool hideFeatureColors) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.hideFeatureColors = hideFeatureColors;
 		}
@@ -824,14 +824,14 @@ namespace com.renvonix.design.server
 			{
 				this.togglingRestorer.restore();
 			}
-			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
+			this.session.getObservationContext().newModifyNote(null, this.session.design);
 			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
 		{
 			this.togglingRestorer.restore();
-			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
+			this.session.getObservationContext().newModifyNote(null, this.session.design);
 			return null;
 		}
 		private Restorer togglingRestorer;
@@ -866,7 +866,7 @@ namespace com.renvonix.design.server
 		public SetDesignFeatureColorsItem(DesignSession session, com.fenvovio.jgl.Sequence features, java.lang.Boolean useColor, java.lang.Integer color, java.lang.Integer edgeColor, java.lang.Integer reflectivity) 
 		{
 			this.session = session;
-			if ((Object)session == null)
+			if (session == null)
 				ObjectImpl.getClass(session);
 			this.features = features;
 			this.useColor = useColor;
@@ -888,14 +888,14 @@ namespace com.renvonix.design.server
 			{
 				this.togglingRestorer.restore();
 			}
-			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
+			this.session.getObservationContext().newModifyNote(null, this.session.design);
 			return null;
 		}
 		[JavaFlags(4)]
 		public override Object implementUnapply() 
 		{
 			this.togglingRestorer.restore();
-			this.session.getObservationContext().newModifyNote((Object)null, this.session.design);
+			this.session.getObservationContext().newModifyNote(null, this.session.design);
 			return null;
 		}
 		private Restorer togglingRestorer;

@@ -110,12 +110,12 @@ namespace com.renvonix.design.server
 				ForwardIterator e = ownedObjects.start();
 				while (!e.atEnd())
 				{
-					((Parameter)((java.util.Enumeration)e).nextElement()).setOwner(refGeom);
+					((Parameter)e.nextElement()).setOwner(refGeom);
 				}
 				ForwardIterator i = pendingModelPresentationMatching.start();
 				while (!i.atEnd())
 				{
-					((Restorer)((java.util.Enumeration)i).nextElement()).restore();
+					((Restorer)i.nextElement()).restore();
 				}
 			}
 			public ParameterAssociationRestorer(DesignSession enclosingInstance, Sequence ownedObjects, DesignReferenceGeometry refGeom, com.fenvovio.jgl.Array pendingModelPresentationMatching)

@@ -171,7 +171,7 @@ namespace com.renvonix.design.server {
                 // The inverse is computed once on the first apply and kept, so a redo does not
                 // invert again.
                 if (reversible && inverse == null) {
-                    inverse = ((TransformXYZ)transform.invert());
+                    inverse = transform.invert();
                 }
                 return null;
             }

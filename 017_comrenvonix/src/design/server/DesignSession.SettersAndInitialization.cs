@@ -140,10 +140,10 @@ namespace com.renvonix.design.server
 
             // The configuration is narrowed before its control setting and locks are set. These
             // changes are not recorded as a session change either.
-            DesignConfiguration narrowedConfiguration = (DesignConfiguration) orb.narrow((IRemote) configuration);
+            DesignConfiguration narrowedConfiguration = (DesignConfiguration) orb.narrow(configuration);
             narrowedConfiguration.setControlSetting(localControlSetting);
             narrowedConfiguration.setCustomLocks(customLocks);
-            getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION_SET_CONFIGURATION_PROPERTIES", ((INameProducer) configuration).getName()));
+            getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION_SET_CONFIGURATION_PROPERTIES", configuration.getName()));
         }
 
         public virtual void setCurrentState(IDesignState state)
@@ -153,7 +153,7 @@ namespace com.renvonix.design.server
 
             // A negative index means the state was not found, and the call returns without doing
             // anything.
-            int newIndex = synchronizedCode.findStateIndex((DesignState) orb.narrow((IRemote) state));
+            int newIndex = synchronizedCode.findStateIndex((DesignState) orb.narrow(state));
 
             if (newIndex < 0)
                 return ;
@@ -168,7 +168,7 @@ namespace com.renvonix.design.server
                 // reversed.
                 recordSessionChange(new SetCurrentStateItem(this, newIndex, currentStateIndex));
                 // The message uses the name of the design's current state as read after recording.
-                getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_0", ((INameProducer) design.getCurrentState()).getName()));
+                getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_0", design.getCurrentState().getName()));
             }
         }
 
@@ -286,7 +286,7 @@ namespace com.renvonix.design.server
             // recorded or posted.
             if (reference != null)
             {
-                IVisibleServer narrowedReference = (IVisibleServer) Orb.getSingleton().narrow((IRemote) reference);
+                IVisibleServer narrowedReference = (IVisibleServer) Orb.getSingleton().narrow(reference);
                 recordSessionChange(new ServerVisibilityChange(this, narrowedReference, visibility));
                 getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SHOWHIDE"));
             }
@@ -333,7 +333,7 @@ namespace com.renvonix.design.server
             while (!iterator.atEnd())
             {
                 DesignMember member = (DesignMember) iterator.nextElement();
-                DesignMember widget = (DesignMember) Orb.getSingleton().narrow((IRemote) member);
+                DesignMember widget = (DesignMember) Orb.getSingleton().narrow(member);
                 widget.setVisible(visibility);
                 this.getObservationContext().newModifyNote(widget, this.workspace, IEngineeringSession.VISIBILITY);
 
@@ -350,7 +350,7 @@ namespace com.renvonix.design.server
 
             DesignSession synchronizedCode = this;
 
-            DesignMember aMember = (DesignMember) Orb.getSingleton().narrow((IRemote) member);
+            DesignMember aMember = (DesignMember) Orb.getSingleton().narrow(member);
             synchronizedCode.implementSetMemberTransform(aMember, transform, true, isTransformIncremental);
         }
 
@@ -398,7 +398,7 @@ namespace com.renvonix.design.server
         public virtual void transformMember(IDesignMember member, TransformXYZ transform, int transformFlag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool resetContext, bool useMinimumMove, bool isFirstTime, bool retainSelection)
         {
 
-            DesignMember aMember = (DesignMember) orb.narrow((IRemote) member);
+            DesignMember aMember = (DesignMember) orb.narrow(member);
             // The cast assumes the design is an assembly. For any other design it throws
             // InvalidCastException before anything is recorded.
             DesignAssembly rootDesign = (DesignAssembly) this.design;
@@ -429,7 +429,7 @@ namespace com.renvonix.design.server
 
             DesignSession synchronizedCode = this;
 
-            DesignMember aMember = (DesignMember) orb.narrow((IRemote) member);
+            DesignMember aMember = (DesignMember) orb.narrow(member);
 
             if (aMember != null)
             {
@@ -546,7 +546,7 @@ namespace com.renvonix.design.server
         public virtual IDesignMaster makeMaster(IDesignInclusion inclusion, IMember member, IRemote target)
         {
 
-            DesignInclusion aDesignInclusion = (DesignInclusion) orb.narrow((IRemote) inclusion);
+            DesignInclusion aDesignInclusion = (DesignInclusion) orb.narrow(inclusion);
             OperationTargetProxy proxyTarget = newTargetProxy(member, target);
             // An existing master for the same proxy target is reused, so repeated calls for one
             // target do not create duplicate masters.
@@ -748,8 +748,8 @@ namespace com.renvonix.design.server
                     return false;
                 }
                 ISerializedWorkspace serializedWorkspaceInterface = (ISerializedWorkspace) lookup.first;
-                Orb.getSingleton().moveObjectLocal((IRemote) serializedWorkspaceInterface);
-                SerializedWorkspace serializedWorkspace = (SerializedWorkspace) Orb.getSingleton().narrow((IRemote) serializedWorkspaceInterface);
+                Orb.getSingleton().moveObjectLocal(serializedWorkspaceInterface);
+                SerializedWorkspace serializedWorkspace = (SerializedWorkspace) Orb.getSingleton().narrow(serializedWorkspaceInterface);
                 // The light bodies still held elsewhere switch to full geometry before the
                 // session takes the full workspace.
                 lightWorkspace.setStateToFullyLoaded();
@@ -798,8 +798,8 @@ namespace com.renvonix.design.server
                         ISerializedWorkspace serializedWorkspaceInterface = repository.getItemVersionWorkspace(adminUserContext, version, version.getVersionNumber(), false);
                         // The fetched workspace is moved local before it is narrowed, so the cast
                         // below applies to the local object.
-                        Orb.getSingleton().moveObjectLocal((IRemote) serializedWorkspaceInterface);
-                        serializedWorkspace = (SerializedWorkspace) Orb.getSingleton().narrow((IRemote) serializedWorkspaceInterface);
+                        Orb.getSingleton().moveObjectLocal(serializedWorkspaceInterface);
+                        serializedWorkspace = (SerializedWorkspace) Orb.getSingleton().narrow(serializedWorkspaceInterface);
                         // Recording under "workspace" and the version lets a later call for the
                         // same version skip the repository fetch.
                         recordData("workspace", version, serializedWorkspace);
@@ -845,8 +845,8 @@ namespace com.renvonix.design.server
                         IRepository repository = RepositoryProviderManager.getSingleton().getRepository(adminUserContext, repositoryIdentifier);
 
                         ISerializedWorkspace serializedWorkspaceInterface = repository.getItemVersionWorkspace(adminUserContext, version, version.getVersionNumber(), false);
-                        Orb.getSingleton().moveObjectLocal((IRemote) serializedWorkspaceInterface);
-                        serializedWorkspace = (SerializedWorkspace) Orb.getSingleton().narrow((IRemote) serializedWorkspaceInterface);
+                        Orb.getSingleton().moveObjectLocal(serializedWorkspaceInterface);
+                        serializedWorkspace = (SerializedWorkspace) Orb.getSingleton().narrow(serializedWorkspaceInterface);
                         recordData("workspace", version, serializedWorkspace);
                     }
                     setDesignWorkspace((DesignWorkspace) SerializedWorkspaceFactory.getWorkspace(this, version, serializedWorkspace));
@@ -869,7 +869,7 @@ namespace com.renvonix.design.server
             {
                 currentSketchSession.resetChanges();
 
-                DesignSketch sketch = (DesignSketch) orb.narrow((IRemote) currentSketchSession.getDesignSketch());
+                DesignSketch sketch = (DesignSketch) orb.narrow(currentSketchSession.getDesignSketch());
 
                 if (sketch != null)
                 {
@@ -931,7 +931,7 @@ namespace com.renvonix.design.server
         public virtual IDesignSketchSession modifySketchPlaneInternal(PlaneXYZ actualPlane, OperationTargetProxy planeProxy, DesignSketch sketch)
         {
 
-            DesignSketch narrowed = (DesignSketch) orb.narrow((IRemote) sketch);
+            DesignSketch narrowed = (DesignSketch) orb.narrow(sketch);
             if (narrowed != null)
             {
                 // Sessions are cached per sketch in sketchSessionMap, so reopening the same sketch

@@ -81,7 +81,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public override void updateParameterChanges(ParameterTransaction transaction)
 		{
-			DesignSession threadSelf = (DesignSession) this;
+			DesignSession threadSelf = this;
 
 			// While either a 2D or a 3D sketch session is open, the change is only posted as a
 			// note and no regeneration runs.
@@ -127,7 +127,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual IMating addGeometryAssociation(IDesignAssociatedGeometry geometry)
 		{
-			DesignSession threadSelf = (DesignSession) this;
+			DesignSession threadSelf = this;
 			IMating newMating;
 
 			if (this.design is DesignAssembly)
@@ -166,7 +166,7 @@ namespace com.renvonix.design.server
         /// </summary>
         public virtual Restorer removeGeometryAssociation(IDesignAssociatedGeometry geometry)
         {
-            DesignSession threadSelf = (DesignSession) this;
+            DesignSession threadSelf = this;
             Restorer restorer;
 
 
@@ -176,7 +176,7 @@ namespace com.renvonix.design.server
                 com.fenvovio.jgl.ForwardIterator iterator = allMatings.start();
                 while (!iterator.atEnd())
                     {
-                    Mating mating = (Mating) ((java.util.Enumeration) iterator).nextElement();
+                    Mating mating = (Mating)iterator.nextElement();
                     // Matings that use the geometry are unapplied first, before the associated
                     // matings are removed further down.
                     if (mating.usesProxiedObject(geometry))
@@ -248,7 +248,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual bool isRootMember(IDesignMember member)
 		{
-			return (bool) (member == this.rootMember);
+			return member == this.rootMember;
 		}
 
 		public virtual void setInclusionPath(com.fenvovio.jgl.Sequence newPath)
@@ -327,7 +327,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual void modifySketchXYZInternal()
 		{
-			DesignSession threadSelf = (DesignSession) this;
+			DesignSession threadSelf = this;
 
 			if (this.currentSketchXYZSession != null)
 			{
@@ -346,7 +346,7 @@ namespace com.renvonix.design.server
 					if (designSketch.getOperation() is DefineSketchXYZOperation && sketch.getFigure() == null)
 					{
 						getObservationContext().newRemoveNote(designSketch, this.design, IDesignSession.ENDSKETCHXYZMODE);
-						DesignState state = (DesignState) ((IDesignOperation) designSketch.getOperation()).getState();
+						DesignState state = (DesignState)designSketch.getOperation().getState();
 						this.design.getConfigurationContext().onDelete(state);
 						threadSelf.implementRemoveState(state);
 					}
@@ -444,7 +444,7 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignSketch commitSketchSession(bool adjustSketchPlane, bool keepEmptySketch)
 		{
-			return commitSketchSession(adjustSketchPlane, keepEmptySketch, (IDesignState) null);
+			return commitSketchSession(adjustSketchPlane, keepEmptySketch, null);
 		}
 
 		/// <summary>
@@ -544,7 +544,7 @@ namespace com.renvonix.design.server
 					// leaves the mating unnamed rather than aborting master creation.
 					if (master.getMember() != null)
 					{
-						matingName = ((IDesignComponent) master.getMember().getPart()).getOwner().getName();
+						matingName = master.getMember().getPart().getOwner().getName();
 					}
 				}
 				catch (System.Exception)
@@ -580,7 +580,7 @@ namespace com.renvonix.design.server
             string id2 = "";
             // The instance name comes from the owner of the design included by the master proxy's
             // original member.
-            string instname = ((IDesignComponent) inputMaster.getProxy().getMemberOriginal().getInclusion().getIncludedDesign()).getOwner().getName();
+            string instname = inputMaster.getProxy().getMemberOriginal().getInclusion().getIncludedDesign().getOwner().getName();
 
             string concatname;
             InterDesignOperation operation = null;
@@ -589,7 +589,7 @@ namespace com.renvonix.design.server
             if (targetObject is IDesignSketch)
             {
                 IDesignSketch sketch = (IDesignSketch) targetObject;
-                id2 = ((IDesignComponent) sketch).getOwner().getName() + "-" + ((com.renvonix.utils.INameProducer) sketch).getName();
+                id2 = sketch.getOwner().getName() + "-" + sketch.getName();
                 OperationTargetProxy targetPlane = newTargetProxy(null, targetObject);
                 targetPlane.setTargetRemote(true);
                 // A sketch target is always mated as a coincident plane, whatever its plane
@@ -604,7 +604,7 @@ namespace com.renvonix.design.server
                 IGeometryProducer producer = (IGeometryProducer) orb.narrow((plane).getGeometryProducer());
                 OperationTargetProxy targetPlane = newTargetProxy(null, plane);
                 targetPlane.setTargetRemote(true);
-                id2 = ((IDesignComponent) plane).getOwner().getName() + "-" + ((com.renvonix.utils.INameProducer) plane).getName();
+                id2 = plane.getOwner().getName() + "-" + plane.getName();
                 // The constraint operation class follows the plane producer type; a producer
                 // matching none of these leaves operation null.
                 if (producer is IOffsetPlaneProducer)
@@ -665,25 +665,25 @@ namespace com.renvonix.design.server
                  {
                 i = i - 1;
                 Mating mating = (Mating) matings.at(i);
-                if (((Mating) mating).isInterDesignMating())
+                if (mating.isInterDesignMating())
                     {
                     // A placeholder mating for this master is taken over in place: its operation
                     // and name are replaced and no new mating is added.
-                    if (((Mating) mating).getOperationLocal() is NullMateOperation)
+                    if (mating.getOperationLocal() is NullMateOperation)
                         {
                         if (((InterDesignMating) mating).getMaster().Equals(inputMaster))
                             {
-                            ((Mating) mating).setOperation(operation);
-                            ((NamedDesignInhabitant) mating).setName(concatname);
+                            mating.setOperation(operation);
+                            mating.setName(concatname);
                             done = true;
                             break;
                             }
                         }
-                    else if (((Mating) mating).getOperationLocal() is MateOperation)
+                    else if (mating.getOperationLocal() is MateOperation)
                         {
                         // A mate operation on a different first target ends the backward scan, so
                         // older placeholders are not reached.
-                        if (!((MateOperation) ((Mating) mating).getOperationLocal()).getFirstTarget().Equals(operation.getFirstTarget()))
+                        if (!((MateOperation)mating.getOperationLocal()).getFirstTarget().Equals(operation.getFirstTarget()))
                             {
                             coast = false;
                             }
@@ -717,7 +717,7 @@ namespace com.renvonix.design.server
 
 			while (!iterator.atEnd())
 			{
-				Mating mating = (Mating) ((java.util.Enumeration) iterator).nextElement();
+				Mating mating = (Mating)iterator.nextElement();
 				// Placeholder matings and matings without an operation are skipped, since only a
 				// real mate operation has targets to compare.
 				if (mating is InterDesignMating && mating.getOperation() != null && !(mating.getOperation() is NullMateOperation))
@@ -750,7 +750,7 @@ namespace com.renvonix.design.server
 			{
 
 				// The third argument is passed as 0 on this path.
-				proxy = new OperationTargetProxy((Member) orb.narrow(targetMember), (IRemote) orb.narrow(targetObject), 0, SMOpcode);
+				proxy = new OperationTargetProxy((Member) orb.narrow(targetMember), orb.narrow(targetObject), 0, SMOpcode);
 			}
 			else
 			{
@@ -788,12 +788,12 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual OperationTargetProxy newTargetProxy(IMember targetMember, IRemote targetObject)
 		{
-			DesignSession threadSel = (DesignSession) this;
+			DesignSession threadSel = this;
 			OperationTargetProxy ret;
 
 			if (targetMember == null)
 			{// no member - make master proxy
-				ret = new OperationTargetProxy((IRemote) orb.narrow(targetObject));
+				ret = new OperationTargetProxy(orb.narrow(targetObject));
 			}
 			else
 			{ 
@@ -803,7 +803,7 @@ namespace com.renvonix.design.server
 				if (!inPlacePath.isEmpty()) // if editing in place
 				{
 
-					IDesignAssembly rootAssembly = (IDesignAssembly) ((DesignSession) ((EngineeringSession) this).getRootSession()).getWorkspace().getOwnedDesign();
+					IDesignAssembly rootAssembly = (IDesignAssembly) ((DesignSession)this.getRootSession()).getWorkspace().getOwnedDesign();
 					// findNextInclusionInPath is called until the path is empty, so the path
 					// sequence may be consumed; testInclusion ends as the last inclusion and
 					// designLink as the design it includes.
@@ -832,16 +832,16 @@ namespace com.renvonix.design.server
 					{ // we are in the downstream assembly
 						if (designLink is IDesignPart)
 						{ // use untargeted slave for geometry improvements
-							ret = new OperationTargetProxy((IRemote) orb.narrow(targetObject));
+							ret = new OperationTargetProxy(orb.narrow(targetObject));
 						}
 						else
 						{ // use live slave for sketch follower and other structures
-							ret = new OperationTargetProxy((Member) orb.narrow(targetMember), (IRemote) targetObject);
+							ret = new OperationTargetProxy((Member) orb.narrow(targetMember), targetObject);
 						}
 					}
-					else if ((designLink is IDesignPart) && (targetMember is IDesignMember) && ((IDesignInclusion) testInclusion == threadSel.findLowestLevelInclusion((IDesignMember) targetMember)))
+					else if ((designLink is IDesignPart) && (targetMember is IDesignMember) && (testInclusion == threadSel.findLowestLevelInclusion((IDesignMember) targetMember)))
 					{ // we are at head of path and reffing parts at that level
-						ret = new OperationTargetProxy((IRemote) orb.narrow(targetObject));
+						ret = new OperationTargetProxy(orb.narrow(targetObject));
 					}
 					else
 					{ // construct slave for deep geometry refs
@@ -852,7 +852,7 @@ namespace com.renvonix.design.server
 				}
 				else // we are in main design and slave it if not yet alive
 				{
-					ret = new OperationTargetProxy((Member) orb.narrow(targetMember), (IRemote) targetObject);
+					ret = new OperationTargetProxy((Member) orb.narrow(targetMember), targetObject);
 				}
 			}
 			return ret;

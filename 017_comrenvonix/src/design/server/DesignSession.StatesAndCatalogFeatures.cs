@@ -215,7 +215,7 @@ namespace com.renvonix.design.server
 
 	        public virtual void reflattenWithNoChangeItem(IDesignState state)
 	        {
-	            implementSetCurrentState((DesignState) orb.narrow((IRemote) state));
+	            implementSetCurrentState((DesignState) orb.narrow(state));
 	        }
 	
 	        public virtual void newCurrentPreviewState(IParameterTransaction transaction, IDesignOperation operation, string name)
@@ -418,7 +418,7 @@ namespace com.renvonix.design.server
 	            // Apply the parameter changes
 	            theSession.applyParameterChanges(transaction);
 	
-	            var sourcePlane = ((IPlaneProducerXYZ)(IRemotePlaneProducerXYZ) basePlaneProducer).getPlane();
+	            var sourcePlane = ((IRemotePlaneProducerXYZ)basePlaneProducer).getPlane();
 	
 	            var baseDesignSketchTransform = baseDesignSketch.getPlane().asTransform();
 	            var negativeBaseTransform = baseDesignSketchTransform.invert();

@@ -60,7 +60,7 @@ namespace com.renvonix.design.server {
                 return;
             }
 
-            DesignSession session = (DesignSession)this;
+            DesignSession session = this;
             DesignAssembly assembly = (DesignAssembly)(getDesign() is DesignAssembly ? getDesign() : null);
 
             ObservationSummary summary = (ObservationSummary)argument;
@@ -315,8 +315,8 @@ namespace com.renvonix.design.server {
                 // Fix any direct entry point geometry
                 if (geometry is DesignAssociatedPoint) {
                     if ((((DesignAssociatedPoint)geometry).getGeometryProducer() is DirectEntryPointProducer) &&
-                                !((IReferenceFigureXYZ)geometry.getReferenceSet()).isFixed()) {
-                        ((IReferenceFigureXYZ)geometry.getReferenceSet()).fix();
+                                !geometry.getReferenceSet().isFixed()) {
+                        geometry.getReferenceSet().fix();
                     }
                 }
 
@@ -361,7 +361,7 @@ namespace com.renvonix.design.server {
         /// path. It stops at the first refusal, and an empty path allows the insert.
         /// </summary>
         private bool canInsert(Sequence itemsInPath, RepositoryVersionReference candidateVersion) {
-            DesignSession session = (DesignSession)this;
+            DesignSession session = this;
             RepositoryReference candidateReference = candidateVersion.getRepositoryItemReference();
             bool result = true;
             for (ForwardIterator iterator = itemsInPath.start(); result && !iterator.atEnd(); ) {
@@ -381,7 +381,7 @@ namespace com.renvonix.design.server {
                     RepositoryVersionReference candidateVersion) {
             try {
                 bool result = true;
-                DesignSession session = (DesignSession)this;
+                DesignSession session = this;
                 // When bit 1 of replicationFlags is set, the circular reference check is skipped
                 // entirely.
                 if ((replicationFlags & 1) != 0) {
@@ -452,7 +452,7 @@ namespace com.renvonix.design.server {
             if (targetMember == null) {
                 return null;
             }
-            IMember member = (IMember)targetMember;
+            IMember member = targetMember;
             IDesignInclusion inclusion = member.getInclusion();
             IDesign includedDesign = inclusion.getIncludedDesign();
 
@@ -460,7 +460,7 @@ namespace com.renvonix.design.server {
             while (!(includedDesign is IDesignPart)) {
                 com.renvonix.utils.Guid memberGuid = targetMember.getSubMemberGuid();
                 targetMember = ((IDesignAssembly)includedDesign).getMemberByGuid(memberGuid);
-                member = (IMember)targetMember;
+                member = targetMember;
                 inclusion = member.getInclusion();
                 includedDesign = inclusion.getIncludedDesign();
             }
@@ -484,7 +484,7 @@ namespace com.renvonix.design.server {
         /// intermediate level.
         /// </summary>
         private DesignSlave forceSlave(IMember masterMember, IRemote masterTarget) {
-            DesignSession session = (DesignSession)this;
+            DesignSession session = this;
             Sequence rootPath = getInclusionPath();
             IDesignAssembly localAssembly = null;
             IDesignInclusion localInclusion = null;
@@ -516,7 +516,7 @@ namespace com.renvonix.design.server {
                 }
             } else {
                 remoteInclusion = masterMember.getInclusion();
-                IDesignAssembly remoteAssembly = (IDesignAssembly)((IDesignComponent)masterMember).getOwner().getOwnedDesign();
+                IDesignAssembly remoteAssembly = (IDesignAssembly)masterMember.getOwner().getOwnedDesign();
                 IDesign parentAssembly = localAssembly;
                 // Walks the local path down until it reaches the assembly that owns the remote
                 // component, or until the path runs out.
@@ -530,8 +530,8 @@ namespace com.renvonix.design.server {
                 parentDesign = localInclusion.getIncludedDesign();
             }
 
-            IDesignSessionServerOnly parentSession = (IDesignSessionServerOnly)getSessionForWorkspace(((IDesignComponent)parentDesign).getOwner());
-            IDesignSessionServerOnly remoteOwnedProcessSession = (IDesignSessionServerOnly)getSessionForWorkspace(((IDesignComponent)masterMember).getOwner());
+            IDesignSessionServerOnly parentSession = (IDesignSessionServerOnly)getSessionForWorkspace(parentDesign.getOwner());
+            IDesignSessionServerOnly remoteOwnedProcessSession = (IDesignSessionServerOnly)getSessionForWorkspace(masterMember.getOwner());
 
             if (parentSession != null && remoteOwnedProcessSession != null) {
 
@@ -547,7 +547,7 @@ namespace com.renvonix.design.server {
                     localInclusion = session.findNextInclusionInPath(rootPath, parentDesign);
                     master = parentSession.makeMaster(localInclusion, null, slave);
                     parentDesign = localInclusion.getIncludedDesign();
-                    parentSession = (IDesignSessionServerOnly)getSessionForWorkspace(((IDesignComponent)parentDesign).getOwner());
+                    parentSession = (IDesignSessionServerOnly)getSessionForWorkspace(parentDesign.getOwner());
                 }
                 return (DesignSlave)makeSlave(master);
             }
@@ -563,7 +563,7 @@ namespace com.renvonix.design.server {
         /// features after the edited state are rebuilt.
         /// </summary>
         private void implementModifyCurrentState(DesignOperation operation, String name, bool regenerate) {
-            DesignSession session = (DesignSession)this;
+            DesignSession session = this;
 
 
             DesignState currentState = design.getCurrentStateLocal();
@@ -591,7 +591,7 @@ namespace com.renvonix.design.server {
         /// rather than the previous edit. The restorer returned lets the next edit do the same.
         /// </summary>
         private Restorer implementModifyMating(Restorer previousRestorer, Mating mating, DesignAssemblyOperation operation, String name) {
-            DesignSession session = (DesignSession)this;
+            DesignSession session = this;
 
             getObservationContext().startObserving();
             Sequence restorers = session.unapplyViewingParameters();
@@ -601,7 +601,7 @@ namespace com.renvonix.design.server {
             }
             mating.unApply();
             previousRestorer = mating.getOperationLocal().removeFromDesign();
-            ((NamedDesignInhabitant)mating).setName(name);
+            mating.setName(name);
             mating.setOperation(operation);
             mating.apply(true);
             design.regenerate(this);
@@ -627,10 +627,10 @@ namespace com.renvonix.design.server {
                 String name,
                 bool forPreview) {
 
-            DesignSession session = (DesignSession)this;
+            DesignSession session = this;
 
-            Member member = (Member)orb.narrow((IRemote)fixMember);
-            DesignMember partMember = (DesignMember)orb.narrow((IRemote)transformMember);
+            Member member = (Member)orb.narrow(fixMember);
+            DesignMember partMember = (DesignMember)orb.narrow(transformMember);
 
             getObservationContext().startObserving();
             Sequence restorers = session.unapplyViewingParameters();
@@ -640,7 +640,7 @@ namespace com.renvonix.design.server {
             }
             mating.unApply();
             previousRestorer = mating.getOperationLocal().removeFromDesign();
-            ((NamedDesignInhabitant)mating).setName(name);
+            mating.setName(name);
             mating.setOperation(operation);
             mating.apply(false);
             session.evaluateConstraints(member);
@@ -668,11 +668,11 @@ namespace com.renvonix.design.server {
                     bool newLayerDirectionReversed,
                     IAngleParameter circularAngleParam) {
 
-            DesignSession session = (DesignSession)this;
+            DesignSession session = this;
             getObservationContext().startObserving();
             Sequence restorers = session.unapplyViewingParameters();
 
-            ((NamedDesignInhabitant)patternMating).setName(name);
+            patternMating.setName(name);
 
             CircularComponentPatternOperation cOp = (CircularComponentPatternOperation)patternMating.getOperationLocal();
             cOp.setPatternSeed(newPatternSeed);
@@ -707,11 +707,11 @@ namespace com.renvonix.design.server {
                     bool newColumnDirectionReversed,
                     bool newLayerDirectionReversed) {
 
-            DesignSession session = (DesignSession)this;
+            DesignSession session = this;
             getObservationContext().startObserving();
 
             Sequence restorers = session.unapplyViewingParameters();
-            ((NamedDesignInhabitant)patternMating).setName(name);
+            patternMating.setName(name);
 
             LinearComponentPatternOperation lOp = (LinearComponentPatternOperation)patternMating.getOperationLocal();
             lOp.setPatternSeed(newPatternSeed);
@@ -795,7 +795,7 @@ namespace com.renvonix.design.server {
         }
 
         private DesignState implementNewCurrentState(DesignOperation operation, String name) {
-            DesignSession session = (DesignSession)this;
+            DesignSession session = this;
             getObservationContext().startObserving();
             Sequence restorers = session.unapplyViewingParameters();
 
@@ -819,13 +819,13 @@ namespace com.renvonix.design.server {
                     IDesignOperation operation,
                     String name,
                     IDesignState parent) {
-            DesignSession session = (DesignSession)this;
+            DesignSession session = this;
             getObservationContext().startObserving();
 
             session.applyParameterChanges(transaction);
 
-            DesignOperation designOperation = (DesignOperation)orb.narrow((IRemote)operation);
-            DesignState parentState = (DesignState)orb.narrow((IRemote)parent);
+            DesignOperation designOperation = (DesignOperation)orb.narrow(operation);
+            DesignState parentState = (DesignState)orb.narrow(parent);
             DesignState newState = design.newCurrentState(designOperation, name, parentState);
             newState.apply();
             session.addGeometryAssociationAndConstraints(designOperation);
@@ -840,9 +840,9 @@ namespace com.renvonix.design.server {
         /// null check comes after currentSketchSession has already been used.
         /// </summary>
         public virtual DesignState addNewSketchAsChild(bool adjustPlane, DesignState parent) {
-            DesignSession session = (DesignSession)this;
+            DesignSession session = this;
             DesignSketchSession sketchSession = currentSketchSession;
-            BlockDefinition plane_G_block = (BlockDefinition)currentSketchSession.getBlockDefinition();
+            BlockDefinition plane_G_block = currentSketchSession.getBlockDefinition();
             PlaneXYZ plane_G = currentSketchSession.getActualPlane();
             OperationTargetProxy proxy_G = this.currentSketchPlaneProxy;
             String new_G_name = this.newSketchName;
@@ -863,7 +863,7 @@ namespace com.renvonix.design.server {
 
             // The design sketch is only set when the sketch session is not acting as its own
             // design sketch and the plane is not being adjusted.
-            if ((object)sketchSession.getDesignSketch() != (object)sketchSession && !adjustPlane) {
+            if (sketchSession.getDesignSketch() != sketchSession && !adjustPlane) {
                 sketchSession.setDesignSketch(initial_G_designSketch);
             }
             // The map keeps the sketch session reachable from its new design sketch for later

@@ -200,7 +200,7 @@ namespace com.renvonix.design.server
             // each is compared with the style afterward to find what changed.
             DimensionStyle dimStyle = workspace.getDefaultDimStyle();
             // Get ready to recognize Session Defaults Change for Stored Views
-            UnitOptions oUO = (UnitOptions)workspace.getUnitOptions();
+            UnitOptions oUO = workspace.getUnitOptions();
             int iDefUnits = workspace.getDefaultUnits();
 
             bool blShowDimTextUnits = dimStyle.showDimensionUnits;
@@ -245,7 +245,7 @@ namespace com.renvonix.design.server
             bool blDualUnitsChg = (iDualUnits == dimStyle2.getInternalLengthUnits(true)) ? false : true;
             // The dual distance format is compared by reference rather than with Equals, so an
             // equal but newly created format object still counts as a change.
-            bool blDualDistFormatChg = ((object)oDualDistFormat == workspace.getProperty("Dual Distance Format")) ? false : true;
+            bool blDualDistFormatChg = (oDualDistFormat == workspace.getProperty("Dual Distance Format")) ? false : true;
             bool blDualDimPosChg = (iDualDimPosition == dimStyle2.dualDimPosition) ? false : true;
             bool blDualDecPtChg = (blDualDecPt == dimStyle2.showDualLeadingZero) ? false : true;
             bool blDualZeroChg = (blDualZerosRemoved == dimStyle2.showDualDimTrailingZeros) ? false : true;
@@ -438,7 +438,7 @@ namespace com.renvonix.design.server
                     IDesign userPart = member.getPart(targetConfigID, partConfigIdStack);
                     if (userPart is LightPartWorkspace.LightPart)
                     {
-                        LightPartWorkspace workspace = (LightPartWorkspace)((IDesignComponent)userPart).getOwner();
+                        LightPartWorkspace workspace = (LightPartWorkspace)userPart.getOwner();
                         if (workspace.isLoaded((java.lang.Integer)partConfigIdStack.front()) == false)
                         {
                             return;
@@ -453,14 +453,14 @@ namespace com.renvonix.design.server
                 // configuration that was active at the start.
                 try
                 {
-                    design.setActiveConfiguration((DesignConfiguration)design.getConfigurationById(targetConfigID), true, (DesignSession)null, true);
+                    design.setActiveConfiguration((DesignConfiguration)design.getConfigurationById(targetConfigID), true, null, true);
                 }
                 catch (System.Exception)
                 {
                 }
                 finally
                 {
-                    design.setActiveConfiguration(configAtStart, true, (DesignSession)null, true);
+                    design.setActiveConfiguration(configAtStart, true, null, true);
                 }
             }
 
@@ -545,7 +545,7 @@ namespace com.renvonix.design.server
                 }
                 if (geomProducerRef != null)
                 {
-                    SketchReferenceGeometryProducer sketchGeomProducerRef = (SketchReferenceGeometryProducer)Orb.getSingleton().narrow((IRemote)geomProducerRef);
+                    SketchReferenceGeometryProducer sketchGeomProducerRef = (SketchReferenceGeometryProducer)Orb.getSingleton().narrow(geomProducerRef);
                     sketchGeomProducerRef.setSketchProxy(newTargetProxy(null, sketch));
                 }
             }
@@ -557,7 +557,7 @@ namespace com.renvonix.design.server
         /// </summary>
         public virtual void fixInclusion(IDesignInclusion inclusion, bool isFixed)
         {
-            DesignInclusion design = (DesignInclusion)orb.narrow((IRemote)inclusion);
+            DesignInclusion design = (DesignInclusion)orb.narrow(inclusion);
             if (design.isFixed() != isFixed)
             {
                 recordSessionChange(
@@ -573,7 +573,7 @@ namespace com.renvonix.design.server
         // PDM may have explicit fixed/unfixed flags
         public virtual bool fixInclusionWithoutRegenerate(IDesignInclusion inclusion, bool isFixed)
         {
-            DesignInclusion design = (DesignInclusion)orb.narrow((IRemote)inclusion);
+            DesignInclusion design = (DesignInclusion)orb.narrow(inclusion);
             bool wasAlreadyFixed = design.isFixed();
             design.setFixed(isFixed);
             return wasAlreadyFixed;
@@ -746,10 +746,10 @@ namespace com.renvonix.design.server
 
                 ((DesignOperation)operation).setFutureState(null);
 
-                string oldStateName = ((NamedDesignInhabitant)state).getName();
+                string oldStateName = state.getName();
                 DesignOperation oldOp = state.getOperationLocal();
 
-                DesignOperation designOperation = (DesignOperation)orb.narrow((IRemote)operation);
+                DesignOperation designOperation = (DesignOperation)orb.narrow(operation);
                 if (!isApply && designOperation is TopologyOperation)
                     ((TopologyOperation)designOperation).setIsShadedPreview(true);
 
@@ -784,10 +784,10 @@ namespace com.renvonix.design.server
 
                 ((DesignOperation)operation).setFutureState(null);
 
-                string oldStateName = ((NamedDesignInhabitant)state).getName();
+                string oldStateName = state.getName();
                 DesignOperation oldOp = state.getOperationLocal();
 
-                DesignOperation designOperation = (DesignOperation)orb.narrow((IRemote)operation);
+                DesignOperation designOperation = (DesignOperation)orb.narrow(operation);
 
                 // Wrapping the change in an executor that keeps the old operation, state and name
                 // lets it be undone.
@@ -817,16 +817,16 @@ namespace com.renvonix.design.server
         public virtual void modifyMatingForPreview(IMember fixMember, com.renvonix.geometry.TransformXYZ transform, IParameterTransaction transaction, IMating mating, IMateOperation operation, string name)
         {
             DesignSession designsession = this;
-            Mating designMating = (Mating)orb.narrow((IRemote)mating);
+            Mating designMating = (Mating)orb.narrow(mating);
             if (designMating != null)
             {
                 startObserving();
 
-                string oldMatingName = ((NamedDesignInhabitant)designMating).getName();
+                string oldMatingName = designMating.getName();
 
                 ChangeContext transactionChangeContext = designsession.applyParameterChanges(transaction);
 
-                DesignAssemblyOperation designOperation = (DesignAssemblyOperation)orb.narrow((IRemote)operation);
+                DesignAssemblyOperation designOperation = (DesignAssemblyOperation)orb.narrow(operation);
 
                 // run DesignOperations
                 designsession.implementModifyMating(fixMember, null, null, null, designMating, designOperation, name, true);
@@ -841,16 +841,16 @@ namespace com.renvonix.design.server
         /// </summary>
         public virtual void modifyMating(IMember fixMember, IMember oldFixMember, com.renvonix.geometry.TransformXYZ transform, IParameterTransaction transaction, IMating mating, IMateOperation operation, string name)
         {
-            Mating designMating = (Mating)orb.narrow((IRemote)mating);
+            Mating designMating = (Mating)orb.narrow(mating);
             if (designMating != null)
             {
                 startRecordingAndObserving();
 
-                string oldMatingName = ((NamedDesignInhabitant)designMating).getName();
+                string oldMatingName = designMating.getName();
 
                 ChangeContext transactionChangeContext = applyParameterChanges(transaction);
                 DesignAssemblyOperation oldOp = designMating.getOperationLocal();
-                DesignAssemblyOperation designOperation = (DesignAssemblyOperation)orb.narrow((IRemote)operation);
+                DesignAssemblyOperation designOperation = (DesignAssemblyOperation)orb.narrow(operation);
 
                 recordSessionChange(new DesignSession.ModifyMatingItem(this,
                     transactionChangeContext, fixMember, designMating, designOperation,
@@ -878,7 +878,7 @@ namespace com.renvonix.design.server
           IPatternable patternSeed, IMember axisMember, IRemote axisTarget,
           bool angleDirectionReversed, bool layerDirectionReversed, IAngleParameter circularAngleParam)
         {
-            Member member = (Member)orb.narrow((IRemote)axisMember);
+            Member member = (Member)orb.narrow(axisMember);
             OperationTargetProxy axisProxy = newTargetProxy(member, axisTarget);
             modifyCircularPatternMatingInternal(transaction, patternMating, name, patternSeed, axisProxy, angleDirectionReversed, layerDirectionReversed, circularAngleParam);
         }
@@ -891,8 +891,8 @@ namespace com.renvonix.design.server
             string name, IPatternable patternSeed, OperationTargetProxy axisProxy,
             bool angleDirectionReversed, bool layerDirectionReversed, IAngleParameter circularAngleParam)
         {
-            PatternMating designPatternMating = (PatternMating)orb.narrow((IRemote)patternMating);
-            IPatternable designPatternSeed = (IPatternable)orb.narrow((IRemote)patternSeed);
+            PatternMating designPatternMating = (PatternMating)orb.narrow(patternMating);
+            IPatternable designPatternSeed = (IPatternable)orb.narrow(patternSeed);
 
             if (designPatternMating != null)
             {
@@ -900,7 +900,7 @@ namespace com.renvonix.design.server
 
                 CircularComponentPatternOperation oldOp = (CircularComponentPatternOperation)designPatternMating.getOperationLocal();
 
-                string oldPatternMatingName = ((NamedDesignInhabitant)designPatternMating).getName();
+                string oldPatternMatingName = designPatternMating.getName();
                 IPatternable oldPatternSeed = oldOp.getPatternSeed();
                 OperationTargetProxy oldAxisProxy = oldOp.getAxisProxy();
                 bool oldDirectionReversed = oldOp.getAngleDirectionReversed();
@@ -936,7 +936,7 @@ namespace com.renvonix.design.server
         public virtual void modifyDesignPartConfiguration(IDesignPartConfiguration partConfig,
            string modifiedName, int modifiedCustomLocks, int modifiedDefaultColor, bool activate)
         {
-            DesignPartConfiguration design = (DesignPartConfiguration)orb.narrow((IRemote)partConfig);
+            DesignPartConfiguration design = (DesignPartConfiguration)orb.narrow(partConfig);
 
             DesignConfiguration oldActiveConfiguration = (DesignConfiguration)this.design.getActiveConfiguration();
             // Constituents are assigned by the partConfiguration at start of transaction

@@ -567,17 +567,17 @@ namespace com.renvonix.design.server
                         // Geometry, surfaces, part states and sketches may only be deleted from
                         // the workspace that owns them; an object from an included workspace is
                         // refused.
-                        owner = ((DesignComponent)(DesignReferenceGeometry)object_Renamed).getOwner();
+                        owner = ((DesignReferenceGeometry)object_Renamed).getOwner();
                         result = (workspace == owner);
                     }
                     else if (object_Renamed is DesignSurface)
                     {
-                        owner = ((DesignComponent)(DesignSurface)object_Renamed).getOwner();
+                        owner = ((DesignSurface)object_Renamed).getOwner();
                         result = (workspace == owner);
                     }
                     else if (object_Renamed is IDesignPartState)
                     {
-                        owner = ((IDesignComponent)(IDesignPartState)object_Renamed).getOwner();
+                        owner = ((IDesignPartState)object_Renamed).getOwner();
                         result = (workspace == owner);
                     }
                     else if (object_Renamed is IDesignInclusion)
@@ -592,12 +592,12 @@ namespace com.renvonix.design.server
                     }
                     else if (object_Renamed is IDesignSketch)
                     {
-                        owner = ((IDesignComponent)(IDesignSketch)object_Renamed).getOwner();
+                        owner = ((IDesignSketch)object_Renamed).getOwner();
                         result = (workspace == owner);
                     }
                     else if (object_Renamed is com.renvonix.design.sketchXYZ.IDesignSketchXYZ)
                     {
-                        owner = ((IDesignComponent)(com.renvonix.design.sketchXYZ.IDesignSketchXYZ)object_Renamed).getOwner();
+                        owner = ((com.renvonix.design.sketchXYZ.IDesignSketchXYZ)object_Renamed).getOwner();
                         result = (workspace == owner);
                     }
                 }
@@ -623,7 +623,7 @@ namespace com.renvonix.design.server
         {
             // The comparison is against the assembly's current exploded view; a part design never
             // counts as editing one.
-            AssemblyExplodedView currentExplodedView = (AssemblyExplodedView)orb.narrow((IRemote)inputExplodedView);
+            AssemblyExplodedView currentExplodedView = (AssemblyExplodedView)orb.narrow(inputExplodedView);
 
             Design owningDesign = getWorkspaceLocal().getOwnedDesignLocal();
 
@@ -736,7 +736,7 @@ namespace com.renvonix.design.server
         {
             // Nothing is recorded or posted when narrowing yields null. checkRelatedView and
             // removeForEditing do not change what happens here.
-            AnnotationHolder lAnnotationHolder = (AnnotationHolder)orb.narrow((IRemote)annotationHolder);
+            AnnotationHolder lAnnotationHolder = (AnnotationHolder)orb.narrow(annotationHolder);
             if (lAnnotationHolder != null)
             {
                 recordSessionChange(new RemoveAnnotationItem(this, lAnnotationHolder));
@@ -748,7 +748,7 @@ namespace com.renvonix.design.server
         // override from IEngineeringSessionServerOnly
         public override void removeRedline(IRedlineHolder redlineHolder)
         {
-            RedlineHolder lRedlineHolder = (RedlineHolder)orb.narrow((IRemote)redlineHolder);
+            RedlineHolder lRedlineHolder = (RedlineHolder)orb.narrow(redlineHolder);
             if (lRedlineHolder != null)
             {
                 recordSessionChange(new RemoveRedlineItem(this, lRedlineHolder));
@@ -816,7 +816,7 @@ namespace com.renvonix.design.server
                 // exploded-view edit.
                 if (inputExplodedView != null)
                 {
-                    AssemblyExplodedView aexpView = (AssemblyExplodedView)orb.narrow((IRemote)
+                    AssemblyExplodedView aexpView = (AssemblyExplodedView)orb.narrow(
                         inputExplodedView);
 
                     currentAssemblyExplodedViewSession = (AssemblyExplodedViewSession)
@@ -971,7 +971,7 @@ namespace com.renvonix.design.server
                     // An entry with no inclusion is shown as a blank name.
                     if (include != null)
                     {
-                        fileName = ((IDesignComponent)include.getIncludedDesign()).getOwner().getName();
+                        fileName = include.getIncludedDesign().getOwner().getName();
                     }
 
                     String confString = Convert.ToString(pair.second);
@@ -1016,7 +1016,7 @@ namespace com.renvonix.design.server
         // override from DesignSessionServerOnly
         public virtual IDesignSketchSession getSketchSessionForSketch(IDesignSketch sketch)
         {
-            DesignSketch narrowDesignSketch = (DesignSketch)orb.narrow((IRemote)sketch);
+            DesignSketch narrowDesignSketch = (DesignSketch)orb.narrow(sketch);
             DesignSketchSession lDesignSketchSession = (DesignSketchSession)sketchSessionMap.get(narrowDesignSketch);
             if (lDesignSketchSession == null)
             {

@@ -18,14 +18,14 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignSession newEmptyAssemblySession(UserContext userContext, Profile userProfile, System.String defaultName, IEngineeringSession parentSession)
 		{
-			return newEmptyAssemblySession(userContext, userProfile, defaultName, parentSession, (System.String) null);
+			return newEmptyAssemblySession(userContext, userProfile, defaultName, parentSession, null);
 		}
 
 		public virtual IDesignSession newEmptyAssemblySession(UserContext userContext, Profile userProfile, System.String defaultName, IEngineeringSession parentSession, System.String modelUnitsString)
 		{
 			// A session without a parent gets replication flags 0; a parent must be an
 			// IReplicatingSession or the cast throws.
-			DesignSession session = DesignSession.newInstance(this, userContext, parentSession, parentSession == null?0:((IReplicatingSession) parentSession).getReplicationFlags());
+			DesignSession session = DesignSession.newInstance(this, userContext, parentSession, parentSession == null?0: parentSession.getReplicationFlags());
 			// Here the child is linked to its parent before initialization, whereas the part
 			// variant links it after.
 			if (parentSession != null)
@@ -37,7 +37,7 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignSession newEmptyPartSession(UserContext userContext, Profile userProfile, System.String defaultName, bool isSheetMetal, IEngineeringSession parentSession)
 		{
-			DesignSession session = DesignSession.newInstance(this, userContext, parentSession, parentSession == null?0:((IReplicatingSession) parentSession).getReplicationFlags());
+			DesignSession session = DesignSession.newInstance(this, userContext, parentSession, parentSession == null?0: parentSession.getReplicationFlags());
 			session.initializeEmptyPart(userProfile, defaultName, isSheetMetal);
 			if (parentSession != null)
 				parentSession.addChildSession(session);
@@ -49,7 +49,7 @@ namespace com.renvonix.design.server
 		{
 			// No null check comes before the cast, so a null parent fails here even though the
 			// next line tests for it.
-			DesignSession session = DesignSession.newInstance(this, userContext, parentSession, ((IReplicatingSession) parentSession).getReplicationFlags());
+			DesignSession session = DesignSession.newInstance(this, userContext, parentSession, parentSession.getReplicationFlags());
 			if (parentSession != null)
 				parentSession.addChildSession(session);
 			addSession(session);
@@ -58,7 +58,7 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignSession newImportedSession(UserContext userContext, Profile userProfile, RemoteFile remoteFile, IEngineeringSession parentSession, ImportFileOperationOptions importFileOptions, Out @out, java.lang.Exception[] throwedException, IBusyBodyContextObject busyBodyKey)
 		{
-			DesignSession session = DesignSession.newInstance(this, userContext, parentSession, parentSession == null?0:((IReplicatingSession) parentSession).getReplicationFlags());
+			DesignSession session = DesignSession.newInstance(this, userContext, parentSession, parentSession == null?0: parentSession.getReplicationFlags());
 			// The busy-body context is registered before the import so that work done during
 			// initialization is tracked under the caller's key.
 			BusyBodyManager.add(session.getBusyBodyContext(), BusyBodyManager.get(busyBodyKey));
@@ -95,7 +95,7 @@ namespace com.renvonix.design.server
 		{
 			// The parent supplies the user context, so a null parent throws before the later null
 			// check is reached.
-			DesignSession session = DesignSession.newInstance(this, parentSession.getUserContext(), parentSession, ((IReplicatingSession) parentSession).getReplicationFlags());
+			DesignSession session = DesignSession.newInstance(this, parentSession.getUserContext(), parentSession, parentSession.getReplicationFlags());
 			if (parentSession != null)
 				parentSession.addChildSession(session);
 			// Without a workspace the session is linked to the parent but not registered with the
@@ -134,7 +134,7 @@ namespace com.renvonix.design.server
 			Orb.getSingleton().moveObjectLocal(workspace);
 			SerializedWorkspace serializedWorkspace = ((SerializedWorkspace)com.renvonix.net.Orb.getSingleton().narrow(workspace));
 			// Top-level repository and light-part sessions default to replication flags 2.
-			DesignSession session = DesignSession.newInstance(this, userContext, parentSession, parentSession == null? 2:((IReplicatingSession)parentSession).getReplicationFlags());
+			DesignSession session = DesignSession.newInstance(this, userContext, parentSession, parentSession == null? 2: parentSession.getReplicationFlags());
 			// The loading status is set on the root session before the workspace is initialized.
 			session.getRootSession().setSessionLoadingStatus(true);
 			session.initializeRepositoryWorkspace(version, serializedWorkspace);
@@ -154,7 +154,7 @@ namespace com.renvonix.design.server
 		{
 			com.renvonix.net.Orb.getSingleton().moveObjectLocal(workspace);
 			SerializedWorkspace serializedWorkspace = ((SerializedWorkspace)com.renvonix.net.Orb.getSingleton().narrow(workspace));
-			DesignSession session = DesignSession.newInstance(this, userContext, parentSession, parentSession == null? 2:((IReplicatingSession)parentSession).getReplicationFlags());
+			DesignSession session = DesignSession.newInstance(this, userContext, parentSession, parentSession == null? 2: parentSession.getReplicationFlags());
 			session.initializeLightPartWorkspace(version, serializedWorkspace);
 			IDesignSession result;
 			// A null local workspace means the light load failed; the session is then not linked

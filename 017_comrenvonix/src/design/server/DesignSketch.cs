@@ -369,11 +369,11 @@ namespace com.renvonix.design.server
             if (complexPrimitiveLoopIdSeedMap == null)
             {
                 complexPrimitiveLoopIdSeedMap = new HashMap();
-                Integer integer = new Integer(((com.renvonix.engineering.server.Primitive)(BlockPrimitive)targetPrimitive).getID());
+                Integer integer = new Integer(((BlockPrimitive)targetPrimitive).getID());
                 complexPrimitiveLoopIdSeedMap.add(integer, new Integer(1));
                 return 1;
             }
-            Integer integer1 = new Integer(((com.renvonix.engineering.server.Primitive)(BlockPrimitive)targetPrimitive).getID());
+            Integer integer1 = new Integer(((BlockPrimitive)targetPrimitive).getID());
             Integer integer2 = (Integer)complexPrimitiveLoopIdSeedMap.get(integer1);
             // An unknown primitive triggers a full reconciliation that also assigns it a seed, so
             // the second lookup finds it as long as it is among the display primitives.
@@ -748,7 +748,7 @@ namespace com.renvonix.design.server
             VectorXYZ vectorxyz = axisxyz.direction;
             double d = 1.0D;
             double d1 = 1.0D;
-            ExtentXYZ extentxyz = design.getExtentsAll((IAssemblyExplodedView)null);
+            ExtentXYZ extentxyz = design.getExtentsAll(null);
             if (extentxyz != null && !extentxyz.isEmpty())
             {
                 // Adding a zero extent at the origin makes the box contain the origin, so the
@@ -922,14 +922,14 @@ namespace com.renvonix.design.server
                     // still decides the order of unmatched figures later.
                     for (ForwardIterator forwarditerator = sequence1.start(); forwarditerator.hasMoreElements(); )
                     {
-                        FigureUV figureuv1 = (FigureUV)((InputIterator)forwarditerator).get();
+                        FigureUV figureuv1 = (FigureUV)forwarditerator.get();
                         hashmap.add(figureuv1, figureuv1.getFigureSignitures());
                         forwarditerator.advance();
                     }
 
                     for (ForwardIterator forwarditerator = sequence.start(); forwarditerator.hasMoreElements(); )
                     {
-                        FigureUV figureuv1 = (FigureUV)((InputIterator)forwarditerator).get();
+                        FigureUV figureuv1 = (FigureUV)forwarditerator.get();
                         hashmap.add(figureuv1, figureuv1.getFigureSignitures());
                         forwarditerator.advance();
                     }

@@ -599,7 +599,7 @@ namespace com.renvonix.design.server
                     ForwardIterator forwardIterator = getDefinition().getGuidePrimitives().start();
                     while (!forwardIterator.atEnd())
                     {
-                        com.renvonix.engineering.server.BlockPrimitive blockPrimitive = (com.renvonix.engineering.server.BlockPrimitive)(object)((Enumeration)forwardIterator).nextElement();
+                        com.renvonix.engineering.server.BlockPrimitive blockPrimitive = (com.renvonix.engineering.server.BlockPrimitive)forwardIterator.nextElement();
                         if (operationTargetProxy.Equals(blockPrimitive.getSource()) && blockPrimitive.isHelper())
                         {
                             result2 = blockPrimitive;
@@ -843,7 +843,7 @@ namespace com.renvonix.design.server
                 // When editing an existing sketch, the search starts at the state before the
                 // sketch's own state. Geometry made by the sketch or by later features is then
                 // never offered for projection into it.
-                designState = ((operation == null) ? session.getWorkspace().getOwnedDesign().getCurrentState() : ((IDesignOperation)operation).getState().getPrevious());
+                designState = ((operation == null) ? session.getWorkspace().getOwnedDesign().getCurrentState() : operation.getState().getPrevious());
             }
             else
             {
@@ -899,13 +899,13 @@ namespace com.renvonix.design.server
             bool flag = true;
             // An axis perpendicular to the sketch plane would collapse to a point, so projection
             // is refused.
-            return (!((IAxisProducerXYZ)axis).getAxis().isPerpendicular(plane)) ? flag : false;
+            return (!axis.getAxis().isPerpendicular(plane)) ? flag : false;
         }
 
         private bool canProjectEdgeToSketch(IEdge edge, PlaneXYZ plane)
         {
             bool result;
-            if (((IAxisProducerXYZ)edge).getAxis() == null)
+            if (edge.getAxis() == null)
             {
                 result = true;
             }
@@ -915,7 +915,7 @@ namespace com.renvonix.design.server
                 // The edge is rejected only when it is straight and its axis is perpendicular to
                 // the plane. Such an edge would project to a single point. Edges with no axis are
                 // always accepted.
-                if (!((IAxisProducerXYZ)edge).getAxis().isPerpendicular(plane) || !edge.isStraight())
+                if (!edge.getAxis().isPerpendicular(plane) || !edge.isStraight())
                 {
                     collapsesToPoint = 0;
                 }
@@ -932,7 +932,7 @@ namespace com.renvonix.design.server
         {
             if (checkForValidFace)
             {
-                if (!((IGeometrySource)face).hasNormalPlane())
+                if (!face.hasNormalPlane())
                 {
                     return false;
                 }
@@ -945,10 +945,10 @@ namespace com.renvonix.design.server
             }
             // A face projects only if every one of its edges projects. A face with no edges
             // passes.
-            ForwardIterator forwardIterator = ((IEdgeSource)face).getEdges().start();
+            ForwardIterator forwardIterator = face.getEdges().start();
             while (!forwardIterator.atEnd())
             {
-                if (!canProjectEdgeToSketch((IEdge)(object)((Enumeration)forwardIterator).nextElement(), plane))
+                if (!canProjectEdgeToSketch((IEdge)forwardIterator.nextElement(), plane))
                 {
                     return false;
                 }
@@ -1011,7 +1011,7 @@ namespace com.renvonix.design.server
 
         private LineXYZ newLineForAxis(IDesignAxis designAxis)
         {
-            AxisXYZ axis = ((IAxisProducerXYZ)designAxis).getAxis();
+            AxisXYZ axis = designAxis.getAxis();
             ExtentXYZ extentXYZ = session.getWorkspace().getOwnedDesign().getExtentsAll(null);
             double startScale = 1.0;
             double endScale = 1.0;
@@ -1025,8 +1025,8 @@ namespace com.renvonix.design.server
                 VectorXYZ upperVector = new VectorXYZ(PointXYZ.ORIGIN_XYZ, extentXYZ.upper);
                 VectorXYZ lowerVector = new VectorXYZ(extentXYZ.lower, PointXYZ.ORIGIN_XYZ);
                 Sequence scaleFactor = axis.getScaleFactor(upperVector, lowerVector);
-                startScale = ((java.lang.Double)(object)scaleFactor.front()).doubleValue();
-                endScale = ((java.lang.Double)(object)scaleFactor.back()).doubleValue();
+                startScale = ((java.lang.Double)scaleFactor.front()).doubleValue();
+                endScale = ((java.lang.Double)scaleFactor.back()).doubleValue();
             }
             else
             {

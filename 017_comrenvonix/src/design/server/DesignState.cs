@@ -1026,7 +1026,7 @@ namespace com.renvonix.design.server
 					if (testChildState.getDefinedSketchLocal() == targetSketch)
 					{
 						IDefineSketchOperation operation = ((IDefineSketchOperation) testChildState.getOperation());
-						childState = ((IDesignOperation) operation).getState();
+						childState = operation.getState();
 						break;
 					}
 				}

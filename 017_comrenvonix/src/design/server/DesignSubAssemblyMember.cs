@@ -17,15 +17,15 @@ namespace com.renvonix.design.server
 		/// With a null inclusion and an empty path, getInclusionLocal has nothing to resolve from,
 		/// so the assertion there fails unless an inclusion is assigned later.
 		/// </summary>
-		public DesignSubAssemblyMember() : base((DesignInclusion)null, (Sequence)new DList(), (Guid)null)
+		public DesignSubAssemblyMember() : base(null, new DList(), null)
 		{
 		}
 
-		public DesignSubAssemblyMember(DesignInclusion inclusion) : base(inclusion, (Sequence)new DList(), (Guid)null)
+		public DesignSubAssemblyMember(DesignInclusion inclusion) : base(inclusion, new DList(), null)
 		{
 		}
 
-		public DesignSubAssemblyMember(DesignInclusion inclusion, Sequence guidPath) : base(inclusion, guidPath, (Guid)null)
+		public DesignSubAssemblyMember(DesignInclusion inclusion, Sequence guidPath) : base(inclusion, guidPath, null)
 		{
 		}
 

@@ -91,7 +91,7 @@ namespace com.renvonix.design.server
 		{
 			// The owning design state is renamed first, when one exists, so it stays in step with
 			// the local name.
-			Design d = (Design) this.getWorkspace().getOwnedDesignLocal();
+			Design d = this.getWorkspace().getOwnedDesignLocal();
 			IDesignState ds = d.findDesignSurfaceState(this);
 			if (ds != null)
 			{
@@ -129,7 +129,7 @@ namespace com.renvonix.design.server
 		/// </param>
 		public virtual void setVisible(bool isVisible)
 		{
-			Design d = (Design) this.getWorkspace().getOwnedDesignLocal();
+			Design d = this.getWorkspace().getOwnedDesignLocal();
 			IDesignState ds = d.findDesignSurfaceState(this);
 			if (ds != null)
 			{

@@ -82,7 +82,7 @@ namespace com.renvonix.design.server
 
 		public static DesignWorkspace newEmptyAssemblyWorkspace(Profile userProfile, RepositoryVersionReference originalVersion, System.String defaultName)
 		{
-			return newEmptyAssemblyWorkspace(userProfile, originalVersion, defaultName, (System.String)null);
+			return newEmptyAssemblyWorkspace(userProfile, originalVersion, defaultName, null);
 		}
 
 		/// <summary>
@@ -98,7 +98,7 @@ namespace com.renvonix.design.server
 			cntx.setGlobalControlSetting(3, null);
 			DesignConfiguration cfg = null;
 			cfg = cntx.newConfiguration(asm.getIndexedNewConfigurationName(LString.getLocalizedString("RENVONIX_CONFIG")), asm.getNextAvailableConfigurationId(), 2, 0, false, 0, null, 1);
-			asm.setActiveConfiguration(cfg, true, (DesignSession) null);
+			asm.setActiveConfiguration(cfg, true, null);
 
 			return workspace;
 		}
@@ -115,13 +115,13 @@ namespace com.renvonix.design.server
 		public static DesignWorkspace newEmptyPartWorkspace(RepositoryVersionReference originalVersion, Profile userProfile, System.String defaultName, bool isSheetMetal, bool resetModelUnits)
 		{
 			DesignWorkspace workspace = new DesignWorkspace(originalVersion);
-			DesignPart part = !isSheetMetal?(DesignPart) DesignPart.createPart(workspace):(DesignPart) DesignPart.createNewSheetMetal(workspace, userProfile);
+			DesignPart part = !isSheetMetal? DesignPart.createPart(workspace) : DesignPart.createNewSheetMetal(workspace, userProfile);
 			workspace.initialize(part, userProfile, defaultName, resetModelUnits, null);
 			DesignConfigurationContext cntx = part.getConfigurationContext();
 			cntx.setGlobalControlSetting(3, null);
 			DesignConfiguration cfg = null;
 			cfg = cntx.newConfiguration(part.getIndexedNewConfigurationName(LString.getLocalizedString("RENVONIX_CONFIG")), part.getNextAvailableConfigurationId(), 2, 0, false, 0, null, 1);
-			part.setActiveConfiguration(cfg, true, (DesignSession) null);
+			part.setActiveConfiguration(cfg, true, null);
 		 
 			return workspace;
 		}
@@ -135,7 +135,7 @@ namespace com.renvonix.design.server
 		{
 			DesignWorkspace workspace = new DesignWorkspace(originalVersion);
 			bool isSheetMetalpart = originalVersion.getItemType() == 7 || originalVersion.getItemType() == 9;
-			DesignPart part = isSheetMetalpart == false?(DesignPart) DesignPart.createPart(workspace):(DesignPart) DesignPart.createSheetMetal(workspace);
+			DesignPart part = isSheetMetalpart == false? DesignPart.createPart(workspace) : DesignPart.createSheetMetal(workspace);
 			workspace.setOwnedDesign(part);
 			workspace.setProperty("subType", new java.lang.Integer(isSheetMetalpart == false?1:4));
 			return workspace;
@@ -240,7 +240,7 @@ namespace com.renvonix.design.server
 
 		public virtual ITopologyObject findTopologyObject(System.String signature, java.lang.Integer configurationId)
 		{
-			return findTopologyObject(signature, configurationId, (ISolidBody) null);
+			return findTopologyObject(signature, configurationId, null);
 		}
 
 		/// <summary>
@@ -436,7 +436,7 @@ namespace com.renvonix.design.server
 					DesignConfiguration oldConfiguration = (DesignConfiguration) this.design.getActiveConfiguration();
 					try
 					{
-						this.design.setActiveConfiguration(dc, true, (DesignSession) null);
+						this.design.setActiveConfiguration(dc, true, null);
 					}
 					catch (System.Exception)
 					{
@@ -449,7 +449,7 @@ namespace com.renvonix.design.server
 					{
 						// Always restores the configuration that was active before, even after a
 						// failure, so a lookup never leaves a different configuration active.
-						this.design.setActiveConfiguration(oldConfiguration, true, (DesignSession) null);
+						this.design.setActiveConfiguration(oldConfiguration, true, null);
 					}
 				}
 			}
@@ -465,7 +465,7 @@ namespace com.renvonix.design.server
 					DesignConfiguration oldConfiguration = (DesignConfiguration) this.design.getActiveConfiguration();
 					try
 					{
-						this.design.setActiveConfiguration(dc, true, (DesignSession) null);
+						this.design.setActiveConfiguration(dc, true, null);
 					}
 					catch (System.Exception)
 					{
@@ -473,7 +473,7 @@ namespace com.renvonix.design.server
 					}
 					finally
 					{
-						this.design.setActiveConfiguration(oldConfiguration, true, (DesignSession) null);
+						this.design.setActiveConfiguration(oldConfiguration, true, null);
 					}
 				}
 			}
@@ -785,7 +785,7 @@ namespace com.renvonix.design.server
 			{
 				if (com.ms.wfc.io.File.exists(storageFilename) && Ole32API.StgIsStorageFile(storageFilename) == 0)
 				{
-					Ole32API.StgOpenStorage(storageFilename, (com.renvonix.utils.IStorage) null, STGM.READWRITE | STGM.SHARE_EXCLUSIVE, System.IntPtr.Zero, 0u, ref iStorage);
+					Ole32API.StgOpenStorage(storageFilename, null, STGM.READWRITE | STGM.SHARE_EXCLUSIVE, System.IntPtr.Zero, 0u, ref iStorage);
 				}
 				if (iStorage == null)
 				{
@@ -923,7 +923,7 @@ namespace com.renvonix.design.server
 		{
 			if (this.design != null)
 			{
-				this.design.updateAllVersions(deepUpdate, overRidingParentRvr, inputReplacedReferencesMap, (java.lang.Integer) null);
+				this.design.updateAllVersions(deepUpdate, overRidingParentRvr, inputReplacedReferencesMap, null);
 			}
 		}
 
@@ -931,7 +931,7 @@ namespace com.renvonix.design.server
 		{
 			if (this.design != null)
 			{
-				this.design.updateAllVersions(deepUpdate, (RepositoryVersionReference) null, (HashMap) null, configID);
+				this.design.updateAllVersions(deepUpdate, null, null, configID);
 			}
 		}
 

@@ -70,7 +70,7 @@ public class DirectEntryPointProducer : ReferenceGeometryProducer, IDirectEntryP
 	/// </summary>
 	public override Sequence getParameters()
 	{
-		return new Array((object[])getCoordinates());
+		return new Array(getCoordinates());
 	}
 
 	/// <summary>
@@ -79,17 +79,17 @@ public class DirectEntryPointProducer : ReferenceGeometryProducer, IDirectEntryP
 	/// </summary>
 	public virtual DoubleParameter getXParameter()
 	{
-		return (DoubleParameter)(object)Orb.getSingleton().narrow((IRemote)xParameter);
+		return (DoubleParameter)(object)Orb.getSingleton().narrow(xParameter);
 	}
 
 	public virtual DoubleParameter getYParameter()
 	{
-		return (DoubleParameter)(object)Orb.getSingleton().narrow((IRemote)yParameter);
+		return (DoubleParameter)(object)Orb.getSingleton().narrow(yParameter);
 	}
 
 	public virtual DoubleParameter getZParameter()
 	{
-		return (DoubleParameter)(object)Orb.getSingleton().narrow((IRemote)zParameter);
+		return (DoubleParameter)(object)Orb.getSingleton().narrow(zParameter);
 	}
 }
 }

@@ -22,7 +22,7 @@ public class EdgeEndAxisProducer : ReferenceGeometryProducer, IGeometryProducer,
 	public class TargetUnavailableException : TopologyException
 	{
 		public TargetUnavailableException(OperationTargetProxy proxy)
-			: base(new StringBuffer().append(LString.getLocalizedString("SERVER_TARGET_NO_LONGER")).append((object)proxy).ToString(), false)
+			: base(new StringBuffer().append(LString.getLocalizedString("SERVER_TARGET_NO_LONGER")).append(proxy).ToString(), false)
 		{
 		}
 	}
@@ -60,7 +60,7 @@ public class EdgeEndAxisProducer : ReferenceGeometryProducer, IGeometryProducer,
 		}
 		IEdge edge = (IEdge)topologyObject;
 		IFace face = (IFace)topologyObject2;
-		AxisXYZ coedgeStartTangent = edge.getCoedgeStartTangent(((IHandleMeshProducer)face).getHandle());
+		AxisXYZ coedgeStartTangent = edge.getCoedgeStartTangent(face.getHandle());
 		coedgeStartTangent = transform.transform(coedgeStartTangent);
 		// Stretches the direction by 10000, so a unit tangent of (0, 0, 1) becomes (0, 0, 10000);
 		// the origin is left where it is.
@@ -98,8 +98,8 @@ public class EdgeEndAxisProducer : ReferenceGeometryProducer, IGeometryProducer,
 	public override Sequence getAllProxies()
 	{
 		Array proxies = new Array();
-		proxies.add((object)edgeProxy);
-		proxies.add((object)faceProxy);
+		proxies.add(edgeProxy);
+		proxies.add(faceProxy);
 		return proxies;
 	}
 

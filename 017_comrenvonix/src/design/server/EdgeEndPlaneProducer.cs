@@ -22,7 +22,7 @@ public class EdgeEndPlaneProducer : ReferenceGeometryProducer, IEdgeEndPlaneProd
 	public class TargetUnavailableException : TopologyException
 	{
 		public TargetUnavailableException(OperationTargetProxy proxy)
-			: base(new StringBuffer().append(LString.getLocalizedString("SERVER_TARGET_NO_LONGER")).append((object)proxy).ToString(), false)
+			: base(new StringBuffer().append(LString.getLocalizedString("SERVER_TARGET_NO_LONGER")).append(proxy).ToString(), false)
 		{
 		}
 	}
@@ -62,7 +62,7 @@ public class EdgeEndPlaneProducer : ReferenceGeometryProducer, IEdgeEndPlaneProd
 		}
 		IEdge edge = (IEdge)topologyObject;
 		IFace face = (IFace)topologyObject2;
-		AxisXYZ coedgeStartTangent = edge.getCoedgeStartTangent(((IHandleMeshProducer)face).getHandle(), reversed);
+		AxisXYZ coedgeStartTangent = edge.getCoedgeStartTangent(face.getHandle(), reversed);
 		coedgeStartTangent = transform.transform(coedgeStartTangent);
 		// The transformed tangent direction becomes the plane normal, so the plane passes through
 		// the coedge start and is square to the edge there.
@@ -94,8 +94,8 @@ public class EdgeEndPlaneProducer : ReferenceGeometryProducer, IEdgeEndPlaneProd
 	public override Sequence getAllProxies()
 	{
 		Array proxies = new Array();
-		proxies.add((object)edgeProxy);
-		proxies.add((object)faceProxy);
+		proxies.add(edgeProxy);
+		proxies.add(faceProxy);
 		return proxies;
 	}
 

@@ -54,7 +54,7 @@ namespace com.renvonix.design.server{public class EdgeFigureXYZHolder : DesignCo
 			return false;
 		}
 		this.figureXYZCache = figure;
-		string fullAutograph = ((ITopologyObject)edge).getFullAutograph();
+		string fullAutograph = edge.getFullAutograph();
 		this.figureXYZCache.setSignature(fullAutograph);
 		return true;
 	}
@@ -80,12 +80,12 @@ namespace com.renvonix.design.server{public class EdgeFigureXYZHolder : DesignCo
 		if (solidBodyLocal == null)
 		{
 			Sequence surfaces = ((DesignPart)(object)ownedDesignLocal).getSurfaces();
-			if (((Container)surfaces).size() <= 0)
+			if (surfaces.size() <= 0)
 			{
 				return null;
 			}
 		}
-		ITopologyObject topologyObject = edgeProxy.findTopologyTarget((IDesignWorkspace)getWorkspace());
+		ITopologyObject topologyObject = edgeProxy.findTopologyTarget(getWorkspace());
 		if (topologyObject is IEdge)
 		{
 			return (IEdge)topologyObject;

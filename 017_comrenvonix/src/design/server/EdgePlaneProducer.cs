@@ -31,7 +31,7 @@ public class EdgePlaneProducer : DesignComponent, IEdgePlaneProducer
 		IEdge edge = null;
 		try
 		{
-			edge = (IEdge)edgeProxy.findTopologyTarget((IDesignWorkspace)getWorkspace());
+			edge = (IEdge)edgeProxy.findTopologyTarget(getWorkspace());
 		}
 		catch (TopologyException)
 		{
@@ -39,10 +39,10 @@ public class EdgePlaneProducer : DesignComponent, IEdgePlaneProducer
 		}
 		Sequence faces = edge.getFaces();
 		IFace face = null;
-		ForwardIterator iterator = ((Container)faces).start();
-		while (!((InputIterator)iterator).atEnd())
+		ForwardIterator iterator = faces.start();
+		while (!iterator.atEnd())
 		{
-			IFace face2 = (IFace)((Enumeration)iterator).nextElement();
+			IFace face2 = (IFace)iterator.nextElement();
 			if (face2.isLayerFace())
 			{
 				face = face2;

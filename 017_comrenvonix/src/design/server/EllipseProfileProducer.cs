@@ -40,11 +40,11 @@ public class EllipseProfileProducer : OffsetAngleProfileProducer, IEllipseProfil
 	/// </summary>
 	public override void validateProfile()
 	{
-		double radius1 = ((IParameter)diameter1).getDoubleValue() / 2.0;
-		double radius2 = ((IParameter)diameter2).getDoubleValue() / 2.0;
+		double radius1 = diameter1.getDoubleValue() / 2.0;
+		double radius2 = diameter2.getDoubleValue() / 2.0;
 		if ((radius1 < 0.1 && radius1 != 0.0) || (radius2 < 0.1 && radius2 != 0.0))
 		{
-			throw new ACISException((Throwable)new Exception(LString.getLocalizedString("LF_RADIS_LESS_THAN_MINIMUM")));
+			throw new ACISException(new Exception(LString.getLocalizedString("LF_RADIS_LESS_THAN_MINIMUM")));
 		}
 	}
 
@@ -75,7 +75,7 @@ public class EllipseProfileProducer : OffsetAngleProfileProducer, IEllipseProfil
 		}
 		else
 		{
-			result = ((IParameter)seamWidth).getDoubleValue();
+			result = seamWidth.getDoubleValue();
 		}
 		return result;
 	}
@@ -93,9 +93,9 @@ public class EllipseProfileProducer : OffsetAngleProfileProducer, IEllipseProfil
 	{
 		Sequence figures = new Array();
 		PointUV pointUV = new PointUV(0.0, 0.0);
-		double diameterValue1 = ((IParameter)diameter1).getDoubleValue();
+		double diameterValue1 = diameter1.getDoubleValue();
 		double radius1 = diameterValue1 / 2.0;
-		double diameterValue2 = ((IParameter)diameter2).getDoubleValue();
+		double diameterValue2 = diameter2.getDoubleValue();
 		double radius2 = diameterValue2 / 2.0;
 		double seamWidthValue = getSeamWidthValue();
 		double halfSeam = seamWidthValue / 2.0;
@@ -105,7 +105,7 @@ public class EllipseProfileProducer : OffsetAngleProfileProducer, IEllipseProfil
 		if (radius1 <= 0.0 || radius2 <= 0.0)
 		{
 			NodeUV node = new NodeUV(pointUV);
-			((Container)figures).add((object)node);
+                figures.add(node);
 		}
 		else
 		{
@@ -119,7 +119,7 @@ public class EllipseProfileProducer : OffsetAngleProfileProducer, IEllipseProfil
 			PointUV majorPoint = pointUV.add(new PointUV(radius1, 0.0));
 			PointUV minorPoint = pointUV.add(new PointUV(0.0, radius2));
 			EllipticalArcUV arc = new EllipticalArcUV(pointUV, majorPoint, minorPoint, startPoint, endPoint, true);
-			((Container)figures).add((object)arc);
+                figures.add(arc);
 		}
 		return figures;
 	}

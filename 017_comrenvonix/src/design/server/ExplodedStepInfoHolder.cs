@@ -46,18 +46,18 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 		if (designMemberInfoHolderList != null)
 		{
 			explodedMemberInfoHolderList = designMemberInfoHolderList;
-			ForwardIterator iterator = ((Container)designMemberInfoHolderList).start();
-			while (!((InputIterator)iterator).atEnd())
+			ForwardIterator iterator = designMemberInfoHolderList.start();
+			while (!iterator.atEnd())
 			{
-				DesignMemberExplodedViewInfoHolder infoHolder = (DesignMemberExplodedViewInfoHolder)((Enumeration)iterator).nextElement();
+				DesignMemberExplodedViewInfoHolder infoHolder = (DesignMemberExplodedViewInfoHolder)iterator.nextElement();
 				if (infoHolder != null)
 				{
-					designMemberList.pushBack((object)infoHolder.getMember());
+					designMemberList.pushBack(infoHolder.getMember());
 				}
 			}
-			if (designMemberInfoHolderList != null && ((Container)designMemberInfoHolderList).size() > 0)
+			if (designMemberInfoHolderList != null && designMemberInfoHolderList.size() > 0)
 			{
-				owner = ((DesignMemberExplodedViewInfoHolder)(object)designMemberInfoHolderList.at(0)).getOwnerView();
+				owner = ((DesignMemberExplodedViewInfoHolder)designMemberInfoHolderList.at(0)).getOwnerView();
 			}
 			else
 			{
@@ -99,7 +99,7 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 		{
 			return false;
 		}
-		if (stepName != null && inputStep.getStepName() != null && string.CompareOrdinal(stepName, inputStep.getStepName()) == 0 && object.Equals(owner, (object)inputStep.getOwnerView()))
+		if (stepName != null && inputStep.getStepName() != null && string.CompareOrdinal(stepName, inputStep.getStepName()) == 0 && object.Equals(owner, inputStep.getOwnerView()))
 		{
 			return true;
 		}
@@ -108,11 +108,11 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 
 	public virtual bool containsMemberInfoHolder(DesignMemberExplodedViewInfoHolder inputMemberInfoHolder)
 	{
-		if (inputMemberInfoHolder != null && explodedMemberInfoHolderList != null && ((Container)explodedMemberInfoHolderList).size() > 0)
+		if (inputMemberInfoHolder != null && explodedMemberInfoHolderList != null && explodedMemberInfoHolderList.size() > 0)
 		{
-			for (int i = 0; i < ((Container)explodedMemberInfoHolderList).size(); i++)
+			for (int i = 0; i < explodedMemberInfoHolderList.size(); i++)
 			{
-				if (inputMemberInfoHolder.isEqualTo((DesignMemberExplodedViewInfoHolder)(object)explodedMemberInfoHolderList.at(i)))
+				if (inputMemberInfoHolder.isEqualTo((DesignMemberExplodedViewInfoHolder)explodedMemberInfoHolderList.at(i)))
 				{
 					return true;
 				}
@@ -128,7 +128,7 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 	{
 		if (explodedMemberInfoHolderList != null)
 		{
-			((Container)explodedMemberInfoHolderList).clear();
+                explodedMemberInfoHolderList.clear();
 			explodedMemberInfoHolderList = null;
 		}
 	}
@@ -141,7 +141,7 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 		ForwardIterator iterator = memberInfoHolders.start();
 		while (!iterator.atEnd())
 		{
-			DesignMemberExplodedViewInfoHolder infoHolder = new DesignMemberExplodedViewInfoHolder((DesignMemberExplodedViewInfoHolder)((Enumeration)iterator).nextElement());
+			DesignMemberExplodedViewInfoHolder infoHolder = new DesignMemberExplodedViewInfoHolder((DesignMemberExplodedViewInfoHolder)iterator.nextElement());
 			explodedMemberInfoHolderList.add(infoHolder);
 			designMemberList.add(infoHolder.getMember());
 		}
@@ -151,7 +151,7 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 	{
 		if (explodedMemberInfoHolderList != null)
 		{
-			explodedMemberInfoHolderList.remove((object)memberInfoHolder);
+			explodedMemberInfoHolderList.remove(memberInfoHolder);
 		}
 		designMemberList.remove(memberInfoHolder.getMember());
 	}
@@ -167,7 +167,7 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 		{
 			explodedMemberInfoHolderList = new Array();
 		}
-		((Container)explodedMemberInfoHolderList).add(memberInfoHolder);
+            explodedMemberInfoHolderList.add(memberInfoHolder);
 	}
 
 	public virtual string getStepName()
@@ -192,11 +192,11 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 
 	public virtual IDesignMemberExplodedViewInfoHolder getDesignMemberExplodedViewInfoHolder(int index)
 	{
-		if (explodedMemberInfoHolderList == null || ((Container)explodedMemberInfoHolderList).isEmpty() || index < 0 || index >= ((Container)explodedMemberInfoHolderList).size())
+		if (explodedMemberInfoHolderList == null || explodedMemberInfoHolderList.isEmpty() || index < 0 || index >= explodedMemberInfoHolderList.size())
 		{
 			return null;
 		}
-		return (IDesignMemberExplodedViewInfoHolder)(object)explodedMemberInfoHolderList.at(index);
+		return (IDesignMemberExplodedViewInfoHolder)explodedMemberInfoHolderList.at(index);
 	}
 
 	public virtual IAssemblyExplodedView getOwnerExplodedView()
@@ -211,7 +211,7 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 	/// </summary>
 	public virtual Sequence getTransformations(IDesignMember member)
 	{
-		if (explodedMemberInfoHolderList == null || ((Container)explodedMemberInfoHolderList).size() <= 0)
+		if (explodedMemberInfoHolderList == null || explodedMemberInfoHolderList.size() <= 0)
 		{
 			return null;
 		}
@@ -220,13 +220,13 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 		if (infoHolderFromMember != null)
 		{
 			Sequence segments = infoHolderFromMember.getTrailDefinition().getSegments();
-			if (segments != null && ((Container)segments).size() > 0)
+			if (segments != null && segments.size() > 0)
 			{
-				int segmentCount = ((Container)segments).size();
+				int segmentCount = segments.size();
 				for (int i = 0; i < segmentCount; i++)
 				{
 					ITrailSegment segment = null;
-					segment = (ITrailSegment)(object)segments.at(i);
+					segment = (ITrailSegment)segments.at(i);
 					TransformXYZ transform = null;
 					if (segment is TranslationTrailSegment)
 					{
@@ -236,7 +236,7 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 					{
 						transform = ((RotationTrailSegment)(object)segment).getTransform();
 					}
-					transformations.pushBack((object)transform);
+					transformations.pushBack(transform);
 				}
 				return transformations;
 			}
@@ -250,11 +250,11 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 	/// </summary>
 	public virtual IDesignMember getDesignMember(int index)
 	{
-		if (explodedMemberInfoHolderList == null || ((Container)explodedMemberInfoHolderList).size() <= 0 || index < 0 || index >= ((Container)explodedMemberInfoHolderList).size())
+		if (explodedMemberInfoHolderList == null || explodedMemberInfoHolderList.size() <= 0 || index < 0 || index >= explodedMemberInfoHolderList.size())
 		{
 			return null;
 		}
-		DesignMemberExplodedViewInfoHolder designMemberExplodedViewInfoHolder = (DesignMemberExplodedViewInfoHolder)(object)explodedMemberInfoHolderList.at(index);
+		DesignMemberExplodedViewInfoHolder designMemberExplodedViewInfoHolder = (DesignMemberExplodedViewInfoHolder)explodedMemberInfoHolderList.at(index);
 		if (designMemberExplodedViewInfoHolder == null)
 		{
 			return null;
@@ -267,7 +267,7 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 	/// </summary>
 	public virtual int getSegmentCount(IDesignMember member)
 	{
-		if (explodedMemberInfoHolderList != null && ((Container)explodedMemberInfoHolderList).size() > 0)
+		if (explodedMemberInfoHolderList != null && explodedMemberInfoHolderList.size() > 0)
 		{
 			DesignMemberExplodedViewInfoHolder designMemberExplodedViewInfoHolder = null;
 			if ((designMemberExplodedViewInfoHolder = getInfoHolderFromMember(member)) != null)
@@ -278,7 +278,7 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 					Sequence segments;
 					if ((segments = trailDefinition.getSegments()) != null)
 					{
-						return ((Container)segments).size();
+						return segments.size();
 					}
 				}
 			}
@@ -288,11 +288,11 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 
 	public virtual int getDesignMemebrInfoHolderCount()
 	{
-		if (explodedMemberInfoHolderList == null || ((Container)explodedMemberInfoHolderList).size() <= 0)
+		if (explodedMemberInfoHolderList == null || explodedMemberInfoHolderList.size() <= 0)
 		{
 			return 0;
 		}
-		return ((Container)explodedMemberInfoHolderList).size();
+		return explodedMemberInfoHolderList.size();
 	}
 
 	/// <summary>
@@ -327,10 +327,10 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 	{
 		DesignMemberExplodedViewInfoHolder result = null;
 		bool found = false;
-		for (int i = 0; i < ((Container)explodedMemberInfoHolderList).size(); i++)
+		for (int i = 0; i < explodedMemberInfoHolderList.size(); i++)
 		{
-			result = (DesignMemberExplodedViewInfoHolder)(object)explodedMemberInfoHolderList.at(i);
-			if (((com.renvonix.design.IMember)result.getMember()).getGuid().Equals((object)((com.renvonix.design.IMember)member).getGuid()))
+			result = (DesignMemberExplodedViewInfoHolder)explodedMemberInfoHolderList.at(i);
+			if (result.getMember().getGuid().Equals(member.getGuid()))
 			{
 				found = true;
 				break;

@@ -42,7 +42,7 @@ namespace com.renvonix.design.server
 			minorDiameter = targetMinorDia;
 			majorDiameter = targetMajorDia;
 			threadLength = targetThreadLength;
-			java.util.Enumeration enumStartCenterRays = ((Container)targetStartCenterRays).elements();
+			java.util.Enumeration enumStartCenterRays = targetStartCenterRays.elements();
 			while (enumStartCenterRays.hasMoreElements())
 			{
 				startCenterRays.pushBack(enumStartCenterRays.nextElement());
@@ -55,7 +55,7 @@ namespace com.renvonix.design.server
 		/// Wraps the single ray in a one-element Array and delegates to the sequence constructor.
 		/// </summary>
 		public ExternalCosmeticThreadInfoBag(double targetMinorDia, double targetMajorDia, double targetThreadLength, RayXYZ targetStartCenterRay, double targetChamferDia, double targetChamferSetback)
-			: this(targetMinorDia, targetMajorDia, targetThreadLength, (Sequence) new Array(1, targetStartCenterRay), targetChamferDia, targetChamferSetback)
+			: this(targetMinorDia, targetMajorDia, targetThreadLength, new Array(1, targetStartCenterRay), targetChamferDia, targetChamferSetback)
 		{
 		}
 
@@ -63,7 +63,7 @@ namespace com.renvonix.design.server
 		/// Single ray with no chamfer, so both chamfer values stay at -1.
 		/// </summary>
 		public ExternalCosmeticThreadInfoBag(double targetMinorDia, double targetMajorDia, double targetThreadLength, RayXYZ targetStartCenterRay)
-			: this(targetMinorDia, targetMajorDia, targetThreadLength, (Sequence) new Array(1, targetStartCenterRay), -1.0, -1.0)
+			: this(targetMinorDia, targetMajorDia, targetThreadLength, new Array(1, targetStartCenterRay), -1.0, -1.0)
 		{
 		}
 
@@ -82,7 +82,7 @@ namespace com.renvonix.design.server
 			threadLength = targetThreadLength;
 			minorDiameter = targetMinorDiameter;
 			bool isFirstEntry = true;
-			java.util.Enumeration enumEdgeGeometryDataArray = ((Container)edgeGeometryDataArray).elements();
+			java.util.Enumeration enumEdgeGeometryDataArray = edgeGeometryDataArray.elements();
 			while (enumEdgeGeometryDataArray.hasMoreElements())
 			{
 				Array edgeGeometryData = (Array)enumEdgeGeometryDataArray.nextElement();

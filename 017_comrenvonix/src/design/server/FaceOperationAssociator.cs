@@ -53,7 +53,7 @@ namespace com.renvonix.design.server
 			// The loop stops only when nextElement advances the iterator to the end.
 			while (!entries.atEnd())
 			{
-				Pair pair = (Pair)((java.util.Enumeration)entries).nextElement();
+				Pair pair = (Pair)entries.nextElement();
 				object[] entry = (object[])pair.second;
 				target.addEntry(member, (IFace)entry[FACE], (TopologyOperation)entry[OPERATION]);
 			}

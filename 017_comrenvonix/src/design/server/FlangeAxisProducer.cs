@@ -133,7 +133,7 @@ namespace com.renvonix.design.server
 			{
 				double[] startCoords = new double[3];
 				double[] endCoords = new double[3];
-				IEdge edge = (IEdge)edgeProxy.findSimpleTarget((IDesignWorkspace)workSpace);
+				IEdge edge = (IEdge)edgeProxy.findSimpleTarget(workSpace);
 				if (axisType == FLANGE_AXIS_COOL || axisType == FLANGE_AXIS_MOLD)
 				{
 					if (edge != null)

@@ -38,7 +38,7 @@ namespace com.renvonix.design.server
 					DesignInclusion slaveInclusion = master.getInclusion();
 					// Uses the configuration that the assembly's active configuration assigns to
 					// this inclusion, not the included design's own active one.
-					java.lang.Integer configurationID = ((Design) getAssemblyLocal()).getActiveConfiguration().getInclusionConfiguration(slaveInclusion);
+					java.lang.Integer configurationID = getAssemblyLocal().getActiveConfiguration().getInclusionConfiguration(slaveInclusion);
 					IDesign slave = slaveInclusion.getIncludedDesign();
 					DesignWorkspace masterWorkspace = (DesignWorkspace) slave.getOwner();
 					IDesignSessionServerOnly masterSession = (IDesignSessionServerOnly) masterWorkspace.getEngineeringSession();
@@ -67,7 +67,7 @@ namespace com.renvonix.design.server
 		{
 			IDesignSessionServerOnly masterSession = null;
 			DesignInclusion inclusion = master.getInclusion();
-			java.lang.Integer inclusionConfiguration = ((Design) getAssemblyLocal()).getActiveConfiguration().getInclusionConfiguration(inclusion);
+			java.lang.Integer inclusionConfiguration = getAssemblyLocal().getActiveConfiguration().getInclusionConfiguration(inclusion);
 			
 			Design includedDesign = (Design) inclusion.getIncludedDesign(inclusionConfiguration);
 			if (!(includedDesign is com.renvonix.design.light.LightPartWorkspace.LightPart))
@@ -92,7 +92,7 @@ namespace com.renvonix.design.server
 					// update; if a step throws, endIntermediateUpdate is not reached.
 					masterSession.beginIntermediateUpdate();
 					masterSession.regenerateForInterDesignMating(bWantSilentUpdate);
-					((com.renvonix.engineering.server.IEngineeringSessionReplicatedInternal) masterSession).makeDirtyInternal();
+                    masterSession.makeDirtyInternal();
 					masterSession.endIntermediateUpdate();
 				}
 				finally
@@ -124,15 +124,15 @@ namespace com.renvonix.design.server
 		public virtual com.renvonix.utils.Restorer removeDependentAssociativity()
 		{
 			com.renvonix.utils.Restorer slaveRestorer = null;
-			if (!(((Mating) this).getOperation() is com.renvonix.design.ops.NullMateOperation))
+			if (!(this.getOperation() is com.renvonix.design.ops.NullMateOperation))
 			{
-				com.renvonix.design.ops.OperationTargetProxy proxy = ((com.renvonix.design.ops.InterDesignOperation) ((Mating) this).getOperation()).getStartProxyFromRemote();
+				com.renvonix.design.ops.OperationTargetProxy proxy = ((com.renvonix.design.ops.InterDesignOperation)this.getOperation()).getStartProxyFromRemote();
 				if (proxy != null && proxy.getProxiedTarget() is IDesignSlave)
 				{
 					IDesignSlave slaveTarget = (IDesignSlave) proxy.getProxiedTarget();
 					// The session is looked up by the slave owner's current version, from the root
 					// of the assembly's engineering session.
-					IDesignSessionServerOnly target = (IDesignSessionServerOnly) ((com.renvonix.engineering.server.EngineeringSession) (DesignSession) getAssemblyLocal().getWorkspace().getEngineeringSession()).getRootSession().getSubSessionForVersion(((com.renvonix.engineering.IEngineeringWorkspace) slaveTarget.getOwner()).getCurrentVersion());
+					IDesignSessionServerOnly target = (IDesignSessionServerOnly) ((DesignSession)getAssemblyLocal().getWorkspace().getEngineeringSession()).getRootSession().getSubSessionForVersion(slaveTarget.getOwner().getCurrentVersion());
 					slaveRestorer = target.invalidateSlaveOfProxy(proxy);
 				}
 			}

@@ -98,7 +98,7 @@ namespace com.renvonix.design.server
 			com.fenvovio.jgl.ForwardIterator iters = figures.start();
 			while (!iters.atEnd())
 			{
-				FigureUV oldFigure = (FigureUV) ((java.util.Enumeration) iters).nextElement();
+				FigureUV oldFigure = (FigureUV)iters.nextElement();
 				FigureUV newFigure = oldFigure.copy();
 				int pre = count;
 				count = (pre + 1);

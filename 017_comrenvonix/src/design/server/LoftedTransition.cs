@@ -44,12 +44,12 @@ namespace com.renvonix.design.server
 			tmp.validTransition();
 			// Thickness comes from the part's sheet-metal anchor; the cast to DesignPart requires
 			// the design to be a part.
-			double thickness = ((IParameter) ((DesignPart) tmp.getDesign()).getSheetMetalAnchor().getThickness()).getDoubleValue();
+			double thickness = ((DesignPart)tmp.getDesign()).getSheetMetalAnchor().getThickness().getDoubleValue();
 			// A missing k-factor parameter is passed on as 0.0.
 			double kFactor = 0.0;
 			if (operation.getKFactor() != null)
 			{
-				kFactor = ((IParameter) operation.getKFactor()).getDoubleValue();
+				kFactor = operation.getKFactor().getDoubleValue();
 			}
 			com.renvonix.topology.ITopologyObject topoProfile1 = tmp.getTopologyProfile(transaction, profile1);
 			com.renvonix.topology.ITopologyObject topoProfile2 = tmp.getTopologyProfile(transaction, profile2);

@@ -96,7 +96,7 @@ namespace com.renvonix.design.server
 				Sequence inclusionsAndMembers = getInclusionsAndMembers();
 				com.fenvovio.jgl.ForwardIterator iterator = inclusionsAndMembers.start();
 				// The loop stops at the first child cause found; later pairs are not examined.
-				while (((java.util.Enumeration) iterator).hasMoreElements())
+				while (iterator.hasMoreElements())
 				{
 					Pair nextInclusionAndMember = (Pair) iterator.get();
 					
@@ -178,7 +178,7 @@ namespace com.renvonix.design.server
 				// proxy
 				Sequence inclusionsAndMembers = getInclusionsAndMembers();
 				com.fenvovio.jgl.ForwardIterator iterator = inclusionsAndMembers.start();
-				while (((java.util.Enumeration) iterator).hasMoreElements())
+				while (iterator.hasMoreElements())
 				{
 					Pair nextInclusionAndMember = (Pair) iterator.get();
 					

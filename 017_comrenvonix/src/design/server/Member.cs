@@ -24,7 +24,7 @@ namespace com.renvonix.design.server
 		/// The workspace comes from the inclusion, or is null when there is no inclusion. A null
 		/// guid is replaced by a newly created one.
 		/// </summary>
-		public Member(DesignInclusion inclusion, Sequence path, Guid guid):base(inclusion == null ? (DesignWorkspace) null : inclusion.getWorkspace())
+		public Member(DesignInclusion inclusion, Sequence path, Guid guid):base(inclusion == null ? null : inclusion.getWorkspace())
 		{
 			this.path = new DList();
 			this.inclusion = inclusion;

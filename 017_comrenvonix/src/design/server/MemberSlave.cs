@@ -73,7 +73,7 @@ namespace com.renvonix.design.server
                 else if (target is IProjectedFHLSilhouetteEdge)
                 {
                     ProjectedFHLSilhouetteEdge p = (ProjectedFHLSilhouetteEdge)Orb.getSingleton().narrow(target);
-                    projectedObjectIdentifier = new ProjectedFHLSilhouetteEdgeIdentifier((IProjectedFHLSilhouetteEdge)p);
+                    projectedObjectIdentifier = new ProjectedFHLSilhouetteEdgeIdentifier(p);
                 }
             }
             else if (target is IEdge)
@@ -133,7 +133,7 @@ namespace com.renvonix.design.server
 					IDesign design = drawingView.getDesign();
 					if (design is IDesignAssembly)
 					{
-						IDesignWorkspace owner = ((IDesignComponent)design).getOwner();
+						IDesignWorkspace owner = design.getOwner();
 						DesignWorkspace workspace = (DesignWorkspace)Orb.getSingleton().narrow(owner);
 
 						// The workspace used is the override owner, then the part owner, then the
@@ -147,7 +147,7 @@ namespace com.renvonix.design.server
 							// that was disconnected
 							if (member.hasOverride())
 							{
-								owner = ((DesignComponent)member).getOwner();
+								owner = member.getOwner();
 							}
 							else if (member.getPart() != null)
 							{
@@ -163,7 +163,7 @@ namespace com.renvonix.design.server
 					{
 						// A part design has no member, so null is passed as the member.
 						retval = projectedObjectIdentifier.getTarget(
-							(DesignWorkspace)Orb.getSingleton().narrow(((IDesignComponent) design).getOwner()), 
+							(DesignWorkspace)Orb.getSingleton().narrow(design.getOwner()), 
 							drawingView, null);
 					}
 					else 

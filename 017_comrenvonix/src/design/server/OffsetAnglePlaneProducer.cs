@@ -61,8 +61,8 @@ namespace com.renvonix.design.server
 			
 			// The angled plane pivots offPlane about the v axis through the shifted origin.
 			// Without an angle, the shifted plane itself is returned.
-			IGeometryXYZ retval = (angle == null) ? 
-				(IGeometryXYZ) offOriginPlane : 
+			IGeometryXYZ retval = (angle == null) ?
+                 offOriginPlane : 
 				offPlane.atAngle(offOriginPlane.getVvector(), offOriginPlane.origin, getAngle().getAngle());
 			
 			return retval;

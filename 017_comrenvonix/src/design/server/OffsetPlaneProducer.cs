@@ -50,11 +50,11 @@ namespace com.renvonix.design.server{
             IRemotePlaneProducerXYZ sourcePlane = getPlaneProducer(planeProxy);
             // The source plane is in its own member's space, so the proxy transform must be
             // applied before offsetting or the result lands in the wrong frame.
-            PlaneXYZ newPlane = planeProxy.getTransform().transform(((IPlaneProducerXYZ)(sourcePlane))
-				.getPlane());
+            PlaneXYZ newPlane = planeProxy.getTransform().transform(sourcePlane
+                .getPlane());
             return offset != null ? 
-                newPlane.offset(((IParameter)(getOffset())).getDoubleValue())
-                : (IGeometryXYZ)newPlane;
+                newPlane.offset(getOffset().getDoubleValue())
+                : newPlane;
         }
 
         public override ExtentUV getExtents()  {
@@ -63,7 +63,7 @@ namespace com.renvonix.design.server{
                     ExtentUV extents = null;
                     if (producer is IFace) {
                         TransformXYZ transform = planeProxy.getTransform();
-                        PlaneXYZ plane = (PlaneXYZ)transform.transform(((IPlaneProducerXYZ)(producer)).getPlane());
+                        PlaneXYZ plane = transform.transform(producer.getPlane());
                         extents = plane.mapXYZtoUV(transform.transform(((IFace)(producer)).getExtents()));
                         double width = extents.getWidth();
                         double height = extents.getHeight();

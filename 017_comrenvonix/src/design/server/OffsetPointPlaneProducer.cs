@@ -38,15 +38,15 @@ namespace com.renvonix.design.server {
         {
             IRemotePlaneProducerXYZ sourcePlane = getPlaneProducer(planeProxy);
             PlaneXYZ newPlane = planeProxy.getTransform().transform(
-                ((IPlaneProducerXYZ)sourcePlane).getPlane());
+                sourcePlane.getPlane());
             IRemotePointProducerXYZ sourcePoint = getPointProducer(pointProxy);
             PointXYZ newPoint = pointProxy.getTransform().transform(
-                ((IPointProducerXYZ)sourcePoint).getPoint());
+                sourcePoint.getPoint());
 
             // The point's distance from the plane becomes the offset, so the new plane goes
             // through the point; whether it lands on the correct side rests on the sign that
             // distance() returns.
-            return newPoint != null ? newPlane.offset(newPoint.distance(newPlane)) : (IGeometryXYZ)newPlane;
+            return newPoint != null ? newPlane.offset(newPoint.distance(newPlane)) : newPlane;
         }
 
         public override Sequence getAllProxies()
@@ -142,8 +142,8 @@ namespace com.renvonix.design.server {
             IRemotePointProducerXYZ sourcePoint = getPointProducer(pointProxy);
             // The delta is added after the source point is moved into assembly space, so it is
             // measured in that frame and not in the source member's frame.
-            PointXYZ newPoint = transform.transform(((IPointProducerXYZ)
-				sourcePoint).getPoint());
+            PointXYZ newPoint = transform.transform(
+                sourcePoint.getPoint());
             return newPoint.add(new PointXYZ(getXParameter().getDoubleValue(),
 				getYParameter().getDoubleValue(), getZParameter().getDoubleValue()));
         }

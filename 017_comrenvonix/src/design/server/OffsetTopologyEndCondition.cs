@@ -112,7 +112,7 @@ namespace com.renvonix.design.server
                 bool[] compensationBuffer = new bool[1];
                 // The buffer reports whether the intersection lay behind the ray, in which case
                 // the depth direction is flipped.
-                intersectionPoint = ((IPlaneProducerXYZ)(targetPlane)).getPlane().getInteresectWithDirection(point, dir, compensationBuffer);
+                intersectionPoint = targetPlane.getPlane().getInteresectWithDirection(point, dir, compensationBuffer);
                 if (intersectionPoint == null)
                     return 0.0;
                 if (compensationBuffer[0])

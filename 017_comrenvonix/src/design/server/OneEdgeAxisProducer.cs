@@ -32,8 +32,8 @@ namespace com.renvonix.design.server {
         {
             TransformXYZ transform = axisProxy.getTransform();
             IRemoteAxisProducerXYZ sourceAxis = getAxisProducer(axisProxy);
-            IGeometryXYZ newAxis = transform.transform(          
-                ((IAxisProducerXYZ)sourceAxis).getAxis());
+            IGeometryXYZ newAxis = transform.transform(
+                sourceAxis.getAxis());
 
             return newAxis;
         }

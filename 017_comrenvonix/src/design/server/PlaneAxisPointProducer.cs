@@ -34,9 +34,9 @@ namespace com.renvonix.design.server
 			com.renvonix.geometry.TransformXYZ planeTransform = planeProxy.getTransform();
 			// The cast assumes the plane proxy resolves to a producer that also implements
 			// IPlaneProducerXYZ; any other producer throws InvalidCastException here.
-			com.renvonix.geometry.PlaneXYZ plane = planeTransform.transform(((com.renvonix.geometry.IPlaneProducerXYZ)getPlaneProducer(planeProxy)).getPlane());
+			com.renvonix.geometry.PlaneXYZ plane = planeTransform.transform(getPlaneProducer(planeProxy).getPlane());
 			com.renvonix.geometry.TransformXYZ axisTransform = axisProxy.getTransform();
-			com.renvonix.geometry.AxisXYZ axis = axisTransform.transform(((com.renvonix.geometry.IAxisProducerXYZ)getAxisProducer(axisProxy)).getAxis());
+			com.renvonix.geometry.AxisXYZ axis = axisTransform.transform(getAxisProducer(axisProxy).getAxis());
 			// The axis is turned into an unbounded line, so the point can lie outside any visible
 			// extent of the axis; the result's type and null handling for a parallel axis are left
 			// to PlaneXYZ.intersect.

@@ -19,7 +19,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual IGeometryProducer getGeometryProducer(GeometryInfoHolder geometryInfoHolder)
 		{
-			router.execute((System.Object) geometryInfoHolder, (System.Object) this);
+			router.execute(geometryInfoHolder, this);
 			return this.planeProducer;
 		}
 		
@@ -110,9 +110,9 @@ namespace com.renvonix.design.server
                 IMember point3Member =infoHolder.getPoint3Member();
                 
                 //Narrow IMembers to Members; ArrayList will not hold an IMember
-                point1Member = (Member) Orb.getSingleton().narrow((IRemote) point1Member);
-                point2Member = (Member) Orb.getSingleton().narrow((IRemote) point2Member);
-                point3Member = (Member) Orb.getSingleton().narrow((IRemote) point3Member);
+                point1Member = (Member) Orb.getSingleton().narrow(point1Member);
+                point2Member = (Member) Orb.getSingleton().narrow(point2Member);
+                point3Member = (Member) Orb.getSingleton().narrow(point3Member);
                 
                 // create proxies
                 OperationTargetProxy point1 = factory.session.newTargetProxy(point1Member, infoHolder.getPoint1());
@@ -170,10 +170,10 @@ namespace com.renvonix.design.server
             {
                 OffsetPlaneInfoHolder infoHolder = (OffsetPlaneInfoHolder) instance;
                 IMember planeMember = infoHolder.getMember();
-                planeMember = (Member) Orb.getSingleton().narrow((IRemote) planeMember);
+                planeMember = (Member) Orb.getSingleton().narrow(planeMember);
                 // The distance offset is read through the GeometryInfoHolder base type and
                 // narrowed. It has to be a DoubleParameter or the cast throws.
-                DoubleParameter offsetParameter = (DoubleParameter) Orb.getSingleton().narrow((IRemote) ((GeometryInfoHolder) infoHolder).getDistanceOffset());
+                DoubleParameter offsetParameter = (DoubleParameter) Orb.getSingleton().narrow(infoHolder.getDistanceOffset());
                 
                 if (infoHolder.getPlane() is IFace)
                 {
@@ -181,10 +181,10 @@ namespace com.renvonix.design.server
                     // For a sectioned face, the offset plane is fixed here as three points instead
                     // of being built as an offset producer. The offset value is read once now, so
                     // a later change to offsetParameter does not move this plane.
-                    if (((ITopologyObject)face).isSectioned())
+                    if (face.isSectioned())
                     {
                         //get a new plane definition
-                        PlaneXYZ newDefPlane = ((IPlaneProducerXYZ)face).getPlane().offset(offsetParameter.getDoubleValue());
+                        PlaneXYZ newDefPlane = face.getPlane().offset(offsetParameter.getDoubleValue());
                         // All three points share the plane's member, since they are derived from
                         // the one face and not chosen on their own.
                         OperationTargetProxy point1 = factory.session.newTargetProxy(planeMember,  new DesignPrimaryPoint((DesignWorkspace)(object)factory.workspace, newDefPlane.origin, ""));
@@ -252,8 +252,8 @@ namespace com.renvonix.design.server
                 IMember axis2Member = infoHolder.getMember2();
                 
                 //Narrow IMembers to Members; ArrayList will not hold an IMember
-                axis1Member = (Member) Orb.getSingleton().narrow((IRemote) axis1Member);
-                axis2Member = (Member) Orb.getSingleton().narrow((IRemote) axis2Member);
+                axis1Member = (Member) Orb.getSingleton().narrow(axis1Member);
+                axis2Member = (Member) Orb.getSingleton().narrow(axis2Member);
                 IRemote axis1 = infoHolder.getAxis1();
                 IRemote axis2 = infoHolder.getAxis2();
                 
@@ -307,8 +307,8 @@ namespace com.renvonix.design.server
                 IMember pointMember = infoHolder.getPointMember();
                 
                 //Narrow IMembers to Members; ArrayList will not hold an IMember
-                planeMember = (Member) Orb.getSingleton().narrow((IRemote) planeMember);
-                pointMember = (Member) Orb.getSingleton().narrow((IRemote) pointMember);
+                planeMember = (Member) Orb.getSingleton().narrow(planeMember);
+                pointMember = (Member) Orb.getSingleton().narrow(pointMember);
 
                 // create proxies
                 OperationTargetProxy plane = factory.session.newTargetProxy(planeMember, infoHolder.getPlane());
@@ -360,8 +360,8 @@ namespace com.renvonix.design.server
                 IMember pointMember = infoHolder.getPointMember();
                 
                 //Narrow IMembers to Members; ArrayList will not hold an IMember
-                axisMember = (Member) Orb.getSingleton().narrow((IRemote) axisMember);
-                pointMember = (Member) Orb.getSingleton().narrow((IRemote) pointMember);
+                axisMember = (Member) Orb.getSingleton().narrow(axisMember);
+                pointMember = (Member) Orb.getSingleton().narrow(pointMember);
                 
                 // create proxies
                 OperationTargetProxy axis = factory.session.newTargetProxy(axisMember, infoHolder.getAxis());
@@ -416,15 +416,15 @@ namespace com.renvonix.design.server
                 IMember planeMember = infoHolder.getPlaneMember();
                 
                 //Narrow IMembers to Members; ArrayList will not hold an IMember
-                axisMember = (Member) Orb.getSingleton().narrow((IRemote) axisMember);
-                planeMember = (Member) Orb.getSingleton().narrow((IRemote) planeMember);
+                axisMember = (Member) Orb.getSingleton().narrow(axisMember);
+                planeMember = (Member) Orb.getSingleton().narrow(planeMember);
                 
                 // create proxies
                 OperationTargetProxy axis = factory.session.newTargetProxy(axisMember, infoHolder.getAxis());
                 OperationTargetProxy plane = factory.session.newTargetProxy(planeMember, infoHolder.getPlane());                
 
                 // create the plane
-                AngleParameter angleParameter = (AngleParameter) Orb.getSingleton().narrow((IRemote) ((GeometryInfoHolder) infoHolder).getAngle());
+                AngleParameter angleParameter = (AngleParameter) Orb.getSingleton().narrow(infoHolder.getAngle());
                 // The plane comes first and the axis second here, the reverse of the order the
                 // proxies were created in.
                 IGeometryProducer OwnPlaneProducer = new AxisAnglePlaneProducer(plane, axis, angleParameter);
@@ -473,8 +473,8 @@ namespace com.renvonix.design.server
                 IMember pointMember = infoHolder.getPointMember();
                 
                 //Narrow IMembers to Members; ArrayList will not hold an IMember
-                curvedSurfaceMember = (Member) Orb.getSingleton().narrow((IRemote) curvedSurfaceMember);
-                pointMember = (Member) Orb.getSingleton().narrow((IRemote) pointMember);
+                curvedSurfaceMember = (Member) Orb.getSingleton().narrow(curvedSurfaceMember);
+                pointMember = (Member) Orb.getSingleton().narrow(pointMember);
                 
 				// create proxies
                 OperationTargetProxy curvedSurface = factory.session.newTargetProxy(curvedSurfaceMember, infoHolder.getCurvedSurface());
@@ -527,8 +527,8 @@ namespace com.renvonix.design.server
                 IMember planeMember = infoHolder.getPlaneMember();
                 
                 //Narrow IMembers to Members; ArrayList will not hold an IMember
-                curvedSurfaceMember = (Member) Orb.getSingleton().narrow((IRemote) curvedSurfaceMember);
-                planeMember = (Member) Orb.getSingleton().narrow((IRemote) planeMember);
+                curvedSurfaceMember = (Member) Orb.getSingleton().narrow(curvedSurfaceMember);
+                planeMember = (Member) Orb.getSingleton().narrow(planeMember);
 
                 // create proxies
                 OperationTargetProxy curvedSurface = factory.session.newTargetProxy(curvedSurfaceMember, infoHolder.getCurvedSurface());
@@ -580,19 +580,19 @@ namespace com.renvonix.design.server
                 IMember planeMember = infoHolder.getPlaneMember();
                 
                 //Narrow IMembers to Members; ArrayList will not hold an IMember
-                planeMember = (Member) Orb.getSingleton().narrow((IRemote) planeMember);
+                planeMember = (Member) Orb.getSingleton().narrow(planeMember);
                 OperationTargetProxy plane = factory.session.newTargetProxy(planeMember, infoHolder.getPlane());
                 OperationTargetProxy axis = null;
                 //if there is no axis then we have a reference point plane
                 if (infoHolder.getAxis() != null)
                 {
                     IMember axisMember = infoHolder.getAxisMember();
-                    axisMember = (Member) Orb.getSingleton().narrow((IRemote) axisMember);
+                    axisMember = (Member) Orb.getSingleton().narrow(axisMember);
                     axis = factory.session.newTargetProxy(axisMember, infoHolder.getAxis());
                 }
                 // The angle is narrowed even when there is no axis, so getAngle() must return an
                 // IRemote that narrows to an AngleParameter in both cases.
-                AngleParameter angleParameter = (AngleParameter) Orb.getSingleton().narrow((IRemote) ((GeometryInfoHolder) infoHolder).getAngle());
+                AngleParameter angleParameter = (AngleParameter) Orb.getSingleton().narrow(infoHolder.getAngle());
                 VectorXYZ originOffset = infoHolder.getOriginOffset();
                 IGeometryProducer OwnPlaneProducer = new CatalogFeaturePlaneProducer(plane, axis, angleParameter, originOffset);
                 ((ReferenceGeometryProducer)OwnPlaneProducer).setWorkspace(factory.workspace);
@@ -639,7 +639,7 @@ namespace com.renvonix.design.server
                 IMember edgeMember = infoHolder.getEdgeMember();
                 
                 //Narrow IMembers to Members; ArrayList will not hold an IMember
-                edgeMember = (Member) Orb.getSingleton().narrow((IRemote) edgeMember);
+                edgeMember = (Member) Orb.getSingleton().narrow(edgeMember);
                 
                 // create proxies
                 IEdge edge = (IEdge) infoHolder.getEdge();

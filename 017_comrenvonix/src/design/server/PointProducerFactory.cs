@@ -446,7 +446,7 @@ namespace com.renvonix.design.server
                 // The ratio comes through the RatioInfoHolder view of the holder, so this holder
                 // type must also be a RatioInfoHolder or the cast throws. The value is passed
                 // through unchecked; this code imposes no range on it.
-                double ratio = ((RatioInfoHolder)midRatioPointInfoHolder).getRatio();
+                double ratio = midRatioPointInfoHolder.getRatio();
                 // Argument order matters for a ratio. point1 and point2 keep the order given by
                 // the holder, so reversing them would measure the ratio from the other end.
                 IGeometryProducer producer = new MidRatioPointProducer(point1Proxy, point2Proxy, ratio);
@@ -613,7 +613,7 @@ namespace com.renvonix.design.server
                 OperationTargetProxy edgeProxy = this.factory.session.newTargetProxy(edgeMember, alongEdgePointInfoHolder.getEdge());
                 // This holder must also be a RatioInfoHolder. The ratio is forwarded unchanged,
                 // and any clamping or validation happens elsewhere, if at all.
-                double ratio = ((RatioInfoHolder)alongEdgePointInfoHolder).getRatio();
+                double ratio = alongEdgePointInfoHolder.getRatio();
                 IGeometryProducer producer = new AlongEdgePointProducer(edgeProxy, ratio);
                 ((ReferenceGeometryProducer)producer).setWorkspace(this.factory.workspace);
                 this.factory.setPointProducer(producer);
@@ -663,7 +663,7 @@ namespace com.renvonix.design.server
                 edgeMember = (Member)Orb.getSingleton().narrow(edgeMember);
                 OperationTargetProxy edgeProxy = this.factory.session.newTargetProxy(edgeMember, atEdgeParameterPointInfoHolder.getEdge());
                 // The value is read with getRatio, so the holder must also be a RatioInfoHolder.
-                double ratio = ((RatioInfoHolder)atEdgeParameterPointInfoHolder).getRatio();
+                double ratio = atEdgeParameterPointInfoHolder.getRatio();
                 IGeometryProducer producer = new AtEdgeParameterPointProducer(edgeProxy, ratio);
                 ((ReferenceGeometryProducer)producer).setWorkspace(this.factory.workspace);
                 this.factory.setPointProducer(producer);
@@ -829,7 +829,7 @@ namespace com.renvonix.design.server
                 OperationTargetProxy prim2Proxy = this.factory.session.newTargetProxy(null, twoFigureSketchPointInfoHolder.getPrimitive2());
                 // The plane is read through the SketchPointInfoHolder view, so this holder must
                 // also be one, or the cast throws.
-                com.renvonix.geometry.PlaneXYZ sketchPlane = ((SketchPointInfoHolder)twoFigureSketchPointInfoHolder).getSketchPlane();
+                com.renvonix.geometry.PlaneXYZ sketchPlane = twoFigureSketchPointInfoHolder.getSketchPlane();
                 // prim1 and prim2 keep the holder's order when passed to the producer.
                 this.factory.setPointProducer(new TwoFigureSketchPointProducer(sketchProxy, sketchPlane, prim1Proxy, prim2Proxy));
                 ((ReferenceGeometryProducer)this.factory.pointProducer).setWorkspace(this.factory.workspace);

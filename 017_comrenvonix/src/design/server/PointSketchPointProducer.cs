@@ -63,7 +63,7 @@ namespace com.renvonix.design.server
 				catch (Exception t)
 				{
 					java.lang.Throwable jprExcp0 = ThrowableWrapper.wrapThrowable(t);
-					java.lang.Throwable failure = (java.lang.Throwable) jprExcp0;
+					java.lang.Throwable failure = jprExcp0;
 					if (failure is TopologyException)
 					{
 						throw (TopologyException) failure;
@@ -110,7 +110,7 @@ namespace com.renvonix.design.server
 				catch (Exception t)
 				{
 					java.lang.Throwable jprExcp0 = ThrowableWrapper.wrapThrowable(t);
-					java.lang.Throwable failure = (java.lang.Throwable) jprExcp0;
+					java.lang.Throwable failure = jprExcp0;
 					if (failure is TopologyException)
 					{
 						throw (TopologyException) failure;
@@ -159,7 +159,7 @@ namespace com.renvonix.design.server
 		public override Sequence getParameters()
 		{
 			// This producer has no parameters of its own, so an empty sequence is returned.
-			return (Sequence) new Array();
+			return new Array();
 		}
 		public virtual IReferencePointUV getReferencePoint()
 		{

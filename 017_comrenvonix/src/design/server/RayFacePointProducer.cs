@@ -39,7 +39,7 @@ namespace com.renvonix.design.server
 				{
 					// A proxy that cannot be resolved in the workspace gives null, so every caller
 					// of getFace has to allow for null.
-					return (IFace) this.faceProxy.findTopologyTarget((IDesignWorkspace) this.getWorkspace());
+					return (IFace) this.faceProxy.findTopologyTarget(this.getWorkspace());
 				}
 				catch (TopologyException ie)
 				{
@@ -77,7 +77,7 @@ namespace com.renvonix.design.server
 			IFace face = this.getFace();
 			// Only faces with a normal plane are cast to IPlaneProducerXYZ; any other face, or no
 			// face, gives the UV origin.
-			return ((face != null) && face.hasNormalPlane()) ? ((IPlaneProducerXYZ) face).getPlane().getRayIntersectUV(this.ray) : PointUV.ORIGIN_UV;
+			return ((face != null) && face.hasNormalPlane()) ? face.getPlane().getRayIntersectUV(this.ray) : PointUV.ORIGIN_UV;
 		}
 		public virtual RayXYZ getRay()
 		{
@@ -127,7 +127,7 @@ namespace com.renvonix.design.server
 		private static OperationTargetProxy newFaceProxy(DesignMember member, IFace face)
 		{
 			if ((face is IFace))
-				return new OperationTargetProxy((Member) member, face);
+				return new OperationTargetProxy(member, face);
 			else
 				return null;
 		}

@@ -56,14 +56,14 @@ namespace com.renvonix.design.server
 			// normal plane is treated as a plane.
 			if ((target is IRemotePlaneProducerXYZ) && !(target is Face))
 			{
-				planeXYZ = ((IPlaneProducerXYZ) ((IRemotePlaneProducerXYZ) target)).getPlane();
+				planeXYZ = ((IRemotePlaneProducerXYZ)target).getPlane();
 			}
 			else if (target is Face)
 			{
 				Face face = (Face) target;
 				if (face.hasNormalPlane())
 				{
-					planeXYZ = ((IPlaneProducerXYZ) ((IRemotePlaneProducerXYZ) target)).getPlane();
+					planeXYZ = ((IRemotePlaneProducerXYZ)target).getPlane();
 				}
 				else
 				{

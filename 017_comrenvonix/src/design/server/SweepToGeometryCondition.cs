@@ -103,7 +103,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public override ISweepTerminationCondition copyTransform(TransformXYZ transform, bool isGeometryPatternInstance)
 		{
-			return new SweepToGeometryCondition((DesignWorkspace) ((DesignComponent) this).getOwner(), geometryTargetProxy, geometryOffset, surfaceHolder.copyTransform(transform, isGeometryPatternInstance));
+			return new SweepToGeometryCondition((DesignWorkspace)this.getOwner(), geometryTargetProxy, geometryOffset, surfaceHolder.copyTransform(transform, isGeometryPatternInstance));
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public override ISweepTerminationCondition copyTransform(TransformXYZ transform, bool isGeometryPatternInstance)
 		{
-			return new SweepToNextCondition((DesignWorkspace) ((DesignComponent) this).getOwner());
+			return new SweepToNextCondition((DesignWorkspace)this.getOwner());
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace com.renvonix.design.server
 		{
 			// The point is taken into world space first, then back into face space below, because
 			// the face answers in its own coordinates.
-			PointXYZ point = pointProxy.getTransform().transform(((IPointProducerXYZ) getPointProducer(pointProxy)).getPoint());
+			PointXYZ point = pointProxy.getTransform().transform(getPointProducer(pointProxy).getPoint());
 			TransformXYZ faceTransform = faceProxy.getTransform();
 			PlaneXYZ planeGeomertry = getFaceProducer(faceProxy).getSurfaceTangentPlane(faceTransform.invert().transform(point));
 			// Null when the face gives no tangent plane at that point; callers must handle a null

@@ -56,7 +56,7 @@ namespace com.renvonix.design.server
 			// In both branches the source plane is mapped into world space before it is used.
 			if (!isAxis)
 			{
-				PlaneXYZ sourcePlane = planeProxy.getTransform().transform(((IPlaneProducerXYZ) getPlaneProducer(planeProxy)).getPlane());
+				PlaneXYZ sourcePlane = planeProxy.getTransform().transform(getPlaneProducer(planeProxy).getPlane());
 				PlaneXYZ geometry;
 				if (versionID == 0)
 				{
@@ -74,8 +74,8 @@ namespace com.renvonix.design.server
 			} //end if
 			else
 			{
-				PlaneXYZ sourcePlane = planeProxy.getTransform().transform(((IPlaneProducerXYZ) getPlaneProducer(planeProxy)).getPlane());
-				AxisXYZ faceAxis = faceProxy.getTransform().transform(((IAxisProducerXYZ) getFaceProducer(faceProxy)).getAxis());
+				PlaneXYZ sourcePlane = planeProxy.getTransform().transform(getPlaneProducer(planeProxy).getPlane());
+				AxisXYZ faceAxis = faceProxy.getTransform().transform(getFaceProducer(faceProxy).getAxis());
 				// In the axis branch only the origin comes from the face; normal and u direction
 				// are copied from the source plane.
 				return new PlaneXYZ(faceAxis.origin, sourcePlane.normal, sourcePlane.getUvector());

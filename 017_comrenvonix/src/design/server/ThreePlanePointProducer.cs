@@ -33,9 +33,9 @@ namespace com.renvonix.design.server
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		public override IGeometryXYZ calculateGeometry()
 		{
-			PlaneXYZ plane1 = plane1Proxy.getTransform().transform(((IPlaneProducerXYZ) getPlaneProducer(plane1Proxy)).getPlane());
-			PlaneXYZ plane2 = plane2Proxy.getTransform().transform(((IPlaneProducerXYZ) getPlaneProducer(plane2Proxy)).getPlane());
-			PlaneXYZ plane3 = plane3Proxy.getTransform().transform(((IPlaneProducerXYZ) getPlaneProducer(plane3Proxy)).getPlane());
+			PlaneXYZ plane1 = plane1Proxy.getTransform().transform(getPlaneProducer(plane1Proxy).getPlane());
+			PlaneXYZ plane2 = plane2Proxy.getTransform().transform(getPlaneProducer(plane2Proxy).getPlane());
+			PlaneXYZ plane3 = plane3Proxy.getTransform().transform(getPlaneProducer(plane3Proxy).getPlane());
 			// Planes 1 and 2 are intersected first, and that result is then intersected with plane
 			// 3. All three are mapped to world space before this.
 			return plane3.intersect(plane1.intersect(plane2));

@@ -41,9 +41,9 @@ namespace com.renvonix.design.server
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		public override IGeometryXYZ calculateGeometry()
 		{
-			PointXYZ point1 = point1Proxy.getTransform().transform(((IPointProducerXYZ) getPointProducer(point1Proxy)).getPoint());
-			PointXYZ point2 = point2Proxy.getTransform().transform(((IPointProducerXYZ) getPointProducer(point2Proxy)).getPoint());
-			PointXYZ point3 = point3Proxy.getTransform().transform(((IPointProducerXYZ) getPointProducer(point3Proxy)).getPoint());
+			PointXYZ point1 = point1Proxy.getTransform().transform(getPointProducer(point1Proxy).getPoint());
+			PointXYZ point2 = point2Proxy.getTransform().transform(getPointProducer(point2Proxy).getPoint());
+			PointXYZ point3 = point3Proxy.getTransform().transform(getPointProducer(point3Proxy).getPoint());
 			// The normal is (p2-p1) x (p3-p2). Swapping two points flips it, and points on one
 			// line give a zero cross product.
 			VectorXYZ normalVector = new VectorXYZ(point1, point2).crossProduct(new VectorXYZ(point2, point3)).normalize();
@@ -149,7 +149,7 @@ namespace com.renvonix.design.server
 			} //end if
 			try
 			{
-				PointXYZ[] pointCorners = new PointXYZ[]{point1Proxy.getTransform().transform(((IPointProducerXYZ) getPointProducer(point1Proxy)).getPoint()), point2Proxy.getTransform().transform(((IPointProducerXYZ) getPointProducer(point2Proxy)).getPoint()), point3Proxy.getTransform().transform(((IPointProducerXYZ) getPointProducer(point3Proxy)).getPoint())};
+				PointXYZ[] pointCorners = new PointXYZ[]{point1Proxy.getTransform().transform(getPointProducer(point1Proxy).getPoint()), point2Proxy.getTransform().transform(getPointProducer(point2Proxy).getPoint()), point3Proxy.getTransform().transform(getPointProducer(point3Proxy).getPoint())};
 				PlaneXYZ calculatedPlane = (PlaneXYZ) calculateGeometry();
 				ExtentUV baseExtents = calculatedPlane.mapXYZtoUV(new ExtentXYZ(pointCorners));
 				double width = baseExtents.getWidth();

@@ -35,12 +35,12 @@ namespace com.renvonix.design.server
 				rootPoint = transform.transform(rootPoint);
 			}
 			PointHolderXYZ rootPointProducer = new PointHolderXYZ(rootPoint);
-			return new ToNextEndCondition(this.getWorkspace(), ((keepProducers) ? ((IPointProducerXYZ)(this.getRootPointProducer())) : ((IPointProducerXYZ)(rootPointProducer))), this.getDirectionProducer().copyTransform(transform), this.getIsDepthNegative());
+			return new ToNextEndCondition(this.getWorkspace(), ((keepProducers) ? this.getRootPointProducer() : rootPointProducer), this.getDirectionProducer().copyTransform(transform), this.getIsDepthNegative());
 		}
 
 		public override bool isValid()
 		{
-			return this.isValid((BooleanOperator)null);
+			return this.isValid(null);
 		}
 
 		/// <summary>
@@ -76,10 +76,10 @@ namespace com.renvonix.design.server
 			else
 			{
 				sourcePoints = new Array();
-				((Container)sourcePoints).add((object)(rootProducer.getPoint()));
+                sourcePoints.add(rootProducer.getPoint());
 			}
 			ForwardIterator sp_iter;
-			for (sp_iter = ((Container)sourcePoints).start(); sp_iter.hasMoreElements(); sp_iter.advance())
+			for (sp_iter = sourcePoints.start(); sp_iter.hasMoreElements(); sp_iter.advance())
 			{
 				PointXYZ sourcePoint = (PointXYZ)sp_iter.get();
 				double distanceToHit = 0;
@@ -87,7 +87,7 @@ namespace com.renvonix.design.server
 				PointHolderXYZ hitPointHolder = new PointHolderXYZ(hitPoint);
 				bool hitOccurred = false;
 				ForwardIterator iter;
-				for (iter = ((Container)(solidBody.getFaces())).start(); !((InputIterator)iter).atEnd(); iter.advance())
+				for (iter = solidBody.getFaces().start(); !iter.atEnd(); iter.advance())
 				{
 					IFace f = (IFace)(iter.get());
 					// The first face that reports an intersection is enough, so the remaining
@@ -134,7 +134,7 @@ namespace com.renvonix.design.server
 			PointHolderXYZ hitPointHolder = new PointHolderXYZ(hitPoint);
 			bool firstHit = true;
 			ForwardIterator iter;
-			for (iter = ((Container)(solidBody.getFaces())).start(); !((InputIterator)iter).atEnd(); iter.advance())
+			for (iter = solidBody.getFaces().start(); !iter.atEnd(); iter.advance())
 			{
 				IFace f = (IFace)(iter.get());
 				bool foundIntercept = f.getIntersectionPoint(sourcePoint, directionPerhaps, false, hitPointHolder);

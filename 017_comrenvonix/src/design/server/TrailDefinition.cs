@@ -160,7 +160,7 @@ namespace com.renvonix.design.server
 			{
 				returnable = TransformXYZ.IDENTITY_TRANSFORM;
 				ForwardIterator iter;
-				for (iter = (ForwardIterator)(segmentList.start()); !((InputIterator)iter).atEnd(); )
+				for (iter = segmentList.start(); !iter.atEnd(); )
 				{
 					// nextElement both reads and advances, which is why the loop header has no
 					// advance step.
@@ -205,7 +205,7 @@ namespace com.renvonix.design.server
 				return;
 			}
 			ForwardIterator iter;
-			for (iter = segmentList.start(); !((InputIterator)iter).atEnd(); )
+			for (iter = segmentList.start(); !iter.atEnd(); )
 			{
 				TrailSegment segment = (TrailSegment)(iter.nextElement());
 				segment.scale(inputScale);

@@ -36,7 +36,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual ITrailDefinition getRemoteParent()
 		{
-			return (ITrailDefinition)(this.parent);
+			return this.parent;
 		}
 
 		public virtual bool isVisible()

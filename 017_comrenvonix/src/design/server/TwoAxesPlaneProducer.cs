@@ -39,8 +39,8 @@ namespace com.renvonix.design.server
 			{
 				TwoAxesPlaneProducer self;
 				self = this;
-				AxisXYZ axis1 = axis1Proxy.getTransform().transform(((IAxisProducerXYZ)self.getAxisProducer(axis1Proxy)).getAxis());
-				AxisXYZ axis2 = axis2Proxy.getTransform().transform(((IAxisProducerXYZ)self.getAxisProducer(axis2Proxy)).getAxis());
+				AxisXYZ axis1 = axis1Proxy.getTransform().transform(self.getAxisProducer(axis1Proxy).getAxis());
+				AxisXYZ axis2 = axis2Proxy.getTransform().transform(self.getAxisProducer(axis2Proxy).getAxis());
 				PointXYZ origin = self.getOrigin(axis1, axis2);
 				VectorXYZ direction = self.getDirection(axis1, axis2);
 				return new PlaneXYZ(origin, direction);

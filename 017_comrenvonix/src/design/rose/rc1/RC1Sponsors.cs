@@ -62,7 +62,7 @@ public sealed class OperationTargetProxySponsorRC1:com.renvonix.rose.ConversionS
 			throw new RoseException(this.GetType().FullName + " : Unknown select type: " + targetClass, false);
 		}
 		com.renvonix.design.ops.OperationTargetProxy refProxy = new com.renvonix.design.ops.OperationTargetProxy(innerObject);
-		return (System.Object)refProxy;
+		return refProxy;
 	}
 }
 
@@ -95,9 +95,9 @@ public sealed class ReferenceAxisSponsorXYZ:com.renvonix.rose.ConversionSponsor
 		// a primary axis named after the matching world axis, or the generated name if it matches
 		// none.
 		if (!entity.getBoolean("isFixed"))
-			refAxis = (com.renvonix.design.server.DesignAxis) new com.renvonix.design.server.DesignSymmetryAxis(dw, axisXYZ, new OperationTargetProxy((object) null), name);
+			refAxis = new com.renvonix.design.server.DesignSymmetryAxis(dw, axisXYZ, new OperationTargetProxy(null), name);
 		else
-			refAxis = (com.renvonix.design.server.DesignAxis) new com.renvonix.design.server.DesignPrimaryAxis(dw, axisXYZ, com.renvonix.geometry.AxisXYZ.AXIS_X.Equals(axisXYZ)?"X-Axis":com.renvonix.geometry.AxisXYZ.AXIS_Y.Equals(axisXYZ)?"Y-Axis":com.renvonix.geometry.AxisXYZ.AXIS_Z.Equals(axisXYZ)?"Z-Axis":name); //$NON-NLS-1$ //$NON-NLS-2$
+			refAxis = new com.renvonix.design.server.DesignPrimaryAxis(dw, axisXYZ, com.renvonix.geometry.AxisXYZ.AXIS_X.Equals(axisXYZ) ? "X-Axis" : com.renvonix.geometry.AxisXYZ.AXIS_Y.Equals(axisXYZ) ? "Y-Axis" : com.renvonix.geometry.AxisXYZ.AXIS_Z.Equals(axisXYZ) ? "Z-Axis" : name); //$NON-NLS-1$ //$NON-NLS-2$
 		// The counter advances for fixed axes too, so generated numbers can skip.
 		return refAxis;
 
@@ -132,9 +132,9 @@ public sealed class ReferencePlaneSponsorXYZ:com.renvonix.rose.ConversionSponsor
 		// A non-fixed plane becomes an offset plane with an empty target and a null fourth
 		// argument. A fixed plane is named after the world plane it equals.
 		if (!entity.getBoolean("isFixed"))
-			refPlane = (com.renvonix.design.server.DesignPlane) new com.renvonix.design.server.DesignOffsetPlane(dw, planeXYZ, new OperationTargetProxy((object) null), null, name);
+			refPlane = new com.renvonix.design.server.DesignOffsetPlane(dw, planeXYZ, new OperationTargetProxy(null), null, name);
 		else
-			refPlane = (com.renvonix.design.server.DesignPlane) new com.renvonix.design.server.DesignPrimaryPlane(dw, planeXYZ, com.renvonix.geometry.PlaneXYZ.PLANE_XY.Equals(planeXYZ)?"XY-Plane":com.renvonix.geometry.PlaneXYZ.PLANE_YZ.Equals(planeXYZ)?"YZ-Plane":com.renvonix.geometry.PlaneXYZ.PLANE_ZX.Equals(planeXYZ)?"ZX-Plane":name); //$NON-NLS-1$ //$NON-NLS-2$
+			refPlane = new com.renvonix.design.server.DesignPrimaryPlane(dw, planeXYZ, com.renvonix.geometry.PlaneXYZ.PLANE_XY.Equals(planeXYZ) ? "XY-Plane" : com.renvonix.geometry.PlaneXYZ.PLANE_YZ.Equals(planeXYZ) ? "YZ-Plane" : com.renvonix.geometry.PlaneXYZ.PLANE_ZX.Equals(planeXYZ) ? "ZX-Plane" : name); //$NON-NLS-1$ //$NON-NLS-2$
 		return refPlane;
 	}
 }
@@ -160,24 +160,24 @@ public sealed class RevolveSketchOperationSponsorRC1:BooleanSketchOperationSpons
 		// The axis in the file may import as any kind of design axis, primary or symmetry.
 		com.renvonix.design.server.DesignAxis axis = (com.renvonix.design.server.DesignAxis) this.getImportObject(entity.getObject("axis")); //$NON-NLS-1$
         ParameterTable parameterTable = ((DesignWorkspaceSponsor) this.getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace().getOwnedDesignLocal().getParameterTable(); //$NON-NLS-1$
-		AngleParameter revolveAngle = parameterTable.newAngleParameter(this.newAngleName(), (string) null, (com.renvonix.geometry.AngleUV) this.getImportObject(entity.getObject("revolveAngle")), false); //$NON-NLS-1$
+		AngleParameter revolveAngle = parameterTable.newAngleParameter(this.newAngleName(), null, (com.renvonix.geometry.AngleUV) this.getImportObject(entity.getObject("revolveAngle")), false); //$NON-NLS-1$
 
 		double outsideOffset = entity.getDouble("outsideOffset"); //$NON-NLS-1$
 		double insideOffset = entity.getDouble("insideOffset"); //$NON-NLS-1$
 		// Both offset parameters are created only when at least one offset is non-zero. For
 		// example, outside 0 and inside 0.5 still creates both, one holding 0. Both zero leaves
 		// both null.
-		DoubleParameter outside = (insideOffset == 0 && outsideOffset == 0)?null:parameterTable.newDoubleParameter(this.newDoubleName(), (string) null, new java.lang.Double(outsideOffset), true);
-		DoubleParameter inside = (insideOffset == 0 && outsideOffset == 0)?null:parameterTable.newDoubleParameter(this.newDoubleName(), (string) null, new java.lang.Double(insideOffset), true);
+		DoubleParameter outside = (insideOffset == 0 && outsideOffset == 0)?null:parameterTable.newDoubleParameter(this.newDoubleName(), null, new java.lang.Double(outsideOffset), true);
+		DoubleParameter inside = (insideOffset == 0 && outsideOffset == 0)?null:parameterTable.newDoubleParameter(this.newDoubleName(), null, new java.lang.Double(insideOffset), true);
 
 		// The sketch variable name comes from extrusion, but it holds the revolve profile.
-		com.renvonix.design.ops.BooleanOperation revolveSketchOperation = (com.renvonix.design.ops.BooleanOperation) new com.renvonix.design.ops.RevolveSketchOperation(extrudeSketch, 
-		                                                                                                             new OperationTargetProxy((object) axis), 
-		                                                                                                             revolveAngle, 
-		                                                                                                             outside, 
-		                                                                                                             inside, 
-		                                                                                                             2, 
-		                                                                                                             @operator);
+		com.renvonix.design.ops.BooleanOperation revolveSketchOperation = new com.renvonix.design.ops.RevolveSketchOperation(extrudeSketch,
+                                                                                                                     new OperationTargetProxy(axis),
+                                                                                                                     revolveAngle,
+                                                                                                                     outside,
+                                                                                                                     inside,
+                                                                                                                     2,
+                                                                                                                     @operator);
 
 		return revolveSketchOperation;
 	}
@@ -200,10 +200,10 @@ public sealed class ShellOperationSponsorRC1:TopologyOperationSponsor
 	public override com.renvonix.design.ops.TopologyOperation newImportTopologyOperation(RoseObject entity)
 	{
 		Sequence multiThickProxies = new com.fenvovio.jgl.Array();
-		getImportAggregate(entity.getAggregate("multithickproxies"), (Sequence)multiThickProxies); //$NON-NLS-1$
+		getImportAggregate(entity.getAggregate("multithickproxies"), multiThickProxies); //$NON-NLS-1$
 		
 		Sequence removedProxies = new com.fenvovio.jgl.Array();
-		getImportAggregate(entity.getAggregate("removedProxies"), (Sequence)removedProxies); //$NON-NLS-1$
+		getImportAggregate(entity.getAggregate("removedProxies"), removedProxies); //$NON-NLS-1$
 
 		RoseAggregate roseThicknesses = entity.getAggregate("thicknesses"); //$NON-NLS-1$
 		int nThicknesses = roseThicknesses.getCount();
@@ -221,9 +221,9 @@ public sealed class ShellOperationSponsorRC1:TopologyOperationSponsor
 		ParameterTable parameterTable = ((DesignWorkspaceSponsor) this.getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace().getOwnedDesignLocal().getParameterTable(); //$NON-NLS-1$
 		// The base thickness is a fixed-value parameter, passed false, unlike the offsets in the
 		// sketch operations, which pass true.
-		DoubleParameter thickness1 = parameterTable.newDoubleParameter(this.newDoubleName(), (string) null, new java.lang.Double(entity.getDouble("thickness")), false); //$NON-NLS-1$
-		DesignWorkspace dw = (DesignWorkspace) ((DesignWorkspaceSponsor) this.getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace();
-		return (com.renvonix.design.ops.TopologyOperation) new com.renvonix.design.ops.ShellOperation(dw, removedProxies, thickness1, multiThickProxies, thicknesses, insideShell);
+		DoubleParameter thickness1 = parameterTable.newDoubleParameter(this.newDoubleName(), null, new java.lang.Double(entity.getDouble("thickness")), false); //$NON-NLS-1$
+		DesignWorkspace dw = ((DesignWorkspaceSponsor)this.getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace();
+		return new com.renvonix.design.ops.ShellOperation(dw, removedProxies, thickness1, multiThickProxies, thicknesses, insideShell);
 	}
 }
 
@@ -262,27 +262,27 @@ public sealed class SweepSketchOperationSponsorRC1:BooleanSketchOperationSponsor
         ParameterTable parameterTable = ((DesignWorkspaceSponsor) this.getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace().getOwnedDesignLocal().getParameterTable(); //$NON-NLS-1$
 		com.renvonix.geometry.AngleUV draftAngleUV = (com.renvonix.geometry.AngleUV) this.getImportObject(entity.getObject("draftAngle")); //$NON-NLS-1$
 		// A draft angle of exactly 0 radians produces no parameter at all.
-		AngleParameter draftAngle = (draftAngleUV.radians == 0)?null:parameterTable.newAngleParameter(this.newAngleName(), (string) null, draftAngleUV, true);
+		AngleParameter draftAngle = (draftAngleUV.radians == 0)?null:parameterTable.newAngleParameter(this.newAngleName(), null, draftAngleUV, true);
 
 		double outsideOffset = entity.getDouble("outsideOffset"); //$NON-NLS-1$
 		double insideOffset = entity.getDouble("insideOffset"); //$NON-NLS-1$
-		DoubleParameter outside = (insideOffset == 0 && outsideOffset == 0)?null:parameterTable.newDoubleParameter(this.newDoubleName(), (string) null, new java.lang.Double(outsideOffset), true);
-		DoubleParameter inside = (insideOffset == 0 && outsideOffset == 0)?null:parameterTable.newDoubleParameter(this.newDoubleName(), (string) null, new java.lang.Double(insideOffset), true);
+		DoubleParameter outside = (insideOffset == 0 && outsideOffset == 0)?null:parameterTable.newDoubleParameter(this.newDoubleName(), null, new java.lang.Double(outsideOffset), true);
+		DoubleParameter inside = (insideOffset == 0 && outsideOffset == 0)?null:parameterTable.newDoubleParameter(this.newDoubleName(), null, new java.lang.Double(insideOffset), true);
 
-		DesignWorkspace dw = (DesignWorkspace) ((DesignWorkspaceSponsor) this.getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace(); //$NON-NLS-1$
+		DesignWorkspace dw = ((DesignWorkspaceSponsor)this.getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace(); //$NON-NLS-1$
 		// RC1 files carry no termination condition, so every imported sweep runs along the whole
 		// path.
 		SweepTerminationCondition sweepType = new SweepEntirePathCondition(dw);
 		
-		com.renvonix.design.ops.BooleanOperation sweepSketchOperation = (com.renvonix.design.ops.BooleanOperation) new com.renvonix.design.ops.SweepSketchOperation(sweepSketch, 
-																							   new com.fenvovio.jgl.Array(1, path), 
-																							   draftAngle, 
-																							   outside, 
-																							   inside, 
-		                                                                                       isRigid, 
-																							   2, 
-																							   @operator,
-		                                                                                       sweepType);
+		com.renvonix.design.ops.BooleanOperation sweepSketchOperation = new com.renvonix.design.ops.SweepSketchOperation(sweepSketch,
+                                                                                               new com.fenvovio.jgl.Array(1, path),
+                                                                                               draftAngle,
+                                                                                               outside,
+                                                                                               inside,
+                                                                                               isRigid,
+                                                                                               2,
+                                                                                               @operator,
+                                                                                               sweepType);
 		
 		return sweepSketchOperation;
 	}

@@ -23,7 +23,7 @@ namespace com.renvonix.design.rose.v1
 		{
 			// The common annotation, text point and driver are imported first; the angle-specific
 			// holders and values are set afterwards.
-			com.renvonix.engineering.AngularDimensionUV angular = new com.renvonix.engineering.AngularDimensionUV(getDimensionStyle(), new com.renvonix.engineering.EntityHeaderProperties(0, (com.renvonix.engineering.EntityHeaderProperties) null));
+			com.renvonix.engineering.AngularDimensionUV angular = new com.renvonix.engineering.AngularDimensionUV(getDimensionStyle(), new com.renvonix.engineering.EntityHeaderProperties(0, null));
 			importDimension(entity, angular);
 		
 			angular.setStartAxisHolder((com.renvonix.geometry.OwnedAxisHolderUV) getImportObject(entity.getObject("startAxisHolder")));			

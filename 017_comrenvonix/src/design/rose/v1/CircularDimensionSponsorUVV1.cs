@@ -21,7 +21,7 @@ namespace com.renvonix.design.rose.v1
 		[vjnet.cor.JavaFlags(4)]
 		public override System.Object importObject(RoseObject entity)
 		{
-			com.renvonix.engineering.CircularDimensionUV circular = new com.renvonix.engineering.CircularDimensionUV(getDimensionStyle(), new com.renvonix.engineering.EntityHeaderProperties(0, (com.renvonix.engineering.EntityHeaderProperties) null));
+			com.renvonix.engineering.CircularDimensionUV circular = new com.renvonix.engineering.CircularDimensionUV(getDimensionStyle(), new com.renvonix.engineering.EntityHeaderProperties(0, null));
 			importDimension(entity, circular);
 			
 			circular.setCenterHolder((com.renvonix.geometry.OwnedPointHolderUV) getImportObject(entity.getObject("centerHolder")));

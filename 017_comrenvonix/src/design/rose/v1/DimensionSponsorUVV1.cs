@@ -33,10 +33,10 @@ namespace com.renvonix.design.rose.v1
 			com.renvonix.engineering.DimensionStyle baseDimensionStyle = getDimensionStyle();
 			// Each annotation gets its own copy of the workspace style, so changes to it leave the
 			// shared style alone.
-			com.renvonix.engineering.DimensionStyle dimStyle = new com.renvonix.engineering.DimensionStyle((java.lang.Integer) null, "localDimStyle");
+			com.renvonix.engineering.DimensionStyle dimStyle = new com.renvonix.engineering.DimensionStyle(null, "localDimStyle");
 			dimStyle.setEqualTo(baseDimensionStyle);
 			
-			dimension.setMeasurementAnnotation(new com.renvonix.engineering.DimensionAnnotation(dimStyle, (com.renvonix.engineering.UnitOptions) null, new com.renvonix.engineering.EntityHeaderProperties(0, (com.renvonix.engineering.EntityHeaderProperties) null), measurement, new com.renvonix.utils.TextBundle((com.renvonix.utils.FontDescription) null)));
+			dimension.setMeasurementAnnotation(new com.renvonix.engineering.DimensionAnnotation(dimStyle, null, new com.renvonix.engineering.EntityHeaderProperties(0, null), measurement, new com.renvonix.utils.TextBundle((com.renvonix.utils.FontDescription) null)));
 			dimension.setTextPoint((com.renvonix.geometry.PointUV) getImportObject(entity.getObject("textPoint")));
 					
 			// With no driver, the dimension's driver is left as it is. A constraint or parameter
@@ -54,7 +54,7 @@ namespace com.renvonix.design.rose.v1
 				}
 				else if (driver is com.renvonix.design.ops.DesignOperation || System.Object.ReferenceEquals(driver, null))
 				{
-					dimension.setDriver((System.Object) null, false);
+					dimension.setDriver(null, false);
 				}
 				else
 				{

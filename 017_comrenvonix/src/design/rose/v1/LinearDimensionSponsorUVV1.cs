@@ -24,16 +24,16 @@ namespace com.renvonix.design.rose.v1
 			// This local copy of the style is used for the dimension itself, and importDimension
 			// makes another copy for the annotation.
 			com.renvonix.engineering.DimensionStyle baseDimensionStyle = getDimensionStyle();
-			com.renvonix.engineering.DimensionStyle dimStyle = new com.renvonix.engineering.DimensionStyle((java.lang.Integer) null, "localDimStyle");
+			com.renvonix.engineering.DimensionStyle dimStyle = new com.renvonix.engineering.DimensionStyle(null, "localDimStyle");
 			dimStyle.setEqualTo(baseDimensionStyle);
 			
-			com.renvonix.engineering.LinearDimensionUV linear = new com.renvonix.engineering.LinearDimensionUV(dimStyle, new com.renvonix.engineering.EntityHeaderProperties(0, (com.renvonix.engineering.EntityHeaderProperties) null));
+			com.renvonix.engineering.LinearDimensionUV linear = new com.renvonix.engineering.LinearDimensionUV(dimStyle, new com.renvonix.engineering.EntityHeaderProperties(0, null));
 			importDimension(entity, linear);
-			
-			((com.renvonix.engineering.CartesianDimensionUV) linear).setStartHolder((com.renvonix.geometry.OwnedPointHolderUV) getImportObject(entity.getObject("startHolder")));
-			((com.renvonix.engineering.CartesianDimensionUV) linear).setEndHolder((com.renvonix.geometry.OwnedPointHolderUV) getImportObject(entity.getObject("endHolder")));
-			((com.renvonix.engineering.CartesianDimensionUV) linear).setAxisHolder((com.renvonix.geometry.OwnedAxisHolderUV) getImportObject(entity.getObject("axisHolder")));
-			((com.renvonix.engineering.CartesianDimensionUV) linear).setTextPoint((com.renvonix.geometry.PointUV) getImportObject(entity.getObject("textPoint")));
+
+            linear.setStartHolder((com.renvonix.geometry.OwnedPointHolderUV) getImportObject(entity.getObject("startHolder")));
+            linear.setEndHolder((com.renvonix.geometry.OwnedPointHolderUV) getImportObject(entity.getObject("endHolder")));
+            linear.setAxisHolder((com.renvonix.geometry.OwnedAxisHolderUV) getImportObject(entity.getObject("axisHolder")));
+            linear.setTextPoint((com.renvonix.geometry.PointUV) getImportObject(entity.getObject("textPoint")));
 			
 			return linear;
 		}

@@ -39,7 +39,7 @@ public static bool importAuotgraphTables(int workSpaceID, com.renvonix.utils.ISt
 	{
 		bool 		restored;
 
-		restored = deserializeAuotgraphTables(workSpaceID, (com.renvonix.utils.IStorage)rootStorage, false);
+		restored = deserializeAuotgraphTables(workSpaceID, rootStorage, false);
 		return restored;
 	}
 
@@ -53,7 +53,7 @@ public static bool resetAuotgraphTables(int workSpaceID, com.renvonix.utils.ISto
 	{
 		bool 			restored;
 
-		restored = deserializeAuotgraphTables(workSpaceID, (com.renvonix.utils.IStorage)rootStorage, true);
+		restored = deserializeAuotgraphTables(workSpaceID, rootStorage, true);
 		return restored;
 	}
 
@@ -275,7 +275,7 @@ public override void importDesign(RoseObject entity, Design design)
 			currentWorkspaceID = ((DesignPart)design).getWorkspace().getWorkspaceID();
 		}
 
-		if ((IStorage)rootStorage != null)
+		if (rootStorage != null)
 		{
 			bool    tablesNeedLoaded = false;
 			// The name is inverted. The flag is true when the tables are already loaded, and in
@@ -308,7 +308,7 @@ public override void importDesign(RoseObject entity, Design design)
 			currentTopologyContext = null;
 			if (importWorkspace != null)
 			{
-				currentTopologyContext = importWorkspace.getTopologyContextForConfiguration(((DesignConfiguration)tempConfig).getId(), false);
+				currentTopologyContext = importWorkspace.getTopologyContextForConfiguration(tempConfig.getId(), false);
 				// When the design has surfaces, the light workspace's active topology state is
 				// discarded and the tables are reset. The code then falls through to the stream
 				// restore below.
@@ -346,7 +346,7 @@ public override void importDesign(RoseObject entity, Design design)
 						}
 						else
 						{
-							((DesignPart)design).getWorkspace().setTopologyContextForConfiguration(((DesignConfiguration)tempConfig).getId(), currentTopologyContext);							
+							((DesignPart)design).getWorkspace().setTopologyContextForConfiguration(tempConfig.getId(), currentTopologyContext);							
 						}
 						// A body already present in the light workspace is adopted as is. The
 						// stream restore and regeneration are skipped for this configuration.
@@ -356,10 +356,10 @@ public override void importDesign(RoseObject entity, Design design)
 			}
 			try
 			{
-				if ((IStorage)rootStorage != null)
+				if (rootStorage != null)
 				{
 					DesignWorkspace currentWorkSpace = ((DesignPart)design).getWorkspace();
-					currentTopologyContext = currentWorkSpace.getTopologyContextForConfiguration(((DesignConfiguration)tempConfig).getId(), false);
+					currentTopologyContext = currentWorkSpace.getTopologyContextForConfiguration(tempConfig.getId(), false);
 					string sabStreamName = getSABStreamName(tempConfig, isActiveSolidBody, design, lastValidState);
                     try
                     {
@@ -412,7 +412,7 @@ public override void importDesign(RoseObject entity, Design design)
 							validStates.add(new java.lang.Integer(stateIDValid));
 							// Only the single state id in validStates is restored from the SAB
 							// file.
-							resultSequence = currentTopologyContext.restoreFromFile(tempFileName, false,  false, validStates, false, true, design, ((DesignConfiguration)tempConfig).getId(), false);
+							resultSequence = currentTopologyContext.restoreFromFile(tempFileName, false,  false, validStates, false, true, design, tempConfig.getId(), false);
                             System.Console.WriteLine(" Read stream namded : " + sabStreamName);
 							if (isActiveSolidBody)
 							{
@@ -425,7 +425,7 @@ public override void importDesign(RoseObject entity, Design design)
 								// Only the first topology state returned by the restore is
 								// reapplied. An empty result would throw here and be logged by the
 								// catch below.
-								lastValidState.reApply((com.renvonix.topology.server.TopologyState)(((Container)resultSequence).elements().nextElement()));								
+								lastValidState.reApply((com.renvonix.topology.server.TopologyState)(resultSequence.elements().nextElement()));								
 							}
 							else
 							{
@@ -469,7 +469,7 @@ public override void importDesign(RoseObject entity, Design design)
 				RoseObject stepEMbody        = entity.getObject("solidBody");
 				RoseObject tableObject       = entity.getObject("topologyTable");
 				DesignWorkspace currentWorkspace    = ((DesignPart)design).getWorkspace();
-				currentTopologyContext = currentWorkspace.getTopologyContextForConfiguration(((DesignConfiguration)tempConfig).getId(), false);
+				currentTopologyContext = currentWorkspace.getTopologyContextForConfiguration(tempConfig.getId(), false);
 				
 				if (stepEMbody != null)
 				{
@@ -489,7 +489,7 @@ public override void importDesign(RoseObject entity, Design design)
 				{
 					com.renvonix.topology.server.TopologyTransaction topologyTransaction =  currentTopologyContext.openTransaction(lastValidState.getStateID(), lastValidState.getVersion());
 					lastValidState.setSolidBody(topologyTransaction, activeSolidBody);
-					java.lang.Integer lookUpID = ((DesignConfiguration)tempConfig).getId();
+					java.lang.Integer lookUpID = tempConfig.getId();
 					ForwardIterator surfacesIter = ((DesignPart)design).getSurfaces().start();
 					DesignSurface   currentSurface;
 					// Each surface body is fetched with autograph option 1 and then switched back

@@ -71,7 +71,7 @@ public override object importObject(RoseObject entity)
 		}
 		
 		DesignSectionView viewImported = 
-			new DesignSectionView(memberList, (IOffsetPlaneProducer)planeProducer, isReverse, (string)null);
+			new DesignSectionView(memberList, planeProducer, isReverse, null);
 
 		// The stored plane is applied after construction, overriding whatever the producer would
 		// give.

@@ -292,7 +292,7 @@ public virtual void importConfigurations(string aggregateConstant, string active
 			// entity. The workspace topology context is then synced to it.
 			if (activeConfiguration != null) {
 				designConfigContext.setActiveConfiguration(activeConfiguration);
-				((DesignWorkspace)((DesignComponent)design).getOwner()).
+				((DesignWorkspace)design.getOwner()).
 					synchronizeActiveConfigTopologyContext();
 
 			}

@@ -25,7 +25,7 @@ namespace com.renvonix.design.rose.v3_1
 					// The iterator is advanced only through nextElement, and the primitive is
 					// removed from the same sequence it walks, so the walk relies on the iterator
 					// tolerating that removal.
-					prim = (com.renvonix.engineering.server.BlockPrimitive) ((java.util.Enumeration) iter).nextElement();
+					prim = (com.renvonix.engineering.server.BlockPrimitive)iter.nextElement();
 					if (prim.getFigure() is com.renvonix.geometry.NodeUV) {
 						importedSketch.getDefinition().addDisplayPrimitive(prim);
 						importedSketch.getDefinition().removeGuidePrimitive(prim);

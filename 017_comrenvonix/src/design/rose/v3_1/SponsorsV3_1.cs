@@ -79,7 +79,7 @@ namespace com.renvonix.design.rose.v3_1 {
             IGeometryProducer axisProducer = (IGeometryProducer) getImportObject(axisProducerEntity);
 
 			// Imported axes are always built as associated axes, with the final flag set to false.
-			DesignAxis designAxis = new DesignAssociatedAxis(workspace, name, (IGeometryXYZ)axis, axisProducer, false);
+			DesignAxis designAxis = new DesignAssociatedAxis(workspace, name, axis, axisProducer, false);
             
             return designAxis;
 		}
@@ -107,7 +107,7 @@ namespace com.renvonix.design.rose.v3_1 {
 
             IGeometryProducer pointProducer = (IGeometryProducer) getImportObject(pointProducerEntity);
 
-			DesignPoint designPoint = new DesignAssociatedPoint(workspace, (IGeometryXYZ)point, name, pointProducer, false);
+			DesignPoint designPoint = new DesignAssociatedPoint(workspace, point, name, pointProducer, false);
             
             setVisibility(designPoint, entity);
             

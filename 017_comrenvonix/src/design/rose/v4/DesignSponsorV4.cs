@@ -155,7 +155,7 @@ namespace com.renvonix.design.rose.v4
 			newConfig.setCurrentState(currentState);
 			design.getConfigurationContext().setActiveConfiguration(newConfig);
 
-			((com.renvonix.design.server.DesignWorkspace) ((com.renvonix.design.server.DesignComponent) design).getOwner()).synchronizeActiveConfigTopologyContext();
+			((com.renvonix.design.server.DesignWorkspace)design.getOwner()).synchronizeActiveConfigTopologyContext();
 			// For parts, legacy layers are imported before the subclass content; for any other
 			// design this is done only after the held-back reference geometry has been added.
 			if (design is DesignPart)
@@ -170,7 +170,7 @@ namespace com.renvonix.design.rose.v4
 			ForwardIterator diter = design.getSketches().start();
 			DesignSketch sketch;
 			while (!diter.atEnd()) {
-				sketch = (DesignSketch) ((java.util.Enumeration) diter).nextElement();
+				sketch = (DesignSketch)diter.nextElement();
 				sketch.setSketchID(++sketchIDIndex);
 			}
 			if (sketchIDIndex != 0) {
@@ -225,7 +225,7 @@ namespace com.renvonix.design.rose.v4
 			Sequence referenceGeometriesInOrder = new Array();
 			ForwardIterator referenceGeometryIterator = planesLeft.start();
 			while (!referenceGeometryIterator.atEnd()) {
-				DesignPlane plane = (DesignPlane) ((java.util.Enumeration) referenceGeometryIterator).nextElement();
+				DesignPlane plane = (DesignPlane)referenceGeometryIterator.nextElement();
 				referenceGeometriesInOrder.add(plane);
 				DesignPlaneOperation primPlaneOp = new DesignPlaneOperation(plane);
 
@@ -236,7 +236,7 @@ namespace com.renvonix.design.rose.v4
 
 			referenceGeometryIterator = axesLeft.start();
 			while (!referenceGeometryIterator.atEnd()) {
-				DesignAxis axis = (DesignAxis) ((java.util.Enumeration) referenceGeometryIterator).nextElement();
+				DesignAxis axis = (DesignAxis)referenceGeometryIterator.nextElement();
 				referenceGeometriesInOrder.add(axis);
 				DesignAxisOperation primAxisOp = new DesignAxisOperation(axis);
 
@@ -247,7 +247,7 @@ namespace com.renvonix.design.rose.v4
 
 			referenceGeometryIterator = pointsLeft.start();
 			while (!referenceGeometryIterator.atEnd()) {
-				DesignPoint point = (DesignPoint) ((java.util.Enumeration) referenceGeometryIterator).nextElement();
+				DesignPoint point = (DesignPoint)referenceGeometryIterator.nextElement();
 				referenceGeometriesInOrder.add(point);
 				DesignPointOperation primPointOp = new DesignPointOperation(point);
 
@@ -301,12 +301,12 @@ namespace com.renvonix.design.rose.v4
 				Sequence blackListCopy = new Array();
 				ForwardIterator copyIter = blackList.start();
 				while (!copyIter.atEnd()) {
-					blackListCopy.add(((java.util.Enumeration) copyIter).nextElement());
+					blackListCopy.add(copyIter.nextElement());
 				}
 				ForwardIterator referencesIter = blackListCopy.start();
 
 				while (!referencesIter.atEnd()) {
-					IDesignReferenceGeometry thisReference = (IDesignReferenceGeometry) ((java.util.Enumeration) referencesIter).nextElement();
+					IDesignReferenceGeometry thisReference = (IDesignReferenceGeometry)referencesIter.nextElement();
 					IDesignState thisReferenceState = design.findReferenceGeometryState(thisReference);
 					DesignState latestUsedState = findLatestUsedState(design, thisReference, blackList);
 					if (latestUsedState != null) {
@@ -358,7 +358,7 @@ namespace com.renvonix.design.rose.v4
 			ForwardIterator proxiesIter = proxies.start();
 			while (proxiesIter.hasMoreElements()) {
 				com.renvonix.design.ops.OperationTargetProxy proxy = (com.renvonix.design.ops.OperationTargetProxy) proxiesIter.nextElement();
-				IRemote remote = proxy.findSimpleTarget((IDesignWorkspace) design.getWorkspace());
+				IRemote remote = proxy.findSimpleTarget(design.getWorkspace());
 				DesignState proxyState = null;
 				if (remote is ITopologyObject) {
 					int stateID = getLatestStateID((ITopologyObject) remote);
@@ -373,7 +373,7 @@ namespace com.renvonix.design.rose.v4
 					// With no break, the last matching state in history order wins.
 					ForwardIterator iter = allStates.start();
 					while (!iter.atEnd()) {
-						DesignState probablestate = (DesignState) ((java.util.Enumeration) iter).nextElement();
+						DesignState probablestate = (DesignState)iter.nextElement();
 						DesignOperation state = probablestate.getOperationLocal();
 						if (state is DesignGeometryOperation && ((DesignGeometryOperation) state).getGeometry() == remote) {
 							proxyState = probablestate;

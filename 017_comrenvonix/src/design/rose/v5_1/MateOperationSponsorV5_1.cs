@@ -57,11 +57,11 @@ namespace com.renvonix.design.rose.v5_1
 				h = (com.renvonix.design.rose.MateTargetImportHelper) importedObject;
 				// Builds the proxy from the helper's member, the target it proxies and its half
 				// space.
-				result = new com.renvonix.design.ops.OperationTargetProxy((com.renvonix.design.server.Member) h.getMember(), h.getTarget().getProxiedTarget(), h.getHalfSpace());
+				result = new com.renvonix.design.ops.OperationTargetProxy(h.getMember(), h.getTarget().getProxiedTarget(), h.getHalfSpace());
 			}
 			else
 			{
-				result = new com.renvonix.design.ops.OperationTargetProxy((System.Object) null);
+				result = new com.renvonix.design.ops.OperationTargetProxy(null);
 			} //if
 			return result;
 		} //ensureOperationTargetProxy

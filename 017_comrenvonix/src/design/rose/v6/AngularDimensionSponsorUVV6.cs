@@ -140,7 +140,7 @@ namespace com.renvonix.design.rose.v6
 		override public System.Object makeObject(com.renvonix.rose.RoseObject source)
 		{
 			// Created with no header; doForceAssociation fills it in later.
-			return new com.renvonix.engineering.AngularDimensionUV(getDimensionStyle(), (com.renvonix.engineering.EntityHeaderProperties) null);
+			return new com.renvonix.engineering.AngularDimensionUV(getDimensionStyle(), null);
 		}
 	} //AngularDimensionSponsorUVV6
 }

@@ -43,7 +43,7 @@ namespace com.renvonix.design.rose.v6
 			bool alignOption = entity.getBoolean("alignOption");
 			
 			com.renvonix.design.server.ReferenceGeometryProducer producer;
-			producer = new com.renvonix.design.server.AxisAnglePlaneProducer(planeProxy, axisProxy, (com.renvonix.parametrics.IAngleParameter) angle, alignOption);
+			producer = new com.renvonix.design.server.AxisAnglePlaneProducer(planeProxy, axisProxy, angle, alignOption);
 			producer.setWorkspace(designWorkspace);
 			
 			return producer;

@@ -62,7 +62,7 @@ namespace com.renvonix.design.rose.v6
 			{
 				// A missing header falls back to a fresh one built with 0 and no parent, so
 				// setHeaderProperties never receives null.
-				entityHeaderProperties = new EntityHeaderProperties(0, (EntityHeaderProperties)null);
+				entityHeaderProperties = new EntityHeaderProperties(0, null);
 			}
 			dimension.setHeaderProperties(entityHeaderProperties);
 			RoseObject driverEntity = entity.getObject("driver");
@@ -93,7 +93,7 @@ namespace com.renvonix.design.rose.v6
 			LegacyDimensionAnnotation alternateAnnotation = (LegacyDimensionAnnotation)this.getImportObject(entity.getObject("alternateAnnotation"));
 			// The style is a local copy, so the per-dimension overrides below leave the shared
 			// workspace style unchanged.
-			DimensionStyle dimensionStyle = new DimensionStyle((java.lang.Integer)null, "localDimStyle");
+			DimensionStyle dimensionStyle = new DimensionStyle(null, "localDimStyle");
 			dimensionStyle.setEqualTo(dimension.getDimensionStyle());
 			dimensionStyle.dualDimPosition = dualDimPosition;
 			if (annotationPlacement != null)

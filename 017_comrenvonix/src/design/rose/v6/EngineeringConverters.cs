@@ -17,17 +17,17 @@ namespace com.renvonix.design.rose.v6 {
             // and the axis index expects a ReferenceAxisUV. Any other index binds nothing.
             if (whichDependent == START_DEPENDENT) {
                 com.renvonix.constraint.server.ReferencePointUV refPoint = (com.renvonix.constraint.server.ReferencePointUV)@ref;
-                refPoint.addDependentPoint(((com.renvonix.engineering.CartesianDimensionUV)dim).getStartHolder());
+                refPoint.addDependentPoint(dim.getStartHolder());
             }
             else {
                 if (whichDependent == END_DEPENDENT) {
                     com.renvonix.constraint.server.ReferencePointUV endrefPoint = (com.renvonix.constraint.server.ReferencePointUV)@ref;
-                    endrefPoint.addDependentPoint(((com.renvonix.engineering.CartesianDimensionUV)dim).getEndHolder());
+                    endrefPoint.addDependentPoint(dim.getEndHolder());
                 }
                 else {
                     if (whichDependent == AXIS_DEPENDENT) {
                         com.renvonix.constraint.server.ReferenceAxisUV refAxis = (com.renvonix.constraint.server.ReferenceAxisUV)@ref;
-                        refAxis.addDependentAxis(((com.renvonix.engineering.CartesianDimensionUV)dim).getAxisHolder());
+                        refAxis.addDependentAxis(dim.getAxisHolder());
                     }
                 }
             }
@@ -48,10 +48,10 @@ namespace com.renvonix.design.rose.v6 {
             // and text point are filled in from the entity before the remaining fields are
             // imported.
             com.renvonix.engineering.LinearDimensionUV dim = (com.renvonix.engineering.LinearDimensionUV)target;
-            ((com.renvonix.engineering.CartesianDimensionUV)dim).getStartHolder().setPoint(com.renvonix.rose.RoseUtility.makePointUV(entity.getObject("start")));
-            ((com.renvonix.engineering.CartesianDimensionUV)dim).getEndHolder().setPoint(com.renvonix.rose.RoseUtility.makePointUV(entity.getObject("endPoint")));
-            ((com.renvonix.engineering.CartesianDimensionUV)dim).setAxisHolder((com.renvonix.geometry.OwnedAxisHolderUV)getImportObject(entity.getObject("axis")));
-            ((com.renvonix.engineering.CartesianDimensionUV)dim).setTextPoint((com.renvonix.geometry.PointUV)getImportObject(entity.getObject("textPoint")));
+            dim.getStartHolder().setPoint(com.renvonix.rose.RoseUtility.makePointUV(entity.getObject("start")));
+            dim.getEndHolder().setPoint(com.renvonix.rose.RoseUtility.makePointUV(entity.getObject("endPoint")));
+            dim.setAxisHolder((com.renvonix.geometry.OwnedAxisHolderUV)getImportObject(entity.getObject("axis")));
+            dim.setTextPoint((com.renvonix.geometry.PointUV)getImportObject(entity.getObject("textPoint")));
             // The local import runs after the geometry is set, so the remaining fields are applied
             // to a dimension that already has its points.
             importObjectLocal(entity, dim);
@@ -79,7 +79,7 @@ namespace com.renvonix.design.rose.v6 {
         public override object makeObject(com.renvonix.rose.RoseObject source) {
             // The dimension is created with the current dimension style and no header properties.
             // Its geometry is filled in later by doForceAssociation.
-            return new com.renvonix.engineering.LinearDimensionUV(getDimensionStyle(), (com.renvonix.engineering.EntityHeaderProperties)null);
+            return new com.renvonix.engineering.LinearDimensionUV(getDimensionStyle(), null);
         }
     }
     public class MAXToleranceAnnotationSponsorV6 : LegacyDimensionAnnotationSponsor {
@@ -216,7 +216,7 @@ namespace com.renvonix.design.rose.v6 {
             com.fenvovio.jgl.Sequence list = getImportedLeaders(entity);
             annotation.setLeaders(list);
             annotation.setHasLeader(getImportedHasLeader(entity));
-            ((com.renvonix.engineering.LegacyDimensionAnnotation)annotation).setUnitOptions(getUnitOptions());
+            annotation.setUnitOptions(getUnitOptions());
             if (list.size() > 0) {
                 com.renvonix.engineering.Leader leader = (com.renvonix.engineering.Leader)list.front();
                 if (leader.getArrowHead().getArrowStyle() != getAnnotationOptions().annotationArrowHead.getArrowStyle()) {

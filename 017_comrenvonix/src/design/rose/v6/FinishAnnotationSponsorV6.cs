@@ -36,7 +36,7 @@ namespace com.renvonix.design.rose.v6
 			finishAnnotation.setAttachmentPointIndex(base.getAttachmentPointIndex(entity));
 			// When the first leader's arrow differs from the default annotation arrow, it is kept
 			// as an override on the annotation.
-			if (((Container)importedLeaders).size() > 0)
+			if (importedLeaders.size() > 0)
 			{
 				Leader leader = (Leader)importedLeaders.front();
 				if (leader.getArrowHead().getArrowStyle() != base.getAnnotationOptions().annotationArrowHead.getArrowStyle())

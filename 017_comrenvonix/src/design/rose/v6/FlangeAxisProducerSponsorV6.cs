@@ -46,7 +46,7 @@ namespace com.renvonix.design.rose.v6
 			bool matchTaper = entity.getBoolean("IsMatchTaper");
 			bool trimSideBends = entity.getBoolean("IsTrimSideBends");
 			bool coolAxisProducer = entity.getBoolean("IsCoolAxisProducer");
-			IDesignWorkspace workspace = (IDesignWorkspace)currentImportWorkspace;
+			IDesignWorkspace workspace = currentImportWorkspace;
 			// The axis name passed in is not used; the producer is built with an empty name.
 			FlangeAxisProducer flangeAxisProducer = new FlangeAxisProducer(workspace, axis, "", edgeProxy, bendAngleInRadians, bendAlignmentType, bendRadius, thickness, useUnfoldLength, kFactor, unfoldLength, matchTaper, trimSideBends, coolAxisProducer);
 			// The workspace is set again with the concrete DesignWorkspace after construction.

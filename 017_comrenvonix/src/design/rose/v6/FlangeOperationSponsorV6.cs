@@ -32,7 +32,7 @@ namespace com.renvonix.design.rose.v6
 			if (legLength == null)
 			{
 				java.lang.System.@out.println("Got null for Flange leglength parameter. Setting leg length to 1. ");
-				legLength = parameterTable.newDoubleParameter(newDoubleName(), (string)null, new java.lang.Double(1.0), false);
+				legLength = parameterTable.newDoubleParameter(newDoubleName(), null, new java.lang.Double(1.0), false);
 			}
 			DoubleParameter bendRadius = (DoubleParameter)getImportObject(entity.getObject("bendRadius"));
 			AngleParameter bendAngle = (AngleParameter)getImportObject(entity.getObject("bendAngle"));
@@ -51,7 +51,7 @@ namespace com.renvonix.design.rose.v6
 			// A missing relief type is given a new integer parameter of 0 instead of null.
 			if (bendReliefType == null)
 			{
-				bendReliefType = parameterTable.newIntegerParameter(newIntegerName(), (string)null, new java.lang.Integer(0), false);
+				bendReliefType = parameterTable.newIntegerParameter(newIntegerName(), null, new java.lang.Integer(0), false);
 			}
 			DoubleParameter bendReliefDepth = (DoubleParameter)getImportObject(entity.getObject("bendReliefDepth"));
 			DoubleParameter bendReliefWidth = (DoubleParameter)getImportObject(entity.getObject("bendReliefWidth"));

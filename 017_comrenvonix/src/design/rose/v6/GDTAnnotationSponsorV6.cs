@@ -33,7 +33,7 @@ namespace com.renvonix.design.rose.v6
 			gdtAnnotation.setHasLeader(base.getImportedHasLeader(entity));
 			gdtAnnotation.setSmartAnchor(base.getSmartAnchor(entity));
 			gdtAnnotation.setAttachmentPointIndex(base.getAttachmentPointIndex(entity));
-			if (((Container)importedLeaders).size() > 0)
+			if (importedLeaders.size() > 0)
 			{
 				Leader leader = (Leader)importedLeaders.front();
 				if (leader.getArrowHead().getArrowStyle() != base.getAnnotationOptions().annotationArrowHead.getArrowStyle())

@@ -32,7 +32,7 @@ namespace com.renvonix.design.rose.v6
 			holeAnnotation.setSmartAnchor(base.getSmartAnchor(entity));
 			holeAnnotation.setAttachmentPointIndex(base.getAttachmentPointIndex(entity));
 			holeAnnotation.setUnitOptions(base.getUnitOptions());
-			if (((Container)importedLeaders).size() > 0)
+			if (importedLeaders.size() > 0)
 			{
 				Leader leader = (Leader)importedLeaders.front();
 				if (leader.getArrowHead().getArrowStyle() != base.getAnnotationOptions().annotationArrowHead.getArrowStyle())
@@ -50,7 +50,7 @@ namespace com.renvonix.design.rose.v6
 			for (int i = 0; i < count; i++)
 			{
 				string customString = aggregate.getString(i);
-				((Container)customStrings).@add(customString);
+                customStrings.@add(customString);
 			}
 			holeAnnotation.setCustomStrings(customStrings, false);
 			holeAnnotation.setRichTextString(entity.getString("richTextString"));
@@ -61,7 +61,7 @@ namespace com.renvonix.design.rose.v6
 			for (int j = 0; j < calloutCount; j++)
 			{
 				int calloutValue = calloutAggregate.getInteger(j);
-				((Container)calloutStructure).@add(new java.lang.Integer(calloutValue));
+                calloutStructure.@add(new java.lang.Integer(calloutValue));
 			}
 			holeAnnotation.setCalloutStructure(calloutStructure, false);
 			int holeInfoProviderID = entity.getInteger("holeInfoProviderID");

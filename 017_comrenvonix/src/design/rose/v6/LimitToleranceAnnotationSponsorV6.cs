@@ -33,7 +33,7 @@ namespace com.renvonix.design.rose.v6
 			Sequence importedLeaders = base.getImportedLeaders(entity);
 			legacyLimitToleranceAnnotation.setLeaders(importedLeaders);
 			legacyLimitToleranceAnnotation.setHasLeader(base.getImportedHasLeader(entity));
-			if (((Container)importedLeaders).size() > 0)
+			if (importedLeaders.size() > 0)
 			{
 				Leader leader = (Leader)importedLeaders.front();
 				if (leader.getArrowHead().getArrowStyle() != base.getAnnotationOptions().annotationArrowHead.getArrowStyle())

@@ -45,7 +45,7 @@ namespace com.renvonix.design.rose.v7
             for (int p=0;p<pCount;p++) 
             {
                 RoseObject rp = profilesProxyAgg.getObject(p).getObject(profilesProxyAgg.getObject(p).getAttribute());
-                Object profile = (Object)getImportObject(rp);
+                Object profile = getImportObject(rp);
                 // A null profile is logged here and then rejected by the type check below, so the
                 // exception message names the null class.
                 if (profile == null) Console.WriteLine("target is null");

@@ -268,7 +268,7 @@ public abstract class DesignSponsorV8_2 : ConversionSponsor
 
 	public static DesignState getLastValidState(Design design)
 	{
-		Sequence states = (Sequence) design.getAllStates();
+		Sequence states = design.getAllStates();
 		// Scanning runs from the newest state backwards. Sketch and reference-geometry states
 		// don't count. Null means none qualifies.
 		for (int x = states.size()-1; x >= 0; x--)

@@ -42,7 +42,7 @@ namespace com.renvonix.design.rose.v9
             {
                 putValue = CircularDimensionSponsorUVV9.RADIUS_DEPENDENT;
             }
-            ((com.renvonix.rose.RoseObject)referenceDependent).putInteger(putValue, "dependentIndex");
+            referenceDependent.putInteger(putValue, "dependentIndex");
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace com.renvonix.design.rose.v9
         public override void addDependenceToReference(System.Object dependent, com.renvonix.rose.RoseObject referenceDependent, com.renvonix.constraint.IReferenceFigureUV @ref)
         {
             com.renvonix.engineering.CircularDimensionUV circularDimensionUV = (com.renvonix.engineering.CircularDimensionUV)dependent;
-            int integer = ((com.renvonix.rose.RoseObject)referenceDependent).getInteger("dependentIndex");
+            int integer = referenceDependent.getInteger("dependentIndex");
             if (integer == CircularDimensionSponsorUVV9.CENTER_DEPENDENT)
             {
                 ((com.renvonix.constraint.server.ReferencePointUV)@ref).addDependentPoint(circularDimensionUV.getCenterHolder());
@@ -70,7 +70,7 @@ namespace com.renvonix.design.rose.v9
         public virtual void addDependenceToReference(System.Object dependent, com.renvonix.rose.RoseObject referenceDependent, com.renvonix.constraint.IReferenceFigureXYZ @ref)
         {
             com.renvonix.engineering.CircularDimensionUV circularDimensionUV = (com.renvonix.engineering.CircularDimensionUV)dependent;
-            int integer = ((com.renvonix.rose.RoseObject)referenceDependent).getInteger("dependentIndex");
+            int integer = referenceDependent.getInteger("dependentIndex");
             // The empty branch stops a centre index from falling through to the radius branch.
             if (integer == CircularDimensionSponsorUVV9.CENTER_DEPENDENT)
             {
@@ -90,14 +90,14 @@ namespace com.renvonix.design.rose.v9
         public override void doForceAssociation(com.renvonix.rose.RoseObject entity, System.Object target)
         {
             com.renvonix.engineering.CircularDimensionUV circularDimensionUV = (com.renvonix.engineering.CircularDimensionUV)target;
-            circularDimensionUV.getCenterHolder().setPoint(com.renvonix.rose.RoseUtility.makePointUV(((com.renvonix.rose.RoseObject)entity).getObject("center")));
-            circularDimensionUV.getRadiusHolder().setValue(((com.renvonix.rose.RoseObject)entity).getDouble("radius"));
-            circularDimensionUV.setTextOffset((com.renvonix.geometry.PointUV)base.getImportObject(((com.renvonix.rose.RoseObject)entity).getObject("textOffset")));
+            circularDimensionUV.getCenterHolder().setPoint(com.renvonix.rose.RoseUtility.makePointUV(entity.getObject("center")));
+            circularDimensionUV.getRadiusHolder().setValue(entity.getDouble("radius"));
+            circularDimensionUV.setTextOffset((com.renvonix.geometry.PointUV)base.getImportObject(entity.getObject("textOffset")));
             // Runs before the radial check so the picked arc producer is set on both the radial
             // and the diametric paths.
             this.importObjectLocal(entity, circularDimensionUV);
             // A radial dimension takes no diametric option or line angle, so it returns early.
-            if (((com.renvonix.rose.RoseObject)entity).getBoolean("isRadial"))
+            if (entity.getBoolean("isRadial"))
             {
                 circularDimensionUV.setRadial();
                 return;
@@ -107,9 +107,9 @@ namespace com.renvonix.design.rose.v9
             circularDimensionUV.setDiametricOption(base.getDimensionStyle().diametricDimensionOption);
             // The line angle is restored only for linear diametric dimensions, and the stored
             // object is looked up through the import map.
-            if (((com.renvonix.rose.RoseObject)entity).getBoolean("isLinearDiametric"))
+            if (entity.getBoolean("isLinearDiametric"))
             {
-                circularDimensionUV.setDimensionLineAngleForLinearDiametricDimension((com.renvonix.geometry.AngleUV)base.getImportObject(((com.renvonix.rose.RoseObject)entity).getObject("dimensionLineAngle")));
+                circularDimensionUV.setDimensionLineAngleForLinearDiametricDimension((com.renvonix.geometry.AngleUV)base.getImportObject(entity.getObject("dimensionLineAngle")));
             }
         }
 
@@ -126,7 +126,7 @@ namespace com.renvonix.design.rose.v9
         public virtual void importObjectLocal(com.renvonix.rose.RoseObject entity, com.renvonix.engineering.CircularDimensionUV dimension)
         {
             base.importObjectLocal(entity, dimension);
-            dimension.setArcProducer((com.renvonix.engineering.IPlanarFigureProducer)base.getImportObject(((com.renvonix.rose.RoseObject)entity).getObject("pickedObject")));
+            dimension.setArcProducer((com.renvonix.engineering.IPlanarFigureProducer)base.getImportObject(entity.getObject("pickedObject")));
         }
 
         /// <summary>
@@ -136,7 +136,7 @@ namespace com.renvonix.design.rose.v9
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override System.Object makeObject(com.renvonix.rose.RoseObject source)
         {
-            return (System.Object)new com.renvonix.engineering.CircularDimensionUV(base.getDimensionStyle(), (com.renvonix.engineering.EntityHeaderProperties)null);
+            return new com.renvonix.engineering.CircularDimensionUV(base.getDimensionStyle(), null);
         }
     }
 }

@@ -26,26 +26,26 @@ namespace com.renvonix.design.rose.v9
         public override System.Object importObject(com.renvonix.rose.RoseObject entity)
         {
             com.renvonix.engineering.DatumTargetAnnotation datumTargetAnnotation = new com.renvonix.engineering.DatumTargetAnnotation(base.getAnnotationOptions(), base.getImportedHeaderProperties(entity));
-            ((com.renvonix.engineering.Annotation)datumTargetAnnotation).setAnchorPoint(base.getImportedAnchorPoint(entity));
-            ((com.renvonix.engineering.Annotation)datumTargetAnnotation).setLeaders(base.getImportedLeaders(entity));
-            ((com.renvonix.engineering.Annotation)datumTargetAnnotation).setHasLeader(base.getImportedHasLeader(entity));
-            ((com.renvonix.engineering.Annotation)datumTargetAnnotation).setSmartAnchor(base.getSmartAnchor(entity));
+            datumTargetAnnotation.setAnchorPoint(base.getImportedAnchorPoint(entity));
+            datumTargetAnnotation.setLeaders(base.getImportedLeaders(entity));
+            datumTargetAnnotation.setHasLeader(base.getImportedHasLeader(entity));
+            datumTargetAnnotation.setSmartAnchor(base.getSmartAnchor(entity));
             // Area display is always switched on for imported datum targets and is not read from
             // the entity.
             datumTargetAnnotation.setAreaDisplay(true);
-            com.renvonix.rose.RoseAggregate aggregate = ((com.renvonix.rose.RoseObject)entity).getAggregate("datumRefs");
+            com.renvonix.rose.RoseAggregate aggregate = entity.getAggregate("datumRefs");
             // Datum references keep their stored order. An empty aggregate gives an empty
             // sequence, not null.
-            com.fenvovio.jgl.Sequence sequence = (com.fenvovio.jgl.Sequence)new com.fenvovio.jgl.Array();
+            com.fenvovio.jgl.Sequence sequence = new com.fenvovio.jgl.Array();
             int count = aggregate.getCount();
             for (int i = 0; i < count; i++)
             {
-                sequence.add((System.Object)aggregate.getString(i));
+                sequence.add(aggregate.getString(i));
             }
             datumTargetAnnotation.setDatumRefs(sequence);
-            datumTargetAnnotation.setDisplayOutside(((com.renvonix.rose.RoseObject)entity).getBoolean("displayOutside"));
-            datumTargetAnnotation.setTargetType(((com.renvonix.rose.RoseObject)entity).getInteger("targetType"));
-            com.renvonix.rose.RoseAggregate aggregate2 = ((com.renvonix.rose.RoseObject)entity).getAggregate("targetArea");
+            datumTargetAnnotation.setDisplayOutside(entity.getBoolean("displayOutside"));
+            datumTargetAnnotation.setTargetType(entity.getInteger("targetType"));
+            com.renvonix.rose.RoseAggregate aggregate2 = entity.getAggregate("targetArea");
             int count2 = aggregate2.getCount();
             // Target area strings are copied in order. A zero count gives an empty array.
             string[] targetArea = new string[count2];
@@ -58,7 +58,7 @@ namespace com.renvonix.design.rose.v9
             double scale = base.getScale(entity);
             // A bit mask of per-annotation overrides. 0 means the annotation keeps the defaults
             // and the override options are never fetched.
-            int integer = ((com.renvonix.rose.RoseObject)entity).getInteger("overrideFlags");
+            int integer = entity.getInteger("overrideFlags");
             if (integer != 0)
             {
                 com.renvonix.engineering.AnnotationOptions importedOverrideAnnotationOptions = base.getImportedOverrideAnnotationOptions(entity);
@@ -66,15 +66,15 @@ namespace com.renvonix.design.rose.v9
                 // example, 6 overrides the font and the bent leader but not the arrow head.
                 if ((integer & 2) == 2)
                 {
-                    ((com.renvonix.engineering.Annotation)datumTargetAnnotation).setFont(importedOverrideAnnotationOptions.annotationFont);
+                    datumTargetAnnotation.setFont(importedOverrideAnnotationOptions.annotationFont);
                 }
                 if ((integer & 1) == 1)
                 {
-                    ((com.renvonix.engineering.Annotation)datumTargetAnnotation).setArrowHead(importedOverrideAnnotationOptions.annotationArrowHead);
+                    datumTargetAnnotation.setArrowHead(importedOverrideAnnotationOptions.annotationArrowHead);
                 }
                 if ((integer & 4) == 4)
                 {
-                    ((com.renvonix.engineering.Annotation)datumTargetAnnotation).setBentLeader(importedOverrideAnnotationOptions.annotationBentLeader);
+                    datumTargetAnnotation.setBentLeader(importedOverrideAnnotationOptions.annotationBentLeader);
                 }
             }
             return datumTargetAnnotation;

@@ -37,7 +37,7 @@ namespace com.renvonix.design.rose.v9
                 // An exclusive-share, read-only open. It can throw when the stream is absent,
                 // which the catch below turns into false.
                 rootStorage.OpenStream("AUTOGRAPH_DATA", System.IntPtr.Zero, System.Convert.ToUInt32(com.renvonix.utils.STGM.STGM_SHARE_EXCLUSIVE | com.renvonix.utils.STGM.STGM_READ), 0, ref istream);
-                if (!((System.Object)istream == null))
+                if (!(istream == null))
                 {
                     sABMetaData = com.renvonix.os.OSAdapter.getSingleton().getTempFileName(null, "DP", ".dat");
 
@@ -57,7 +57,7 @@ namespace com.renvonix.design.rose.v9
                 if (!((System.Object)sABMetaData == null))
                 {
                     java.lang.System.@out.println("FAILURE RESTORING AUTOGRAPH TABLES - " + ex.Message);
-                    com.renvonix.utils.ApplicationContext.logException((java.lang.Throwable)new java.lang.Exception("FAILURE RESTORING AUTOGRAPH TABLES - " + ex.Message));
+                    com.renvonix.utils.ApplicationContext.logException(new java.lang.Exception("FAILURE RESTORING AUTOGRAPH TABLES - " + ex.Message));
                 }
             }
             finally
@@ -73,7 +73,7 @@ namespace com.renvonix.design.rose.v9
                         }
                     }
                 }
-                if (!((System.Object)istream == null))
+                if (!(istream == null))
                 {
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(istream);
                     istream = null;
@@ -163,7 +163,7 @@ namespace com.renvonix.design.rose.v9
         {
             // Restores the configurations first, because the loop below walks them and needs the
             // active configuration.
-            DesignPartSponsorV9 designPartSponsorV = (DesignPartSponsorV9)this;
+            DesignPartSponsorV9 designPartSponsorV = this;
 
             base.importConfigurations("partConfigurations", "activePartConfiguration", entity, design);
             int workspaceId = ((com.renvonix.design.server.DesignPart)design).getWorkspace().getWorkspaceID();
@@ -215,7 +215,7 @@ namespace com.renvonix.design.rose.v9
                     // A part with surfaces drops the light workspace's active topology state and
                     // rolls back to the one before it. Its body is then reloaded from storage
                     // below.
-                    if (((al.Container)((com.renvonix.design.server.DesignPart)design).getSurfaces()).size() > 0)
+                    if (((com.renvonix.design.server.DesignPart)design).getSurfaces().size() > 0)
                     {
                         if (lightPartWorkspace.getActiveTopologyState() != null)
                         {
@@ -239,7 +239,7 @@ namespace com.renvonix.design.rose.v9
                                 ((com.renvonix.design.server.DesignPart)design).getWorkspace().setTopologyContext(topologyContext);
                                 if (designPartState2 != null)
                                 {
-                                    designPartState2.setSolidBody((com.renvonix.topology.server.TopologyTransaction)null, solidBody);
+                                    designPartState2.setSolidBody(null, solidBody);
                                     designPartState2.reApply(lightPartWorkspace.getActiveTopologyState());
                                 }
                             }
@@ -284,13 +284,13 @@ namespace com.renvonix.design.rose.v9
                             al.Sequence sequence = new al.Array();
                             // The active configuration restores at the topology-bearing state.
                             // Other configurations restore at their own current state.
-                            int restoreStateId = isActiveConfig ? ((com.renvonix.design.server.DesignState)designPartState2).getStateID() : 0;
+                            int restoreStateId = isActiveConfig ? designPartState2.getStateID() : 0;
                             if (!isActiveConfig)
                             {
                                 com.renvonix.design.server.DesignPartState designPartState3 = (com.renvonix.design.server.DesignPartState)designPartConfiguration.getCurrentState();
-                                restoreStateId = ((com.renvonix.design.server.DesignState)designPartState3).getStateID();
+                                restoreStateId = designPartState3.getStateID();
                             }
-                            sequence.add((System.Object)new java.lang.Integer(restoreStateId));
+                            sequence.add(new java.lang.Integer(restoreStateId));
                             al.Sequence sequence2 = topologyContext.restoreFromFile(sABMetaData, false, false, sequence, false, true, design, designPartConfiguration.getId(), false);
                             java.lang.System.@out.println(" Read stream namded : " + sABStreamName);
                             if (isActiveConfig)
@@ -300,11 +300,11 @@ namespace com.renvonix.design.rose.v9
                                 if (restoredEntityCount > 0)
                                 {
                                     solidBody = (com.renvonix.topology.server.SolidBody)all2.get(0);
-                                    designPartState2.setSolidBody((com.renvonix.topology.server.TopologyTransaction)null, solidBody);
+                                    designPartState2.setSolidBody(null, solidBody);
                                 }
                                 // Reapplies using the first topology state returned by the
                                 // restore.
-                                designPartState2.reApply((com.renvonix.topology.server.TopologyState)((al.Container)sequence2).elements().nextElement());
+                                designPartState2.reApply((com.renvonix.topology.server.TopologyState)sequence2.elements().nextElement());
                             }
                             else
                             {
@@ -322,7 +322,7 @@ namespace com.renvonix.design.rose.v9
                     if (sABMetaData != null)
                     {
                         java.lang.System.@out.println("FAILURE RESTORING SAB - " + ex.Message);
-                        com.renvonix.utils.ApplicationContext.logException((java.lang.Throwable)new java.lang.Exception("FAILURE RESTORING SAB - " + ex.Message));
+                        com.renvonix.utils.ApplicationContext.logException(new java.lang.Exception("FAILURE RESTORING SAB - " + ex.Message));
                     }
                 }
                 finally
@@ -364,10 +364,10 @@ namespace com.renvonix.design.rose.v9
                     }
                     if (((com.renvonix.design.server.DesignPart)design).getSolidBodyLocal() != null && designPartState2 != null)
                     {
-                        com.renvonix.topology.server.TopologyTransaction topologyTransaction = topologyContext.openTransaction(((com.renvonix.design.server.DesignState)designPartState2).getStateID(), ((com.renvonix.design.server.DesignState)designPartState2).getVersion());
+                        com.renvonix.topology.server.TopologyTransaction topologyTransaction = topologyContext.openTransaction(designPartState2.getStateID(), designPartState2.getVersion());
                         designPartState2.setSolidBody(topologyTransaction, solidBody);
                         java.lang.Integer configId = designPartConfiguration.getId();
-                        al.ForwardIterator forwardIterator2 = ((al.Container)((com.renvonix.design.server.DesignPart)design).getSurfaces()).start();
+                        al.ForwardIterator forwardIterator2 = ((com.renvonix.design.server.DesignPart)design).getSurfaces().start();
                         while (!forwardIterator2.atEnd())
                         {
                             com.renvonix.design.server.DesignSurface designSurface = (com.renvonix.design.server.DesignSurface)forwardIterator2.nextElement();
@@ -399,7 +399,7 @@ namespace com.renvonix.design.rose.v9
                             }
                         }
                         design.forceRegeneration();
-                        design.regenerate((com.renvonix.design.server.DesignSession)null);
+                        design.regenerate(null);
                     }
                 }
             }
@@ -423,14 +423,14 @@ namespace com.renvonix.design.rose.v9
             }
             string streamName = null;
             bool isActiveConfig = false;
-            if (((com.renvonix.design.server.DesignConfiguration)configuration).isActive())
+            if (configuration.isActive())
             {
                 streamName = "MESH_DATA";
                 isActiveConfig = true;
             }
             else
             {
-                streamName = ((com.renvonix.design.server.DesignConfiguration)configuration).getId().ToString() + "_MESH_DATA";
+                streamName = configuration.getId().ToString() + "_MESH_DATA";
             }
             com.renvonix.design.server.DesignWorkspace workspace = part.getWorkspace();
             System.Runtime.InteropServices.ComTypes.IStream refiStream = null;
@@ -442,20 +442,20 @@ namespace com.renvonix.design.rose.v9
                 int stateID;
                 if (isActiveConfig)
                 {
-                    com.renvonix.design.server.DesignPartState designPartState = (com.renvonix.design.server.DesignPartState)((com.renvonix.design.server.DesignConfiguration)configuration).getCurrentState();
-                    stateID = ((com.renvonix.design.server.DesignState)designPartState).getStateID();
+                    com.renvonix.design.server.DesignPartState designPartState = (com.renvonix.design.server.DesignPartState)configuration.getCurrentState();
+                    stateID = designPartState.getStateID();
                     // An active state that is missing, invalid, or defines a sketch or reference
                     // geometry is replaced by the state matching the topology context's current
                     // state.
                     if (designPartState == null || !DesignSponsorV9.isStateValid(designPartState) || designPartState.definesSketch() || designPartState.definesRefGeometry())
                     {
                         designPartState = (com.renvonix.design.server.DesignPartState)part.findStateForID(topologyContext.getCurrentState().getID());
-                        stateID = ((com.renvonix.design.server.DesignState)designPartState).getStateID();
+                        stateID = designPartState.getStateID();
                     }
                 }
                 else
                 {
-                    stateID = ((com.renvonix.design.server.DesignPartConfiguration)configuration).getValidTopologyStateForCurrentState();
+                    stateID = configuration.getValidTopologyStateForCurrentState();
                 }
                 al.Sequence faces = solidBody.getFaces();
                 al.Sequence edges = solidBody.getEdges();
@@ -488,10 +488,10 @@ namespace com.renvonix.design.rose.v9
                 {
                     serializer.beginSave();
                     serializer.setStateID(stateID);
-                    serializer.setColor(((com.renvonix.design.server.DesignConfiguration)configuration).getColor((object)part).intValue());
-                    serializer.setReflectivity(((com.renvonix.design.server.DesignConfiguration)configuration).getReflectivity((object)part).intValue());
-                    serializer.setExtents(((com.renvonix.design.server.DesignPart)part).getExtents(((com.renvonix.design.server.DesignConfiguration)configuration).getId()));
-                    serializer.setEdgeColor(((com.renvonix.design.server.DesignConfiguration)configuration).getEdgeColor((object)part).intValue());
+                    serializer.setColor(configuration.getColor(part).intValue());
+                    serializer.setReflectivity(configuration.getReflectivity(part).intValue());
+                    serializer.setExtents(part.getExtents(configuration.getId()));
+                    serializer.setEdgeColor(configuration.getEdgeColor(part).intValue());
                     object property = workspace.getProperty("Density");
                     // Density falls back to 1.0 when the workspace property is not a double.
                     if (property is java.lang.Double)
@@ -504,7 +504,7 @@ namespace com.renvonix.design.rose.v9
                     }
                     serializer.setName(lang.__n214b0f1c28eed475ce67c68b.genCastToString(workspace.getProperty("name")));
                     serializer.setUnits(lang.__n214b0f1c28eed475ce67c68b.genCastToString(workspace.getProperty("Default Units")));
-                    serializer.setConfigurationId(((com.renvonix.design.server.DesignConfiguration)configuration).getId());
+                    serializer.setConfigurationId(configuration.getId());
                 }
                 finally
                 {
@@ -517,7 +517,7 @@ namespace com.renvonix.design.rose.v9
             catch (System.Exception ex)
             {
                 // Failures are only printed, so the caller cannot tell whether the mesh was saved.
-                java.lang.System.@out.println("saveLightPartData   " + (object)ex);
+                java.lang.System.@out.println("saveLightPartData   " + ex);
             }
             finally
             {

@@ -220,7 +220,7 @@ namespace com.renvonix.design.rose.v9
                 design.overrideConfigurationIDCounter(configurationIDCounter);
             }
 
-            bool designIsPart = ((object)design is com.renvonix.design.server.DesignPart);
+            bool designIsPart = (design is com.renvonix.design.server.DesignPart);
             // Only parts are regenerated, and only when shouldRegen allows it for this file
             // version.
             if (designIsPart == true && shouldRegen())
@@ -283,7 +283,7 @@ namespace com.renvonix.design.rose.v9
                 if (activeConfig != null)
                 {
                     configContext.setActiveConfiguration(activeConfig);
-                    ((com.renvonix.design.server.DesignWorkspace)((com.renvonix.design.server.DesignComponent)design).getOwner()).synchronizeActiveConfigTopologyContext();
+                    ((com.renvonix.design.server.DesignWorkspace)design.getOwner()).synchronizeActiveConfigTopologyContext();
                 }
             }
             // The global control setting is applied even when the configurations aggregate is

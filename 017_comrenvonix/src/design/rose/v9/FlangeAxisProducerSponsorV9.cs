@@ -49,7 +49,7 @@ namespace com.renvonix.design.rose.v9
             FlangeAxisProducer flangeAxisProducer = new FlangeAxisProducer(workspace, axis, "", edgeProxy, bendAngle, bendAlignmentType, bendRadius, thickness, useUnfoldLength, kFactor, unfoldLength, isMatchTaper, isTrimSideBends, isCoolAxisProducer);
 
             flangeAxisProducer.setWorkspace(workspace);
-            return (DesignAxis)flangeAxisProducer;
+            return flangeAxisProducer;
         }
     }
 }

@@ -77,7 +77,7 @@ namespace com.renvonix.design.rose.v9
                                                         bendReliefType, bendReliefDepth, bendReliefWidth, trimSideBends);
             // Every flange read by this sponsor is marked as a pre-9.1 flange.
             flangeOperation.setisPreV91Flange(true);
-            return (BooleanOperation)flangeOperation;
+            return flangeOperation;
         }
     }
 }

@@ -111,7 +111,7 @@ namespace com.renvonix.design.rose.v9
         public override object makeObject(RoseObject source)
         {
             // Header properties are null at creation; any header comes from the base import.
-            return new LinearDimensionUV(getDimensionStyle(), (EntityHeaderProperties)null);
+            return new LinearDimensionUV(getDimensionStyle(), null);
         }
     }
 }

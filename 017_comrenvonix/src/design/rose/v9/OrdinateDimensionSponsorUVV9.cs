@@ -108,7 +108,7 @@ namespace com.renvonix.design.rose.v9
         public override object makeObject(RoseObject source)
         {
             // Created with a null header; header data is applied later by the base import.
-            return new OrdinateDimensionUV(getDimensionStyle(), (EntityHeaderProperties)null);
+            return new OrdinateDimensionUV(getDimensionStyle(), null);
         }
     }
 }

@@ -47,7 +47,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		{
 			PointXYZ helptemp11 = null;
 			PointXYZ helptemp22 = null;
-			if(helpPoints != (Sequence)null)
+			if(helpPoints != null)
 			{
 				ForwardIterator tempIter=helpPoints.start();
 				while(!tempIter.atEnd())

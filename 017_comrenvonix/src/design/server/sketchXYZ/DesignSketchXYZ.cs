@@ -71,7 +71,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			FigureXYZ local = null;
 			// Assumes the operation is set and its state is a DesignPartState; otherwise the cast
 			// fails.
-			IDesignState currentState = ((IDesignOperation)getOperation()).getState();
+			IDesignState currentState = getOperation().getState();
 			IDesignConfiguration configuration = ((DesignPartState)currentState).getDesign().getActiveConfiguration();
 			if (configuration != null)
 			{
@@ -110,7 +110,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			}
 			if (operation != null)
 			{
-				IDesignState state = ((IDesignOperation)operation).getState();
+				IDesignState state = operation.getState();
 				if (state is DesignPartState)
 				{
 					Sequence allStates = ((DesignPartState)state).getDesign().getAllUnclonedStates();
@@ -146,7 +146,7 @@ namespace com.renvonix.design.server.sketchXYZ
             IDefineSketchXYZOperation op = getDefineSketchOperation();
             if (op != null)
             {
-                IDesignState state = ((IDesignOperation)op).getState();
+                IDesignState state = op.getState();
                 if (state != null)
                 {
                     ((com.renvonix.utils.INameHolder)state).setName(name);
@@ -178,7 +178,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		{
 			TopologyOperation castOp = (TopologyOperation)operation;
 			this.sketchXYZ.updateDependencies(castOp);
-			IDesignState currentState = ((IDesignOperation)getOperation()).getState();
+			IDesignState currentState = getOperation().getState();
 			IDesignConfiguration configuration = ((DesignPartState)currentState).getDesign().getActiveConfiguration();
 			if (configuration != null)
 			{

@@ -73,7 +73,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
 		public virtual DimensionUV getDimension()
 		{
-			return (DimensionUV) dimension.getDimension();
+			return dimension.getDimension();
 		}
 
 		public virtual IDimensionXYZ getDimensionXYZ()

@@ -51,7 +51,7 @@ public class FilletConSortXYZ:CornerConSortXYZ {
         // The start router picks a second-level router from the first figure's type, and that
         // router picks the connector from the second figure's type. filletPrimitive stays null
         // unless a connector builds an arc, so pairs involving arcs return null.
-        startRouter.execute((primitive1 as PrimitiveXYZ).getFigure(), (primitive2 as PrimitiveXYZ).getFigure());
+        startRouter.execute(primitive1.getFigure(), primitive2.getFigure());
 
         return filletPrimitive;
     }
@@ -225,9 +225,9 @@ public class FilletConSortXYZ:CornerConSortXYZ {
         // replaced by the new tangent points, so prepareEndPoint must run before the dependent
         // points are attached.
         IPointHolderXYZ endHolder1 =
-            ((FigureXYZ)figure1).getNearestEndHolder(start1);
+            figure1.getNearestEndHolder(start1);
         IPointHolderXYZ endHolder2 =
-            ((FigureXYZ)figure2).getNearestEndHolder(start2);
+            figure2.getNearestEndHolder(start2);
         prepareEndPoint(endHolder1, primitive1);
         prepareEndPoint(endHolder2, primitive2);
         VectorXYZ norm1 = new VectorXYZ(intersection, indicator1);

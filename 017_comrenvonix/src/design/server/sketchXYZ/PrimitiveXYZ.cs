@@ -23,7 +23,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				System.String classFullName = com.ms.vjsharp.lang.ObjectImpl.getClass(obj).getName();
 				// If the name has no dot, lastIndexOf returns -1 and the substring starts at 0,
 				// keeping the whole name.
-				int indexOf = (int) com.ms.vjsharp.lang.StringImpl.lastIndexOf(classFullName, ".");
+				int indexOf = com.ms.vjsharp.lang.StringImpl.lastIndexOf(classFullName, ".");
 				System.String classShortName = com.ms.vjsharp.lang.StringImpl.substring(classFullName, indexOf + 1, com.ms.vjsharp.lang.StringImpl.length(classFullName));
 				result = classShortName + " : " + java.lang.System.identityHashCode(obj);
 			}
@@ -41,7 +41,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			// out.
 			for (int i = 0; secondaryReferenceFigureElements.hasMoreElements(); i++)
 			{
-				System.Object secondaryReferenceFigure = (System.Object) secondaryReferenceFigureElements.nextElement();
+				System.Object secondaryReferenceFigure = secondaryReferenceFigureElements.nextElement();
 				System.Console.Out.WriteLine(offsetPrefix + "   Secondary Reference Figure[" + i + "] = " + getShortClassNameAndHash(secondaryReferenceFigure));
 			}
 
@@ -50,7 +50,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public override System.Object MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 		    return base.MemberwiseClone();
 		}
 
@@ -95,9 +95,9 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				com.renvonix.geometry.CircularArcXYZ parc = (com.renvonix.geometry.CircularArcXYZ) psrcfigure;
 
-				com.renvonix.geometry.PointUV center = (com.renvonix.geometry.PointUV) plane.mapXYZtoUV(parc.getCenter());
-				com.renvonix.geometry.PointUV start = (com.renvonix.geometry.PointUV) plane.mapXYZtoUV(parc.getStart());
-				com.renvonix.geometry.PointUV end = (com.renvonix.geometry.PointUV) plane.mapXYZtoUV(parc.getEnd());
+				com.renvonix.geometry.PointUV center = plane.mapXYZtoUV(parc.getCenter());
+				com.renvonix.geometry.PointUV start = plane.mapXYZtoUV(parc.getStart());
+				com.renvonix.geometry.PointUV end = plane.mapXYZtoUV(parc.getEnd());
 
 				return new com.renvonix.geometry.CircularArcUV(center, start, end, parc.isRightHandRule());
 			}
@@ -284,7 +284,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			java.util.Enumeration e = secondaryReferenceFigures.elements();
 			while (e.hasMoreElements())
 			{
-				System.Object tempObject = (System.Object) e.nextElement();
+				System.Object tempObject = e.nextElement();
 				if (tempObject is com.renvonix.constraint.IReferencePointXYZ && ((com.renvonix.constraint.IReferencePointXYZ) tempObject).getPoint().Equals(point))
 				{
 					return (com.renvonix.constraint.IReferencePointXYZ) tempObject;

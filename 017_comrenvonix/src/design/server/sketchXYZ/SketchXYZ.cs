@@ -63,7 +63,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				// Calling GetType on a null enclosing instance throws NullReferenceException, so
 				// an inner object can never be built without its sketch.
 				if ((_enclThisCopy) == null)
-					((object)_enclThisCopy).GetType();
+                    _enclThisCopy.GetType();
 			}
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")] 
 			public override System.Object MemberwiseClone()
@@ -84,7 +84,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			{
 				this.sketch = _enclThisCopy;;
 				if ((_enclThisCopy) == null)
-					((object)_enclThisCopy).GetType();
+                    _enclThisCopy.GetType();
 			}
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")] 
 			public override System.Object MemberwiseClone()
@@ -97,11 +97,11 @@ namespace com.renvonix.design.server.sketchXYZ
 		//Methods
 		public virtual void addDimensionPrimitive(DimensionPrimitiveXYZ primitive)
 		{
-			dimensionPrimitives.@add((System.Object) primitive);
+			dimensionPrimitives.@add(primitive);
 		}
 		public virtual void addNormalPrimitive(FigurePrimitiveXYZ primitive)
 		{
-			normalPrimitives.@add((System.Object) primitive);
+			normalPrimitives.@add(primitive);
 			// An ID of 0 means the primitive has no display ID yet. It gets the next value after
 			// lastDisplayID. For example, with IDs 3 and 7 already added, a new primitive with ID
 			// 0 becomes 8.
@@ -117,7 +117,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		}
 		public virtual void addConstructionPrimitive(FigurePrimitiveXYZ primitive)
 		{
-			constructionPrimitives.@add((System.Object) primitive);
+			constructionPrimitives.@add(primitive);
 			// Construction primitives always carry ID 0, so they never take part in display ID
 			// numbering.
 			primitive.setID(0);
@@ -392,7 +392,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 ForwardIterator normalPrimitivesIter = normalPrimitives.start();
                 while (normalPrimitivesIter.hasMoreElements())
                 {
-                    ExtentXYZ tmp = ((PrimitiveXYZ)((FigurePrimitiveXYZ)normalPrimitivesIter.nextElement())).getFigure().getExtents();
+                    ExtentXYZ tmp = ((FigurePrimitiveXYZ)normalPrimitivesIter.nextElement()).getFigure().getExtents();
                     result = result.add(tmp);
                 }
             }
@@ -409,7 +409,7 @@ namespace com.renvonix.design.server.sketchXYZ
                         FigurePrimitiveXYZ primitive = (FigurePrimitiveXYZ)constructionPrimitivesIter.nextElement();
                         if (!primitive.isHelper())
                         {
-                            result = result.add(((PrimitiveXYZ)primitive).getFigure().getExtents());
+                            result = result.add(primitive.getFigure().getExtents());
                         }
                     }
                 }
@@ -479,7 +479,7 @@ namespace com.renvonix.design.server.sketchXYZ
             int count = (!updateSignature || figure == null) ? 0 : ((composite == null) ? 1 : composite.countFigures());
             for (int i = 0; i < count; i++)
             {
-                FigureXYZ part = (composite == null) ? figure : (FigureXYZ) composite.getAt(i);
+                FigureXYZ part = (composite == null) ? figure : composite.getAt(i);
                 part.setSignature(sketchID + "." + part.getSignature());
             }
             return figure;
@@ -584,7 +584,7 @@ namespace com.renvonix.design.server.sketchXYZ
         {
             int index = normalPrimitives.indexOf (primitive);
 
-            normalPrimitives.@remove((System.Object) primitive);
+            normalPrimitives.@remove(primitive);
 			// The index is read before removal so the restorer can reinsert at the same position.
 			// A primitive that is not in the list yields a null restorer rather than an exception,
 			// so callers must check for null before restoring.
@@ -596,7 +596,7 @@ namespace com.renvonix.design.server.sketchXYZ
         public virtual Restorer removeConstructionPrimitive(PrimitiveXYZ primitive)
         {
             int index = constructionPrimitives.indexOf (primitive);
-            constructionPrimitives.@remove((System.Object) primitive);
+            constructionPrimitives.@remove(primitive);
 			ConstructionPrimitiveRestorer memento = index < 0 ? null : (new SketchXYZ.ConstructionPrimitiveRestorer(this, index, primitive));
 
             return memento;
@@ -609,7 +609,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
 public virtual com.renvonix.utils.Restorer removeDimensionPrimitive(com.renvonix.design.server.sketchXYZ.DimensionPrimitiveXYZ primitive) {
         int index = dimensionPrimitives.indexOf (primitive);
-        dimensionPrimitives.@remove((System.Object) primitive);
+        dimensionPrimitives.@remove(primitive);
 		DimensionPrimitiveRestorer memento = index < 0 ? null : (new SketchXYZ.DimensionPrimitiveRestorer(this, index, primitive));
         
     return memento;
@@ -617,7 +617,7 @@ public virtual com.renvonix.utils.Restorer removeDimensionPrimitive(com.renvonix
 
 public virtual com.renvonix.utils.Restorer removeNormalPrimitive(FigurePrimitiveXYZ primitive) {
         int index = normalPrimitives.indexOf (primitive);
-        normalPrimitives.@remove((System.Object) primitive);
+        normalPrimitives.@remove(primitive);
 		NormalFigurePrimitiveRestorer memento = index < 0 ? null : (new SketchXYZ.NormalFigurePrimitiveRestorer(this, index, primitive));
         
     return memento;
@@ -625,7 +625,7 @@ public virtual com.renvonix.utils.Restorer removeNormalPrimitive(FigurePrimitive
 
 public virtual com.renvonix.utils.Restorer removeConstructionPrimitive(FigurePrimitiveXYZ primitive) {
         int index = constructionPrimitives.indexOf (primitive);
-        constructionPrimitives.@remove((System.Object) primitive);
+        constructionPrimitives.@remove(primitive);
 		ConstructionFigurePrimitiveRestorer memento = index < 0 ? null : (new SketchXYZ.ConstructionFigurePrimitiveRestorer(this, index, primitive));
         
     return memento;
@@ -656,7 +656,7 @@ public class WrappedTopologyException : com.renvonix.topology.TopologyException 
     public WrappedTopologyException(SketchXYZ _enclThisCopy, java.lang.Throwable cause): base(cause) {
         this.sketch = _enclThisCopy;;
         // Same null guard: the enclosing sketch is required.
-        if (_enclThisCopy == null) ((object)_enclThisCopy).GetType();
+        if (_enclThisCopy == null) _enclThisCopy.GetType();
         }
 
 //-- Overrides ---------------
@@ -690,7 +690,7 @@ public override void restore() {
     public NormalPrimitiveRestorer(SketchXYZ _enclThisCopy, int p_index, PrimitiveXYZ p_primitive): base() {
         this.sketch = _enclThisCopy;;
         // Same null guard: the restorer needs a sketch to reinsert into.
-        if (_enclThisCopy == null) ((object)_enclThisCopy).GetType();
+        if (_enclThisCopy == null) _enclThisCopy.GetType();
 
         this.index = p_index;
         this.primitive = p_primitive;
@@ -730,7 +730,7 @@ public override void restore() {
 
     public ConstructionPrimitiveRestorer(SketchXYZ _enclThisCopy, int p_index, PrimitiveXYZ p_primitive): base() {
         this.sketch = _enclThisCopy;;
-        if (_enclThisCopy == null) ((object)_enclThisCopy).GetType();
+        if (_enclThisCopy == null) _enclThisCopy.GetType();
 
         this.index = p_index;
         this.primitive = p_primitive;
@@ -770,7 +770,7 @@ public override void restore() {
 
     public DimensionPrimitiveRestorer(SketchXYZ _enclThisCopy, int p_index, DimensionPrimitiveXYZ p_primitive): base() {
         this.sketch = _enclThisCopy;;
-        if (_enclThisCopy == null) ((object)_enclThisCopy).GetType();
+        if (_enclThisCopy == null) _enclThisCopy.GetType();
 
         this.index = p_index;
         this.primitive = p_primitive;
@@ -810,7 +810,7 @@ public override void restore() {
 
     public NormalFigurePrimitiveRestorer(SketchXYZ _enclThisCopy, int p_index, FigurePrimitiveXYZ p_primitive): base() {
         this.sketch = _enclThisCopy;;
-        if (_enclThisCopy == null) ((object)_enclThisCopy).GetType();
+        if (_enclThisCopy == null) _enclThisCopy.GetType();
 
         this.index = p_index;
         this.primitive = p_primitive;
@@ -850,7 +850,7 @@ public override void restore() {
 
     public ConstructionFigurePrimitiveRestorer(SketchXYZ _enclThisCopy, int p_index, FigurePrimitiveXYZ p_primitive): base() {
         this.sketch = _enclThisCopy;;
-        if (_enclThisCopy == null) ((object)_enclThisCopy).GetType();
+        if (_enclThisCopy == null) _enclThisCopy.GetType();
 
         this.index = p_index;
         this.primitive = p_primitive;

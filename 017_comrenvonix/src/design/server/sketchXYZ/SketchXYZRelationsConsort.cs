@@ -442,7 +442,7 @@ namespace com.renvonix.design.server.sketchXYZ {
             com.fenvovio.jgl.ForwardIterator iter = items.start();
             Sequence helpSeq;
             while (!(iter.atEnd())) {
-                fig2 = ((FigurePrimitiveXYZ)(iter.get() as FigurePrimitiveXYZ));
+                fig2 = iter.get() as FigurePrimitiveXYZ;
                 refFigure2 = (fig2 == null ? (com.renvonix.constraint.IReferenceFigureXYZ)(iter.get()) : fig2.getPrimaryReferenceFigureLocal());
                 // The first item is compared with every item, itself included. Skipping the equal
                 // one keeps a figure from being constrained to itself.
@@ -460,8 +460,8 @@ namespace com.renvonix.design.server.sketchXYZ {
                         helpSeq = new  Array();
                         helpSeq.add(refPoint1);
                         helpSeq.add(refPoint2);
-                        if (!((com.renvonix.constraint.IReferenceFigureXYZ)refPoint2).isFixed()) {
-                            this.addTemporaryFix((com.renvonix.constraint.IReferenceFigureXYZ)refPoint1);
+                        if (!refPoint2.isFixed()) {
+                            this.addTemporaryFix(refPoint1);
                         }
                         returnv = this.addCoincident(helpSeq, null, false, context);
                     }
@@ -488,9 +488,9 @@ namespace com.renvonix.design.server.sketchXYZ {
                             }
                             //Collinear lines w/ prop of line length -> add distance contraint as well.
                             if (((fig2 != null) 
-                                        && (((PrimitiveXYZ)fig2).getFigure() is com.renvonix.geometry.LineXYZ) 
+                                        && (fig2.getFigure() is com.renvonix.geometry.LineXYZ) 
                                         && (fig2.getPrimaryReferenceFigure().isFixed() == false))) {
-                                com.renvonix.geometry.FigureXYZ geom = ((PrimitiveXYZ)fig2).getFigure();
+                                com.renvonix.geometry.FigureXYZ geom = fig2.getFigure();
                                 com.renvonix.geometry.PointXYZ start = geom.getStart();
                                 com.renvonix.geometry.PointXYZ end = geom.getEnd();
                                 double distance = start.distance(end);
@@ -602,7 +602,7 @@ namespace com.renvonix.design.server.sketchXYZ {
                             // for now, Direction constraints just work on lines...
                             com.renvonix.constraint.IReferenceFigureXYZ refFigurePrim = fig.getPrimaryReferenceFigureLocal();
                             if ((refFigurePrim != null)) {
-                                com.renvonix.constraint.server.ConstraintPairXYZ result = session.recordConstrainDirection(((com.renvonix.constraint.IReferenceFigureXYZ)(refFigurePrim)));
+                                com.renvonix.constraint.server.ConstraintPairXYZ result = session.recordConstrainDirection(refFigurePrim);
                                 constraints.add(result);
                             }
                         }
@@ -684,7 +684,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 
             com.fenvovio.jgl.ForwardIterator iter = items.start();
             while (!(iter.atEnd())) {
-                fig2 = ((FigurePrimitiveXYZ)(iter.get() as FigurePrimitiveXYZ));
+                fig2 = iter.get() as FigurePrimitiveXYZ;
                 refFigure2 = (fig2 == null ? (com.renvonix.constraint.IReferenceFigureXYZ)(iter.get()) : fig2.getPrimaryReferenceFigureLocal());
                 if (refFigure1.Equals(refFigure2)) {
                     //Same
@@ -707,7 +707,7 @@ namespace com.renvonix.design.server.sketchXYZ {
                         // Concentric between non-point figures is refused when both centres or
                         // both figures are already fixed, because neither could then move to line
                         // up.
-                        if ((((refPoint1 != null) && (refPoint2 != null) && ((com.renvonix.constraint.IReferenceFigureXYZ)refPoint1).isFixed() && ((com.renvonix.constraint.IReferenceFigureXYZ)refPoint2).isFixed()) 
+                        if ((((refPoint1 != null) && (refPoint2 != null) && refPoint1.isFixed() && refPoint2.isFixed()) 
                                     || (refFigure1.isFixed() && refFigure2.isFixed()))) {
                             returnv = false;
                         }
@@ -741,7 +741,7 @@ namespace com.renvonix.design.server.sketchXYZ {
             if ((allConstraints != null)) {
                 com.fenvovio.jgl.ForwardIterator iter = allConstraints.start();
                 while (!(iter.atEnd())) {
-                    int status = ((com.renvonix.constraint.IConstraint)(((com.renvonix.constraint.IConstraintXYZ)(iter.nextElement())))).getStatus();
+                    int status = ((com.renvonix.constraint.IConstraintXYZ)(iter.nextElement())).getStatus();
                     if ((status != 10)) {
                         return false;
                     }
@@ -1039,7 +1039,7 @@ namespace com.renvonix.design.server.sketchXYZ {
             while (iter.hasMoreElements()) {
                 Object cur = iter.nextElement();
                 com.renvonix.constraint.IReferenceFigureXYZ figure = (!(cur is FigurePrimitiveXYZ) ? (com.renvonix.constraint.IReferencePointXYZ)(cur) : (com.renvonix.constraint.IReferencePointXYZ)(((FigurePrimitiveXYZ)(cur)).getPrimaryReferenceFigureLocal()));
-                if (((figure is com.renvonix.constraint.IReferencePointXYZ) && ((com.renvonix.constraint.IReferenceFigureXYZ)(figure)).isFixed())) {
+                if (((figure is com.renvonix.constraint.IReferencePointXYZ) && figure.isFixed())) {
                     retPoint = ((com.renvonix.constraint.IReferencePointXYZ)(figure)).getPoint();
                 }
             }
@@ -1098,7 +1098,7 @@ namespace com.renvonix.design.server.sketchXYZ {
                 else {
                     if ((item is FigurePrimitiveXYZ)) {
                         FigurePrimitiveXYZ cur = ((FigurePrimitiveXYZ)(item));
-                        if (!(((PrimitiveXYZ)cur).getFigure() is com.renvonix.geometry.LineXYZ)) {
+                        if (!(cur.getFigure() is com.renvonix.geometry.LineXYZ)) {
                             return false;
                         }
                     }

@@ -95,7 +95,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				newCurve.setDerivMagnitudes(newStartMagnitude, newEndMagnitude);
 				// Start and end tangent vectors are passed as null. Only the magnitudes and the
 				// degree of newGeometry define the change.
-				com.renvonix.dcm.DCM3BSplineData dcm3BSplineData = com.renvonix.dcm.DCM3BSplineData.fromReferencePoints(newCurve.getInterpolatedAppGeometry(), newGeometry.getDegree(), (com.renvonix.geometry.VectorXYZ) null, (com.renvonix.geometry.VectorXYZ) null, newStartMagnitude, newEndMagnitude);
+				com.renvonix.dcm.DCM3BSplineData dcm3BSplineData = com.renvonix.dcm.DCM3BSplineData.fromReferencePoints(newCurve.getInterpolatedAppGeometry(), newGeometry.getDegree(), null, null, newStartMagnitude, newEndMagnitude);
 				dcm3BSplineData.dataMask = 253952;
 				modification_succeeded = contextXYZ.modifyInterpolatedBSplineGeometry(newCurve, dcm3BSplineData.dataMask, dcm3BSplineData);
 				enclosingInstance.getObservationContext().newModifyNote(primitive, enclosingInstance.getObservationNoteParent());
@@ -109,7 +109,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				if (modification_succeeded)
 				{
 					newCurve.setDerivMagnitudes(oldStartMagnitude, oldEndMagnitude);
-					com.renvonix.dcm.DCM3BSplineData dcm3BSplineData = com.renvonix.dcm.DCM3BSplineData.fromReferencePoints(newCurve.getInterpolatedAppGeometry(), oldGeometry.getDegree(), (com.renvonix.geometry.VectorXYZ) null, (com.renvonix.geometry.VectorXYZ) null, oldStartMagnitude, oldEndMagnitude);
+					com.renvonix.dcm.DCM3BSplineData dcm3BSplineData = com.renvonix.dcm.DCM3BSplineData.fromReferencePoints(newCurve.getInterpolatedAppGeometry(), oldGeometry.getDegree(), null, null, oldStartMagnitude, oldEndMagnitude);
 					dcm3BSplineData.dataMask = 253952;
 					modification_succeeded = contextXYZ.modifyInterpolatedBSplineGeometry(newCurve, dcm3BSplineData.dataMask, dcm3BSplineData);
 					enclosingInstance.getObservationContext().newModifyNote(primitive, enclosingInstance.getObservationNoteParent());

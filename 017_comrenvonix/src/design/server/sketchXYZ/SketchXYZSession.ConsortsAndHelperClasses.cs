@@ -16,14 +16,14 @@ namespace com.renvonix.design.server.sketchXYZ
             com.renvonix.constraint.IReferenceCircleXYZ refCircle = this.recordConstrainCircularFigure(primitive, arc, refCenter);
             // Tangency is only recorded when a tangent primitive is given. It is applied at the
             // arc's start point on both figures, so a tangent arc continues from its start.
-            if ((Object) tangentPrimitive != (Object) null)
+            if (tangentPrimitive != null)
             {
                 this.recordConstrainTangent(tangentPrimitive.getPrimaryReferenceFigure(), refStart.getPoint(), refCircle, refStart.getPoint());
             }
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refCircle, (com.renvonix.constraint.IReferenceFigureXYZ) refStart);
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refCircle, (com.renvonix.constraint.IReferenceFigureXYZ) refEnd);
-            this.recordAddReferenceFigure(primitive, (com.renvonix.constraint.IReferenceFigureXYZ) refStart);
-            this.recordAddReferenceFigure(primitive, (com.renvonix.constraint.IReferenceFigureXYZ) refEnd);
+            this.recordConstrainCoincident(refCircle, refStart);
+            this.recordConstrainCoincident(refCircle, refEnd);
+            this.recordAddReferenceFigure(primitive, refStart);
+            this.recordAddReferenceFigure(primitive, refEnd);
         }
 
         /// <summary>
@@ -38,18 +38,18 @@ namespace com.renvonix.design.server.sketchXYZ
             this.recordAddDependentPoint(refCenter, figure.getCenterHolder());
             // A separate circle copy with the same plane, radius and centre is given to the
             // constraint context rather than the figure itself.
-            com.renvonix.geometry.CircleXYZ circle = new com.renvonix.geometry.CircleXYZ(((com.renvonix.geometry.PlanarFigureXYZ) figure).getBasePlane(), figure.getRadius());
+            com.renvonix.geometry.CircleXYZ circle = new com.renvonix.geometry.CircleXYZ(figure.getBasePlane(), figure.getRadius());
             circle.setCenter(figure.getCenter());
             com.renvonix.constraint.IReferenceCircleXYZ refCircle = this.sketch.getConstraintContext().newReferenceCircleXYZ(circle);
-            com.renvonix.constraint.IReferencePlaneXYZ refPlane = this.sketch.getConstraintContext().newReferencePlane(((com.renvonix.geometry.PlanarFigureXYZ) circle).getBasePlane());
+            com.renvonix.constraint.IReferencePlaneXYZ refPlane = this.sketch.getConstraintContext().newReferencePlane(circle.getBasePlane());
             this.recordAddDependentRadius(refCircle, figure.getRadiusHolder());
-            this.recordAddDependentPlane(refPlane, ((com.renvonix.geometry.PlanarFigureXYZ) figure).getBasePlaneHolder());
+            this.recordAddDependentPlane(refPlane, figure.getBasePlaneHolder());
             this.recordConstrainConcentric(refCircle, refCenter);
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refCircle, (com.renvonix.constraint.IReferenceFigureXYZ) refPlane);
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refPlane, (com.renvonix.constraint.IReferenceFigureXYZ) refCenter);
-            this.recordAddReferenceFigure(primitive, (com.renvonix.constraint.IReferenceFigureXYZ) refCircle, true);
-            this.recordAddReferenceFigure(primitive, (com.renvonix.constraint.IReferenceFigureXYZ) refCenter);
-            this.recordAddReferenceFigure(primitive, (com.renvonix.constraint.IReferenceFigureXYZ) refPlane);
+            this.recordConstrainCoincident(refCircle, refPlane);
+            this.recordConstrainCoincident(refPlane, refCenter);
+            this.recordAddReferenceFigure(primitive, refCircle, true);
+            this.recordAddReferenceFigure(primitive, refCenter);
+            this.recordAddReferenceFigure(primitive, refPlane);
             return refCircle;
         }
 
@@ -62,11 +62,11 @@ namespace com.renvonix.design.server.sketchXYZ
         {
             this.recordAddDependentPoint(refStart, arc.getStartHolder());
             this.recordAddDependentPoint(refEnd, arc.getEndHolder());
-            com.renvonix.constraint.IReferenceEllipseXYZ refEllipse = this.recordConstrainEllipticalFigure(figurePrimitive, (com.renvonix.geometry.EllipticalFigureXYZ) arc, refCenter, refMajorRadius, refMinorRadius);
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refEllipse, (com.renvonix.constraint.IReferenceFigureXYZ) refStart);
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refEllipse, (com.renvonix.constraint.IReferenceFigureXYZ) refEnd);
-            this.recordAddReferenceFigure(figurePrimitive, (com.renvonix.constraint.IReferenceFigureXYZ) refStart);
-            this.recordAddReferenceFigure(figurePrimitive, (com.renvonix.constraint.IReferenceFigureXYZ) refEnd);
+            com.renvonix.constraint.IReferenceEllipseXYZ refEllipse = this.recordConstrainEllipticalFigure(figurePrimitive, arc, refCenter, refMajorRadius, refMinorRadius);
+            this.recordConstrainCoincident(refEllipse, refStart);
+            this.recordConstrainCoincident(refEllipse, refEnd);
+            this.recordAddReferenceFigure(figurePrimitive, refStart);
+            this.recordAddReferenceFigure(figurePrimitive, refEnd);
             return refEllipse;
         }
 
@@ -84,29 +84,29 @@ namespace com.renvonix.design.server.sketchXYZ
             com.renvonix.constraint.IReferenceEllipseXYZ refEllipse = this.sketch.getConstraintContext().newReferenceEllipseXYZ(ellipticalFigure);
             com.renvonix.constraint.IReferenceAxisXYZ refMajorRadiusAxis = this.sketch.getConstraintContext().newReferenceAxis(refCenter.getPoint(), refMajorRadius.getPoint());
             com.renvonix.constraint.IReferenceAxisXYZ refMinorRadiusAxis = this.sketch.getConstraintContext().newReferenceAxis(refCenter.getPoint(), refMinorRadius.getPoint());
-            com.renvonix.constraint.IReferencePlaneXYZ refPlane = this.sketch.getConstraintContext().newReferencePlane(((com.renvonix.geometry.PlanarFigureXYZ) ellipticalFigure).getBasePlane());
-            this.recordAddDependentPlane(refPlane, ((com.renvonix.geometry.PlanarFigureXYZ) ellipticalFigure).getBasePlaneHolder());
+            com.renvonix.constraint.IReferencePlaneXYZ refPlane = this.sketch.getConstraintContext().newReferencePlane(ellipticalFigure.getBasePlane());
+            this.recordAddDependentPlane(refPlane, ellipticalFigure.getBasePlaneHolder());
             // The point-specific overload ties the ellipse at the radius point itself, not at any
             // point of the curve.
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refEllipse, (Object) refMajorRadius.getPoint(), (com.renvonix.constraint.IReferenceFigureXYZ) refMajorRadius, (Object) refMajorRadius.getPoint());
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refEllipse, (Object) refMinorRadius.getPoint(), (com.renvonix.constraint.IReferenceFigureXYZ) refMinorRadius, (Object) refMinorRadius.getPoint());
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refPlane, (com.renvonix.constraint.IReferenceFigureXYZ) refCenter);
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refPlane, (com.renvonix.constraint.IReferenceFigureXYZ) refMajorRadius);
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refPlane, (com.renvonix.constraint.IReferenceFigureXYZ) refMinorRadius);
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refMajorRadiusAxis, (com.renvonix.constraint.IReferenceFigureXYZ) refMajorRadius);
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refMajorRadiusAxis, (com.renvonix.constraint.IReferenceFigureXYZ) refCenter);
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refMinorRadiusAxis, (com.renvonix.constraint.IReferenceFigureXYZ) refCenter);
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refMinorRadiusAxis, (com.renvonix.constraint.IReferenceFigureXYZ) refMinorRadius);
+            this.recordConstrainCoincident(refEllipse, refMajorRadius.getPoint(), refMajorRadius, refMajorRadius.getPoint());
+            this.recordConstrainCoincident(refEllipse, refMinorRadius.getPoint(), refMinorRadius, refMinorRadius.getPoint());
+            this.recordConstrainCoincident(refPlane, refCenter);
+            this.recordConstrainCoincident(refPlane, refMajorRadius);
+            this.recordConstrainCoincident(refPlane, refMinorRadius);
+            this.recordConstrainCoincident(refMajorRadiusAxis, refMajorRadius);
+            this.recordConstrainCoincident(refMajorRadiusAxis, refCenter);
+            this.recordConstrainCoincident(refMinorRadiusAxis, refCenter);
+            this.recordConstrainCoincident(refMinorRadiusAxis, refMinorRadius);
             // The perpendicular axes keep the major and minor radius points at right angles about
             // the centre while the solver moves them.
             this.recordConstrainPerpendicular(refMajorRadiusAxis, refMinorRadiusAxis);
-            this.recordAddReferenceFigure(figurePrimitive, (com.renvonix.constraint.IReferenceFigureXYZ) refEllipse, true);
-            this.recordAddReferenceFigure(figurePrimitive, (com.renvonix.constraint.IReferenceFigureXYZ) refCenter);
-            this.recordAddReferenceFigure(figurePrimitive, (com.renvonix.constraint.IReferenceFigureXYZ) refPlane);
-            this.recordAddReferenceFigure(figurePrimitive, (com.renvonix.constraint.IReferenceFigureXYZ) refMajorRadius);
-            this.recordAddReferenceFigure(figurePrimitive, (com.renvonix.constraint.IReferenceFigureXYZ) refMinorRadius);
-            this.recordAddReferenceFigure(figurePrimitive, (com.renvonix.constraint.IReferenceFigureXYZ) refMajorRadiusAxis);
-            this.recordAddReferenceFigure(figurePrimitive, (com.renvonix.constraint.IReferenceFigureXYZ) refMinorRadiusAxis);
+            this.recordAddReferenceFigure(figurePrimitive, refEllipse, true);
+            this.recordAddReferenceFigure(figurePrimitive, refCenter);
+            this.recordAddReferenceFigure(figurePrimitive, refPlane);
+            this.recordAddReferenceFigure(figurePrimitive, refMajorRadius);
+            this.recordAddReferenceFigure(figurePrimitive, refMinorRadius);
+            this.recordAddReferenceFigure(figurePrimitive, refMajorRadiusAxis);
+            this.recordAddReferenceFigure(figurePrimitive, refMinorRadiusAxis);
             return refEllipse;
         }
 
@@ -119,11 +119,11 @@ namespace com.renvonix.design.server.sketchXYZ
             this.recordAddDependentPoint(refStart, line.getStartHolder());
             this.recordAddDependentPoint(refEnd, line.getEndHolder());
             com.renvonix.constraint.IReferenceAxisXYZ refAxis = this.sketch.getConstraintContext().newReferenceAxis(refStart.getPoint(), refEnd.getPoint());
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refAxis, (com.renvonix.constraint.IReferenceFigureXYZ) refStart);
-            this.recordConstrainCoincident((com.renvonix.constraint.IReferenceFigureXYZ) refAxis, (com.renvonix.constraint.IReferenceFigureXYZ) refEnd);
-            this.recordAddReferenceFigure(primitive, (com.renvonix.constraint.IReferenceFigureXYZ) refAxis, true);
-            this.recordAddReferenceFigure(primitive, (com.renvonix.constraint.IReferenceFigureXYZ) refStart);
-            this.recordAddReferenceFigure(primitive, (com.renvonix.constraint.IReferenceFigureXYZ) refEnd);
+            this.recordConstrainCoincident(refAxis, refStart);
+            this.recordConstrainCoincident(refAxis, refEnd);
+            this.recordAddReferenceFigure(primitive, refAxis, true);
+            this.recordAddReferenceFigure(primitive, refStart);
+            this.recordAddReferenceFigure(primitive, refEnd);
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace com.renvonix.design.server.sketchXYZ
             {
                 this.recordForceGeometryInSolution(refPoint);
             }
-            this.recordAddReferenceFigure(primitive, (com.renvonix.constraint.IReferenceFigureXYZ) refPoint, true);
+            this.recordAddReferenceFigure(primitive, refPoint, true);
         }
 
         /// <summary>
@@ -169,10 +169,10 @@ namespace com.renvonix.design.server.sketchXYZ
         /// </summary>
         private void recordRemoveConstraints(com.fenvovio.jgl.Sequence removedConstraints)
         {
-            com.fenvovio.jgl.ForwardIterator currConstraint = ((com.fenvovio.jgl.Container) removedConstraints).start();
-            while (!((com.fenvovio.jgl.InputIterator) currConstraint).atEnd())
+            com.fenvovio.jgl.ForwardIterator currConstraint = removedConstraints.start();
+            while (!currConstraint.atEnd())
             {
-                com.renvonix.constraint.server.ConstraintXYZ constraint = (com.renvonix.constraint.server.ConstraintXYZ) (Object) ((java.util.Enumeration) currConstraint).nextElement();
+                com.renvonix.constraint.server.ConstraintXYZ constraint = (com.renvonix.constraint.server.ConstraintXYZ)currConstraint.nextElement();
                 this.recordRemoveConstraint(constraint);
             }
         }
@@ -186,7 +186,7 @@ namespace com.renvonix.design.server.sketchXYZ
             java.util.Enumeration enumeration = removedDimensions.elements();
             while (enumeration.hasMoreElements())
             {
-                DimensionPrimitiveXYZ dimension = (DimensionPrimitiveXYZ) (Object) enumeration.nextElement();
+                DimensionPrimitiveXYZ dimension = (DimensionPrimitiveXYZ)enumeration.nextElement();
                 this.recordRemoveDimension(dimension);
             }
         }
@@ -207,10 +207,10 @@ namespace com.renvonix.design.server.sketchXYZ
         /// </summary>
         private void recordRemovePrimitives(com.fenvovio.jgl.Container primitives)
         {
-            com.fenvovio.jgl.ForwardIterator currPrimitive = ((com.fenvovio.jgl.Container) primitives).start();
-            while (!((com.fenvovio.jgl.InputIterator) currPrimitive).atEnd())
+            com.fenvovio.jgl.ForwardIterator currPrimitive = primitives.start();
+            while (!currPrimitive.atEnd())
             {
-                Object primitive = (Object) ((java.util.Enumeration) currPrimitive).nextElement();
+                Object primitive = currPrimitive.nextElement();
                 if (primitive is FigurePrimitiveXYZ)
                 {
                     this.recordRemovePrimitive((FigurePrimitiveXYZ) primitive);
@@ -248,10 +248,10 @@ namespace com.renvonix.design.server.sketchXYZ
         private void removeConstraintsForSymbols(com.fenvovio.jgl.Sequence constraintSymbols)
         {
             com.fenvovio.jgl.HashSet alreadyCheckedConstraints = new com.fenvovio.jgl.HashSet();
-            com.fenvovio.jgl.ForwardIterator i = ((com.fenvovio.jgl.Container) constraintSymbols).start();
-            while (!((com.fenvovio.jgl.InputIterator) i).atEnd())
+            com.fenvovio.jgl.ForwardIterator i = constraintSymbols.start();
+            while (!i.atEnd())
             {
-                com.renvonix.engineering.ConstraintSymbol symbol = (com.renvonix.engineering.ConstraintSymbol) (Object) ((java.util.Enumeration) i).nextElement();
+                com.renvonix.engineering.ConstraintSymbol symbol = (com.renvonix.engineering.ConstraintSymbol)i.nextElement();
                 com.renvonix.constraint.IConstraintXYZ constraint = (com.renvonix.constraint.IConstraintXYZ) (Object) symbol.getConstraint();
                 if (constraint != null)
                 {
@@ -262,12 +262,12 @@ namespace com.renvonix.design.server.sketchXYZ
                         alreadyCheckedConstraints.add(constraint);
                         // The constraint is narrowed through the orb from the symbol's own
                         // reference, not from the local set key, before being passed to removal.
-                        removeConstraint((com.renvonix.constraint.server.ConstraintXYZ) (Object) this.orb.narrow((com.renvonix.net.IRemote) symbol.getConstraint()));
+                        removeConstraint((com.renvonix.constraint.server.ConstraintXYZ) (Object) this.orb.narrow(symbol.getConstraint()));
                     }
                 }
                 else
                 {
-                    PrimitiveXYZ primitive = (PrimitiveXYZ) (Object) symbol.getPrimitive();
+                    PrimitiveXYZ primitive = (PrimitiveXYZ)symbol.getPrimitive();
                     com.renvonix.geometry.FigureXYZ figure = primitive.getFigure();
                     int type = symbol.getConstraintType();
                     // Type 4194304 drops the primitive's external association first and then
@@ -275,7 +275,7 @@ namespace com.renvonix.design.server.sketchXYZ
                     if (type == 4194304)
                     {
                         this.recordRemoveExternalAssociation(primitive);
-                        this.deleteSketchRelations(2097152, new com.fenvovio.jgl.Array(1, (Object) primitive));
+                        this.deleteSketchRelations(2097152, new com.fenvovio.jgl.Array(1, primitive));
                     }
                     else if (type == 2097152)
                     {
@@ -288,32 +288,32 @@ namespace com.renvonix.design.server.sketchXYZ
                         {
                             case 8:
                             {
-                                ((com.fenvovio.jgl.Container) relationTargets).add((Object) primitive);
+                                    relationTargets.add(primitive);
                                 break;
                             }
                             case 16:
                             {
-                                ((com.fenvovio.jgl.Container) relationTargets).add((Object) primitive.getReferencePoint(figure.getStart()));
+                                    relationTargets.add(primitive.getReferencePoint(figure.getStart()));
                                 break;
                             }
                             case 32:
                             {
-                                ((com.fenvovio.jgl.Container) relationTargets).add((Object) primitive.getReferencePoint(figure.getEnd()));
+                                    relationTargets.add(primitive.getReferencePoint(figure.getEnd()));
                                 break;
                             }
                             case 64:
                             {
-                                ((com.fenvovio.jgl.Container) relationTargets).add((Object) primitive.getReferencePoint(figure.getCentroid()));
+                                    relationTargets.add(primitive.getReferencePoint(figure.getCentroid()));
                                 break;
                             }
                             case 16384:
                             {
-                                ((com.fenvovio.jgl.Container) relationTargets).add((Object) primitive.getReferencePoint(figure.getMajorRadiusPoint()));
+                                    relationTargets.add(primitive.getReferencePoint(figure.getMajorRadiusPoint()));
                                 break;
                             }
                             case 32768:
                             {
-                                ((com.fenvovio.jgl.Container) relationTargets).add((Object) primitive.getReferencePoint(figure.getMinorRadiusPoint()));
+                                    relationTargets.add(primitive.getReferencePoint(figure.getMinorRadiusPoint()));
                                 break;
                             }
                         }
@@ -397,9 +397,9 @@ namespace com.renvonix.design.server.sketchXYZ
                 // Re-evaluation is skipped only when the summary holds exactly one note and that
                 // note is of type 4 or 5. With zero or several notes, or a non-summary argument,
                 // the definition is always evaluated.
-                if (allNotes != null && ((com.fenvovio.jgl.Container) allNotes).size() == 1)
+                if (allNotes != null && allNotes.size() == 1)
                 {
-                    com.renvonix.utils.ObservationNote note = (com.renvonix.utils.ObservationNote) (Object) allNotes.at(0);
+                    com.renvonix.utils.ObservationNote note = (com.renvonix.utils.ObservationNote)allNotes.at(0);
                     if (note.type == 4 || note.type == 5)
                     {
                         skipEval = true;
@@ -474,7 +474,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 com.renvonix.utils.IThreadBroker broker = ((com.renvonix.engineering.server.EngineeringSession) this.this_SketchXYZSession.designSession).getUpdateThreadBroker();
                 if (broker != null)
                 {
-                    broker.execute(null, (com.fenvovio.jgl.BinaryFunction) new SketchXYZSessionSketchXYZObservableAnonymous0(this), parentSession, argument);
+                    broker.execute(null, new SketchXYZSessionSketchXYZObservableAnonymous0(this), parentSession, argument);
                 }
                 else
                 {
@@ -614,7 +614,7 @@ namespace com.renvonix.design.server.sketchXYZ
             public virtual Object execute(Object @object)
             {
                 PrimitiveXYZ a = (PrimitiveXYZ) @object;
-                if (((object) a.getFigure()) is com.renvonix.geometry.NodeXYZ && (object) a.getPrimaryReferenceFigureLocal() != null)
+                if (a.getFigure() is com.renvonix.geometry.NodeXYZ && a.getPrimaryReferenceFigureLocal() != null)
                 {
                     a.getPrimaryReferenceFigureLocal().includeInSolution();
                 }
@@ -652,13 +652,13 @@ namespace com.renvonix.design.server.sketchXYZ
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override com.renvonix.utils.ObservationSummary newSummary()
             {
-                return (com.renvonix.utils.ObservationSummary) new SketchXYZSession.SketchObservationSummary();
+                return new SketchXYZSession.SketchObservationSummary();
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override void noteSummary(com.renvonix.utils.ObservationSummary summary)
             {
-                this.this_SketchXYZSession.noteChanges((Object) summary);
+                this.this_SketchXYZSession.noteChanges(summary);
             }
 
             public SketchXYZSessionAnonymous1(SketchXYZSession parent)

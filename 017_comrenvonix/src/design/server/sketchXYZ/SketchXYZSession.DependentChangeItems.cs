@@ -179,7 +179,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				// Each child goes back through the overload chosen for its runtime type, so nested
 				// composites open their own inner transaction. This method always returns null
 				// rather than the created primitives.
-				for (com.fenvovio.jgl.ForwardIterator e = (com.fenvovio.jgl.ForwardIterator) composite.getFigures().start(); e.hasMoreElements();)
+				for (com.fenvovio.jgl.ForwardIterator e = composite.getFigures().start(); e.hasMoreElements();)
 					execute((com.renvonix.geometry.FigureXYZ) e.nextElement());
 				// Must pair with the open above. An exception thrown by a child skips this close.
 				session.closeChangeTransaction();
@@ -628,7 +628,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				if (fixReferences)
 				{
 					com.fenvovio.jgl.Sequence v = primitive.getReferenceFigures();
-					for (com.fenvovio.jgl.ForwardIterator it = (com.fenvovio.jgl.ForwardIterator) v.start(); !it.atEnd(); )
+					for (com.fenvovio.jgl.ForwardIterator it = v.start(); !it.atEnd(); )
 					{
 						com.renvonix.constraint.IReferenceFigureXYZ pr = (com.renvonix.constraint.IReferenceFigureXYZ) it.get();
 						pr.fix(isPermanent);
@@ -649,7 +649,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				if (fixReferences)
 				{
 					v = primitive.getReferenceFigures();
-					for (it = (com.fenvovio.jgl.ForwardIterator) v.start(); !it.atEnd(); )
+					for (it = v.start(); !it.atEnd(); )
 					{
 						com.renvonix.constraint.IReferenceFigureXYZ pr = (com.renvonix.constraint.IReferenceFigureXYZ) it.get();
 						pr.unfix();
@@ -687,7 +687,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				if (fixReferences)
 				{
 					com.fenvovio.jgl.Sequence v = primitive.getReferenceFigures();
-					for (com.fenvovio.jgl.ForwardIterator it = (com.fenvovio.jgl.ForwardIterator) v.start(); !it.atEnd(); )
+					for (com.fenvovio.jgl.ForwardIterator it = v.start(); !it.atEnd(); )
 					{
 						com.renvonix.constraint.IReferenceFigureXYZ pr = (com.renvonix.constraint.IReferenceFigureXYZ) it.get();
 						pr.fix(isPermanent);

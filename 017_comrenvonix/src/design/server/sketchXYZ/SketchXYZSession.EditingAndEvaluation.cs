@@ -153,7 +153,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 				IReferencePointXYZ refPoint = (IReferencePointXYZ)it.get();
 				recordAddDependentPoint(refPoint, figure.addTail(refPoint.getPoint()));
 				recordForceGeometryInSolution(refPoint);
-				recordAddReferenceFigure(primitive, (IReferenceFigureXYZ)refPoint);
+				recordAddReferenceFigure(primitive, refPoint);
 				
 				it.advance();
 			}
@@ -244,7 +244,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 				// unfix/unhelp the referencefigures
 				ForwardIterator it2 = refFigures.start();
 				while (!it2.atEnd()) {
-					IReferenceFigureXYZ refFigure = (IReferenceFigureXYZ)((Enumeration)it2).nextElement();
+					IReferenceFigureXYZ refFigure = (IReferenceFigureXYZ)it2.nextElement();
 					if (refFigure.isFixed()) {
 						recordUnfixGeometry(refFigure);
 					}
@@ -278,10 +278,10 @@ namespace com.renvonix.design.server.sketchXYZ {
 			Sequence helperPrimitives = getConstructionPrimitives();
 			ForwardIterator it = helperPrimitives.start();
 			while (!it.atEnd()) {
-				PrimitiveXYZ prim = (PrimitiveXYZ)((Enumeration)it).nextElement();
+				PrimitiveXYZ prim = (PrimitiveXYZ)it.nextElement();
 
 				if (prim is FigurePrimitiveXYZ && prim.isHelper()) {
-					Sequence constraints = findExternalConstraints((IPrimitiveXYZ)prim);
+					Sequence constraints = findExternalConstraints(prim);
 					// A helper primitive is removed only when nothing outside it still constrains
 					// it; null and empty results both count as unused.
 					if (constraints == null || constraints.size() == 0) {
@@ -451,19 +451,19 @@ namespace com.renvonix.design.server.sketchXYZ {
 		}
 		
 		public virtual IReferenceAxisXYZ newReferenceAxisLocal(PointXYZ start, PointXYZ end) {
-			return (IReferenceAxisXYZ)sketch.getConstraintContext().newReferenceAxis(start, end);
+			return sketch.getConstraintContext().newReferenceAxis(start, end);
 		}
 		
 		public virtual IReferenceAxisXYZ newReferenceAxisLocal(AxisXYZ axis) {
-			return (IReferenceAxisXYZ)sketch.getConstraintContext().newReferenceAxis(axis);
+			return sketch.getConstraintContext().newReferenceAxis(axis);
 		}
 		
 		public virtual IReferencePlaneXYZ newReferencePlaneLocal(PlaneXYZ plane) {
-			return (IReferencePlaneXYZ)sketch.getConstraintContext().newReferencePlane(plane);
+			return sketch.getConstraintContext().newReferencePlane(plane);
 		}
 		
 		public virtual IReferencePointXYZ newReferencePointLocal(PointXYZ point) {
-			return (IReferencePointXYZ)sketch.getConstraintContext().newReferencePoint(point);
+			return sketch.getConstraintContext().newReferencePoint(point);
 		}
 
 		/// <summary>
@@ -480,7 +480,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 				// When the sketch belongs to an operation, the state before that operation is the
 				// base; otherwise the design's current state is used.
 				if (operation != null) {
-					workingState = ((IDesignOperation)operation).getState().getPrevious();
+					workingState = operation.getState().getPrevious();
 				} else {
 					workingState = designSession.getWorkspace().getOwnedDesign().getCurrentState();
 				}
@@ -544,7 +544,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 			ConstraintContextXYZ context = sketch.getConstraintContext();
 			ForwardIterator it = allRefFigures.start();
 			while (!it.atEnd()) {
-				IReferenceFigureXYZ refFigure = (IReferenceFigureXYZ)((Enumeration)it).nextElement();
+				IReferenceFigureXYZ refFigure = (IReferenceFigureXYZ)it.nextElement();
 				Sequence ss = context.findConstraints(refFigure);
 				if (ss != null) {
 					// A constraint shared by several figures is kept once, because the result is a
@@ -561,7 +561,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 			InsertionOrderedSet refFigures = new InsertionOrderedSet(this);
 			ForwardIterator it = localPrimitives.start();
 			while (!it.atEnd()) {
-				Object entry = ((Enumeration)it).nextElement();
+				Object entry = it.nextElement();
 				// Reference points passed directly are kept as they are; any other entry must be a
 				// primitive whose reference figures are collected.
 				if (entry is IReferencePointXYZ) {
@@ -590,10 +590,10 @@ namespace com.renvonix.design.server.sketchXYZ {
 			// separate out splines
 			Sequence splines = new com.fenvovio.jgl.Array();
 			ForwardIterator it2 = allRefFigures.start();
-			while (((Enumeration)it2).hasMoreElements()) {
+			while (it2.hasMoreElements()) {
 
-				if (((InputIterator)it2).get() is ApplicationBSplineCurveXYZ) {
-					splines.add(((InputIterator)it2).get());
+				if (it2.get() is ApplicationBSplineCurveXYZ) {
+					splines.add(it2.get());
 				}
 
 				it2.advance();
@@ -601,8 +601,8 @@ namespace com.renvonix.design.server.sketchXYZ {
 			
 			// remove from sets
 			ForwardIterator it3 = splines.start();
-			while (((Enumeration)it3).hasMoreElements()) {
-				allRefFigures.remove(((InputIterator)it3).get());
+			while (it3.hasMoreElements()) {
+				allRefFigures.remove(it3.get());
 				it3.advance();
 			}
 
@@ -610,8 +610,8 @@ namespace com.renvonix.design.server.sketchXYZ {
 			// move splines to front of set
 			InsertionOrderedSet retval = new InsertionOrderedSet(this);
 			ForwardIterator it4 = splines.start();
-			while (((Enumeration)it4).hasMoreElements()) {
-				retval.add(((InputIterator)it4).get());
+			while (it4.hasMoreElements()) {
+				retval.add(it4.get());
 				it4.advance();
 			}
 
@@ -745,7 +745,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 
 				if (intPoint != null) {
 					VectorXYZ dir = axisA.direction.crossProduct(axisB.direction);
-					axisInt = (IReferenceAxisXYZ)newReferenceAxisLocal(new AxisXYZ(intPoint, dir));
+					axisInt = newReferenceAxisLocal(new AxisXYZ(intPoint, dir));
 					session.recordForceGeometryInSolution(axisInt);
 				}
 			}

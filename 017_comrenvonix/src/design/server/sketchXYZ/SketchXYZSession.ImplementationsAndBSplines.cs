@@ -37,10 +37,10 @@ namespace com.renvonix.design.server.sketchXYZ
 		{
 			// The incoming container may be a remote proxy, so it is narrowed before it is
 			// iterated locally.
-			Container primitivesRaw = (Container) orb.narrowContainer(primitives);
+			Container primitivesRaw = orb.narrowContainer(primitives);
 			
 			Sequence result = new DList();
-			for (ForwardIterator iter = ((Container) sketch.getDimensions()).start(); iter.hasMoreElements(); )
+			for (ForwardIterator iter = sketch.getDimensions().start(); iter.hasMoreElements(); )
 			{
 				DimensionPrimitiveXYZ dimPrimitive = (DimensionPrimitiveXYZ) iter.nextElement();
 				
@@ -53,7 +53,7 @@ namespace com.renvonix.design.server.sketchXYZ
 						ConstraintXYZ driverRem = (ConstraintXYZ) iter2.nextElement();
 						// This is reference identity, not Equals, so a removed constraint only
 						// matches the very instance held as the driver.
-						if (driver == (object) driverRem)
+						if (driver == driverRem)
 						{
 							result.add(dimPrimitive);
 						}
@@ -91,7 +91,7 @@ namespace com.renvonix.design.server.sketchXYZ
 						Sequence refFigures = primitive.getReferenceFigures();
 						for (ForwardIterator iter3 = refFigures.start(); iter3.hasMoreElements() && !found; )
 						{
-							object refFigObj = (object) iter3.nextElement();
+							object refFigObj = iter3.nextElement();
 							if (refFigObj is ApplicationPointXYZ)
 							{
 								Sequence dependents = ((ApplicationPointXYZ) refFigObj).getDependents();
@@ -329,12 +329,12 @@ namespace com.renvonix.design.server.sketchXYZ
 						centerRefPoint = context.newReferencePoint(((IReferenceCircleXYZ) pendingRefFigure).getCircleCenter());
 						concentricCenter = context.newConcentricConstraint();
 						concentricCenter.constrain(pendingRefFigure, centerRefPoint);
-						((IReferenceFigureXYZ) centerRefPoint).fix();
+                        centerRefPoint.fix();
 					}
 					
 					helperRefPoint = this.newCoincidentPoint(pendingRefFigure, null, startPoint, false);
 					
-					coincidentHelper = context.newCoincidentConstraint(pendingRefFigure, helperRefPoint.getPoint(), (IReferenceFigureXYZ) helperRefPoint, null);
+					coincidentHelper = context.newCoincidentConstraint(pendingRefFigure, helperRefPoint.getPoint(), helperRefPoint, null);
 
 					coincidentHelper.constrain(pendingRefFigure, helperRefPoint);
 					if (pendingRefFigure is IReferenceBSplineCurveXYZ)
@@ -378,7 +378,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				
 				if (centerRefPoint != null)
 				{
-					((IReferenceFigureXYZ) centerRefPoint).unfix();
+                    centerRefPoint.unfix();
 					context.removeReferenceFigure(centerRefPoint);
 				}
 				if (helperRefPoint != null)
@@ -394,7 +394,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				
 				// Start and stop points are only cleared when the drag did not move. This assumes
 				// both were set during the drag, because startPoint is dereferenced here.
-				if (startPoint.Equals((PointXYZ) stopPoint))
+				if (startPoint.Equals(stopPoint))
 				{
 					startPoint = null;
 					stopPoint = null;
@@ -543,14 +543,14 @@ namespace com.renvonix.design.server.sketchXYZ
 		private LineXYZ newLineForAxis(IDesignAxis designAxis)
 		{
 			Design design = (Design) getDesignSession().getWorkspace().getOwnedDesign();
-			AxisXYZ axis = ((IAxisProducerXYZ) designAxis).getAxis();
+			AxisXYZ axis = designAxis.getAxis();
 			
 			VectorXYZ dir = axis.direction;
 			double posLen = 1.0;
 			double negLen = 1.0;
 			// The design's extents are first widened to include the origin, so that both
 			// projections measure from the axis origin side.
-			ExtentXYZ extent = design.getExtentsAll((IAssemblyExplodedView) null);
+			ExtentXYZ extent = design.getExtentsAll(null);
 			if (extent != null && !extent.isEmpty())
 			{
 				extent = extent.add(new ExtentXYZ(PointXYZ.ORIGIN_XYZ, PointXYZ.ORIGIN_XYZ));
@@ -582,7 +582,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		private bool modifyInterpolatedBSplineInternal(PrimitiveXYZ bSplinePrimitive, IReferencePointXYZ insertedRefPoint, double insertedParameter)
 		{
 			ApplicationInterpolatedBSplineCurveXYZ bSplineFigure = (ApplicationInterpolatedBSplineCurveXYZ) bSplinePrimitive.getPrimaryReferenceFigure();
-			int degree = ((ApplicationBSplineCurveXYZ) bSplineFigure).getBSpline().getDegree();
+			int degree = bSplineFigure.getBSpline().getDegree();
 			ConstraintContextXYZ context = sketch.getConstraintContext();
 			// The snapshot must be taken before the change item is recorded so that undo can
 			// restore the prior definition.
@@ -635,7 +635,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			ApplicationInterpolatedBSplineCurveXYZ bSplineFigure = (ApplicationInterpolatedBSplineCurveXYZ) bSplinePrimitive.getPrimaryReferenceFigure();
 			// The curve is copied, because the figure's own spline is changed in place and undo
 			// needs the old shape.
-			BSplineCurveXYZ oldBSplineCurveXYZ = (BSplineCurveXYZ) ((ApplicationBSplineCurveXYZ) bSplineFigure).getBSpline().copy();
+			BSplineCurveXYZ oldBSplineCurveXYZ = (BSplineCurveXYZ)bSplineFigure.getBSpline().copy();
 			java.lang.Double oldMagnitudeAtStart = bSplineFigure.getMagnitudeAtStart();
 			java.lang.Double oldMagnitudeAtEnd = bSplineFigure.getMagnitudeAtEnd();
 			ConstraintContextXYZ context = sketch.getConstraintContext();
@@ -668,14 +668,14 @@ namespace com.renvonix.design.server.sketchXYZ
 				{
 					refStart = newReferencePointLocal(bspline.getStart());
 				}
-				recordConstrainCoincident((IReferenceFigureXYZ) refBSpline, refStart.getPoint(), (IReferenceFigureXYZ) refStart, null);
+				recordConstrainCoincident(refBSpline, refStart.getPoint(), refStart, null);
 				if (refEnd == null)
 				{
 					refEnd = newReferencePointLocal(bspline.getEnd());
 				}
-				recordConstrainCoincident((IReferenceFigureXYZ) refBSpline, refEnd.getPoint(), (IReferenceFigureXYZ) refEnd, null);
-				recordAddReferenceFigure((PrimitiveXYZ) bsplinePrimitive, (IReferenceFigureXYZ) refStart);
-				recordAddReferenceFigure((PrimitiveXYZ) bsplinePrimitive, (IReferenceFigureXYZ) refEnd);
+				recordConstrainCoincident(refBSpline, refEnd.getPoint(), refEnd, null);
+				recordAddReferenceFigure(bsplinePrimitive, refStart);
+				recordAddReferenceFigure(bsplinePrimitive, refEnd);
 			}
 		}
 		
@@ -683,7 +683,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		{
 			IReferenceBSplineCurveXYZ refBSpline = sketch.getConstraintContext().newReferenceControlPointBSpline(bspline);
 			recordForceGeometryInSolution(refBSpline);
-			recordAddReferenceFigure((PrimitiveXYZ) (FigurePrimitiveXYZ) primitive, (IReferenceFigureXYZ) refBSpline, true);
+			recordAddReferenceFigure((FigurePrimitiveXYZ)primitive, refBSpline, true);
 			recordAddDependentBSpline(refBSpline, bspline);
 		}
 		
@@ -698,7 +698,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				// explicitly included in the solution. Otherwise the new node's point replaces it.
 				if (nodeResult.first == null)
 				{
-					((IReferenceFigureXYZ) refPoint).includeInSolution();
+                    refPoint.includeInSolution();
 				}
 				else
 				{
@@ -711,7 +711,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			// actually in the sketch.
 			IReferenceBSplineCurveXYZ refBSpline = sketch.getConstraintContext().newReferenceInterpolatedBSpline(bspline, interpolationRefPnts);
 			recordForceGeometryInSolution(refBSpline);
-			recordAddReferenceFigure(primitive, (IReferenceFigureXYZ) refBSpline, true);
+			recordAddReferenceFigure(primitive, refBSpline, true);
 			recordAddDependentBSpline(refBSpline, bspline);
 			
 			for (ForwardIterator iter = interpolationRefPnts.start(); iter.hasMoreElements(); iter.advance())
@@ -719,7 +719,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				IReferencePointXYZ refPoint = (IReferencePointXYZ) iter.get();
 				// The interpolation points are added after the spline itself, with false in place
 				// of the true used for the spline.
-				recordAddReferenceFigure(primitive, (IReferenceFigureXYZ) refPoint, false);
+				recordAddReferenceFigure(primitive, refPoint, false);
 			}
 			((ApplicationGeometryXYZ) refBSpline).setSplineGeometryChanged();
 		}

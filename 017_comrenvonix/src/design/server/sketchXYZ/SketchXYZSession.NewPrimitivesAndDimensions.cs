@@ -29,16 +29,16 @@ namespace com.renvonix.design.server.sketchXYZ
         {
             IFigurePrimitiveXYZ result = null;
             setHeaderProperties(headerProperties);
-            FigurePrimitiveXYZ narrowPrimitive1 = (FigurePrimitiveXYZ)orb.narrow((IRemote)primitive1);
-            FigurePrimitiveXYZ narrowPrimitive2 = (FigurePrimitiveXYZ)orb.narrow((IRemote)primitive2);
-            DoubleParameter narrowRadius = (DoubleParameter)orb.narrow((IRemote)radius);
+            FigurePrimitiveXYZ narrowPrimitive1 = (FigurePrimitiveXYZ)orb.narrow(primitive1);
+            FigurePrimitiveXYZ narrowPrimitive2 = (FigurePrimitiveXYZ)orb.narrow(primitive2);
+            DoubleParameter narrowRadius = (DoubleParameter)orb.narrow(radius);
             openChangeTransaction();
             double doubleValue = narrowRadius.getDoubleValue();
             // Narrowing and reading the radius happen before the transaction opens, so nothing
             // inside it depends on remote proxies. Every exit after this point must either close
             // or cancel the transaction.
             FigurePrimitiveXYZ primitive = getFilletConsort().addFillet(narrowPrimitive1, narrowPrimitive2, intersections, indicator1, indicator2, doubleValue);
-            CircularArcXYZ arcXYZ = (CircularArcXYZ)((PrimitiveXYZ)primitive).getFigure();
+            CircularArcXYZ arcXYZ = (CircularArcXYZ)primitive.getFigure();
             PlaneXYZ basePlane = arcXYZ.getBasePlane();
             IReferenceCircleXYZ primaryReferenceFigureLocal = (IReferenceCircleXYZ)primitive.getPrimaryReferenceFigureLocal();
             PointXYZ circleCenter = primaryReferenceFigureLocal.getCircleCenter();
@@ -61,20 +61,20 @@ namespace com.renvonix.design.server.sketchXYZ
             {
                 dimension = CircularDimensionUV.newCircularDiametricDimension(defaultDimensionStyle, measurementAnnotation, getHeaderProperties(), centerUV, doubleValue, centerUV);
             }
-            DimensionAnnotation dualAnnotation = (DimensionAnnotation)null;
+            DimensionAnnotation dualAnnotation = null;
             // The dual annotation is attached to the dimension before it is updated against the
             // style, because the update takes the dimension as its argument.
             if (this.getParameterSession().getDefaultDimensionStyle().showDualDimensions)
             {
-                dualAnnotation = (DimensionAnnotation)null;
-                dualAnnotation = measurementAnnotation.createDualDimensionAnnotation(measurementAnnotation.getUnitOptions(), (DimensionUV)dimension);
+                dualAnnotation = null;
+                dualAnnotation = measurementAnnotation.createDualDimensionAnnotation(measurementAnnotation.getUnitOptions(), dimension);
                 dimension.setDualAnnotation(dualAnnotation);
-                dualAnnotation.updateForModifiedDimensionStyle((DimensionUV)dimension);
+                dualAnnotation.updateForModifiedDimensionStyle(dimension);
             }
-            CircularDimensionXYZ circularDimensionXYZ = new CircularDimensionXYZ(dimension, primaryReferenceFigureLocal, referencePointLocal, (IParameter)null);
+            CircularDimensionXYZ circularDimensionXYZ = new CircularDimensionXYZ(dimension, primaryReferenceFigureLocal, referencePointLocal, null);
             // The radius parameter drives the dimension, so editing the parameter later changes
             // the fillet radius.
-            circularDimensionXYZ.setDriver((System.Object)narrowRadius, false);
+            circularDimensionXYZ.setDriver(narrowRadius, false);
             // The centre, radius and plane holders are tied to the reference circle so that the
             // dimension follows the fillet after each evaluation.
             this.recordAddDependentPoint(referencePointLocal, circularDimensionXYZ.getCenterHolder());
@@ -90,14 +90,14 @@ namespace com.renvonix.design.server.sketchXYZ
                 evaluateDefinition();
                 closeChangeTransaction();
                 getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_18"));
-                result = (IFigurePrimitiveXYZ)primitive;
+                result = primitive;
             }
             else
             {
                 cancelChangeTransaction();
-                result = (IFigurePrimitiveXYZ)null;
+                result = null;
             }
-            return (IFigurePrimitiveXYZ)result;
+            return result;
         }
 
         /// <summary>
@@ -109,24 +109,24 @@ namespace com.renvonix.design.server.sketchXYZ
         {
             IFigurePrimitiveXYZ result = null;
             setHeaderProperties(headerProperties);
-            FigurePrimitiveXYZ narrowPrimitive1 = (FigurePrimitiveXYZ)orb.narrow((IRemote)primitive1);
-            FigurePrimitiveXYZ narrowPrimitive2 = (FigurePrimitiveXYZ)orb.narrow((IRemote)primitive2);
-            previousCircle = (IReferenceCircleXYZ)orb.narrow((IRemote)previousCircle);
+            FigurePrimitiveXYZ narrowPrimitive1 = (FigurePrimitiveXYZ)orb.narrow(primitive1);
+            FigurePrimitiveXYZ narrowPrimitive2 = (FigurePrimitiveXYZ)orb.narrow(primitive2);
+            previousCircle = (IReferenceCircleXYZ)orb.narrow(previousCircle);
             openChangeTransaction();
             // The radius is read from the previous circle at creation time. From then on the two
             // are kept related only through the relation added below.
-            IFigurePrimitiveXYZ primitive = (IFigurePrimitiveXYZ)this.getFilletConsort().addFillet(narrowPrimitive1, narrowPrimitive2, intersections, indicator1, indicator2, previousCircle.getCircleRadius());
+            IFigurePrimitiveXYZ primitive = this.getFilletConsort().addFillet(narrowPrimitive1, narrowPrimitive2, intersections, indicator1, indicator2, previousCircle.getCircleRadius());
             IReferenceCircleXYZ primaryReferenceFigure = (IReferenceCircleXYZ)primitive.getPrimaryReferenceFigure();
             Array relatedConstraints = new Array();
-            relatedConstraints.add((System.Object)((IReferenceCircleXYZ)orb.narrow((IRemote)primaryReferenceFigure)));
-            relatedConstraints.add((System.Object)((IReferenceCircleXYZ)orb.narrow((IRemote)previousCircle)));
+            relatedConstraints.add((IReferenceCircleXYZ)orb.narrow(primaryReferenceFigure));
+            relatedConstraints.add((IReferenceCircleXYZ)orb.narrow(previousCircle));
             // Both circles are narrowed again here because the relation needs server-side objects.
             // The definition is not evaluated explicitly in this method.
-            this.addSketchRelations(0x0400, (Sequence)relatedConstraints, false);
+            this.addSketchRelations(0x0400, relatedConstraints, false);
             closeChangeTransaction();
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_18"));
-            result = (IFigurePrimitiveXYZ)primitive;
-            return (IFigurePrimitiveXYZ)result;
+            result = primitive;
+            return result;
         }
 
         public virtual void connectDisjointEnds(Sequence primitives)
@@ -145,9 +145,9 @@ namespace com.renvonix.design.server.sketchXYZ
         public virtual void deleteSketchRelations(int constraintType, Sequence items)
         {
             openChangeTransaction();
-            Sequence  constrainers = (Sequence)orb.narrowContainer((Container)items);
+            Sequence  constrainers = (Sequence)orb.narrowContainer(items);
             SketchXYZRelationsConsort sketchRelationsConsort = this.getSketchRelationsConsort();
-            sketchRelationsConsort.deleteRelations(constraintType, (Sequence)constrainers);
+            sketchRelationsConsort.deleteRelations(constraintType, constrainers);
             evaluateDefinition();
             closeChangeTransaction();
         }
@@ -158,7 +158,7 @@ namespace com.renvonix.design.server.sketchXYZ
         /// </summary>
         public virtual void fixReferenceFigure(IReferenceFigureXYZ refFigure)
         {
-            IReferenceFigureXYZ narrowFigure = (IReferenceFigureXYZ)orb.narrow((IRemote)refFigure);
+            IReferenceFigureXYZ narrowFigure = (IReferenceFigureXYZ)orb.narrow(refFigure);
             if (!narrowFigure.isFixed())
             {
                 recordFixGeometry(narrowFigure);
@@ -171,7 +171,7 @@ namespace com.renvonix.design.server.sketchXYZ
         /// </summary>
         public virtual void fixReferenceFigureDirection(IReferenceFigureXYZ refFigure)
         {
-            IReferenceFigureXYZ narrowFigure = (IReferenceFigureXYZ)orb.narrow((IRemote)refFigure);
+            IReferenceFigureXYZ narrowFigure = (IReferenceFigureXYZ)orb.narrow(refFigure);
             if (!narrowFigure.isFixed())
             {
                 recordConstrainDirection(narrowFigure);
@@ -192,7 +192,7 @@ namespace com.renvonix.design.server.sketchXYZ
         /// </summary>
         public virtual void modifyDimensionTextPoint(IDimensionPrimitiveXYZ dimensionPrimitiveXYZ, PointXYZ oldTextPoint, PointXYZ newTextPoint)
         {
-            DimensionPrimitiveXYZ narrowDimension = (DimensionPrimitiveXYZ)orb.narrow((IRemote)dimensionPrimitiveXYZ);
+            DimensionPrimitiveXYZ narrowDimension = (DimensionPrimitiveXYZ)orb.narrow(dimensionPrimitiveXYZ);
             DimensionXYZ dimensionXYZ = (DimensionXYZ)narrowDimension.getDimensionXYZ();
             this.recordSessionChange(new DimensionTextPointChangeItem(this, dimensionXYZ, newTextPoint, dimensionPrimitiveXYZ, oldTextPoint));
             this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_5"));
@@ -202,31 +202,31 @@ namespace com.renvonix.design.server.sketchXYZ
         public virtual bool modifyBSplineControlPoint(IFigurePrimitiveXYZ bsplinePrimitive, int controlPointIndex, PointXYZ newPoint)
         {
             bool result = false;
-            return (bool)result;
+            return result;
         }
 
         public virtual bool modifyBSplineCurvePoint(IFigurePrimitiveXYZ bsplinePrimitive, double curveParameter, PointXYZ newPoint)
         {
             bool result = false;
-            return (bool)result;
+            return result;
         }
 
         public virtual bool modifyBSplineSlope(IFigurePrimitiveXYZ bsplinePrimitive, double curveParameter, VectorXYZ slopeVector)
         {
             bool result = true;
-            return (bool)result;
+            return result;
         }
 
         public virtual bool insertBSplineKnots(IFigurePrimitiveXYZ bsplinePrimitive, double[] knots, int[] multiplicities)
         {
             bool result = false;
-            return (bool)result;
+            return result;
         }
 
         public virtual int removeBSplineRedundantKnots(IFigurePrimitiveXYZ bsplinePrimitive)
         {
             int result = 0;
-            return (int)result;
+            return result;
         }
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace com.renvonix.design.server.sketchXYZ
         /// </summary>
         public virtual int modifyDimensionValue(IDimensionPrimitiveXYZ dimension, System.Object value)
         {
-            DimensionPrimitiveXYZ dimPrim = (DimensionPrimitiveXYZ)orb.narrow((IRemote)dimension);
+            DimensionPrimitiveXYZ dimPrim = (DimensionPrimitiveXYZ)orb.narrow(dimension);
             Parameter dimParam = dimPrim.getParameterLocal();
             openChangeTransaction();
             // The before-snapshot is taken unconditionally, even when the value does not change,
@@ -261,7 +261,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_10"));
                 modifyDimensionValue_result = 0;
             }
-            return (int)modifyDimensionValue_result;
+            return modifyDimensionValue_result;
         }
 
         /// <summary>
@@ -272,19 +272,19 @@ namespace com.renvonix.design.server.sketchXYZ
         public virtual IDimensionPrimitiveXYZ newAngularDimension(AngularDimensionXYZ dimension, IReferenceAxisXYZ refStartAxis, IReferenceAxisXYZ refEndAxis, IReferencePointXYZ refStartPoint, IReferencePointXYZ refEndPoint, bool makeDriving)
         {
             IDimensionPrimitiveXYZ result = null;
-            IReferenceAxisXYZ narrowStartAxis = (IReferenceAxisXYZ)orb.narrow((IRemote)refStartAxis);
-            IReferenceAxisXYZ narrowEndAxis = (IReferenceAxisXYZ)orb.narrow((IRemote)refEndAxis);
-            IReferencePointXYZ narrowStartPoint = (IReferencePointXYZ)orb.narrow((IRemote)refStartPoint);
-            IReferencePointXYZ narrowEndPoint = (IReferencePointXYZ)orb.narrow((IRemote)refEndPoint);
+            IReferenceAxisXYZ narrowStartAxis = (IReferenceAxisXYZ)orb.narrow(refStartAxis);
+            IReferenceAxisXYZ narrowEndAxis = (IReferenceAxisXYZ)orb.narrow(refEndAxis);
+            IReferencePointXYZ narrowStartPoint = (IReferencePointXYZ)orb.narrow(refStartPoint);
+            IReferencePointXYZ narrowEndPoint = (IReferencePointXYZ)orb.narrow(refEndPoint);
             openChangeTransaction();
             this.hookupDefaultDimStyleForDimension(dimension);
             recordAddDependentPoint(narrowStartPoint, dimension.getStartHolder());
             recordAddDependentPoint(narrowEndPoint, dimension.getEndHolder());
             recordAddDependentAxis(narrowStartAxis, dimension.getStartAxisHolder());
             recordAddDependentAxis(narrowEndAxis, dimension.getEndAxisHolder());
-            AngularDimensionUV angularUV = (AngularDimensionUV)((DimensionXYZ)dimension).getDimension();
+            AngularDimensionUV angularUV = (AngularDimensionUV)dimension.getDimension();
             AngleUV valueTheta = angularUV.getDisplayAngle();
-            AngleParameter param = makeDriving ? this.recordAddAngleParameter(valueTheta) : (AngleParameter)null;
+            AngleParameter param = makeDriving ? this.recordAddAngleParameter(valueTheta) : null;
             // The angle status is handed to the planar-angle constraint so that the solver keeps
             // the same choice between the small angle and its supplement that the dimension shows.
             int smallAngleSign = angularUV.getAngleStatus();
@@ -293,8 +293,8 @@ namespace com.renvonix.design.server.sketchXYZ
             evaluateDefinition();
             closeChangeTransaction();
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_25"));
-            result = (IDimensionPrimitiveXYZ)dim;
-            return (IDimensionPrimitiveXYZ)result;
+            result = dim;
+            return result;
         }
 
         /// <summary>
@@ -313,18 +313,18 @@ namespace com.renvonix.design.server.sketchXYZ
             ForwardIterator pnts = filePoints.start();
             while (pnts.hasMoreElements())
             {
-                points.add((System.Object)((IReferencePointXYZ)newReferencePointLocal((PointXYZ)((InputIterator)pnts).get())));
+                points.add(newReferencePointLocal((PointXYZ)pnts.get()));
                 pnts.advance();
             }
             if (creationType == 1)
             {
-                ForwardIterator pnt = ((Container)points).start();
+                ForwardIterator pnt = points.start();
                 while (pnt.hasMoreElements())
                 {
-                    IReferencePointXYZ refPoint = (IReferencePointXYZ)((InputIterator)pnt).get();
+                    IReferencePointXYZ refPoint = (IReferencePointXYZ)pnt.get();
                     NodeXYZ nodeLocal = new NodeXYZ(refPoint.getPoint());
                     FigurePrimitiveXYZ nodePrimitive = new FigurePrimitiveXYZ(nodeLocal, headerProperties);
-                    figurePrimitives.add((System.Object)nodePrimitive);
+                    figurePrimitives.add(nodePrimitive);
                     this.recordConstrainNode(nodePrimitive, nodeLocal, refPoint, true);
                     recordAddPrimitive(nodePrimitive, display, @fixed, true);
                     pnt.advance();
@@ -337,7 +337,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // newBSplinePrimitiveLocal opens and closes its own transaction inside this one.
                 BSplineCurveXYZ localSplineXYZ = new BSplineCurveXYZ(3);
                 IFigurePrimitiveXYZ newBSplinePrimitive = newBSplinePrimitiveLocal(localSplineXYZ, points, display, @fixed, headerProperties);
-                figurePrimitives.add((System.Object)newBSplinePrimitive);
+                figurePrimitives.add(newBSplinePrimitive);
             }
             else if (creationType == 3)
             {
@@ -347,43 +347,43 @@ namespace com.renvonix.design.server.sketchXYZ
                 // lines: 0-1, 1'-2 and 2'-3. Each loop pass consumes one element, plus one more on
                 // the first pass, so an odd count of points past the first is required, or
                 // nextElement runs past the end.
-                java.util.Enumeration refFigures = ((Container)points).elements();
-                IReferencePointXYZ start = (IReferencePointXYZ)null;
+                java.util.Enumeration refFigures = points.elements();
+                IReferencePointXYZ start = null;
                 while (refFigures.hasMoreElements())
                 {
                     if (start == null)
                     {
-                        start = (IReferencePointXYZ)((IReferencePointXYZ)refFigures.nextElement());
+                        start = (IReferencePointXYZ)refFigures.nextElement();
                     }
                     else
                     {
                         // A fresh coincident point is used instead of reusing the end point, so
                         // that each line owns its own endpoints.
                         IReferencePointXYZ coincidentPoint = newReferencePointLocal(start.getPoint());
-                        recordConstrainCoincident((IReferenceFigureXYZ)start, (System.Object)null, (IReferenceFigureXYZ)coincidentPoint, (System.Object)null);
+                        recordConstrainCoincident(start, null, coincidentPoint, null);
                         start = coincidentPoint;
                     }
-                    IReferencePointXYZ end = (IReferencePointXYZ)((IReferencePointXYZ)refFigures.nextElement());
+                    IReferencePointXYZ end = (IReferencePointXYZ)refFigures.nextElement();
                     LineXYZ localLineXYZ = new LineXYZ(start.getPoint(), end.getPoint());
                     FigurePrimitiveXYZ newLinePrimitive = new FigurePrimitiveXYZ(localLineXYZ, headerProperties);
-                    figurePrimitives.add((System.Object)newLinePrimitive);
+                    figurePrimitives.add(newLinePrimitive);
                     this.recordConstrainLine(newLinePrimitive, localLineXYZ, start, end);
                     recordAddPrimitive(newLinePrimitive, display, @fixed);
-                    start = (IReferencePointXYZ)end;
+                    start = end;
                 }
                 evaluateDefinition();
             }
             closeChangeTransaction();
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_30"));
-            result = (Sequence)figurePrimitives;
-            return (Sequence)result;
+            result = figurePrimitives;
+            return result;
         }
 
         public virtual IFigurePrimitiveXYZ newBSplinePrimitive(BSplineCurveXYZ spline, Sequence interpolatedRefPnts, bool display, bool @fixed, EntityHeaderProperties headerProperties)
         {
             IFigurePrimitiveXYZ result = null;
-            result = (IFigurePrimitiveXYZ)newBSplinePrimitiveLocal(spline, interpolatedRefPnts, display, @fixed, headerProperties);
-            return (IFigurePrimitiveXYZ)result;
+            result = newBSplinePrimitiveLocal(spline, interpolatedRefPnts, display, @fixed, headerProperties);
+            return result;
         }
 
         /// <summary>
@@ -402,14 +402,14 @@ namespace com.renvonix.design.server.sketchXYZ
             evaluateDefinition();
             closeChangeTransaction();
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_26"));
-            result = (IFigurePrimitiveXYZ)newSpline;
-            return (IFigurePrimitiveXYZ)result;
+            result = newSpline;
+            return result;
         }
         public virtual IFigurePrimitiveXYZ newBSplinePrimitive(BSplineCurveXYZ spline, bool display, bool @fixed, EntityHeaderProperties headerProperties)
         {
             IFigurePrimitiveXYZ result = null;
-            result = (IFigurePrimitiveXYZ)this.newBSplinePrimitiveLocal(spline, display, @fixed, headerProperties);
-            return (IFigurePrimitiveXYZ)result;
+            result = this.newBSplinePrimitiveLocal(spline, display, @fixed, headerProperties);
+            return result;
         }
         /// <summary>
         /// Adds a free B-spline whose shape is constrained only by its own definition, with no
@@ -427,32 +427,32 @@ namespace com.renvonix.design.server.sketchXYZ
             evaluateDefinition();
             closeChangeTransaction();
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_26"));
-            result = (IFigurePrimitiveXYZ)newSpline;
-            return (IFigurePrimitiveXYZ)result;
+            result = newSpline;
+            return result;
         }
 
         public virtual IFigurePrimitiveXYZ newTangentCircularArcPrimitive(IFigurePrimitiveXYZ tangentPrimitive, IReferencePointXYZ refCenter, IReferencePointXYZ refStart, IReferencePointXYZ refEnd, PlaneXYZ basePlane, bool rightHandRule, bool display, bool @fixed, EntityHeaderProperties headerProperties)
         {
             IFigurePrimitiveXYZ result = null;
             setHeaderProperties(headerProperties);
-            IReferencePointXYZ narrowCenter = (IReferencePointXYZ)orb.narrow((IRemote)refCenter);
-            IReferencePointXYZ narrowStart = (IReferencePointXYZ)orb.narrow((IRemote)refStart);
-            IReferencePointXYZ narrowEnd = (IReferencePointXYZ)orb.narrow((IRemote)refEnd);
+            IReferencePointXYZ narrowCenter = (IReferencePointXYZ)orb.narrow(refCenter);
+            IReferencePointXYZ narrowStart = (IReferencePointXYZ)orb.narrow(refStart);
+            IReferencePointXYZ narrowEnd = (IReferencePointXYZ)orb.narrow(refEnd);
             // Returns null when the centre or the end coincides with the start, since that would
             // make the arc's radius zero or its sweep undefined. The start and end points are
             // compared, but the centre and the end are not compared with each other.
-            result = !narrowCenter.getPoint().Equals(narrowStart.getPoint()) && !narrowEnd.getPoint().Equals(narrowStart.getPoint()) ? (IFigurePrimitiveXYZ)implementNewCircularArcPrimitive(tangentPrimitive, narrowCenter, narrowStart, narrowEnd, basePlane, rightHandRule, display, @fixed) : (IFigurePrimitiveXYZ)null;
-            return (IFigurePrimitiveXYZ)result;
+            result = !narrowCenter.getPoint().Equals(narrowStart.getPoint()) && !narrowEnd.getPoint().Equals(narrowStart.getPoint()) ? implementNewCircularArcPrimitive(tangentPrimitive, narrowCenter, narrowStart, narrowEnd, basePlane, rightHandRule, display, @fixed) : (IFigurePrimitiveXYZ)null;
+            return result;
         }
         public virtual IFigurePrimitiveXYZ newCircularArcPrimitive(IReferencePointXYZ refCenter, IReferencePointXYZ refStart, IReferencePointXYZ refEnd, PlaneXYZ basePlane, bool rightHandRule, bool display, bool @fixed, EntityHeaderProperties headerProperties)
         {
             IFigurePrimitiveXYZ result = null;
             setHeaderProperties(headerProperties);
-            IReferencePointXYZ narrowCenter = (IReferencePointXYZ)orb.narrow((IRemote)refCenter);
-            IReferencePointXYZ narrowStart = (IReferencePointXYZ)orb.narrow((IRemote)refStart);
-            IReferencePointXYZ narrowEnd = (IReferencePointXYZ)orb.narrow((IRemote)refEnd);
-            result = !narrowCenter.getPoint().Equals(narrowStart.getPoint()) && !narrowEnd.getPoint().Equals(narrowStart.getPoint()) ? (IFigurePrimitiveXYZ)implementNewCircularArcPrimitive(null, narrowCenter, narrowStart, narrowEnd, basePlane, rightHandRule, display, @fixed) : (IFigurePrimitiveXYZ)null;
-            return (IFigurePrimitiveXYZ)result;
+            IReferencePointXYZ narrowCenter = (IReferencePointXYZ)orb.narrow(refCenter);
+            IReferencePointXYZ narrowStart = (IReferencePointXYZ)orb.narrow(refStart);
+            IReferencePointXYZ narrowEnd = (IReferencePointXYZ)orb.narrow(refEnd);
+            result = !narrowCenter.getPoint().Equals(narrowStart.getPoint()) && !narrowEnd.getPoint().Equals(narrowStart.getPoint()) ? implementNewCircularArcPrimitive(null, narrowCenter, narrowStart, narrowEnd, basePlane, rightHandRule, display, @fixed) : (IFigurePrimitiveXYZ)null;
+            return result;
         }
 
         /// <summary>
@@ -463,8 +463,8 @@ namespace com.renvonix.design.server.sketchXYZ
         public virtual IDimensionPrimitiveXYZ newCircularDimension(CircularDimensionXYZ dimension, IReferenceCircleXYZ refCircle, IReferencePointXYZ refCenter, bool makeDriving)
         {
             IDimensionPrimitiveXYZ result = null;
-            IReferenceCircleXYZ narrowCircle = (IReferenceCircleXYZ)orb.narrow((IRemote)refCircle);
-            IReferencePointXYZ narrowCenter = (IReferencePointXYZ)orb.narrow((IRemote)refCenter);
+            IReferenceCircleXYZ narrowCircle = (IReferenceCircleXYZ)orb.narrow(refCircle);
+            IReferencePointXYZ narrowCenter = (IReferencePointXYZ)orb.narrow(refCenter);
             openChangeTransaction();
             this.hookupDefaultDimStyleForDimension(dimension);
             DimensionPrimitiveXYZ dimPrim = null;
@@ -475,7 +475,7 @@ namespace com.renvonix.design.server.sketchXYZ
             bool isRadial = circularUV.isRadial();
             // The radius is read from the un-narrowed argument, while the holders and constraints
             // use the narrowed circle.
-            double radValue = ((CircularFigureXYZ)refCircle.getCircle()).getRadius();
+            double radValue = refCircle.getCircle().getRadius();
             double diaValue = radValue * 2;
             DoubleParameter param = makeDriving ? this.recordAddDoubleParameter(isRadial ? radValue : diaValue) : null;
             ConstraintCircularXYZ c = makeDriving ? isRadial ? this.recordConstrainRadius(narrowCircle, radValue) : this.recordConstrainDiameter(narrowCircle, diaValue) : null;
@@ -483,8 +483,8 @@ namespace com.renvonix.design.server.sketchXYZ
             evaluateDefinition();
             closeChangeTransaction();
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_28"));
-            result = (IDimensionPrimitiveXYZ)dimPrim;
-            return (IDimensionPrimitiveXYZ)result;
+            result = dimPrim;
+            return result;
         }
 
         /// <summary>
@@ -494,8 +494,8 @@ namespace com.renvonix.design.server.sketchXYZ
         /// </summary>
         public virtual IReferencePointXYZ newCoincidentPoint(IReferenceFigureXYZ refFigure1, IReferenceFigureXYZ refFigure2, PointXYZ point, bool leaveConstrained)
         {
-            IReferenceFigureXYZ narrowFigure1 = (IReferenceFigureXYZ)orb.narrow((IRemote)refFigure1);
-            IReferenceFigureXYZ narrowFigure2 = (IReferenceFigureXYZ)orb.narrow((IRemote)refFigure2);
+            IReferenceFigureXYZ narrowFigure1 = (IReferenceFigureXYZ)orb.narrow(refFigure1);
+            IReferenceFigureXYZ narrowFigure2 = (IReferenceFigureXYZ)orb.narrow(refFigure2);
             ConstraintContextXYZ context = sketch.getConstraintContext();
             IReferencePointXYZ newPoint = context.newReferencePoint(point);
             bool isFixed1 = false;
@@ -577,7 +577,7 @@ namespace com.renvonix.design.server.sketchXYZ
             {
                 closeChangeTransaction();
             }
-            return (IReferencePointXYZ)newPoint;
+            return newPoint;
         }
 
         public virtual Sequence newCopyPrimitives(Sequence originalPrimitives, bool maintainHorizontalAndVerticalConstraints, bool maintainFixedConstraints)
@@ -593,10 +593,10 @@ namespace com.renvonix.design.server.sketchXYZ
         {
             IFigurePrimitiveXYZ result = null;
             setHeaderProperties(headerProperties);
-            IReferencePointXYZ narrowStart = (IReferencePointXYZ)orb.narrow((IRemote)refStart);
-            IReferencePointXYZ narrowEnd = (IReferencePointXYZ)orb.narrow((IRemote)refEnd);
-            result = !narrowStart.getPoint().Equals(narrowEnd.getPoint()) ? (IFigurePrimitiveXYZ)implementNewLinePrimitive(narrowStart, narrowEnd, display, @fixed) : (IFigurePrimitiveXYZ)null;
-            return (IFigurePrimitiveXYZ)result;
+            IReferencePointXYZ narrowStart = (IReferencePointXYZ)orb.narrow(refStart);
+            IReferencePointXYZ narrowEnd = (IReferencePointXYZ)orb.narrow(refEnd);
+            result = !narrowStart.getPoint().Equals(narrowEnd.getPoint()) ? implementNewLinePrimitive(narrowStart, narrowEnd, display, @fixed) : (IFigurePrimitiveXYZ)null;
+            return result;
         }
 
         /// <summary>
@@ -606,8 +606,8 @@ namespace com.renvonix.design.server.sketchXYZ
         public virtual IDimensionPrimitiveXYZ newCartesianDimension(LinearDimensionXYZ dimension, IReferenceFigureXYZ refStartFigure, IReferenceFigureXYZ refEndFigure, IReferencePointXYZ refStartPoint, IReferencePointXYZ refEndPoint, bool makeDriving)
         {
             IDimensionPrimitiveXYZ result = null;
-            result = (IDimensionPrimitiveXYZ)newCartesianDimension(dimension, (IDoubleParameter)null, refStartFigure, refEndFigure, refStartPoint, refEndPoint, makeDriving);
-            return (IDimensionPrimitiveXYZ)result;
+            result = newCartesianDimension(dimension, null, refStartFigure, refEndFigure, refStartPoint, refEndPoint, makeDriving);
+            return result;
         }
         #endregion
     }

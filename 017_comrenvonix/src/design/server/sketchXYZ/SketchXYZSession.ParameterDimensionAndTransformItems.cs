@@ -67,9 +67,9 @@ namespace com.renvonix.design.server.sketchXYZ
                 this.session = session;
                 // Calling getClass on a null session raises an exception, so a null session fails
                 // here at construction rather than later when the item is applied.
-                if (null == (object)session)
+                if (null == session)
                 {
-                    ObjectImpl.getClass((object)session);
+                    ObjectImpl.getClass(session);
                 }
                 this.constraintPair = constraintPair;
                 this.referenceFigure = referenceFigure;
@@ -88,14 +88,14 @@ namespace com.renvonix.design.server.sketchXYZ
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone()
             {
-                ObjectImpl.clone((System.Object) this);
+                ObjectImpl.clone(this);
                 return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                return ObjectImpl.jloToString((System.Object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
 		//Undoable addition of a parameter
@@ -135,9 +135,9 @@ namespace com.renvonix.design.server.sketchXYZ
                 this.session = session;
                 // A null session fails here at construction, before implementNew or
                 // implementRemove could use it.
-                if (null == (object)session)
+                if (null == session)
                 {
-                    ObjectImpl.getClass((object)session);
+                    ObjectImpl.getClass(session);
                 }
                 this.parameter = parameter;
                 this.engineeringSession = engineeringSession;
@@ -146,14 +146,14 @@ namespace com.renvonix.design.server.sketchXYZ
             [JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone()
             {
-                ObjectImpl.clone((System.Object) this);
+                ObjectImpl.clone(this);
                 return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                return ObjectImpl.jloToString((System.Object) this);
+                return ObjectImpl.jloToString(this);
             }
 
             [JavaFlags(32), InnerAttribute]
@@ -172,9 +172,9 @@ namespace com.renvonix.design.server.sketchXYZ
                 {
                     this.item = item;
                     // A null item fails here, so restore always has an item to work with.
-                    if (null == (object)item)
+                    if (null == item)
                     {
-                        ObjectImpl.getClass((object)item);
+                        ObjectImpl.getClass(item);
                     }
                 }
 
@@ -189,14 +189,14 @@ namespace com.renvonix.design.server.sketchXYZ
 				[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
                 public override System.Object MemberwiseClone()
                 {
-                    ObjectImpl.clone((System.Object) this);
+                    ObjectImpl.clone(this);
                     return base.MemberwiseClone();
                 }
 
 				[JavaFlags(4227073)]
                 public override System.String ToString()
                 {
-                    return ObjectImpl.jloToString((System.Object) this);
+                    return ObjectImpl.jloToString(this);
                 }
             }
         }
@@ -225,7 +225,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 com.renvonix.parametrics.IParameter parameter = this.dimensionPrimitive.getParameter();
                 // A dimension primitive may have no parameter; only an existing one is removed
                 // from the design session.
-                if (null != (object) parameter)
+                if (null != parameter)
                 {
                     ((com.renvonix.engineering.server.EngineeringSession)this.session.designSession).removeParameter(parameter);
                 }
@@ -239,7 +239,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 // The parameter is restored before the dimension primitive, the reverse of apply,
                 // so the primitive comes back with its parameter already present.
                 com.renvonix.parametrics.IParameter parameter = this.dimensionPrimitive.getParameter();
-                if (null != (object) parameter)
+                if (null != parameter)
                 {
                     ((com.renvonix.engineering.server.EngineeringSession)this.session.designSession).restoreParameter(
                         parameter);
@@ -257,9 +257,9 @@ namespace com.renvonix.design.server.sketchXYZ
             public RemoveDimensionItem(SketchXYZSession session, DimensionPrimitiveXYZ dimensionPrimitive)
             {
                 this.session = session;
-                if (null == (object)session)
+                if (null == session)
                 {
-                    ObjectImpl.getClass((object)session);
+                    ObjectImpl.getClass(session);
                 }
                 this.dimensionPrimitive = dimensionPrimitive;
             }
@@ -275,14 +275,14 @@ namespace com.renvonix.design.server.sketchXYZ
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone()
             {
-                ObjectImpl.clone((System.Object) this);
+                ObjectImpl.clone(this);
                 return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                return ObjectImpl.jloToString((System.Object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
         //Undoable addition of a dependent radius holder
@@ -322,9 +322,9 @@ namespace com.renvonix.design.server.sketchXYZ
             public DependentRadiusHolderItem(SketchXYZSession session, com.renvonix.constraint.IReferenceCircleXYZ referenceCircle, com.renvonix.geometry.IDoubleValueHolder radiusHolder)
             {
                 this.session = session;
-                if (null == (object)session)
+                if (null == session)
                 {
-                    ObjectImpl.getClass((object)session);
+                    ObjectImpl.getClass(session);
                 }
                 this.referenceCircle = referenceCircle;
                 this.radiusHolder = radiusHolder;
@@ -341,14 +341,14 @@ namespace com.renvonix.design.server.sketchXYZ
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone()
             {
-                ObjectImpl.clone((System.Object) this);
+                ObjectImpl.clone(this);
                 return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                return ObjectImpl.jloToString((System.Object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
         //Undoable addition of a dimension primitive driven by a constraint
@@ -380,7 +380,7 @@ namespace com.renvonix.design.server.sketchXYZ
             com.renvonix.engineering.DimensionAnnotation annotation = this.dimensionPrimitive.getDimension().getMeasurementAnnotation();
             // A dimension may have no measurement annotation; then only the dimension style is
             // set.
-            if (null != (object) annotation)
+            if (null != annotation)
             {
                 annotation.setUnitOptions(this.session.getParameterSession().getUnitOptions());
                 annotation.setDefaultAnnotationOptions(this.session.getParameterSession().getAnnotationOptions());
@@ -413,9 +413,9 @@ namespace com.renvonix.design.server.sketchXYZ
             public AddDimensionItem(SketchXYZSession session, DimensionPrimitiveXYZ dimensionPrimitive, com.renvonix.parametrics.server.Parameter parameter, com.renvonix.engineering.DimensionXYZ dimension, com.renvonix.constraint.server.ConstraintXYZ constraint)
             {
                 this.session = session;
-                if (null == (object)session)
+                if (null == session)
                 {
-                    ObjectImpl.getClass((object)session);
+                    ObjectImpl.getClass(session);
                 }
                 this.dimensionPrimitive = dimensionPrimitive;
                 this.parameter = parameter;
@@ -434,14 +434,14 @@ namespace com.renvonix.design.server.sketchXYZ
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone()
             {
-                ObjectImpl.clone((System.Object) this);
+                ObjectImpl.clone(this);
                 return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                return ObjectImpl.jloToString((System.Object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
         //Undoable constraint between two reference figures
@@ -484,9 +484,9 @@ namespace com.renvonix.design.server.sketchXYZ
             public ConstrainPairItem(SketchXYZSession session, com.renvonix.constraint.server.ConstraintPairXYZ constraintPair, com.renvonix.constraint.IReferenceFigureXYZ firstFigure, com.renvonix.constraint.IReferenceFigureXYZ secondFigure)
             {
                 this.session = session;
-                if (null == (object)session)
+                if (null == session)
                 {
-                    ObjectImpl.getClass((object)session);
+                    ObjectImpl.getClass(session);
                 }
                 this.constraintPair = constraintPair;
                 this.firstFigure = firstFigure;
@@ -504,14 +504,14 @@ namespace com.renvonix.design.server.sketchXYZ
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone()
             {
-                ObjectImpl.clone((System.Object) this);
+                ObjectImpl.clone(this);
                 return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                return ObjectImpl.jloToString((System.Object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
         //Undoable constraint on a sequence of figures
@@ -550,9 +550,9 @@ namespace com.renvonix.design.server.sketchXYZ
             public ConstrainItem(SketchXYZSession session, com.renvonix.constraint.server.ConstraintXYZ constraint, com.fenvovio.jgl.Sequence figures)
             {
                 this.session = session;
-                if (null == (object)session)
+                if (null == session)
                 {
-                    ObjectImpl.getClass((object)session);
+                    ObjectImpl.getClass(session);
                 }
                 this.constraint = constraint;
                 this.figures = figures;
@@ -569,14 +569,14 @@ namespace com.renvonix.design.server.sketchXYZ
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone()
             {
-                ObjectImpl.clone((System.Object) this);
+                ObjectImpl.clone(this);
                 return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                return ObjectImpl.jloToString((System.Object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
         //Takes a definition snapshot on first apply and restores it on unapply
@@ -616,7 +616,7 @@ namespace com.renvonix.design.server.sketchXYZ
                     this.session.restoreDefinitionSnapshot(this.snapshot);
                     // Restoring a snapshot can replace the figures that were selected, so the
                     // selection is cleared with a null select note.
-                    this.session.getObservationContext().newSelectNote((System.Object) null);
+                    this.session.getObservationContext().newSelectNote(null);
                 }
                 return null;
             }
@@ -624,9 +624,9 @@ namespace com.renvonix.design.server.sketchXYZ
             public UndoSnapshotItem(SketchXYZSession session)
             {
                 this.session = session;
-                if (null == (object)session)
+                if (null == session)
                 {
-                    ObjectImpl.getClass((object)session);
+                    ObjectImpl.getClass(session);
                 }
                 // An empty sequence marks that no snapshot has been taken yet; implementApply
                 // depends on this.
@@ -636,14 +636,14 @@ namespace com.renvonix.design.server.sketchXYZ
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone()
             {
-                ObjectImpl.clone((System.Object) this);
+                ObjectImpl.clone(this);
                 return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                return ObjectImpl.jloToString((System.Object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
         //Takes a definition snapshot on first apply and restores it on every later apply
@@ -669,7 +669,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 else
                 {
                     this.session.restoreDefinitionSnapshot(this.snapshot);
-                    this.session.getObservationContext().newSelectNote((System.Object) null);
+                    this.session.getObservationContext().newSelectNote(null);
                 }
                 return null;
             }
@@ -683,9 +683,9 @@ namespace com.renvonix.design.server.sketchXYZ
             public RedoSnapshotItem(SketchXYZSession session)
             {
                 this.session = session;
-                if (null == (object)session)
+                if (null == session)
                 {
-                    ObjectImpl.getClass((object)session);
+                    ObjectImpl.getClass(session);
                 }
                 // An empty sequence marks that no snapshot has been taken yet, so the first apply
                 // captures one.
@@ -695,14 +695,14 @@ namespace com.renvonix.design.server.sketchXYZ
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone()
             {
-                ObjectImpl.clone((System.Object) this);
+                ObjectImpl.clone(this);
                 return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                return ObjectImpl.jloToString((System.Object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
         //Undoable removal of a normal or construction figure primitive
@@ -752,9 +752,9 @@ namespace com.renvonix.design.server.sketchXYZ
             public RemovePrimitiveItem(SketchXYZSession session, FigurePrimitiveXYZ primitive)
             {
                 this.session = session;
-                if (null == (object)session)
+                if (null == session)
                 {
-                    ObjectImpl.getClass((object)session);
+                    ObjectImpl.getClass(session);
                 }
                 this.primitive = primitive;
             }
@@ -762,14 +762,14 @@ namespace com.renvonix.design.server.sketchXYZ
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone()
             {
-                ObjectImpl.clone((System.Object) this);
+                ObjectImpl.clone(this);
                 return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                return ObjectImpl.jloToString((System.Object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
         //Undoable start of a reference figure transform
@@ -808,9 +808,9 @@ namespace com.renvonix.design.server.sketchXYZ
             public StartTransformItem(SketchXYZSession session, com.renvonix.constraint.IReferenceFigureXYZ referenceFigure, com.renvonix.geometry.PointXYZ point)
             {
                 this.session = session;
-                if (null == (object)session)
+                if (null == session)
                 {
-                    ObjectImpl.getClass((object)session);
+                    ObjectImpl.getClass(session);
                 }
                 this.referenceFigure = referenceFigure;
                 this.point = point;
@@ -827,14 +827,14 @@ namespace com.renvonix.design.server.sketchXYZ
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone()
             {
-                ObjectImpl.clone((System.Object) this);
+                ObjectImpl.clone(this);
                 return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                return ObjectImpl.jloToString((System.Object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
         //Undoable stop of a reference figure transform
@@ -874,9 +874,9 @@ namespace com.renvonix.design.server.sketchXYZ
             public StopTransformItem(SketchXYZSession session, com.renvonix.constraint.IReferenceFigureXYZ referenceFigure, com.renvonix.geometry.PointXYZ point)
             {
                 this.session = session;
-                if (null == (object)session)
+                if (null == session)
                 {
-                    ObjectImpl.getClass((object)session);
+                    ObjectImpl.getClass(session);
                 }
                 this.referenceFigure = referenceFigure;
                 this.point = point;
@@ -893,14 +893,14 @@ namespace com.renvonix.design.server.sketchXYZ
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public virtual System.Object MemberwiseClone()
             {
-                ObjectImpl.clone((System.Object) this);
+                ObjectImpl.clone(this);
                 return base.MemberwiseClone();
             }
 
 			[JavaFlags(4227073)]
             public override System.String ToString()
             {
-                return ObjectImpl.jloToString((System.Object) this);
+                return ObjectImpl.jloToString(this);
             }
         }
     }

@@ -92,7 +92,7 @@ namespace com.renvonix.design.server.sketchXYZ {
                 // An axis without a stored line gets one built from the axis itself before it is
                 // transformed.
                 LineXYZ line = (axis.getLine() != null) ? axis.getLine() : newLineForAxis(axis);
-                line = (LineXYZ) targetProxy.getTransform().transform(line);
+                line = targetProxy.getTransform().transform(line);
                 if (line != null) {
                     PointXYZ start = line.getStart();
                     PointXYZ end = line.getEnd();
@@ -139,7 +139,7 @@ namespace com.renvonix.design.server.sketchXYZ {
                 // The primitive's source is the geometry producer when one was made (edge with a
                 // pick point, or sketch block), otherwise the target proxy. The caller's
                 // rememberAssociation is passed on unchanged.
-                setPrimitiveSource(primitive, (producer != null ? (object) producer : targetProxy), rememberAssociation, isHelper);
+                setPrimitiveSource(primitive, (producer != null ? producer : targetProxy), rememberAssociation, isHelper);
             }
 
             return primitive;
@@ -216,7 +216,7 @@ namespace com.renvonix.design.server.sketchXYZ {
             refCircle = (IReferenceCircleXYZ) orb.narrow(refCircle);
 
             com.renvonix.constraint.server.ConstraintContextXYZ constraintContext = sketch.getConstraintContext();
-            com.renvonix.constraint.server.ConstraintCircularXYZ testCircular = constraintContext.newRadiusConstraint(((CircularFigureXYZ) refCircle.getCircle()).getRadius());
+            com.renvonix.constraint.server.ConstraintCircularXYZ testCircular = constraintContext.newRadiusConstraint(refCircle.getCircle().getRadius());
 
             int result = testCircular.check(refCircle);
 
@@ -376,7 +376,7 @@ namespace com.renvonix.design.server.sketchXYZ {
         public virtual IFigurePrimitiveXYZ findNodePrimitive(IReferencePointXYZ refPoint) {
             // The first related primitive whose figure is a node is returned; null when there is
             // none.
-            ForwardIterator iterator = ((Sequence) findPrimitivesRelatedTo(refPoint)).start();
+            ForwardIterator iterator = findPrimitivesRelatedTo(refPoint).start();
 
             while (iterator.hasMoreElements()) {
                 object item = iterator.nextElement();

@@ -313,7 +313,7 @@ namespace com.renvonix.design.server.sketchXYZ
 							com.fenvovio.jgl.ForwardIterator cons=constraints.start();
 							while (!cons.atEnd())
 							{
-								recordRemoveConstraint((com.renvonix.constraint.server.ConstraintXYZ) (System.Object) cons.@get());
+								recordRemoveConstraint((com.renvonix.constraint.server.ConstraintXYZ)cons.@get());
 								cons.advance();
 							}
 						}
@@ -474,7 +474,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			
 			// The previous value is captured before setting, as the equation when the parameter
 			// has one, otherwise the plain value, so the caller can restore either form.
-			System.Object oldValue=(dimensionParameter.hasEquation())?(System.Object) dimensionParameter.getEquation():(System.Object) dimensionParameter.getValue();
+			System.Object oldValue=(dimensionParameter.hasEquation())? dimensionParameter.getEquation() : dimensionParameter.getValue();
 			session.setParameterValue(dimensionParameter, value);
 			
 			// With an outer transaction still open, cached dimension data is reset and the context

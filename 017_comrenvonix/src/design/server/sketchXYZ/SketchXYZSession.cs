@@ -77,7 +77,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		}
 
 		private SketchXYZSession(IEngineeringSessionBroker broker, DesignSession designSession, DesignSketchXYZ inputDesignSketch)
-			: base((ICollaborationSessionAgent)broker, 0)
+			: base(broker, 0)
 		{
 			observable = new SketchXYZObservable(this);
 
@@ -116,9 +116,9 @@ namespace com.renvonix.design.server.sketchXYZ
 			Sequence normals = sketch.getNormalPrimitives();
 			Sequence constructions = sketch.getConstructionPrimitives();
 			if (normals != null)
-				Applying.forEach((Container)normals, tmp);
+				Applying.forEach(normals, tmp);
 			if (constructions != null)
-				Applying.forEach((Container)constructions, tmp);
+				Applying.forEach(constructions, tmp);
 		}
 
 		/// <summary>Whether a primitive change can be redone.</summary>
@@ -187,18 +187,18 @@ namespace com.renvonix.design.server.sketchXYZ
 			// The set keeps the order in which points were first found, so the later orphan check
 			// visits them in a repeatable order.
 			InsertionOrderedSet orphanedSecondaryPoints = new InsertionOrderedSet(this);
-			for (ForwardIterator it0 = removedPrimitives.start(); ((java.util.Enumeration)it0).hasMoreElements(); it0.advance())
+			for (ForwardIterator it0 = removedPrimitives.start(); it0.hasMoreElements(); it0.advance())
 			{
 				PrimitiveXYZ primitive = (PrimitiveXYZ)it0.get();
 				Sequence figures = primitive.getReferenceFigures();
-				for (ForwardIterator it1 = figures.start(); ((java.util.Enumeration)it1).hasMoreElements(); it1.advance())
+				for (ForwardIterator it1 = figures.start(); it1.hasMoreElements(); it1.advance())
 				{
 					object figureEntry = it1.get();
 					if (figureEntry is com.renvonix.dcm.ApplicationPointXYZ)
 					{
 						com.renvonix.dcm.ApplicationPointXYZ pointXYZ = (com.renvonix.dcm.ApplicationPointXYZ)figureEntry;
-						Sequence constraints = findExternalConstraints((com.renvonix.constraint.IReferenceFigureXYZ)pointXYZ);
-						for (ForwardIterator it2 = constraints.start(); ((java.util.Enumeration)it2).hasMoreElements(); it2.advance())
+						Sequence constraints = findExternalConstraints(pointXYZ);
+						for (ForwardIterator it2 = constraints.start(); it2.hasMoreElements(); it2.advance())
 						{
 							com.renvonix.constraint.server.ConstraintXYZ constraint = (com.renvonix.constraint.server.ConstraintXYZ)it2.get();
 							if (constraint is ConstraintPairXYZ)
@@ -212,10 +212,10 @@ namespace com.renvonix.design.server.sketchXYZ
 									// The pair holds two points; whichever one is not the point on
 									// the removed figure is the secondary point that may be left
 									// orphaned.
-									if (refFigures.front() != (object)pointXYZ)
-										orphanedSecondaryPoints.add((object)refFigures.front());
+									if (refFigures.front() != pointXYZ)
+										orphanedSecondaryPoints.add(refFigures.front());
 									else
-										orphanedSecondaryPoints.add((object)refFigures.back());
+										orphanedSecondaryPoints.add(refFigures.back());
 								}
 							}
 						}
@@ -241,7 +241,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			Array constraintSymbols = new com.fenvovio.jgl.Array();
 			for (ForwardIterator iter = collection.start(); !iter.atEnd(); )
 			{
-				object collectionEntry = ((java.util.Enumeration)iter).nextElement();
+				object collectionEntry = iter.nextElement();
 				if (collectionEntry is FigurePrimitiveXYZ)
 					objectArray.add(collectionEntry);
 				else if (collectionEntry is DimensionPrimitiveXYZ)
@@ -264,16 +264,16 @@ namespace com.renvonix.design.server.sketchXYZ
 
 			Sequence seq = new com.fenvovio.jgl.Array();
 			Sequence objs = sketch.getNormalPrimitives();
-			for (ForwardIterator iter2 = objs.start(); ((java.util.Enumeration)iter2).hasMoreElements(); iter2.advance())
+			for (ForwardIterator iter2 = objs.start(); iter2.hasMoreElements(); iter2.advance())
 			{
 				PrimitiveXYZ primitive = (PrimitiveXYZ)iter2.get();
 				// A node is removed with its deleted figures only when it has a source, its
 				// primary reference point is held by fewer than three references, and that point
 				// was paired with a removed figure's point by a type 6 constraint pair.
-				if (primitive.getSource() != null && primitive.getFigure() is NodeXYZ && ((com.renvonix.dcm.ApplicationGeometryXYZ)primitive.getPrimaryReferenceFigure()).getReferenceCount() < 3 && orphanedSecondaryPoints.contains((object)primitive.getPrimaryReferenceFigure()))
+				if (primitive.getSource() != null && primitive.getFigure() is NodeXYZ && ((com.renvonix.dcm.ApplicationGeometryXYZ)primitive.getPrimaryReferenceFigure()).getReferenceCount() < 3 && orphanedSecondaryPoints.contains(primitive.getPrimaryReferenceFigure()))
 				{
 					// This is an orphaned node.
-					seq.add((object)primitive);
+					seq.add(primitive);
 				}
 			}
 
@@ -559,7 +559,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					{
 						for (ForwardIterator it = getSketch().getConstructionPrimitives().start(); !it.atEnd(); )
 						{
-							PrimitiveXYZ otherPrim = (PrimitiveXYZ)((java.util.Enumeration)it).nextElement();
+							PrimitiveXYZ otherPrim = (PrimitiveXYZ)it.nextElement();
 							object otherSource = otherPrim.getSource();
 							if (otherPrim.isHelper())
 							{
@@ -580,7 +580,7 @@ namespace com.renvonix.design.server.sketchXYZ
 									Sequence proxies = producer.getAllProxies();
 									for (ForwardIterator proxyIt = proxies.start(); !proxyIt.atEnd(); )
 									{
-										object otherSourceProxy = ((java.util.Enumeration)proxyIt).nextElement();
+										object otherSourceProxy = proxyIt.nextElement();
 										if (proxy.Equals(otherSourceProxy))
 										{
 											string primitiveId = producer.getPrimitiveId();
@@ -646,7 +646,7 @@ namespace com.renvonix.design.server.sketchXYZ
 					{
 						for (ForwardIterator it = getSketch().getConstructionPrimitives().start(); ! it.atEnd(); )
 						{
-							PrimitiveXYZ otherPrim = (PrimitiveXYZ)((java.util.Enumeration)it).nextElement();
+							PrimitiveXYZ otherPrim = (PrimitiveXYZ)it.nextElement();
 							if (otherPrim.isHelper())
 							{
 								object otherSource = otherPrim.getSource();
@@ -749,7 +749,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			else if (source is com.renvonix.topology.IVertex)
 			{
 				com.renvonix.topology.IVertex vertex = (com.renvonix.topology.IVertex)source;
-				VertexPointInfoHolder infoHolder = new VertexPointInfoHolder(member, (IRemote)(com.renvonix.topology.IVertex)source);
+				VertexPointInfoHolder infoHolder = new VertexPointInfoHolder(member, (com.renvonix.topology.IVertex)source);
 				point = designSession.getGeometryProducer(infoHolder);
 			}
 			else if (source is com.renvonix.engineering.IBlockPrimitive)
@@ -778,7 +778,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			else if (source is IDesignPoint)
 			{
 				IDesignPoint point3d = (IDesignPoint)source;
-				VertexPointInfoHolder infoHolder = new VertexPointInfoHolder(member, (IRemote)point3d);
+				VertexPointInfoHolder infoHolder = new VertexPointInfoHolder(member, point3d);
 				point = designSession.getGeometryProducer(infoHolder);
 			}
 
