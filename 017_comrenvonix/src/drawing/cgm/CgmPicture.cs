@@ -119,7 +119,7 @@ namespace com.renvonix.drawing.cgm {
                 double[] res = new double[r * 2 + 2];
                 double[] tmppts = new double[cp];
                 for (int i = 0; i <= r; i++) {
-                    double u = ((double)i) / ((double)r);
+                    double u = i / ((double)r);
                     double v = 1.0;
                     int s = 0;
                     while (s < cp) {

@@ -10,9 +10,9 @@ namespace com.renvonix.drawing.cgm
 	[com.ms.vjsharp.cor.JavaFlags(1544)]
 	public interface Visibility
 	{
-		public const System.Int32 HIDDEN = (System.Int32)0;
-		public const System.Int32 STEALTH = (System.Int32)1;
-		public const System.Int32 TRANSPARENT = (System.Int32)2;
-		public const System.Int32 SHOW = (System.Int32)3;
+		public const System.Int32 HIDDEN = 0;
+		public const System.Int32 STEALTH = 1;
+		public const System.Int32 TRANSPARENT = 2;
+		public const System.Int32 SHOW = 3;
 	}
 }

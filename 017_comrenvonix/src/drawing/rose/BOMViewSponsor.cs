@@ -31,8 +31,8 @@ namespace com.renvonix.drawing.rose
 			base.exportObject(entity, source);
 			BOMView bV = (BOMView) source;
 			
-			entity.putInteger((int)bV.getFirstRow(), "firstRow");
-			entity.putInteger((int)bV.getLastRow(), "lastRow");
+			entity.putInteger(bV.getFirstRow(), "firstRow");
+			entity.putInteger(bV.getLastRow(), "lastRow");
 			entity.putBoolean(bV.getVisible(), "isVisible");
 			entity.putObject(getExportObject(bV.getSourceVersion()), "repoVersionReference");
 			
@@ -41,7 +41,7 @@ namespace com.renvonix.drawing.rose
 			if (!repositoryIOOperation())
 			{
 				entity.putObject(getExportObject(bV.getBOMTable()), "bomTable");
-				entity.putObject(getExportObject(((IWorkspace) ((BomTable) bV.getBOMTable()).getOwner()).getProperties()), "properties");
+				entity.putObject(getExportObject(((BomTable)bV.getBOMTable()).getOwner().getProperties()), "properties");
 			}
 			else
 			{

@@ -80,7 +80,7 @@ namespace com.renvonix.drawing.rose
 			DetailViewAnnotation annotation = new DetailViewAnnotation(getAnnotationOptions(),
 																getDetailingOptions(),
 																getImportedHeaderProperties(entity),
-																(FigureUV)circle,
+                                                                circle,
 																position,
 																leaderLength,
 																name);

@@ -83,7 +83,7 @@ namespace com.renvonix.drawing.rose
 
 				}
 
-				RoseAggregate adaptersAggregate = outerSponsor.newExportAggregate("DrawingDimensionAdapter", (Sequence)importingEntityArray);
+				RoseAggregate adaptersAggregate = outerSponsor.newExportAggregate("DrawingDimensionAdapter", importingEntityArray);
 				newExportObject.putAggregate(adaptersAggregate, "drawingDimensionAdapters");
 				aggregate.addObject(newExportObject);
 			}
@@ -95,7 +95,7 @@ namespace com.renvonix.drawing.rose
 				// at construction.
 				if (sponsor == null)
 				{
-					 ObjectImpl.getClass((System.Object)sponsor);
+					 ObjectImpl.getClass(sponsor);
 				}
 				stepConverter = converter;
 			}
@@ -133,7 +133,7 @@ namespace com.renvonix.drawing.rose
 			ForwardIterator iter = newDrawing.getDimensionPoolMap().start();
 			while (!iter.atEnd())
 			{
-				((Container)sequence).add(iter.nextElement());
+                sequence.add(iter.nextElement());
 			}
 			STEPConverter converter = getConverter();
 			RoseAggregate aggregate = newExportAggregate("DimensionPool", sequence, new DimensionPoolAggregateFunction(this, converter));

@@ -31,7 +31,7 @@ namespace com.renvonix.drawing.rose {
             entity.putBoolean(drawingView.showExplodedViewAuxData(), "showExplodedViewAuxData");
             entity.putString(drawingView.getViewTitle(), "viewTitle");
             entity.putBoolean(drawingView.showViewTitle(), "showViewTitle");
-            entity.putBoolean(((SheetInhabitant)(drawingView)).getVisible(), "isVisible");
+            entity.putBoolean(drawingView.getVisible(), "isVisible");
             entity.putAggregate(this.newExportAggregate("ProjectedSegmentPropertyAdapter", drawingView.getEdgeSegmentPropertyAdapters()), "segmentPropertyAdapters");
             entity.putInteger(drawingView.getActiveConfigurationID(), "viewActiveConfigurationID");
             // The stored flag is the inverse of the view's value, because XOR with true negates
@@ -130,7 +130,7 @@ namespace com.renvonix.drawing.rose {
                 ForwardIterator proxies = hiddenProxies.start();
                 while (proxies.hasMoreElements()) {
                     com.renvonix.design.server.MemberSlave val = ((com.renvonix.design.server.MemberSlave)(proxies.get()));
-                    PartInstancePropertyAdapter ipAdapter = new PartInstancePropertyAdapter(val, false, ((com.renvonix.engineering.Hatch)(null)));
+                    PartInstancePropertyAdapter ipAdapter = new PartInstancePropertyAdapter(val, false, null);
                     instanceSequence.add(ipAdapter);
                     proxies.advance();
                 }

@@ -130,11 +130,11 @@ namespace com.renvonix.drawing.rose {
                 bomWorkspace.setProperties(((com.renvonix.utils.Profile)(this.getImportObject(profileEntity))));
             }
             else {
-                string name = ((string)(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(bomWorkspace.getProperty("name"))));
-                bomWorkspace.setProperty("name", ((object)((name == null) 
-                                ? "UNNAMED" 
-                                : name)));
-                bomWorkspace.setProperty("secureObjectType", ((object)(new java.lang.Integer(64))));
+                string name = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(bomWorkspace.getProperty("name"));
+                bomWorkspace.setProperty("name", (name == null)
+                                ? "UNNAMED"
+                                : name);
+                bomWorkspace.setProperty("secureObjectType", new java.lang.Integer(64));
             }
         }
     }

@@ -131,7 +131,7 @@ namespace com.renvonix.drawing.rose {
             self.nextVersion = null;
             DrawingWorkspaceSponsor.workspace = DrawingWorkspace.newImportDrawingWorkspace(newVersion);
             // The default units are always forced to millimetres, whatever the file stored.
-            DrawingWorkspaceSponsor.profile.setValue("Default Units", ((object)(com.renvonix.engineering.DelimiterSet.MILLIMETERS_STRING)));
+            DrawingWorkspaceSponsor.profile.setValue("Default Units", engineering.DelimiterSet.MILLIMETERS_STRING);
             DrawingWorkspaceSponsor.workspace.setProperties(DrawingWorkspaceSponsor.profile);
             this.unitOptions = DrawingWorkspaceSponsor.workspace.getUnitOptions();
             this.annotationOptions = DrawingWorkspaceSponsor.workspace.getAnnotationOptions();
@@ -173,7 +173,7 @@ namespace com.renvonix.drawing.rose {
         }
         
         private void createLegacyDimStyles(com.renvonix.utils.Profile profile, Drawing drawing, DrawingWorkspace workspace) {
-            string stepFileVersion = ((string)(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(profile.getValue("stepFileVersion"))));
+            string stepFileVersion = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(profile.getValue("stepFileVersion"));
             com.renvonix.utils.ProductVersion version = null;
             if ((stepFileVersion != null)) {
                 version = new com.renvonix.utils.ProductVersion(stepFileVersion);

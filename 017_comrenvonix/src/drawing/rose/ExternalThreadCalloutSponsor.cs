@@ -33,8 +33,8 @@ namespace com.renvonix.drawing.rose
 			// NULL_GUID, so an empty guid survives the round trip.
 			String guidstr = threadObj.getDesignMemberGuid().ToString();
 			entity.putString(guidstr, "designMemberGuid");
-			entity.putObject(getExportObject((System.Object) threadObj.getMemberTransform()), "memberTransform");
-			entity.putObject(getExportObject((System.Object) threadObj.getStartCenterRay()), "startCenterRay");
+			entity.putObject(getExportObject(threadObj.getMemberTransform()), "memberTransform");
+			entity.putObject(getExportObject(threadObj.getStartCenterRay()), "startCenterRay");
 			entity.putDouble(threadObj.getMajorDiameter(), "majorDiameter");
 			entity.putDouble(threadObj.getThreadLength(), "threadLength");
 			entity.putString(threadObj.getThreadCalloutString(), "threadCalloutString");

@@ -22,9 +22,9 @@ namespace com.renvonix.drawing.rose
 		{
 			
 			com.renvonix.geometry.HatchSegment hatchSegment = (com.renvonix.geometry.HatchSegment) source;
-			entity.putObject(getExportObject((System.Object) hatchSegment.getAngle()), "angle");
-			entity.putObject(getExportObject((System.Object) hatchSegment.getStartPoint()), "startPoint");
-			entity.putObject(getExportObject((System.Object) hatchSegment.getLinePattern()), "linePattern");
+			entity.putObject(getExportObject(hatchSegment.getAngle()), "angle");
+			entity.putObject(getExportObject(hatchSegment.getStartPoint()), "startPoint");
+			entity.putObject(getExportObject(hatchSegment.getLinePattern()), "linePattern");
 			entity.putDouble(hatchSegment.getDeltaX(), "deltaX");
 			entity.putDouble(hatchSegment.getDeltaY(), "deltaY");
 		}

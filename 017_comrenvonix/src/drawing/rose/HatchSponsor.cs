@@ -24,8 +24,8 @@ namespace com.renvonix.drawing.rose
 		{
 			
 			Hatch hatchObj = (Hatch) source;
-			entity.putObject(getExportObject((System.Object) hatchObj.getHatchPattern()), "hatchPattern");
-			entity.putObject(getExportObject((System.Object) hatchObj.getFigure()), "figure");
+			entity.putObject(getExportObject(hatchObj.getHatchPattern()), "hatchPattern");
+			entity.putObject(getExportObject(hatchObj.getFigure()), "figure");
 			entity.putDouble(hatchObj.getHatchingAngle(), "hatchingAngle");
 			entity.putDouble(hatchObj.getHatchingScale(), "hatchingScale");
 			entity.putInteger(hatchObj.getHatchingColor(), "hatchingColor");

@@ -79,7 +79,7 @@ namespace com.renvonix.drawing.rose
 			entity.putInteger(imageViewObj.getImageType(), "imageType");
 			
 			RepositoryVersionReference version = imageViewObj.getSourceVersion();
-			entity.putObject(getExportObject((System.Object) imageViewObj.getSourceVersion()), "repoVersionReference");
+			entity.putObject(getExportObject(imageViewObj.getSourceVersion()), "repoVersionReference");
 			
 			entity.putBoolean(imageViewObj.getVisible() ^ invisible, "isVisible");
 		}

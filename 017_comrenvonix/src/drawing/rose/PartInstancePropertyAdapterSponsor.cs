@@ -23,8 +23,8 @@ namespace com.renvonix.drawing.rose
 			
 			bool sectionFlag = true; // inverted flag so the value gets through the rose engine
 			com.renvonix.drawing.server.PartInstancePropertyAdapter memberSlaveAdapter = (com.renvonix.drawing.server.PartInstancePropertyAdapter) source;
-			entity.putObject(getExportObject((System.Object) memberSlaveAdapter.getMemberSlave()), "memberSlave");
-			entity.putObject(getExportObject((System.Object) memberSlaveAdapter.getHatch()), "hatch");
+			entity.putObject(getExportObject(memberSlaveAdapter.getMemberSlave()), "memberSlave");
+			entity.putObject(getExportObject(memberSlaveAdapter.getHatch()), "hatch");
 			// isVisible is stored as it is, but canSectionCut is stored XORed with true.
 			entity.putBoolean(memberSlaveAdapter.getIsVisible(), "isVisible");
 			entity.putBoolean(memberSlaveAdapter.canSectionCut() ^ sectionFlag, "canSectionCut");

@@ -27,7 +27,7 @@ namespace com.renvonix.drawing.rose
 			
 			base.exportObject(entity, source);
 			PartialViewAnnotation partialViewAnnotation = (PartialViewAnnotation) source;
-			entity.putObject(getExportObject((System.Object) partialViewAnnotation.getViewDefinitionFigure()), "partialViewFigure");
+			entity.putObject(getExportObject(partialViewAnnotation.getViewDefinitionFigure()), "partialViewFigure");
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -38,7 +38,7 @@ namespace com.renvonix.drawing.rose
 			CompositeFigureUV figure = (CompositeFigureUV) getImportObject(entity.getObject("partialViewFigure"));
 			
 			// The imported composite figure is passed in as a FigureUV.
-			PartialViewAnnotation partialViewAnnotation = new PartialViewAnnotation(annotationOptions, getImportedHeaderProperties(entity), (FigureUV) figure);
+			PartialViewAnnotation partialViewAnnotation = new PartialViewAnnotation(annotationOptions, getImportedHeaderProperties(entity), figure);
 			partialViewAnnotation.setAnchorPoint(getImportedAnchorPoint(entity));
 			partialViewAnnotation.setLeaders(getImportedLeaders(entity));
 			partialViewAnnotation.setHasLeader(getImportedHasLeader(entity));

@@ -28,10 +28,10 @@ namespace com.renvonix.drawing.rose
 			
 			base.exportObject(entity, source);
 			PrincipalView pv = (PrincipalView) source;
-			entity.putObject(getExportObject((System.Object) pv.getSourceVersion()), "repoVersionReference");
+			entity.putObject(getExportObject(pv.getSourceVersion()), "repoVersionReference");
 			entity.putDouble(pv.getAutoExplodeDistance(), "autoExplodeDistance");
 			entity.putBoolean(pv.getIsFrontView(), "isFrontView");
-			entity.putObject(getExportObject((System.Object) pv.getViewTransform()), "viewTransform");
+			entity.putObject(getExportObject(pv.getViewTransform()), "viewTransform");
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]

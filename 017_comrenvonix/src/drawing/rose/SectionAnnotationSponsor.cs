@@ -35,8 +35,8 @@ namespace com.renvonix.drawing.rose
          SectionAnnotation sectionAnnotation = (SectionAnnotation)source;
          // The figure and name are read through the ViewDefinitionProducer interface, and are
          // stored as "sectionLine" and "name".
-         entity.putObject(getExportObject(((ViewDefinitionProducer)sectionAnnotation).getViewDefinitionFigure()), "sectionLine");
-         entity.putString(((ViewDefinitionProducer)sectionAnnotation).getName(), "name");
+         entity.putObject(getExportObject(sectionAnnotation.getViewDefinitionFigure()), "sectionLine");
+         entity.putString(sectionAnnotation.getName(), "name");
          entity.putObject(getExportObject(sectionAnnotation.getStartTextOffset()), "startTextOffset");
          entity.putObject(getExportObject(sectionAnnotation.getEndTextOffset()), "endTextOffset");
       }

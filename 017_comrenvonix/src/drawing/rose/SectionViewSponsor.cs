@@ -47,7 +47,7 @@ namespace com.renvonix.drawing.rose
      // The comparison is by reference, so a key is treated as repeated only when the very same
      // Guid object comes up twice in a row. In that case one entry for it is removed before its
      // value is read again.
-     if ((object)foGuid == (object)prvGuid) { 
+     if (foGuid == prvGuid) { 
       hashMap.remove(foGuid,1);
       huh = (com.fenvovio.jgl.Sequence)hashMap.get(foGuid);
      }
@@ -216,7 +216,7 @@ namespace com.renvonix.drawing.rose
    [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]private SectionViewSponsor outer;
    [com.ms.vjsharp.cor.JavaFlags(4)]
    public override void executeAggregate(com.renvonix.rose.RoseAggregate aggregate, System.Object source) {
-    aggregate.addString(((System.Object)source).ToString());
+    aggregate.addString(source.ToString());
    }
    
    public StringAggregateFunction(SectionViewSponsor sponsor) {

@@ -41,8 +41,8 @@ namespace com.renvonix.drawing.server
                 viewOrigin,
                 viewPlane,
                 activeConfigurationID,
-                ((SheetInhabitant)previousView).getScaleNumerator(),
-                ((SheetInhabitant)previousView).getScaleDenominator(),
+                previousView.getScaleNumerator(),
+                previousView.getScaleDenominator(),
                 viewTitle,
                 showHiddenLines,
                 showTangentEdges,
@@ -137,8 +137,8 @@ namespace com.renvonix.drawing.server
         {
             PlaneXYZ	viewPlane = this.getViewPlane();
 
-            PointXYZ addedPoint = (PointXYZ)viewPlane.normal.asPoint().add(((DrawingView)this).getReferenceView().getPlane().origin);
-            return ((DrawingView)this).getReferenceView().getPlane().mapXYZtoUV(addedPoint).asVector().normalize();
+            PointXYZ addedPoint = viewPlane.normal.asPoint().add(this.getReferenceView().getPlane().origin);
+            return this.getReferenceView().getPlane().mapXYZtoUV(addedPoint).asVector().normalize();
         }
     }
 }

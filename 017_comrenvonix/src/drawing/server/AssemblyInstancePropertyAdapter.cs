@@ -8,7 +8,7 @@ namespace com.renvonix.drawing.server
     /// </summary>
     public class AssemblyInstancePropertyAdapter : DesignInstancePropertyAdapter
     {
-        public AssemblyInstancePropertyAdapter(DesignSubAssemblyMember subAssemblyMember) : base((Member)subAssemblyMember)
+        public AssemblyInstancePropertyAdapter(DesignSubAssemblyMember subAssemblyMember) : base(subAssemblyMember)
         {
         }
 

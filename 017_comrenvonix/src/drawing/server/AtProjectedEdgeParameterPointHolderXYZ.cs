@@ -186,9 +186,9 @@ namespace com.renvonix.drawing.server
                 IDesignAssembly ownerAssembly = (IDesignAssembly)viewOwnerDesign;
                 IDesignMember owningMember = ownerAssembly.getMemberByGuid(memberGuid, true);
                 memberTransform = owningView.getProjectedMemberTransform(owningMember);
-                IEngineeringWorkspace assemblyWorkspace = (IEngineeringWorkspace) viewOwnerDesign.getOwner();
+                IEngineeringWorkspace assemblyWorkspace = viewOwnerDesign.getOwner();
                 double assemblyUnits = assemblyWorkspace.getDefaultUnitConversionFactor();
-                IEngineeringWorkspace partWorkspace = (IEngineeringWorkspace) owningMember.getPart().getOwner();
+                IEngineeringWorkspace partWorkspace = owningMember.getPart().getOwner();
                 double memberPartUnits = partWorkspace.getDefaultUnitConversionFactor();
                 // The scale is the part factor over the assembly factor. For example, a part
                 // factor of 0.001 against an assembly factor of 1 gives a scale of 0.001.
@@ -220,9 +220,9 @@ namespace com.renvonix.drawing.server
                 IDesignAssembly ownerAssembly = (IDesignAssembly)viewOwnerDesign;
                 IDesignMember owningMember = ownerAssembly.getMemberByGuid(memberGuid, true);
                 memberTransform = owningMember.getTransform();
-                IEngineeringWorkspace assemblyWorkspace = (IEngineeringWorkspace) viewOwnerDesign.getOwner();
+                IEngineeringWorkspace assemblyWorkspace = viewOwnerDesign.getOwner();
                 double assemblyUnits = assemblyWorkspace.getDefaultUnitConversionFactor();
-                IEngineeringWorkspace partWorkspace = (IEngineeringWorkspace) owningMember.getPart().getOwner();
+                IEngineeringWorkspace partWorkspace = owningMember.getPart().getOwner();
                 double memberPartUnits = partWorkspace.getDefaultUnitConversionFactor();
                 memberScale = TransformXYZ.newScale(memberPartUnits/assemblyUnits);
 	        }

@@ -661,13 +661,13 @@ namespace com.renvonix.drawing.server
 			int horizontalSize = Windows.GetDeviceCaps(graphics.getHandle(), GraphicsCaps.HORZSIZE);
 			int verticalRes = Windows.GetDeviceCaps(graphics.getHandle(), GraphicsCaps.VERTRES);
 			int verticalSize = Windows.GetDeviceCaps(graphics.getHandle(), GraphicsCaps.VERTSIZE);
-			double horizontalScale = ((double)horizontalRes) / ((double)horizontalSize);
-			double verticalScale = ((double)verticalRes) / ((double)verticalSize);
+			double horizontalScale = horizontalRes / ((double)horizontalSize);
+			double verticalScale = verticalRes / ((double)verticalSize);
 
 			// Result is the screen's pixels-per-inch over its measured pixels-per-millimetre,
 			// divided by 25.4, giving logical-to-physical size per axis; 96 ppi on a 3.78 px/mm
 			// screen gives 1.0.
-			PointUV logicalToPhysicalScale = new PointUV(((double)pixelsPerInch.x / horizontalScale) / 25.4, ((double)pixelsPerInch.y / verticalScale) / 25.4);
+			PointUV logicalToPhysicalScale = new PointUV((pixelsPerInch.x / horizontalScale) / 25.4, (pixelsPerInch.y / verticalScale) / 25.4);
 			graphics.dispose();
 			return logicalToPhysicalScale;
 		}

@@ -17,7 +17,7 @@ namespace com.renvonix.drawing.server {
         private com.renvonix.drawing.server.DrawingView referenceView;
         
         public DependentView(com.renvonix.drawing.server.DrawingView referenceView, com.renvonix.engineering.DetailingOptions detailingOptions, com.renvonix.geometry.PointUV viewOrigin, com.renvonix.geometry.IPlaneProducerXYZ viewPlane, int activeConfigurationID, double scaleNumerator, double scaleDenominator, string viewTitle, bool showHiddenLines, bool showTangentEdges, bool showWithPerspective, bool showViewTitle, bool showExploded, bool showAsFlatPattern, bool showScale) : 
-                base(referenceView.getSheetLocal(), detailingOptions, viewOrigin, viewPlane, ((com.renvonix.drawing.server.SheetInhabitant)(referenceView)).getSourceVersion(), activeConfigurationID, scaleNumerator, scaleDenominator, viewTitle, showHiddenLines, showTangentEdges, showWithPerspective, showViewTitle, showExploded, showAsFlatPattern, showScale) {
+                base(referenceView.getSheetLocal(), detailingOptions, viewOrigin, viewPlane, referenceView.getSourceVersion(), activeConfigurationID, scaleNumerator, scaleDenominator, viewTitle, showHiddenLines, showTangentEdges, showWithPerspective, showViewTitle, showExploded, showAsFlatPattern, showScale) {
             this.referenceView = referenceView;
             // Registers this view with its reference so the reference knows of its dependents; the
             // constructor therefore requires a non-null reference view.
@@ -28,7 +28,7 @@ namespace com.renvonix.drawing.server {
         /// Returns the reference view's plane, not the plane given to the constructor.
         /// </summary>
         public virtual com.renvonix.geometry.PlaneXYZ getViewPlane() {
-            return ((com.renvonix.drawing.server.SheetInhabitant)(referenceView)).getPlane();
+            return referenceView.getPlane();
         }
         
         [JavaFlags(17)]

@@ -29,7 +29,7 @@ namespace com.renvonix.drawing.server {
         public DesignInstancePropertyAdapter(com.renvonix.design.server.Member sourceMember) {
             // The member is narrowed through the Orb before it is wrapped, so the slave holds the
             // local form of a remote reference.
-            this.memberSlave = new MemberSlave(((com.renvonix.design.server.Member)(com.renvonix.net.Orb.getSingleton().narrow(((com.renvonix.net.IRemote)(sourceMember))))));
+            this.memberSlave = new MemberSlave(((com.renvonix.design.server.Member)(com.renvonix.net.Orb.getSingleton().narrow(sourceMember))));
         }
         
         [JavaFlags(4)]

@@ -71,7 +71,7 @@ namespace com.renvonix.drawing.server {
         public override com.fenvovio.jgl.Sequence getDecoratingFigures() {
             com.renvonix.geometry.FigureUV clippingFigure = this.getClippingFigure();
             // Null rather than an empty array when there is no clipping figure.
-            return ((clippingFigure != null) ? ((com.fenvovio.jgl.Array)(new com.fenvovio.jgl.Array(1, clippingFigure))) : null);
+            return ((clippingFigure != null) ? new com.fenvovio.jgl.Array(1, clippingFigure) : null);
         }
         
         public override com.renvonix.topology.ISolidBody getDesignSolidBody(com.renvonix.utils.Guid memberGuid) {
@@ -325,7 +325,7 @@ namespace com.renvonix.drawing.server {
                     java.util.Enumeration edges1;
                     edges1 = remoteReference.getProjectedEdges().elements();
                     while (edges1.hasMoreElements()) {
-                        ProjectedEdge edge = ((ProjectedEdge)((ProjectedEdge)(edges1.nextElement())).copy());
+                        ProjectedEdge edge = ((ProjectedEdge)(edges1.nextElement())).copy();
                         edge.setDrawingView(this);
                         newEdgeSequence.add(edge);
                     }
@@ -338,7 +338,7 @@ namespace com.renvonix.drawing.server {
                         // Each copied vertex is pointed at the copied edge that equals its old
                         // edge, so it refers to edges in this view; if none matches, it keeps its
                         // old edge.
-                        ProjectedVertex vertex = ((ProjectedVertex)((ProjectedVertex)(vertices.nextElement())).copy());
+                        ProjectedVertex vertex = ((ProjectedVertex)(vertices.nextElement())).copy();
                         com.renvonix.drawing.IProjectedEdge vertexEdge = vertex.getProjectedEdge();
                         if ((vertexEdge != null)) {
                             bool foundEdge = false;

@@ -76,7 +76,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator iterator = annotations.start();
 			while (!iterator.atEnd())
 			{
-				AnnotationHolder holder = (AnnotationHolder) ((Enumeration) iterator).nextElement();
+				AnnotationHolder holder = (AnnotationHolder)iterator.nextElement();
 				// object.Equals matches by value when Annotation overrides Equals, and also
 				// matches two nulls. Only the first matching holder is returned.
 				if (object.Equals(holder.getAnnotation(), annotation))
@@ -166,7 +166,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator annosIter = annotations.start();
 			while (!annosIter.atEnd())
 			{
-				AnnotationHolder atn = (AnnotationHolder) ((Enumeration) annosIter).nextElement();
+				AnnotationHolder atn = (AnnotationHolder)annosIter.nextElement();
 				Annotation annotation = atn.getAnnotation();
 				if (annotation != null)
 				{
@@ -177,7 +177,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator redlinesIter = redlines.start();
 			while (!redlinesIter.atEnd())
 			{
-				RedlineHolder red = (RedlineHolder) ((Enumeration) redlinesIter).nextElement();
+				RedlineHolder red = (RedlineHolder)redlinesIter.nextElement();
 				Redline redline = red.getRedline();
 				if (redline != null)
 				{

@@ -28,7 +28,7 @@ namespace com.renvonix.drawing.server
 		private DrawingView view;
 		private Sequence dimensions;
 		
-		public DraftingSession(DrawingSession drawingSession, DrawingSheet sheet, DrawingView view, BlockDefinition definition) : base((IEngineeringSessionServerOnly) drawingSession, definition)
+		public DraftingSession(DrawingSession drawingSession, DrawingSheet sheet, DrawingView view, BlockDefinition definition) : base(drawingSession, definition)
 		{
 			this.drawingSession = drawingSession;
 			this.sheet = sheet;
@@ -76,7 +76,7 @@ namespace com.renvonix.drawing.server
 		
 		public virtual void addDimension(IBlockDimension shiftingDimension)
 		{
-			BlockDimension dimension = (BlockDimension) Orb.getSingleton().narrow((IRemote) shiftingDimension);
+			BlockDimension dimension = (BlockDimension) Orb.getSingleton().narrow(shiftingDimension);
 			view.addDimension(dimension);
 		}
 		
@@ -134,7 +134,7 @@ namespace com.renvonix.drawing.server
 		
 		public virtual IDraftingComponent getActiveDraftingComponent()
 		{
-			return view != null ? (IDraftingComponent) view : sheet;
+			return view != null ? view : sheet;
 		}
 		
 		public virtual IDrawingSession getDrawingSession()
@@ -365,7 +365,7 @@ namespace com.renvonix.drawing.server
 			if (source is IProjectedTopology)
 			{
 				IProjectedTopology projectedTopology = (IProjectedTopology) source;
-				result = newPrimitiveForObject(context, source, (IRemote) projectedTopology.getDrawingView(), projectedTopology.getMemberGuid(), display, rememberAssociation, isHelper);
+				result = newPrimitiveForObject(context, source, projectedTopology.getDrawingView(), projectedTopology.getMemberGuid(), display, rememberAssociation, isHelper);
 				
 			}
 			else
@@ -427,8 +427,8 @@ namespace com.renvonix.drawing.server
 						IDesignMember memberPart = assembly.getMemberByGuid(sourceMemberGuid);
 						designToViewTransform = memberPart.getTransform();
 						
-						double designModelUnitConversionFactor = ((IEngineeringWorkspace) design.getOwner()).getDefaultUnitConversionFactor();
-						double memberModelUnitConversionFactor =  ((IEngineeringWorkspace) memberPart.getPart().getOwner()).getDefaultUnitConversionFactor();
+						double designModelUnitConversionFactor = design.getOwner().getDefaultUnitConversionFactor();
+						double memberModelUnitConversionFactor = memberPart.getPart().getOwner().getDefaultUnitConversionFactor();
 						
 						figureScaleTransform = TransformUV.newScale(memberModelUnitConversionFactor/designModelUnitConversionFactor);
 					}
@@ -505,7 +505,7 @@ namespace com.renvonix.drawing.server
 		
 		public virtual void removeDimension(IBlockDimension selectedDimension, bool isMoving)
 		{
-			BlockDimension blockDimension = (BlockDimension) Orb.getSingleton().narrow((IRemote) selectedDimension);
+			BlockDimension blockDimension = (BlockDimension) Orb.getSingleton().narrow(selectedDimension);
 			internalRemoveDimension(blockDimension, isMoving);
 		}
 		
@@ -707,7 +707,7 @@ namespace com.renvonix.drawing.server
 		
 		public override System.Object getObservationNoteParent()
 		{
-			return view != null ? (System.Object)view : (System.Object)sheet;
+			return view != null ? view : sheet;
 		}
 		
 		public override void recordRemovePrimitive(Primitive primitive, bool removePrimitive)
@@ -783,7 +783,7 @@ namespace com.renvonix.drawing.server
 					bool possibleOverConstrained = false;
 					// The returned old value is the equation when the parameter has one, otherwise
 					// its plain value, so the caller can restore whichever form was in use.
-					System.Object oldValue = !parameter.hasEquation() ? (System.Object) parameter.getValue() : parameter.getEquation();
+					System.Object oldValue = !parameter.hasEquation() ? parameter.getValue() : parameter.getEquation();
 					
 					DesignSession designSession = null;
 					Design design = null;

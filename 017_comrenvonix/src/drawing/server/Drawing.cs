@@ -96,7 +96,7 @@ namespace com.renvonix.drawing.server
 			if (currentVersion.isTemporaryReference())
 				return false;
 			string stepFileVersion = ((string) getWorkspace().getProperty("stepFileVersion"));
-			ProductVersion productVersion = ((stepFileVersion == null) ? ((ProductVersion) null) : new ProductVersion(stepFileVersion));
+			ProductVersion productVersion = ((stepFileVersion == null) ? null : new ProductVersion(stepFileVersion));
 			if (productVersion != null && productVersion.getMajorVersion() < 10)
 			{
 				Sequence sheetList = getSheets();
@@ -243,11 +243,11 @@ namespace com.renvonix.drawing.server
 			while (!iter.atEnd())
 			{
 				// Pool entries are key/value Pairs, and the adapter is the value.
-				DrawingDimensionAdapter adapter = (DrawingDimensionAdapter) ((Pair) ((Enumeration) iter).nextElement()).second;
+				DrawingDimensionAdapter adapter = (DrawingDimensionAdapter) ((Pair)iter.nextElement()).second;
 				if (view.Equals(adapter.getDisplayingView()))
 				{
 					adapter.setDisplayingView(null);
-					((Container) guids).add(adapter.getGuid());
+                    guids.add(adapter.getGuid());
 				}
 			}
 			return guids;
@@ -300,7 +300,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator iter = pool.start();
 			while (!iter.atEnd())
 			{
-				DrawingDimensionAdapter adapter = (DrawingDimensionAdapter) ((Pair) ((Enumeration) iter).nextElement()).second;
+				DrawingDimensionAdapter adapter = (DrawingDimensionAdapter) ((Pair)iter.nextElement()).second;
 				DimensionUV dimension = adapter.getAvailableProjectedDimension(view);
 				if (dimension != null)
 				{
@@ -323,7 +323,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator iter = pool.start();
 			while (!iter.atEnd())
 			{
-				DrawingDimensionAdapter adapter = (DrawingDimensionAdapter) ((Pair) ((Enumeration) iter).nextElement()).second;
+				DrawingDimensionAdapter adapter = (DrawingDimensionAdapter) ((Pair)iter.nextElement()).second;
 				if (adapter.getDisplayingView() == null)
 					unassigned.add(adapter);
 			}
@@ -363,7 +363,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator iter = versions.start();
 			while (!iter.atEnd())
 			{
-				RepositoryVersionReference version = (RepositoryVersionReference) ((Enumeration) iter).nextElement();
+				RepositoryVersionReference version = (RepositoryVersionReference)iter.nextElement();
 				if (version.getRepositoryItemReference().Equals(reference))
 					return version.getRepositoryItemReference();
 			}
@@ -378,16 +378,16 @@ namespace com.renvonix.drawing.server
 			ForwardIterator iter1 = versions.start();
 			while (!iter1.atEnd())
 			{
-				RepositoryVersionReference version = (RepositoryVersionReference) ((Enumeration) iter1).nextElement();
-				if ((String.equals(itemName, ((RepositoryReference) version).getItemName()) && reference.getItemType() == ((RepositoryReference) version).getItemType()))
+				RepositoryVersionReference version = (RepositoryVersionReference)iter1.nextElement();
+				if ((String.equals(itemName, version.getItemName()) && reference.getItemType() == version.getItemType()))
 					return version.getRepositoryItemReference();
 			}
 			string relativeReference = reference.getRelativeItemReference();
 			ForwardIterator iter2 = versions.start();
 			while (!iter2.atEnd())
 			{
-				RepositoryVersionReference version = (RepositoryVersionReference) ((Enumeration) iter2).nextElement();
-				if (String.equals(relativeReference, ((RepositoryReference) version).getItemReference()))
+				RepositoryVersionReference version = (RepositoryVersionReference)iter2.nextElement();
+				if (String.equals(relativeReference, version.getItemReference()))
 					return version.getRepositoryItemReference();
 			}
 			return reference;
@@ -464,7 +464,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator iter = pool.start();
 			while (!iter.atEnd())
 			{
-				DrawingDimensionAdapter adapter = (DrawingDimensionAdapter) ((Pair) ((Enumeration) iter).nextElement()).second;
+				DrawingDimensionAdapter adapter = (DrawingDimensionAdapter) ((Pair)iter.nextElement()).second;
 				DimensionUV dimension = adapter.getNewlyAvailableProjectedDimension(view);
 				if (dimension != null)
 				{
@@ -609,7 +609,7 @@ namespace com.renvonix.drawing.server
 			{
 				// The guids are looked up as pool keys. Guids that are no longer in the pool are
 				// skipped.
-				DrawingDimensionAdapter adapter = (DrawingDimensionAdapter) pool.get(((Enumeration) iter).nextElement());
+				DrawingDimensionAdapter adapter = (DrawingDimensionAdapter) pool.get(iter.nextElement());
 				if (adapter != null)
 					adapter.setDisplayingView(view);
 			}
@@ -658,7 +658,7 @@ namespace com.renvonix.drawing.server
 				ForwardIterator iter = newDimensionPool.start();
 				while (!iter.atEnd())
 				{
-					DrawingDimensionAdapter newAdapter = (DrawingDimensionAdapter) ((Pair) ((Enumeration) iter).nextElement()).second;
+					DrawingDimensionAdapter newAdapter = (DrawingDimensionAdapter) ((Pair)iter.nextElement()).second;
 					DrawingDimensionAdapter oldAdapter = (DrawingDimensionAdapter) oldPool.get(newAdapter.getGuid());
 					newAdapter.reconcile(oldAdapter);
 				}

@@ -150,7 +150,7 @@ namespace com.renvonix.drawing.server
 				drawingSession.applyModifyDimensionStyles(newDimensionStyles, dimensionStyleMap, dimensionStyleSet, null);
 				drawingSession.setActiveSheetNonReplicated(sheet);
 				// A null or empty layer list leaves the session's entity layers unchanged.
-				if ((newEntityLayers != null) && (((Container)newEntityLayers).size() > 0))
+				if ((newEntityLayers != null) && (newEntityLayers.size() > 0))
 				{
 					drawingSession.setEntityLayers(newEntityLayers);
 				}
@@ -171,7 +171,7 @@ namespace com.renvonix.drawing.server
 				// Styles are unapplied with the old style map, the reverse of implementNew's apply
 				// with the new one.
 				drawingSession.unapplyModifyDimensionStyles(oldDimensionStyles, dimensionStyleMap, dimensionStyleSet, null);
-				if ((oldEntityLayers != null) && (((Container)oldEntityLayers).size() > 0))
+				if ((oldEntityLayers != null) && (oldEntityLayers.size() > 0))
 				{
 					drawingSession.setEntityLayers(oldEntityLayers);
 				}
@@ -266,7 +266,7 @@ namespace com.renvonix.drawing.server
 				public override void restore()
 				{
 					item.drawingSession.applyModifyDimensionStyles(item.newDimensionStyles, item.dimensionStyleMap, item.dimensionStyleSet, null);
-					if ((item.newEntityLayers != null) && (((Container)item.newEntityLayers).size() > 0))
+					if ((item.newEntityLayers != null) && (item.newEntityLayers.size() > 0))
 					{
 						item.drawingSession.setEntityLayers(item.newEntityLayers);
 					}
@@ -538,7 +538,7 @@ namespace com.renvonix.drawing.server
 				com.renvonix.utils.IBusyBodyContextObject busyContext = null;
 				// The busy-body context is taken from the base engineering session at apply time
 				// and passed to the view creation.
-				busyContext = ((com.renvonix.engineering.server.EngineeringSession)drawingSession).getBusyBodyContext();
+				busyContext = drawingSession.getBusyBodyContext();
 				drawingSession.implementAddView(sheet, sectionView, true, detailingOptions.autoCreateCenterMarks, detailingOptions.autoCreateCenterLines, detailingOptions.autoCreateBendCenters, detailingOptions.autoCreateHoleCallouts, detailingOptions.autoCreateExternalThreadCallouts, detailingOptions.autoCreateCosmeticThreads, false, detailingOptions.autoProjectDesignDimensions, false, true, finalOption, busyContext);
 			}
 
@@ -615,10 +615,10 @@ namespace com.renvonix.drawing.server
 				// Every view that depends on the section, directly or through others, takes its
 				// projection from it and must be updated too. Entries that are not DrawingViews
 				// are skipped.
-				ForwardIterator iterator = ((Container)sectionView.getAllRecursiveDependentViews()).start();
-				while (((java.util.Enumeration)iterator).hasMoreElements())
+				ForwardIterator iterator = sectionView.getAllRecursiveDependentViews().start();
+				while (iterator.hasMoreElements())
 				{
-					object dependentView = ((java.util.Enumeration)iterator).nextElement();
+					object dependentView = iterator.nextElement();
 					DrawingView drawingView;
 					if (dependentView is DrawingView)
 					{
@@ -639,10 +639,10 @@ namespace com.renvonix.drawing.server
 				drawingSession.getDraftingSessionForComponent(sectionView).removeOutdatedTopologyReferences(true);
 				drawingSession.getObservationContext().newModifyNote(sectionView.getIFigureProducerHolder(), sheet);
 				drawingSession.getObservationContext().newModifyNote(sectionView, sheet);
-				ForwardIterator iterator = ((Container)sectionView.getAllRecursiveDependentViews()).start();
-				while (((java.util.Enumeration)iterator).hasMoreElements())
+				ForwardIterator iterator = sectionView.getAllRecursiveDependentViews().start();
+				while (iterator.hasMoreElements())
 				{
-					object dependentView = ((java.util.Enumeration)iterator).nextElement();
+					object dependentView = iterator.nextElement();
 					DrawingView drawingView;
 					if (dependentView is DrawingView)
 					{

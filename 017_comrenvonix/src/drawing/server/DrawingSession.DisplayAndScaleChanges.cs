@@ -54,7 +54,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		
 		[JavaFlags( 4)]
 		 public override object implementApply()
-		{Drawing workspace = (Drawing) ((Drawing) session.getWorkspace().getOwnedDrawing());
+		{Drawing workspace = (Drawing)session.getWorkspace().getOwnedDrawing();
 			workspace.reorderSheets(newOrder);
 			// The same sheet is made active after both the forward and reverse reorder, so undo
 			// restores the order but not any different sheet that was active before the step.
@@ -68,7 +68,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		
 		[JavaFlags( 4)]
 		 public override object implementUnapply()
-		{Drawing workspace = (Drawing) ((Drawing) session.getWorkspace().getOwnedDrawing());
+		{Drawing workspace = (Drawing)session.getWorkspace().getOwnedDrawing();
 			workspace.reorderSheets(oldOrder);
 			session.setActiveSheet(activeSheet);
 			
@@ -147,7 +147,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4)]
 		 public override object implementUnapply()
 		{bool flag = true;
-			((SheetInhabitant) sheetInhabitant).setVisible(visible ^ flag);
+                sheetInhabitant.setVisible(visible ^ flag);
 			session.getObservationContext().newModifyNote(null, null, IDrawingSession.UPDATEMESHDATA);
 			session.getObservationContext().newModifyNote(inhabitant, inhabitant.getSheet(), IDrawingSession.DONOTREBUILDTHISVIEW);
 			return null;
@@ -364,11 +364,11 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 			// Apply tags the note with DO_NOT_SECTION, but unapply sends a plain note for the same
 			// view, so the two directions ask observers for different update work.
 			session.getObservationContext().newModifyNote(view, view.getSheetLocal(), IDrawingSession.DO_NOT_SECTION);
-			SheetInhabitant sheetInhabitant = (SheetInhabitant) ((SheetInhabitant) view);
+			SheetInhabitant sheetInhabitant = (SheetInhabitant)view;
 			// Detail views taken from this view carry their own hatching, so each dependent detail
 			// view at any depth refreshes its hatch and gets its own change note. Other dependent
 			// view types get no note here.
-			com.fenvovio.jgl.ForwardIterator forwardIterator = ((com.fenvovio.jgl.Container) sheetInhabitant.getAllRecursiveDependentViews()).start();
+			com.fenvovio.jgl.ForwardIterator forwardIterator = sheetInhabitant.getAllRecursiveDependentViews().start();
 			
 			
 			
@@ -379,7 +379,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 				object sheetInhabitant2 = forwardIterator.nextElement();
 				if (sheetInhabitant2 is DetailView)
 				{
-					DetailView detailView = (DetailView) ((DetailView) sheetInhabitant2);
+					DetailView detailView = (DetailView)sheetInhabitant2;
 					detailView.refreshHatch();
 					session.getObservationContext().newModifyNote(detailView, detailView.getSheet());
 				}
@@ -393,8 +393,8 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		 public override object implementUnapply()
 		{view.setMembersCanSection(members, oldCanSection);
 			session.getObservationContext().newModifyNote(view, view.getSheetLocal());
-			SheetInhabitant sheetInhabitant = (SheetInhabitant) ((SheetInhabitant) view);
-			com.fenvovio.jgl.ForwardIterator forwardIterator = ((com.fenvovio.jgl.Container) sheetInhabitant.getAllRecursiveDependentViews()).start();
+			SheetInhabitant sheetInhabitant = (SheetInhabitant)view;
+			com.fenvovio.jgl.ForwardIterator forwardIterator = sheetInhabitant.getAllRecursiveDependentViews().start();
 			
 			
 			
@@ -405,7 +405,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 				object sheetInhabitant2 = forwardIterator.nextElement();
 				if (sheetInhabitant2 is DetailView)
 				{
-					DetailView detailView = (DetailView) ((DetailView) sheetInhabitant2);
+					DetailView detailView = (DetailView)sheetInhabitant2;
 					detailView.refreshHatch();
 					session.getObservationContext().newModifyNote(detailView, detailView.getSheet());
 				}
@@ -700,7 +700,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		
 		[JavaFlags( 4)]
 		 public override object implementApply()
-		{session.implementSetTableRowColumnSize((DrawingTable) ((DrawingTable) table), cell, newSize, mode);
+		{session.implementSetTableRowColumnSize((DrawingTable)table, cell, newSize, mode);
 			return null;
 		}
 
@@ -708,7 +708,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		[JavaFlags( 4)]
 		 public override object implementUnapply()
 		{double arg1 = mode != 0 ? oldAlternateSize : oldSize;
-			session.implementSetTableRowColumnSize((DrawingTable) ((DrawingTable) table), cell, arg1, mode);
+			session.implementSetTableRowColumnSize((DrawingTable)table, cell, arg1, mode);
 			return null;
 		}
 

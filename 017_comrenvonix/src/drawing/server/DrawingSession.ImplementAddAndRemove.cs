@@ -6,10 +6,10 @@ namespace com.renvonix.drawing.server {
         /// </summary>
         private com.renvonix.geometry.CompositeFigureUV getCompositeFigureForPrimitives(com.fenvovio.jgl.Sequence primitives) {
             com.renvonix.geometry.CompositeFigureUV compositeFigure = new com.renvonix.geometry.CompositeFigureUV();
-            com.fenvovio.jgl.ForwardIterator pIter = ((com.fenvovio.jgl.Container)primitives).start();
-            while (((java.util.Enumeration)pIter).hasMoreElements()) {
-                com.renvonix.engineering.IBlockPrimitive primitive = (com.renvonix.engineering.IBlockPrimitive)(object)((java.util.Enumeration)pIter).nextElement();
-                compositeFigure.addFigure(((com.renvonix.engineering.IBlockComponent)primitive).getFigure().copy());
+            com.fenvovio.jgl.ForwardIterator pIter = primitives.start();
+            while (pIter.hasMoreElements()) {
+                com.renvonix.engineering.IBlockPrimitive primitive = (com.renvonix.engineering.IBlockPrimitive)pIter.nextElement();
+                compositeFigure.addFigure(primitive.getFigure().copy());
             }
             return compositeFigure;
         }
@@ -21,14 +21,14 @@ namespace com.renvonix.drawing.server {
             DrawingSession localThis = this;
             com.fenvovio.jgl.Sequence sheets = workspace.getOwnedDrawing().getSheets();
             com.fenvovio.jgl.Sequence views = new com.fenvovio.jgl.Array();
-            com.fenvovio.jgl.ForwardIterator sheetIterator = ((com.fenvovio.jgl.Container)sheets).start();
-            while (!((com.fenvovio.jgl.InputIterator)sheetIterator).atEnd()) {
-                DrawingSheet sheet = (DrawingSheet)(object)((java.util.Enumeration)sheetIterator).nextElement();
-                com.fenvovio.jgl.ForwardIterator inhabIter = ((com.fenvovio.jgl.Container)sheet.getInhabitants()).start();
-                while (!((com.fenvovio.jgl.InputIterator)inhabIter).atEnd()) {
-                    object inhabitant = ((java.util.Enumeration)inhabIter).nextElement();
+            com.fenvovio.jgl.ForwardIterator sheetIterator = sheets.start();
+            while (!sheetIterator.atEnd()) {
+                DrawingSheet sheet = (DrawingSheet)sheetIterator.nextElement();
+                com.fenvovio.jgl.ForwardIterator inhabIter = sheet.getInhabitants().start();
+                while (!inhabIter.atEnd()) {
+                    object inhabitant = inhabIter.nextElement();
                     if (viewClass.isInstance(inhabitant)) {
-                        ((com.fenvovio.jgl.Container)views).@add((object)localThis.getViewNotationFromTitle((DrawingView)inhabitant));
+                        views.@add(localThis.getViewNotationFromTitle((DrawingView)inhabitant));
                     }
                 }
             }
@@ -41,7 +41,7 @@ namespace com.renvonix.drawing.server {
         /// </summary>
         private com.renvonix.engineering.EntityHeaderProperties getHeaderProperties() {
             int layer = workspace.getOwnedDrawingLocal().getCurrentEntityLayerId();
-            return new com.renvonix.engineering.EntityHeaderProperties(layer, (com.renvonix.engineering.EntityHeaderProperties)null);
+            return new com.renvonix.engineering.EntityHeaderProperties(layer, null);
         }
         /// <summary>
         /// The name is unique only among the inhabitants of the given sheet, not across the whole
@@ -56,20 +56,20 @@ namespace com.renvonix.drawing.server {
         /// checked before its inhabitants. Returns null if no owner holds the holder.
         /// </summary>
         private DraftingComponent getRedlineOwner(com.renvonix.engineering.IRedlineHolder redlineHolder) {
-            com.fenvovio.jgl.Sequence sheets = (com.fenvovio.jgl.Sequence)(object)workspace.getOwnedDrawingLocal().getSheets().MemberwiseClone();
-            sheets.@remove((object)activeSheet);
-            sheets.pushFront((object)activeSheet);
-            com.fenvovio.jgl.ForwardIterator sheetIterator = ((com.fenvovio.jgl.Container)sheets).start();
-            while (!((com.fenvovio.jgl.InputIterator)sheetIterator).atEnd()) {
-                DrawingSheet sheet = (DrawingSheet)(object)((java.util.Enumeration)sheetIterator).nextElement();
-                if (((DraftingComponent)sheet).getRedlineHolders().contains((object)redlineHolder)) {
-                    return (DraftingComponent)sheet;
+            com.fenvovio.jgl.Sequence sheets = (com.fenvovio.jgl.Sequence)workspace.getOwnedDrawingLocal().getSheets().MemberwiseClone();
+            sheets.@remove(activeSheet);
+            sheets.pushFront(activeSheet);
+            com.fenvovio.jgl.ForwardIterator sheetIterator = sheets.start();
+            while (!sheetIterator.atEnd()) {
+                DrawingSheet sheet = (DrawingSheet)sheetIterator.nextElement();
+                if (sheet.getRedlineHolders().contains(redlineHolder)) {
+                    return sheet;
                 }
-                com.fenvovio.jgl.ForwardIterator inhabIter = ((com.fenvovio.jgl.Container)sheet.getInhabitants()).start();
-                while (!((com.fenvovio.jgl.InputIterator)inhabIter).atEnd()) {
-                    SheetInhabitant inhabitant = (SheetInhabitant)(object)((java.util.Enumeration)inhabIter).nextElement();
-                    if (((DraftingComponent)inhabitant).getRedlineHolders().contains((object)redlineHolder)) {
-                        return (DraftingComponent)inhabitant;
+                com.fenvovio.jgl.ForwardIterator inhabIter = sheet.getInhabitants().start();
+                while (!inhabIter.atEnd()) {
+                    SheetInhabitant inhabitant = (SheetInhabitant)inhabIter.nextElement();
+                    if (inhabitant.getRedlineHolders().contains(redlineHolder)) {
+                        return inhabitant;
                     }
                 }
             }
@@ -83,28 +83,28 @@ namespace com.renvonix.drawing.server {
         private com.fenvovio.jgl.Sequence getTableDefaultProperties() {
             com.fenvovio.jgl.Sequence props = new com.fenvovio.jgl.Array();
             java.lang.Integer border = (java.lang.Integer)workspace.getProperty("Drawing Table Border");
-            if ((object)border == null) {
+            if (border == null) {
                 border = new java.lang.Integer(3);
             }
             com.renvonix.utils.FontDescription font = (com.renvonix.utils.FontDescription)workspace.getProperty("Drawing Table Font Description");
-            if ((object)font == null) {
+            if (font == null) {
                 font = new com.renvonix.utils.FontDescription();
             }
             java.lang.Integer colorInt = (java.lang.Integer)workspace.getProperty("Drawing Table Font Color");
-            com.ms.wfc.ui.Color color = (object)colorInt == null ? com.ms.wfc.ui.Color.BLACK : com.renvonix.utils.ColorScheme.convertColorIntToWFCColor(colorInt.intValue());
+            com.ms.wfc.ui.Color color = colorInt == null ? com.ms.wfc.ui.Color.BLACK : com.renvonix.utils.ColorScheme.convertColorIntToWFCColor(colorInt.intValue());
             java.lang.Integer horizontalAlignment = (java.lang.Integer)workspace.getProperty("Drawing Table Horizontal Alignment");
-            if ((object)horizontalAlignment == null) {
+            if (horizontalAlignment == null) {
                 horizontalAlignment = new java.lang.Integer(2);
             }
             java.lang.Integer verticalAlignment = (java.lang.Integer)workspace.getProperty("Drawing Table Vertical Alignment");
-            if ((object)verticalAlignment == null) {
+            if (verticalAlignment == null) {
                 verticalAlignment = new java.lang.Integer(32);
             }
-            ((com.fenvovio.jgl.Container)props).@add((object)border);
-            ((com.fenvovio.jgl.Container)props).@add((object)font);
-            ((com.fenvovio.jgl.Container)props).@add((object)color);
-            ((com.fenvovio.jgl.Container)props).@add((object)horizontalAlignment);
-            ((com.fenvovio.jgl.Container)props).@add((object)verticalAlignment);
+            props.@add(border);
+            props.@add(font);
+            props.@add(color);
+            props.@add(horizontalAlignment);
+            props.@add(verticalAlignment);
             return props;
         }
         /// <summary>
@@ -137,14 +137,14 @@ namespace com.renvonix.drawing.server {
             try {
                 // Any failure to open the storage counts as "nothing missing", so the caller gets
                 // false rather than an exception.
-                com.renvonix.utils.Ole32API.StgOpenStorage(filePath, (com.renvonix.utils.IStorage)null, (com.renvonix.utils.STGM)65600, System.IntPtr.Zero, 0u, ref lightRootStg);
+                com.renvonix.utils.Ole32API.StgOpenStorage(filePath, null, (com.renvonix.utils.STGM)65600, System.IntPtr.Zero, 0u, ref lightRootStg);
             } catch (System.Exception e) {
                 return false;
             }
             try {
                 // If OpenStream throws, the outer catch returns false; if it leaves the stream
                 // null, the method falls through and returns true.
-                lightRootStg.OpenStream("LIGHT_CONFIGURATION_DATA", System.IntPtr.Zero, System.Convert.ToUInt32((object)(com.renvonix.utils.STGM)16), 0u, ref lightStream);
+                lightRootStg.OpenStream("LIGHT_CONFIGURATION_DATA", System.IntPtr.Zero, System.Convert.ToUInt32((com.renvonix.utils.STGM)16), 0u, ref lightStream);
                 if (lightStream != null) {
                     com.ms.wfc.io.MemoryStream ms = new com.ms.wfc.io.MemoryStream();
                     com.renvonix.utils.FileHelper.copyIStreamToMemoryStream(lightStream, ms);
@@ -152,7 +152,7 @@ namespace com.renvonix.drawing.server {
                     // The COM stream is released at once because all later reads use the in-memory
                     // copy.
                     ms.setPosition(0L);
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject((object)lightStream);
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(lightStream);
                     lightStream = null;
                     bool done = false;
                     // The record layout depends on the version that wrote the file. With a null
@@ -161,14 +161,14 @@ namespace com.renvonix.drawing.server {
                     bool isExtract1 = false;
                     // Files whose major version is above 10 begin with one leading int, the
                     // requested configuration ID. It is read once and not used further here.
-                    if ((object)version != null && version.getMajorVersion() > 10) {
+                    if (version != null && version.getMajorVersion() > 10) {
                         isExtract1 = true;
                     }
                     bool isExtract2 = false;
                     // Files with a major version after 12, or 12 with a build number above 4, add a
                     // counted list of four-int entries to each record. For example, a count of 2
                     // means 8 more ints to skip.
-                    if ((object)version != null && (version.getMajorVersion() > 12 || (version.getMajorVersion() == 12 && version.getBuildNumber() > 4))) {
+                    if (version != null && (version.getMajorVersion() > 12 || (version.getMajorVersion() == 12 && version.getBuildNumber() > 4))) {
                         isExtract2 = true;
                     }
                     // The loop has no record count; it stops only when a read throws, normally at
@@ -180,22 +180,22 @@ namespace com.renvonix.drawing.server {
                                 isExtract1 = false;
                                 requestedConfigID = new java.lang.Integer(ms.readInt());
                             }
-                            string name = ((com.ms.wfc.io.DataStream)ms).readUTF();
+                            string name = ms.readUTF();
                             java.lang.Integer configID = new java.lang.Integer(ms.readInt());
                             // When the view has a configuration name, a match on either name or ID
                             // counts. A name match also rebinds the view to the stored ID, because
                             // the ID may have changed while the name did not.
                             if (hasConfigName) {
-                                if (com.ms.vjsharp.lang.StringImpl.equals(originalConfigName, (object)name) || originalConfigID.Equals((object)configID)) {
+                                if (com.ms.vjsharp.lang.StringImpl.equals(originalConfigName, name) || originalConfigID.Equals(configID)) {
                                     view.setActiveConfigurationID(configID.intValue());
                                     return false;
                                 }
                             } else {
-                                if (originalConfigID.Equals((object)configID)) {
+                                if (originalConfigID.Equals(configID)) {
                                     return false;
                                 }
                             }
-                            ((com.ms.wfc.io.DataStream)ms).readBoolean();
+                            ms.readBoolean();
                             ms.readInt();
                             ms.readInt();
                             ms.readInt();
@@ -230,7 +230,7 @@ namespace com.renvonix.drawing.server {
         private void implementAddDrawingTable(DrawingTable drgTable, com.renvonix.geometry.PointUV position) {
             ((DrawingSheet)(object)drgTable.getSheet()).addTable(drgTable);
             drgTable.setPosition(position);
-            getObservationContext().newAddNote((object)drgTable, (object)drgTable.getSheet());
+            getObservationContext().newAddNote(drgTable, drgTable.getSheet());
         }
         private void implementAddView(DrawingSheet sheet, DrawingView view, bool addToSheet, bool createCenterMarks, bool createCenterLines, bool createBendCenters, bool createHoleCallouts, bool createExternalThreadCallouts, bool createCosmeticThreads, bool createExplodedViewAuxData, bool projectDesignDimensions, bool showHiddenLines, bool showTangentEdges, bool projectView, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject) {
             DrawingSession localThis = this;
@@ -243,93 +243,93 @@ namespace com.renvonix.drawing.server {
             localThis.addDraftingSession(view.getSheetLocal(), view, view.getBlockDefinitionLocal(), false);
             // The first view placed on a sheet sets the sheet's design version and configuration;
             // later views leave them unchanged.
-            if ((object)sheet.getDesignVersion() == null) {
+            if (sheet.getDesignVersion() == null) {
                 sheet.setDesignVersion(view.getDesignVersion());
                 sheet.setDesignVersionConfigID(new java.lang.Integer(view.getActiveConfigurationID()));
                 updateDesignTaggedFields(sheet, null, null);
             }
-            getObservationContext().newAddNote((object)view, (object)sheet);
+            getObservationContext().newAddNote(view, sheet);
         }
         private void implementAddSheet(DrawingSheet sheet) {
             DrawingSession localThis = this;
             Drawing drawing = workspace.getOwnedDrawingLocal();
             localThis.addDraftingSession(sheet, null, sheet.getBlockDefinitionLocal(), false);
-            getObservationContext().newAddNote((object)sheet, (object)drawing);
+            getObservationContext().newAddNote(sheet, drawing);
         }
         private void implementInsertCenters(DrawingView view) {
             DrawingSession localThis = this;
             // If the view's bodies cannot be loaded, nothing is created and no note is sent.
-            bool updateViewMeshFile = localThis.loadBodiesForView((IDrawingView)view, false);
+            bool updateViewMeshFile = localThis.loadBodiesForView(view, false);
             if (!updateViewMeshFile) {
                 return;
             }
             view.createCenterMarksandLines(false, getWorkspace().getDetailingOptions().autoCreateCenterMarks, getWorkspace().getDetailingOptions().autoCreateCenterLines);
             view.createBendCenters(getWorkspace().getDetailingOptions().autoCreateBendCenters);
             com.fenvovio.jgl.Sequence primitives = view.getBlockDefinitionLocal().getDecoratorPrimitivesLocal();
-            for (com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)primitives).start(); !((com.fenvovio.jgl.InputIterator)it).atEnd(); ) {
-                com.renvonix.engineering.server.DecoratorPrimitive primitive = (com.renvonix.engineering.server.DecoratorPrimitive)(object)((java.util.Enumeration)it).nextElement();
+            for (com.fenvovio.jgl.ForwardIterator it = primitives.start(); !it.atEnd(); ) {
+                com.renvonix.engineering.server.DecoratorPrimitive primitive = (com.renvonix.engineering.server.DecoratorPrimitive)it.nextElement();
                 // Only center-type decorators are made visible, including ones that already
                 // existed before this call.
                 if (primitive.isCenterLine() || primitive.isCenterMark() || primitive.isBendCenter()) {
                     localThis.implementSetDecoratorVisibility(primitive, view, true, false);
                 }
             }
-            getObservationContext().newModifyNote((object)view, (object)view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
+            getObservationContext().newModifyNote(view, view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
         }
         private void implementInsertCosmeticThreads(DrawingView view) {
             DrawingSession localThis = this;
-            bool updateViewMeshFile = localThis.loadBodiesForView((IDrawingView)view, false);
+            bool updateViewMeshFile = localThis.loadBodiesForView(view, false);
             if (!updateViewMeshFile) {
                 return;
             }
             view.createInternalThreads();
             view.createExternalThreads();
             com.fenvovio.jgl.Sequence primitives = view.getBlockDefinitionLocal().getDecoratorPrimitivesLocal();
-            for (com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)primitives).start(); !((com.fenvovio.jgl.InputIterator)it).atEnd(); ) {
-                com.renvonix.engineering.server.DecoratorPrimitive primitive = (com.renvonix.engineering.server.DecoratorPrimitive)(object)((java.util.Enumeration)it).nextElement();
+            for (com.fenvovio.jgl.ForwardIterator it = primitives.start(); !it.atEnd(); ) {
+                com.renvonix.engineering.server.DecoratorPrimitive primitive = (com.renvonix.engineering.server.DecoratorPrimitive)it.nextElement();
                 if (primitive.isInternalThread() || primitive.isExternalThread()) {
                     localThis.implementSetDecoratorVisibility(primitive, view, true, false);
                 }
             }
-            getObservationContext().newModifyNote((object)view, (object)view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
+            getObservationContext().newModifyNote(view, view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
         }
         private void implementInsertHoleAnnotationsForView(DrawingView view, com.fenvovio.jgl.Sequence newAnnotationHolders) {
-            bool updateViewMeshFile = loadBodiesForView((IDrawingView)view, false);
+            bool updateViewMeshFile = loadBodiesForView(view, false);
             if (!updateViewMeshFile) {
                 return;
             }
             setAnnotationOwner(view);
             view.createHoleAnnotations(newAnnotationHolders);
             // Observers are told only when at least one holder was created.
-            if (!((com.fenvovio.jgl.Container)newAnnotationHolders).isEmpty()) {
-                getObservationContext().newModifyNote((object)view, (object)view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
+            if (!newAnnotationHolders.isEmpty()) {
+                getObservationContext().newModifyNote(view, view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
             }
         }
         private void implementRemoveHoleAnnotationsForView(DrawingView view, com.fenvovio.jgl.Sequence newAnnotationHolders) {
             // This drains the caller's sequence and leaves it empty, sending one remove note per
             // holder.
-            while (!((com.fenvovio.jgl.Container)newAnnotationHolders).isEmpty()) {
-                com.renvonix.engineering.server.AnnotationHolder annotationHolder = (com.renvonix.engineering.server.AnnotationHolder)(object)newAnnotationHolders.popFront();
-                view.removeAnnotation((com.renvonix.engineering.IAnnotationHolder)annotationHolder);
-                getObservationContext().newRemoveNote((object)annotationHolder, (object)view);
+            while (!newAnnotationHolders.isEmpty()) {
+                com.renvonix.engineering.server.AnnotationHolder annotationHolder = (com.renvonix.engineering.server.AnnotationHolder)newAnnotationHolders.popFront();
+                view.removeAnnotation(annotationHolder);
+                getObservationContext().newRemoveNote(annotationHolder, view);
             }
         }
         private void implementInsertExternalThreadCalloutsForView(DrawingView view, com.fenvovio.jgl.Sequence newExternalThreadCallouts) {
-            bool updateViewMeshFile = loadBodiesForView((IDrawingView)view, false);
+            bool updateViewMeshFile = loadBodiesForView(view, false);
             if (!updateViewMeshFile) {
                 return;
             }
             setAnnotationOwner(view);
             view.createExternalThreadCallouts(newExternalThreadCallouts);
-            if (!((com.fenvovio.jgl.Container)newExternalThreadCallouts).isEmpty()) {
-                getObservationContext().newModifyNote((object)view, (object)view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
+            if (!newExternalThreadCallouts.isEmpty()) {
+                getObservationContext().newModifyNote(view, view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
             }
         }
         private void implementRemoveExternalThreadCalloutsForView(DrawingView view, com.fenvovio.jgl.Sequence newExternalThreadCallouts) {
-            while (!((com.fenvovio.jgl.Container)newExternalThreadCallouts).isEmpty()) {
-                com.renvonix.engineering.server.AnnotationHolder annotationHolder = (com.renvonix.engineering.server.AnnotationHolder)(object)newExternalThreadCallouts.popFront();
-                view.removeAnnotation((com.renvonix.engineering.IAnnotationHolder)annotationHolder);
-                getObservationContext().newRemoveNote((object)annotationHolder, (object)view);
+            while (!newExternalThreadCallouts.isEmpty()) {
+                com.renvonix.engineering.server.AnnotationHolder annotationHolder = (com.renvonix.engineering.server.AnnotationHolder)newExternalThreadCallouts.popFront();
+                view.removeAnnotation(annotationHolder);
+                getObservationContext().newRemoveNote(annotationHolder, view);
             }
         }
         /// <summary>
@@ -339,8 +339,8 @@ namespace com.renvonix.drawing.server {
         /// than the label column.
         /// </summary>
         private void implementInsertColumn(DrawingTable drgTable, TableCell columnLabelCell, com.fenvovio.jgl.Sequence columnCells, int insertLocation) {
-            for (int i = 0; i < ((com.fenvovio.jgl.Container)columnCells).size(); i++) {
-                TableCell cell = (TableCell)(object)columnCells.at(i);
+            for (int i = 0; i < columnCells.size(); i++) {
+                TableCell cell = (TableCell)columnCells.at(i);
                 if (insertLocation == 2) {
                     TableCell otherCell = (TableCell)(object)columnLabelCell.getLeftCell();
                     cell.setLeftCell(otherCell);
@@ -381,14 +381,14 @@ namespace com.renvonix.drawing.server {
                     }
                 }
                 if (i - 1 >= 0) {
-                    TableCell topCell = (TableCell)(object)columnCells.at(i - 1);
+                    TableCell topCell = (TableCell)columnCells.at(i - 1);
                     cell.setTopCell(topCell);
                     if (topCell != null) {
                         topCell.setBottomCell(cell);
                     }
                 }
-                if (i + 1 < ((com.fenvovio.jgl.Container)columnCells).size()) {
-                    TableCell bottomCell = (TableCell)(object)columnCells.at(i + 1);
+                if (i + 1 < columnCells.size()) {
+                    TableCell bottomCell = (TableCell)columnCells.at(i + 1);
                     cell.setBottomCell(bottomCell);
                     if (bottomCell != null) {
                         bottomCell.setTopCell(cell);
@@ -399,15 +399,15 @@ namespace com.renvonix.drawing.server {
             }
             drgTable.generateLabels(false, true);
             drgTable.resetExtents();
-            getObservationContext().newModifyNote((object)drgTable, (object)drgTable.getSheet());
+            getObservationContext().newModifyNote(drgTable, drgTable.getSheet());
         }
         /// <summary>
         /// insertLocation 0 puts the new row above the label row and 1 puts it below; rowCells must
         /// list the cells left to right.
         /// </summary>
         private void implementInsertRow(DrawingTable drgTable, TableCell rowLabelCell, com.fenvovio.jgl.Sequence rowCells, int insertLocation) {
-            for (int i = 0; i < ((com.fenvovio.jgl.Container)rowCells).size(); i++) {
-                TableCell cell = (TableCell)(object)rowCells.at(i);
+            for (int i = 0; i < rowCells.size(); i++) {
+                TableCell cell = (TableCell)rowCells.at(i);
                 if (insertLocation == 0) {
                     TableCell otherCell = (TableCell)(object)rowLabelCell.getTopCell();
                     cell.setTopCell(otherCell);
@@ -446,14 +446,14 @@ namespace com.renvonix.drawing.server {
                     }
                 }
                 if (i - 1 >= 0) {
-                    TableCell leftCell = (TableCell)(object)rowCells.at(i - 1);
+                    TableCell leftCell = (TableCell)rowCells.at(i - 1);
                     cell.setLeftCell(leftCell);
                     if (leftCell != null) {
                         leftCell.setRightCell(cell);
                     }
                 }
-                if (i + 1 < ((com.fenvovio.jgl.Container)rowCells).size()) {
-                    TableCell rightCell = (TableCell)(object)rowCells.at(i + 1);
+                if (i + 1 < rowCells.size()) {
+                    TableCell rightCell = (TableCell)rowCells.at(i + 1);
                     cell.setRightCell(rightCell);
                     if (rightCell != null) {
                         rightCell.setLeftCell(cell);
@@ -464,7 +464,7 @@ namespace com.renvonix.drawing.server {
             }
             drgTable.generateLabels(true, false);
             drgTable.resetExtents();
-            getObservationContext().newModifyNote((object)drgTable, (object)drgTable.getSheet());
+            getObservationContext().newModifyNote(drgTable, drgTable.getSheet());
         }
         /// <summary>
         /// Marks a merged border on each side facing another selected cell. Content is cleared only
@@ -473,67 +473,67 @@ namespace com.renvonix.drawing.server {
         /// </summary>
         private void implementMergeTableCells(com.fenvovio.jgl.HashSet cellsToMerge, DrawingTable drgTable) {
             com.fenvovio.jgl.ForwardIterator cellIter = cellsToMerge.start();
-            while (!((com.fenvovio.jgl.InputIterator)cellIter).atEnd()) {
-                TableCell cell = (TableCell)(object)((java.util.Enumeration)cellIter).nextElement();
+            while (!cellIter.atEnd()) {
+                TableCell cell = (TableCell)cellIter.nextElement();
                 bool clearContent = false;
                 ITableCell leftCell = cell.getLeftCell();
                 ITableCell rightCell = cell.getRightCell();
                 ITableCell topCell = cell.getTopCell();
                 ITableCell bottomCell = cell.getBottomCell();
-                if ((object)leftCell != null && (object)cellsToMerge.@get((object)leftCell) != null) {
+                if (leftCell != null && cellsToMerge.@get(leftCell) != null) {
                     cell.setMergedBorders(1);
                     clearContent = true;
                 }
-                if ((object)rightCell != null && (object)cellsToMerge.@get((object)rightCell) != null) {
+                if (rightCell != null && cellsToMerge.@get(rightCell) != null) {
                     cell.setMergedBorders(2);
                 }
-                if ((object)topCell != null && (object)cellsToMerge.@get((object)topCell) != null) {
+                if (topCell != null && cellsToMerge.@get(topCell) != null) {
                     cell.setMergedBorders(4);
                     clearContent = true;
                 }
-                if ((object)bottomCell != null && (object)cellsToMerge.@get((object)bottomCell) != null) {
+                if (bottomCell != null && cellsToMerge.@get(bottomCell) != null) {
                     cell.setMergedBorders(8);
                 }
                 if (clearContent) {
                     cell.clearContent();
                 }
             }
-            getObservationContext().newModifyNote((object)drgTable, (object)drgTable.getSheet());
+            getObservationContext().newModifyNote(drgTable, drgTable.getSheet());
         }
         private com.renvonix.engineering.IAnnotationHolder implementNewAnnotation(com.renvonix.engineering.Annotation annotation, com.fenvovio.jgl.Sequence annotationOwnerAndPointHolder, com.renvonix.geometry.IPointProducerXYZ oldRootPointProducer, bool resetAnnotationOwner) {
             annotation.setDefaultAnnotationOptions(getAnnotationOptions());
-            if ((object)annotation is com.renvonix.engineering.HoleAnnotation) {
+            if (annotation is com.renvonix.engineering.HoleAnnotation) {
                 ((com.renvonix.engineering.HoleAnnotation)(object)annotation).setUnitOptions(getUnitOptions());
             }
-            if ((object)annotation is com.renvonix.engineering.GDTAnnotation) {
+            if (annotation is com.renvonix.engineering.GDTAnnotation) {
                 ((com.renvonix.engineering.GDTAnnotation)(object)annotation).setUnitOptions(getUnitOptions());
             }
             com.renvonix.engineering.server.AnnotationHolder annotationHolder = new com.renvonix.engineering.server.AnnotationHolder(annotation);
             // A pending annotation owner takes priority over the active sheet. It is cleared
             // afterwards only when resetAnnotationOwner is set.
-            DraftingComponent owner = (object)annotationOwner == null ? (DraftingComponent)activeSheet : annotationOwner;
+            DraftingComponent owner = annotationOwner == null ? activeSheet : annotationOwner;
             owner.addAbstractAnnotationHolder(annotationHolder);
-            com.renvonix.engineering.Leader leader = !annotation.hasLeader() ? null : (com.renvonix.engineering.Leader)(object)annotation.getLeaders().front();
-            if ((object)annotationOwnerAndPointHolder != null) {
+            com.renvonix.engineering.Leader leader = !annotation.hasLeader() ? null : (com.renvonix.engineering.Leader)annotation.getLeaders().front();
+            if (annotationOwnerAndPointHolder != null) {
                 // The point holder is the second element of the owner-and-point-holder sequence.
-                com.renvonix.geometry.IPointHolderXYZ pointHolder = (com.renvonix.geometry.IPointHolderXYZ)(object)annotationOwnerAndPointHolder.at(1);
-                if ((object)pointHolder != null) {
-                    if ((object)leader != null) {
-                        leader.setToPoint((com.renvonix.geometry.IPointProducerXYZ)pointHolder);
+                com.renvonix.geometry.IPointHolderXYZ pointHolder = (com.renvonix.geometry.IPointHolderXYZ)annotationOwnerAndPointHolder.at(1);
+                if (pointHolder != null) {
+                    if (leader != null) {
+                        leader.setToPoint(pointHolder);
                     }
                     annotation.restoreCachedHeaderProperties();
                 }
-            } else if ((object)oldRootPointProducer != null && (object)oldRootPointProducer is AtProjectedEdgeParameterPointHolderXYZ) {
+            } else if (oldRootPointProducer != null && oldRootPointProducer is AtProjectedEdgeParameterPointHolderXYZ) {
                 AtProjectedEdgeParameterPointHolderXYZ oldPointHolder = (AtProjectedEdgeParameterPointHolderXYZ)(object)oldRootPointProducer;
                 com.renvonix.design.ops.OperationTargetProxy edgeProxy = oldPointHolder.getProjectedEdgeProxy();
                 double edgeParameter = oldPointHolder.getEdgeParameter();
                 AtProjectedEdgeParameterPointHolderXYZ newPointHolder = new AtProjectedEdgeParameterPointHolderXYZ(edgeProxy, edgeParameter);
-                if ((object)leader != null) {
+                if (leader != null) {
                     newPointHolder.setPoint(leader.getToPoint().getPoint());
-                    leader.setToPoint((com.renvonix.geometry.IPointProducerXYZ)newPointHolder);
+                    leader.setToPoint(newPointHolder);
                 }
             }
-            getObservationContext().newAddNote((object)annotationHolder, (object)owner);
+            getObservationContext().newAddNote(annotationHolder, owner);
             if (resetAnnotationOwner) {
                 annotationOwner = null;
             }
@@ -541,35 +541,35 @@ namespace com.renvonix.drawing.server {
         }
         private com.renvonix.engineering.IRedlineHolder implementNewRedline(com.renvonix.engineering.Redline redline) {
             com.renvonix.engineering.server.RedlineHolder redlineHolder = new com.renvonix.engineering.server.RedlineHolder(redline);
-            DraftingComponent owner = (object)redlineOwner == null ? (DraftingComponent)activeSheet : redlineOwner;
+            DraftingComponent owner = redlineOwner == null ? activeSheet : redlineOwner;
             owner.addAbstractAnnotationHolder(redlineHolder);
-            getObservationContext().newAddNote((object)redlineHolder, (object)owner);
+            getObservationContext().newAddNote(redlineHolder, owner);
             // The redline owner applies to one redline only and is always cleared.
             redlineOwner = null;
             return redlineHolder;
         }
         private void implementOffsetDrawingTable(DrawingTable drawingTable, com.renvonix.geometry.VectorUV offsetVector) {
             drawingTable.setPosition(drawingTable.getPosition().offset(offsetVector));
-            getObservationContext().newModifyNote((object)drawingTable, (object)drawingTable.getSheet(), IDrawingSession.TRANSFORM);
+            getObservationContext().newModifyNote(drawingTable, drawingTable.getSheet(), IDrawingSession.TRANSFORM);
         }
         private void implementOffsetSheetInhabitant(SheetInhabitant inhabitant, com.renvonix.geometry.PointUV offset, bool updateMeshData) {
             inhabitant.applyOffset(offset);
             if (updateMeshData) {
                 // A null subject and owner with RESTOREALIGNMENT asks observers to restore
                 // alignment as a whole.
-                getObservationContext().newModifyNote((object)null, (object)null, IDrawingSession.RESTOREALIGNMENT);
+                getObservationContext().newModifyNote(null, null, IDrawingSession.RESTOREALIGNMENT);
             }
-            getObservationContext().newSelectNote((object)inhabitant, IDrawingSession.TRANSFORM);
+            getObservationContext().newSelectNote(inhabitant, IDrawingSession.TRANSFORM);
         }
         private ImageView implementNewImageView(DrawingSheet sheet, com.renvonix.utils.SerializableImage image, com.renvonix.geometry.PointUV location) {
-            ImageView imageView = new ImageView(sheet, location, 1d, 1d, (com.renvonix.repository.RepositoryVersionReference)null, image);
+            ImageView imageView = new ImageView(sheet, location, 1d, 1d, null, image);
             sheet.addInhabitant(imageView);
-            getObservationContext().newAddNote((object)imageView, (object)sheet);
+            getObservationContext().newAddNote(imageView, sheet);
             return imageView;
         }
         private com.renvonix.utils.Restorer implementRemoveImageView(DrawingSheet sheet, ImageView imageView) {
             com.renvonix.utils.Restorer restorer = sheet.removeInhabitant(imageView);
-            getObservationContext().newRemoveNote((object)imageView, (object)sheet);
+            getObservationContext().newRemoveNote(imageView, sheet);
             return restorer;
         }
         private com.renvonix.utils.Restorer implementRemoveAnnotation(com.renvonix.engineering.IAnnotationHolder annotationHolder) {
@@ -578,52 +578,52 @@ namespace com.renvonix.drawing.server {
         private com.renvonix.utils.Restorer implementRemoveAnnotation(com.renvonix.engineering.IAnnotationHolder annotationHolder, bool removeForEditing) {
             // The owner is narrowed from the remote reference. If it is null, there is no
             // restorer, but a remove note is still sent.
-            DraftingComponent owner = (DraftingComponent)(object)orb.narrow((com.renvonix.net.IRemote)((com.renvonix.engineering.IAbstractAnnotationHolder)annotationHolder).getOwner());
-            com.renvonix.utils.Restorer restorer = (object)owner == null ? null : owner.removeAnnotation(annotationHolder);
-            getObservationContext().newRemoveNote((object)annotationHolder, (object)owner, !removeForEditing ? null : IDrawingSession.EDITVIEWANNOTATION);
+            DraftingComponent owner = (DraftingComponent)(object)orb.narrow(annotationHolder.getOwner());
+            com.renvonix.utils.Restorer restorer = owner == null ? null : owner.removeAnnotation(annotationHolder);
+            getObservationContext().newRemoveNote(annotationHolder, owner, !removeForEditing ? null : IDrawingSession.EDITVIEWANNOTATION);
             return restorer;
         }
         private void implementRemoveDrawingTable(DrawingTable drgTable) {
             ((DrawingSheet)(object)drgTable.getSheet()).removeTable(drgTable);
-            getObservationContext().newRemoveNote((object)drgTable, (object)drgTable.getSheet());
+            getObservationContext().newRemoveNote(drgTable, drgTable.getSheet());
         }
         private com.renvonix.utils.Restorer implementRemoveDetailView(DetailView view, com.fenvovio.jgl.Sequence primitives, com.renvonix.utils.Restorer primitiveRestorer) {
             com.fenvovio.jgl.Array annotationRestorers = new com.fenvovio.jgl.Array();
             com.renvonix.engineering.Annotation viewDefinitionAnnotation = view.getViewDefinitionAnnotation();
             // The primitives are restored before the view is removed.
-            if ((object)primitiveRestorer != null) {
+            if (primitiveRestorer != null) {
                 primitiveRestorer.restore();
             }
-            com.fenvovio.jgl.ForwardIterator holderIter = ((com.fenvovio.jgl.Container)((IDraftingComponent)((DrawingView)view).getReferenceView()).getAnnotationHolders()).start();
-            while (!((com.fenvovio.jgl.InputIterator)holderIter).atEnd()) {
-                com.renvonix.engineering.server.AnnotationHolder annotationHolder = (com.renvonix.engineering.server.AnnotationHolder)(object)((java.util.Enumeration)holderIter).nextElement();
+            com.fenvovio.jgl.ForwardIterator holderIter = view.getReferenceView().getAnnotationHolders().start();
+            while (!holderIter.atEnd()) {
+                com.renvonix.engineering.server.AnnotationHolder annotationHolder = (com.renvonix.engineering.server.AnnotationHolder)holderIter.nextElement();
                 com.renvonix.engineering.Annotation annotation = annotationHolder.getAnnotation();
                 // Only annotations on the reference view equal to this detail view's definition
                 // annotation are removed.
-                if (((object)annotation).Equals((object)viewDefinitionAnnotation)) {
-                    annotationRestorers.@add((object)implementRemoveAnnotation((com.renvonix.engineering.IAnnotationHolder)annotationHolder));
+                if (annotation.Equals(viewDefinitionAnnotation)) {
+                    annotationRestorers.@add(implementRemoveAnnotation(annotationHolder));
                 }
             }
             return implementRemoveView(view, annotationRestorers, primitives);
         }
         private com.renvonix.utils.Restorer implementRemoveRedline(com.renvonix.engineering.IRedlineHolder redlineHolder) {
             DraftingComponent owner = getRedlineOwner(redlineHolder);
-            com.renvonix.utils.Restorer restorer = (object)owner == null ? null : owner.removeRedline(redlineHolder);
-            getObservationContext().newRemoveNote((object)redlineHolder, (object)owner);
+            com.renvonix.utils.Restorer restorer = owner == null ? null : owner.removeRedline(redlineHolder);
+            getObservationContext().newRemoveNote(redlineHolder, owner);
             return restorer;
         }
         private com.renvonix.utils.Restorer implementRemoveSheet(DrawingSheet sheet) {
             Drawing drawing = workspace.getOwnedDrawingLocal();
             com.renvonix.utils.Restorer restorer = null;
             com.fenvovio.jgl.Sequence sheets = drawing.getSheets();
-            int sheetIndex = sheets.indexOf((object)sheet);
+            int sheetIndex = sheets.indexOf(sheet);
             // The last sheet is never removed; in that case the method returns null and sends no
             // note. After a removal, the sheet before the removed one becomes active, or the first
             // sheet if index 0 was removed.
-            if (((com.fenvovio.jgl.Container)sheets).size() > 1) {
+            if (sheets.size() > 1) {
                 restorer = drawing.removeSheet(sheet);
-                getObservationContext().newRemoveNote((object)sheet, (object)drawing);
-                setActiveSheetNonReplicated((DrawingSheet)(object)sheets.at(sheetIndex != 0 ? sheetIndex - 1 : 0));
+                getObservationContext().newRemoveNote(sheet, drawing);
+                setActiveSheetNonReplicated((DrawingSheet)sheets.at(sheetIndex != 0 ? sheetIndex - 1 : 0));
             }
             return restorer;
         }

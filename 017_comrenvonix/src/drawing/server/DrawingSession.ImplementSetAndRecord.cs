@@ -30,7 +30,7 @@ namespace com.renvonix.drawing.server
 			Annotation viewDefinitionAnnotation = view.getViewDefinitionAnnotation();
 			// Only the holders of the reference view whose annotation is this section view's
 			// definition annotation are removed, so the cutting line goes with the view.
-			for (ForwardIterator holderIter = ((Container)((com.renvonix.drawing.IDraftingComponent)((DrawingView)view).getReferenceView()).getAnnotationHolders()).start(); !holderIter.atEnd(); )
+			for (ForwardIterator holderIter = view.getReferenceView().getAnnotationHolders().start(); !holderIter.atEnd(); )
 			{
 				AnnotationHolder ah = (AnnotationHolder)holderIter.nextElement();
 				Annotation a = ah.getAnnotation();
@@ -46,18 +46,18 @@ namespace com.renvonix.drawing.server
 		{
 			// A null restorer list is replaced, so nested removals of dependent views can always
 			// append.
-			Array restorers = ((System.Object)inRestorers != null ? inRestorers : new Array());
-			com.renvonix.drawing.server.DrawingSheet drgSheet = (com.renvonix.drawing.server.DrawingSheet)inhabitant.getSheetLocal();
-			for (ForwardIterator iterator = ((Container)((DraftingComponent)inhabitant).getAnnotationHolders()).start(); !iterator.atEnd(); )
+			Array restorers = (inRestorers != null ? inRestorers : new Array());
+			com.renvonix.drawing.server.DrawingSheet drgSheet = inhabitant.getSheetLocal();
+			for (ForwardIterator iterator = inhabitant.getAnnotationHolders().start(); !iterator.atEnd(); )
 			{
 				// Annotations are removed before the dependent views, and all of them before the
 				// view leaves the sheet, so each removal still finds its owner in place. The
 				// RemoveViewRestorer then keeps the inner restorers needed for undo.
-				restorers.add(this.implementRemoveAnnotation((com.renvonix.engineering.IAnnotationHolder)((com.renvonix.engineering.server.AnnotationHolder)iterator.nextElement())));
+				restorers.add(this.implementRemoveAnnotation((com.renvonix.engineering.server.AnnotationHolder)iterator.nextElement()));
 			}
 			// Dependent views are removed one by one through this same method, so their own
 			// annotations and dependants go too.
-			for (ForwardIterator iterator = ((Container)inhabitant.getAllRecursiveDependentViews()).start(); !iterator.atEnd(); )
+			for (ForwardIterator iterator = inhabitant.getAllRecursiveDependentViews().start(); !iterator.atEnd(); )
 			{
 				SheetInhabitant dependentView = (SheetInhabitant)iterator.nextElement();
 				// A view already taken off by an earlier nested removal is not removed again.
@@ -132,7 +132,7 @@ namespace com.renvonix.drawing.server
 				columnLabelCell = (TableCell)columnLabelCell.getBottomCell();
 			}
 			// update cells adjacent to newly deleted cells
-			for (ForwardIterator iter = ((Container)cellsToBeSelected).start(); !iter.atEnd(); )
+			for (ForwardIterator iter = cellsToBeSelected.start(); !iter.atEnd(); )
 			{
 				((TableCell)iter.nextElement()).resetAdjacentCells();
 			}
@@ -181,7 +181,7 @@ namespace com.renvonix.drawing.server
 				rowLabelCell = (TableCell)rowLabelCell.getRightCell();
 			}
 			// update cells adjacent to newly deleted cells
-			for (ForwardIterator iter = ((Container)cellsToBeSelected).start(); !iter.atEnd(); )
+			for (ForwardIterator iter = cellsToBeSelected.start(); !iter.atEnd(); )
 			{
 				((TableCell)iter.nextElement()).resetAdjacentCells();
 			}
@@ -244,7 +244,7 @@ namespace com.renvonix.drawing.server
 
 		private Boolean implementSetDecoratorVisibility(IDecoratorPrimitive decoratorPrimitive, DrawingView view, Boolean visibility, Boolean sendNotification)
 		{
-			DecoratorPrimitive dp = (DecoratorPrimitive)orb.narrow((IRemote)decoratorPrimitive);
+			DecoratorPrimitive dp = (DecoratorPrimitive)orb.narrow(decoratorPrimitive);
 			Boolean isVisible = dp.isVisible();
 			// A change is recorded only when the visibility actually differs, so no useless undo
 			// steps are made. The result tells whether anything was recorded.
@@ -323,7 +323,7 @@ namespace com.renvonix.drawing.server
 		private void implementShowPerspective(DrawingView view, Boolean showWithPerspective)
 		{
 			view.showWithPerspective(showWithPerspective);
-			this.getObservationContext().newModifyNote((SheetInhabitant)view, view.getSheetLocal());
+			this.getObservationContext().newModifyNote(view, view.getSheetLocal());
 		}
 
 		private void implementShowHiddenLines(DrawingView view, Boolean showHiddenLines)
@@ -428,26 +428,26 @@ namespace com.renvonix.drawing.server
 			VectorUV relativeTo = new VectorUV(extents.getCenter().u, extents.getCenter().v);
 			// The neighbour views' extents are estimated from transforms, because those views are
 			// not built yet.
-			TransformXYZ transform = this.getAuxiliaryViewTransform(new LineUV(PointUV.ORIGIN_UV, VectorUV.UNIT_NORMAL_U), ((SheetInhabitant)principalView).getPlane(), useThirdAngleProjection);
-			ExtentUV transformedUPExtent = (ExtentUV)this.getApproximateViewExtents(transform, principalView);
-			TransformXYZ transform2 = this.getAuxiliaryViewTransform(new LineUV(PointUV.ORIGIN_UV, ((VectorUV)VectorUV.UNIT_NORMAL_V.reverse())), ((SheetInhabitant)principalView).getPlane(), useThirdAngleProjection);
-			ExtentUV transformedVPExtent = (ExtentUV)this.getApproximateViewExtents(transform2, principalView);
+			TransformXYZ transform = this.getAuxiliaryViewTransform(new LineUV(PointUV.ORIGIN_UV, VectorUV.UNIT_NORMAL_U), principalView.getPlane(), useThirdAngleProjection);
+			ExtentUV transformedUPExtent = this.getApproximateViewExtents(transform, principalView);
+			TransformXYZ transform2 = this.getAuxiliaryViewTransform(new LineUV(PointUV.ORIGIN_UV, VectorUV.UNIT_NORMAL_V.reverse()), principalView.getPlane(), useThirdAngleProjection);
+			ExtentUV transformedVPExtent = this.getApproximateViewExtents(transform2, principalView);
 			// The gap between two view centres is half of each view's size plus 25 sheet units.
 			// E.g. front width 100 and side width 60 give 50 + 30 + 25 = 105.
 			VectorUV xOffset = VectorUV.UNIT_NORMAL_U.scale(0.5 * extents.getWidth() + 0.5 * transformedVPExtent.getWidth() + 25.0);
 			VectorUV yOffset = VectorUV.UNIT_NORMAL_V.scale(0.5 * extents.getHeight() + 0.5 * transformedUPExtent.getHeight() + 25.0);
 			viewPositionsMap.add(TOP_VIEW, relativeTo.add(yOffset).asPoint());
-			viewPositionsMap.add(BOTTOM_VIEW, relativeTo.add(((VectorUV)yOffset.reverse())).asPoint());
-			viewPositionsMap.add(LEFT_VIEW, relativeTo.add(((VectorUV)xOffset.reverse())).asPoint());
+			viewPositionsMap.add(BOTTOM_VIEW, relativeTo.add(yOffset.reverse()).asPoint());
+			viewPositionsMap.add(LEFT_VIEW, relativeTo.add(xOffset.reverse()).asPoint());
 			viewPositionsMap.add(RIGHT_VIEW, relativeTo.add(xOffset).asPoint());
 			// The back view goes twice the side offset to the right, past the right view.
 			VectorUV scaledXOffset = xOffset.scale(2);
 			viewPositionsMap.add(BACK_VIEW, relativeTo.add(scaledXOffset).asPoint());
 
-			viewPositionsMap.add(TOP_LEFT_VIEW, relativeTo.add(((VectorUV)xOffset.reverse())).add(yOffset).asPoint());
+			viewPositionsMap.add(TOP_LEFT_VIEW, relativeTo.add(xOffset.reverse()).add(yOffset).asPoint());
 			viewPositionsMap.add(TOP_RIGHT_VIEW, relativeTo.add(xOffset).add(yOffset).asPoint());
-			viewPositionsMap.add(BOTTOM_LEFT_VIEW, relativeTo.add(((VectorUV)xOffset.reverse())).add(((VectorUV)yOffset.reverse())).asPoint());
-			viewPositionsMap.add(BOTTOM_RIGHT_VIEW, relativeTo.add(xOffset).add(((VectorUV)yOffset.reverse())).asPoint());
+			viewPositionsMap.add(BOTTOM_LEFT_VIEW, relativeTo.add(xOffset.reverse()).add(yOffset.reverse()).asPoint());
+			viewPositionsMap.add(BOTTOM_RIGHT_VIEW, relativeTo.add(xOffset).add(yOffset.reverse()).asPoint());
 		}
 
 		private void initProgressText(HashMap progressTextMap)
@@ -468,10 +468,10 @@ namespace com.renvonix.drawing.server
 			// A view counts as obsolete when no sheet of the owned drawing holds it. This uses
 			// reference identity.
 			Sequence sheets = workspace.getOwnedDrawing().getSheets();
-			for (ForwardIterator iter = ((Container)sheets).start(); !iter.atEnd(); )
+			for (ForwardIterator iter = sheets.start(); !iter.atEnd(); )
 			{
 				com.renvonix.drawing.server.DrawingSheet sheet = (com.renvonix.drawing.server.DrawingSheet)iter.nextElement();
-				for (ForwardIterator innerIter = ((Container)sheet.getInhabitants()).start(); !innerIter.atEnd(); )
+				for (ForwardIterator innerIter = sheet.getInhabitants().start(); !innerIter.atEnd(); )
 				{
 					if (innerIter.nextElement() == view)
 						return false;
@@ -485,7 +485,7 @@ namespace com.renvonix.drawing.server
 			// Falls back to the root session's busy context when the broker has none.
 			IBusyBodyContextObject context = this.getSessionBroker().getBusyBodyKey();
 			if (context == null)
-				context = ((IReplicatingSession)this.getRootSession()).getBusyBodyContext();
+				context = this.getRootSession().getBusyBodyContext();
 
 			try
 			{
@@ -606,7 +606,7 @@ namespace com.renvonix.drawing.server
 
 		private void modifyHeaderProperties(IHeaderPropertiesOwner headerPropertiesOwner, EntityHeaderPropertiesDelta headerPropertiesDelta)
 		{
-			IHeaderPropertiesOwner ent = (IHeaderPropertiesOwner)orb.narrow((IRemote)headerPropertiesOwner);
+			IHeaderPropertiesOwner ent = (IHeaderPropertiesOwner)orb.narrow(headerPropertiesOwner);
 			EntityHeaderProperties oldProperties = ent.getHeaderProperties();
 			this.recordSessionChange(new ModifyHeaderPropertiesChange(this, ent, headerPropertiesDelta, oldProperties));
 		}

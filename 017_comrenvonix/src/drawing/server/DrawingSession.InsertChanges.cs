@@ -11,7 +11,7 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				return base.MemberwiseClone() as object;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]
@@ -113,7 +113,7 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				return base.MemberwiseClone() as object;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]
@@ -259,7 +259,7 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				return base.MemberwiseClone() as object;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]
@@ -312,7 +312,7 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				return base.MemberwiseClone() as object;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]
@@ -366,7 +366,7 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				return base.MemberwiseClone() as object;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]
@@ -419,7 +419,7 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				return base.MemberwiseClone() as object;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]
@@ -471,7 +471,7 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				return base.MemberwiseClone() as object;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]
@@ -521,7 +521,7 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				return base.MemberwiseClone() as object;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]
@@ -578,7 +578,7 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				return base.MemberwiseClone() as object;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]
@@ -635,7 +635,7 @@ namespace com.renvonix.drawing.server
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				return base.MemberwiseClone() as object;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]
@@ -744,7 +744,7 @@ namespace com.renvonix.drawing.server
 			virtual public object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				return base.MemberwiseClone() as object;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]
@@ -783,7 +783,7 @@ namespace com.renvonix.drawing.server
 			virtual public object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				return base.MemberwiseClone() as object;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408001)]

@@ -72,8 +72,8 @@ namespace com.renvonix.drawing.server
 				// view's extent may not be correct, and the positioning may then be incorrect.
 				// the call to loadBodiesAndResolveWorkspaces() will switch to the WORLD workspace if the
 				// assembly exploded view is currently active
-				IDesignSession designSession = (IDesignSession)this.getWorkspaceLocal().getDesignSessionForVersion(principalView.getDesignVersion(), false);
-				IDesignSessionReplicated ss = (IDesignSessionReplicated)designSession;
+				IDesignSession designSession = this.getWorkspaceLocal().getDesignSessionForVersion(principalView.getDesignVersion(), false);
+				IDesignSessionReplicated ss = designSession;
 				ss.loadBodiesAndResolveWorkspaces(designSession.getReplacedReferencesMap(), designSession.getConstituentChangeMap(), false);
 				BusyBodyManager.consume(busyBodyKey);
 
@@ -122,8 +122,8 @@ namespace com.renvonix.drawing.server
 						PlaneHolderXYZ planeToUse = new PlaneHolderXYZ(isoTransform.transform(PlaneXYZ.PLANE_XY));
 						IPrincipalView isoView = this.newPrincipalView(activeSheet, principalView.getDesignVersion(), 
 							principalView.getAssemblyExplodedView(), principalView.getActiveConfigurationID(), config.getName(), planeToUse, 
-							((PrincipalView)principalView).getViewTransform(), (PointUV)viewPositions.get(cmdKey), 
-							((IDraftingComponent)principalView).getScaleNumerator(), ((IDraftingComponent)principalView).getScaleDenominator(), 
+							((PrincipalView)principalView).getViewTransform(), (PointUV)viewPositions.get(cmdKey),
+                            principalView.getScaleNumerator(), principalView.getScaleDenominator(), 
 								LString.getLocalizedString("DLG_CustomViewPlugin_774"), showHiddenLines, true, showTangentEdges, 
 							false, false, false, autoFlatten, false, uniqueViewName, createCenterMarks, createCenterLines, createBendCenters, 
 							createHoleCallouts, createExternalThreadCallouts, createCosmeticThreads, createExplodedViewAuxData, projectDesignDimensions, 
@@ -153,9 +153,9 @@ namespace com.renvonix.drawing.server
 
 		public virtual void createPartialView(IDrawingView view, Sequence primitiveChain)
 		{
-			Drawing drawing = (Drawing)workspace.getOwnedDrawingLocal();
+			Drawing drawing = workspace.getOwnedDrawingLocal();
 
-			DrawingView drawingView = (DrawingView)Orb.getSingleton().narrow((IRemote)view);
+			DrawingView drawingView = (DrawingView)Orb.getSingleton().narrow(view);
 
             // The partial view is created entirely inside the recorded change, so it can be undone
             // as one step.
@@ -175,7 +175,7 @@ namespace com.renvonix.drawing.server
 			
 			// Use getMovementVector (), so that this will work properly even on a
 			// section view with a slope plane
-			this.offsetSheetInhabitant((ISheetInhabitant)drawingView, drawingView.getMovementVector(offsetVector).asPoint());
+			this.offsetSheetInhabitant(drawingView, drawingView.getMovementVector(offsetVector).asPoint());
 		}
 		#endregion
 
@@ -307,8 +307,8 @@ namespace com.renvonix.drawing.server
 			bool createBendCenters, bool createHoleCallouts, bool createExternalThreadCallouts, bool createCosmeticThreads, bool createExplodedViewAuxData,
 			bool projectDesignDimensions, bool showHiddenLines, bool showTangentEdges, bool projectView, string viewName, bool showBusyBodyProgress)
 		{
-			DrawingSheet drawingSheet = (DrawingSheet)orb.narrow((IRemote)sheet);
-			DrawingView drawingView = (DrawingView)orb.narrow((IRemote)view);
+			DrawingSheet drawingSheet = (DrawingSheet)orb.narrow(sheet);
+			DrawingView drawingView = (DrawingView)orb.narrow(view);
 			// Returns before recording starts, so a view that does not narrow leaves no open
 			// recording.
 			if (drawingView == null)
@@ -378,8 +378,8 @@ namespace com.renvonix.drawing.server
 		public virtual IDrawingView insertDetailViewOnSheet(IDrawingSheet sheet, IDrawingView referenceView, Sequence primitiveChain,
 			bool useThirdAngleProjection, string viewTitle, string viewIdentifier, PointUV pickPoint, bool projectView)
 		{
-			DrawingSheet drawingSheet = (DrawingSheet)orb.narrow((IRemote)sheet);
-			DrawingView drawingView = (DrawingView)orb.narrow((IRemote)referenceView);
+			DrawingSheet drawingSheet = (DrawingSheet)orb.narrow(sheet);
+			DrawingView drawingView = (DrawingView)orb.narrow(referenceView);
 			if (drawingView == null)
 			{
 				return null;
@@ -387,7 +387,7 @@ namespace com.renvonix.drawing.server
 
 			this.startRecordingAndObserving();
 
-			Drawing drawing = (Drawing)workspace.getOwnedDrawingLocal();
+			Drawing drawing = workspace.getOwnedDrawingLocal();
 
 			// get the boundary dictated by the primitie chain
 			CompositeFigureUV boundary = new CompositeFigureUV();
@@ -463,8 +463,8 @@ namespace com.renvonix.drawing.server
 		public virtual IDrawingView insertSectionViewOnSheet(IDrawingSheet sheet, IDrawingView view, bool useThirdAngleProjection, 
 			LineUV planeDefinitionLine, Sequence primitives, bool mustReversePrimitives, string viewTitle, string viewIdentifier, bool projectView)
 		{
-			DrawingSheet drawingSheet = (DrawingSheet)orb.narrow((IRemote)sheet);
-			DrawingView drawingView = (DrawingView)orb.narrow((IRemote)view);
+			DrawingSheet drawingSheet = (DrawingSheet)orb.narrow(sheet);
+			DrawingView drawingView = (DrawingView)orb.narrow(view);
 			if (drawingView == null)
 			{
 				return null;
@@ -472,7 +472,7 @@ namespace com.renvonix.drawing.server
 
 			this.startRecordingAndObserving();
 
-			Drawing drawing = (Drawing)workspace.getOwnedDrawingLocal();
+			Drawing drawing = workspace.getOwnedDrawingLocal();
 			
 			// need to reverse the plane line (so that the arrows point to the
 			// side of the selected primitives)
@@ -546,7 +546,7 @@ namespace com.renvonix.drawing.server
 		#region inset detail elements
 		public virtual void insertCentersForView(IDrawingView view)
 		{
-			DrawingView drawingView = (DrawingView)orb.narrow((IRemote)view);
+			DrawingView drawingView = (DrawingView)orb.narrow(view);
 
 			// get primitives and remember the view by its unique name
 			Sequence primitives = drawingView.getBlockDefinitionLocal().getDecoratorPrimitives();
@@ -558,7 +558,7 @@ namespace com.renvonix.drawing.server
 
 		public virtual void insertCosmeticThreadsForView(IDrawingView view)
 		{
-			DrawingView drawingView = (DrawingView)orb.narrow((IRemote)view);
+			DrawingView drawingView = (DrawingView)orb.narrow(view);
 
 			// get primitives and remember the view by its unique name
 			Sequence primitives = drawingView.getBlockDefinitionLocal().getDecoratorPrimitives();
@@ -568,7 +568,7 @@ namespace com.renvonix.drawing.server
 		
 		public virtual void insertHoleAnnotationsForView(IDrawingView view)
 		{
-			DrawingView drawingView = (DrawingView)orb.narrow((IRemote)view);
+			DrawingView drawingView = (DrawingView)orb.narrow(view);
 
 			this.recordSessionChange(new InsertHoleAnnotationsForViewChange(this, drawingView));
 		}

@@ -46,14 +46,14 @@ namespace com.renvonix.drawing.server
 			public readonly IDraftingComponent view;
 			public override object implementApply()
 			{
-				System.Object localView = (view == null)?((System.Object) session.activeSheet):((System.Object) view);
+				System.Object localView = (view == null)? session.activeSheet : ((System.Object) view);
 				((com.renvonix.geometry.CenterFigureUV) decorator.getUnclippedFigure()).setCenterlineBundle(newBundle);
 				session.getObservationContext().newModifyNote(decorator, localView, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
 				return null;
 			}
 			public override object implementUnapply()
 			{
-				System.Object localView = (view == null)?((System.Object) session.activeSheet):((System.Object) view);
+				System.Object localView = (view == null)? session.activeSheet : ((System.Object) view);
 				((com.renvonix.geometry.CenterFigureUV) decorator.getUnclippedFigure()).setCenterlineBundle(oldBundle);
 				session.getObservationContext().newModifyNote(decorator, localView, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
 				return null;
@@ -106,7 +106,7 @@ namespace com.renvonix.drawing.server
 				ThreadFigureRadialUV oldRadialFigure;
 				if (figure is ThreadFigureAxialUV)
 				{
-					oldAxialFigure = (ThreadFigureAxialUV) ((ThreadFigureAxialUV) figure);
+					oldAxialFigure = (ThreadFigureAxialUV)figure;
 					decorator.setFigure(new ThreadFigureAxialUV((com.renvonix.geometry.LineUV) oldAxialFigure.getLocator(), oldAxialFigure.getMinorDiameter(), oldAxialFigure.getMajorDiameter(), oldAxialFigure.getChamferDiameter(), oldAxialFigure.getChamferHeight(), newAxialSetting));
 					properties = new com.renvonix.engineering.EntityHeaderProperties(newAxialHeader, null);
 				}
@@ -116,11 +116,11 @@ namespace com.renvonix.drawing.server
 				}
 				else if (figure is ThreadFigureRadialUV)
 				{
-					oldRadialFigure = (ThreadFigureRadialUV) ((ThreadFigureRadialUV) figure);
+					oldRadialFigure = (ThreadFigureRadialUV)figure;
 					decorator.setFigure(new ThreadFigureRadialUV((com.renvonix.geometry.NodeUV) oldRadialFigure.getLocator(), oldRadialFigure.getMinorDiameter(), newFirstAngle, newSecondAngle));
 					properties = new com.renvonix.engineering.EntityHeaderProperties(newRadialHeader, null);
 				}
-				((com.renvonix.engineering.server.Primitive) decorator).setHeaderProperties(properties);
+                decorator.setHeaderProperties(properties);
 				decorator.setOverriden(newIsDefault ^ faceFlag);
 				session.getObservationContext().newModifyNote(decorator, view, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
 				return null;
@@ -133,7 +133,7 @@ namespace com.renvonix.drawing.server
 				ThreadFigureRadialUV newRadialFigure;
 				if (figure is ThreadFigureAxialUV)
 				{
-					newAxialFigure = (ThreadFigureAxialUV) ((ThreadFigureAxialUV) figure);
+					newAxialFigure = (ThreadFigureAxialUV)figure;
 					decorator.setFigure(new ThreadFigureAxialUV((com.renvonix.geometry.LineUV) newAxialFigure.getLocator(), newAxialFigure.getMinorDiameter(), newAxialFigure.getMajorDiameter(), newAxialFigure.getChamferDiameter(), newAxialFigure.getChamferHeight(), oldAxialSetting));
 					properties = new com.renvonix.engineering.EntityHeaderProperties(oldAxialHeader, null);
 				}
@@ -143,11 +143,11 @@ namespace com.renvonix.drawing.server
 				}
 				else if (figure is ThreadFigureRadialUV)
 				{
-					newRadialFigure = (ThreadFigureRadialUV) ((ThreadFigureRadialUV) figure);
+					newRadialFigure = (ThreadFigureRadialUV)figure;
 					decorator.setFigure(new ThreadFigureRadialUV((com.renvonix.geometry.NodeUV) newRadialFigure.getLocator(), newRadialFigure.getMinorDiameter(), oldFirstAngle, oldSecondAngle));
 					properties = new com.renvonix.engineering.EntityHeaderProperties(oldRadialHeader, null);
 				}
-				((com.renvonix.engineering.server.Primitive) decorator).setHeaderProperties(properties);
+                decorator.setHeaderProperties(properties);
 				decorator.setOverriden(oldIsDefault ^ faceFlag);
 				session.getObservationContext().newModifyNote(decorator, view, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
 				return null;
@@ -212,11 +212,11 @@ namespace com.renvonix.drawing.server
 				}
 				else if (figure is com.renvonix.geometry.TappedFigureRadialUV)
 				{
-					oldRadialFigure = (com.renvonix.geometry.TappedFigureRadialUV) ((com.renvonix.geometry.TappedFigureRadialUV) figure);
+					oldRadialFigure = (com.renvonix.geometry.TappedFigureRadialUV)figure;
 					decorator.setFigure(new com.renvonix.geometry.TappedFigureRadialUV((com.renvonix.geometry.NodeUV) oldRadialFigure.getLocator(), oldRadialFigure.getTappedThread(), newFirstAngle, newSecondAngle));
 					properties = new com.renvonix.engineering.EntityHeaderProperties(newRadialHeader, null);
 				}
-				((com.renvonix.engineering.server.Primitive) decorator).setHeaderProperties(properties);
+                decorator.setHeaderProperties(properties);
 				decorator.setOverriden(newIsDefault ^ faceFlag);
 				session.getObservationContext().newModifyNote(decorator, view, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
 				return null;
@@ -232,11 +232,11 @@ namespace com.renvonix.drawing.server
 				}
 				else if (figure is com.renvonix.geometry.TappedFigureRadialUV)
 				{
-					newRadialFigure = (com.renvonix.geometry.TappedFigureRadialUV) ((com.renvonix.geometry.TappedFigureRadialUV) figure);
+					newRadialFigure = (com.renvonix.geometry.TappedFigureRadialUV)figure;
 					decorator.setFigure(new com.renvonix.geometry.TappedFigureRadialUV((com.renvonix.geometry.NodeUV) newRadialFigure.getLocator(), newRadialFigure.getTappedThread(), oldFirstAngle, oldSecondAngle));
 					properties = new com.renvonix.engineering.EntityHeaderProperties(oldRadialHeader, null);
 				}
-				((com.renvonix.engineering.server.Primitive) decorator).setHeaderProperties(properties);
+                decorator.setHeaderProperties(properties);
 				decorator.setOverriden(oldIsDefault ^ faceFlag);
 				session.getObservationContext().newModifyNote(decorator, view, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
 				return null;

@@ -48,7 +48,7 @@ namespace com.renvonix.drawing.server
             // A pending version takes precedence over the source version. The lookup key is built
             // from this version, before it is replaced by the latest version. Views of the same
             // design and configuration therefore share one key.
-            version = view.getPendingVersion() == null ? ((SheetInhabitant)view).getSourceVersion() : view.getPendingVersion();
+            version = view.getPendingVersion() == null ? view.getSourceVersion() : view.getPendingVersion();
             configurationId = new java.lang.Integer(view.getActiveConfigurationID());
             Pair key = new Pair(version, configurationId);
             Sequence latestVersions = new Array();
@@ -96,7 +96,7 @@ namespace com.renvonix.drawing.server
                 // line is written for the view's own file.
                 if (!getViewDesignMissingConfigMessages(storagePath, view, stepFileVersion))
                 {
-                  designSession.getConstituentsMissingConfigMessages(messages, (IDesignInclusion)null, new java.lang.Integer(view.getActiveConfigurationID()));
+                  designSession.getConstituentsMissingConfigMessages(messages, null, new java.lang.Integer(view.getActiveConfigurationID()));
                 }
                 else
                 {
@@ -106,13 +106,13 @@ namespace com.renvonix.drawing.server
                   // display name is still written, followed by a bare ".".
                   try
                   {
-                    int itemType = ((RepositoryReference)version).getItemType();
+                    int itemType = version.getItemType();
                     extension = RepositoryReference.getFileExtensionFromItemType(itemType);
                   }
                   catch (System.Exception)
                   {
                   }
-                  messages.add("      " + ((RepositoryReference)version).toDisplayString() + "." + extension + " - " + view.getViewConfigurationName());
+                  messages.add("      " + version.toDisplayString() + "." + extension + " - " + view.getViewConfigurationName());
                 }
                 configurationIds.put(key, new java.lang.Integer(view.getActiveConfigurationID()));
                 visitedKeys.add(key);
@@ -131,7 +131,7 @@ namespace com.renvonix.drawing.server
               // messages therefore never hold a header, and each view that reuses them gets its
               // own.
               cachedMessages.put(key, messages.MemberwiseClone());
-              messages.pushFront("    " + LString.getLocalizedString("VIEW_SHEET_NAME", ((NamedDrawingComponent)view).getName(), ((NamedDrawingComponent)sheet).getName()));
+              messages.pushFront("    " + LString.getLocalizedString("VIEW_SHEET_NAME", view.getName(), sheet.getName()));
               messages.pushFront(LString.getLocalizedString("DRAWING_VIEW") + ":");
               view.setHasMissingConfiguration(true);
             }
@@ -321,7 +321,7 @@ namespace com.renvonix.drawing.server
     {
       // draftingSessions is keyed by local objects, so a remote reference must be narrowed before
       // the lookup.
-      IBlockDefinition localDefinition = (IBlockDefinition)this.orb.narrow((IRemote)blockDefinition);
+      IBlockDefinition localDefinition = (IBlockDefinition)this.orb.narrow(blockDefinition);
       return (DraftingSession)this.draftingSessions.get(localDefinition);
     }
 
@@ -333,7 +333,7 @@ namespace com.renvonix.drawing.server
       if (entity is IProjectedSegment)
       {
         segment = (IProjectedSegment)entity;
-        view = (DrawingView)Orb.getSingleton().narrow((IRemote)((IProjectedObject)segment).getDrawingView());
+        view = (DrawingView)Orb.getSingleton().narrow(segment.getDrawingView());
         properties = view.getEdgeSegmentHeaderProperties(segment);
       }
       else
@@ -368,18 +368,18 @@ namespace com.renvonix.drawing.server
 
     public virtual bool getMemberCanSectionCut(IDesignMember member, IDrawingView view)
     {
-      return getMemberCanSectionCut(((IMember)member).getGuid(), view);
+      return getMemberCanSectionCut(member.getGuid(), view);
     }
 
     public virtual bool getMemberCanSectionCut(Guid memberGuid, IDrawingView view)
     {
-      DrawingView localView = (DrawingView)this.orb.narrow((IRemote)view);
+      DrawingView localView = (DrawingView)this.orb.narrow(view);
       return localView.getMemberCanSectionCut(memberGuid);
     }
 
     public virtual bool getMemberVisibility(IDesignMember member, IDrawingView view)
     {
-      DrawingView localView = (DrawingView)this.orb.narrow((IRemote)view);
+      DrawingView localView = (DrawingView)this.orb.narrow(view);
       return localView.getMemberVisibility(member);
     }
 
@@ -474,7 +474,7 @@ namespace com.renvonix.drawing.server
 
     public virtual void showViewDesignInExplorer(IDrawingView view)
     {
-      getObservationContext().newModifyNote(view, ((ISheetInhabitant)view).getSheet(), IDrawingSession.TOGGLEDESIGNINEXPLORER);
+      getObservationContext().newModifyNote(view, view.getSheet(), IDrawingSession.TOGGLEDESIGNINEXPLORER);
     }
 
     public virtual void newShowHoleAnnotationForEntity(IRemote topologySource, Guid sourceMemberGuid, IDrawingView view, bool visible)
@@ -514,7 +514,7 @@ namespace com.renvonix.drawing.server
     /// </summary>
     public virtual IDraftingSession newDraftingSessionForAnnotation(IAnnotationHolder holder, IDrawingSheet sheet)
     {
-      AnnotationHolder localHolder = (AnnotationHolder)Orb.getSingleton().narrow((IRemote)holder);
+      AnnotationHolder localHolder = (AnnotationHolder)Orb.getSingleton().narrow(holder);
       DraftingComponent owner = localHolder.getLocalOwner();
       DrawingView view;
       DrawingSheet localSheet;
@@ -523,7 +523,7 @@ namespace com.renvonix.drawing.server
       if (owner is DrawingView)
       {
         view = (DrawingView)owner;
-        localSheet = (DrawingSheet)Orb.getSingleton().narrow((IRemote)sheet);
+        localSheet = (DrawingSheet)Orb.getSingleton().narrow(sheet);
         blockDefinition = new BlockDefinition(BlockWorkspace.newBlockWorkspace());
         blockDefinition.setOwner(owner);
         draftingSessionForAnnotation = DraftingSession.newInstance(this, localSheet, view, blockDefinition);
@@ -547,9 +547,9 @@ namespace com.renvonix.drawing.server
       // Flat-pattern views are skipped and no dimensions are projected for them.
       if (!view.showAsFlatPattern())
       {
-        DrawingView localView = (DrawingView)this.orb.narrow((IRemote)view);
+        DrawingView localView = (DrawingView)this.orb.narrow(view);
         Sequence dimensions = localView.getBlockDefinitionLocal().getDimensions();
-        Drawing drawing = (Drawing)this.orb.narrow((IRemote)((ISheetInhabitant)view).getSheet().getOwner());
+        Drawing drawing = (Drawing)this.orb.narrow(view.getSheet().getOwner());
         Sequence unassignedAdapters = drawing.getUnassignedDimensionAdapters(view.getDesignVersion().getRepositoryItemReference(), view.getActiveConfigurationID());
         recordSessionChange(new DrawingSession.ReProjectDesignDimensionsChange(this, localView, addOnlyNewDimensions, dimensions, drawing, unassignedAdapters));
       }
@@ -557,7 +557,7 @@ namespace com.renvonix.drawing.server
 
     public virtual void restoreAlignment(IAlignedView alignedView)
     {
-      AlignedView localView = (AlignedView)Orb.getSingleton().narrow((IRemote)alignedView);
+      AlignedView localView = (AlignedView)Orb.getSingleton().narrow(alignedView);
       // An already aligned view is left as it is, so no empty change is recorded.
       if (localView.isAligned())
       {
@@ -586,7 +586,7 @@ namespace com.renvonix.drawing.server
     /// </summary>
     public virtual void setActiveSheetNonReplicated(IDrawingSheet activeSheet)
     {
-      this.activeSheet = (DrawingSheet)this.orb.narrow((IRemote)activeSheet);
+      this.activeSheet = (DrawingSheet)this.orb.narrow(activeSheet);
       if (activeSheet != null)
       {
         this.workspace.setProperty("DrawingActiveSheetIndex", new java.lang.Integer(getActiveSheetIndex()));
@@ -639,8 +639,8 @@ namespace com.renvonix.drawing.server
       while (!segmentIterator.atEnd())
       {
         IProjectedSegment segment = (IProjectedSegment)segmentIterator.nextElement();
-        OperationTargetProxy proxy = newProjectedTopologyProxy(segment, ((IProjectedObject)segment).getMemberGuid());
-        DrawingView view = (DrawingView)((IProjectedObject)segment).getDrawingView();
+        OperationTargetProxy proxy = newProjectedTopologyProxy(segment, segment.getMemberGuid());
+        DrawingView view = (DrawingView)segment.getDrawingView();
         EntityHeaderProperties oldProperties = view.getEdgeSegmentHeaderProperties(segment);
         recordSessionChange(new DrawingSession.SetEdgeSegmentHeaderPropertiesChange(this, view, proxy, newProperties, oldProperties));
       }
@@ -677,7 +677,7 @@ namespace com.renvonix.drawing.server
 
     public virtual void breakAlignment(IAlignedView alignedView)
     {
-      AlignedView localView = (AlignedView)Orb.getSingleton().narrow((IRemote)alignedView);
+      AlignedView localView = (AlignedView)Orb.getSingleton().narrow(alignedView);
       recordSessionChange(new DrawingSession.BreakAlignmentChange(this, localView));
     }
 

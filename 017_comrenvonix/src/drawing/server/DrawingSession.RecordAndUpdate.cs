@@ -33,7 +33,7 @@ namespace com.renvonix.drawing.server
             int bomIndx = drgViews.size();
             if (bomIndx > 0)
             {
-                DrawingSheet drgSheet = null != (object)activeSheet ? activeSheet : ((DrawingSheet)(workspace.getOwnedDrawingLocal().getSheets().front()));
+                DrawingSheet drgSheet = null != activeSheet ? activeSheet : ((DrawingSheet)(workspace.getOwnedDrawingLocal().getSheets().front()));
                 //Create the HashMap and associate the original splits (one per view) to the view
                 com.fenvovio.jgl.HashMap splitRows = new com.fenvovio.jgl.HashMap(true /* tree */);
                 {
@@ -275,7 +275,7 @@ namespace com.renvonix.drawing.server
             ITableCell oldSelectedCell = columnLabelCell.getLeftCell();
             com.fenvovio.jgl.Sequence column = new com.fenvovio.jgl.Array();
             // Collects the column from the label cell downward until getBottomCell returns null.
-            for (ITableCell scan = columnLabelCell; null != (object)scan; scan = scan.getBottomCell())
+            for (ITableCell scan = columnLabelCell; null != scan; scan = scan.getBottomCell())
                 column.add(scan);
             recordSessionChange(
             	new RemoveColumnChange(this, drgTable, columnLabelCell, oldSelectedCell, column));               
@@ -292,8 +292,8 @@ namespace com.renvonix.drawing.server
             // are expected to belong to the same one.
             if (true == activeSheet.getBlockDefinitionLocal().getDisplayPrimitives().contains(primitives.front()))
             {
-                IDraftingSession drgSession = getDraftingSessionForBlockDefinition(((DraftingComponent)activeSheet).getBlockDefinition());
-                ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)drgSession).removePrimitives(primitives, 
+                IDraftingSession drgSession = getDraftingSessionForBlockDefinition(activeSheet.getBlockDefinition());
+                drgSession.removePrimitives(primitives, 
                 true, //computeUndoInformation
                 true //clientIsUndoingOrRedoing
                 );
@@ -307,7 +307,7 @@ namespace com.renvonix.drawing.server
                     if (blockDefn.getDisplayPrimitives().contains(primitives.front()))
                     {
                         IDraftingSession drgSession = getDraftingSessionForBlockDefinition(blockDefn);
-                        ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)drgSession).removePrimitives(primitives, 
+                        drgSession.removePrimitives(primitives, 
                         true, //computeUndoInformation
                         true  //clientIsUndoingOrRedoing
                         );
@@ -338,7 +338,7 @@ namespace com.renvonix.drawing.server
             ITableCell oldSelectedCell = rowLabelCell.getTopCell();
             com.fenvovio.jgl.Sequence row = new com.fenvovio.jgl.Array();
             // Collects the row from the label cell rightward until getRightCell returns null.
-            for (ITableCell scan = rowLabelCell; null != (object)scan; scan = scan.getRightCell())
+            for (ITableCell scan = rowLabelCell; null != scan; scan = scan.getRightCell())
                 row.add(scan);
             recordSessionChange(
             	new RemoveRowChange(this, drgTable, rowLabelCell, oldSelectedCell, row));
@@ -460,7 +460,7 @@ namespace com.renvonix.drawing.server
            
 			// A null session or no existing BOM views means the method does nothing, and no
 			// recording is started.
-			if (null != (object)bomTableSession)
+			if (null != bomTableSession)
 			{
 				com.fenvovio.jgl.Sequence drgViews = getBOMViews();
 				int bomIndx = drgViews.size();
@@ -469,7 +469,7 @@ namespace com.renvonix.drawing.server
                     // Recording and observing are only stopped at the end of this branch, so an
                     // exception in between leaves them running.
                     startRecordingAndObserving();
-                    DrawingSheet drgSheet = null != (object)activeSheet ? activeSheet : ((DrawingSheet)(workspace.getOwnedDrawingLocal().getSheets().front()));
+                    DrawingSheet drgSheet = null != activeSheet ? activeSheet : ((DrawingSheet)(workspace.getOwnedDrawingLocal().getSheets().front()));
 					//Create the HashMap and associate the original splits (one per view) to the view
                     com.fenvovio.jgl.HashMap splitRows = new com.fenvovio.jgl.HashMap(true /* tree */);
 					{
@@ -501,7 +501,7 @@ namespace com.renvonix.drawing.server
 							}
 						}
 						//Create and place new BOMView(s) for each of the splits.
-                        com.renvonix.repository.RepositoryVersionReference currBOMRepoVerRef = ((IEngineeringSession)bomTableSession).getCurrentVersion();
+                        com.renvonix.repository.RepositoryVersionReference currBOMRepoVerRef = bomTableSession.getCurrentVersion();
 						for (int rowSplitIndx = 0; rowSplitIndx < computedRowSplitCount - bomIndx; rowSplitIndx++)
 						{
 							origin = new PointUV(origin.u + 1.05 * viewWidth, origin.v);
@@ -509,7 +509,7 @@ namespace com.renvonix.drawing.server
 							// instead of recording the change, and observers are notified through
 							// the add note below.
 							BOMView drgView = new BOMView(drgSheet, origin, 1, 1, currBOMRepoVerRef, 0, 0);
-							((NamedDrawingComponent) drgView).setName(
+                            drgView.setName(
 								dsession.getNewIndexedName(LString.getLocalizedString("DLG_BOMViewPlugin_771"), drgSheet));
 
 							drgView.setVisible(drgViewsAreVisible);

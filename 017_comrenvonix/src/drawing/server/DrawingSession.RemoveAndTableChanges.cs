@@ -296,14 +296,14 @@ namespace com.renvonix.drawing.server
 				com.fenvovio.jgl.ForwardIterator checkForEach = ((com.fenvovio.jgl.Container) ((SheetInhabitant) this.sectionView).getAllRecursiveDependentViews()).start();
 				object item;
 				DetailView detailView;
-				while (((java.util.Enumeration) checkForEach).hasMoreElements())
+				while (checkForEach.hasMoreElements())
 				{
-					item = ((java.util.Enumeration) checkForEach).nextElement();
+					item = checkForEach.nextElement();
 					if (item is DetailView)
 					{
 						detailView = (DetailView) item;
 						detailView.refreshHatch();
-						session.getObservationContext().newModifyNote((object) detailView, (object) ((SheetInhabitant) detailView).getSheet());
+						session.getObservationContext().newModifyNote(detailView, detailView.getSheet());
 					}
 				}
 				return null;
@@ -325,14 +325,14 @@ namespace com.renvonix.drawing.server
 				com.fenvovio.jgl.ForwardIterator checkForEach = ((com.fenvovio.jgl.Container) ((SheetInhabitant) this.sectionView).getAllRecursiveDependentViews()).start();
 				object item;
 				DetailView detailView;
-				while (((java.util.Enumeration) checkForEach).hasMoreElements())
+				while (checkForEach.hasMoreElements())
 				{
-					item = ((java.util.Enumeration) checkForEach).nextElement();
+					item = checkForEach.nextElement();
 					if (item is DetailView)
 					{
 						detailView = (DetailView) item;
 						detailView.refreshHatch();
-						session.getObservationContext().newModifyNote((object) detailView, (object) ((SheetInhabitant) detailView).getSheet());
+						session.getObservationContext().newModifyNote(detailView, detailView.getSheet());
 					}
 				}
 				return null;
@@ -414,9 +414,9 @@ namespace com.renvonix.drawing.server
 				// The loop ends on atEnd() while nextElement() advances the iterator; an empty set
 				// clears nothing but still posts the modify note for the table.
 				com.fenvovio.jgl.ForwardIterator seq = this.cells.start();
-				while (!((com.fenvovio.jgl.InputIterator) seq).atEnd())
+				while (!seq.atEnd())
 				{
-					((TableCell) ((java.util.Enumeration) seq).nextElement()).clearMergedBorders();
+					((TableCell)seq.nextElement()).clearMergedBorders();
 				}
 				session.getObservationContext().newModifyNote((object) this.table, (object) this.table.getSheet());
 				return null;

@@ -412,13 +412,13 @@ namespace com.renvonix.drawing.server
                 if (this.initializeWorkspace != null)
                 {
                     this.setDrawingWorkspace((DrawingWorkspace)SerializedWorkspaceFactory.getWorkspace(this, version, initializeWorkspace));
-                    this.recordData((object)"workspace", version, (SerializedWorkspace)initializeWorkspace);
+                    this.recordData("workspace", version, initializeWorkspace);
                 }
                 else if (this.copyWorkspace != null)
                 {
                     this.setDrawingWorkspace((DrawingWorkspace)SerializedWorkspaceFactory.getWorkspace(this, version, copyWorkspace));
 
-                    this.recordData((object)"workspace", version, (SerializedWorkspace)copyWorkspace);
+                    this.recordData("workspace", version, copyWorkspace);
                 }
                 else
                 {
@@ -436,7 +436,7 @@ namespace com.renvonix.drawing.server
 
                         unserializedWorkspace = (SerializedWorkspace)Orb.getSingleton().narrow(workspaceIntf);
 
-                        this.recordData((object)"workspace", version, (SerializedWorkspace)unserializedWorkspace);
+                        this.recordData("workspace", version, unserializedWorkspace);
                     }
 
                     this.setDrawingWorkspace((DrawingWorkspace)SerializedWorkspaceFactory.getWorkspace(this, version, unserializedWorkspace));
@@ -465,8 +465,8 @@ namespace com.renvonix.drawing.server
                     bool projectedCurve = (projectedSegment.getFigure() is CircularFigureUV || projectedSegment.getFigure() is EllipticalFigureUV || projectedSegment.getFigure() is BSplineCurveUV) && count != 36;
                     if (projectedCurve)
                     {
-                        DrawingView origView = (DrawingView)((IProjectedObject)projectedSegment).getDrawingView();
-                        OperationTargetProxy proxy = newProjectedTopologyProxy(projectedSegment, ((IProjectedObject)projectedSegment).getMemberGuid());
+                        DrawingView origView = (DrawingView)projectedSegment.getDrawingView();
+                        OperationTargetProxy proxy = newProjectedTopologyProxy(projectedSegment, projectedSegment.getMemberGuid());
                         Sequence projectionTargets = proxy.findProjectionTarget(origView);
                         // The element is skipped if no projection target exists on the original
                         // view or the first target is not a projected segment.
@@ -498,7 +498,7 @@ namespace com.renvonix.drawing.server
         {
             if (!this.getSuppressObserverNotification())
             {
-                getObservationContext().newSelectNote((object)component);
+                getObservationContext().newSelectNote(component);
             }
         }
 
@@ -515,7 +515,7 @@ namespace com.renvonix.drawing.server
         {
             if (owner is IDraftingComponent)
             {
-                annotationOwner = (DraftingComponent)Orb.getSingleton().narrow((IRemote)(IDraftingComponent)owner);
+                annotationOwner = (DraftingComponent)Orb.getSingleton().narrow((IDraftingComponent)owner);
             }
             else if (owner == null)
             {
@@ -660,7 +660,7 @@ namespace com.renvonix.drawing.server
             bool linesPlacementChanged = dimStyle.dimLinePlacement != newDimStyle.dimLinePlacement || dimStyle.annotationPlacement != newDimStyle.annotationPlacement;
             bool datumSettingsChanged = annotationOptions.datumArrowStyle != annOptions.datumArrowStyle || annotationOptions.datumArrowWidth != annOptions.datumArrowWidth;
             bool arrowParamsStyleChanged = annOptions.annotationArrowHead.Equals(annotationOptions.annotationArrowHead) ^ b;
-            bool arrowHeadChanged = !((object)newDimStyle.firstArrowHead).Equals((object)dimStyle.firstArrowHead) || !((object)newDimStyle.secondArrowHead).Equals((object)dimStyle.secondArrowHead);
+            bool arrowHeadChanged = !newDimStyle.firstArrowHead.Equals(dimStyle.firstArrowHead) || !newDimStyle.secondArrowHead.Equals(dimStyle.secondArrowHead);
             bool segmentationOptimized = optimizeSegmentation != newOptimizeSegmentation;
             bool showReferenceNodesChanged = showReferenceNodes != newShowReferenceNodes;
             if (datumSettingsChanged)

@@ -663,8 +663,8 @@ namespace com.renvonix.drawing.server
 				com.renvonix.utils.ISerializedWorkspace serializedWorkspace = repository.getItemVersionWorkspace(userContext, copyVersion, copyVersion.getVersionNumber(), false);
 				// The fetched workspace is moved local before narrowing, for the same cast as in
 				// newRepositorySession.
-				com.renvonix.net.Orb.getSingleton().moveObjectLocal((com.renvonix.net.IRemote) serializedWorkspace);
-				newDrawingSession.setReplicationCopy((com.renvonix.utils.SerializedWorkspace) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) serializedWorkspace));
+				com.renvonix.net.Orb.getSingleton().moveObjectLocal(serializedWorkspace);
+				newDrawingSession.setReplicationCopy((com.renvonix.utils.SerializedWorkspace) com.renvonix.net.Orb.getSingleton().narrow(serializedWorkspace));
 			}
 			com.renvonix.drawing.IDrawingSession result = newDrawingSession;
 			
@@ -681,8 +681,8 @@ namespace com.renvonix.drawing.server
 				profilingPopper = com.renvonix.utils.Profiling.pushMethod("DrawingSessionFactory.newRepositorySession");
 				// The workspace must be moved local before narrowing. The cast to the concrete
 				// SerializedWorkspace depends on the narrowed object being the local one.
-				com.renvonix.net.Orb.getSingleton().moveObjectLocal((com.renvonix.net.IRemote) workspace);
-				com.renvonix.utils.SerializedWorkspace cwsWorkspace = (com.renvonix.utils.SerializedWorkspace) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) workspace);
+				com.renvonix.net.Orb.getSingleton().moveObjectLocal(workspace);
+				com.renvonix.utils.SerializedWorkspace cwsWorkspace = (com.renvonix.utils.SerializedWorkspace) com.renvonix.net.Orb.getSingleton().narrow(workspace);
 				com.renvonix.drawing.server.DrawingSession newDrawingSession = DrawingSession.newInstance(this, userContext, 2);
 				// The loading status is set on the root session before the workspace is
 				// initialized, so the initialization runs while the session counts as loading.

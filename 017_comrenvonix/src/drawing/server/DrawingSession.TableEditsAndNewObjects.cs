@@ -35,7 +35,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator i = cells.start();
 			while( ! i.atEnd() )
 			{
-				TableCell cell = (TableCell)((Enumeration)i).nextElement();
+				TableCell cell = (TableCell)i.nextElement();
 				Integer mergedBorders = new Integer(cell.getMergedBorders());
 				string content = cell.getContent().getText();
 				cellInfo.add(new Pair(cell, new Pair(mergedBorders, content)));
@@ -76,7 +76,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator i = externalThreads.start();
 			while( !i.atEnd() )
 			{
-				Pair element = (Pair)((Enumeration)i).nextElement();
+				Pair element = (Pair)i.nextElement();
 				DecoratorPrimitive threadPrimitive = (DecoratorPrimitive)element.first;
 				DrawingView drgView = (DrawingView)element.second;
 				 
@@ -132,7 +132,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator i = collection.start();
 			while( !i.atEnd() )
 			{
-				object o = ((Enumeration)(i)).nextElement();
+				object o = i.nextElement();
 				
 				if (o is IHeaderPropertiesOwner)
 				{				
@@ -155,7 +155,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator i = internalThreads.start();
 			while( !i.atEnd() )
 			{
-				Pair element = (Pair)((Enumeration)i).nextElement();
+				Pair element = (Pair)i.nextElement();
 				DecoratorPrimitive threadPrimitive = (DecoratorPrimitive)element.first;
 				DrawingView drgView = (DrawingView)element.second;
 				 
@@ -205,7 +205,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator i = cellsToModify.start();		
 			while( !i.atEnd() )
 			{
-				TableCell cell = (TableCell)((Enumeration)i).nextElement();
+				TableCell cell = (TableCell)i.nextElement();
 				TableCellContent cellContent = (TableCellContent)(cell.getContent());
 				string content = cellContent.getText();
 				recordSessionChange(new ModifyTableCellContentsChange(this, drgTable, cellContent ,content, propertyPair));
@@ -230,7 +230,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator i = cellsToModify.start();		
 			while( !i.atEnd() )
 			{
-				TableCell cell = (TableCell)((Enumeration)i).nextElement();
+				TableCell cell = (TableCell)i.nextElement();
 				TableCellContent cellContent = (TableCellContent)(cell.getContent());
 				string content = cellContent.getText();
 				recordSessionChange(new ModifyTableCellsFontChange(this, drgTable, cellContent ,content, newFont));
@@ -255,7 +255,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator i = cellsToModify.start();		
 			while( !i.atEnd() )
 			{
-				TableCell cell = (TableCell)((Enumeration)i).nextElement();
+				TableCell cell = (TableCell)i.nextElement();
 				int oldVertAlignment = cell.getContent().getVerticalAlignment();
 				recordSessionChange(new ModifyTableCellVerticalAlignmentChange(this, cell, drgTable, vertAlignment, oldVertAlignment));
 			}
@@ -293,7 +293,7 @@ namespace com.renvonix.drawing.server
 			ForwardIterator i = annotationHoldersS.start();
 			while( !i.atEnd() )
 			{
-				AnnotationHolder annotationHolder = (AnnotationHolder)((Enumeration)i).nextElement();			
+				AnnotationHolder annotationHolder = (AnnotationHolder)i.nextElement();			
 				Annotation annotation = annotationHolder.getAnnotation();
 				
 				recordSessionChange( new MoveAnnotationChange( this,
@@ -769,12 +769,12 @@ namespace com.renvonix.drawing.server
 			ForwardIterator row = sourceCells.start();
 			while( !row.atEnd() )
 			{
-				Sequence rowSequence = (Sequence)((Enumeration)row).nextElement();
+				Sequence rowSequence = (Sequence)row.nextElement();
 				
 				ForwardIterator column = rowSequence.start();
 				while( !column.atEnd() )
 				{
-					Pair content = (Pair)((Enumeration)column).nextElement();
+					Pair content = (Pair)column.nextElement();
 					
 					TableCell sourceCell = (TableCell)content.first;			
 					TableCellContent srcCellContent = (TableCellContent)content.second;

@@ -28,13 +28,13 @@ namespace com.renvonix.drawing.server
 	{
 		public virtual void setSheetInhabitantPlane(ISheetInhabitant view,PlaneXYZ projectionPlane)
 		{
-			SheetInhabitant localView = (SheetInhabitant) orb.narrow((IRemote) view);
+			SheetInhabitant localView = (SheetInhabitant) orb.narrow(view);
 			recordSessionChange(new DrawingSession.SetViewPlaneChange(this,localView,projectionPlane));
 		}
 
 		public virtual void updateHatch(ISectionView sectionView,Hatch hatch,bool autoOffsetHatchAngles,AngleUV hatchingAngleOffset,Object targetObj)
 		{
-			SectionView localSectionView = (SectionView) Orb.getSingleton().narrow((IRemote) sectionView);
+			SectionView localSectionView = (SectionView) Orb.getSingleton().narrow(sectionView);
 			// The current hatch is read before the change is recorded, so the change keeps the
 			// hatch it replaces. A Sequence target uses the sequence overload, and any other
 			// target is cast to IMember.
@@ -274,7 +274,7 @@ namespace com.renvonix.drawing.server
 						{
 							if (designTagType == 2)
 							{
-								newValue = (String) ((IWorkspace) ((IDesignComponent) design).getOwner()).getProperty(designTag);
+								newValue = (String)design.getOwner().getProperty(designTag);
 							}
 							else
 							{
@@ -292,7 +292,7 @@ namespace com.renvonix.drawing.server
 											// backslash characters, then the extension for the
 											// item type is appended. For example, "a/b" becomes
 											// "a\\b" plus the extension.
-											newValue = new StringBuffer().append(designVersion.getName().Replace("/","\\\\")).append(RepositoryReference.getFileExtensionFromItemType(((RepositoryReference) designVersion).getItemType())).ToString();
+											newValue = new StringBuffer().append(designVersion.getName().Replace("/","\\\\")).append(RepositoryReference.getFileExtensionFromItemType(designVersion.getItemType())).ToString();
 										}
 									}
 								}
@@ -451,7 +451,7 @@ namespace com.renvonix.drawing.server
 						IBOMTableSession session = this.getBOMTableSession(true);
 						IBOMTable ownedTable = session.getBOMTableWorkspace().getOwnedBOMTable();
 						RepositoryVersionReference bomTableDesignVersion = ownedTable.getDesignVersion();
-						IDesignSession designSession = (IDesignSession) ((IEngineeringSession) session).getRootSession().getSubSessionForVersion(bomTableDesignVersion);
+						IDesignSession designSession = (IDesignSession)session.getRootSession().getSubSessionForVersion(bomTableDesignVersion);
 						IDesignWorkspace designWS = designSession.getWorkspace();
 						if (designWS != null)
 						{
@@ -467,7 +467,7 @@ namespace com.renvonix.drawing.server
 						{
 							DrawingView drawingView = (DrawingView) view;
 							DrawingView viewRoot = drawingView.getRootReferenceViewLocal();
-							if (((SheetInhabitant) viewRoot).getCandidateForReprojection())
+							if (viewRoot.getCandidateForReprojection())
 							{
 								view.setCandidateForReprojection(true);
 								view.setDefaultUpdateChosen(true);
@@ -478,7 +478,7 @@ namespace com.renvonix.drawing.server
 							}
 							designToCheck = (com.renvonix.design.server.Design) drawingView.getDesign();
 							configIDToCheck = new Integer(drawingView.getActiveConfigurationID());
-							versionToCheck = ((SheetInhabitant) drawingView).getSourceVersion();
+							versionToCheck = drawingView.getSourceVersion();
 						}
 						else
 						{
@@ -535,7 +535,7 @@ namespace com.renvonix.drawing.server
 							{
 								DesignMember member = (DesignMember) iterator.nextElement();
 								IDesignPart partLocal = member.getPart(configIDToCheck,new Array());
-								RepositoryVersionReference compRvr = ((IEngineeringWorkspace) ((IDesignComponent) partLocal).getOwner()).getCurrentVersion();
+								RepositoryVersionReference compRvr = partLocal.getOwner().getCurrentVersion();
 								if (upToDateRVRs.get(compRvr) == null)
 								{
 									if (outdatedRvrs.get(compRvr) != null || getLatestVersion(compRvr,new Array()))
@@ -621,7 +621,7 @@ namespace com.renvonix.drawing.server
 				// The active sheet index is read from a workspace property. When the property is
 				// missing or is not an Integer, the first sheet is used.
 				Object tempActiveSheetIndexObj = workspace.getProperty("DrawingActiveSheetIndex");
-				this.activeSheet = (DrawingSheet) orb.narrow((IRemote) workspace.getOwnedDrawing().getSheetByIndex(tempActiveSheetIndexObj is Integer?((Integer) tempActiveSheetIndexObj).intValue() :0));
+				this.activeSheet = (DrawingSheet) orb.narrow(workspace.getOwnedDrawing().getSheetByIndex(tempActiveSheetIndexObj is Integer ? ((Integer)tempActiveSheetIndexObj).intValue() : 0));
 			}
 		}
 
@@ -634,7 +634,7 @@ namespace com.renvonix.drawing.server
 			// The note is attached to the active sheet, found the same way as in
 			// setDrawingWorkspace, so it falls back to sheet 0.
 			Object tempActiveSheetIndexObj = workspace.getProperty("DrawingActiveSheetIndex");
-			IDrawingSheet tempActiveSheetLocal = (DrawingSheet) orb.narrow((IRemote) workspace.getOwnedDrawing().getSheetByIndex(tempActiveSheetIndexObj is Integer?((Integer) tempActiveSheetIndexObj).intValue() :0));
+			IDrawingSheet tempActiveSheetLocal = (DrawingSheet) orb.narrow(workspace.getOwnedDrawing().getSheetByIndex(tempActiveSheetIndexObj is Integer ? ((Integer)tempActiveSheetIndexObj).intValue() : 0));
 			getObservationContext().newModifyNote(transaction,tempActiveSheetLocal);
 		}
 
@@ -692,13 +692,13 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		private DesignMember findDesignMember(IProjectedEdge projectedEdge)
 		{
-			DrawingView view = (DrawingView) orb.narrow((IRemote) ((IProjectedObject) projectedEdge).getDrawingView());
-			com.renvonix.design.server.Design design = (com.renvonix.design.server.Design) orb.narrow((IRemote) view.getDesign());
+			DrawingView view = (DrawingView) orb.narrow(projectedEdge.getDrawingView());
+			com.renvonix.design.server.Design design = (com.renvonix.design.server.Design) orb.narrow(view.getDesign());
 			DesignMember entityMember = null;
-			Guid memberGuid = ((IProjectedObject) projectedEdge).getMemberGuid();
+			Guid memberGuid = projectedEdge.getMemberGuid();
 			if (memberGuid != null && design is DesignAssembly)
 			{
-				entityMember = (DesignMember) orb.narrow((IRemote) ((DesignAssembly) design).getMemberByGuid(memberGuid));
+				entityMember = (DesignMember) orb.narrow(((DesignAssembly)design).getMemberByGuid(memberGuid));
 			}
 			return entityMember;
 		}
@@ -769,7 +769,7 @@ namespace com.renvonix.drawing.server
 			// the view's design-unit scale.
 			PlaneXYZ viewPlane = viewTransform.invert().transform(PlaneXYZ.PLANE_XY);
 			ExtentUV transformExtents = viewPlane.mapXYZtoUV(designExtents);
-			return transformExtents.scale(((IDraftingComponent) principalView).getDesignUnitAdjustedScale());
+			return transformExtents.scale(principalView.getDesignUnitAdjustedScale());
 		}
 
 		private TransformXYZ getAuxiliaryViewTransform(LineUV projectionLine,PlaneXYZ plane,bool useThirdAngleProjection)

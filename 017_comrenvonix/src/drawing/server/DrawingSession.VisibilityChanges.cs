@@ -102,7 +102,7 @@ public class ShowCosmeticThreadForEntityChange : ChangeItem {
     }
     // Every decorator that was found or created takes the requested visibility. The sequence is
     // kept so that undo touches the same primitives without searching again.
-    for(ForwardIterator iterator = this.decoratorPrimitives.start();!((InputIterator)iterator).atEnd();) {
+    for(ForwardIterator iterator = this.decoratorPrimitives.start();!iterator.atEnd();) {
       this.session.implementSetDecoratorVisibility((IDecoratorPrimitive)iterator.nextElement(), (DrawingView)this.drawingView, this.visible, true);
     }
     return null;
@@ -115,7 +115,7 @@ public class ShowCosmeticThreadForEntityChange : ChangeItem {
   public override Object implementUnapply() {
     // Undo uses the sequence from the last apply. If apply never ran, the sequence is the empty
     // one from the constructor and nothing changes.
-    for(ForwardIterator iterator = this.decoratorPrimitives.start();!((InputIterator)iterator).atEnd();) {
+    for(ForwardIterator iterator = this.decoratorPrimitives.start();!iterator.atEnd();) {
       this.session.implementSetDecoratorVisibility((IDecoratorPrimitive)iterator.nextElement(), (DrawingView)this.drawingView, !this.visible, true);
     }
     return null;
@@ -279,7 +279,7 @@ public class ShowExternalThreadCalloutForBossChange : ChangeItem {
     if(this.visible && callouts.isEmpty()) {
       callouts = ((DrawingView)this.drawingView).createExternalThreadCalloutsForEdge(edge, face, ((IProjectedObject)this.projectedTopology).getMemberGuid(), this.session.getHeaderProperties());
     }
-    for(ForwardIterator iterator = callouts.start();!((InputIterator)iterator).atEnd();) {
+    for(ForwardIterator iterator = callouts.start();!iterator.atEnd();) {
       IAnnotationHolder holder = (IAnnotationHolder)iterator.nextElement();
       // Hiding removes each callout holder, so a later show creates new ones through the create
       // call.
@@ -321,7 +321,7 @@ public class ShowExternalThreadCalloutForBossChange : ChangeItem {
     if(!this.visible && callouts.isEmpty()) {
       callouts = ((DrawingView)this.drawingView).createExternalThreadCalloutsForEdge(edge, face, ((IProjectedObject)this.projectedTopology).getMemberGuid(), this.session.getHeaderProperties());
     }
-    for(ForwardIterator iterator = callouts.start();!((InputIterator)iterator).atEnd();) {
+    for(ForwardIterator iterator = callouts.start();!iterator.atEnd();) {
       IAnnotationHolder holder = (IAnnotationHolder)iterator.nextElement();
       if(this.visible) {
         this.session.removeAnnotation(holder);

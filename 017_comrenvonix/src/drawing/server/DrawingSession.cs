@@ -109,7 +109,7 @@ namespace com.renvonix.drawing.server
             Sequence results = new com.fenvovio.jgl.Array();
             ForwardIterator i = collection.start();
             while (!i.atEnd()) {
-                object o = (object) i.nextElement();
+                object o = i.nextElement();
                 if (o is IAnnotationHolder) {
                     Annotation annotation = (Annotation) ((IAnnotationHolder) o).getAnnotation().MemberwiseClone();
                     results.add(new AnnotationHolder(annotation));
@@ -175,7 +175,7 @@ namespace com.renvonix.drawing.server
             base.startRecordingAndObserving();
             ForwardIterator i = collection.start();
             while (!i.atEnd()) {
-                object test = (object) i.nextElement();
+                object test = i.nextElement();
                 if (test is IAnnotationHolder) {
                     this.removeAnnotation((IAnnotationHolder) test);
                     continue;
@@ -357,7 +357,7 @@ namespace com.renvonix.drawing.server
             ((DetailView) detailView).setDetailViewAnnotation(annotation);
             ((DetailView) detailView).updateAnnotationLeaders();
             if (updateView) {
-                base.getObservationContext().newModifyNote(detailView, ((ISheetInhabitant) detailView).getSheet());
+                base.getObservationContext().newModifyNote(detailView, detailView.getSheet());
             }
             base.stopRecordingAndObserving();
         }
@@ -452,7 +452,7 @@ namespace com.renvonix.drawing.server
         {
             AnnotationHolder aHolder = (AnnotationHolder) annotationHolder;
             Annotation annotation = aHolder.getAnnotation();
-            DraftingComponent annotationOwner = (DraftingComponent) aHolder.getLocalOwner();
+            DraftingComponent annotationOwner = aHolder.getLocalOwner();
             // The owner is kept only when removing for editing, so the edit can later put the
             // annotation back on the same component.
             if (removeForEditing) {

@@ -52,7 +52,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement();
 				com.renvonix.repository.RepositoryVersionReference repositoryVersionReference = null;
 				// BOM views carry no source version of their own. The owning drawing's BOM table
 				// version stands in for them, so the owner must be a Drawing here.
@@ -81,7 +81,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement();
 				sheetInhabitant.getAllAnnotationHolders(sequence);
 			}
 			return sequence;
@@ -99,20 +99,20 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = sequence.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.engineering.IBlockInstance iBlockInstance = (com.renvonix.engineering.IBlockInstance) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.engineering.IBlockInstance iBlockInstance = (com.renvonix.engineering.IBlockInstance)forwardIterator.nextElement();
 				hashMap.add(iBlockInstance, this);
 			}
 			com.fenvovio.jgl.Sequence sequence2 = this.getDrawingViews();
 			com.fenvovio.jgl.ForwardIterator forwardIterator2 = sequence2.start();
 			while (!forwardIterator2.atEnd())
 			{
-				com.renvonix.drawing.IDrawingView iDrawingView = (com.renvonix.drawing.IDrawingView) ((java.util.Enumeration)forwardIterator2).nextElement();
+				com.renvonix.drawing.IDrawingView iDrawingView = (com.renvonix.drawing.IDrawingView)forwardIterator2.nextElement();
 				// This assumes every drawing view on a sheet is also an IDraftingComponent.
-				com.fenvovio.jgl.Sequence sequence3 = ((com.renvonix.drawing.IDraftingComponent) iDrawingView).getBlockDefinition().getInstances();
+				com.fenvovio.jgl.Sequence sequence3 = iDrawingView.getBlockDefinition().getInstances();
 				com.fenvovio.jgl.ForwardIterator forwardIterator3 = sequence3.start();
 				while (!forwardIterator3.atEnd())
 				{
-					com.renvonix.engineering.IBlockInstance iBlockInstance2 = (com.renvonix.engineering.IBlockInstance) ((java.util.Enumeration)forwardIterator3).nextElement();
+					com.renvonix.engineering.IBlockInstance iBlockInstance2 = (com.renvonix.engineering.IBlockInstance)forwardIterator3.nextElement();
 					hashMap.add(iBlockInstance2, iDrawingView);
 				}
 			}
@@ -126,7 +126,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement();
 				sheetInhabitant.getAllDimensions(sequence);
 			}
 			return sequence;
@@ -143,7 +143,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement();
 				if (sheetInhabitant is com.renvonix.drawing.IBOMView)
 				{
 					container.add(sheetInhabitant);
@@ -168,7 +168,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement();
 				if (sheetInhabitant is com.renvonix.drawing.IDrawingView)
 				{
 					container.add(sheetInhabitant);
@@ -183,7 +183,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement();
 				if (sheetInhabitant is com.renvonix.drawing.IImageView)
 					sequence.add(sheetInhabitant);
 			}
@@ -196,13 +196,13 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.ISheetInhabitant iSheetInhabitant = (com.renvonix.drawing.ISheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.ISheetInhabitant iSheetInhabitant = (com.renvonix.drawing.ISheetInhabitant)forwardIterator.nextElement();
 				// Only callouts held directly by an inhabitant are collected here, not callouts
 				// nested further down.
-				com.fenvovio.jgl.ForwardIterator forwardIterator2 = ((com.renvonix.drawing.IDraftingComponent) iSheetInhabitant).getAnnotationHolders().start();
+				com.fenvovio.jgl.ForwardIterator forwardIterator2 = iSheetInhabitant.getAnnotationHolders().start();
 				while (!forwardIterator2.atEnd())
 				{
-					com.renvonix.engineering.server.AnnotationHolder annotationHolder = (com.renvonix.engineering.server.AnnotationHolder) ((java.util.Enumeration)forwardIterator2).nextElement();
+					com.renvonix.engineering.server.AnnotationHolder annotationHolder = (com.renvonix.engineering.server.AnnotationHolder)forwardIterator2.nextElement();
 					if (annotationHolder.getAnnotation() is com.renvonix.drawing.CalloutAnnotation)
 					{
 						sequence.add(annotationHolder);
@@ -340,7 +340,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement();
 				com.renvonix.repository.RepositoryVersionReference sourceVersion = sheetInhabitant.getSourceVersion();
 				// Inhabitants with no source version never match, even when the version passed in
 				// is null.
@@ -379,7 +379,7 @@ namespace com.renvonix.drawing.server
 		public virtual bool hasFHLViews()
 		{
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
-			while (((java.util.Enumeration)forwardIterator).hasMoreElements())
+			while (forwardIterator.hasMoreElements())
 			{
 				object inhabitant = forwardIterator.get();
 				// Returns true on the first drawing view that is not projected.
@@ -395,7 +395,7 @@ namespace com.renvonix.drawing.server
 		public virtual bool hasPHLViewWithVisibleHiddenLines()
 		{
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
-			while (((java.util.Enumeration)forwardIterator).hasMoreElements())
+			while (forwardIterator.hasMoreElements())
 			{
 				object inhabitant = forwardIterator.get();
 				if (inhabitant is com.renvonix.drawing.IDrawingView)
@@ -417,7 +417,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement();
 				// When the changed child has item type 6, only BOM views are notified. Any other
 				// change, including a null child, goes to every inhabitant.
 				if (childReference != null && childReference.getItemType() == 6)
@@ -451,9 +451,9 @@ namespace com.renvonix.drawing.server
 		{
 			this.getBlockDefinitionLocal().removeInstance(this.getBlockDefinitionLocal().findInstanceById(this.templateInstanceId));
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.templateInhabitants.start();
-			while (((java.util.Enumeration)forwardIterator).hasMoreElements())
+			while (forwardIterator.hasMoreElements())
 			{
-				this.removeInhabitant((com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement());
+				this.removeInhabitant((com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement());
 			}
 			this.templateInhabitants.clear();
 		}
@@ -463,7 +463,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement();
 				sheetInhabitant.replaceVersion(parentVersion, oldVersion, newVersion, isDefaultUpdate);
 			}
 		}
@@ -545,7 +545,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.getAnnotationHolders().start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.engineering.server.AnnotationHolder annotationHolder = (com.renvonix.engineering.server.AnnotationHolder) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.engineering.server.AnnotationHolder annotationHolder = (com.renvonix.engineering.server.AnnotationHolder)forwardIterator.nextElement();
 				annotationHolder.setOwner(null);
 				this.removeAnnotation(annotationHolder);
 			}
@@ -570,7 +570,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement();
 				sheetInhabitant.updateAllVersions();
 			}
 		}
@@ -580,7 +580,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement();
 				sheetInhabitant.updateFormatHolders();
 			}
 		}
@@ -590,7 +590,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant)forwardIterator.nextElement();
 				sheetInhabitant.updateVersion(version);
 			}
 		}
@@ -616,9 +616,9 @@ namespace com.renvonix.drawing.server
 		public virtual void addTemplateInhabitants(com.fenvovio.jgl.Sequence newInhabitants)
 		{
 			com.fenvovio.jgl.ForwardIterator forwardIterator = newInhabitants.start();
-			while (((java.util.Enumeration)forwardIterator).hasMoreElements())
+			while (forwardIterator.hasMoreElements())
 			{
-				object inhabitant = ((java.util.Enumeration)forwardIterator).nextElement();
+				object inhabitant = forwardIterator.nextElement();
 				if (inhabitant is com.renvonix.drawing.server.SheetInhabitant)
 				{
 					com.renvonix.drawing.server.SheetInhabitant sheetInhabitant = (com.renvonix.drawing.server.SheetInhabitant) inhabitant;

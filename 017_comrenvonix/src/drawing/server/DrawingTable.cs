@@ -286,7 +286,7 @@ namespace com.renvonix.drawing.server
 					}
 					else
 					{
-						com.renvonix.geometry.VectorUV offset = DrawingTableHelper.getOffset((IDrawingTable)_tempThis, cell, 2);
+						com.renvonix.geometry.VectorUV offset = DrawingTableHelper.getOffset(_tempThis, cell, 2);
 
 						com.renvonix.geometry.PointUV offsetPoint = point.offset(offset);
 						if ((start == null))
@@ -359,7 +359,7 @@ namespace com.renvonix.drawing.server
 					}
 					else
 					{
-						com.renvonix.geometry.VectorUV offset = DrawingTableHelper.getOffset((IDrawingTable)this, cell, 1);
+						com.renvonix.geometry.VectorUV offset = DrawingTableHelper.getOffset(this, cell, 1);
 
 						com.renvonix.geometry.PointUV offsetPoint = point.offset(offset);
 						if ((start == null))

@@ -33,7 +33,7 @@ namespace com.renvonix.drawing.server
 				// which may differ from this view's active configuration; every later lookup keys
 				// on this value rather than activeConfigurationID.
 				actualActiveConfigurationID = (java.lang.Integer) cfg.at(0);
-				threadVersion = ((com.renvonix.engineering.IEngineeringWorkspace) memberPart.getOwner()).getCurrentVersion();
+				threadVersion = memberPart.getOwner().getCurrentVersion();
 			}
 			else
 			{
@@ -198,7 +198,7 @@ namespace com.renvonix.drawing.server
 					if (sourceMember != null && projectedBodies != null)
 					{
 						// look for the projected body that belongs to the source member
-						com.renvonix.design.ops.OperationTargetProxy operationTargetProxy = new com.renvonix.design.ops.OperationTargetProxy((com.renvonix.design.server.Member) null, sourceProxy.getProxiedTarget());
+						com.renvonix.design.ops.OperationTargetProxy operationTargetProxy = new com.renvonix.design.ops.OperationTargetProxy(null, sourceProxy.getProxiedTarget());
 						com.fenvovio.jgl.ForwardIterator bodyIter = projectedBodies.start();
 						while (bodyIter.hasMoreElements())
 						{
@@ -222,7 +222,7 @@ namespace com.renvonix.drawing.server
 							if (projectedSolidBody != null)
 							{
 								com.renvonix.design.ops.OperationTargetProxy operationTargetProxy =
-									new com.renvonix.design.ops.OperationTargetProxy((com.renvonix.design.server.Member) null, sourceProxy.getProxiedTarget());
+									new com.renvonix.design.ops.OperationTargetProxy(null, sourceProxy.getProxiedTarget());
 								com.renvonix.topology.ITopologyObject sectionTarget = operationTargetProxy.findTopologyTarget(designWorkspace, projectedSolidBody);
 								operationTargetProxy.upgradeAutograph(sectionTarget);
 								return sectionTarget;
@@ -304,7 +304,7 @@ namespace com.renvonix.drawing.server
 		private com.renvonix.engineering.server.BlockDefinitionSession getBlockDefinitionSession()
 		{
 			
-			return (com.renvonix.engineering.server.BlockDefinitionSession) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) ((DrawingSession) getWorkspace().getEngineeringSession()).getDraftingSessionForComponent(this));
+			return (com.renvonix.engineering.server.BlockDefinitionSession) com.renvonix.net.Orb.getSingleton().narrow(((DrawingSession)getWorkspace().getEngineeringSession()).getDraftingSessionForComponent(this));
 		}
 		
 		private com.renvonix.geometry.FigureUV getCenterLineClippingFigure()
@@ -440,7 +440,7 @@ namespace com.renvonix.drawing.server
 				com.fenvovio.jgl.Array cfg = new com.fenvovio.jgl.Array();
 				memberPart = (com.renvonix.design.server.DesignPart) memberOfInstance.getPart(activeConfigurationID, cfg);
 				actualActiveConfigurationID = (java.lang.Integer) cfg.at(0);
-				holeVersion = ((com.renvonix.engineering.IEngineeringWorkspace) memberPart.getOwner()).getCurrentVersion();
+				holeVersion = memberPart.getOwner().getCurrentVersion();
 			}
 			else
 			{
@@ -512,7 +512,7 @@ namespace com.renvonix.drawing.server
 			{
 				// load from scratch
 				com.renvonix.design.IDesignSession destroySession = getWorkspace().getDesignSessionForVersion(holeVersion, true);
-				((com.renvonix.design.IDesignSessionReplicated) destroySession).loadFullWorkspace();
+                destroySession.loadFullWorkspace();
 				com.renvonix.design.server.FaceOperationAssociator holeMajorFaceOperationPairsOfInstance = memberPart.getFaceOperationPairs(java.lang.Class.FromType(typeof(com.renvonix.design.IHoleOperation)), actualActiveConfigurationID);
 				
 				com.fenvovio.jgl.ForwardIterator iter = holeMajorFaceOperationPairsOfInstance.start();
@@ -539,7 +539,7 @@ namespace com.renvonix.drawing.server
 					{
 						continue;
 					}
-					return (com.renvonix.geometry.PlaneXYZ) holeOp.getThreadStartPlane();
+					return holeOp.getThreadStartPlane();
 				}
 				return (null);
 			}
@@ -564,7 +564,7 @@ namespace com.renvonix.drawing.server
 				// Looks the member up again by guid so the caller gets the assembly's current
 				// instance, not a stale one.
 				com.renvonix.design.IDesignMember testMember = ((com.renvonix.design.IDesignAssembly) design).getMemberByGuid(designMember.getGuid(), includeSuppressedInclusions);
-				designMember = (DesignMember) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) testMember);
+				designMember = (DesignMember) com.renvonix.net.Orb.getSingleton().narrow(testMember);
 			}
 			return designMember;
 		}
@@ -709,8 +709,8 @@ namespace com.renvonix.drawing.server
 								// the design face and the projected bodies.
 								if (com.ms.vjsharp.lang.StringImpl.equals(_tag, _face.getFullAutograph()))
 								{
-									com.renvonix.geometry.AxisXYZ _designAxis = ((com.renvonix.geometry.IAxisProducerXYZ) faceFromDesign).getAxis();
-									com.renvonix.geometry.AxisXYZ _stateAxis = ((com.renvonix.geometry.IAxisProducerXYZ) _face).getAxis();
+									com.renvonix.geometry.AxisXYZ _designAxis = faceFromDesign.getAxis();
+									com.renvonix.geometry.AxisXYZ _stateAxis = _face.getAxis();
 									
 									com.renvonix.geometry.ExtentXYZ _ext = faceFromDesign.getExtents();
 									// Both axes are rebased on the face extents' centroids so the

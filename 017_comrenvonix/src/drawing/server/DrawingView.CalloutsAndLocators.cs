@@ -37,11 +37,11 @@ namespace com.renvonix.drawing.server
       {
         Array stateArray = new Array();
         designPart = ( com.renvonix.design.server.DesignPart )( object )designMember.getPart( activeConfigurationID, stateArray );
-        stateID = ( Integer )( object )stateArray.at( 0 );
+        stateID = ( Integer )stateArray.at(0);
 
-        versionReference = ( ( com.renvonix.engineering.IEngineeringWorkspace )( ( com.renvonix.design.server.DesignComponent )designPart ).getOwner() ).getCurrentVersion();
+        versionReference = designPart.getOwner().getCurrentVersion();
 
-        memberGuid = ( ( com.renvonix.design.server.Member )designMember ).getGuid();
+        memberGuid = designMember.getGuid();
         memberTransform = getProjectedMemberTransform( designMember );
       }
       else
@@ -54,7 +54,7 @@ namespace com.renvonix.drawing.server
       DrawingView rootView = getRootReferenceViewLocal();
       com.renvonix.topology.ISolidBody sourceSolidBody = mySelf.getSourceViewDesignSolidBody( rootView, memberGuid );
 
-      com.renvonix.design.server.DesignWorkspace designWorkspace = ( com.renvonix.design.server.DesignWorkspace )( ( com.renvonix.design.server.DesignComponent )designPart ).getOwner();
+      com.renvonix.design.server.DesignWorkspace designWorkspace = ( com.renvonix.design.server.DesignWorkspace )designPart.getOwner();
       com.renvonix.topology.server.TopologyContext localTopologyContext = designWorkspace.getTopologyContextForConfiguration( stateID, false );
 
       // The thread callout data is read from the workspace stream only when the topology context
@@ -76,7 +76,7 @@ namespace com.renvonix.drawing.server
           {
             // The COM stream is released as soon as it has been copied, so no reference stays open
             // while the data is parsed.
-            Marshal.ReleaseComObject( ( object )( engineeringWorkspaceIStream ) );
+            Marshal.ReleaseComObject(engineeringWorkspaceIStream);
             engineeringWorkspaceIStream = null;
           }
 
@@ -191,7 +191,7 @@ namespace com.renvonix.drawing.server
 
       if( rootStorage != null )
       {
-        Marshal.ReleaseComObject( ( object )( rootStorage ) );
+        Marshal.ReleaseComObject(rootStorage);
         rootStorage = null;
       }
       return externalThreadCallouts;
@@ -269,7 +269,7 @@ namespace com.renvonix.drawing.server
       com.renvonix.engineering.Leader extenalThreadCalloutleader = new com.renvonix.engineering.Leader( options.annotationArrowHead );
       com.renvonix.geometry.IPointProducerXYZ fromPoint = new com.renvonix.geometry.PointHolderXYZ( sheetLabelPoint.asXYZ() );
       extenalThreadCalloutleader.setFromPoint( fromPoint );
-      extenalThreadCalloutleader.setToPoint( ( com.renvonix.geometry.IPointProducerXYZ )new com.renvonix.geometry.PointHolderXYZ( viewPoint.asXYZ() ) );
+      extenalThreadCalloutleader.setToPoint(new com.renvonix.geometry.PointHolderXYZ(viewPoint.asXYZ()));
 
       Sequence leaders = new Array( 1, extenalThreadCalloutleader );
       ExternalThreadCallout externalThreadCallout = new ExternalThreadCallout( options, new com.renvonix.engineering.EntityHeaderProperties( 0, null ), fromPoint, leaders, stateID, majorFaceIndex, majorEdgeIndex, chamferFaceIndex, chamferEdgeIndex, memberGuid, memberTransform, startCenterRay, majorDiameter, threadLength, threadCalloutString );

@@ -25,9 +25,9 @@ namespace com.renvonix.drawing.server {
             Sequence sequence = new Array();
             // In projecting views, figures are recomputed from current faces; otherwise the stored
             // locator of each figure is reused.
-            ForwardIterator iterator = ((Sequence)this.getBlockDefinitionLocal().getDecoratorPrimitivesLocal()).start();
-            while (((Enumeration)iterator).hasMoreElements()) {
-                DecoratorPrimitive primitive = (DecoratorPrimitive) ((Enumeration)iterator).nextElement();
+            ForwardIterator iterator = this.getBlockDefinitionLocal().getDecoratorPrimitivesLocal().start();
+            while (iterator.hasMoreElements()) {
+                DecoratorPrimitive primitive = (DecoratorPrimitive)iterator.nextElement();
                 try {
                     FigureUV element = primitive.getUnclippedFigure();
                     if (element is CenterFigureUV) {
@@ -91,9 +91,9 @@ namespace com.renvonix.drawing.server {
                     ApplicationContext.logException(exception);
                 }
             }
-            iterator = ((Sequence)sequence).start();
-            while (((Enumeration)iterator).hasMoreElements()) {
-                this.getBlockDefinitionLocal().removeDecoratorPrimitive((DecoratorPrimitive) ((Enumeration)iterator).nextElement());
+            iterator = sequence.start();
+            while (iterator.hasMoreElements()) {
+                this.getBlockDefinitionLocal().removeDecoratorPrimitive((DecoratorPrimitive)iterator.nextElement());
             }
             // Solid-body locators are collected after stale primitives are gone.
             this.collectCenterMarkAndLineLocatorsforSolidBodies(isProjectingView, centerMarksVisible, centerLinesVisible);
@@ -110,9 +110,9 @@ namespace com.renvonix.drawing.server {
                 // For an assembly, each drawing member is handled; a part is handled once with a
                 // null member.
                 Sequence globalMembers = ((IDesignAssembly) design).getAllMembersForDrawings(false, false, this.activeConfigurationID);
-                ForwardIterator iterator = ((Sequence) globalMembers).start();
-                while (((Enumeration)iterator).hasMoreElements()) {
-                    DesignMember member = (DesignMember) ((Enumeration)iterator).nextElement();
+                ForwardIterator iterator = globalMembers.start();
+                while (iterator.hasMoreElements()) {
+                    DesignMember member = (DesignMember)iterator.nextElement();
                     this.createInternalThreadsForMember(member, null, AngleUV.fromDegrees(threadRepresentationOptions.internalStartAngle), AngleUV.fromDegrees(threadRepresentationOptions.internalEmptyAngle), true);
                 }
             }
@@ -129,9 +129,9 @@ namespace com.renvonix.drawing.server {
             IDesign design = this.getDesign();
             if (design is IDesignAssembly) {
                 Sequence globalMembers = ((IDesignAssembly) design).getAllMembersForDrawings(false, false, this.activeConfigurationID);
-                ForwardIterator iterator = ((Sequence) globalMembers).start();
-                while (((Enumeration)iterator).hasMoreElements()) {
-                    DesignMember member = (DesignMember) ((Enumeration)iterator).nextElement();
+                ForwardIterator iterator = globalMembers.start();
+                while (iterator.hasMoreElements()) {
+                    DesignMember member = (DesignMember)iterator.nextElement();
                     this.createExternalThreadsForMember(member, null, AngleUV.fromDegrees(threadRepresentationOptions.externalStartAngle), AngleUV.fromDegrees(threadRepresentationOptions.externalEmptyAngle), threadRepresentationOptions.externalRunoutVisible, true, true);
                 }
             }
@@ -146,9 +146,9 @@ namespace com.renvonix.drawing.server {
             IDesign design = this.getDesign();
             // Existing callouts are recorded as (state ID, (part, configuration)) in a temporary
             // list used while new callouts are created, and the list is cleared afterwards.
-            ForwardIterator iterator = ((Sequence)this.getExternalThreadCallouts()).start();
-            while (!((InputIterator)iterator).atEnd()) {
-                IAnnotationHolder holder = (AnnotationHolder) ((Enumeration)iterator).nextElement();
+            ForwardIterator iterator = this.getExternalThreadCallouts().start();
+            while (!iterator.atEnd()) {
+                IAnnotationHolder holder = (AnnotationHolder)iterator.nextElement();
                 ExternalThreadCallout annotation = (ExternalThreadCallout) holder.getAnnotation();
                 Guid designMemberGuid = annotation.getDesignMemberGuid();
                 DesignMember member = this.findDesignMember(designMemberGuid);
@@ -169,9 +169,9 @@ namespace com.renvonix.drawing.server {
             }
             if (design is IDesignAssembly) {
                 Sequence allMembersForDrawings = ((IDesignAssembly) design).getAllMembersForDrawings(false, false, this.activeConfigurationID);
-                ForwardIterator iterator2 = ((Sequence) allMembersForDrawings).start();
-                while (((Enumeration)iterator2).hasMoreElements()) {
-                    DesignMember member2 = (DesignMember) ((Enumeration)iterator2).nextElement();
+                ForwardIterator iterator2 = allMembersForDrawings.start();
+                while (iterator2.hasMoreElements()) {
+                    DesignMember member2 = (DesignMember)iterator2.nextElement();
                     sequence.add(this.createExternalThreadCalloutForMember(member2, null, null));
                 }
             }
@@ -181,13 +181,13 @@ namespace com.renvonix.drawing.server {
             // Each member call returns its own sequence of holders; these are flattened into the
             // caller's sequence when one is given.
             if (createdExternalThreadCallouts != null) {
-                ForwardIterator iterator3 = ((Sequence) sequence).start();
-                while (((Enumeration)iterator3).hasMoreElements()) {
-                    Sequence sequence3 = (Array) ((Enumeration)iterator3).nextElement();
-                    ForwardIterator iterator2 = ((Sequence) sequence3).start();
-                    while (((Enumeration)iterator2).hasMoreElements()) {
-                        AnnotationHolder holder2 = (AnnotationHolder) ((Enumeration)iterator2).nextElement();
-                        ((Sequence)createdExternalThreadCallouts).add(holder2);
+                ForwardIterator iterator3 = sequence.start();
+                while (iterator3.hasMoreElements()) {
+                    Sequence sequence3 = (Array)iterator3.nextElement();
+                    ForwardIterator iterator2 = sequence3.start();
+                    while (iterator2.hasMoreElements()) {
+                        AnnotationHolder holder2 = (AnnotationHolder)iterator2.nextElement();
+                        createdExternalThreadCallouts.add(holder2);
                     }
                 }
             }
@@ -201,18 +201,18 @@ namespace com.renvonix.drawing.server {
             // rebuilt; with one, existing annotations stay and the set in
             // createHoleAnnotationForMember skips holes they already cover.
             if (createdAnnotationHolders == null) {
-                ForwardIterator iterator = ((Sequence)this.getHoleAnnotations()).start();
-                while (!((InputIterator)iterator).atEnd()) {
-                    AnnotationHolder holder = (AnnotationHolder) ((Enumeration)iterator).nextElement();
+                ForwardIterator iterator = this.getHoleAnnotations().start();
+                while (!iterator.atEnd()) {
+                    AnnotationHolder holder = (AnnotationHolder)iterator.nextElement();
                     this.removeAnnotation(holder);
                 }
             }
             IDesign design = this.getDesign();
             if (design is IDesignAssembly) {
                 Sequence allMembersForDrawings = ((IDesignAssembly) design).getAllMembersForDrawings(false, false, this.activeConfigurationID);
-                ForwardIterator iterator2 = ((Sequence) allMembersForDrawings).start();
-                while (((Enumeration)iterator2).hasMoreElements()) {
-                    DesignMember member = (DesignMember) ((Enumeration)iterator2).nextElement();
+                ForwardIterator iterator2 = allMembersForDrawings.start();
+                while (iterator2.hasMoreElements()) {
+                    DesignMember member = (DesignMember)iterator2.nextElement();
                     sequence.add(this.createHoleAnnotationForMember(member, null));
                 }
             }
@@ -220,13 +220,13 @@ namespace com.renvonix.drawing.server {
                 sequence.add(this.createHoleAnnotationForMember(null, null));
             }
             if (createdAnnotationHolders != null) {
-                ForwardIterator iterator3 = ((Sequence) sequence).start();
-                while (((Enumeration)iterator3).hasMoreElements()) {
-                    Sequence sequence4 = (Array) ((Enumeration)iterator3).nextElement();
-                    ForwardIterator iterator2 = ((Sequence) sequence4).start();
-                    while (((Enumeration)iterator2).hasMoreElements()) {
-                        AnnotationHolder holder2 = (AnnotationHolder) ((Enumeration)iterator2).nextElement();
-                        ((Sequence)createdAnnotationHolders).add(holder2);
+                ForwardIterator iterator3 = sequence.start();
+                while (iterator3.hasMoreElements()) {
+                    Sequence sequence4 = (Array)iterator3.nextElement();
+                    ForwardIterator iterator2 = sequence4.start();
+                    while (iterator2.hasMoreElements()) {
+                        AnnotationHolder holder2 = (AnnotationHolder)iterator2.nextElement();
+                        createdAnnotationHolders.add(holder2);
                     }
                 }
             }
@@ -313,7 +313,7 @@ namespace com.renvonix.drawing.server {
                         if (proposedAnnotations == null) {
                             annotation2.setCalloutStructure(annotation2.prepareCalloutStructure(false), true);
                         }
-                        ((Annotation) annotation2).setHasLeader(true);
+                        annotation2.setHasLeader(true);
                         annotation2.updateToPoint(this.getPlane(), this.viewToSheet(), this.getDesignUnitAdjustedScale(), this.getBoundaryClipperSet());
                         annotation2.setUnitOptions(this.getWorkspace().getUnitOptions());
                         annotation = annotation2;
@@ -333,7 +333,7 @@ namespace com.renvonix.drawing.server {
             TransformXYZ identity = TransformXYZ.IDENTITY_TRANSFORM;
             if (designMember != null) {
                 Array matchingConfigurations = new Array();
-                designPart = (DesignPart) designMember.getPart(this.activeConfigurationID, (Sequence) matchingConfigurations);
+                designPart = (DesignPart) designMember.getPart(this.activeConfigurationID, matchingConfigurations);
                 // The first entry filled in by getPart is the member's configuration, used for all
                 // topology lookups.
                 memberConfigId = (java.lang.Integer) matchingConfigurations.at(0);
@@ -349,9 +349,9 @@ namespace com.renvonix.drawing.server {
             // State IDs already annotated for this part; used so that no hole, whether keyed by
             // operation or by face, gets a second annotation when this runs again.
             com.fenvovio.jgl.Set set = new com.fenvovio.jgl.HashSet(false);
-            ForwardIterator iterator = ((Sequence)this.getHoleAnnotations()).start();
-            while (!((InputIterator)iterator).atEnd()) {
-                AnnotationHolder holder = (AnnotationHolder) ((Enumeration)iterator).nextElement();
+            ForwardIterator iterator = this.getHoleAnnotations().start();
+            while (!iterator.atEnd()) {
+                AnnotationHolder holder = (AnnotationHolder)iterator.nextElement();
                 HoleAnnotation annotation2 = (HoleAnnotation) holder.getAnnotation();
                 IDesignPart part = annotation2.getDesignPart();
                 // An existing annotation with no part and a member GUID equal to this call's GUID
@@ -387,11 +387,11 @@ namespace com.renvonix.drawing.server {
             }
             if (threadDataRead) {
                 IDesignSession designSessionForVersion = this.getWorkspace().getDesignSessionForVersion(designVersion, true);
-                ((IDesignSessionReplicated) designSessionForVersion).loadFullWorkspace();
+                designSessionForVersion.loadFullWorkspace();
                 FaceOperationAssociator faceOperationPairs = designPart.getFaceOperationPairs(java.lang.Class.FromType(typeof(IHoleOperation)), memberConfigId);
                 ForwardIterator iterator2 = faceOperationPairs.start();
-                while (!((InputIterator)iterator2).atEnd()) {
-                    Pair pair = (Pair) ((Enumeration)iterator2).nextElement();
+                while (!iterator2.atEnd()) {
+                    Pair pair = (Pair)iterator2.nextElement();
                     IFace face2 = FaceOperationAssociator.getFace(pair);
                     HoleOperation operation = (HoleOperation) FaceOperationAssociator.getOperation(pair);
                     // On a flat sheet-metal view, a given face with state ID 0 is replaced by the
@@ -425,14 +425,14 @@ namespace com.renvonix.drawing.server {
                 ISolidBody sourceViewDesignSolidBody = this.getSourceViewDesignSolidBody(rootReferenceViewLocal, memberGuid);
                 Sequence sequence3 = new Array();
                 if (face != null) {
-                    ((Sequence)sequence3).add(face);
+                    sequence3.add(face);
                 }
                 else if (sourceViewDesignSolidBody != null) {
                     sequence3 = sourceViewDesignSolidBody.getFaces(false, false);
                 }
-                ForwardIterator iterator3 = ((Sequence)sequence3).start();
-                while (!((InputIterator)iterator3).atEnd()) {
-                    IFace face3 = (IFace) ((Enumeration)iterator3).nextElement();
+                ForwardIterator iterator3 = sequence3.start();
+                while (!iterator3.atEnd()) {
+                    IFace face3 = (IFace)iterator3.nextElement();
                     if (rootReferenceViewLocal.isValidTopology(designMember, face3)) {
                         java.lang.Integer faceStateID = new java.lang.Integer(face3.getStateID(false));
                         if (set.get(faceStateID) == null) {

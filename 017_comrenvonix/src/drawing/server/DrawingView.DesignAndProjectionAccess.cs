@@ -387,7 +387,7 @@ namespace com.renvonix.drawing.server
 				// flag come from one consistent state.
 				com.fenvovio.jgl.Sequence edges = this.getProjectedEdges();
 				com.fenvovio.jgl.Sequence vertices = this.getProjectedVertices();
-				pair.second = new com.fenvovio.jgl.Pair((System.Object) edges, (System.Object) vertices);
+				pair.second = new com.fenvovio.jgl.Pair(edges, vertices);
 				return pair;
 			}
 		}
@@ -562,7 +562,7 @@ namespace com.renvonix.drawing.server
 				{
 					if (!(this.getReferenceView() is ISectionView))
 					{
-						transform2 = ((com.renvonix.design.IMember) targetMember).getTransform();
+						transform2 = targetMember.getTransform();
 						transformToMemberSpace = transform2.invert();
 					}
 				}
@@ -661,7 +661,7 @@ namespace com.renvonix.drawing.server
 			com.renvonix.design.IDesignSession iDesignSession = this.getWorkspace().getDesignSessionForVersion(this.getDesignVersion(), true, updateDesignVersion);
 			if (updateDesignVersion && (iDesignSession != null))
 			{
-				((com.renvonix.engineering.IEngineeringSessionReplicated) iDesignSession).updateAllVersions(true, this.activeConfigurationID);
+                iDesignSession.updateAllVersions(true, this.activeConfigurationID);
 			}
 			com.renvonix.design.IDesign design = this.getDesign();
 			if (design is com.renvonix.design.server.DesignAssembly)
@@ -673,17 +673,17 @@ namespace com.renvonix.drawing.server
 					com.renvonix.design.server.DesignPart designPart = (com.renvonix.design.server.DesignPart) designMember.getPart(this.activeConfigurationID, bodyIDArray);
 					// Only the first body ID reported by getPart is loaded for the member.
 					java.lang.Integer integer = (java.lang.Integer) bodyIDArray.at(0);
-					com.renvonix.design.IDesignSession partDesignSession = this.getWorkspace().getDesignSessionForVersion(((com.renvonix.engineering.IEngineeringWorkspace) designPart.getOwner()).getCurrentVersion(), true, updateDesignVersion);
-					return_314 = ((com.renvonix.design.IDesignSessionReplicated) partDesignSession).loadBodyForLightWorkspace(integer);
+					com.renvonix.design.IDesignSession partDesignSession = this.getWorkspace().getDesignSessionForVersion(designPart.getOwner().getCurrentVersion(), true, updateDesignVersion);
+					return_314 = partDesignSession.loadBodyForLightWorkspace(integer);
 				}
 				else
 				{
-					return_314 = ((com.renvonix.design.IDesignSessionReplicated) iDesignSession).loadLightPartBodies(updateDesignVersion, this.activeConfigurationID);
+					return_314 = iDesignSession.loadLightPartBodies(updateDesignVersion, this.activeConfigurationID);
 				}
 			}
 			else if (design is com.renvonix.design.server.DesignPart)
 			{
-				((com.renvonix.design.IDesignSessionReplicated) iDesignSession).loadFullWorkspace();
+                iDesignSession.loadFullWorkspace();
 			}
 			// Dependencies are rebuilt only when outdatedPrimitives is null.
 			if ((updateDependencies) && (this.outdatedPrimitives == null))
@@ -1021,7 +1021,7 @@ namespace com.renvonix.drawing.server
 			java.util.Enumeration targetSilhouetteEdges = null;
 			// Silhouette edges are cached per member Guid, then per silhouette face index; a null
 			// member is filed under Guid.NULL_GUID, so part views share one bucket.
-			com.fenvovio.jgl.HashMap targetSilhouetteEdgesByMember = (com.fenvovio.jgl.HashMap) this.memberToProjectedSilhouetteEdgesMap.get((member != null)?((com.renvonix.design.IMember) member).getGuid():com.renvonix.utils.Guid.NULL_GUID);
+			com.fenvovio.jgl.HashMap targetSilhouetteEdgesByMember = (com.fenvovio.jgl.HashMap) this.memberToProjectedSilhouetteEdgesMap.get((member != null)? member.getGuid():com.renvonix.utils.Guid.NULL_GUID);
 			bool shouldCreateSilhouetteEdges = false;
 			if (targetSilhouetteEdgesByMember != null)
 			{
@@ -1058,7 +1058,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		private void replaceProjectedFHLSilhouetteEdgeCache(ProjectedFHLSilhouetteEdge upgradeTarget, ProjectedFHLSilhouetteEdge cachedTarget)
 		{
-			com.fenvovio.jgl.HashMap targetSilhouetteEdgesByMember = (com.fenvovio.jgl.HashMap) this.memberToProjectedSilhouetteEdgesMap.get((cachedTarget.getMember() != null)?((com.renvonix.design.IMember) cachedTarget.getMember()).getGuid():com.renvonix.utils.Guid.NULL_GUID);
+			com.fenvovio.jgl.HashMap targetSilhouetteEdgesByMember = (com.fenvovio.jgl.HashMap) this.memberToProjectedSilhouetteEdgesMap.get((cachedTarget.getMember() != null)? cachedTarget.getMember().getGuid():com.renvonix.utils.Guid.NULL_GUID);
 			if (targetSilhouetteEdgesByMember != null)
 			{
 				com.fenvovio.jgl.HashMapIterator targetSilhouetteEdgeIter = targetSilhouetteEdgesByMember.find(new java.lang.Integer(cachedTarget.getSilhouetteFaceIndex()));
@@ -1071,9 +1071,9 @@ namespace com.renvonix.drawing.server
 				// entry that is the very same object as cachedTarget.
 				while (!targetSilhouetteEdgeIter.Equals(targetSilhouetteEdgesByMember.end()))
 				{
-					if (((System.Object) targetSilhouetteEdgeIter.value() == (System.Object) cachedTarget))
+					if ((targetSilhouetteEdgeIter.value() == cachedTarget))
 					{
-						targetSilhouetteEdgesByMember.remove((java.util.Enumeration) targetSilhouetteEdgeIter);
+						targetSilhouetteEdgesByMember.remove(targetSilhouetteEdgeIter);
 						break;
 					}
 					targetSilhouetteEdgeIter.advance();

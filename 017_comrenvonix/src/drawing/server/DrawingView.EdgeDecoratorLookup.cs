@@ -8,7 +8,7 @@ namespace com.renvonix.drawing.server
 		{
 			if (target != null)
 			{
-				com.renvonix.utils.Guid memberGuid = ((com.renvonix.drawing.IProjectedObject) target).getMemberGuid();
+				com.renvonix.utils.Guid memberGuid = target.getMemberGuid();
 				int silhouetteFaceIndex = target.getSilhouetteFaceIndex();
 				int primaryAdjacentEdgeIndex = target.getPrimaryAdjacentEdgeIndex();
 				int secondaryAdjacentEdgeIndex = target.getSecondaryAdjacentEdgeIndex();
@@ -95,7 +95,7 @@ namespace com.renvonix.drawing.server
 					// The proxy points at the cylindrical face found for the edge, not at the edge
 					// itself; the find methods later match decorators by comparing faces.
 					com.renvonix.design.ops.OperationTargetProxy topologyTargetProxy = this.newTopologyTargetProxy(findDesignMember, this.findCylindricalFaceForEdge(edgeTarget, faceTarget));
-					decoratorPrimitive = new com.renvonix.engineering.server.DecoratorPrimitive(topologyTargetProxy, centerFigureForEdge, null, new com.renvonix.engineering.EntityHeaderProperties(1, (com.renvonix.engineering.EntityHeaderProperties) null), false);
+					decoratorPrimitive = new com.renvonix.engineering.server.DecoratorPrimitive(topologyTargetProxy, centerFigureForEdge, null, new com.renvonix.engineering.EntityHeaderProperties(1, null), false);
 					locator = centerFigureForEdge.getLocator();
 				}
 				else
@@ -104,7 +104,7 @@ namespace com.renvonix.drawing.server
 					if (bendCenterFigureForEdge != null)
 					{
 						com.renvonix.design.ops.OperationTargetProxy parent = new com.renvonix.design.ops.OperationTargetProxy(this.findBendFaceForEdge(edgeTarget));
-						decoratorPrimitive = new com.renvonix.engineering.server.DecoratorPrimitive(parent, bendCenterFigureForEdge, null, new com.renvonix.engineering.EntityHeaderProperties(- 1, (com.renvonix.engineering.EntityHeaderProperties) null), false);
+						decoratorPrimitive = new com.renvonix.engineering.server.DecoratorPrimitive(parent, bendCenterFigureForEdge, null, new com.renvonix.engineering.EntityHeaderProperties(- 1, null), false);
 						locator = bendCenterFigureForEdge.getLocator();
 					}
 				}
@@ -472,7 +472,7 @@ namespace com.renvonix.drawing.server
 					// data is keyed by the member's resolved configuration, not necessarily the
 					// view's active one.
 					configID = (java.lang.Integer) all.at(0);
-					repositoryVersionReference = ((com.renvonix.engineering.IEngineeringWorkspace) part.getOwner()).getCurrentVersion();
+					repositoryVersionReference = part.getOwner().getCurrentVersion();
 				}
 				else
 				{

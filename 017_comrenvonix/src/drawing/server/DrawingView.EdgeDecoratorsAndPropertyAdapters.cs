@@ -43,7 +43,7 @@ namespace com.renvonix.drawing.server
 				Array tempArray = new Array();
 				designPart = (DesignPart)member.getPart(activeConfigurationID, tempArray);
 				configId = (Integer)tempArray.at(0);
-				memberVersion = ((com.renvonix.engineering.IEngineeringWorkspace)designPart.getOwner()).getCurrentVersion();
+				memberVersion = designPart.getOwner().getCurrentVersion();
 			}
 			else
 			{
@@ -694,11 +694,11 @@ namespace com.renvonix.drawing.server
 			// The shared instancePropertyAdapters container is cleared and refilled on each call,
 			// so earlier returned references see the new contents.
 			getInstancePropertyAdapterMap(); //need this force the ip adapter map to populate properly (it may be unnecessary performance hit)
-			((Container)instancePropertyAdapters).clear();
+            instancePropertyAdapters.clear();
 			java.util.Enumeration elements = getInstancePropertyAdapterMap().elements();
 			while(elements.hasMoreElements())
 			{
-				((Container)instancePropertyAdapters).add(elements.nextElement());
+                instancePropertyAdapters.add(elements.nextElement());
 			}
 			
 			return instancePropertyAdapters;

@@ -11,9 +11,9 @@ namespace com.renvonix.drawing.server
 			// an assembly, so this assumes an assembly design whenever a hidden part adapter
 			// exists.
 			com.fenvovio.jgl.Sequence hiddenMembers = new com.fenvovio.jgl.Array();
-			for (com.fenvovio.jgl.ForwardIterator it = getInstancePropertyAdapterMap().start(); ((java.util.Enumeration) it).hasMoreElements(); )
+			for (com.fenvovio.jgl.ForwardIterator it = getInstancePropertyAdapterMap().start(); it.hasMoreElements(); )
 			{
-				com.fenvovio.jgl.Pair item = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) it).nextElement();
+				com.fenvovio.jgl.Pair item = (com.fenvovio.jgl.Pair)it.nextElement();
 				DesignInstancePropertyAdapter adapter = (DesignInstancePropertyAdapter) item.second;
 				if (adapter is PartInstancePropertyAdapter && !adapter.getIsVisible())
 				{
@@ -31,12 +31,12 @@ namespace com.renvonix.drawing.server
 		{
 			// A member with no adapter in this view counts as visible; a null member is always
 			// valid if the topology is not null.
-			if ((object) topology == null)
+			if (topology == null)
 				return false;
 			DesignInstancePropertyAdapter designInstancePropertyAdapter = null;
 			if (member != null)
 			{
-				designInstancePropertyAdapter = (DesignInstancePropertyAdapter) this.getInstancePropertyAdapterMap().get(((com.renvonix.design.server.Member) member).getGuid());
+				designInstancePropertyAdapter = (DesignInstancePropertyAdapter) this.getInstancePropertyAdapterMap().get(member.getGuid());
 			}
 			return (designInstancePropertyAdapter == null || designInstancePropertyAdapter.getIsVisible());
 		}
@@ -212,7 +212,7 @@ namespace com.renvonix.drawing.server
 		{
 			com.renvonix.geometry.ExtentUV edgeExtents = com.renvonix.geometry.ExtentUV.EMPTY_UV;
 			edgeExtents = tempEdgeExtents.scale(getDesignUnitAdjustedScale());
-			edgeExtents = edgeExtents.offset(((SheetInhabitant) this).getProjectedWorldOrigin());
+			edgeExtents = edgeExtents.offset(this.getProjectedWorldOrigin());
 			return edgeExtents;
 		}
 		
@@ -224,9 +224,9 @@ namespace com.renvonix.drawing.server
 			double documentScale = 1.0 / getDesignUnitAdjustedScale();
 			
 			com.fenvovio.jgl.ForwardIterator it = decorators.start();
-			while (((java.util.Enumeration) it).hasMoreElements())
+			while (it.hasMoreElements())
 			{
-				com.renvonix.engineering.server.DecoratorPrimitive dp = (com.renvonix.engineering.server.DecoratorPrimitive) ((java.util.Enumeration) it).nextElement();
+				com.renvonix.engineering.server.DecoratorPrimitive dp = (com.renvonix.engineering.server.DecoratorPrimitive)it.nextElement();
 				
 				dp.setClipperSet(clipperSet);
 				
@@ -289,7 +289,7 @@ namespace com.renvonix.drawing.server
 			// The design may be null when the source changed while old projection data is still
 			// held; that path keeps the old projection and only refreshes dimensions and
 			// decorators below.
-			com.renvonix.design.server.Design d = (com.renvonix.design.server.Design) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) loadDesignConditionally());
+			com.renvonix.design.server.Design d = (com.renvonix.design.server.Design) com.renvonix.net.Orb.getSingleton().narrow(loadDesignConditionally());
 			//Set the specified active config
 			java.lang.Integer currentID = setViewActiveConfiguration(this.activeConfigurationID);
 			haveOverridenFHLRequest = false;
@@ -481,9 +481,9 @@ namespace com.renvonix.drawing.server
 				hasDimensionTextPointsFromOlderVersions = false;
 				if (halhm != null)
 				{
-					for (com.fenvovio.jgl.ForwardIterator iterator = halhm.start(); ((java.util.Enumeration) iterator).hasMoreElements(); )
+					for (com.fenvovio.jgl.ForwardIterator iterator = halhm.start(); iterator.hasMoreElements(); )
 					{
-						com.fenvovio.jgl.Pair item = (com.fenvovio.jgl.Pair) ((java.util.Enumeration) iterator).nextElement();
+						com.fenvovio.jgl.Pair item = (com.fenvovio.jgl.Pair)iterator.nextElement();
 						DrawingDimensionAdapter ddap = (DrawingDimensionAdapter) item.second;
 						com.renvonix.geometry.PointUV textPoint = ddap.matchTextPoint(this, originalTextPoints);
 						if (textPoint != null)
@@ -499,9 +499,9 @@ namespace com.renvonix.drawing.server
 		{
 			com.renvonix.engineering.server.BlockDefinition mySourceDefinition = getBlockDefinitionLocal();
 			com.fenvovio.jgl.Sequence decorators = mySourceDefinition.getDecoratorPrimitivesLocal();
-			for (com.fenvovio.jgl.ForwardIterator it = decorators.start(); ((java.util.Enumeration) it).hasMoreElements(); )
+			for (com.fenvovio.jgl.ForwardIterator it = decorators.start(); it.hasMoreElements(); )
 			{
-				com.renvonix.engineering.server.DecoratorPrimitive dp = (com.renvonix.engineering.server.DecoratorPrimitive) ((java.util.Enumeration) it).nextElement();
+				com.renvonix.engineering.server.DecoratorPrimitive dp = (com.renvonix.engineering.server.DecoratorPrimitive)it.nextElement();
 				if (dp.isBendCenter())
 				{
 					mySourceDefinition.removeDecoratorPrimitive(dp);
@@ -513,9 +513,9 @@ namespace com.renvonix.drawing.server
 		{
 			com.renvonix.engineering.server.BlockDefinition mySourceDefinition = getBlockDefinitionLocal();
 			com.fenvovio.jgl.Sequence decorators = mySourceDefinition.getDecoratorPrimitivesLocal();
-			for (com.fenvovio.jgl.ForwardIterator it = decorators.start(); ((java.util.Enumeration) it).hasMoreElements(); )
+			for (com.fenvovio.jgl.ForwardIterator it = decorators.start(); it.hasMoreElements(); )
 			{
-				com.renvonix.engineering.server.DecoratorPrimitive dp = (com.renvonix.engineering.server.DecoratorPrimitive) ((java.util.Enumeration) it).nextElement();
+				com.renvonix.engineering.server.DecoratorPrimitive dp = (com.renvonix.engineering.server.DecoratorPrimitive)it.nextElement();
 				if (dp.isCenterFigure())
 				{
 					mySourceDefinition.removeDecoratorPrimitive(dp);
@@ -527,9 +527,9 @@ namespace com.renvonix.drawing.server
 		{
 			com.renvonix.engineering.server.BlockDefinition mySourceDefinition = getBlockDefinitionLocal();
 			com.fenvovio.jgl.Sequence decorators = mySourceDefinition.getDecoratorPrimitivesLocal();
-			for (com.fenvovio.jgl.ForwardIterator it = decorators.start(); ((java.util.Enumeration) it).hasMoreElements(); )
+			for (com.fenvovio.jgl.ForwardIterator it = decorators.start(); it.hasMoreElements(); )
 			{
-				com.renvonix.engineering.server.DecoratorPrimitive dp = (com.renvonix.engineering.server.DecoratorPrimitive) ((java.util.Enumeration) it).nextElement();
+				com.renvonix.engineering.server.DecoratorPrimitive dp = (com.renvonix.engineering.server.DecoratorPrimitive)it.nextElement();
 				if (dp.isInternalThread())
 				{
 					mySourceDefinition.removeDecoratorPrimitive(dp);
@@ -541,9 +541,9 @@ namespace com.renvonix.drawing.server
 		{
 			com.renvonix.engineering.server.BlockDefinition mySourceDefinition = getBlockDefinitionLocal();
 			com.fenvovio.jgl.Sequence decorators = mySourceDefinition.getDecoratorPrimitivesLocal();
-			for (com.fenvovio.jgl.ForwardIterator it = decorators.start(); ((java.util.Enumeration) it).hasMoreElements(); )
+			for (com.fenvovio.jgl.ForwardIterator it = decorators.start(); it.hasMoreElements(); )
 			{
-				com.renvonix.engineering.server.DecoratorPrimitive dp = (com.renvonix.engineering.server.DecoratorPrimitive) ((java.util.Enumeration) it).nextElement();
+				com.renvonix.engineering.server.DecoratorPrimitive dp = (com.renvonix.engineering.server.DecoratorPrimitive)it.nextElement();
 				if (dp.isExternalThread())
 				{
 					mySourceDefinition.removeDecoratorPrimitive(dp);
@@ -556,9 +556,9 @@ namespace com.renvonix.drawing.server
 			com.renvonix.engineering.server.BlockDefinition mySourceDefinition = getBlockDefinitionLocal();
 			// Each dimension is removed from the block definition with false as the second
 			// argument before the drawing clears the view's dimensions.
-			for (com.fenvovio.jgl.ForwardIterator it = mySourceDefinition.getDimensions().start(); ((java.util.Enumeration) it).hasMoreElements(); )
+			for (com.fenvovio.jgl.ForwardIterator it = mySourceDefinition.getDimensions().start(); it.hasMoreElements(); )
 			{
-				com.renvonix.engineering.server.BlockDimension iterationCopy = (com.renvonix.engineering.server.BlockDimension) ((java.util.Enumeration) it).nextElement();
+				com.renvonix.engineering.server.BlockDimension iterationCopy = (com.renvonix.engineering.server.BlockDimension)it.nextElement();
 				mySourceDefinition.removeDimension(iterationCopy, false);
 			}
 			getWorkspace().getOwnedDrawingLocal().clearDimensionsFromView(this);
@@ -584,20 +584,20 @@ namespace com.renvonix.drawing.server
 					com.fenvovio.jgl.Sequence clipperSet = getBoundaryClipperSet();
 					
 					//guess about the right face to find the bend center line on
-					for (com.fenvovio.jgl.ForwardIterator it = edgeTarget.getFaces().start(); ((java.util.Enumeration) it).hasMoreElements(); )
+					for (com.fenvovio.jgl.ForwardIterator it = edgeTarget.getFaces().start(); it.hasMoreElements(); )
 					{
-						com.renvonix.topology.IFace face = (com.renvonix.topology.IFace) ((java.util.Enumeration) it).nextElement();
+						com.renvonix.topology.IFace face = (com.renvonix.topology.IFace)it.nextElement();
 						if (face.isOnBend())
 						{
 							com.renvonix.geometry.LineXYZ bendCenterLine = face.getBendCenterLine();
 							// A bend center line parallel to the view normal projects to a point,
 							// so it is skipped; the first bend face that maps to the plane wins.
-							bool canMapToAUVPlane = bendCenterLine != null && !((SheetInhabitant) this).getPlane().normal.isParallel(bendCenterLine.asAxis().direction);
+							bool canMapToAUVPlane = bendCenterLine != null && !this.getPlane().normal.isParallel(bendCenterLine.asAxis().direction);
 							
 							if (canMapToAUVPlane)
 							{
-								com.renvonix.geometry.PointUV start = ((SheetInhabitant) this).getPlane().mapXYZtoUV(bendCenterLine.getStart());
-								com.renvonix.geometry.PointUV end = ((SheetInhabitant) this).getPlane().mapXYZtoUV(bendCenterLine.getEnd());
+								com.renvonix.geometry.PointUV start = this.getPlane().mapXYZtoUV(bendCenterLine.getStart());
+								com.renvonix.geometry.PointUV end = this.getPlane().mapXYZtoUV(bendCenterLine.getEnd());
 								com.renvonix.geometry.LineUV line = new com.renvonix.geometry.LineUV(start, end);
 								com.renvonix.geometry.BendCenterFigureUV bendCenterFigure = new com.renvonix.geometry.BendCenterFigureUV(line, centerLineBundle, scale);
 								newDecoratorPrimitive = new com.renvonix.engineering.server.DecoratorPrimitive(new com.renvonix.design.ops.OperationTargetProxy(face), bendCenterFigure, null, new com.renvonix.engineering.EntityHeaderProperties(- 1, null), false);
@@ -635,7 +635,7 @@ namespace com.renvonix.drawing.server
 			for (com.fenvovio.jgl.ForwardIterator it = edgeTarget.getFaces().start(); !it.atEnd(); )
 			{
 				com.renvonix.topology.IFace face = null;
-				face = (com.renvonix.topology.IFace) ((java.util.Enumeration) it).nextElement();
+				face = (com.renvonix.topology.IFace)it.nextElement();
 				
 				newBendCenterFigureUV = getBendCenterFigureForFace(face);
 				if (newBendCenterFigureUV != null)
@@ -656,7 +656,7 @@ namespace com.renvonix.drawing.server
 			// parallel to the view normal.
 			if (showAsFlatPattern() && face.isOnBend())
 			{
-				com.renvonix.geometry.PlaneXYZ plane = ((SheetInhabitant) this).getPlane();
+				com.renvonix.geometry.PlaneXYZ plane = this.getPlane();
 				com.renvonix.geometry.LineXYZ bendCenterLine = face.getBendCenterLine();
 				bool canMapToAUVPlane = bendCenterLine != null && !plane.normal.isParallel(bendCenterLine.asAxis().direction);
 				if (canMapToAUVPlane)
@@ -702,7 +702,7 @@ namespace com.renvonix.drawing.server
 				for (com.fenvovio.jgl.ForwardIterator it = edgeTarget.getFaces().start(); !it.atEnd(); )
 				{
 					com.renvonix.topology.IFace face = null;
-					face = (com.renvonix.topology.IFace) ((java.util.Enumeration) it).nextElement();
+					face = (com.renvonix.topology.IFace)it.nextElement();
 					if (face.hasSymmetryAxis())
 					{
 						centerFigure = getCenterFigureLocatorForFace(face, member, memberTransform);
@@ -735,9 +735,9 @@ namespace com.renvonix.drawing.server
 				com.renvonix.topology.ISolidBody bendBodyFlatPattern = ((com.renvonix.topology.ISolidBody) getProjectionBodies().front());
 				if (bendBodyFlatPattern != null)
 				{
-					for (com.fenvovio.jgl.ForwardIterator it = bendBodyFlatPattern.getFaces().start(); ((java.util.Enumeration) it).hasMoreElements(); )
+					for (com.fenvovio.jgl.ForwardIterator it = bendBodyFlatPattern.getFaces().start(); it.hasMoreElements(); )
 					{
-						com.renvonix.topology.IFace face = (com.renvonix.topology.IFace) ((java.util.Enumeration) it).nextElement();
+						com.renvonix.topology.IFace face = (com.renvonix.topology.IFace)it.nextElement();
 						com.renvonix.geometry.LineUV lineUV = getBendCenterFigureForFace(face);
 						if (lineUV != null)
 						{
@@ -746,9 +746,9 @@ namespace com.renvonix.drawing.server
 					}
 				}
 				
-				for (com.fenvovio.jgl.ForwardIterator it = bendCenterLocators.start(); ((java.util.Enumeration) it).hasMoreElements(); )
+				for (com.fenvovio.jgl.ForwardIterator it = bendCenterLocators.start(); it.hasMoreElements(); )
 				{
-					DrawingView.Locator locator = (DrawingView.Locator) ((java.util.Enumeration) it).nextElement();
+					DrawingView.Locator locator = (DrawingView.Locator)it.nextElement();
 					// Pre-existing locators already have a decorator, so only new ones get one.
 					if (!locator.isPreExisting())
 					{

@@ -151,12 +151,12 @@ namespace com.renvonix.drawing.server
                 while (!iter.atEnd())
                 {
                     Pair p = (Pair)iter.nextElement();
-                    IFace face = (IFace)FaceOperationAssociator.getFace(p);
+                    IFace face = FaceOperationAssociator.getFace(p);
                     HoleOperation operation = (HoleOperation)FaceOperationAssociator.getOperation(p);
 
                     // Reference comparison on purpose: only pairs holding this exact operation
                     // instance count, not an equal-looking one.
-                    if ((object)operation == (object)holeOperation)
+                    if (operation == holeOperation)
                         seq.add(face);
                 }
             }
@@ -493,7 +493,7 @@ namespace com.renvonix.drawing.server
             {
                 BlockDimension bdim = (BlockDimension)iter.nextElement();
 
-                Guid guid = (Guid)bdim.getGuid();
+                Guid guid = bdim.getGuid();
                 if (guid == null)
                     continue;
 
@@ -583,7 +583,7 @@ namespace com.renvonix.drawing.server
             DraftingSession session = (DraftingSession)this.getBlockDefinitionSession();
             // The session answers for a list of primitives, so this single primitive is wrapped in
             // a one-element list.
-            Sequence primitives = new Array(1, (Object)primitive);
+            Sequence primitives = new Array(1, primitive);
             Sequence dims = new Array();
             Sequence constraints = new Array();
             session.getDimensionsFromPrimitives(primitives, dims, constraints);
@@ -914,7 +914,7 @@ namespace com.renvonix.drawing.server
             this.getInstancePropertyAdapterMap();
             AssemblyInstancePropertyAdapter returnPropAdapter = null;
             DesignSubAssemblyMember subAssemblyMember =
-                (DesignSubAssemblyMember)designAssembly.findDesignSubAssemblyMember(guidPath);
+                designAssembly.findDesignSubAssemblyMember(guidPath);
             if (subAssemblyMember != null)
                 returnPropAdapter =
                    (AssemblyInstancePropertyAdapter)this.getInstancePropertyAdapterMap().

@@ -25,7 +25,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         // Iterator over all holders
         for (com.fenvovio.jgl.ForwardIterator ah = holders.start(); ah.hasMoreElements(); ah.advance())
         {
-            com.renvonix.engineering.server.AbstractAnnotationHolder oah = (com.renvonix.engineering.server.AbstractAnnotationHolder)((com.fenvovio.jgl.InputIterator)ah).get();
+            com.renvonix.engineering.server.AbstractAnnotationHolder oah = (com.renvonix.engineering.server.AbstractAnnotationHolder)ah.get();
             com.renvonix.engineering.AbstractAnnotation abs = oah.getAbstractAnnotation();
 
             if (abs is com.renvonix.engineering.Annotation)
@@ -190,7 +190,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 
 
                     //iterate over all the thread callouts info in the sequence
-                    com.fenvovio.jgl.ForwardIterator itor = ((com.fenvovio.jgl.Container)externalThreadsCalloutData).start();
+                    com.fenvovio.jgl.ForwardIterator itor = externalThreadsCalloutData.start();
                     while (!itor.atEnd()) {
                         com.renvonix.design.server.ExternalThreadCalloutInfoBag atcb = (com.renvonix.design.server.ExternalThreadCalloutInfoBag)itor.nextElement();
                         if (tcState == atcb.getStateID()) {
@@ -240,7 +240,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 
         if (rootStorage != null)
         {
-            System.Runtime.InteropServices.Marshal.ReleaseComObject((object)rootStorage);
+            System.Runtime.InteropServices.Marshal.ReleaseComObject(rootStorage);
             rootStorage = null;
 		}
     }
@@ -250,7 +250,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 	    com.renvonix.drawing.server.DrawingView iad = this;
 
 	    com.fenvovio.jgl.Sequence holeAnnotations = holeAnnotationHolderToUpdate == null ? this.getHoleAnnotations() : new com.fenvovio.jgl.Array(1, holeAnnotationHolderToUpdate);
-	    com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)holeAnnotations).start();
+	    com.fenvovio.jgl.ForwardIterator it = holeAnnotations.start();
 
 	    while (!it.atEnd()) {
 		    com.renvonix.engineering.server.AnnotationHolder svr = (com.renvonix.engineering.server.AnnotationHolder)it.nextElement();
@@ -322,9 +322,9 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
                     if (getOpDataFromDB) {
 
                         com.renvonix.design.IDesignSession dSession = this.getWorkspace().getDesignSessionForVersion(verRefLocal, true);
-                        ((com.renvonix.design.IDesignSessionReplicated)dSession).loadFullWorkspace();
+                            dSession.loadFullWorkspace();
                         com.renvonix.design.IDesign ds = dSession.getWorkspace().getOwnedDesign();
-			            com.fenvovio.jgl.ForwardIterator itor = ((com.fenvovio.jgl.Container)ds.getStates()).start();
+			            com.fenvovio.jgl.ForwardIterator itor = ds.getStates().start();
 
                         while (!itor.atEnd()) {
 				            int stateID;
@@ -334,7 +334,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 				            com.renvonix.design.IDesignOperation dop = state.getOperation();
 				            if (stateID == holeState && dop is com.renvonix.engineering.IHoleInfoProvider && !state.isSuppressed(configID)) {
 				                com.renvonix.topology.ISolidBody designBody = designPart.getSolidBodyForConfiguration(configID, false);
-				                com.fenvovio.jgl.Sequence faces = (designBody.getFacesForStateIDs((com.fenvovio.jgl.Sequence)(new com.fenvovio.jgl.Array(1, (object)new java.lang.Integer(holeState)))));
+				                com.fenvovio.jgl.Sequence faces = (designBody.getFacesForStateIDs(new com.fenvovio.jgl.Array(1, new java.lang.Integer(holeState))));
 				                if (!faces.isEmpty()) {
 					                removeProp = false;
 					                ha.setHoleInfoProvider((com.renvonix.engineering.IHoleInfoProvider)dop);
@@ -388,13 +388,13 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
                     }
 
                     if (stream1 != null) {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject((object)stream1);
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(stream1);
                         stream1 = null;
                     }
 
                     if (rootStorage != null)
                     {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject((object)rootStorage);
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(rootStorage);
                         rootStorage = null;
                     }
                 }
@@ -437,11 +437,11 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 	   com.renvonix.geometry.TransformUV combinedXlate = xlate2World.multiply(xlateDO);
 	   com.renvonix.geometry.ExtentUV viewExtents = this.getEdgeExtents();
 	   // Update segmentCount for each projected edge.
-	   for (com.fenvovio.jgl.ForwardIterator it1 = ((com.fenvovio.jgl.Container)projectedEdges).start(); !it1.atEnd(); )
+	   for (com.fenvovio.jgl.ForwardIterator it1 = projectedEdges.start(); !it1.atEnd(); )
 	   {
 		   com.renvonix.drawing.server.ProjectedEdge pe = (com.renvonix.drawing.server.ProjectedEdge)it1.nextElement();
 		   com.fenvovio.jgl.Sequence segments = pe.getSegments();
-		   for (com.fenvovio.jgl.ForwardIterator it2 = ((com.fenvovio.jgl.Container)segments).start(); !it2.atEnd(); )
+		   for (com.fenvovio.jgl.ForwardIterator it2 = segments.start(); !it2.atEnd(); )
 		   {
 			   com.renvonix.drawing.IProjectedSegment ps = (com.renvonix.drawing.IProjectedSegment)it2.nextElement();
 			   if (ps == null)  // Point2d Segments do not have a projected figure
@@ -652,26 +652,26 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
    public virtual com.renvonix.geometry.FigureUV getCenterFigureLocatorForFace(com.renvonix.topology.IFace face, com.renvonix.design.IDesignMember designMember, com.renvonix.geometry.TransformXYZ transform, bool fullCylindersOnly)
    {
 	   com.renvonix.geometry.FigureUV res;
-	   if (!((com.renvonix.topology.IGeometrySource)face).hasSymmetryAxis() || fullCylindersOnly && !face.isFullCylinder()) {
+	   if (!face.hasSymmetryAxis() || fullCylindersOnly && !face.isFullCylinder()) {
 		   res = null;
 	   }
 	   else {
 		   // Plane this is projected onto
 		   com.renvonix.geometry.PlaneXYZ projPlane = this.getPlane();
 		   // Axis about which whole body is rotated
-		   com.renvonix.geometry.AxisXYZ rotationAxisWorld = transform.transform(((com.renvonix.topology.IGeometrySource)face).getSymmetryAxis());
+		   com.renvonix.geometry.AxisXYZ rotationAxisWorld = transform.transform(face.getSymmetryAxis());
 		   // Convert the projected face axis to drawing local coordinates
 		   com.renvonix.geometry.PointUV faceOrigProjUV = projPlane.mapXYZtoUV(rotationAxisWorld.origin);
 		   com.renvonix.geometry.AxisUV faceAxisProjUV = new com.renvonix.geometry.AxisUV(faceOrigProjUV, projPlane.mapXYZtoUV(rotationAxisWorld.direction));
 
 		   if (projPlane.normal.isParallel(rotationAxisWorld.direction)) {
 			    // get face radius
-			    double cylinderTrueDia = ((com.renvonix.topology.IGeometrySource)face).getMajorRadius();
+			    double cylinderTrueDia = face.getMajorRadius();
 			    DesignPart part = (designMember == null) ? (DesignPart)this.getDesign() :
 				    (DesignPart)designMember.getPart(this.activeConfigurationID, new com.fenvovio.jgl.Array());
 			    com.renvonix.design.IDesign design = this.getDesign();
-			    double designConvFactor = design == null ? 1 : ((com.renvonix.engineering.IEngineeringWorkspace)((com.renvonix.design.IDesignComponent)design).getOwner()).getDefaultUnitConversionFactor();
-			    double partConvFactor = part == null ? 1 : ((com.renvonix.engineering.IEngineeringWorkspace)((DesignComponent)part).getOwner()).getDefaultUnitConversionFactor();
+			    double designConvFactor = design == null ? 1 : design.getOwner().getDefaultUnitConversionFactor();
+			    double partConvFactor = part == null ? 1 : part.getOwner().getDefaultUnitConversionFactor();
 			    double conversionScalingFactor = partConvFactor / designConvFactor;
 
 			    double cylinderDepth = cylinderTrueDia * conversionScalingFactor;
@@ -745,7 +745,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 
     while (e.hasMoreElements()) {
             com.renvonix.drawing.IViewBreaker breaker = (com.renvonix.drawing.IViewBreaker)e.nextElement();
-            com.fenvovio.jgl.ForwardIterator ie = ((com.fenvovio.jgl.Container)breaker.getClipperSet()).start();
+            com.fenvovio.jgl.ForwardIterator ie = breaker.getClipperSet().start();
             while (ie.hasMoreElements()) {
         
 				 buildSet.add(ie.nextElement());
@@ -758,7 +758,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
    {
 	com.fenvovio.jgl.Sequence set = new com.fenvovio.jgl.Array();
 	com.renvonix.geometry.TransformUV xfrm = this.viewToSheet().invert();
-	com.fenvovio.jgl.ForwardIterator clipperSets = ((com.fenvovio.jgl.Container)getClipperSet()).start();
+	com.fenvovio.jgl.ForwardIterator clipperSets = getClipperSet().start();
     while (clipperSets.hasMoreElements()) {
         com.renvonix.utils.ViewClipper vc = (com.renvonix.utils.ViewClipper)clipperSets.nextElement();
 		com.renvonix.geometry.FigureUV modifiedClipper = (com.renvonix.geometry.CompositeFigureUV)vc.getClippingFigure().copy();

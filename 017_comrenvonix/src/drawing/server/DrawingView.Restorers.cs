@@ -20,7 +20,7 @@ namespace com.renvonix.drawing.server {
         // alone.
         if (!(that is Locator))
           return false;
-        return this.proxy.Equals((object)((Locator)that).proxy);
+        return this.proxy.Equals(((Locator)that).proxy);
       }
 
       public virtual bool isPreExisting() {
@@ -39,7 +39,7 @@ namespace com.renvonix.drawing.server {
         // Dereferencing null throws a NullReferenceException here, so a restorer can never be
         // built without a view.
         if (a == null)
-          ((object)a).GetType();
+                    a.GetType();
       }
     } // End of class NoOpRestorer
 
@@ -54,7 +54,7 @@ namespace com.renvonix.drawing.server {
       public DimensionViewRestorer(DrawingView a, DrawingDimensionAdapter b) {
         this.view = a;
         if (a == null)
-          ((object)a).GetType();
+                    a.GetType();
         this.adapter = b;
       }
     } // End of class DimensionViewRestorer
@@ -87,7 +87,7 @@ namespace com.renvonix.drawing.server {
       public PartialViewClipRestorer(DrawingView a, Annotation b, Restorer cv) {
         this.view = a;
         if (a == null)
-          ((object)a).GetType();
+                    a.GetType();
         this.annotation = b;
         this.innerRestorer = cv;
       }

@@ -5,7 +5,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     public virtual bool getMemberCanSectionCut(com.renvonix.utils.Guid memberGuid)
     {
         getInstancePropertyAdapterMap();
-        DesignInstancePropertyAdapter designMemberInstanceAdapter = (DesignInstancePropertyAdapter)(object)getInstancePropertyAdapterMap().get(memberGuid);
+        DesignInstancePropertyAdapter designMemberInstanceAdapter = (DesignInstancePropertyAdapter)getInstancePropertyAdapterMap().get(memberGuid);
         // A member with no adapter in the map is treated as sectionable.
         return designMemberInstanceAdapter != null ? designMemberInstanceAdapter.canSectionCut() : true;
     }
@@ -13,7 +13,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     public virtual bool getMemberVisibility(com.renvonix.design.IDesignMember member)
     {
         getInstancePropertyAdapterMap();
-        DesignInstancePropertyAdapter designMemberInstanceAdapter = (DesignInstancePropertyAdapter)(object)getInstancePropertyAdapterMap().get(((com.renvonix.design.IMember)member).getGuid());
+        DesignInstancePropertyAdapter designMemberInstanceAdapter = (DesignInstancePropertyAdapter)getInstancePropertyAdapterMap().get(member.getGuid());
         // A member with no adapter in the map is treated as visible.
         return designMemberInstanceAdapter != null ? designMemberInstanceAdapter.getIsVisible() : true;
     }
@@ -26,7 +26,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     private void updateDependencies()
     {
         outdatedPrimitives = new com.fenvovio.jgl.Array();
-        com.fenvovio.jgl.Sequence decorators = ((com.renvonix.engineering.server.BlockDefinition)((com.renvonix.drawing.server.DraftingComponent)this).getBlockDefinition()).getDecoratorPrimitives();
+        com.fenvovio.jgl.Sequence decorators = ((com.renvonix.engineering.server.BlockDefinition)this.getBlockDefinition()).getDecoratorPrimitives();
         for (com.fenvovio.jgl.ForwardIterator it = decorators.start(); !it.atEnd(); )
         {
             com.renvonix.engineering.server.DecoratorPrimitive decorator = (com.renvonix.engineering.server.DecoratorPrimitive)it.nextElement();
@@ -57,8 +57,8 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         if (outdatedPrimitives != null)
         {
             // Copy the outdated Primitive set
-            returnValue = (com.fenvovio.jgl.Sequence)((com.fenvovio.jgl.Container)outdatedPrimitives).MemberwiseClone();
-            ((com.fenvovio.jgl.Container)outdatedPrimitives).clear();
+            returnValue = (com.fenvovio.jgl.Sequence)outdatedPrimitives.MemberwiseClone();
+                outdatedPrimitives.clear();
         }
         return returnValue;
     }
@@ -105,7 +105,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         // Inverting the plane transform takes model coordinates into the view plane, and the scale
         // is applied after that. For example, with a scale of 0.5, a 10-unit edge lying in the
         // plane maps to 5 sheet units.
-        transforms[0] = ((com.renvonix.drawing.server.SheetInhabitant)this).getPlane().asTransform().invert();
+        transforms[0] = this.getPlane().asTransform().invert();
         transforms[1] = com.renvonix.geometry.TransformXYZ.newScale(getDesignUnitAdjustedScale());
         com.renvonix.geometry.TransformXYZ viewTransform = com.renvonix.geometry.TransformXYZ.newConcatenation(transforms);
         
@@ -116,7 +116,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     {
         // The inverse scale takes clipping from sheet size back to definition size. For example, a
         // scale of 0.25 gives a factor of 4.
-        return ((com.renvonix.drawing.server.DraftingComponent)this).getBlockDefinition().getDimensions(getBoundaryClipperSet(), 1 / getDesignUnitAdjustedScale());
+        return this.getBlockDefinition().getDimensions(getBoundaryClipperSet(), 1 / getDesignUnitAdjustedScale());
     }
     
     /// <summary>
@@ -141,7 +141,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     
     public com.renvonix.utils.Restorer removeDesignDimension(com.renvonix.utils.Guid guid, bool isMoving)
     {
-        com.renvonix.drawing.server.DrawingDimensionAdapter designDimensionAdapter = (com.renvonix.drawing.server.DrawingDimensionAdapter)(object)getDesignDimensionPool().get(guid);
+        com.renvonix.drawing.server.DrawingDimensionAdapter designDimensionAdapter = (com.renvonix.drawing.server.DrawingDimensionAdapter)getDesignDimensionPool().get(guid);
         
         com.renvonix.utils.Restorer returnValue;
         if (designDimensionAdapter == null)
@@ -176,10 +176,10 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     public void  removeDimension(com.renvonix.engineering.server.BlockDimension dimension)
     {
         com.renvonix.engineering.server.BlockDefinition bd = getBlockDefinitionLocal();
-        com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)bd.getDimensions()).start();
-        while (!((com.fenvovio.jgl.InputIterator)it).atEnd())
+        com.fenvovio.jgl.ForwardIterator it = bd.getDimensions().start();
+        while (!it.atEnd())
         {
-            com.renvonix.engineering.server.BlockDimension bdim = (com.renvonix.engineering.server.BlockDimension)(object)((java.util.Enumeration)it).nextElement();
+            com.renvonix.engineering.server.BlockDimension bdim = (com.renvonix.engineering.server.BlockDimension)it.nextElement();
             // Every block dimension wrapping an equal dimension is removed, not only the first
             // match. The text point of each removed dimension is dropped as well.
             if ((bdim.getDimension()).Equals(dimension.getDimension()))
@@ -260,7 +260,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         // the corner from (1,1) to (3,2) gives an offset of (2,1), so an origin at (5,5) becomes
         // (7,6).
         com.renvonix.geometry.PointUV offsetVector = lowerLeftCorner.subtract(oldLowerLeftCorner);
-        setProjectedWorldOrigin(((com.renvonix.drawing.server.SheetInhabitant)this).getProjectedWorldOrigin().add(offsetVector));
+        setProjectedWorldOrigin(this.getProjectedWorldOrigin().add(offsetVector));
     }
     
     public virtual void  setEdgeSegmentHeaderProperties(com.renvonix.design.ops.OperationTargetProxy segmentProxy, com.renvonix.engineering.EntityHeaderProperties properties)
@@ -274,14 +274,14 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
             {
                 // Only the first projection target is used. If it is not a projected segment,
                 // nothing is changed.
-                segment = !(targets.at(0) is com.renvonix.drawing.IProjectedSegment)?null: ((com.renvonix.drawing.IProjectedSegment)(object)targets.at(0));
+                segment = !(targets.at(0) is com.renvonix.drawing.IProjectedSegment)?null: ((com.renvonix.drawing.IProjectedSegment)targets.at(0));
             }
             if (segment != null)
             {
                 com.renvonix.drawing.server.ProjectedSegmentPropertyAdapter segmentProperty = null;
                 if (dvNull.getEdgeSegmentPropertyAdaptersHashMap() != null)
                 {
-                    segmentProperty = (com.renvonix.drawing.server.ProjectedSegmentPropertyAdapter)(object)dvNull.getEdgeSegmentPropertyAdaptersHashMap().get(segment);
+                    segmentProperty = (com.renvonix.drawing.server.ProjectedSegmentPropertyAdapter)dvNull.getEdgeSegmentPropertyAdaptersHashMap().get(segment);
                 }
                 if (segmentProperty != null)
                 {
@@ -328,10 +328,10 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
             segmentPropertyAdapters = new com.fenvovio.jgl.HashMap();
             if (tempSegmentPropertyAdapters != null)
             {
-                com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)tempSegmentPropertyAdapters).start();
-                while (((java.util.Enumeration)it).hasMoreElements())
+                com.fenvovio.jgl.ForwardIterator it = tempSegmentPropertyAdapters.start();
+                while (it.hasMoreElements())
                 {
-                    com.renvonix.drawing.server.ProjectedSegmentPropertyAdapter property = (com.renvonix.drawing.server.ProjectedSegmentPropertyAdapter)(object)((java.util.Enumeration)it).nextElement();
+                    com.renvonix.drawing.server.ProjectedSegmentPropertyAdapter property = (com.renvonix.drawing.server.ProjectedSegmentPropertyAdapter)it.nextElement();
                     com.renvonix.drawing.IProjectedSegment segment = property.getSegment(this, useCachedIdentifier);
                     // Adapters whose segment cannot be resolved in this view are dropped from the
                     // map.
@@ -363,12 +363,12 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     {
         bool changed = false;
         getInstancePropertyAdapterMap();
-        com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)members).start();
-        while (((java.util.Enumeration)it).hasMoreElements())
+        com.fenvovio.jgl.ForwardIterator it = members.start();
+        while (it.hasMoreElements())
         {
-            com.renvonix.design.IMember mem = (com.renvonix.design.IMember)(object)((java.util.Enumeration)it).nextElement();
+            com.renvonix.design.IMember mem = (com.renvonix.design.IMember)it.nextElement();
             com.renvonix.drawing.server.DesignInstancePropertyAdapter designInstanceAdapter = null;
-            designInstanceAdapter = (com.renvonix.drawing.server.DesignInstancePropertyAdapter)(object)getInstancePropertyAdapterMap().get(mem.getGuid());
+            designInstanceAdapter = (com.renvonix.drawing.server.DesignInstancePropertyAdapter)getInstancePropertyAdapterMap().get(mem.getGuid());
             // Only members whose setting actually differs count as a change. Members with no
             // adapter in the map are skipped silently, so an empty or all-unchanged sequence leads
             // to no reprojection.
@@ -402,12 +402,12 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     {
         bool changed = false;
         getInstancePropertyAdapterMap();
-        com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)members).start();
-        while (((java.util.Enumeration)it).hasMoreElements())
+        com.fenvovio.jgl.ForwardIterator it = members.start();
+        while (it.hasMoreElements())
         {
-            com.renvonix.design.IMember mem = (com.renvonix.design.IMember)(object)((java.util.Enumeration)it).nextElement();
+            com.renvonix.design.IMember mem = (com.renvonix.design.IMember)it.nextElement();
             com.renvonix.drawing.server.DesignInstancePropertyAdapter designInstanceAdapter = null;
-            designInstanceAdapter = (com.renvonix.drawing.server.DesignInstancePropertyAdapter)(object)getInstancePropertyAdapterMap().get(mem.getGuid());
+            designInstanceAdapter = (com.renvonix.drawing.server.DesignInstancePropertyAdapter)getInstancePropertyAdapterMap().get(mem.getGuid());
             // Only members whose visibility actually differs count as a change. Members with no
             // adapter are skipped, so nothing is reprojected when nothing changed.
             if (designInstanceAdapter != null && designInstanceAdapter.getIsVisible() != visibility)
@@ -445,7 +445,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     
     public void  setOriginalTextPoints(com.fenvovio.jgl.Sequence originalTextPoints)
     {
-        ((com.fenvovio.jgl.Container)this.originalTextPoints).clear();
+            this.originalTextPoints.clear();
         com.fenvovio.jgl.algorithms.Copying.copy(originalTextPoints, this.originalTextPoints);
         hasBuiltDimensions = true;
         hasDimensionTextPointsFromOlderVersions = true;
@@ -459,7 +459,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     public virtual void setPlaneProducer(com.renvonix.geometry.IPlaneProducerXYZ planeProducer, bool regenerateView, bool projectView)
     {
         com.renvonix.drawing.server.DrawingView dvNull = this;
-        com.renvonix.geometry.PlaneXYZ oldPlane = ((com.renvonix.drawing.server.SheetInhabitant)this).getPlane();
+        com.renvonix.geometry.PlaneXYZ oldPlane = this.getPlane();
         com.renvonix.geometry.PlaneXYZ newPlane = planeProducer.getPlane();
         // Dimensions are cleared only when the plane actually changes. This happens before the
         // base producer is replaced, while the old plane is still current.
@@ -494,10 +494,10 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         projectionDataPendingDelete = false;
         if (this.projectedEdges != null)
         {
-            com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)this.projectedEdges).start();
-            while (!((com.fenvovio.jgl.InputIterator)it).atEnd())
+            com.fenvovio.jgl.ForwardIterator it = this.projectedEdges.start();
+            while (!it.atEnd())
             {
-                com.renvonix.drawing.server.ProjectedEdge pEdge = (com.renvonix.drawing.server.ProjectedEdge)(object)((java.util.Enumeration)it).nextElement();
+                com.renvonix.drawing.server.ProjectedEdge pEdge = (com.renvonix.drawing.server.ProjectedEdge)it.nextElement();
                 // Each edge receives a back-reference to this view before the extents are computed
                 // from the edges.
                 pEdge.setDrawingView(this);
@@ -530,10 +530,10 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         projectionDataPendingDelete = false;
         if (this.projectedVertices != null)
         {
-            com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)this.projectedVertices).start();
-            while (!((com.fenvovio.jgl.InputIterator)it).atEnd())
+            com.fenvovio.jgl.ForwardIterator it = this.projectedVertices.start();
+            while (!it.atEnd())
             {
-                com.renvonix.drawing.server.ProjectedVertex pVertex = (com.renvonix.drawing.server.ProjectedVertex)(object)((java.util.Enumeration)it).nextElement();
+                com.renvonix.drawing.server.ProjectedVertex pVertex = (com.renvonix.drawing.server.ProjectedVertex)it.nextElement();
                 pVertex.setDrawingView(this);
             }
         }
@@ -542,15 +542,15 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     public override void setProjectedWorldOrigin(com.renvonix.geometry.PointUV newProjectedWorldOrigin)
     {
         // With no origin yet, setupExtents runs first, so the subtraction below has a base point.
-        if (((com.renvonix.drawing.server.SheetInhabitant)this).getProjectedWorldOrigin() == null)
+        if (this.getProjectedWorldOrigin() == null)
         {
             setupExtents();
         }
-        com.renvonix.geometry.PointUV deltaOffset = newProjectedWorldOrigin.subtract(((com.renvonix.drawing.server.SheetInhabitant)this).getProjectedWorldOrigin());
+        com.renvonix.geometry.PointUV deltaOffset = newProjectedWorldOrigin.subtract(this.getProjectedWorldOrigin());
         setProjectedWorldOriginOnly(newProjectedWorldOrigin);
         // Every cached extent is shifted by the same delta, so the view moves without
         // reprojection.
-        setEdgeExtents(((com.renvonix.drawing.server.SheetInhabitant)this).getTightExtents().offset(deltaOffset));
+        setEdgeExtents(this.getTightExtents().offset(deltaOffset));
         definitionExtents = definitionExtents.offset(deltaOffset);
         dimensionExtents = dimensionExtents.offset(deltaOffset);
         dimensionExtentsNoPoints = dimensionExtentsNoPoints.offset(deltaOffset);
@@ -593,14 +593,14 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
                 com.fenvovio.jgl.Sequence edges = getProjectedEdges();
                 if (edges != null)
                 {
-                    com.fenvovio.jgl.ForwardIterator edgeIt = ((com.fenvovio.jgl.Container)edges).start();
-                    while (((java.util.Enumeration)edgeIt).hasMoreElements() && canShow != false)
+                    com.fenvovio.jgl.ForwardIterator edgeIt = edges.start();
+                    while (edgeIt.hasMoreElements() && canShow != false)
                     {
-                        com.fenvovio.jgl.Sequence segments = ((com.renvonix.drawing.server.ProjectedEdge)(object)((java.util.Enumeration)edgeIt).nextElement()).getSegments();
-                        com.fenvovio.jgl.ForwardIterator segIt = ((com.fenvovio.jgl.Container)segments).start();
-                        while (((java.util.Enumeration)segIt).hasMoreElements() && canShow != false)
+                        com.fenvovio.jgl.Sequence segments = ((com.renvonix.drawing.server.ProjectedEdge)edgeIt.nextElement()).getSegments();
+                        com.fenvovio.jgl.ForwardIterator segIt = segments.start();
+                        while (segIt.hasMoreElements() && canShow != false)
                         {
-                            com.renvonix.drawing.server.ProjectedSegment segment = (com.renvonix.drawing.server.ProjectedSegment)(object)((java.util.Enumeration)segIt).nextElement();
+                            com.renvonix.drawing.server.ProjectedSegment segment = (com.renvonix.drawing.server.ProjectedSegment)segIt.nextElement();
                             // Any segment with visibility value 2 clears canShow and stops both
                             // loops early.
                             if (segment.getVisibility() == 2)
@@ -648,14 +648,14 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
                 com.fenvovio.jgl.Sequence edges = getProjectedEdges();
                 if (edges != null)
                 {
-                    com.fenvovio.jgl.ForwardIterator edgeIt = ((com.fenvovio.jgl.Container)edges).start();
-                    while (((java.util.Enumeration)edgeIt).hasMoreElements() && canShow != false)
+                    com.fenvovio.jgl.ForwardIterator edgeIt = edges.start();
+                    while (edgeIt.hasMoreElements() && canShow != false)
                     {
-                        com.fenvovio.jgl.Sequence segments = ((com.renvonix.drawing.server.ProjectedEdge)(object)((java.util.Enumeration)edgeIt).nextElement()).getSegments();
-                        com.fenvovio.jgl.ForwardIterator segIt = ((com.fenvovio.jgl.Container)segments).start();
-                        while (((java.util.Enumeration)segIt).hasMoreElements() && canShow != false)
+                        com.fenvovio.jgl.Sequence segments = ((com.renvonix.drawing.server.ProjectedEdge)edgeIt.nextElement()).getSegments();
+                        com.fenvovio.jgl.ForwardIterator segIt = segments.start();
+                        while (segIt.hasMoreElements() && canShow != false)
                         {
-                            com.renvonix.drawing.server.ProjectedSegment segment = (com.renvonix.drawing.server.ProjectedSegment)(object)((java.util.Enumeration)segIt).nextElement();
+                            com.renvonix.drawing.server.ProjectedSegment segment = (com.renvonix.drawing.server.ProjectedSegment)segIt.nextElement();
                             // Any tangent segment clears canShow and stops both loops early.
                             if (segment.isTangent())
                             {
@@ -750,7 +750,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     
     public override void updateVersion(com.renvonix.repository.RepositoryVersionReference version)
     {
-        com.renvonix.repository.RepositoryVersionReference sourceVersion = ((com.renvonix.drawing.server.SheetInhabitant)this).getSourceVersion();
+        com.renvonix.repository.RepositoryVersionReference sourceVersion = this.getSourceVersion();
         // Only a change to this view's own source version triggers an update; null or other
         // versions are ignored.
         if(sourceVersion != null && sourceVersion.Equals(version))
@@ -766,8 +766,8 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         // Scaling happens before the offset, because the origin is in sheet units. For example,
         // model extents of 0..100 at a scale of 0.5 with an origin of 20 give 20..70.
         definitionExtents = definitionExtents.scale(getDesignUnitAdjustedScale());
-        definitionExtents = definitionExtents.union(((com.renvonix.drawing.server.DraftingComponent)this).getBlockDefinition().getTaggedFieldDefinitionExtents(getDesignUnitAdjustedScale()));
-        definitionExtents = definitionExtents.offset(((com.renvonix.drawing.server.SheetInhabitant)this).getProjectedWorldOrigin());
+        definitionExtents = definitionExtents.union(this.getBlockDefinition().getTaggedFieldDefinitionExtents(getDesignUnitAdjustedScale()));
+        definitionExtents = definitionExtents.offset(this.getProjectedWorldOrigin());
         // Dimension extents are rebuilt last, after the definition extents are final.
         dvNull.updateDimensionExtents();
     }
@@ -776,10 +776,10 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     {
         com.renvonix.geometry.CenterLineBundle centerLineBundle = getWorkspace().getDefaultCenterLineBundle();
         com.renvonix.engineering.server.BlockDefinition bd = getBlockDefinitionLocal();
-        com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)bd.getDecoratorPrimitivesLocal()).start();
-        while (!((com.fenvovio.jgl.InputIterator)it).atEnd())
+        com.fenvovio.jgl.ForwardIterator it = bd.getDecoratorPrimitivesLocal().start();
+        while (!it.atEnd())
         {
-            com.renvonix.engineering.server.DecoratorPrimitive decPrim = (com.renvonix.engineering.server.DecoratorPrimitive)(object)((java.util.Enumeration)it).nextElement();
+            com.renvonix.engineering.server.DecoratorPrimitive decPrim = (com.renvonix.engineering.server.DecoratorPrimitive)it.nextElement();
             // Only bend centers whose bundle differs from the workspace default are changed.
             if (decPrim.isBendCenter() && (!((com.renvonix.geometry.BendCenterFigureUV)(object)decPrim.getUnclippedFigure()).getCenterlineBundle().equals(centerLineBundle)))
             {
@@ -799,10 +799,10 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     {
         ThreadRepresentationOptions threadRepOptions = getWorkspace().getThreadRepresentationOptions();
         com.renvonix.engineering.server.BlockDefinition bd = getBlockDefinitionLocal();
-        com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)bd.getDecoratorPrimitivesLocal()).start();
-        while (!((com.fenvovio.jgl.InputIterator)it).atEnd())
+        com.fenvovio.jgl.ForwardIterator it = bd.getDecoratorPrimitivesLocal().start();
+        while (!it.atEnd())
         {
-            com.renvonix.engineering.server.DecoratorPrimitive decPrim = (com.renvonix.engineering.server.DecoratorPrimitive)(object)((java.util.Enumeration)it).nextElement();
+            com.renvonix.engineering.server.DecoratorPrimitive decPrim = (com.renvonix.engineering.server.DecoratorPrimitive)it.nextElement();
             // Overridden primitives keep their own thread representation.
             if ((decPrim.isOverriden()))
             {
@@ -863,10 +863,10 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     {
         com.renvonix.geometry.CenterLineBundle centerLineBundle = defaultDetailingOptions.centerLineBundle;
         com.renvonix.engineering.server.BlockDefinition bd = getBlockDefinitionLocal();
-        com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)bd.getDecoratorPrimitivesLocal()).start();
-        while (!((com.fenvovio.jgl.InputIterator)it).atEnd())
+        com.fenvovio.jgl.ForwardIterator it = bd.getDecoratorPrimitivesLocal().start();
+        while (!it.atEnd())
         {
-            com.renvonix.engineering.server.DecoratorPrimitive decPrim = (com.renvonix.engineering.server.DecoratorPrimitive)(object)((java.util.Enumeration)it).nextElement();
+            com.renvonix.engineering.server.DecoratorPrimitive decPrim = (com.renvonix.engineering.server.DecoratorPrimitive)it.nextElement();
             // Only center figures whose bundle differs from the default detailing bundle are
             // changed.
             if (decPrim.isCenterFigure() && (!((com.renvonix.geometry.CenterFigureUV)(object)decPrim.getUnclippedFigure()).getCenterlineBundle().equals(centerLineBundle)))
@@ -879,10 +879,10 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     public sealed override void updateFormatHolders()
     {
         com.renvonix.drawing.server.DrawingView dvNull = this;
-        com.fenvovio.jgl.ForwardIterator it = ((com.fenvovio.jgl.Container)getHoleAnnotations()).start();
-        while (!((com.fenvovio.jgl.InputIterator)it).atEnd())
+        com.fenvovio.jgl.ForwardIterator it = getHoleAnnotations().start();
+        while (!it.atEnd())
         {
-            com.renvonix.engineering.server.AnnotationHolder holeHolder = (com.renvonix.engineering.server.AnnotationHolder)(object)((java.util.Enumeration)it).nextElement();
+            com.renvonix.engineering.server.AnnotationHolder holeHolder = (com.renvonix.engineering.server.AnnotationHolder)it.nextElement();
             com.renvonix.engineering.HoleAnnotation ha = (com.renvonix.engineering.HoleAnnotation)(object)holeHolder.getAnnotation();
             com.renvonix.design.server.DesignPart part = (com.renvonix.design.server.DesignPart)(object)ha.getDesignPart();
             // When the annotation has no part, the holder is refreshed. Units then fall back to
@@ -891,13 +891,13 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
             {
                 updateHoleAnnotations(holeHolder, false, false);
             }
-            int units = (object)part == null ? 201 : part.getWorkspace().getDefaultUnits();
+            int units = part == null ? 201 : part.getWorkspace().getDefaultUnits();
             ha.setDistanceFormat(dvNull.getUpdatedMeasurementFormat(com.renvonix.engineering.DelimiterSet.getUnitConversionFactor(units)), true);
         }
-        com.fenvovio.jgl.ForwardIterator it2 = ((com.fenvovio.jgl.Container)dvNull.getExternalThreadCallouts()).start();
-        while (!((com.fenvovio.jgl.InputIterator)it2).atEnd())
+        com.fenvovio.jgl.ForwardIterator it2 = dvNull.getExternalThreadCallouts().start();
+        while (!it2.atEnd())
         {
-            com.renvonix.engineering.server.AnnotationHolder holder = (com.renvonix.engineering.server.AnnotationHolder)(object)((java.util.Enumeration)it2).nextElement();
+            com.renvonix.engineering.server.AnnotationHolder holder = (com.renvonix.engineering.server.AnnotationHolder)it2.nextElement();
             com.renvonix.drawing.ExternalThreadCallout etc = (com.renvonix.drawing.ExternalThreadCallout)(object)holder.getAnnotation();
             // Thread callouts only reset their text; no format is applied to them.
             etc.resetTextObjects();

@@ -35,9 +35,9 @@ namespace com.renvonix.drawing.server
                 
                 dpOwner = (com.renvonix.design.server.DesignPart)designMember.getPart(api.activeConfigurationID, backContainer);
                 parentConfigID = (java.lang.Integer)backContainer.at(0);
-                version = ((com.renvonix.engineering.IEngineeringWorkspace)dpOwner.getOwner()).getCurrentVersion();
-                memberGuid = ((com.renvonix.design.server.Member)designMember).getGuid();
-                projTransform = ((global::com.renvonix.drawing.server.DrawingView)api).getProjectedMemberTransform((com.renvonix.design.IDesignMember)designMember);
+                version = dpOwner.getOwner().getCurrentVersion();
+                memberGuid = designMember.getGuid();
+                projTransform = api.getProjectedMemberTransform(designMember);
             }
             else
             {
@@ -76,7 +76,7 @@ namespace com.renvonix.drawing.server
                 // The local path needs the full workspace loaded so the face-operation pairs can
                 // be queried from the part.
                 global::com.renvonix.design.IDesignSession session = api.getWorkspace().getDesignSessionForVersion(version, true);
-                ((com.renvonix.design.IDesignSessionReplicated)session).loadFullWorkspace();
+                session.loadFullWorkspace();
 
                 com.renvonix.design.server.FaceOperationAssociator allThreads = dpOwner.getFaceOperationPairs(
                     java.lang.Class.FromType(typeof(com.renvonix.design.ops.ITappedOperation)), parentConfigID
@@ -304,9 +304,9 @@ namespace com.renvonix.drawing.server
                 
                 dpOwner = (com.renvonix.design.server.DesignPart)designMember.getPart(api.activeConfigurationID, backContainer);
                 parentConfigID = (java.lang.Integer)backContainer.at(0);
-                version = ((com.renvonix.engineering.IEngineeringWorkspace)dpOwner.getOwner()).getCurrentVersion();
-                memberGuid = ((com.renvonix.design.server.Member)designMember).getGuid();
-                projTransform = ((global::com.renvonix.drawing.server.DrawingView)api).getProjectedMemberTransform((com.renvonix.design.IDesignMember)designMember);
+                version = dpOwner.getOwner().getCurrentVersion();
+                memberGuid = designMember.getGuid();
+                projTransform = api.getProjectedMemberTransform(designMember);
             }
             else
             {
@@ -628,7 +628,7 @@ namespace com.renvonix.drawing.server
                     face = (com.renvonix.topology.IFace)it.nextElement();
                     // The first face with a symmetry axis counts as the cylindrical face; null if
                     // no face has one.
-                    if (((com.renvonix.topology.IGeometrySource)face).hasSymmetryAxis())
+                    if (face.hasSymmetryAxis())
                     {
                         return face;
                     }
@@ -686,7 +686,7 @@ namespace com.renvonix.drawing.server
                 com.fenvovio.jgl.Array backContainer = new com.fenvovio.jgl.Array();
                 dpOwner = (com.renvonix.design.server.DesignPart)memberFound.getPart(api.activeConfigurationID, backContainer);
                 parentConfigID = (java.lang.Integer)backContainer.at(0);
-                version = ((com.renvonix.engineering.IEngineeringWorkspace)dpOwner.getOwner()).getCurrentVersion();
+                version = dpOwner.getOwner().getCurrentVersion();
             }
             else
             {
@@ -719,7 +719,7 @@ namespace com.renvonix.drawing.server
             {
                 //get the part and update the TC!
                 global::com.renvonix.design.IDesignSession session = api.getWorkspace().getDesignSessionForVersion(version, true);
-                ((com.renvonix.design.IDesignSessionReplicated)session).loadFullWorkspace();
+                session.loadFullWorkspace();
             }
             else
             {
@@ -799,7 +799,7 @@ namespace com.renvonix.drawing.server
                 com.fenvovio.jgl.Array backContainer = new com.fenvovio.jgl.Array();
                 dpOwner = (com.renvonix.design.server.DesignPart)memberFound.getPart(api.activeConfigurationID, backContainer);
                 parentConfigID = (java.lang.Integer)backContainer.at(0);
-                version = ((com.renvonix.engineering.IEngineeringWorkspace)dpOwner.getOwner()).getCurrentVersion();
+                version = dpOwner.getOwner().getCurrentVersion();
             }
             else
             {
@@ -832,7 +832,7 @@ namespace com.renvonix.drawing.server
             {
                 //get the part and update the TC!
                 global::com.renvonix.design.IDesignSession session = api.getWorkspace().getDesignSessionForVersion(version, true);
-                ((com.renvonix.design.IDesignSessionReplicated)session).loadFullWorkspace();
+                session.loadFullWorkspace();
             }
             else
             {

@@ -771,8 +771,8 @@ namespace com.renvonix.drawing.server
 		{
 			// Both slots are set to null rather than removed, so the two-slot layout is kept and
 			// getPlanarClippingBody can still index slots 0 and 1.
-			planarClippingBodies.put(1, (object)null);
-			planarClippingBodies.put(0, (object)null);
+			planarClippingBodies.put(1, null);
+			planarClippingBodies.put(0, null);
 		}
 
 		public virtual void removePlanarClippingBody(int indexId, ISolidBody targetBody)

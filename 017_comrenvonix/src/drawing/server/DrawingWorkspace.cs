@@ -81,7 +81,7 @@ namespace com.renvonix.drawing.server
 			{
 				if (StringImpl.equalsIgnoreCase(extension, "stp"))
 				{
-					IBusyBodyContextObject busyBodyContext = ((EngineeringSession)session).getBusyBodyContext();
+					IBusyBodyContextObject busyBodyContext = session.getBusyBodyContext();
 					try
 					{
 						// Progress is split into two phases, one for fetching the remote file and
@@ -135,15 +135,15 @@ namespace com.renvonix.drawing.server
 				// When the out holder already carries a Sequence, the message is appended so
 				// earlier messages are kept; otherwise a new one-element sequence replaces the
 				// holder's argument.
-				Object argument = ((ArgumentHolder)@out).getArgument();
+				Object argument = @out.getArgument();
 				if (argument != null && argument is Sequence)
 				{
-					((Container)((Sequence)(Sequence)(((ArgumentHolder)@out).getArgument()))).add(StringImpl.createString(LString.getLocalizedString("SERVER_FILE_WAS_NOT")));
+					((Sequence)(@out.getArgument())).add(StringImpl.createString(LString.getLocalizedString("SERVER_FILE_WAS_NOT")));
 					return null;
 				}
 				Sequence messageArguments = new com.fenvovio.jgl.Array();
-				((Container)messageArguments).add(StringImpl.createString(LString.getLocalizedString("SERVER_FILE_WAS_NOT")));
-				((ArgumentHolder)@out).setArgument(messageArguments);
+                messageArguments.add(StringImpl.createString(LString.getLocalizedString("SERVER_FILE_WAS_NOT")));
+                @out.setArgument(messageArguments);
 				return null;
 			}
 			// Reached when the extension matches none of stp, cgm, dwg or dxf; this exception is
@@ -168,7 +168,7 @@ namespace com.renvonix.drawing.server
 		{
 			// True only when the other workspace is a drawing workspace whose owned drawing equals
 			// this one; a null argument fails the type test and returns false.
-			return (!(workspace is IDrawingWorkspace) || !this.drawing.Equals(((IDrawingWorkspace)((IDrawingWorkspace)workspace)).getOwnedDrawing()) ? false : true);
+			return (!(workspace is IDrawingWorkspace) || !this.drawing.Equals(((IDrawingWorkspace)workspace).getOwnedDrawing()) ? false : true);
 		}
 
 		public virtual bool isLightLoadCapable()
@@ -223,7 +223,7 @@ namespace com.renvonix.drawing.server
 			{
 				if (forwardIterator.get() is BOMView)
 				{
-					((Container)bomViews).add(forwardIterator.get());
+                    bomViews.add(forwardIterator.get());
 				}
 				forwardIterator.advance();
 			}
@@ -592,7 +592,7 @@ namespace com.renvonix.drawing.server
 				while (forwardIterator.hasMoreElements())
 				{
 					ImageView imageView = (ImageView)forwardIterator.nextElement();
-					ImageView imageView1 = new ImageView(drawingSheet, imageView.getLowerLeftCorner(), ((SheetInhabitant)imageView).getScaleNumerator(), ((SheetInhabitant)imageView).getScaleDenominator(), null, imageView.getSerializableImage());
+					ImageView imageView1 = new ImageView(drawingSheet, imageView.getLowerLeftCorner(), imageView.getScaleNumerator(), imageView.getScaleDenominator(), null, imageView.getSerializableImage());
 					((Container)drawingSheet).add(imageView1);
 				}
 			}

@@ -56,22 +56,22 @@ namespace com.renvonix.drawing.server
 			// The false argument is passed as given; the result is read as a list of rows, each
 			// row a list of cells.
 			com.fenvovio.jgl.Sequence rowLists = getTableCells(false);
-			com.fenvovio.jgl.ForwardIterator rowListEnum = ((com.fenvovio.jgl.Container)rowLists).start();
-			while (!((com.fenvovio.jgl.InputIterator)rowListEnum).atEnd())
+			com.fenvovio.jgl.ForwardIterator rowListEnum = rowLists.start();
+			while (!rowListEnum.atEnd())
 			{
 				com.fenvovio.jgl.Sequence newColls = ((com.fenvovio.jgl.Sequence)(object)new com.fenvovio.jgl.Array());
-				com.fenvovio.jgl.Sequence rows = (com.fenvovio.jgl.Sequence)(object)((Enumeration)rowListEnum).nextElement();
-				com.fenvovio.jgl.ForwardIterator colListEnum = ((com.fenvovio.jgl.Container)rows).start();
-				while (!((com.fenvovio.jgl.InputIterator)colListEnum).atEnd())
+				com.fenvovio.jgl.Sequence rows = (com.fenvovio.jgl.Sequence)rowListEnum.nextElement();
+				com.fenvovio.jgl.ForwardIterator colListEnum = rows.start();
+				while (!colListEnum.atEnd())
 				{
-					ITableCell cellInCol = (ITableCell)(object)((Enumeration)colListEnum).nextElement();
-					((com.fenvovio.jgl.Container)newColls).@add((object)cellInCol.copy());
+					ITableCell cellInCol = (ITableCell)colListEnum.nextElement();
+                    newColls.@add(cellInCol.copy());
 				}
-				((com.fenvovio.jgl.Container)colLists).@add((object)newColls);
+                colLists.@add(newColls);
 			}
 			// The first copied cell of the first row becomes the new head cell; the copy is always
 			// placed at the origin, not at this table's position.
-			GeneralTable newTable = new GeneralTable(getName(), (TableCell)(((com.fenvovio.jgl.Sequence)(object)colLists.at(0))).at(0), PointUV.ORIGIN_UV,
+			GeneralTable newTable = new GeneralTable(getName(), (TableCell)(((com.fenvovio.jgl.Sequence)colLists.at(0))).at(0), PointUV.ORIGIN_UV,
 				getBorderType(), getDefaultRowHeight(), getDefaultColumnWidth());
 			// Neighbour links have to be rebuilt because each cell was copied alone, and its links
 			// still point into the source table.
@@ -121,22 +121,22 @@ namespace com.renvonix.drawing.server
 				{
 					if ((i == 0) && (j == 0))
 					{
-						((com.fenvovio.jgl.Container)aList).@add((object)new TableHeadCell());
+                        aList.@add(new TableHeadCell());
 					}
 					else if (i == 0)
 					{
-						((com.fenvovio.jgl.Container)aList).@add((object)new TableColumnLabelCell(columnWidth));
+                        aList.@add(new TableColumnLabelCell(columnWidth));
 					}
 					else if (j == 0)
 					{
-						((com.fenvovio.jgl.Container)aList).@add((object)new TableRowLabelCell(rowHeight));
+                        aList.@add(new TableRowLabelCell(rowHeight));
 					}
 					else
 					{
-						((com.fenvovio.jgl.Container)aList).@add((object)new TableDataCell(fontDesc, fontColor, horzAlignment, vertAlignment));
+                        aList.@add(new TableDataCell(fontDesc, fontColor, horzAlignment, vertAlignment));
 					}
 				}
-				((com.fenvovio.jgl.Container)generatedTable).@add((object)aList);
+                generatedTable.@add(aList);
 			}
 			_this.connectCells(generatedTable);
 		}
@@ -148,29 +148,29 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		private void connectCells(com.fenvovio.jgl.Sequence tableCells)
 		{
-			TableCell headCellGen = (TableCell)(((com.fenvovio.jgl.Sequence)(object)tableCells.at(0))).at(0);
-			for (int rowIndex = 0; rowIndex<((com.fenvovio.jgl.Container)tableCells).size(); rowIndex++)
+			TableCell headCellGen = (TableCell)(((com.fenvovio.jgl.Sequence)tableCells.at(0))).at(0);
+			for (int rowIndex = 0; rowIndex< tableCells.size(); rowIndex++)
 			{
-				com.fenvovio.jgl.Sequence colList = ((com.fenvovio.jgl.Sequence)(object)tableCells.at(rowIndex));
-				for (int colIndex = 0; colIndex<((com.fenvovio.jgl.Container)colList).size(); colIndex++)
+				com.fenvovio.jgl.Sequence colList = ((com.fenvovio.jgl.Sequence)tableCells.at(rowIndex));
+				for (int colIndex = 0; colIndex< colList.size(); colIndex++)
 				{
-					TableCell currCell = (TableCell)(object)colList.at(colIndex);
+					TableCell currCell = (TableCell)colList.at(colIndex);
 					currCell.setHeadCell(headCellGen);
 					if ((colIndex - 1) >= 0)
 					{
-						currCell.setLeftCell((TableCell)(object)colList.at((colIndex - 1)));
+						currCell.setLeftCell((TableCell)colList.at((colIndex - 1)));
 					}
-					if ((colIndex + 1)<((com.fenvovio.jgl.Container)colList).size())
+					if ((colIndex + 1)< colList.size())
 					{
-						currCell.setRightCell((TableCell)(object)colList.at((colIndex + 1)));
+						currCell.setRightCell((TableCell)colList.at((colIndex + 1)));
 					}
 					if ((rowIndex - 1) >= 0)
 					{
-						currCell.setTopCell((TableCell)(((com.fenvovio.jgl.Sequence)(object)tableCells.at((rowIndex - 1)))).at(colIndex));
+						currCell.setTopCell((TableCell)(((com.fenvovio.jgl.Sequence)tableCells.at((rowIndex - 1)))).at(colIndex));
 					}
-					if ((rowIndex + 1)<((com.fenvovio.jgl.Container)tableCells).size())
+					if ((rowIndex + 1)< tableCells.size())
 					{
-						currCell.setBottomCell((TableCell)(((com.fenvovio.jgl.Sequence)(object)tableCells.at((rowIndex + 1)))).at(colIndex));
+						currCell.setBottomCell((TableCell)(((com.fenvovio.jgl.Sequence)tableCells.at((rowIndex + 1)))).at(colIndex));
 					}
 				}
 			}

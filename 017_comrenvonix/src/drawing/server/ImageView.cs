@@ -64,7 +64,7 @@ namespace com.renvonix.drawing.server
 			TransformUV xform = TransformUV.newTranslation(rawOffset);
 			for (int i = 0; i<getAnnotationHolders().size(); i++)
 			{
-				IAnnotationHolder annHolder = (IAnnotationHolder)(object)getAnnotationHolders().at(i);
+				IAnnotationHolder annHolder = (IAnnotationHolder)getAnnotationHolders().at(i);
 				annHolder.getAnnotation().applyTransform(xform);
 			}
 		}

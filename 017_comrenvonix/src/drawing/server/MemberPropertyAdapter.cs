@@ -30,7 +30,7 @@ namespace com.renvonix.drawing.server
 			// A member is visible by default and has no hatch until one is set.
 			isVisible = true;
 			// The member is narrowed through the ORB before it is cast to the server Member type.
-			memberSlave = new MemberSlave((Member)(DesignMember)Orb.getSingleton().narrow(sourceMember));
+			memberSlave = new MemberSlave((DesignMember)Orb.getSingleton().narrow(sourceMember));
 		}
 
 		public virtual bool getIsVisible()

@@ -14,12 +14,12 @@ namespace com.renvonix.drawing.server
 	{
 
 		[JavaFlags(4)]
-		public PartInstancePropertyAdapter(DesignMember designMember) : base((Member)designMember)
+		public PartInstancePropertyAdapter(DesignMember designMember) : base(designMember)
 		{
 		}
 
 		[JavaFlags(4)]
-		public PartInstancePropertyAdapter(PartInstancePropertyAdapter sourceAdapter) : base((DesignInstancePropertyAdapter)sourceAdapter)
+		public PartInstancePropertyAdapter(PartInstancePropertyAdapter sourceAdapter) : base(sourceAdapter)
 		{
 		}
 

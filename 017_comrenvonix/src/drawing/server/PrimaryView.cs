@@ -78,7 +78,7 @@ namespace com.renvonix.drawing.server
 		{
 			base.setAssemblyExplodedViewAdapter(assemblyExplodedViewAdapter, showExplodedViewAuxData);
 			// A null adapter clears the ID, so the ID always matches the current adapter.
-			assemblyExplodedViewID = assemblyExplodedViewAdapter == null ? (Guid)null : assemblyExplodedViewAdapter.getAssemblyExplodedViewID();
+			assemblyExplodedViewID = assemblyExplodedViewAdapter == null ? null : assemblyExplodedViewAdapter.getAssemblyExplodedViewID();
 		}
 
 		[JavaFlags(17)]

@@ -139,7 +139,7 @@ namespace com.renvonix.drawing.server
 			{
 				// The owner is cast to the engineering workspace; the units come from that
 				// workspace's defaults. With no design loaded, the units stay unset.
-				base.setDesignModelUnits(((IEngineeringWorkspace)((IDesignComponent)design).getOwner()).getDefaultUnits());
+				base.setDesignModelUnits(design.getOwner().getDefaultUnits());
 			}
 		}
 
@@ -171,7 +171,7 @@ namespace com.renvonix.drawing.server
 			holeMajorFaceOperationPairs = null;
 			// Dimension pool keyed by dimension GUID; adding a GUID that is already present does
 			// not replace its entry.
-			com.fenvovio.jgl.HashMap drimensions = new com.fenvovio.jgl.HashMap((com.fenvovio.jgl.BinaryPredicate)new com.fenvovio.jgl.predicates.EqualTo(), 3, 0.75f);
+			com.fenvovio.jgl.HashMap drimensions = new com.fenvovio.jgl.HashMap(new com.fenvovio.jgl.predicates.EqualTo(), 3, 0.75f);
 			IDesign design = loadDesignConditionally();
 			// Switches to this view's configuration for the update; the previous one is put back
 			// in finally, even if the update throws.
@@ -186,13 +186,13 @@ namespace com.renvonix.drawing.server
 					if (design is com.renvonix.design.light.LightPartWorkspace.LightPart)
 					{
 						IDesignSession serverSession = getWorkspace().getDesignSessionForVersion(getDesignVersion(), false, false);
-						((IDesignSessionReplicated)serverSession).loadFullWorkspace();
+                        serverSession.loadFullWorkspace();
 						design = getDesign();
 					}
-					com.fenvovio.jgl.ForwardIterator dimEnum = ((com.fenvovio.jgl.Container)design.getDimensions()).start();
-					while (!((com.fenvovio.jgl.InputIterator)dimEnum).atEnd())
+					com.fenvovio.jgl.ForwardIterator dimEnum = design.getDimensions().start();
+					while (!dimEnum.atEnd())
 					{
-						IDesignDimension dim = (IDesignDimension)(object)((Enumeration)dimEnum).nextElement();
+						IDesignDimension dim = (IDesignDimension)dimEnum.nextElement();
 						// Degenerate dimensions and dimensions with no GUID are skipped, because
 						// the pool is keyed by GUID.
 						if (!dim.getDimension().isDegenerate())
@@ -204,19 +204,19 @@ namespace com.renvonix.drawing.server
 							}
 						}
 					}
-					com.fenvovio.jgl.ForwardIterator sketchEnum = ((com.fenvovio.jgl.Container)design.getSketches()).start();
-					while (!((com.fenvovio.jgl.InputIterator)sketchEnum).atEnd())
+					com.fenvovio.jgl.ForwardIterator sketchEnum = design.getSketches().start();
+					while (!sketchEnum.atEnd())
 					{
-						IDesignSketch sketch = (IDesignSketch)(object)((Enumeration)sketchEnum).nextElement();
-						IDesignState state = ((IDesignOperation)sketch.getOperation()).getState();
+						IDesignSketch sketch = (IDesignSketch)sketchEnum.nextElement();
+						IDesignState state = sketch.getOperation().getState();
 						// Takes only sketches whose operation is not the sketch-defining kind and
 						// is not suppressed.
-						if (!state.definesSketch() && !((ISuppressible)state).isSuppressed())
+						if (!state.definesSketch() && !state.isSuppressed())
 						{
-							com.fenvovio.jgl.ForwardIterator sktDimEnum = ((com.fenvovio.jgl.Container)sketch.getDimensions()).start();
-							while (!((com.fenvovio.jgl.InputIterator)sktDimEnum).atEnd())
+							com.fenvovio.jgl.ForwardIterator sktDimEnum = sketch.getDimensions().start();
+							while (!sktDimEnum.atEnd())
 							{
-								IDesignDimension dim = (IDesignDimension)(object)((Enumeration)sktDimEnum).nextElement();
+								IDesignDimension dim = (IDesignDimension)sktDimEnum.nextElement();
 								Guid guid = dim.getGuid();
 								if (guid != null && !dim.getDimension().isDegenerate())
 								{

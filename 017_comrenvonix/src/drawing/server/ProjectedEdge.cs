@@ -156,7 +156,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.Array segmentsCopy = new com.fenvovio.jgl.Array();
 			ForwardIterator segmentIter = segments.start();
 			while (segmentIter.hasMoreElements()) {
-				ProjectedSegment segment = ((ProjectedSegment)(ProjectedSegment)segmentIter.nextElement()).copy();
+				ProjectedSegment segment = ((ProjectedSegment)segmentIter.nextElement()).copy();
 				segment.setProjectedEdge(projectedEdge);
 				segmentsCopy.add(segment);
 			}
@@ -215,7 +215,7 @@ namespace com.renvonix.drawing.server
 		{
 			this.segments.clear();
 			ForwardIterator segmentIter = segments.start();
-			while (!(((ForwardIterator)segmentIter).atEnd())) {
+			while (!(segmentIter.atEnd())) {
 				ProjectedSegment segment = (ProjectedSegment)segmentIter.nextElement();
 				// Each segment is pointed back at this edge, because a segment reads its view,
 				// member and flags through its edge.

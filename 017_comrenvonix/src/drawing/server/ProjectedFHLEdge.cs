@@ -58,8 +58,8 @@ namespace com.renvonix.drawing.server
 					com.renvonix.design.IDesignAssembly assembly = (com.renvonix.design.IDesignAssembly)design;
 					com.renvonix.design.IDesignMember member = assembly.getMemberByGuid(getMemberGuid());
 					memberTransform = member.getTransform();
-					double assemblyScale = ((com.renvonix.engineering.IEngineeringWorkspace)((com.renvonix.design.IDesignComponent)assembly).getOwner()).getDefaultUnitConversionFactor();
-					double scaleFactor = ((com.renvonix.engineering.IEngineeringWorkspace)((com.renvonix.design.IDesignComponent)((com.renvonix.design.IDesignMember)member).getPart()).getOwner()).getDefaultUnitConversionFactor();
+					double assemblyScale = assembly.getOwner().getDefaultUnitConversionFactor();
+					double scaleFactor = member.getPart().getOwner().getDefaultUnitConversionFactor();
 					scale = com.renvonix.geometry.TransformUV.newScale(scaleFactor / assemblyScale);						
 				}
 				com.renvonix.geometry.PlaneXYZ plane = memberTransform.invert().transform(view.getPlane());

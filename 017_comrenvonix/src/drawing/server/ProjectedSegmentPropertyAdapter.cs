@@ -39,7 +39,7 @@ namespace com.renvonix.drawing.server
 		[JavaFlags(130)]
 		[NonSerialized()]
 		private IProjectedSegment segment;
-		public ProjectedSegmentPropertyAdapter(com.renvonix.design.ops.OperationTargetProxy segmentProxy, com.renvonix.engineering.EntityHeaderProperties headerProperties) : this(segmentProxy, headerProperties, (ProjectedSegment)null)
+		public ProjectedSegmentPropertyAdapter(com.renvonix.design.ops.OperationTargetProxy segmentProxy, com.renvonix.engineering.EntityHeaderProperties headerProperties) : this(segmentProxy, headerProperties, null)
 		{
 		}
 		public ProjectedSegmentPropertyAdapter(com.renvonix.design.ops.OperationTargetProxy segmentProxy, com.renvonix.engineering.EntityHeaderProperties headerProperties, ProjectedSegment projectedSegment)

@@ -64,7 +64,7 @@ namespace com.renvonix.drawing.server
 				{
 					// The design arrives as a remote interface and must be narrowed to the server
 					// object to reach its workspace.
-					Design serverDesign = (Design) Orb.getSingleton().narrow((com.renvonix.net.IRemote) design);
+					Design serverDesign = (Design) Orb.getSingleton().narrow(design);
 					return serverDesign.getWorkspace().getTopologyContext();
 				}
 			}

@@ -58,13 +58,13 @@ namespace com.renvonix.drawing.server
 				com.renvonix.topology.IVertex topVertex = this.getVertex();
 				if (topVertex != null)
 				{
-					this.point = ((com.renvonix.drawing.server.SheetInhabitant) (this.view)).getPlane().mapXYZtoUV(topVertex.getPoint());
+					this.point = this.view.getPlane().mapXYZtoUV(topVertex.getPoint());
 				}
 				else
 				{
 					// endPoint false takes the edge's start point and
 					// true takes its end point.
-					this.point = ((com.renvonix.drawing.server.SheetInhabitant) (this.view)).getPlane().mapXYZtoUV((this.endPoint == false) ? this.projectedEdge.getStartPoint() : this.projectedEdge.getEndPoint());
+					this.point = this.view.getPlane().mapXYZtoUV((this.endPoint == false) ? this.projectedEdge.getStartPoint() : this.projectedEdge.getEndPoint());
 				}
 			}
 			return this.point;
@@ -157,7 +157,7 @@ namespace com.renvonix.drawing.server
 						
 						// The index is resolved against the projection body, not the design's
 						// solid body as in findVertex.
-						result = ((tcx == null || projectionBody == null) ? null : (IVertex) tcx.findTopologyVertex(vertexIndex, projectionBody));
+						result = ((tcx == null || projectionBody == null) ? null : tcx.findTopologyVertex(vertexIndex, projectionBody));
 					}
 			}
 			
@@ -175,7 +175,7 @@ namespace com.renvonix.drawing.server
 				
 				ISolidBody sb = this.getSolidBody();
 				
-				result = ((tcx == null || sb == null) ? null : (IVertex) tcx.findTopologyVertex(vertexIndex, sb));
+				result = ((tcx == null || sb == null) ? null : tcx.findTopologyVertex(vertexIndex, sb));
 			}
 			
 			return result;

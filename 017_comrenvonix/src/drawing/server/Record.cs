@@ -18,7 +18,7 @@ namespace com.renvonix.drawing.server
     {
         public virtual void addField(com.renvonix.drawing.server.Field field)
         {
-            ((com.fenvovio.jgl.Container)(fields)).add(field);
+            fields.add(field);
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace com.renvonix.drawing.server
         /// </summary>
         public virtual void setFields(com.fenvovio.jgl.Sequence fields)
         {
-            ((com.fenvovio.jgl.Container)(this.fields)).clear();
+            this.fields.clear();
             com.fenvovio.jgl.algorithms.Copying.copy(fields, this.fields);
         }
 

@@ -330,7 +330,7 @@ namespace com.renvonix.drawing.server
 				aHatch = this.getRootHatch();
 				// The root hatch is returned without its figure. The figure is cleared on the root
 				// hatch object itself, not on a copy.
-				aHatch.setFigure((CompositeFigureUV) null);
+				aHatch.setFigure(null);
 			}
 			return (aHatch);
 		}
@@ -404,7 +404,7 @@ namespace com.renvonix.drawing.server
 		//@@OriginalName : getCutPlane
 		public static IPlaneProducerXYZ getCutPlane(IDrawingView previousView, LineUV cuttingLine)
 		{
-			IPlaneProducerXYZ result = new LinePlanePlaneProducer((IPlaneProducerXYZ) previousView, cuttingLine);
+			IPlaneProducerXYZ result = new LinePlanePlaneProducer(previousView, cuttingLine);
 			return (result);
 		}
 		
@@ -438,7 +438,7 @@ namespace com.renvonix.drawing.server
 			if (design is IDesignPart)
 			{
 				// A part has a single body, stored under Guid.NULL_GUID.
-				detailBodies.add((Object) getProjectedSolidBody(Guid.NULL_GUID));
+				detailBodies.add(getProjectedSolidBody(Guid.NULL_GUID));
 			}
 			else if (design is IDesignAssembly)
 			{
@@ -460,7 +460,7 @@ namespace com.renvonix.drawing.server
 						com.renvonix.topology.ISolidBody projectionBody = getProjectedSolidBody(avlMember.getGuid());
 						if (projectionBody != null)
 						{
-							detailBodies.add((Object) projectionBody);
+							detailBodies.add(projectionBody);
 						}
 					}
 				}
@@ -673,7 +673,7 @@ namespace com.renvonix.drawing.server
                 IDesignSession ds = da.getWorkspace().getDesignSessionForVersion(da.getWorkspace().getCurrentVersion(), true);
                 ds.makeDirty();
             }
-            setHatch(newHatch, (IMember) dma);
+            setHatch(newHatch, dma);
         }
 		
 		/// <summary>
@@ -990,7 +990,7 @@ namespace com.renvonix.drawing.server
 					return false;
 				
 				otp = this.newTopologyTargetProxy(member, topology, sb);
-				target = otp.findTopologyTarget(((IDesignComponent) this.getDesign()).getOwner(), sb);
+				target = otp.findTopologyTarget(this.getDesign().getOwner(), sb);
 				return (target is com.renvonix.topology.IFace);
 			}
 			catch (System.Exception)
@@ -1042,7 +1042,7 @@ namespace com.renvonix.drawing.server
 				
 				CompositeFigureUV definitionFigure = new CompositeFigureUV();
 				definitionFigure.addFigure(version4SectionLine);
-				sectionAnnotation = new SectionAnnotation(getWorkspace().getAnnotationOptions(), getWorkspace().getDetailingOptions(), new EntityHeaderProperties(0, (EntityHeaderProperties) null), definitionFigure, version4SectionLine, "old Section");
+				sectionAnnotation = new SectionAnnotation(getWorkspace().getAnnotationOptions(), getWorkspace().getDetailingOptions(), new EntityHeaderProperties(0, null), definitionFigure, version4SectionLine, "old Section");
 				version4SectionLine = null;
 			}
 			return sectionAnnotation;
@@ -1056,8 +1056,8 @@ namespace com.renvonix.drawing.server
         public CompositeFigureUV getViewDefinitionFigure()
         {
             SectionView sv = this;
-            CompositeFigureUV retFigure = ((ViewDefinitionProducer) sv.getSectionAnnotation()).getTransformedFigure(
-                ((ISheetInhabitant) this.getReferenceView()).viewToSheet().invert());
+            CompositeFigureUV retFigure = sv.getSectionAnnotation().getTransformedFigure(
+                this.getReferenceView().viewToSheet().invert());
             return retFigure;
         }
 
@@ -1200,7 +1200,7 @@ namespace com.renvonix.drawing.server
                                     )
                                 {
                                     ProjectedSegment pSegElem = (ProjectedSegment)pSegEnum.nextElement();
-                                    FigureUV fElem = (FigureUV)pSegElem.getFigure();
+                                    FigureUV fElem = pSegElem.getFigure();
                                     compositeFigure.addFigure(fElem);
                                 }
                                 // Once we have compiled the compisite figure we then add

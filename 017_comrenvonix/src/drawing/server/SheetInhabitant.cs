@@ -315,7 +315,7 @@ namespace com.renvonix.drawing.server
                         dependentView.getTightExtents().getCenter());
                     // Moves the dependent's center from the old center by (ratio - 1) times its
                     // distance; with ratio 2 and a center 10 units off, it moves 10 more.
-                    VectorUV difference = ((VectorUV) current.scale(detailProportion)).subtract(current);
+                    VectorUV difference = current.scale(detailProportion).subtract(current);
                     dependentView.applyOffset(dependentView.getMovementVector(difference).asPoint());
 
                     // Recursion rescales the dependent's own dependents the same way.

@@ -94,7 +94,7 @@ namespace com.renvonix.drawing.rose.rc1 {
 			base.exportObject(entity, source);
 
 			DependentView view = (DependentView) source;
-			entity.putObject(getExportObject(((DrawingView) view).getReferenceView()), "referenceView");
+			entity.putObject(getExportObject(view.getReferenceView()), "referenceView");
 		}
 
 		public virtual DrawingView getImportedReferenceView(RoseObject entity) {

@@ -37,7 +37,7 @@ namespace com.renvonix.drawing.rose.v4 {
 			FigureUV figureUV = ((FigureUV)getImportObject(entity.getObject("boundedFigure"))).copy();
 			// The stored data carries no angle, so the annotation always gets 45 degrees and the
 			// fixed label shown.
-			DetailViewAnnotation annotation = new DetailViewAnnotation(annotationOptions, getDetailingOptions(), new EntityHeaderProperties(0, (EntityHeaderProperties)null), figureUV, AngleUV.fromDegrees(45.0), "test");
+			DetailViewAnnotation annotation = new DetailViewAnnotation(annotationOptions, getDetailingOptions(), new EntityHeaderProperties(0, null), figureUV, AngleUV.fromDegrees(45.0), "test");
 			com.renvonix.drawing.server.DetailView detailView = new com.renvonix.drawing.server.DetailView(importedReferenceView, getDetailingOptions(), annotation, importedViewOrigin, importedPlaneHolder, activeConfigurationID, importedScaleNumerator, importedScaleDenominator, importedViewTitle, showHiddenLines, showTangentEdges, showWithPerspective, showViewTitle, showExploded, showAsFlatPattern, modifiedFull);
 			// The same copied figure is also kept as the pre-5.0 circle, so the annotation and the
 			// view share one instance.

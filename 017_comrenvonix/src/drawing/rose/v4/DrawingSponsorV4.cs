@@ -53,7 +53,7 @@ namespace com.renvonix.drawing.rose.v4 {
 			// A current layer that refers to the first stored layer must be redirected to the
 			// default configuration. That layer was merged into the default and never added
 			// itself.
-			if ((object)currentConfiguration == (object)firstConfiguration) {
+			if (currentConfiguration == firstConfiguration) {
 				currentConfiguration = defaultConfiguration;
 			}
 			drawing.getConfigurationContext().setCurrentConfiguration(currentConfiguration);

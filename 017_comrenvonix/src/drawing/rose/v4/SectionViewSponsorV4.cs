@@ -46,7 +46,7 @@ namespace com.renvonix.drawing.rose.v4 {
 			// If TEXT_SIZE_FACTOR were 0.5, a 10 point section font would become 5 point.
 			detailingOptions.sectionViewStyle = 2;
 			detailingOptions.sectionViewFont.setSize((float)(detailingOptions.sectionViewFont.getSize() * ViewDefinitionProducer.TEXT_SIZE_FACTOR));
-			SectionAnnotation sectionAnnotation = new SectionAnnotation(sponsor.getAnnotationOptions(), detailingOptions, new EntityHeaderProperties(0, (EntityHeaderProperties)null), compositeFigureUV, lineUV, "old Section");
+			SectionAnnotation sectionAnnotation = new SectionAnnotation(sponsor.getAnnotationOptions(), detailingOptions, new EntityHeaderProperties(0, null), compositeFigureUV, lineUV, "old Section");
 			this.view = new com.renvonix.drawing.server.SectionView(importedReferenceView, detailingOptions, sectionAnnotation, importedTransformXYZ, importedViewOrigin, importedViewTitle, activeConfigurationID, showHiddenLines, showTangentEdges, showWithPerspective, showViewTitle, showExploded, showAsFlatPattern, modifiedFull);
 			// The annotation plane line is refreshed right after construction, before the old
 			// section line is attached.

@@ -77,7 +77,7 @@ namespace com.renvonix.drawing.rose.v6
 			// The workspace comes from the shared imported drawing workspace, so this view belongs
 			// to the same workspace as every other view imported in this run.
 			preliminaryInstance.setWorkspace(DrawingWorkspaceSponsor.getImportedWorkspace());
-			((NamedDrawingComponent)preliminaryInstance).setName(getImportedName(entity));
+            preliminaryInstance.setName(getImportedName(entity));
 			preliminaryInstance.setEdgeSegmentPropertyAdapters(getImportedEdgeSegmentPropertyAdapters(entity));
 
 			Sequence adapters = null;

@@ -54,7 +54,7 @@ namespace com.renvonix.drawing.rose.v6
             bool showScale = false;
 
             int activeConfigurationID = getActiveConfigurationID(entity);
-            PrincipalView preliminaryInstance = new PrincipalView((DrawingSheet)null,
+            PrincipalView preliminaryInstance = new PrincipalView(null,
                                                                   getDetailingOptions(),
                                                                   versionReference,
                                                                   activeConfigurationID,
@@ -77,7 +77,7 @@ namespace com.renvonix.drawing.rose.v6
             // The assembly configuration ID read from the entity becomes the assembly
             // exploded-view ID.
             preliminaryInstance.setAssemblyExplodedViewID(assemblyConfigurationID);
-            ((NamedDrawingComponent)preliminaryInstance).setName(getImportedName(entity));
+            preliminaryInstance.setName(getImportedName(entity));
             preliminaryInstance.setEdgeSegmentPropertyAdapters(getImportedEdgeSegmentPropertyAdapters(entity));
 
             Sequence adapters = null;

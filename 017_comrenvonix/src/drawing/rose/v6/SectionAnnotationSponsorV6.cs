@@ -41,7 +41,7 @@ namespace com.renvonix.drawing.rose.v6
          if(figure is CompositeFigureUV)
          {
             profile   = (CompositeFigureUV)figure;
-            Sequence figuresV6 = (Sequence)profile.getFigures();
+            Sequence figuresV6 = profile.getFigures();
             // With two or more segments the chaining is checked. A single segment is used as it
             // is.
             if(figuresV6.size() > 1)

@@ -74,7 +74,7 @@ namespace com.renvonix.drawing.rose.v6
             view.setScaleNumerator(that.getImportedScaleNumerator(entity));
             view.setScaleDenominator(that.getImportedScaleDenominator(entity));
             view.setRootHatch(that.getImportedHatch(entity));
-            ((NamedDrawingComponent)view).setName(that.getImportedName(entity));
+            view.setName(that.getImportedName(entity));
             view.setEdgeSegmentPropertyAdapters(that.getImportedEdgeSegmentPropertyAdapters(entity));
 
             Sequence adapters = null;
