@@ -30,8 +30,8 @@
                     tempITPoint = renvonix.geometry.PointUV.midPoint(startAxisAbs.origin, endAxisAbs.origin);
                 }
                 
-                renvonix.geometry.PointUV endPtOfEndAxis = ((renvonix.geometry.IPointProducerUV) adUVImpl.getEndPointHolder()).getPoint();
-                renvonix.geometry.PointUV endPtOfStartAxis = ((renvonix.geometry.IPointProducerUV) adUVImpl.getStartPointHolder()).getPoint();
+                renvonix.geometry.PointUV endPtOfEndAxis = adUVImpl.getEndPointHolder().getPoint();
+                renvonix.geometry.PointUV endPtOfStartAxis = adUVImpl.getStartPointHolder().getPoint();
                 // scale the end points of the axes
                 renvonix.geometry.PointUV endPtOfStartAxisScaled = (endPtOfStartAxis.scale(scale)).@add(offset);
                 renvonix.geometry.PointUV endPtOfEndAxisScaled = (endPtOfEndAxis.scale(scale)).@add(offset);

@@ -103,7 +103,7 @@ namespace com.renvonix.dwg
 						com.ms.wfc.ui.FontMetrics metric = desc.getRealizedMetrics();
 						// Ratio of ascent to the full line height (height plus both leadings); it
 						// turns a point size into the height of the glyphs above the baseline.
-						double ratio = (double) (metric.ascent) / (double) (metric.externalLeading + metric.internalLeading + metric.height);
+						double ratio = metric.ascent / (double) (metric.externalLeading + metric.internalLeading + metric.height);
 						// for the first RTF string, maybe text uses more than 1 font and those fonts are of different size
 						double nominalTextHeight = com.renvonix.utils.RichTextHelper.firstRTFFontSizeInPoints(text);
 						// A zero from the first-RTF lookup is taken to mean the text gives no

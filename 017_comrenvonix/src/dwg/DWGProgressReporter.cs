@@ -33,7 +33,7 @@ namespace com.renvonix.dwg
 		/// </summary>
 		public virtual void setLimit(int limit)
 		{
-			this.limit = (long)limit;
+			this.limit = limit;
 		}
 
 		public virtual void start()

@@ -187,7 +187,7 @@ namespace com.renvonix.dwg
 			// The ratio of ascent to full line height turns point size into cap height; for
 			// example, ascent 120 over a 160 line height gives 0.75, so 10 pt becomes 7.5 pt
 			// before unit conversion.
-			double heightScale = ((double) (fm.ascent) / (double) (fm.externalLeading + fm.internalLeading + fm.height));
+			double heightScale = (fm.ascent / (double) (fm.externalLeading + fm.internalLeading + fm.height));
 			double fontSize = ((fontdesc.getSizeInPoints() * heightScale) * unitConversionFactor);
 			
 			return fontSize;
@@ -312,11 +312,11 @@ namespace com.renvonix.dwg
 			ForwardIterator iter = anno.getTextObjects().start();
 			while (!iter.atEnd())
 			{
-				Text text = ((Text) ((System.Object) iter.nextElement()));
+				Text text = ((Text)iter.nextElement());
 				FontDescription bigFontDesc = new FontDescription(text.getBundle().getFont());
 				bigFontDesc.setSizeInPoints(144);
 				com.ms.wfc.ui.FontMetrics fm = bigFontDesc.getRealizedMetrics();
-				double heightScale = ((double) (fm.ascent) / (double) (fm.externalLeading + fm.internalLeading + fm.height));
+				double heightScale = (fm.ascent / (double) (fm.externalLeading + fm.internalLeading + fm.height));
 				double fontSize = text.getBundle().getFont().getSizeInPoints() * heightScale * fontScaleAdjust;
 				
 				String textString = getDimensionStringForCAD(text.getString());
@@ -353,7 +353,7 @@ namespace com.renvonix.dwg
 			figure.applyTransform(TransformUV.newScale(viewScale));
 			figure.applyTransform(TransformUV.newTranslation(offset.u, offset.v));
 			
-			DwgExporter.export(acDbBlockHandle, (DWGUTILSLib.IDWGPlaceHolder) ((DWGUTILSLib.DWGPlaceHolder) layerHandle), (DWGUTILSLib.IDWGPlaceHolder) ((DWGUTILSLib.DWGPlaceHolder) overrideLineTypeHandle), overrideColorIndex, lineTypeScale, figure);
+			DwgExporter.export(acDbBlockHandle, (DWGUTILSLib.DWGPlaceHolder)layerHandle, (DWGUTILSLib.DWGPlaceHolder)overrideLineTypeHandle, overrideColorIndex, lineTypeScale, figure);
 			return acDbBlockHandle;
 		}
 		

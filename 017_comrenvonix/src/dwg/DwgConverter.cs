@@ -458,7 +458,7 @@ namespace com.renvonix.dwg{
 			
 			public virtual AnnotationOptions getAnnotationOptions()
 			{
-				object temp_object_18 = ((DrawingSession)drawingSession).getAnnotationOptions();
+				object temp_object_18 = drawingSession.getAnnotationOptions();
 				return (AnnotationOptions)(temp_object_18);
 			}
 			

@@ -53,9 +53,9 @@ namespace com.renvonix.dwg{
 				EntityConverter entityConverter = (EntityConverter)pair.second;
 				foreach (Class sponsorClass in entityConverter.getSponsorClasses())
 				{
-					for (Class klass = ObjectImpl.getClass(source); (object)klass != null; klass = klass.getSuperclass())
+					for (Class klass = ObjectImpl.getClass(source); klass != null; klass = klass.getSuperclass())
 					{
-						if ((object)klass == (object)sponsorClass)
+						if (klass == sponsorClass)
 							return entityConverter;
 					}
 				}

@@ -321,7 +321,7 @@ public class DwgDrawing : DwgAdapter, IDWGConstants , IRunTimeEntityTypes
 		// closed with closeDrawing first.
 		DwgAdapter.setDatabase(new DWGUTILSLib.DWGDrawingClass());
 		DwgAdapter.getDatabase().openDrawing(this.fileName);
-		DwgAdapter.getDatabase().setProgressReporter((DWGUTILSLib.DwgProgressReporter) new DWGProgressReporter());
+		DwgAdapter.getDatabase().setProgressReporter(new DWGProgressReporter());
 
 		int[] db_version = new int[1];
 		int[] db_insunits = new int[1];

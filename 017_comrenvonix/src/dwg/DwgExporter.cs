@@ -136,15 +136,15 @@ namespace com.renvonix.dwg
             drawingUnitConversionFactor = DelimiterSet.getConversionFactor(renvonixUnit, designUnit);
 
             FontDescription fontDescription = new FontDescription();
-            fontDescription.setSizeInPoints((float)144);
+            fontDescription.setSizeInPoints(144);
             com.ms.wfc.ui.FontMetrics fm = fontDescription.getRealizedMetrics();
             // Text height = point size * ascent fraction * 25.4 / 72, then divided by the unit
             // factor. The font is realized at 144 pt only to get a stable ascent ratio. Example:
             // 12 pt with ratio 0.8 gives 12 * 0.8 * 25.4 / 72, about 3.39 mm, before the unit
             // factor is applied.
-            double ratio = (double)fm.ascent / (double)(fm.externalLeading + fm.internalLeading + fm.height);
-            this.dimTxtSize = workspace.getDefaultTextSize() * ratio * (double)25.4000000000 / (double)72 / (double)drawingUnitConversionFactor;
-            this.dimArrowSize = (double)workspace.getDefaultDimStyle().firstArrowHead.getLength() / (double)drawingUnitConversionFactor;
+            double ratio = fm.ascent / (double)(fm.externalLeading + fm.internalLeading + fm.height);
+            this.dimTxtSize = workspace.getDefaultTextSize() * ratio * (double)25.4000000000 / 72 / drawingUnitConversionFactor;
+            this.dimArrowSize = (double)workspace.getDefaultDimStyle().firstArrowHead.getLength() / drawingUnitConversionFactor;
 
             this.entityLayerManager = ((Drawing)workspace.getOwnedDrawing()).getEntityLayerManager();
 
@@ -156,7 +156,7 @@ namespace com.renvonix.dwg
             getDatabase().newFile(isMetric);
             // The progress reporter is attached before key is stored. A null key is passed through
             // to the reporter unchanged.
-            getDatabase().setProgressReporter((DWGUTILSLib.DwgProgressReporter)new DWGProgressReporter(key));
+            getDatabase().setProgressReporter(new DWGProgressReporter(key));
             this.key = key;
         }
 
@@ -245,7 +245,7 @@ namespace com.renvonix.dwg
         {
             // This is the sheet-level scale. exportRenvonixViews replaces it per view with that
             // view's unit factor, so the value left afterwards belongs to the last projected view.
-            this.linearDimensionValueScaleFactor = (double)1 / (double)drawingUnitConversionFactor;
+            this.linearDimensionValueScaleFactor = 1 / drawingUnitConversionFactor;
 
             DWGUTILSLib.IDWGPlaceHolder modelSpaceId = getDatabase().getModelSpaceObjHandle();
             com.fenvovio.jgl.Sequence inhabitants = sheet.getInhabitants();
@@ -254,12 +254,12 @@ namespace com.renvonix.dwg
             exportRenvonixViews(inhabitants, modelSpaceId, drawingUnitConversionFactor);
 
             //export border and title block
-            BlockDefinition blockDefinition = (BlockDefinition)((DraftingComponent)sheet).getBlockDefinition();
+            BlockDefinition blockDefinition = (BlockDefinition)sheet.getBlockDefinition();
             //this is a block...
-            export(modelSpaceId, null, null, -1, 1.0, new DwgBlockDefinitionWrapper(blockDefinition, new com.renvonix.geometry.PointUV(0.0, 0.0), ((double)1 / (double)drawingUnitConversionFactor)));
+            export(modelSpaceId, null, null, -1, 1.0, new DwgBlockDefinitionWrapper(blockDefinition, new com.renvonix.geometry.PointUV(0.0, 0.0), (1 / drawingUnitConversionFactor)));
 
             //export sheet annotations
-            exportAnnotations(modelSpaceId, ((DraftingComponent)sheet).getAnnotationHolders());
+            exportAnnotations(modelSpaceId, sheet.getAnnotationHolders());
 
             //export sheet tables
             exportDrawingTables(modelSpaceId, sheet.getTables());
@@ -513,7 +513,7 @@ namespace com.renvonix.dwg
 
                     export(blockId, null, null, -1, 1.0, new DwgBlockDefinitionWrapper(aModelblock, scaledViewProjectedWorldOrigin, aScale));
 
-                    exportAnnotations(blockId, ((DraftingComponent)drawingView).getAnnotationHolders());
+                    exportAnnotations(blockId, drawingView.getAnnotationHolders());
 
                     com.fenvovio.jgl.Sequence hatches = drawingView.getHatches();
                     // Added this to encapulate the export of hatches only within drawing views
@@ -650,7 +650,7 @@ namespace com.renvonix.dwg
                 PointUV scaledViewProjectedWorldOrigin = new PointUV(projectedWorldOrigin.u / drawingUnitConversionFactor, projectedWorldOrigin.v / drawingUnitConversionFactor);
 
                 double drawingViewScale = view.getScale();
-                double scaleFactor = (double)drawingViewScale / (double)drawingUnitConversionFactor;
+                double scaleFactor = (double)drawingViewScale / drawingUnitConversionFactor;
 
                 TransformUV transformUV = new TransformUV(scaleFactor, 0.0, 0.0, scaleFactor, scaledViewProjectedWorldOrigin.u, scaledViewProjectedWorldOrigin.v);
 
@@ -669,12 +669,12 @@ namespace com.renvonix.dwg
                     System.String mTextString = dwgRichText.getAsMtextString(true);
 
                     FontDescription fontDescription = new FontDescription(text.getBundle().getFont());
-                    fontDescription.setSizeInPoints((float)144);
+                    fontDescription.setSizeInPoints(144);
                     com.ms.wfc.ui.FontMetrics fm = fontDescription.getRealizedMetrics();
-                    double ratio = (double)fm.ascent / (double)(fm.externalLeading + fm.internalLeading + fm.height);
+                    double ratio = fm.ascent / (double)(fm.externalLeading + fm.internalLeading + fm.height);
                     // Font height uses the same ascent formula as the constructor, then also
                     // multiplies by the view scale.
-                    double fontSize = text.getBundle().getFont().getSizeInPoints() * ratio * (double)25.4000000000 / (double)72 / DwgConverter.getDwgExporter().getUnitConversionFactor() * drawingViewScale;
+                    double fontSize = text.getBundle().getFont().getSizeInPoints() * ratio * (double)25.4000000000 / 72 / DwgConverter.getDwgExporter().getUnitConversionFactor() * drawingViewScale;
 
                     int lineSpaceStyle = 1;
                     double xCoord = text.getAnchorPoint().u * scaleFactor + scaledViewProjectedWorldOrigin.u;
@@ -736,7 +736,7 @@ namespace com.renvonix.dwg
             // Table positions and text heights are divided by the drawing unit factor once, with
             // no view scale.
             double tableIconScale = DwgConverter.getDwgExporter().getUnitConversionFactor();
-            double linearInversScaleFactor = (double)1 / (double)drawingUnitConversionFactor;
+            double linearInversScaleFactor = 1 / drawingUnitConversionFactor;
 
             for (com.fenvovio.jgl.ForwardIterator tableIterator = drgTables.start(); !tableIterator.atEnd(); )
             {
@@ -786,10 +786,10 @@ namespace com.renvonix.dwg
                     Font cellFont = new Font(fontName, fontSize, 8, bold ? 700 : 400, italic, underline, strikeout);
 
                     FontDescription fontDescription = new FontDescription(cellFont);
-                    fontDescription.setSizeInPoints((float)144);
+                    fontDescription.setSizeInPoints(144);
                     com.ms.wfc.ui.FontMetrics fm = fontDescription.getRealizedMetrics();
-                    double ratio = (double)fm.ascent / (double)(fm.externalLeading + fm.internalLeading + fm.height);
-                    fontSize *= (float)(ratio * (double)25.4000000000 / (double)72 / tableIconScale);
+                    double ratio = fm.ascent / (double)(fm.externalLeading + fm.internalLeading + fm.height);
+                    fontSize *= (float)(ratio * (double)25.4000000000 / 72 / tableIconScale);
 
                     TextBundle textBundle = new TextBundle(new FontDescription(cellFont), 16);
                     textBundle.setHorizontalAlignment(horizontalAlignment);
@@ -798,7 +798,7 @@ namespace com.renvonix.dwg
                     Text cellText = new Text(PointUV.ORIGIN_UV, textBundle, cellStr);
                     // The text extent is turned from points to millimetres, 25.4 / 72 per point,
                     // so it matches the cell extents.
-                    ExtentUV textExtent = cellText.getExtents(true).scale((double)25.4000000000 / (double)72);
+                    ExtentUV textExtent = cellText.getExtents(true).scale((double)25.4000000000 / 72);
                     ExtentUV cellExtent = tableCell.getExtents(dt, true);
 
                     double cPadding = tableCell.getCellPadding();

@@ -259,7 +259,7 @@ namespace com.renvonix.dwg
 		{
 			Sequence convertToTextInfo = this.convertToTextInfo(codepage);
 			Sequence sequence = new com.fenvovio.jgl.Array();
-			ForwardIterator forwardIterator = ((Container)convertToTextInfo).start();
+			ForwardIterator forwardIterator = convertToTextInfo.start();
 			while (forwardIterator.hasMoreElements())
 			{
 				com.renvonix.utils.StringHelper.TextInfo textInfo = (com.renvonix.utils.StringHelper.TextInfo)forwardIterator.nextElement();
@@ -442,7 +442,7 @@ namespace com.renvonix.dwg
 			{
 				// Adds then multiplies, then divides once at the end; for "42" this gives
 				// (4*10+2)*10/10 = 42.
-				number += (int)(@char - '0');
+				number += @char - '0';
 				number *= 10;
 			}
 			number /= 10;

@@ -446,7 +446,7 @@ namespace com.renvonix.dwg
 				// RTF font sizes are in half-points, so \fs24 gives 12. The first size seen
 				// becomes the base for relative heights.
 				fontSize= ((double)parameter) / 2;
-				if(baseFontSize == (double)0)
+				if(baseFontSize == 0)
 					baseFontSize= fontSize;
 
 				// A single space after the size is the keyword delimiter, not text.

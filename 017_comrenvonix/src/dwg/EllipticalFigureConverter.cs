@@ -30,7 +30,7 @@ namespace com.renvonix.dwg
 		) {
 			EllipticalFigureUV ellipse = (EllipticalFigureUV)exportObject;
 			// Figures shorter than 1e-6 are dropped, so nothing at all is written for them.
-			if (((FigureUV)ellipse).getLength() < 1e-6) {
+			if (ellipse.getLength() < 1e-6) {
 				return;
 			}
 			double x = ellipse.getCenter().u;
@@ -245,7 +245,7 @@ namespace com.renvonix.dwg
 			// A quadrant above 1 is taken to mean the entity normal faces away from the view
 			// normal, which makes the arc counter-clockwise.
 			bool clockWise = true;
-			AngleUV  angle = (AngleUV)plane.normal.findAngle(entityPlane.normal);
+			AngleUV  angle = plane.normal.findAngle(entityPlane.normal);
 			if(angle.getQuadrant() > 1) {
                                 clockWise = false;
                         }

@@ -73,7 +73,7 @@ namespace com.renvonix.dwg
 			// share of the full line height gives the font size, measured on a 144-point sample
 			// font.
 			double ascentDescentProportion =
-				(double)metrics.ascent /
+                metrics.ascent /
 				(double)(metrics.externalLeading + metrics.internalLeading + metrics.height);
 			double candidate = renvonixHeight / ascentDescentProportion * acadWidthToHeightRatio;
 			// Sizes are never smaller than 1 point.

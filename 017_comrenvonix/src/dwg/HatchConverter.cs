@@ -181,7 +181,7 @@ namespace com.renvonix.dwg
 			DwgColorConverter colorConverter = entity.getEntityHeader().getDwgColorConverter();
 			int dwgColor = entity.getEntityHeader().getEntityHeaderColor();
 			// Only the low 24 bits of the colour are passed to the converter.
-			int hatchingColor = (int)colorConverter.getRenvonixColorInt(System.Math.Abs(dwgColor & 0x00ffffff));
+			int hatchingColor = colorConverter.getRenvonixColorInt(System.Math.Abs(dwgColor & 0x00ffffff));
 			HatchPatternManager manager = new HatchPatternManager();
 			szPatternName[0] = szPatternName[0].ToUpper();
 			HatchPattern hpTemp = null;
@@ -321,9 +321,9 @@ namespace com.renvonix.dwg
 				szPatternName = hatchPattern.getName();
 			}
 			DwgExporter dwgExporter = DwgConverter.getDwgExporter();
-			int hatchingColor = (int)dwgExporter.getDwgColorConverter().getAutocadColorIndex(
-				hatching.getHatchingColor()
-			);
+			int hatchingColor = dwgExporter.getDwgColorConverter().getAutocadColorIndex(
+                hatching.getHatchingColor()
+            );
 			int pad = 0;
 			// Fills the boundary arrays and returns the number of loops, which is written at
 			// patternData[2].
@@ -362,11 +362,11 @@ namespace com.renvonix.dwg
 				hatchingData.setDouble(4, 100.0*scale*hatchPattern.getSpacing()*aliToDwg);
 			}
 			hatchingData.setDouble(5, 5.0);
-			int[] patternControllingData = (int[])patternData.toIntArray();
-			double[] hatchSpacing = (double[])hatchingData.toDoubleArray();
-			int[] hatchBoundaryPolyPointCount = (int[])boundaryData[0].toIntArray();
-			double[] loopDataByLoop = (double[])boundaryPointsAndBulges[0].toDoubleArray();
-			double[] hatchPatternInformation = (double[])hatchingPatternData[0].toDoubleArray();
+			int[] patternControllingData = patternData.toIntArray();
+			double[] hatchSpacing = hatchingData.toDoubleArray();
+			int[] hatchBoundaryPolyPointCount = boundaryData[0].toIntArray();
+			double[] loopDataByLoop = boundaryPointsAndBulges[0].toDoubleArray();
+			double[] hatchPatternInformation = hatchingPatternData[0].toDoubleArray();
 
 			DwgAdapter.getDatabase().addHatchEntityToBlock(
 				(DWGPlaceHolder)blockHandle, szPatternName, hatchingColor,

@@ -189,10 +189,10 @@ namespace com.renvonix.dwg
         {
             PointUV center = null;
             geomInfo[0].setDouble(geomStorageCounter++, 2);
-            center = ((CircularFigureUV)tempArc).getCenter();
+            center = tempArc.getCenter();
             geomInfo[0].setDouble(geomStorageCounter++, center.u);
             geomInfo[0].setDouble(geomStorageCounter++, center.v);
-            geomInfo[0].setDouble(geomStorageCounter++, ((CircularFigureUV)tempArc).getRadius());
+            geomInfo[0].setDouble(geomStorageCounter++, tempArc.getRadius());
             // Swapping start and end for an arc that does not follow the right-hand rule writes
             // the same arc traversed the other way. This gives the exporter one direction for
             // every arc.
@@ -217,10 +217,10 @@ namespace com.renvonix.dwg
         {
             PointUV center = null;
             geomInfo[0].setDouble(geomStorageCounter++, 2);
-            center = ((CircularFigureUV)tempArc).getCenter();
+            center = tempArc.getCenter();
             geomInfo[0].setDouble(geomStorageCounter++, center.u);
             geomInfo[0].setDouble(geomStorageCounter++, center.v);
-            geomInfo[0].setDouble(geomStorageCounter++, ((CircularFigureUV)tempArc).getRadius());
+            geomInfo[0].setDouble(geomStorageCounter++, tempArc.getRadius());
             geomInfo[0].setDouble(geomStorageCounter++, 0);
             geomInfo[0].setDouble(geomStorageCounter++, 2*System.Math.PI);
             geomInfo[0].setDouble(geomStorageCounter++, 1);
@@ -238,23 +238,23 @@ namespace com.renvonix.dwg
             PointUV center = null;
             PointUV majorRadiusPoint = null;
             PointUV minorRadiusPoint = null;
-            center = ((EllipticalFigureUV)tempArc).getCenter();
+            center = tempArc.getCenter();
             geomInfo[0].setDouble(geomStorageCounter++, center.u);
             geomInfo[0].setDouble(geomStorageCounter++, center.v);
-            majorRadiusPoint = ((EllipticalFigureUV)tempArc).getMajorRadiusPoint();
+            majorRadiusPoint = tempArc.getMajorRadiusPoint();
             geomInfo[0].setDouble(geomStorageCounter++, majorRadiusPoint.u - center.u);
             geomInfo[0].setDouble(geomStorageCounter++, majorRadiusPoint.v - center.v);
-            minorRadiusPoint = ((EllipticalFigureUV)tempArc).getMinorRadiusPoint();
+            minorRadiusPoint = tempArc.getMinorRadiusPoint();
             geomInfo[0].setDouble(geomStorageCounter++, minorRadiusPoint.u - center.u);
             geomInfo[0].setDouble(geomStorageCounter++, minorRadiusPoint.v - center.v);
-            geomInfo[0].setDouble(geomStorageCounter++, ((EllipticalFigureUV)tempArc).getMajorRadius());
-            geomInfo[0].setDouble(geomStorageCounter++, ((EllipticalFigureUV)tempArc).getMinorRadius());
+            geomInfo[0].setDouble(geomStorageCounter++, tempArc.getMajorRadius());
+            geomInfo[0].setDouble(geomStorageCounter++, tempArc.getMinorRadius());
             // This converts the polar angle of the start point into the ellipse's own parameter.
             // The code takes r·cosθ as the point's coordinate along the major axis, so cos t =
             // r·cosθ / a. For example, with major radius 2 and minor radius 1, the point (1,
             // 0.866) lies at distance 1.323 and polar angle 0.714 rad. Then r·cosθ = 1, and
             // acos(0.5) gives t = 1.047, which is π/3.
-            double distance = tempArc.getStart().distance(((EllipticalFigureUV)tempArc).getCenter());
+            double distance = tempArc.getStart().distance(tempArc.getCenter());
             // For arcs that do not follow the right-hand rule, the start is taken from the end
             // angle, matching the swap done for circular arcs.
             double tempAngle = !tempArc.isRightHandRule() ? tempArc.getEndAngle().radians : tempArc.getStartAngle().radians;
@@ -262,14 +262,14 @@ namespace com.renvonix.dwg
             double rescaledAngle = tempAngle >= 0 ? tempAngle : (2.0d * System.Math.PI - System.Math.Abs(tempAngle));
             // Acos only returns values from 0 to π, and it returns NaN if rounding pushes the
             // ratio past ±1.
-            double angle = System.Math.Acos(distance * System.Math.Cos(rescaledAngle) / ((EllipticalFigureUV)tempArc).getMajorRadius());
+            double angle = System.Math.Acos(distance * System.Math.Cos(rescaledAngle) / tempArc.getMajorRadius());
             // When the point's angle is past π, the parameter is mirrored to 2π - t, because acos
             // alone cannot tell the upper half of the ellipse from the lower half.
             angle = rescaledAngle <= System.Math.PI ? angle : (2.0d * System.Math.PI - angle);
-            distance = tempArc.getEnd().distance(((EllipticalFigureUV)tempArc).getCenter());
+            distance = tempArc.getEnd().distance(tempArc.getCenter());
             tempAngle = !tempArc.isRightHandRule() ? tempArc.getStartAngle().radians : tempArc.getEndAngle().radians;
             rescaledAngle = tempAngle >= 0 ? tempAngle : (2.0d * System.Math.PI - System.Math.Abs(tempAngle));
-            double angle2 = System.Math.Acos(distance * System.Math.Cos(rescaledAngle) / ((EllipticalFigureUV)tempArc).getMajorRadius());
+            double angle2 = System.Math.Acos(distance * System.Math.Cos(rescaledAngle) / tempArc.getMajorRadius());
             angle2 = rescaledAngle <= System.Math.PI ? angle2 : (2.0d * System.Math.PI - angle2);
             geomInfo[0].setDouble(geomStorageCounter++, angle);
             geomInfo[0].setDouble(geomStorageCounter++, angle2);
@@ -286,17 +286,17 @@ namespace com.renvonix.dwg
             PointUV center = null;
             PointUV majorRadiusPoint = null;
             PointUV minorRadiusPoint = null;
-            center = ((EllipticalFigureUV)tempArc).getCenter();
+            center = tempArc.getCenter();
             geomInfo[0].setDouble(geomStorageCounter++, center.u);
             geomInfo[0].setDouble(geomStorageCounter++, center.v);
-            majorRadiusPoint = ((EllipticalFigureUV)tempArc).getMajorRadiusPoint();
+            majorRadiusPoint = tempArc.getMajorRadiusPoint();
             geomInfo[0].setDouble(geomStorageCounter++, majorRadiusPoint.u - center.u);
             geomInfo[0].setDouble(geomStorageCounter++, majorRadiusPoint.v - center.v);
-            minorRadiusPoint = ((EllipticalFigureUV)tempArc).getMinorRadiusPoint();
+            minorRadiusPoint = tempArc.getMinorRadiusPoint();
             geomInfo[0].setDouble(geomStorageCounter++, minorRadiusPoint.u - center.u);
             geomInfo[0].setDouble(geomStorageCounter++, minorRadiusPoint.v - center.v);
-            geomInfo[0].setDouble(geomStorageCounter++, ((EllipticalFigureUV)tempArc).getMajorRadius());
-            geomInfo[0].setDouble(geomStorageCounter++, ((EllipticalFigureUV)tempArc).getMinorRadius());
+            geomInfo[0].setDouble(geomStorageCounter++, tempArc.getMajorRadius());
+            geomInfo[0].setDouble(geomStorageCounter++, tempArc.getMinorRadius());
             geomInfo[0].setDouble(geomStorageCounter++, 0);
             geomInfo[0].setDouble(geomStorageCounter++, 2.0d * System.Math.PI);
             return geomStorageCounter;

@@ -59,7 +59,7 @@ namespace com.renvonix.dwg
             com.renvonix.engineering.server.BlockDefinition blockDefinition = (com.renvonix.engineering.server.BlockDefinition)blockInstance.getDefinition();
             // The definition is exported at origin (0,0) because the INSERT already carries the
             // offset, so adding it here would apply it twice.
-            com.renvonix.dwg.DwgExporter.export(insertBlockHandle, layerHandle, overrideLineTypeHandle, overrideColorIndex, lineTypeScale, new DwgBlockDefinitionWrapper((com.renvonix.engineering.IBlockDefinition)blockDefinition, new PointUV(0, 0), scale, false));
+            com.renvonix.dwg.DwgExporter.export(insertBlockHandle, layerHandle, overrideLineTypeHandle, overrideColorIndex, lineTypeScale, new DwgBlockDefinitionWrapper(blockDefinition, new PointUV(0, 0), scale, false));
 
             // Each tagged field becomes a separate MTEXT inside the insert; with no fields only
             // the geometry is written.
@@ -98,7 +98,7 @@ namespace com.renvonix.dwg
                 // insetRatio is the share of the full line height taken by the ascent. For
                 // example, ascent 130 with leadings 10 and 15 and height 160 gives 130/185, about
                 // 0.70.
-                double insetRatio = (double)fm.ascent / ((double)(fm.externalLeading + fm.internalLeading + fm.height));
+                double insetRatio = fm.ascent / ((double)(fm.externalLeading + fm.internalLeading + fm.height));
 
                 // this is basically a total hack, but it seems to work well..
                 sz = sz * insetRatio * 0.35277777777777775 / unitConversionFactor / yScale;
@@ -178,7 +178,7 @@ namespace com.renvonix.dwg
 
             // The insert is created under the block returned from the instance data and under the
             // entity's own parent space, so nested inserts chain their spaces.
-            DwgInsert insert = DwgSpaceFactory.createInsert(entity.getParentSpace().getDwgDrawing(), (DWGUTILSLib.IDWGPlaceHolder)blockHandle, entity.getParentSpace());
+            DwgInsert insert = DwgSpaceFactory.createInsert(entity.getParentSpace().getDwgDrawing(), blockHandle, entity.getParentSpace());
 
             if (hasAttributesFollow[0])
                 insert.hasAttributeFollow(true);

@@ -71,7 +71,7 @@ namespace com.renvonix.dwg
 				com.renvonix.utils.FontDescription font = new com.renvonix.utils.FontDescription(com.renvonix.utils.FontDescription.DEFAULT_UNICODE);
 				// Metrics are realized at 144 points before the real size is set, so the leading
 				// and descent ratios below come from the 144-point font.
-				font.setSizeInPoints((float)144);
+				font.setSizeInPoints(144);
 				FontMetrics calculatedMetrics = font.getRealizedMetrics();
 				font.setSizeInPoints((float)frontFontSizeInPoints);
 				int metricsVerticalAlignment = DwgMText.getTextAlignment(attachment[0]);

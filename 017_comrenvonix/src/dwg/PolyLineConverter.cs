@@ -20,7 +20,7 @@ namespace com.renvonix.dwg
 			double lineTypeScale, object exportObject)
 		{
 			PolyLineUV pl = (PolyLineUV) exportObject;
-			Sequence points = ((PolyPointUV) pl).getPointHolders();
+			Sequence points = pl.getPointHolders();
 			// Fewer than two points cannot form a segment, so nothing is written.
 			if (points.size() <= 1)
 			{

@@ -105,7 +105,7 @@ namespace com.renvonix.dwg
 				com.fenvovio.jgl.ForwardIterator iterator = ctlPointUvs.start();
 				while (!iterator.atEnd())
 				{
-					com.renvonix.geometry.PointUV pointUV = (com.renvonix.geometry.PointUV) ((java.util.Enumeration) iterator).nextElement();
+					com.renvonix.geometry.PointUV pointUV = (com.renvonix.geometry.PointUV)iterator.nextElement();
 					ctlPointData[2 * index] = pointUV.u;
 					ctlPointData[2 * index + 1] = pointUV.v;
 					index++;
@@ -128,7 +128,7 @@ namespace com.renvonix.dwg
 				com.fenvovio.jgl.ForwardIterator iterator = fitPointUvs.start();
 				while (!iterator.atEnd())
 				{
-					com.renvonix.geometry.PointUV pointUV = (com.renvonix.geometry.PointUV) ((java.util.Enumeration) iterator).nextElement();
+					com.renvonix.geometry.PointUV pointUV = (com.renvonix.geometry.PointUV)iterator.nextElement();
 					fitPointData[2 * index] = pointUV.u;
 					fitPointData[2 * index + 1] = pointUV.v;
 					index++;
@@ -140,7 +140,7 @@ namespace com.renvonix.dwg
 				com.renvonix.geometry.PointUV endTangent = getProjectedPoint(endTangentX[0], endTangentY[0], endTangentZ[0], transform, projectionPlane);
 				com.renvonix.geometry.PointUV tangentOrigin = getProjectedPoint(0.0, 0.0, 0.0, transform, projectionPlane);
 				com.renvonix.utils.CalculatorUV calc = com.renvonix.utils.CalculatorUV.getSingleton();
-				importObject = calc.createBSplineByInterpolation(fitPointData, degree[0], new com.renvonix.geometry.VectorUV(startTangent.u - tangentOrigin.u, startTangent.v - tangentOrigin.v), new com.renvonix.geometry.VectorUV(endTangent.u - tangentOrigin.u, endTangent.v - tangentOrigin.v), (com.renvonix.geometry.VectorUV) null, (com.renvonix.geometry.VectorUV) null);
+				importObject = calc.createBSplineByInterpolation(fitPointData, degree[0], new com.renvonix.geometry.VectorUV(startTangent.u - tangentOrigin.u, startTangent.v - tangentOrigin.v), new com.renvonix.geometry.VectorUV(endTangent.u - tangentOrigin.u, endTangent.v - tangentOrigin.v), null, null);
 
 			}
 			else
@@ -163,13 +163,13 @@ namespace com.renvonix.dwg
 				com.fenvovio.jgl.ForwardIterator iterator = points.start();
 				while (!iterator.atEnd())
 				{
-					com.renvonix.geometry.OwnedPointHolderUV holder = (com.renvonix.geometry.OwnedPointHolderUV) ((java.util.Enumeration) iterator).nextElement();
+					com.renvonix.geometry.OwnedPointHolderUV holder = (com.renvonix.geometry.OwnedPointHolderUV)iterator.nextElement();
 					coordinates[index++] = holder.getPoint().u;
 					coordinates[index++] = holder.getPoint().v;
 				}
 
 				// convert to a SafeArray
-				System.Array sa = (System.Array) coordinates;
+				System.Array sa = coordinates;
 				DwgAdapter.getDatabase().addSplineEntityToBlock((DWGUTILSLib.DWGPlaceHolder) blockHandle, (DWGUTILSLib.DWGPlaceHolder) layerHandle, (DWGUTILSLib.DWGPlaceHolder) overrideLineTypeHandle, overrideColorIndex, lineTypeScale, sa);
 			}
 		}
@@ -206,7 +206,7 @@ namespace com.renvonix.dwg
 					weights[i] = 0.000001;
 				}
 			}
-			DwgAdapter.getDatabase().addBSplineEntityToBlock((DWGUTILSLib.DWGPlaceHolder) blockHandle, (DWGUTILSLib.DWGPlaceHolder) layerHandle, (DWGUTILSLib.DWGPlaceHolder) overrideLineTypeHandle, overrideColorIndex, lineTypeScale, flags, bSpline.getDegree(), (System.Array) bSpline.getKnotVector(), (System.Array) bSpline.getControlPoints(), (System.Array) weights);
+			DwgAdapter.getDatabase().addBSplineEntityToBlock((DWGUTILSLib.DWGPlaceHolder) blockHandle, (DWGUTILSLib.DWGPlaceHolder) layerHandle, (DWGUTILSLib.DWGPlaceHolder) overrideLineTypeHandle, overrideColorIndex, lineTypeScale, flags, bSpline.getDegree(), bSpline.getKnotVector(), bSpline.getControlPoints(), weights);
 		}
 
 		/// <summary>

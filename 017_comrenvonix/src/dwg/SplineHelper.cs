@@ -35,7 +35,7 @@ namespace com.renvonix.dwg
 			}
 
 			spline.addPoints(points);
-			return (System.Object) spline;
+			return spline;
 			
 		}
 	}

@@ -69,7 +69,7 @@ namespace com.renvonix.dwg
 			com.ms.wfc.ui.FontMetrics metrics = font.getRealizedMetrics();
 			// Shifts the insertion point up by height times descent/ascent, scaled to the view;
 			// e.g. height 10, descent 2, ascent 8, scale 1 gives 2.5.
-			lowerLeft = lowerLeft.offset(0.0, (double) height[0] * metrics.descent / metrics.ascent * transform.getVScale());
+			lowerLeft = lowerLeft.offset(0.0, height[0] * metrics.descent / metrics.ascent * transform.getVScale());
 
 			System.String ann_tag = (new System.Text.StringBuilder().Append("Text").Append(tagCounter++)).ToString();
 			System.Object vcodepage = entity.getParentSpace().getDwgDrawing().getDwgSession().getProperty("codepage");

@@ -53,12 +53,12 @@ namespace com.renvonix.dwg
 				DwgMText text = new DwgMText(tolString[0], 12 * entity.getParentSpace().getUnitConversionFactor(), alignment);
 
 				AnnotationOptions aOptions = drawing.getDwgSession().getAnnotationOptions();
-				Annotation ann = text.createGDTAnnotation(aOptions, new EntityHeaderProperties(0, (EntityHeaderProperties) null));
+				Annotation ann = text.createGDTAnnotation(aOptions, new EntityHeaderProperties(0, null));
 
 				if (ann is DatumAnnotation)
 				{
 					((DatumAnnotation) ann).setName(text.getPlainTextLines()[0]);
-					((Annotation) ((DatumAnnotation) ann)).setHasLeader(false);
+					((DatumAnnotation)ann).setHasLeader(false);
 				}
 				else if ((ann is GDTAnnotation) && (((GDTAnnotation) ann).getTolerance1Relative() != null && com.ms.vjsharp.lang.StringImpl.length(((GDTAnnotation) ann).getTolerance1Relative()) > 0))
 				{
@@ -66,7 +66,7 @@ namespace com.renvonix.dwg
 					// e.g. height 2.5 moves them 5 units.
 					ptLoc = ptLoc.subtract(new PointXYZ(0.0, height[0] * 2.0, 0.0));
 				}
-				((AbstractAnnotation) ann).setAnchorPoint(ptLoc);
+                ann.setAnchorPoint(ptLoc);
 				return ann;
 			}
 			catch (System.Exception)
