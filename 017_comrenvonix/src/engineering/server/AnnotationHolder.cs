@@ -27,7 +27,7 @@ namespace com.renvonix.engineering.server
 			Annotation localAnnotation = this.getAnnotation();
 			// The non-short-circuit | evaluates every type test; with a null annotation each test
 			// is false, so no exception is raised.
-			return (com.renvonix.engineering.Annotation)localAnnotation is com.renvonix.engineering.TextNote | (com.renvonix.engineering.Annotation)localAnnotation is com.renvonix.engineering.DatumTargetAnnotation | (com.renvonix.engineering.Annotation)localAnnotation is com.renvonix.engineering.GDTAnnotation | (com.renvonix.engineering.Annotation)localAnnotation is com.renvonix.engineering.FinishAnnotation | (com.renvonix.engineering.Annotation)localAnnotation is com.renvonix.engineering.WeldAnnotation;
+			return localAnnotation is com.renvonix.engineering.TextNote | localAnnotation is com.renvonix.engineering.DatumTargetAnnotation | localAnnotation is com.renvonix.engineering.GDTAnnotation | localAnnotation is com.renvonix.engineering.FinishAnnotation | localAnnotation is com.renvonix.engineering.WeldAnnotation;
 		} //canCutorCopy
 
 		public virtual com.renvonix.engineering.Annotation getAnnotation()
@@ -62,7 +62,7 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		public override string ToString()
 		{
-			return ((object)this.getAnnotation()).ToString();
+			return this.getAnnotation().ToString();
 		} //toString
 
 	} //AnnotationHolder

@@ -69,19 +69,19 @@ namespace com.renvonix.engineering.server
 		{
 			FigureUV localFigureUV = this.primitive.getFigure();
 			double parametricLocation = -1.0;
-			if ((object)localFigureUV is com.renvonix.geometry.LineUV | (object)localFigureUV is com.renvonix.geometry.CircularArcUV)
+			if (localFigureUV is com.renvonix.geometry.LineUV | localFigureUV is com.renvonix.geometry.CircularArcUV)
 			{
 				parametricLocation = 0.5;
 			}
-			else if ((object)localFigureUV is com.renvonix.geometry.CircleUV)
+			else if (localFigureUV is com.renvonix.geometry.CircleUV)
 			{
 				parametricLocation = CIRCLE_PARAM;
 			}
-			else if ((object)localFigureUV is com.renvonix.geometry.EllipseUV)
+			else if (localFigureUV is com.renvonix.geometry.EllipseUV)
 			{
 				parametricLocation = (this.status != 3 ? ELLIPSE_MINOR_RADIUS_PARAM : ELLIPSE_MAJOR_RADIUS_PARAM);
 			}
-			else if ((object)localFigureUV is com.renvonix.geometry.EllipticalFigureUV)
+			else if (localFigureUV is com.renvonix.geometry.EllipticalFigureUV)
 			{
 				parametricLocation = (this.status != 3 ? ELLIPSE_ARC_MINOR_RADIUS_PARAM : ELLIPSE_ARC_MAJOR_RADIUS_PARAM);
 			} //if
@@ -104,7 +104,7 @@ namespace com.renvonix.engineering.server
 			VectorUV directionUV = null;
 			int status = 1;
 			FigureUV targetFigure = this.primitive.getFigure();
-			if ((object)targetFigure is LineUV)
+			if (targetFigure is LineUV)
 			{
 				LineUV targetLine = (LineUV)targetFigure;
 				// For a line the push is along the unit normal, reversed unless the line angle
@@ -116,7 +116,7 @@ namespace com.renvonix.engineering.server
 				} //if
 				status = 1;
 			}
-			else if ((object)targetFigure is com.renvonix.geometry.CircularFigureUV | (object)targetFigure is com.renvonix.geometry.EllipticalFigureUV)
+			else if (targetFigure is com.renvonix.geometry.CircularFigureUV | targetFigure is com.renvonix.geometry.EllipticalFigureUV)
 			{
 				PointUV centroid = targetFigure.getCentroid();
 				PointUV targetPointUV = this.targetPoint.get2DPoint();

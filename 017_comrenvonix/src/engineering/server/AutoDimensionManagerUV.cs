@@ -216,8 +216,8 @@ namespace com.renvonix.engineering.server
                     // Any other figure throws.
                     IReferenceAxisUV raxis1 = (IReferenceAxisUV) ApplicationGeometryUV.getApplicationGeometry (ag1).getReferenceFigure ();
                     IReferenceAxisUV raxis2 = (IReferenceAxisUV) ApplicationGeometryUV.getApplicationGeometry (ag2).getReferenceFigure ();
-                    LineUV line1 = (LineUV)((IBlockComponent)findPrimitiveForPrimaryReferenceFigure(raxis1)).getFigure();
-                    LineUV line2 = (LineUV)((IBlockComponent)findPrimitiveForPrimaryReferenceFigure(raxis2)).getFigure();
+                    LineUV line1 = (LineUV)findPrimitiveForPrimaryReferenceFigure(raxis1).getFigure();
+                    LineUV line2 = (LineUV)findPrimitiveForPrimaryReferenceFigure(raxis2).getFigure();
 
                     //the lines must share an end point
                     if (!line1.getStart().Equals(line2.getStart()) && !line1.getStart().Equals(line2.getEnd())
@@ -246,8 +246,8 @@ namespace com.renvonix.engineering.server
                     {
                         IReferenceAxisUV raxis1 = (IReferenceAxisUV) ApplicationGeometryUV.getApplicationGeometry (ag1).getReferenceFigure ();
                         IReferenceAxisUV raxis2 = (IReferenceAxisUV) ApplicationGeometryUV.getApplicationGeometry (ag2).getReferenceFigure ();
-                        LineUV line1 = (LineUV)((IBlockComponent)findPrimitiveForPrimaryReferenceFigure(raxis1)).getFigure();
-                        LineUV line2 = (LineUV)((IBlockComponent)findPrimitiveForPrimaryReferenceFigure(raxis2)).getFigure();
+                        LineUV line1 = (LineUV)findPrimitiveForPrimaryReferenceFigure(raxis1).getFigure();
+                        LineUV line2 = (LineUV)findPrimitiveForPrimaryReferenceFigure(raxis2).getFigure();
                         PointUV projectedStart = line1.getProjection(line2.getStart());
                         PointUV projectedEnd = line1.getProjection(line2.getEnd());
 
@@ -264,13 +264,13 @@ namespace com.renvonix.engineering.server
                         IReferencePointUV rpoint2 = (IReferencePointUV) ApplicationGeometryUV.getApplicationGeometry (ag2).getReferenceFigure ();
                         // Only primitives related to the first point are searched, so it is enough
                         // to find one that also holds the second point.
-                        Sequence related = session.findPrimitivesRelatedTo((IReferenceFigureUV)rpoint1);
+                        Sequence related = session.findPrimitivesRelatedTo(rpoint1);
 
                         //both points must lie on the same primitive
                         ForwardIterator iterator = related.start();
                         while (!iterator.atEnd())
                         {
-                            Sequence refFigures = ((IPrimitive)(IBlockPrimitive)iterator.nextElement()).getReferenceFigures();
+                            Sequence refFigures = ((IBlockPrimitive)iterator.nextElement()).getReferenceFigures();
                             if (refFigures.contains(rpoint1) && refFigures.contains(rpoint2))
                                 return 1;
                         }
@@ -349,20 +349,20 @@ namespace com.renvonix.engineering.server
 		    double radius = rcircle.getRadius ();
 		    // Diameter text goes halfway to the circle point at parameter 0.375. Radial text goes
 		    // halfway to the midpoint of the chord between the arc ends.
-		    PointUV textPoint = (dimensionType != DimensionUV.RADIAL ? center.midPoint(((CircularFigureUV)rcircle.getCircle()).getParametricPoint(0.375)) :
+		    PointUV textPoint = (dimensionType != DimensionUV.RADIAL ? center.midPoint(rcircle.getCircle().getParametricPoint(0.375)) :
 						 center.midPoint (figure.getStart().midPoint( figure.getEnd()) ) );
 		
             MeasurementFormat format = DimensionUV.RADIAL == dimensionType ? radialFormat : diametricFormat;
 
 		    Measurement measurement = new Measurement (0, format, new Tolerance(style, false));
-            DimensionAnnotation.updateForModifiedDimensionStyle(measurement, DimensionUV.DIAMETER, (UnitOptions)null, dimensionType == DimensionUV.RADIAL, style, false);
+            DimensionAnnotation.updateForModifiedDimensionStyle(measurement, DimensionUV.DIAMETER, null, dimensionType == DimensionUV.RADIAL, style, false);
 		    DimensionAnnotation annotation = new DimensionAnnotation(style, session.getUnitOptions(), getDimensionHeaderProperties(), measurement,
 		                    new TextBundle(style.dimTextFont));
 		        
 		 
 		    CircularDimensionUV dim = null;
 		    if (dimensionType == DimensionUV.RADIAL)
-		        dim = CircularDimensionUV.newRadialDimension (style, annotation, getDimensionHeaderProperties(), center, radius, textPoint, (IPlanarFigureProducer)primitive);
+		        dim = CircularDimensionUV.newRadialDimension (style, annotation, getDimensionHeaderProperties(), center, radius, textPoint, primitive);
 		    else if (dimensionType == DimensionUV.DIAMETER)
 		        dim = CircularDimensionUV.newCircularDiametricDimension (style, annotation, getDimensionHeaderProperties(), center, radius, textPoint);
 		    else
@@ -466,7 +466,7 @@ namespace com.renvonix.engineering.server
 		    //create dim
 		    DimensionStyle style = session.getDimensionStyle();
 		    Measurement measurement = new Measurement (0, distanceFormat);
-            DimensionAnnotation.updateForModifiedDimensionStyle(measurement, 0, (UnitOptions)null, false, style, false);
+            DimensionAnnotation.updateForModifiedDimensionStyle(measurement, 0, null, false, style, false);
 		    DimensionAnnotation annotation = new DimensionAnnotation(style, session.getUnitOptions(), getDimensionHeaderProperties(), measurement,
 		                    new TextBundle(style.dimTextFont));
 		    LinearDimensionUV dim = null;
@@ -484,7 +484,7 @@ namespace com.renvonix.engineering.server
                 dual.updateForModifiedDimensionStyle(dim);
             }
 		    
-		    session.newCartesianDimension ((CartesianDimensionUV) dim, refFig1, refFig2, rpoint1, rpoint2, true);
+		    session.newCartesianDimension (dim, refFig1, refFig2, rpoint1, rpoint2, true);
 		}
         
 
@@ -579,7 +579,7 @@ namespace com.renvonix.engineering.server
 		
 		private EntityHeaderProperties getDimensionHeaderProperties () {
 			if (dimensionHeaderProperties == null)
-				dimensionHeaderProperties = new EntityHeaderProperties (-4, (EntityHeaderProperties)null);
+				dimensionHeaderProperties = new EntityHeaderProperties (-4, null);
 			return dimensionHeaderProperties;
 		}
 		

@@ -30,12 +30,12 @@ namespace com.renvonix.engineering.server
         public virtual com.fenvovio.jgl.Sequence copyPrimitives(com.fenvovio.jgl.Container oldPrimitives, com.renvonix.geometry.ScaleFactor scaleFactor, bool maintainHorizontalAndVerticalConstraints, bool maintainFixedConstraints, bool evaluate)
         {
             this.scaleFactor = scaleFactor;
-            return this.copyPrimitives(oldPrimitives, maintainHorizontalAndVerticalConstraints, maintainFixedConstraints, evaluate, (com.fenvovio.jgl.HashMap)null);
+            return this.copyPrimitives(oldPrimitives, maintainHorizontalAndVerticalConstraints, maintainFixedConstraints, evaluate, null);
         }
 
         public virtual com.fenvovio.jgl.Sequence copyPrimitives(com.fenvovio.jgl.Container oldPrimitives, bool maintainHorizontalAndVerticalConstraints, bool maintainFixedConstraints, bool evaluate)
         {
-            return this.copyPrimitives(oldPrimitives, maintainHorizontalAndVerticalConstraints, maintainFixedConstraints, evaluate, (com.fenvovio.jgl.HashMap)null);
+            return this.copyPrimitives(oldPrimitives, maintainHorizontalAndVerticalConstraints, maintainFixedConstraints, evaluate, null);
         }
 
         /// <summary>
@@ -303,8 +303,8 @@ namespace com.renvonix.engineering.server
                         // copied figure in the same position.
                         com.renvonix.constraint.server.ReferenceFigureUV oldRefFigure1 = (com.renvonix.constraint.server.ReferenceFigureUV) refFigures.at(0);
                         com.renvonix.constraint.server.ReferenceFigureUV oldRefFigure2 = (com.renvonix.constraint.server.ReferenceFigureUV) refFigures.at(1);
-                        object oldHelpData1 = ((com.renvonix.constraint.server.ConstraintPairUV)constraint).getHelpData((com.renvonix.constraint.IReferenceFigureUV)oldRefFigure1);
-                        object oldHelpData2 = ((com.renvonix.constraint.server.ConstraintPairUV)constraint).getHelpData((com.renvonix.constraint.IReferenceFigureUV)oldRefFigure2);
+                        object oldHelpData1 = ((com.renvonix.constraint.server.ConstraintPairUV)constraint).getHelpData(oldRefFigure1);
+                        object oldHelpData2 = ((com.renvonix.constraint.server.ConstraintPairUV)constraint).getHelpData(oldRefFigure2);
                         copyFigure1 = (com.renvonix.constraint.server.ReferenceFigureUV) copyFigures.at(0);
                         copyFigure2 = (com.renvonix.constraint.server.ReferenceFigureUV) copyFigures.at(1);
                         ((com.renvonix.constraint.server.ConstraintPairUV)copyConstraint).setHelpData(copyFigure1, oldHelpData1, copyFigure2, oldHelpData2);
@@ -645,7 +645,7 @@ namespace com.renvonix.engineering.server
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
         public virtual object MemberwiseClone()
         {
-            com.ms.vjsharp.lang.ObjectImpl.clone((object)
+            com.ms.vjsharp.lang.ObjectImpl.clone(
                 this);
             return base.MemberwiseClone();
         }
@@ -653,7 +653,7 @@ namespace com.renvonix.engineering.server
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
-            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -330,7 +330,7 @@ namespace com.renvonix.engineering.server
                 IBlockPrimitive bp = (IBlockPrimitive) it.nextElement();
                 if (bp.getFigure() is com.renvonix.geometry.NodeUV)
                 {
-                    if ((object) bp.getPrimaryReferenceFigure() == (object) referencePoint)
+                    if (bp.getPrimaryReferenceFigure() == referencePoint)
 						return true;
                 }
             }
@@ -339,7 +339,7 @@ namespace com.renvonix.engineering.server
                 IBlockPrimitive bp = (IBlockPrimitive) it.nextElement();
                 if (bp.getFigure() is com.renvonix.geometry.NodeUV)
                 {
-                    if ((object) bp.getPrimaryReferenceFigure() == (object) referencePoint)
+                    if (bp.getPrimaryReferenceFigure() == referencePoint)
                         return true;
                 }
             }
@@ -457,7 +457,7 @@ namespace com.renvonix.engineering.server
         
         public com.renvonix.geometry.FigureUV getFigure()
         {
-            return getFigure((com.fenvovio.jgl.UnaryPredicate) null);
+            return getFigure(null);
         }
 
         /// <summary>
@@ -471,7 +471,7 @@ namespace com.renvonix.engineering.server
             int count = (result == null) ? 0 : ((composite == null) ? 1 : composite.countFigures());
             for (int i = 0; i < count; i++)
             {
-                com.renvonix.geometry.FigureUV fig = (composite == null) ? result : (com.renvonix.geometry.FigureUV) composite.getAt(i);
+                com.renvonix.geometry.FigureUV fig = (composite == null) ? result : composite.getAt(i);
                 fig.setSignature(sketchID + "." + fig.getSignature());
             }
             return result;
@@ -490,7 +490,7 @@ namespace com.renvonix.engineering.server
                 BlockPrimitive bp = (BlockPrimitive) it.nextElement();
                 if (blockComponentPredicate == null || blockComponentPredicate.execute(bp))
                 {
-                    com.renvonix.geometry.FigureUV fig = (com.renvonix.geometry.FigureUV) bp.getFigure().copy();
+                    com.renvonix.geometry.FigureUV fig = bp.getFigure().copy();
                     fig.setSignature(java.lang.Integer.toString(bp.getID()));
                     composite.addFigure(fig);
                 }
@@ -503,7 +503,7 @@ namespace com.renvonix.engineering.server
                     com.renvonix.geometry.FigureUV fig = bi.getFigure();
                     if (fig != null)
                     {
-                        fig = (com.renvonix.geometry.FigureUV)fig.copy();
+                        fig = fig.copy();
                         fig.setSignature(java.lang.Integer.toString(bi.getID()));
                         composite.addFigure(fig);
                     }
@@ -513,7 +513,7 @@ namespace com.renvonix.engineering.server
 
             // The result is null for 0 figures, the lone figure for 1, and the composite for 2 or
             // more.
-            return (numFigures == 0) ? null : ((numFigures != 1) ? (com.renvonix.geometry.FigureUV) composite : (com.renvonix.geometry.FigureUV) composite.getAt(0));
+            return (numFigures == 0) ? null : ((numFigures != 1) ? composite : composite.getAt(0));
         }
 
         /// <summary>
@@ -529,7 +529,7 @@ namespace com.renvonix.engineering.server
                 BlockPrimitive bp = (BlockPrimitive) it.nextElement();
                 if (bp.getLineStyle(layerManager).Equals(lineStyle))
                 {
-                    com.renvonix.geometry.FigureUV fig = (com.renvonix.geometry.FigureUV) bp.getFigure().copy();
+                    com.renvonix.geometry.FigureUV fig = bp.getFigure().copy();
                     fig.setSignature(java.lang.Integer.toString(bp.getID()));
                     composite.addFigure(fig);
                 }
@@ -542,7 +542,7 @@ namespace com.renvonix.engineering.server
                     com.renvonix.geometry.FigureUV fig = bi.getFigure();
                     if (fig != null)
                     {
-                        fig = (com.renvonix.geometry.FigureUV)fig.copy();
+                        fig = fig.copy();
                         fig.setSignature(java.lang.Integer.toString(bi.getID()));
                         composite.addFigure(fig);
                     }
@@ -552,7 +552,7 @@ namespace com.renvonix.engineering.server
 
             // The result is null for 0 figures, the lone figure for 1, and the composite for 2 or
             // more.
-            return (numFigures == 0) ? null : ((numFigures != 1) ? (com.renvonix.geometry.FigureUV) composite : (com.renvonix.geometry.FigureUV) composite.getAt(0));
+            return (numFigures == 0) ? null : ((numFigures != 1) ? composite : composite.getAt(0));
         }
         /// <summary>
         /// Only parts with a non-null header overridable and the given line style are kept.
@@ -567,7 +567,7 @@ namespace com.renvonix.engineering.server
                 if ((bp.getHeaderProperties().getHeaderOverridable() != null) &&
                     (bp.getLineStyle(layerManager).Equals(lineStyle)))
                 {
-                    com.renvonix.geometry.FigureUV fig = (com.renvonix.geometry.FigureUV) bp.getFigure().copy();
+                    com.renvonix.geometry.FigureUV fig = bp.getFigure().copy();
                     fig.setSignature(java.lang.Integer.toString(bp.getID()));
                     composite.addFigure(fig);
                 }
@@ -581,7 +581,7 @@ namespace com.renvonix.engineering.server
                     com.renvonix.geometry.FigureUV fig = bi.getFigure();
                     if (fig != null)
                     {
-                        fig = (com.renvonix.geometry.FigureUV) fig.copy();
+                        fig = fig.copy();
                         fig.setSignature(java.lang.Integer.toString(bi.getID()));
                         composite.addFigure(fig);
                     }
@@ -589,7 +589,7 @@ namespace com.renvonix.engineering.server
             }
             int numFigures = composite.countFigures();
 
-            return (numFigures == 0) ? null : ((numFigures != 1) ? (com.renvonix.geometry.FigureUV) composite : (com.renvonix.geometry.FigureUV) composite.getAt(0));
+            return (numFigures == 0) ? null : ((numFigures != 1) ? composite : composite.getAt(0));
         }
         /// <summary>
         /// Keeps only parts whose header overridable is null, the complement of the overridden
@@ -603,7 +603,7 @@ namespace com.renvonix.engineering.server
                 BlockPrimitive bp = (BlockPrimitive) it.nextElement();
                 if (bp.getHeaderProperties().getHeaderOverridable() == null)
                 {
-                    com.renvonix.geometry.FigureUV fig = (com.renvonix.geometry.FigureUV) bp.getFigure().copy();
+                    com.renvonix.geometry.FigureUV fig = bp.getFigure().copy();
                     fig.setSignature(java.lang.Integer.toString(bp.getID()));
                     composite.addFigure(fig);
                 }
@@ -616,7 +616,7 @@ namespace com.renvonix.engineering.server
                     com.renvonix.geometry.FigureUV fig = bi.getFigure();
                     if (fig != null)
                     {
-                        fig = (com.renvonix.geometry.FigureUV) fig.copy();
+                        fig = fig.copy();
                         fig.setSignature(java.lang.Integer.toString(bi.getID()));
                         composite.addFigure(fig);
                     }
@@ -624,7 +624,7 @@ namespace com.renvonix.engineering.server
             }
             int numFigures = composite.countFigures();
 
-            return (numFigures == 0) ? null : ((numFigures != 1) ? (com.renvonix.geometry.FigureUV) composite : (com.renvonix.geometry.FigureUV) composite.getAt(0));
+            return (numFigures == 0) ? null : ((numFigures != 1) ? composite : composite.getAt(0));
         }
         
         /// <summary>
@@ -859,15 +859,15 @@ namespace com.renvonix.engineering.server
                     // the vertex array holds three values per vertex; each segment runs from
                     // one vertex to the next, so iteration stops three elements before the end.
                     //
-                    int lessThreeElementsSize = (int) (vertices.Length - 3);
+                    int lessThreeElementsSize = vertices.Length - 3;
                     // Each vertex takes three floats, and each segment joins one vertex to the
                     // next. For example, 4 vertices give 12 floats, so the limit is 9 and count
                     // takes 0, 3 and 6, which tests three segments. Fewer than two vertices means
                     // no segment is tested.
                     for (int count = 0; count < lessThreeElementsSize; count += 3)
                     {
-                        com.renvonix.geometry.PointUV start = new com.renvonix.geometry.PointUV((double) vertices[count], (double) vertices[count + 1]);
-                        com.renvonix.geometry.PointUV end = new com.renvonix.geometry.PointUV((double) vertices[count + 3], (double) vertices[count + 3 + 1]);
+                        com.renvonix.geometry.PointUV start = new com.renvonix.geometry.PointUV(vertices[count], vertices[count + 1]);
+                        com.renvonix.geometry.PointUV end = new com.renvonix.geometry.PointUV(vertices[count + 3], vertices[count + 3 + 1]);
                         com.renvonix.geometry.LineUV testLine = new com.renvonix.geometry.LineUV(start, end);
                         
                         if (locatePoint.isOnLine(testLine))
@@ -1181,7 +1181,7 @@ namespace com.renvonix.engineering.server
         {
             // Parameter-owning primitives take the shared path, which also removes them from the
             // guide list and detaches their definition.
-            BlockDefinition d = this as BlockDefinition;
+            BlockDefinition d = this;
 
             com.renvonix.utils.Restorer result;
             if (primitive is IBlockParameterOwningPrimitive)
@@ -1281,7 +1281,7 @@ namespace com.renvonix.engineering.server
         /// <returns></returns>
         public com.renvonix.utils.Restorer removeGuidePrimitive(BlockPrimitive primitive, bool unhookParameterOwningPrimitive)
         {
-            BlockDefinition d = this as BlockDefinition;
+            BlockDefinition d = this;
 
             com.renvonix.utils.Restorer result;
             if (primitive is IBlockParameterOwningPrimitive)
@@ -1535,7 +1535,7 @@ namespace com.renvonix.engineering.server
         /// <returns></returns>
         public com.fenvovio.jgl.Sequence getAttachedPrimitives(IBlockPrimitive seedPrimitive, int typeFlag)
         {
-            BlockDefinition thisDef = this as BlockDefinition;
+            BlockDefinition thisDef = this;
             com.renvonix.geometry.CompositeFigureUV composite = new com.renvonix.geometry.CompositeFigureUV();
             for (com.fenvovio.jgl.ForwardIterator it = displayPrimitives.start(); !it.atEnd(); )
             {
@@ -1792,7 +1792,7 @@ namespace com.renvonix.engineering.server
                 undoRemove.restore();
                 
                 // hook the reference points back into the user containers.
-                com.renvonix.geometry.PointUV workingPtRef = ((com.renvonix.geometry.IPointProducerUV) ((IMultipleRefPointUser) paramPrimitive).getLocationPointHolder()).getPoint();
+                com.renvonix.geometry.PointUV workingPtRef = ((IMultipleRefPointUser)paramPrimitive).getLocationPointHolder().getPoint();
                 // The primary reference point is rehooked only if reference data was captured at
                 // removal time.
                 if (!externalReferenceGeometryData.isEmpty())

@@ -12,7 +12,7 @@ namespace com.renvonix.engineering.server
 		private com.fenvovio.jgl.Sequence definitions;
 		public virtual com.renvonix.engineering.IBlockDefinition findDefinitionByGUID(com.renvonix.utils.Guid guid)
 		{
-			java.util.Enumeration elements = ((com.fenvovio.jgl.Container) definitions).elements();
+			java.util.Enumeration elements = definitions.elements();
 			while (elements.hasMoreElements())
 			{
 				BlockDefinition definition = (BlockDefinition) elements.nextElement();
@@ -27,7 +27,7 @@ namespace com.renvonix.engineering.server
 		}
 		public virtual com.renvonix.engineering.IBlockDefinition findDefinitionByName(string name)
 		{
-			java.util.Enumeration elements = ((com.fenvovio.jgl.Container) definitions).elements();
+			java.util.Enumeration elements = definitions.elements();
 			while (elements.hasMoreElements())
 			{
 				BlockDefinition definition = (BlockDefinition) elements.nextElement();
@@ -45,7 +45,7 @@ namespace com.renvonix.engineering.server
 		}
 		public virtual void addAllDefinitions(com.fenvovio.jgl.Sequence source)
 		{
-			java.util.Enumeration elements = ((com.fenvovio.jgl.Container) source).elements();
+			java.util.Enumeration elements = source.elements();
 			while (elements.hasMoreElements())
 			{
 				// Each element goes through addDefinition, so when the source holds two
@@ -57,15 +57,15 @@ namespace com.renvonix.engineering.server
 		{
 			// The narrowed object is cast to BlockDefinition, so only definitions that narrow to
 			// that class can be stored.
-			BlockDefinition def = (BlockDefinition) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) definition);
+			BlockDefinition def = (BlockDefinition) com.renvonix.net.Orb.getSingleton().narrow(definition);
 			// Removing any definition with the same name first keeps names unique: adding a second
 			// "Door" replaces the first, and the new one goes to the end of the sequence.
 			removeDefinitionByName(def.getName());
-			((com.fenvovio.jgl.Container) definitions).@add(def);
+            definitions.@add(def);
 		}
 		public virtual void removeDefinition(com.renvonix.engineering.IBlockDefinition definition)
 		{
-			BlockDefinition def = (BlockDefinition) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) definition);
+			BlockDefinition def = (BlockDefinition) com.renvonix.net.Orb.getSingleton().narrow(definition);
 			definitions.@remove(def);
 		}
 		public virtual void removeDefinitionByGuid(com.renvonix.utils.Guid guid)

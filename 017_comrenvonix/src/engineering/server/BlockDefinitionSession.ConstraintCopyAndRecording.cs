@@ -16,8 +16,8 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x0)]
 		public virtual void copyPrimaryConstraints(IBlockPrimitive primitive1, IBlockPrimitive primitive2)
 		{
-			BlockPrimitive srcPrimitive = (BlockPrimitive)orb.narrow((IRemote)primitive1);
-			BlockPrimitive destPrimitive = (BlockPrimitive)orb.narrow((IRemote)primitive2);
+			BlockPrimitive srcPrimitive = (BlockPrimitive)orb.narrow(primitive1);
+			BlockPrimitive destPrimitive = (BlockPrimitive)orb.narrow(primitive2);
 			ReferenceFigureUV srcFigure = srcPrimitive.getPrimaryReferenceFigureLocal();
 			ReferenceFigureUV destFigure = destPrimitive.getPrimaryReferenceFigureLocal();
 			FigureUV srcCurve = srcPrimitive.getFigure();

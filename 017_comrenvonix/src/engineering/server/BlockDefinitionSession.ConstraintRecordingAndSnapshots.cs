@@ -22,13 +22,13 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		this.recordAddDependentPoint(refCenter,figure.getCenterHolder());
 		// The circle reference is made from the figure's current centre and start point, and its
 		// radius is then bound to the figure's radius holder.
-		circleRef=definition.getConstraintContext().newReferenceCircle(figure.getCenter(),((com.renvonix.geometry.FigureUV)figure).getStart());
+		circleRef=definition.getConstraintContext().newReferenceCircle(figure.getCenter(), figure.getStart());
 		this.recordAddDependentRadius(circleRef,figure.getRadiusHolder());
 		// The concentric constraint keeps the circle on the centre reference that drives the
 		// figure.
 		this.recordConstrainConcentric(circleRef,refCenter);
-		this.recordAddReferenceFigure((Primitive)primitive,circleRef);
-		this.recordAddReferenceFigure((Primitive)primitive,refCenter);
+		this.recordAddReferenceFigure(primitive, circleRef);
+		this.recordAddReferenceFigure(primitive, refCenter);
 		return circleRef;
 	}
 
@@ -41,10 +41,10 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		this.recordAddDependentPoint(refStart,arc.getStartHolder());
 		this.recordAddDependentPoint(refEnd,arc.getEndHolder());
 		com.renvonix.constraint.server.ReferenceEllipseUV refEllipse=this.recordConstrainEllipticalFigure(primitive,arc,refCenter,refMajorRadius,refMinorRadius);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)refEllipse,(com.renvonix.constraint.server.ReferenceFigureUV)refStart);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)refEllipse,(com.renvonix.constraint.server.ReferenceFigureUV)refEnd);
-		this.recordAddReferenceFigure((Primitive)primitive,refStart);
-		this.recordAddReferenceFigure((Primitive)primitive,refEnd);
+		this.recordConstrainCoincident(refEllipse, refStart);
+		this.recordConstrainCoincident(refEllipse, refEnd);
+		this.recordAddReferenceFigure(primitive, refStart);
+		this.recordAddReferenceFigure(primitive, refEnd);
 	}
 
 
@@ -65,21 +65,21 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		this.recordConstrainConcentric(ellipseRef,refCenter);
 		// Each radius end lies on both the ellipse and its own axis. Both axes pass through the
 		// centre, which fixes the axis directions.
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)ellipseRef,(com.renvonix.constraint.server.ReferenceFigureUV)refMajorRadius);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)majorAxisRef,(com.renvonix.constraint.server.ReferenceFigureUV)refMajorRadius);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)majorAxisRef,(com.renvonix.constraint.server.ReferenceFigureUV)refCenter);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)minorAxisRef,(com.renvonix.constraint.server.ReferenceFigureUV)refCenter);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)minorAxisRef,(com.renvonix.constraint.server.ReferenceFigureUV)refMinorRadius);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)ellipseRef,(com.renvonix.constraint.server.ReferenceFigureUV)refMinorRadius);
+		this.recordConstrainCoincident(ellipseRef, refMajorRadius);
+		this.recordConstrainCoincident(majorAxisRef, refMajorRadius);
+		this.recordConstrainCoincident(majorAxisRef, refCenter);
+		this.recordConstrainCoincident(minorAxisRef, refCenter);
+		this.recordConstrainCoincident(minorAxisRef, refMinorRadius);
+		this.recordConstrainCoincident(ellipseRef, refMinorRadius);
 		// Holding the major axis parallel to the ellipse keeps the ellipse's orientation in step
 		// with the major radius point.
 		this.recordConstrainParallel(majorAxisRef,ellipseRef);
-		this.recordAddReferenceFigure((Primitive)primitive,ellipseRef);
-		this.recordAddReferenceFigure((Primitive)primitive,refCenter);
-		this.recordAddReferenceFigure((Primitive)primitive,refMajorRadius);
-		this.recordAddReferenceFigure((Primitive)primitive,refMinorRadius);
-		this.recordAddReferenceFigure((Primitive)primitive,majorAxisRef);
-		this.recordAddReferenceFigure((Primitive)primitive,minorAxisRef);
+		this.recordAddReferenceFigure(primitive, ellipseRef);
+		this.recordAddReferenceFigure(primitive, refCenter);
+		this.recordAddReferenceFigure(primitive, refMajorRadius);
+		this.recordAddReferenceFigure(primitive, refMinorRadius);
+		this.recordAddReferenceFigure(primitive, majorAxisRef);
+		this.recordAddReferenceFigure(primitive, minorAxisRef);
 		return ellipseRef;
 	}
 
@@ -156,8 +156,8 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		// The axis runs through the two end references, and the coincident constraints keep both
 		// ends on it while they move.
 		axisRef=definition.getConstraintContext().newReferenceAxis(refStart.getPoint(),refEnd.getPoint());
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef,(com.renvonix.constraint.server.ReferenceFigureUV)refStart);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef,(com.renvonix.constraint.server.ReferenceFigureUV)refEnd);
+		this.recordConstrainCoincident(axisRef, refStart);
+		this.recordConstrainCoincident(axisRef, refEnd);
 		this.recordAddReferenceFigure(primitive,axisRef);
 		this.recordAddReferenceFigure(primitive,refStart);
 		this.recordAddReferenceFigure(primitive,refEnd);
@@ -184,7 +184,7 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		// This is the central angle between neighbouring vertices, for example 90 degrees for a
 		// square and 60 for a hexagon. The sides count is used here before the negative checks
 		// below, so those checks do not guard this division.
-		com.renvonix.geometry.AngleUV angle=com.renvonix.geometry.AngleUV.TWO_PI.divideBy((double)sides);
+		com.renvonix.geometry.AngleUV angle=com.renvonix.geometry.AngleUV.TWO_PI.divideBy(sides);
 		com.renvonix.geometry.AngleUV alpha=com.renvonix.geometry.AngleUV.PI.subtract(angle);
 		double r1=radiusPoint.distance(centerPoint);
 		com.renvonix.constraint.server.ReferenceAxisUV lastAxisRef=null;
@@ -236,7 +236,7 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		polygonRefPoints[k]=radiusRefPoint;
 		if (circumscribed)
 		{
-			this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)circleRef,(com.renvonix.constraint.server.ReferenceFigureUV)polygonRefPoints[k]);
+			this.recordConstrainCoincident(circleRef, polygonRefPoints[k]);
 		}
 		// Rotate once before the loop, because vertex 0 is already placed.
 		projectionToX=projectionToX.add(angle);
@@ -248,7 +248,7 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 			polygonRefPoints[k1]=newReferencePointLocal(polygonPoints[k1]);
 			if (circumscribed)
 			{
-				this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)circleRef,(com.renvonix.constraint.server.ReferenceFigureUV)polygonRefPoints[k1]);
+				this.recordConstrainCoincident(circleRef, polygonRefPoints[k1]);
 			}
 			// The edge is built from the stored points rather than from the reference points, so
 			// it starts at the values computed in this method.
@@ -334,20 +334,20 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		this.recordAddDependentPoint(startRef2,line2.getStartHolder());
 		this.recordAddDependentPoint(endRef2,line2.getEndHolder());
 		this.recordAddDependentPoint(startRef3,line3.getStartHolder());
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef0,(com.renvonix.constraint.server.ReferenceFigureUV)startRef0);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef0,(com.renvonix.constraint.server.ReferenceFigureUV)endRef0);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef1,(com.renvonix.constraint.server.ReferenceFigureUV)startRef1);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef1,(com.renvonix.constraint.server.ReferenceFigureUV)refPoint21);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef2,(com.renvonix.constraint.server.ReferenceFigureUV)startRef2);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef2,(com.renvonix.constraint.server.ReferenceFigureUV)endRef2);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef3,(com.renvonix.constraint.server.ReferenceFigureUV)startRef3);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef3,(com.renvonix.constraint.server.ReferenceFigureUV)refPoint01);
+		this.recordConstrainCoincident(axisRef0, startRef0);
+		this.recordConstrainCoincident(axisRef0, endRef0);
+		this.recordConstrainCoincident(axisRef1, startRef1);
+		this.recordConstrainCoincident(axisRef1, refPoint21);
+		this.recordConstrainCoincident(axisRef2, startRef2);
+		this.recordConstrainCoincident(axisRef2, endRef2);
+		this.recordConstrainCoincident(axisRef3, startRef3);
+		this.recordConstrainCoincident(axisRef3, refPoint01);
 		// These four constraints join the corners where neighbouring edges meet. Without them each
 		// edge could move away from its neighbours.
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)refPoint01,(com.renvonix.constraint.server.ReferenceFigureUV)startRef0);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)endRef0,(com.renvonix.constraint.server.ReferenceFigureUV)startRef1);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)refPoint21,(com.renvonix.constraint.server.ReferenceFigureUV)startRef2);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)endRef2,(com.renvonix.constraint.server.ReferenceFigureUV)startRef3);
+		this.recordConstrainCoincident(refPoint01, startRef0);
+		this.recordConstrainCoincident(endRef0, startRef1);
+		this.recordConstrainCoincident(refPoint21, startRef2);
+		this.recordConstrainCoincident(endRef2, startRef3);
 		// The edges are tied in turn to the system vertical and horizontal axes, which keeps the
 		// rectangle upright.
 		this.recordConstrainParallel(definition.getSystemVerticalReferenceAxis(),axisRef0);
@@ -355,27 +355,27 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		this.recordConstrainParallel(definition.getSystemVerticalReferenceAxis(),axisRef2);
 		this.recordConstrainParallel(definition.getSystemHorizontalReferenceAxis(),axisRef3);
 		BlockPrimitive blockLine0=new BlockPrimitive(line0,this.getHeaderProperties());
-		this.recordAddReferenceFigure((Primitive)blockLine0,axisRef0);
-		this.recordAddReferenceFigure((Primitive)blockLine0,startRef0);
-		this.recordAddReferenceFigure((Primitive)blockLine0,endRef0);
+		this.recordAddReferenceFigure(blockLine0, axisRef0);
+		this.recordAddReferenceFigure(blockLine0, startRef0);
+		this.recordAddReferenceFigure(blockLine0, endRef0);
 		this.recordAddPrimitive(blockLine0,display,_fixed);
 		primitives.@add(blockLine0);
 		BlockPrimitive blockLine1=new BlockPrimitive(line1,this.getHeaderProperties());
-		this.recordAddReferenceFigure((Primitive)blockLine1,axisRef1);
-		this.recordAddReferenceFigure((Primitive)blockLine1,startRef1);
-		this.recordAddReferenceFigure((Primitive)blockLine1,refPoint21);
+		this.recordAddReferenceFigure(blockLine1, axisRef1);
+		this.recordAddReferenceFigure(blockLine1, startRef1);
+		this.recordAddReferenceFigure(blockLine1, refPoint21);
 		this.recordAddPrimitive(blockLine1,display,_fixed);
 		primitives.@add(blockLine1);
 		BlockPrimitive blockLine2=new BlockPrimitive(line2,this.getHeaderProperties());
-		this.recordAddReferenceFigure((Primitive)blockLine2,axisRef2);
-		this.recordAddReferenceFigure((Primitive)blockLine2,startRef2);
-		this.recordAddReferenceFigure((Primitive)blockLine2,endRef2);
+		this.recordAddReferenceFigure(blockLine2, axisRef2);
+		this.recordAddReferenceFigure(blockLine2, startRef2);
+		this.recordAddReferenceFigure(blockLine2, endRef2);
 		this.recordAddPrimitive(blockLine2,display,_fixed);
 		primitives.@add(blockLine2);
 		BlockPrimitive blockLine3=new BlockPrimitive(line3,this.getHeaderProperties());
-		this.recordAddReferenceFigure((Primitive)blockLine3,axisRef3);
-		this.recordAddReferenceFigure((Primitive)blockLine3,startRef3);
-		this.recordAddReferenceFigure((Primitive)blockLine3,refPoint01);
+		this.recordAddReferenceFigure(blockLine3, axisRef3);
+		this.recordAddReferenceFigure(blockLine3, startRef3);
+		this.recordAddReferenceFigure(blockLine3, refPoint01);
 		this.recordAddPrimitive(blockLine3,display,_fixed);
 		primitives.@add(blockLine3);
 		this.evaluateDefinition();
@@ -416,45 +416,45 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		this.recordAddDependentPoint(startRef2,line2.getStartHolder());
 		this.recordAddDependentPoint(refPoint31,line2.getEndHolder());
 		this.recordAddDependentPoint(startRef3,line3.getStartHolder());
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef0,(com.renvonix.constraint.server.ReferenceFigureUV)startRef0);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef0,(com.renvonix.constraint.server.ReferenceFigureUV)refPoint11);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef1,(com.renvonix.constraint.server.ReferenceFigureUV)startRef1);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef1,(com.renvonix.constraint.server.ReferenceFigureUV)refPoint21);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef2,(com.renvonix.constraint.server.ReferenceFigureUV)startRef2);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef2,(com.renvonix.constraint.server.ReferenceFigureUV)refPoint31);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef3,(com.renvonix.constraint.server.ReferenceFigureUV)startRef3);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)axisRef3,(com.renvonix.constraint.server.ReferenceFigureUV)refPoint01);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)refPoint01,(com.renvonix.constraint.server.ReferenceFigureUV)startRef0);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)refPoint11,(com.renvonix.constraint.server.ReferenceFigureUV)startRef1);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)refPoint21,(com.renvonix.constraint.server.ReferenceFigureUV)startRef2);
-		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)refPoint31,(com.renvonix.constraint.server.ReferenceFigureUV)startRef3);
+		this.recordConstrainCoincident(axisRef0, startRef0);
+		this.recordConstrainCoincident(axisRef0, refPoint11);
+		this.recordConstrainCoincident(axisRef1, startRef1);
+		this.recordConstrainCoincident(axisRef1, refPoint21);
+		this.recordConstrainCoincident(axisRef2, startRef2);
+		this.recordConstrainCoincident(axisRef2, refPoint31);
+		this.recordConstrainCoincident(axisRef3, startRef3);
+		this.recordConstrainCoincident(axisRef3, refPoint01);
+		this.recordConstrainCoincident(refPoint01, startRef0);
+		this.recordConstrainCoincident(refPoint11, startRef1);
+		this.recordConstrainCoincident(refPoint21, startRef2);
+		this.recordConstrainCoincident(refPoint31, startRef3);
 		// Three perpendicular constraints are recorded, joining axis 0 with axes 1 and 3, and axis
 		// 1 with axis 2.
 		this.recordConstrainPerpendicular(axisRef0,axisRef1);
 		this.recordConstrainPerpendicular(axisRef1,axisRef2);
 		this.recordConstrainPerpendicular(axisRef0,axisRef3);
 		BlockPrimitive blockLine0=new BlockPrimitive(line0,this.getHeaderProperties());
-		this.recordAddReferenceFigure((Primitive)blockLine0,axisRef0);
-		this.recordAddReferenceFigure((Primitive)blockLine0,startRef0);
-		this.recordAddReferenceFigure((Primitive)blockLine0,refPoint11);
+		this.recordAddReferenceFigure(blockLine0, axisRef0);
+		this.recordAddReferenceFigure(blockLine0, startRef0);
+		this.recordAddReferenceFigure(blockLine0, refPoint11);
 		this.recordAddPrimitive(blockLine0,display,_fixed);
 		primitives.@add(blockLine0);
 		BlockPrimitive blockLine1=new BlockPrimitive(line1,this.getHeaderProperties());
-		this.recordAddReferenceFigure((Primitive)blockLine1,axisRef1);
-		this.recordAddReferenceFigure((Primitive)blockLine1,startRef1);
-		this.recordAddReferenceFigure((Primitive)blockLine1,refPoint21);
+		this.recordAddReferenceFigure(blockLine1, axisRef1);
+		this.recordAddReferenceFigure(blockLine1, startRef1);
+		this.recordAddReferenceFigure(blockLine1, refPoint21);
 		this.recordAddPrimitive(blockLine1,display,_fixed);
 		primitives.@add(blockLine1);
 		BlockPrimitive blockLine2=new BlockPrimitive(line2,this.getHeaderProperties());
-		this.recordAddReferenceFigure((Primitive)blockLine2,axisRef2);
-		this.recordAddReferenceFigure((Primitive)blockLine2,startRef2);
-		this.recordAddReferenceFigure((Primitive)blockLine2,refPoint31);
+		this.recordAddReferenceFigure(blockLine2, axisRef2);
+		this.recordAddReferenceFigure(blockLine2, startRef2);
+		this.recordAddReferenceFigure(blockLine2, refPoint31);
 		this.recordAddPrimitive(blockLine2,display,_fixed);
 		primitives.@add(blockLine2);
 		BlockPrimitive blockLine3=new BlockPrimitive(line3,this.getHeaderProperties());
-		this.recordAddReferenceFigure((Primitive)blockLine3,axisRef3);
-		this.recordAddReferenceFigure((Primitive)blockLine3,startRef3);
-		this.recordAddReferenceFigure((Primitive)blockLine3,refPoint01);
+		this.recordAddReferenceFigure(blockLine3, axisRef3);
+		this.recordAddReferenceFigure(blockLine3, startRef3);
+		this.recordAddReferenceFigure(blockLine3, refPoint01);
 		this.recordAddPrimitive(blockLine3,display,_fixed);
 		primitives.@add(blockLine3);
 		this.evaluateDefinition();
@@ -467,14 +467,14 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 	{
 		// The change is queued as a session change, and then a localized message is posted to the
 		// collaborating session.
-		this.recordSessionChange((com.renvonix.utils.ChangeItem)(new ConstrainMidpointItem(this,constraint,refFigureA,refFigureB,refFigureC)));
+		this.recordSessionChange(new ConstrainMidpointItem(this, constraint, refFigureA, refFigureB, refFigureC));
 		this.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_39"));
 	}
 
 
 	private void recordConstrainSymmetry(com.renvonix.constraint.server.ConstraintSymmetryUV constraint, com.renvonix.constraint.server.ReferenceFigureUV refFigureA, com.renvonix.constraint.server.ReferenceFigureUV refFigureB, com.renvonix.constraint.server.ReferenceFigureUV refFigureC)
 	{
-		this.recordSessionChange((com.renvonix.utils.ChangeItem)(new ConstrainSymmetryItem(this,constraint,refFigureA,refFigureB,refFigureC)));
+		this.recordSessionChange(new ConstrainSymmetryItem(this, constraint, refFigureA, refFigureB, refFigureC));
 		this.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_40"));
 	}
 
@@ -484,7 +484,7 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 	/// </summary>
 	private void recordDefinitionSnapshotBeforeChange()
 	{
-		this.recordSessionChange((com.renvonix.utils.ChangeItem)(new SnapshotBeforeChangeItem(this)));
+		this.recordSessionChange(new SnapshotBeforeChangeItem(this));
 	}
 
 
@@ -493,7 +493,7 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 	/// </summary>
 	private void recordDefinitionSnapshotAfterChange()
 	{
-		this.recordSessionChange((com.renvonix.utils.ChangeItem)(new SnapshotApplyItem(this)));
+		this.recordSessionChange(new SnapshotApplyItem(this));
 	}
 }
 } //end of root namespace

@@ -33,7 +33,7 @@ namespace com.renvonix.engineering.server
 			ForwardIterator i = intersections.start();
 			while (!i.atEnd())
 			{
-				primitives.add(((Pair) ((java.util.Enumeration) i).nextElement()).second);
+				primitives.add(((Pair)i.nextElement()).second);
 			}
 			connectAdjacentPrimitives(primitives);
 			getTrimConsort().addTrim((BlockPrimitive) source, intersections, indexes, parameters, indicator, caseNumber);
@@ -48,7 +48,7 @@ namespace com.renvonix.engineering.server
 			BlockDimension dim;
 			while (!e.atEnd())
 			{
-				dim = (BlockDimension) ((java.util.Enumeration) e).nextElement();
+				dim = (BlockDimension)e.nextElement();
 				if (!this.checkDimensionStatus(dim))
 				{
 					return true;
@@ -65,7 +65,7 @@ namespace com.renvonix.engineering.server
 			System.Object item;
 			while (!e.atEnd())
 			{
-				item = ((java.util.Enumeration) e).nextElement();
+				item = e.nextElement();
 				// Only reference points are checked. Other items in the list are ignored.
 				if ((item is IReferencePointUV) && (this.getGeometryStatusType((IReferencePointUV) item) == com.renvonix.dcm.IDCM2Constants.G_OVER_DEFINED))
 				{
@@ -81,12 +81,12 @@ namespace com.renvonix.engineering.server
 				IReferenceFigureUV figure;
 				while (!f.atEnd())
 				{
-					prim = (IBlockPrimitive) ((java.util.Enumeration) f).nextElement();
-					refFigures = ((IPrimitive) prim).getReferenceFigures();
+					prim = (IBlockPrimitive)f.nextElement();
+					refFigures = prim.getReferenceFigures();
 					g = refFigures.start();
 					while (!g.atEnd())
 					{
-						figure = (IReferenceFigureUV) ((java.util.Enumeration) g).nextElement();
+						figure = (IReferenceFigureUV)g.nextElement();
 						if ((figure is IReferencePointUV) && (this.getGeometryStatusType(figure) == com.renvonix.dcm.IDCM2Constants.G_OVER_DEFINED))
 						{
 							return true;
@@ -121,7 +121,7 @@ namespace com.renvonix.engineering.server
 				BlockPrimitive bp;
 				while (!f.atEnd())
 				{
-					bp = (BlockPrimitive) ((java.util.Enumeration) f).nextElement();
+					bp = (BlockPrimitive)f.nextElement();
 					if (bp.getPrimaryReferenceFigure() == null)
 					{
 						// The transaction is opened lazily, on the first primitive that lacks a
@@ -132,7 +132,7 @@ namespace com.renvonix.engineering.server
 							wasModified = true;
 							openChangeTransaction();
 						}
-						buildPrimitiveReferenceFigures((IBlockPrimitive) bp);
+						buildPrimitiveReferenceFigures(bp);
 					}
 				}
 			}
@@ -154,7 +154,7 @@ namespace com.renvonix.engineering.server
 			BlockPrimitive bp;
 			while (!f.atEnd())
 			{
-				bp = (BlockPrimitive) ((java.util.Enumeration) f).nextElement();
+				bp = (BlockPrimitive)f.nextElement();
 				if (bp.getPrimaryReferenceFigure() == null)
 				{
 					if (!wasModified)
@@ -162,7 +162,7 @@ namespace com.renvonix.engineering.server
 						wasModified = true;
 						openChangeTransaction();
 					}
-					buildPrimitiveReferenceFigures((IBlockPrimitive) bp);
+					buildPrimitiveReferenceFigures(bp);
 				}
 			}
 			if (wasModified)
@@ -178,7 +178,7 @@ namespace com.renvonix.engineering.server
 			ForwardIterator e = primitives.start();
 			while (!e.atEnd())
 			{
-				buildPrimitiveReferenceFigures((IBlockPrimitive) (BlockPrimitive) ((java.util.Enumeration) e).nextElement());
+				buildPrimitiveReferenceFigures((BlockPrimitive)e.nextElement());
 			}
 			closeChangeTransaction();
 		}
@@ -198,7 +198,7 @@ namespace com.renvonix.engineering.server
 			System.Object next;
 			while (!primIter.atEnd())
 			{
-				next = ((java.util.Enumeration) primIter).nextElement();
+				next = primIter.nextElement();
 				// Entries that are not BlockPrimitive are skipped. A null start or end simply
 				// contributes no point.
 				if (!(next is BlockPrimitive))
@@ -266,7 +266,7 @@ namespace com.renvonix.engineering.server
 								ConstraintUV c;
 								while (!iter.atEnd())
 								{
-									c = (ConstraintUV) ((java.util.Enumeration) iter).nextElement();
+									c = (ConstraintUV)iter.nextElement();
 									if ((c.getType() == com.renvonix.constraint.IConstraintTypesUV.COINCIDENT) && (c.matches(p1)))
 									{
 										constrain = true;
@@ -293,7 +293,7 @@ namespace com.renvonix.engineering.server
 			ForwardIterator iter = selectedElements.start();
 			while (!iter.atEnd())
 			{
-				System.Object item = ((java.util.Enumeration) iter).nextElement();
+				System.Object item = iter.nextElement();
 				// An item changes only if it is currently in the list that matches the conversion
 				// direction. Anything else is ignored.
 				bool fromDisplayToGuide = (conversionType == BlockPrimitive.CONVERT_TO_GUIDE_PRIMITIVE) && displayPrims.contains(item);
@@ -368,7 +368,7 @@ namespace com.renvonix.engineering.server
 				double compAngle = System.Math.Atan2(cosTheta, sinTheta);
 				AngleUV compRot = AngleUV.fromRadians(compAngle);
 				PointUV compPoint = new PointUV(xt, yt);
-				BlockInstance newBlockInst = new BlockInstance((BlockDefinition) nestedBlockInst.getDefinitionLocal(), compPoint, compScaleX, compScaleY, compRot, (Sequence) nestedBlockInst.getTaggedFieldInstances().MemberwiseClone(), localBlockInst.getHeaderProperties());
+				BlockInstance newBlockInst = new BlockInstance(nestedBlockInst.getDefinitionLocal(), compPoint, compScaleX, compScaleY, compRot, (Sequence) nestedBlockInst.getTaggedFieldInstances().MemberwiseClone(), localBlockInst.getHeaderProperties());
 				this.recordAddBlockInstance(newBlockInst);
 			}
 			// The instance is removed only after its contents have been copied in, all within the
@@ -397,7 +397,7 @@ namespace com.renvonix.engineering.server
 			System.Object item;
 			while (!iter.atEnd())
 			{
-				item = ((java.util.Enumeration) iter).nextElement();
+				item = iter.nextElement();
 				// Items that do not own header properties are skipped. All edits share one
 				// transaction.
 				if (item is IHeaderPropertiesOwner)
@@ -416,7 +416,7 @@ namespace com.renvonix.engineering.server
 		}
 		public virtual void modifyDimensionTextPoint(IBlockDimension blockDimension, PointUV oldTextPoint, PointUV newTextPoint, bool forDrawings)
 		{
-			BlockDimension localBlockDimension = (BlockDimension) orb.narrow((IRemote) blockDimension);
+			BlockDimension localBlockDimension = (BlockDimension) orb.narrow(blockDimension);
 			DimensionUV dim = localBlockDimension.getDimension();
 			recordSessionChange(new BlockDefinitionSession.ChangeDimensionTextPoint(this, dim, newTextPoint, blockDimension, forDrawings, oldTextPoint));
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_5"));

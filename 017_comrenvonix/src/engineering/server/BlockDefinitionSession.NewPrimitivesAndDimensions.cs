@@ -224,7 +224,7 @@ namespace com.renvonix.engineering.server
             
 			if (makeDriving)
 			{
-				constraint = radial ? (com.renvonix.constraint.server.ConstraintCircularUV) recordConstrainRadius(circle, radius) : (com.renvonix.constraint.server.ConstraintCircularUV) recordConstrainDiameter(circle, diam);
+				constraint = radial ? recordConstrainRadius(circle, radius) : recordConstrainDiameter(circle, diam);
 			}
 			
 			BlockDimension dim = recordAddDimension(dimension, parameter, constraint, addedWithSketch);
@@ -427,7 +427,7 @@ namespace com.renvonix.engineering.server
 			// location. Other imported figures are added unconstrained.
 			if (figure is com.renvonix.geometry.NodeUV)
 			{
-                session.recordConstrainNode(primitive, (com.renvonix.geometry.NodeUV)figure, newReferencePointLocal(((com.renvonix.geometry.IPointProducerUV)((com.renvonix.geometry.NodeUV) figure).getNodeHolder()).getPoint()));
+                session.recordConstrainNode(primitive, (com.renvonix.geometry.NodeUV)figure, newReferencePointLocal(((com.renvonix.geometry.NodeUV)figure).getNodeHolder().getPoint()));
 			}
 			
 			if (display)
@@ -463,7 +463,7 @@ namespace com.renvonix.engineering.server
 		
 		virtual public IBlockDimension newCartesianDimension(CartesianDimensionUV dimension, com.renvonix.constraint.IReferenceFigureUV refStartFigure, com.renvonix.constraint.IReferenceFigureUV refEndFigure, com.renvonix.constraint.IReferencePointUV refStartPoint, com.renvonix.constraint.IReferencePointUV refEndPoint, bool makeDriving, bool addedWithSketch)
 		{
-			return newCartesianDimension(dimension, (com.renvonix.parametrics.IDoubleParameter) null, refStartFigure, refEndFigure, refStartPoint, refEndPoint, makeDriving, addedWithSketch);
+			return newCartesianDimension(dimension, null, refStartFigure, refEndFigure, refStartPoint, refEndPoint, makeDriving, addedWithSketch);
 		}
 		
 		virtual public IBlockDimension newCartesianDimension(CartesianDimensionUV dimension, com.renvonix.parametrics.IDoubleParameter parameter, com.renvonix.constraint.IReferenceFigureUV refStartFigure, com.renvonix.constraint.IReferenceFigureUV refEndFigure, com.renvonix.constraint.IReferencePointUV refStartPoint, com.renvonix.constraint.IReferencePointUV refEndPoint, bool makeDriving)
@@ -513,7 +513,7 @@ namespace com.renvonix.engineering.server
 					recordAddDependentAxis((com.renvonix.constraint.server.ReferenceAxisUV) endFigure, dimension.getAxisHolder());
 				}
 			}
-            axis = (com.renvonix.geometry.AxisUV) dimension.getAxis();
+            axis = dimension.getAxis();
 			// Only a non-parallel dimension passes a fixed direction to the distance constraint. A
 			// parallel one passes null so the distance follows the figures.
 			dir = (axis != null && !dimension.isParallel())?axis.direction:null;
@@ -561,12 +561,12 @@ namespace com.renvonix.engineering.server
 			
 			primitive = (BlockPrimitive) orb.narrow(blockPrimitive);
 			referencefigure = primitive.getPrimaryReferenceFigureLocal();
-			start = primitive.getReferencePointLocal(((Primitive) primitive).getFigure().getStart());
-			end = primitive.getReferencePointLocal(((Primitive) primitive).getFigure().getEnd());
+			start = primitive.getReferencePointLocal(primitive.getFigure().getStart());
+			end = primitive.getReferencePointLocal(primitive.getFigure().getEnd());
 			context = definition.getConstraintContext();
 			// The figure must have a start, an end and a midpoint, so closed figures without
 			// endpoints are not expected here.
-			midpoint = context.newReferencePoint(((Primitive) primitive).getFigure().getMidpoint());
+			midpoint = context.newReferencePoint(primitive.getFigure().getMidpoint());
 			figFixed = referencefigure.isFixed();
 			startFixed = start.isFixed();
 			endFixed = end.isFixed();
@@ -679,7 +679,7 @@ namespace com.renvonix.engineering.server
 			while (!pIt.atEnd())
 			{
 				com.renvonix.constraint.server.ReferencePointUV rPoint = (com.renvonix.constraint.server.ReferencePointUV) pIt.get();
-				recordAddDependentPoint(rPoint, ((com.renvonix.geometry.PolyPointUV) polyLine).addTail(rPoint.getPoint()));
+				recordAddDependentPoint(rPoint, polyLine.addTail(rPoint.getPoint()));
 				recordForceGeometryInSolution(rPoint);
 				recordAddReferenceFigure(primitive, rPoint);
 				pIt.advance();
@@ -778,7 +778,7 @@ namespace com.renvonix.engineering.server
 			while (!pIt.atEnd())
 			{
 				com.renvonix.constraint.server.ReferencePointUV rPoint = (com.renvonix.constraint.server.ReferencePointUV) pIt.get();
-				recordAddDependentPoint(rPoint, ((com.renvonix.geometry.PolyPointUV) spline).addTail(rPoint.getPoint()));
+				recordAddDependentPoint(rPoint, spline.addTail(rPoint.getPoint()));
 				recordForceGeometryInSolution(rPoint);
 				recordAddReferenceFigure(primitive, rPoint);
 				pIt.advance();

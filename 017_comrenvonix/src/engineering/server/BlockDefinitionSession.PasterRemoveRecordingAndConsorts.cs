@@ -263,13 +263,13 @@ namespace com.renvonix.engineering.server
         private void recordRemoveBSplineBounds(BlockPrimitive bsplinePrimitive)
         {
             BlockDefinitionSession @this = this;
-            BSplineCurveUV figure = (BSplineCurveUV)((Primitive)bsplinePrimitive).getFigure();
+            BSplineCurveUV figure = (BSplineCurveUV)bsplinePrimitive.getFigure();
             if (figure.isClosed())
             {
                 ReferenceBSplineCurveUV primary = (ReferenceBSplineCurveUV)bsplinePrimitive.getPrimaryReferenceFigureLocal();
                 Sequence secondaries = bsplinePrimitive.getSecondaryReferenceFigures();
-                ReferencePointUV startPoint = (((Container)secondaries).size() > 0 ? (ReferencePointUV)secondaries.at(0) : null);
-                ReferencePointUV endPoint = (((Container)secondaries).size() > 1 ? (ReferencePointUV)secondaries.at(1) : null);
+                ReferencePointUV startPoint = (secondaries.size() > 0 ? (ReferencePointUV)secondaries.at(0) : null);
+                ReferencePointUV endPoint = (secondaries.size() > 1 ? (ReferencePointUV)secondaries.at(1) : null);
                 if (startPoint != null || endPoint != null)
                 {
                     OrderedSet refFigures = new OrderedSet();
@@ -288,7 +288,7 @@ namespace com.renvonix.engineering.server
                     Sequence removedConstraints = @this.getRemovedConstraints(new Array(1, bsplinePrimitive), constraints, refFigures);
                     Sequence removedDimensions = @this.getRemovedDimensions(new Array(1, bsplinePrimitive), removedConstraints);
                     {
-                        ForwardIterator it = ((Container)removedDimensions).start();
+                        ForwardIterator it = removedDimensions.start();
                         while (!it.atEnd())
                         {
                             BlockDimension blockDimension = (BlockDimension)it.get();
@@ -339,7 +339,7 @@ namespace com.renvonix.engineering.server
         /// </summary>
         private void recordRemoveConstraints(Sequence removedConstraints)
         {
-            ForwardIterator it = ((Container)removedConstraints).start();
+            ForwardIterator it = removedConstraints.start();
             while (!it.atEnd())
             {
                 ConstraintUV constraint = (ConstraintUV)it.nextElement();
@@ -451,7 +451,7 @@ namespace com.renvonix.engineering.server
             // constraint cause only one removal.
             HashSet removedConstraints = new HashSet();
             {
-                ForwardIterator csit = ((Container)constraintSymbols).start();
+                ForwardIterator csit = constraintSymbols.start();
                 while (!csit.atEnd())
                 {
                     ConstraintSymbol constraintSymbol = (ConstraintSymbol)csit.nextElement();
@@ -459,7 +459,7 @@ namespace com.renvonix.engineering.server
                     if (constraint != null && removedConstraints.get(constraint) == null)
                     {
                         removedConstraints.add(constraint);
-                        removeConstraint((IConstraintUV)orb.narrow((IRemote)constraintSymbol.getConstraint()));
+                        removeConstraint((IConstraintUV)orb.narrow(constraintSymbol.getConstraint()));
                     }
                     else if (constraint == null)
                     {
@@ -517,7 +517,7 @@ namespace com.renvonix.engineering.server
             if (!mayHaveMultipleRefPointUsers) return;
             mayHaveMultipleRefPointUsers = false;
             {
-                ForwardIterator pit = ((Container)definition.getDisplayPrimitives()).start();
+                ForwardIterator pit = definition.getDisplayPrimitives().start();
                 while (pit.hasMoreElements())
                 {
                     Object primitive = pit.nextElement();
@@ -538,11 +538,11 @@ namespace com.renvonix.engineering.server
         /// </summary>
         private void updateMultipleRefPointUsers(BlockPrimitive primitive)
         {
-            Sequence refFigures = ((Primitive)primitive).getReferenceFigures();
+            Sequence refFigures = primitive.getReferenceFigures();
             ReferenceSetUV refSet = null;
             Array existingRefPointsLocal = new Array();
             {
-                ForwardIterator rfit = ((Container)refFigures).start();
+                ForwardIterator rfit = refFigures.start();
                 while (rfit.hasMoreElements())
                 {
                     Object refFigure = rfit.nextElement();
@@ -558,7 +558,7 @@ namespace com.renvonix.engineering.server
             }
             com.renvonix.geometry.PointUV offset = com.renvonix.geometry.PointUV.ORIGIN_UV;
             {
-                IReferenceFigureUV refFigure = ((Primitive)primitive).getPrimaryReferenceFigure();
+                IReferenceFigureUV refFigure = primitive.getPrimaryReferenceFigure();
                 if (refFigure is IReferencePointUV)
                 {
                     IReferencePointUV refPoint = (IReferencePointUV)refFigure;
@@ -585,7 +585,7 @@ namespace com.renvonix.engineering.server
                             // A matched point is taken off the list, so each existing point can
                             // satisfy only one auxiliary point and whatever remains afterwards is
                             // stale.
-                            if (auxPoint.Equals((object)existingRefPoint.getPoint()))
+                            if (auxPoint.Equals(existingRefPoint.getPoint()))
                             {
                                 existingRefPointsLocal.remove(existingRefPoint);
                                 exists = true;
@@ -613,7 +613,7 @@ namespace com.renvonix.engineering.server
                     refSet.removeIncludedFigure(refPoint);
                 }
             }
-            ((ICachedData)refPointUser).resetCachedData();
+            refPointUser.resetCachedData();
         }
 
         private void updateDOFPropertyAnnotations()
@@ -639,7 +639,7 @@ namespace com.renvonix.engineering.server
             // For each displayed primitive, existing DOF callouts are re-anchored and compared
             // with the primitive's current DOF status; a new callout is added only when none
             // already shows that status.
-            for (ForwardIterator primit = ((Container)displayPrimitives).start(); !primit.atEnd(); )
+            for (ForwardIterator primit = displayPrimitives.start(); !primit.atEnd(); )
             {
                 bool addAnnotation = true;
                 bool foundLowerDofAnnotation = false;
@@ -654,12 +654,12 @@ namespace com.renvonix.engineering.server
                 {
                     annotHolders.add(annotationHolders.nextElement());
                 }
-                for (ForwardIterator annotPit = ((Container)annotHolders).start(); !annotPit.atEnd(); )
+                for (ForwardIterator annotPit = annotHolders.start(); !annotPit.atEnd(); )
                 {
                     IAnnotationHolder annotationHolder = (IAnnotationHolder)annotPit.nextElement();
                     Annotation annotation = annotationHolder.getAnnotation();
-                    IPointProducerXYZ anchorPoint = ((AbstractAnnotation)annotation).getAnchorPoint();
-                    for (ForwardIterator leadersPit = ((Container)annotation.getLeaders()).start(); !leadersPit.atEnd(); )
+                    IPointProducerXYZ anchorPoint = annotation.getAnchorPoint();
+                    for (ForwardIterator leadersPit = annotation.getLeaders().start(); !leadersPit.atEnd(); )
                     {
                         Leader leader = (Leader)leadersPit.nextElement();
                         IPointProducerXYZ toPointProducer = leader.getToPoint();

@@ -31,7 +31,7 @@ namespace com.renvonix.engineering.server
 				{
 					// nextElement both returns the current holder and moves the iterator on, so
 					// the loop needs no separate advance.
-					IPointHolderUV holderUV = (IPointHolderUV)(((java.util.Enumeration)forward).nextElement());
+					IPointHolderUV holderUV = (IPointHolderUV)(forward.nextElement());
 					// Each holder's point becomes a new local reference point, so the primitive
 					// keeps its own points rather than the sketch figure's holders.
 					localPoints.add(session.newReferencePointLocal(holderUV.getPoint()));
@@ -60,7 +60,7 @@ namespace com.renvonix.engineering.server
 				ForwardIterator forward = polyPoints.getPointHolders().start();
 				while (forward.atEnd() == false)
 				{
-					IPointHolderUV holderUV = (IPointHolderUV)(((java.util.Enumeration)forward).nextElement());
+					IPointHolderUV holderUV = (IPointHolderUV)(forward.nextElement());
 					localPoints.add(session.newReferencePointLocal(holderUV.getPoint()));
 				}
 
@@ -223,14 +223,14 @@ namespace com.renvonix.engineering.server
 			public override object implementApply()
 			{
 				m_referencePointUV.addDependentPoint(m_pointHolder);
-				session.getObservationContext().newAddNote((object)m_referencePointUV, session.getObservationNoteParent());
+				session.getObservationContext().newAddNote(m_referencePointUV, session.getObservationNoteParent());
 				return null;
 			}
 
 			public override object implementUnapply()
 			{
 				m_referencePointUV.removeDependentPoint(m_pointHolder);
-				session.getObservationContext().newRemoveNote((object)m_referencePointUV, session.getObservationNoteParent());
+				session.getObservationContext().newRemoveNote(m_referencePointUV, session.getObservationNoteParent());
 				return null;
 			}
 
@@ -259,14 +259,14 @@ namespace com.renvonix.engineering.server
 			public override object implementApply()
 			{
 				m_referenceCircleUV.addDependentValue(m_valueHolder);
-				session.getObservationContext().newAddNote((object)m_referenceCircleUV, session.getObservationNoteParent());
+				session.getObservationContext().newAddNote(m_referenceCircleUV, session.getObservationNoteParent());
 				return null;
 			}
 
 			public override object implementUnapply()
 			{
 				m_referenceCircleUV.removeDependentValue(m_valueHolder);
-				session.getObservationContext().newRemoveNote((object)m_referenceCircleUV, session.getObservationNoteParent());
+				session.getObservationContext().newRemoveNote(m_referenceCircleUV, session.getObservationNoteParent());
 				return null;
 			}
 
@@ -317,7 +317,7 @@ namespace com.renvonix.engineering.server
 					ForwardIterator iterator = m_primitive.getReferenceFigures().start();
 					while (iterator.atEnd() == false)
 					{
-						ReferenceFigureUV referenceFigure = (ReferenceFigureUV) ((java.util.Enumeration)iterator).nextElement();
+						ReferenceFigureUV referenceFigure = (ReferenceFigureUV)iterator.nextElement();
 						referenceFigure.fix();
 					}
 				}
@@ -335,7 +335,7 @@ namespace com.renvonix.engineering.server
 					ForwardIterator iterator = m_primitive.getReferenceFigures().start();
 					while (iterator.atEnd() == false)
 					{
-						ReferenceFigureUV referenceFigure = (ReferenceFigureUV) ((java.util.Enumeration)iterator).nextElement();
+						ReferenceFigureUV referenceFigure = (ReferenceFigureUV)iterator.nextElement();
 						referenceFigure.unfix();
 					}
 				}
@@ -379,7 +379,7 @@ namespace com.renvonix.engineering.server
 					ForwardIterator iterator = m_primitive.getReferenceFigures().start();
 					while (iterator.atEnd() == false)
 					{
-						ReferenceFigureUV referenceFigure = (ReferenceFigureUV) ((java.util.Enumeration)iterator).nextElement();
+						ReferenceFigureUV referenceFigure = (ReferenceFigureUV)iterator.nextElement();
 						referenceFigure.fix();
 					}
 				}

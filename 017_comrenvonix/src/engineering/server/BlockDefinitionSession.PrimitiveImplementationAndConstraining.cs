@@ -378,7 +378,7 @@ namespace com.renvonix.engineering.server
 						centerRefPoint.fix();
 					}
 
-                    helperRefPoint = (ReferencePointUV)newCoincidentPoint((IReferenceFigureUV)pendingRefFigure, (IReferenceFigureUV)null, startPoint, false);
+                    helperRefPoint = (ReferencePointUV)newCoincidentPoint(pendingRefFigure, null, startPoint, false);
 
 					coincidentHelper = constraintContext.newCoincidentConstraint(
 						pendingRefFigure,
@@ -578,7 +578,7 @@ namespace com.renvonix.engineering.server
 					// The partner is whichever of the first two figures is not this curve, so the
 					// order of the pair inside the constraint does not matter.
 					ReferenceBSplineCurveUV refFigBeforeMove = 
-						((consFigs.front()) != (object)(refFigAfterMove) ? 
+						((consFigs.front()) != refFigAfterMove ? 
 							(ReferenceBSplineCurveUV)consFigs.front() : 
 							(ReferenceBSplineCurveUV)consFigs.at(1));
 

@@ -56,7 +56,7 @@ namespace com.renvonix.engineering.server
 			// relying on them.
 			OrderedSet allRefFigures = this.getAllRefFigures(blockDimensionPrimitives);
 			OrderedSet constraints = this.getAllConstraints(allRefFigures);
-			Sequence removedConstraints = this.getRemovedConstraints((Container)blockDimensionPrimitives, constraints, allRefFigures);
+			Sequence removedConstraints = this.getRemovedConstraints(blockDimensionPrimitives, constraints, allRefFigures);
 			return this.getRemovedDimensions(blockDimensionPrimitives, removedConstraints);
 		}
 
@@ -229,7 +229,7 @@ namespace com.renvonix.engineering.server
 		public virtual bool hasEqualSizeConstraint(IBlockPrimitive blockPrimitive)
 		{
 			// Type 13 on any external constraint is enough; the first match ends the search.
-			Sequence externalConstraints = this.findExternalConstraints((IPrimitive)blockPrimitive);
+			Sequence externalConstraints = this.findExternalConstraints(blockPrimitive);
 			bool seen = false;
 			{
 				ForwardIterator iter = externalConstraints.start();
@@ -248,7 +248,7 @@ namespace com.renvonix.engineering.server
 
 		public virtual bool hasMidPointConstraint(IBlockPrimitive blockPrimitive)
 		{
-			Sequence externalConstraints = this.findExternalConstraints((IPrimitive)blockPrimitive);
+			Sequence externalConstraints = this.findExternalConstraints(blockPrimitive);
 			bool our = false;
 			bool their = false;
 			{
@@ -272,17 +272,17 @@ namespace com.renvonix.engineering.server
 
 		public virtual IReferenceAxisUV newReferenceAxis(PointUV start, PointUV end)
 		{
-			return (IReferenceAxisUV)this.newReferenceAxisLocal(start, end);
+			return this.newReferenceAxisLocal(start, end);
 		}
 
 		public virtual IReferenceAxisUV newReferenceAxis(AxisUV axis)
 		{
-			return (IReferenceAxisUV)this.newReferenceAxisLocal(axis);
+			return this.newReferenceAxisLocal(axis);
 		}
 
 		public virtual IReferencePointUV newReferencePoint(PointUV point)
 		{
-			return (IReferencePointUV)this.newReferencePointLocal(point);
+			return this.newReferencePointLocal(point);
 		}
 
 		public virtual ISerializedWorkspace newSerializedWorkspace()
@@ -389,8 +389,8 @@ namespace com.renvonix.engineering.server
 		public virtual void addChamfer(IBlockPrimitive primitive1, IBlockPrimitive primitive2, Sequence intersections, PointUV indicator1, PointUV indicator2, double distance, EntityHeaderProperties headerProperties)
 		{
 			this.setHeaderProperties(headerProperties);
-			BlockPrimitive primitive1_2 = (BlockPrimitive)orb.narrow((com.renvonix.net.IRemote)primitive1);
-			BlockPrimitive primitive2_2 = (BlockPrimitive)orb.narrow((com.renvonix.net.IRemote)primitive2);
+			BlockPrimitive primitive1_2 = (BlockPrimitive)orb.narrow(primitive1);
+			BlockPrimitive primitive2_2 = (BlockPrimitive)orb.narrow(primitive2);
 			openChangeTransaction();
 			// A missing indicator falls back to the primitive's centroid, which picks the side of
 			// the chamfer to keep.
@@ -413,7 +413,7 @@ namespace com.renvonix.engineering.server
 			this.setHeaderProperties(headerProperties);
 			openChangeTransaction();
 			BlockPatternPrimitive primitive = new BlockPatternPrimitive(pattern, parameters, this.getHeaderProperties());
-			this.recordMulipleRefPointUser(((IPointProducerUV)pattern.getPatternPointHolder()).getPoint(), primitive, existingRefFigures);
+			this.recordMulipleRefPointUser(pattern.getPatternPointHolder().getPoint(), primitive, existingRefFigures);
 			pattern.setOwner(primitive);
 			primitive.setDefinition(definition);
 			if (primitiveID == null)
@@ -484,7 +484,7 @@ namespace com.renvonix.engineering.server
 				// Rotation about centerPoint rather than the origin: translate the center to the
 				// origin, rotate, then translate back. These are the last two (offset) terms.
 				TransformUV transform = new TransformUV(cosAngle, sinAngle, -sinAngle, cosAngle, -cosAngle * centerPoint.u + sinAngle * centerPoint.v + centerPoint.u, -sinAngle * centerPoint.u - cosAngle * centerPoint.v + centerPoint.v);
-				Sequence group = processor.copyPrimitives((Container)primitives, false, false, false);
+				Sequence group = processor.copyPrimitives(primitives, false, false, false);
 				recordGroupTransform(group, transform, 0);
 			}
 			this.evaluateMinimumDefinition();
@@ -495,7 +495,7 @@ namespace com.renvonix.engineering.server
 
 		public virtual void addDecoratorPrimitive(IDecoratorPrimitive decorator)
 		{
-			DecoratorPrimitive newDecorator = (DecoratorPrimitive)Orb.getSingleton().narrow((com.renvonix.net.IRemote)decorator);
+			DecoratorPrimitive newDecorator = (DecoratorPrimitive)Orb.getSingleton().narrow(decorator);
 			recordAddDecoratorPrimitive(newDecorator);
 		}
 
@@ -504,7 +504,7 @@ namespace com.renvonix.engineering.server
 			openChangeTransaction();
 			// The target is joined to its neighbours first, so the extension moves connected ends
 			// together.
-			connectAdjacentPrimitives(new com.fenvovio.jgl.Array(1, (object)target));
+			connectAdjacentPrimitives(new com.fenvovio.jgl.Array(1, target));
 			getExtensionConsort().addExtension((BlockPrimitive)source, (BlockPrimitive)target, intersection, indicator);
 			closeChangeTransaction();
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_17"));
@@ -586,7 +586,7 @@ namespace com.renvonix.engineering.server
 					if (!(ii == 0 && jj == 0))
 					{
 						TransformUV transform = TransformUV.newTranslation(firstDirVector.u * ii + secondDirVector.u * jj, firstDirVector.v * ii + secondDirVector.v * jj);
-						Sequence group = processor.copyPrimitives((Container)primitives, true, false, false);
+						Sequence group = processor.copyPrimitives(primitives, true, false, false);
 						recordGroupTransform(group, transform, 1);
 					}
 				}
@@ -625,17 +625,17 @@ namespace com.renvonix.engineering.server
 		public virtual IBlockPrimitive addNextFillet(IBlockPrimitive primitive1, IBlockPrimitive primitive2, Sequence intersections, PointUV indicator1, PointUV indicator2, IReferenceCircleUV previousCircle, EntityHeaderProperties headerProperties)
 		{
 			setHeaderProperties(headerProperties);
-			BlockPrimitive primitive1_2 = (BlockPrimitive)orb.narrow((com.renvonix.net.IRemote)primitive1);
-			BlockPrimitive primitive2_2 = (BlockPrimitive)orb.narrow((com.renvonix.net.IRemote)primitive2);
-			previousCircle = (IReferenceCircleUV)orb.narrow((com.renvonix.net.IRemote)previousCircle);
+			BlockPrimitive primitive1_2 = (BlockPrimitive)orb.narrow(primitive1);
+			BlockPrimitive primitive2_2 = (BlockPrimitive)orb.narrow(primitive2);
+			previousCircle = (IReferenceCircleUV)orb.narrow(previousCircle);
 			openChangeTransaction();
 			// The new fillet takes the previous circle's current radius. Relation 512 below then
 			// keeps the two circles tied rather than holding a separate radius value.
 			IBlockPrimitive newFillet = getFilletConsort().addFillet(primitive1_2, primitive2_2, intersections, indicator1, indicator2, previousCircle.getRadius());
 			IReferenceCircleUV refFigure = (IReferenceCircleUV)newFillet.getPrimaryReferenceFigure();
 			com.fenvovio.jgl.Array equalPair = new com.fenvovio.jgl.Array();
-			equalPair.add((IReferenceCircleUV)orb.narrow((com.renvonix.net.IRemote)refFigure));
-			equalPair.add((IReferenceCircleUV)orb.narrow((com.renvonix.net.IRemote)previousCircle));
+			equalPair.add((IReferenceCircleUV)orb.narrow(refFigure));
+			equalPair.add((IReferenceCircleUV)orb.narrow(previousCircle));
 			this.addBlockRelations(512, equalPair, false);
 			closeChangeTransaction();
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_18"));
@@ -674,7 +674,7 @@ namespace com.renvonix.engineering.server
 			if (refPoint0.getPoint().u != refPoint1.getPoint().u && refPoint0.getPoint().v != refPoint1.getPoint().v)
 			{
 				setHeaderProperties(headerProperties);
-				ret = recordConstrainRectangleFigure((ReferencePointUV)orb.narrow((com.renvonix.net.IRemote)refPoint0), (ReferencePointUV)orb.narrow((com.renvonix.net.IRemote)refPoint1), display, @fixed);
+				ret = recordConstrainRectangleFigure((ReferencePointUV)orb.narrow(refPoint0), (ReferencePointUV)orb.narrow(refPoint1), display, @fixed);
 			}
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_22"));
 			return ret;

@@ -263,7 +263,7 @@ namespace com.renvonix.engineering.server
                 }
                 else
                 {
-                    offsetPoint = (ReferencePointUV)this.newReferencePointLocal(offset.add(locationPoint));
+                    offsetPoint = this.newReferencePointLocal(offset.add(locationPoint));
                 }
                 refFigures.add(offsetPoint);
                 this.recordAddReferenceFigure(primitive, offsetPoint);
@@ -292,7 +292,7 @@ namespace com.renvonix.engineering.server
             // dimension that no longer exists.
             if (dim is IConstraintUV)
             {
-                ConstraintUV constraint = (ConstraintUV)this.orb.narrow((IRemote)(IConstraintUV)dim);
+                ConstraintUV constraint = (ConstraintUV)this.orb.narrow((IConstraintUV)dim);
                 this.recordRemoveConstraint(constraint);
             }
             this.recordSessionChange(new BlockDefinitionSession.RemoveBlockDimensionItem(this, dimension));
@@ -393,7 +393,7 @@ namespace com.renvonix.engineering.server
             Object driver = blockDimension.getDimension().getDriver();
             // A driver that is not a constraint counts as status 0, so plain dimensions always
             // pass the check.
-            int constStatus = (!(driver is IConstraintUV)) ? 0 : ((IConstraint)(IConstraintUV)driver).getStatus();
+            int constStatus = (!(driver is IConstraintUV)) ? 0 : ((IConstraintUV)driver).getStatus();
             switch (constStatus)
             {
                 // Statuses 0 and 11 are the only ones accepted; every other constraint status

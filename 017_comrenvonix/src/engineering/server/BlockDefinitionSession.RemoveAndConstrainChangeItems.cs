@@ -271,11 +271,11 @@ namespace com.renvonix.engineering.server
 			/// </summary>
 			private Object executePoints(com.renvonix.geometry.PolyPointUV polyPoints)
 			{
-				ForwardIterator forwardIteratorTemp = ((Container) polyPoints.getPointHolders()).start();
-				while (!((InputIterator) forwardIteratorTemp).atEnd())
+				ForwardIterator forwardIteratorTemp = polyPoints.getPointHolders().start();
+				while (!forwardIteratorTemp.atEnd())
 				{
-					IPointHolderUV pointHolderUVTemp = (IPointHolderUV) ((java.util.Enumeration) forwardIteratorTemp).nextElement();
-					this.session.recordAddReferenceFigure(this.primitive, this.session.newReferencePointLocal(((IPointProducerUV) pointHolderUVTemp).getPoint()));
+					IPointHolderUV pointHolderUVTemp = (IPointHolderUV)forwardIteratorTemp.nextElement();
+					this.session.recordAddReferenceFigure(this.primitive, this.session.newReferencePointLocal(pointHolderUVTemp.getPoint()));
 				}
 				return null;
 			}
@@ -342,7 +342,7 @@ namespace com.renvonix.engineering.server
 				if (dimensionAnnotationTemp != null)
 				{
 					dimensionAnnotationTemp.setUnitOptions(sessionTemp.getUnitOptions());
-					((Annotation) dimensionAnnotationTemp).setDefaultAnnotationOptions(sessionTemp.getAnnotationOptions());
+                    dimensionAnnotationTemp.setDefaultAnnotationOptions(sessionTemp.getAnnotationOptions());
 					dimensionAnnotationTemp.setDimensionStyle(sessionTemp.getDefaultDimensionStyle());
 					this.dimension.getDimension().setDimensionStyle(sessionTemp.getDefaultDimensionStyle());
 				}

@@ -40,14 +40,14 @@ namespace com.renvonix.engineering.server
 		{
 			com.fenvovio.jgl.Array oldTaggedFieldDefinition = new com.fenvovio.jgl.Array();
 			// Remove old definition.
-			oldTaggedFieldDefinition.add((TaggedFieldDefinition) orb.narrow((com.renvonix.net.IRemote) taggedDefinition));
+			oldTaggedFieldDefinition.add((TaggedFieldDefinition) orb.narrow(taggedDefinition));
 			// Remove/add the tagged field definition.
 			openChangeTransaction();
 			removeTaggedFieldDefinitions(oldTaggedFieldDefinition);
 			// The new field keeps the header properties of the one it replaces. This call opens
 			// and closes its own nested transaction and also posts its own "new" message, inside
 			// the outer transaction.
-			newTaggedFieldDefinition(isPreset, defaultValue, positionPoint, prompt, tag, designTag, designTagType, textBundle, rotationAngle, ((IHeaderPropertiesOwner) taggedDefinition).getHeaderProperties());
+			newTaggedFieldDefinition(isPreset, defaultValue, positionPoint, prompt, tag, designTag, designTagType, textBundle, rotationAngle, taggedDefinition.getHeaderProperties());
 			closeChangeTransaction();
 			getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__MODIFY_11"));
 		}
@@ -123,7 +123,7 @@ namespace com.renvonix.engineering.server
 		public virtual void  removeConstraint(com.renvonix.constraint.IConstraintUV constraint)
 		{
 			{
-				com.renvonix.constraint.server.ConstraintUV constraintUV = (com.renvonix.constraint.server.ConstraintUV) orb.narrow((com.renvonix.net.IRemote) constraint);
+				com.renvonix.constraint.server.ConstraintUV constraintUV = (com.renvonix.constraint.server.ConstraintUV) orb.narrow(constraint);
 				recordRemoveConstraint(constraintUV);
 			}
 		}
@@ -320,7 +320,7 @@ namespace com.renvonix.engineering.server
 				}
 				com.renvonix.constraint.server.ReferenceAxisUV referenceAxix = definition.getSystemHorizontalReferenceAxis();
 				com.renvonix.constraint.server.ReferenceAxisUV referenceAxiy = definition.getSystemVerticalReferenceAxis();
-				com.renvonix.constraint.server.ReferencePointUV origin = (com.renvonix.constraint.server.ReferencePointUV) orb.narrow((com.renvonix.net.IRemote) definition.getSnapReferencePoint());
+				com.renvonix.constraint.server.ReferencePointUV origin = (com.renvonix.constraint.server.ReferencePointUV) orb.narrow(definition.getSnapReferencePoint());
 				// Then unset all the datum ranks for each datum that is
 				// NOT the humble origin point nor the humble X or Y reference axii
 				com.fenvovio.jgl.ForwardIterator iter2 = refFigs.start();
@@ -404,7 +404,7 @@ namespace com.renvonix.engineering.server
 		public virtual void  setPrimitiveSource(IBlockPrimitive primitive, System.Object source, bool rememberAssociation, bool isHelper)
 		{
 			{
-				BlockPrimitive blockPrimitive = (BlockPrimitive) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) primitive);
+				BlockPrimitive blockPrimitive = (BlockPrimitive) com.renvonix.net.Orb.getSingleton().narrow(primitive);
 				System.Object sourceNarrowed = source;
 				
 				// A source that is not remote is stored as given.
@@ -427,7 +427,7 @@ namespace com.renvonix.engineering.server
 				// Only the point is set here. That marks the reference point dirty, so the next
 				// evaluation uses it even if the session is committed before the primitive
 				// updates.
-				com.renvonix.constraint.server.ReferencePointUV referencePoint = (com.renvonix.constraint.server.ReferencePointUV) orb.narrow((com.renvonix.net.IRemote) refPoint);
+				com.renvonix.constraint.server.ReferencePointUV referencePoint = (com.renvonix.constraint.server.ReferencePointUV) orb.narrow(refPoint);
 				
 				// Remember the point on the definition by directly setting the point, which
 				// will trigger 'dirty' flag on the ref point for the next evaluation.
@@ -441,9 +441,9 @@ namespace com.renvonix.engineering.server
 		}
 		public virtual bool switchBlockReferenceFigure(IBlockPrimitive primitive, com.renvonix.constraint.IReferenceFigureUV oldFigure, com.renvonix.constraint.IReferenceFigureUV newFigure)
 		{
-			com.renvonix.constraint.server.ReferenceFigureUV refFigOld = (com.renvonix.constraint.server.ReferenceFigureUV) orb.narrow((com.renvonix.net.IRemote) oldFigure);
-			com.renvonix.constraint.server.ReferenceFigureUV refFigNew = (com.renvonix.constraint.server.ReferenceFigureUV) orb.narrow((com.renvonix.net.IRemote) newFigure);
-			BlockPrimitive blockPrimitive = (BlockPrimitive) orb.narrow((com.renvonix.net.IRemote) primitive);
+			com.renvonix.constraint.server.ReferenceFigureUV refFigOld = (com.renvonix.constraint.server.ReferenceFigureUV) orb.narrow(oldFigure);
+			com.renvonix.constraint.server.ReferenceFigureUV refFigNew = (com.renvonix.constraint.server.ReferenceFigureUV) orb.narrow(newFigure);
+			BlockPrimitive blockPrimitive = (BlockPrimitive) orb.narrow(primitive);
 			
 			bool existsPrimitive = false;
 			bool existsOldRefFigure = false;
@@ -455,7 +455,7 @@ namespace com.renvonix.engineering.server
 			{
 				// This compares references, not values: a primitive only counts if it is the very
 				// object held by the definition.
-				if ((object) ((BlockPrimitive) itor.@get()) == blockPrimitive)
+				if ((BlockPrimitive)itor.@get() == blockPrimitive)
 				{
 					existsPrimitive = true;
 				}
@@ -469,7 +469,7 @@ namespace com.renvonix.engineering.server
 			itor = blockPrimitive.getReferenceFigures().start();
 			while (!itor.atEnd())
 			{
-				if ((object) ((com.renvonix.constraint.IReferenceFigureUV) itor.@get()) == refFigOld)
+				if ((com.renvonix.constraint.IReferenceFigureUV)itor.@get() == refFigOld)
 				{
 					existsOldRefFigure = true;
 				}
@@ -520,7 +520,7 @@ namespace com.renvonix.engineering.server
 			//  a subsequent start()).
 			
 			com.renvonix.utils.ErrorHandling.assert(pendingRefFigure == null, "Too many calls...");
-			com.renvonix.constraint.server.ReferenceFigureUV refFig = (com.renvonix.constraint.server.ReferenceFigureUV) orb.narrow((com.renvonix.net.IRemote) refFigure);
+			com.renvonix.constraint.server.ReferenceFigureUV refFig = (com.renvonix.constraint.server.ReferenceFigureUV) orb.narrow(refFigure);
 			// Always start and stop transform in transaction/openSession transaction.
 			openChangeTransaction();
 			recordDefinitionSnapshotBeforeChange();
@@ -652,7 +652,7 @@ namespace com.renvonix.engineering.server
 		}
 		public virtual void  unfixReferenceFigure(com.renvonix.constraint.IReferenceFigureUV refFigure)
 		{
-			com.renvonix.constraint.server.ReferenceFigureUV refFig = (com.renvonix.constraint.server.ReferenceFigureUV) orb.narrow((com.renvonix.net.IRemote) refFigure);
+			com.renvonix.constraint.server.ReferenceFigureUV refFig = (com.renvonix.constraint.server.ReferenceFigureUV) orb.narrow(refFigure);
 			
 			// This only really should happen if the SKETCH OPERATION is "transform"...
 			if (refFig.isFixed())

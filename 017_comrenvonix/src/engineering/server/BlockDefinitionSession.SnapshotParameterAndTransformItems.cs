@@ -24,7 +24,7 @@ public abstract partial class BlockDefinitionSession : ReplicatingSession, IBloc
          session.restoreDefinitionSnapshot( snapshot );
          // The restored snapshot can drop selected entities, so the selection is cleared instead
          // of left pointing at them.
-         session.getObservationContext().newSelectNote( (Object)null );
+         session.getObservationContext().newSelectNote(null);
        }
        return null;
       }
@@ -51,7 +51,7 @@ public abstract partial class BlockDefinitionSession : ReplicatingSession, IBloc
       }
       else 
       { session.restoreDefinitionSnapshot( snapshot );
-        session.getObservationContext().newSelectNote( (Object)null );
+        session.getObservationContext().newSelectNote(null);
       }
       return null;
     }

@@ -21,10 +21,10 @@ namespace com.renvonix.engineering.server
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override object implementApply()
 			{
-				com.fenvovio.jgl.ForwardIterator _enum = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) annotation_holders).start();
-				while (!((com.fenvovio.jgl.InputIterator) _enum).atEnd())
+				com.fenvovio.jgl.ForwardIterator _enum = annotation_holders.start();
+				while (!_enum.atEnd())
 				{
-					IAnnotationHolder holder = (IAnnotationHolder) ((java.util.Enumeration) _enum).nextElement();
+					IAnnotationHolder holder = (IAnnotationHolder)_enum.nextElement();
 					holder.getAnnotation().applyTransform(annotation_transform, invert_sketch);
 				}
 				jgl_observable_block_instances.getObservationContext().newModifyNote(null, jgl_observable_block_instances.getObservationNoteParent(), com.renvonix.engineering.IEngineeringSession.TRANSFORM);
@@ -37,10 +37,10 @@ namespace com.renvonix.engineering.server
 				// Undo applies the inverse transform, in the same iteration order and with the
 				// same invert_sketch flag as apply.
 				com.renvonix.geometry.TransformUV inverse_transform = annotation_transform.invert();
-				com.fenvovio.jgl.ForwardIterator _enum = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) annotation_holders).start();
-				while (!((com.fenvovio.jgl.InputIterator) _enum).atEnd())
+				com.fenvovio.jgl.ForwardIterator _enum = annotation_holders.start();
+				while (!_enum.atEnd())
 				{
-					IAnnotationHolder holder = (IAnnotationHolder) ((java.util.Enumeration) _enum).nextElement();
+					IAnnotationHolder holder = (IAnnotationHolder)_enum.nextElement();
 					holder.getAnnotation().applyTransform(inverse_transform, invert_sketch);
 				}
 				jgl_observable_block_instances.getObservationContext().newModifyNote(null, jgl_observable_block_instances.getObservationNoteParent(), com.renvonix.engineering.IEngineeringSession.TRANSFORM);
@@ -76,10 +76,10 @@ namespace com.renvonix.engineering.server
 			{
 				// Moves each tagged field by tag_transform. Unlike GroupTransformItem, there is no constraint
 				// check before the move.
-				com.fenvovio.jgl.ForwardIterator _enum = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) tagged_fields).start();
-				while (!((com.fenvovio.jgl.InputIterator) _enum).atEnd())
+				com.fenvovio.jgl.ForwardIterator _enum = tagged_fields.start();
+				while (!_enum.atEnd())
 				{
-					TaggedFieldDefinition tag = (TaggedFieldDefinition) ((java.util.Enumeration) _enum).nextElement();
+					TaggedFieldDefinition tag = (TaggedFieldDefinition)_enum.nextElement();
 					tag.applyTansform(tag_transform);
 				}
 				jgl_observable_block_instances.getObservationContext().newModifyNote(null, jgl_observable_block_instances.getObservationNoteParent(), com.renvonix.engineering.IEngineeringSession.TRANSFORM);
@@ -90,10 +90,10 @@ namespace com.renvonix.engineering.server
 			public override object implementUnapply()
 			{
 				com.renvonix.geometry.TransformUV inverse_transform = tag_transform.invert();
-				com.fenvovio.jgl.ForwardIterator _enum = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) tagged_fields).start();
-				while (!((com.fenvovio.jgl.InputIterator) _enum).atEnd())
+				com.fenvovio.jgl.ForwardIterator _enum = tagged_fields.start();
+				while (!_enum.atEnd())
 				{
-					TaggedFieldDefinition tag = (TaggedFieldDefinition) ((java.util.Enumeration) _enum).nextElement();
+					TaggedFieldDefinition tag = (TaggedFieldDefinition)_enum.nextElement();
 					tag.applyTansform(inverse_transform);
 				}
 				jgl_observable_block_instances.getObservationContext().newModifyNote(null, jgl_observable_block_instances.getObservationNoteParent(), com.renvonix.engineering.IEngineeringSession.TRANSFORM);
@@ -142,25 +142,25 @@ namespace com.renvonix.engineering.server
 					// Sorts group_items into tagged fields, annotation holders and block
 					// instances, and collects the free geometry and reference sets that the
 					// constraint solver has to drag.
-					temp_class.preProcessGroupTransform((com.fenvovio.jgl.Sequence) group_items, (com.fenvovio.jgl.Sequence) dongle_geometries, (com.fenvovio.jgl.Sequence) dongle_ref_sets);
+					temp_class.preProcessGroupTransform(group_items, dongle_geometries, dongle_ref_sets);
 					com.renvonix.constraint.server.ConstraintContextUV cc = jgl_observable_block_instances.definition.getConstraintContext();
 					// This extra reference set holds the loose geometry collected above. It is
 					// added to dongle_ref_sets so it is evaluated together with the pattern and
 					// text reference sets.
 					com.renvonix.constraint.server.ReferenceSetUV test_ref_set = cc.newReferenceSet();
-					((com.fenvovio.jgl.Container) dongle_ref_sets).add(test_ref_set);
+                    dongle_ref_sets.add(test_ref_set);
 					bool constraints_satisfied = true;
 					test_ref_set.includeFigures(dongle_geometries);
 					// Resets the solver before any drag is evaluated, so the single
 					// undoEvaluation(1) below only rolls back the evaluation made here.
 					cc.reset();
-					com.fenvovio.jgl.ForwardIterator _enum = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) dongle_ref_sets).start();
-					while (!((com.fenvovio.jgl.InputIterator) _enum).atEnd())
+					com.fenvovio.jgl.ForwardIterator _enum = dongle_ref_sets.start();
+					while (!_enum.atEnd())
 					{
-						com.renvonix.constraint.server.ReferenceSetUV test_set = (com.renvonix.constraint.server.ReferenceSetUV) ((java.util.Enumeration) _enum).nextElement();
+						com.renvonix.constraint.server.ReferenceSetUV test_set = (com.renvonix.constraint.server.ReferenceSetUV)_enum.nextElement();
 						// Skips empty reference sets. If every set is empty, constraints_satisfied
 						// keeps its starting value of true and the transform goes ahead.
-						if (!((com.fenvovio.jgl.Container) test_set.getIncludedFigures()).isEmpty())
+						if (!test_set.getIncludedFigures().isEmpty())
 						{
 							// The &= keeps evaluating the remaining sets after one fails, and the
 							// whole step counts as failed if any set fails.
@@ -168,13 +168,13 @@ namespace com.renvonix.engineering.server
 						}
 					}
 					bool dongle_status = true;
-					_enum = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) dongle_ref_sets).start();
-					while (!((com.fenvovio.jgl.InputIterator) _enum).atEnd())
+					_enum = dongle_ref_sets.start();
+					while (!_enum.atEnd())
 					{
-						com.renvonix.constraint.server.ReferenceSetUV ref_set = (com.renvonix.constraint.server.ReferenceSetUV) ((java.util.Enumeration) _enum).nextElement();
+						com.renvonix.constraint.server.ReferenceSetUV ref_set = (com.renvonix.constraint.server.ReferenceSetUV)_enum.nextElement();
 						// A non-empty set whose geometry status type is 0 rejects the whole group
 						// transform, even when the drag evaluation passed.
-						if (!((com.fenvovio.jgl.Container) ref_set.getIncludedFigures()).isEmpty() && (jgl_observable_block_instances.getGeometryStatusType(ref_set) == 0))
+						if (!ref_set.getIncludedFigures().isEmpty() && (jgl_observable_block_instances.getGeometryStatusType(ref_set) == 0))
 						{
 							dongle_status = false;
 							break;
@@ -250,7 +250,7 @@ namespace com.renvonix.engineering.server
 				com.fenvovio.jgl.ForwardIterator _enum = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) primitives).start();
 				while (!((com.fenvovio.jgl.InputIterator) _enum).atEnd())
 				{
-					System.Object item = (System.Object) ((java.util.Enumeration) _enum).nextElement();
+					System.Object item = _enum.nextElement();
 					if (item is BlockPrimitive)
 					{
 						BlockPrimitive prim = (BlockPrimitive) item;
@@ -261,20 +261,20 @@ namespace com.renvonix.engineering.server
 							com.renvonix.constraint.server.ReferenceSetUV drag_set = jgl_observable_block_instances.getReferenceSet(prim);
 							if (!drag_set.isFixed() && !referenceSets.contains(drag_set))
 							{
-								((com.fenvovio.jgl.Container) referenceSets).add(drag_set);
+                                referenceSets.add(drag_set);
 							}
 						}
 						else
 						{
-							com.fenvovio.jgl.ForwardIterator _enum1 = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) prim.getReferenceFigures()).start();
-							while (!((com.fenvovio.jgl.InputIterator) _enum1).atEnd())
+							com.fenvovio.jgl.ForwardIterator _enum1 = prim.getReferenceFigures().start();
+							while (!_enum1.atEnd())
 							{
-								System.Object geometry = (System.Object) ((java.util.Enumeration) _enum1).nextElement();
+								System.Object geometry = _enum1.nextElement();
 								// Reference axes, fixed figures and figures already collected are
 								// skipped, so each free figure is dragged only once.
 								if (!(geometry is com.renvonix.constraint.IReferenceAxisUV) && !geometries.contains(geometry) && !((com.renvonix.constraint.IReferenceFigureUV) geometry).isFixed())
 								{
-									((com.fenvovio.jgl.Container) geometries).add(geometry);
+                                    geometries.add(geometry);
 								}
 							}
 						}
@@ -296,23 +296,23 @@ namespace com.renvonix.engineering.server
 						com.renvonix.constraint.server.ReferenceFigureUV geometry = (com.renvonix.constraint.server.ReferenceFigureUV) item;
 						if (!geometry.isFixed() && !geometries.contains(geometry))
 						{
-							((com.fenvovio.jgl.Container) geometries).add(geometry);
+                            geometries.add(geometry);
 							// If a free figure belongs to a pattern or text primitive, the figure
 							// is dragged through that primitive's reference set instead of on its
 							// own. The primitive's set is added even when it is fixed, and it is
 							// added only once.
 							com.fenvovio.jgl.Sequence dragable_prims = jgl_observable_block_instances.findPrimitivesRelatedTo(geometry);
-							com.fenvovio.jgl.ForwardIterator _enum1 = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) dragable_prims).start();
-							while (!((com.fenvovio.jgl.InputIterator) _enum1).atEnd())
+							com.fenvovio.jgl.ForwardIterator _enum1 = dragable_prims.start();
+							while (!_enum1.atEnd())
 							{
-								BlockPrimitive dragable_prim = (BlockPrimitive) ((java.util.Enumeration) _enum1).nextElement();
+								BlockPrimitive dragable_prim = (BlockPrimitive)_enum1.nextElement();
 								if (dragable_prim is BlockPatternPrimitive || dragable_prim is TextPrimitive)
 								{
 									geometries.remove(geometry);
 									com.renvonix.constraint.server.ReferenceSetUV prim_set = jgl_observable_block_instances.getReferenceSet(dragable_prim);
 									if (!referenceSets.contains(prim_set))
 									{
-										((com.fenvovio.jgl.Container) referenceSets).add(prim_set);
+                                        referenceSets.add(prim_set);
 									}
 								}
 							}
@@ -326,7 +326,7 @@ namespace com.renvonix.engineering.server
 				com.fenvovio.jgl.ForwardIterator _enum = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) this.taggedFieldDefinitions).start();
 				while (!((com.fenvovio.jgl.InputIterator) _enum).atEnd())
 				{
-					TaggedFieldDefinition tag = (TaggedFieldDefinition) ((java.util.Enumeration) _enum).nextElement();
+					TaggedFieldDefinition tag = (TaggedFieldDefinition)_enum.nextElement();
 					tag.applyTansform(transform);
 				}
 			}
@@ -336,7 +336,7 @@ namespace com.renvonix.engineering.server
 				com.fenvovio.jgl.ForwardIterator _enum = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) this.annotationHolders).start();
 				while (!((com.fenvovio.jgl.InputIterator) _enum).atEnd())
 				{
-					IAnnotationHolder holder = (IAnnotationHolder) ((java.util.Enumeration) _enum).nextElement();
+					IAnnotationHolder holder = (IAnnotationHolder)_enum.nextElement();
 					// Passes invert_sketch through to each annotation's transform, the same way
 					// the GroupAnnotationTransformItem step does.
 					holder.getAnnotation().applyTransform(transform, invert_sketch);
@@ -348,7 +348,7 @@ namespace com.renvonix.engineering.server
 				com.fenvovio.jgl.ForwardIterator _enum = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) this.blockInstances).start();
 				while (!((com.fenvovio.jgl.InputIterator) _enum).atEnd())
 				{
-					BlockInstance blk_inst = (BlockInstance) ((java.util.Enumeration) _enum).nextElement();
+					BlockInstance blk_inst = (BlockInstance)_enum.nextElement();
 					blk_inst.applyTansform(transform);
 				}
 			}

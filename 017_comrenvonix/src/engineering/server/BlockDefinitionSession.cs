@@ -63,7 +63,7 @@ namespace com.renvonix.engineering.server {
 		public BlockDefinitionSession(IEngineeringSessionServerOnly parameterSession, BlockDefinition definition) : this(parameterSession.getSessionBroker(), parameterSession, definition) {
 		}
 
-		private BlockDefinitionSession(IEngineeringSessionBroker broker, IEngineeringSessionServerOnly parameterSession, BlockDefinition definition) : base((com.renvonix.net.collaboration.ICollaborationSessionAgent) broker, 0) {
+		private BlockDefinitionSession(IEngineeringSessionBroker broker, IEngineeringSessionServerOnly parameterSession, BlockDefinition definition) : base(broker, 0) {
 			this.blockObservable = new BlockDefinitionSession.BlockObservable(this);
 			this.parentObserver = new EngineeringBridgeObserver(this.blockObservable);
 			this.orb = Orb.getSingleton();
@@ -372,7 +372,7 @@ namespace com.renvonix.engineering.server {
 			ConstraintContextUV constraintContext = definition.getConstraintContext();
 			// The radius constraint is built from the circle's current radius, so the check asks
 			// only whether a radius constraint may be added, not a particular value.
-			ConstraintCircularUV circle = constraintContext.newRadiusConstraint(((CircularFigureUV) refCircle.getCircle()).getRadius());
+			ConstraintCircularUV circle = constraintContext.newRadiusConstraint(refCircle.getCircle().getRadius());
 			int integer;
 			if (circle.check(refCircle) != 0) {
 				integer = 0;
@@ -418,7 +418,7 @@ namespace com.renvonix.engineering.server {
 			com.fenvovio.jgl.ForwardIterator primitive = primitives.start();
 			while (primitive.hasMoreElements()) {
 				BlockPrimitive prim = (BlockPrimitive) primitive.nextElement();
-				com.fenvovio.jgl.Sequence constraints = findExternalConstraints((IPrimitive) prim);
+				com.fenvovio.jgl.Sequence constraints = findExternalConstraints(prim);
 				com.fenvovio.jgl.ForwardIterator constraint = constraints.start();
 				while (constraint.hasMoreElements()) {
 					com.fenvovio.jgl.Sequence refFigs = ((ConstraintUV) constraint.nextElement()).getReferenceFigures();
@@ -461,7 +461,7 @@ namespace com.renvonix.engineering.server {
 			if (associatedConstraints == null) {
 				return constraints;
 			} else {
-				com.fenvovio.jgl.Sequence primitives = findPrimitivesRelatedTo((IReferenceFigureUV) serverRef);
+				com.fenvovio.jgl.Sequence primitives = findPrimitivesRelatedTo(serverRef);
 				com.fenvovio.jgl.Sequence primitiveInternalConstraints = getBlockRelationsConsort().findReferenceFigureInternalConstraints(serverRef, primitives);
 				java.util.Enumeration e = associatedConstraints.elements();
 				while (e.hasMoreElements()) {
@@ -498,7 +498,7 @@ namespace com.renvonix.engineering.server {
 				// the previous point of the same line or with the system horizontal or vertical
 				// axis.
 				if (refFig is IReferencePointUV) {
-					if (((IBlockComponent) primitive).getFigure() is LineUV) {
+					if (primitive.getFigure() is LineUV) {
 						// lastPtFig holds the previous point of a line, so for a line with points
 						// P0 and P1 the pair P0,P1 is searched once, when P1 is reached.
 						if (lastPtFig != null) {
@@ -566,7 +566,7 @@ namespace com.renvonix.engineering.server {
 		}
 
 		public virtual IBlockPrimitive findNodePrimitive(IReferencePointUV refPoint) {
-			com.fenvovio.jgl.ForwardIterator primitives = findPrimitivesRelatedTo((IReferenceFigureUV) refPoint).start();
+			com.fenvovio.jgl.ForwardIterator primitives = findPrimitivesRelatedTo(refPoint).start();
 			while (primitives.hasMoreElements()) {
 				BlockPrimitive prim = (BlockPrimitive) primitives.nextElement();
 				if (prim.getFigure() is NodeUV) {
@@ -607,7 +607,7 @@ namespace com.renvonix.engineering.server {
 		}
 
 		public virtual AnnotationOptions getAnnotationOptions() {
-			return ((IEngineeringSession) parameterSession).getAnnotationOptions();
+			return parameterSession.getAnnotationOptions();
 		}
 
 		public abstract int countCurrentChangeTransactions();

@@ -49,7 +49,7 @@ namespace com.renvonix.engineering.server
 		/// </param>
 		/// <param name="headerProperties">the entity header properties of this block
 		/// </param>
-		public BlockInstance(BlockDefinition definition, com.renvonix.geometry.PointUV positionPoint, double xScale, double yScale, com.renvonix.geometry.AngleUV rotationAngle, EntityHeaderProperties headerProperties):this(definition, positionPoint, xScale, yScale, rotationAngle, (Sequence) null, headerProperties)
+		public BlockInstance(BlockDefinition definition, com.renvonix.geometry.PointUV positionPoint, double xScale, double yScale, com.renvonix.geometry.AngleUV rotationAngle, EntityHeaderProperties headerProperties):this(definition, positionPoint, xScale, yScale, rotationAngle, null, headerProperties)
 		{
 		}
 
@@ -112,7 +112,7 @@ namespace com.renvonix.engineering.server
 			if (figureUV != null)
 			{
 				// The copy keeps the shared definition figure untransformed for other instances.
-				figureUV = (FigureUV) figureUV.copy();
+				figureUV = figureUV.copy();
 				figureUV.applyTransform(getInstanceTransform());
 			}
 			return figureUV;
@@ -305,7 +305,7 @@ namespace com.renvonix.engineering.server
 		*/
 		virtual public Sequence getPrimitives()
 		{
-			return (Sequence) definition.getDisplayPrimitives();
+			return definition.getDisplayPrimitives();
 		}
 		
 		/*
@@ -337,7 +337,7 @@ namespace com.renvonix.engineering.server
 		*/
 		virtual public bool hasTaggedFieldInstances()
 		{
-			return !((Container) getAllTaggedFieldInstances()).isEmpty();
+			return !getAllTaggedFieldInstances().isEmpty();
 		}
 		
 		
@@ -348,7 +348,7 @@ namespace com.renvonix.engineering.server
 		{
 			// Only instances nested in the definition are checked, so a definition with none is
 			// always explodable.
-			java.util.Enumeration blockInstancesE = ((Container) getDefinition().getInstances()).elements();
+			java.util.Enumeration blockInstancesE = getDefinition().getInstances().elements();
 			bool retVal = true;
 			com.renvonix.geometry.TransformUV[] transforms = new com.renvonix.geometry.TransformUV[2];
 			transforms[1] = getInstanceTransform();

@@ -79,7 +79,7 @@ namespace com.renvonix.engineering.server
 			com.fenvovio.jgl.HashMap temp_dataHashMap = new com.fenvovio.jgl.HashMap();
 			// All shape origins are offset by this point. For example, a shape origin of (5, 0)
 			// with a pattern point of (10, 2) gives a reference point of (15, 2).
-			com.renvonix.geometry.PointUV patternPoint = ((com.renvonix.geometry.IPointProducerUV) pattern.getPatternPointHolder()).getPoint();
+			com.renvonix.geometry.PointUV patternPoint = pattern.getPatternPointHolder().getPoint();
 			com.renvonix.constraint.IReferenceFigureUV primaryRefFigure = getPrimaryReferenceFigure();
 			temp_dataHashMap.add(IPrimitive.PRIMARY_REF_FIGURE, new com.fenvovio.jgl.Pair(primaryRefFigure, new java.lang.Boolean(primaryRefFigure.isFixed())));
 			com.fenvovio.jgl.Sequence otherRefFigures = getReferenceFigures();
@@ -251,43 +251,43 @@ namespace com.renvonix.engineering.server
 			{
 				com.renvonix.parametrics.server.Parameter patternPitch = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("LINE_PATTERN_PITCH");
 				patternPitch.setValue(new java.lang.Double(((LineShapePattern) pattern).getPitch()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(patternPitch);
+                parametersForRestoring.add(patternPitch);
 			}
 			else if (pattern is ArcShapePattern)
 			{
 				com.renvonix.parametrics.server.Parameter patternRadius = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("ARC_PATTERN_RADIUS");
 				patternRadius.setValue(new java.lang.Double(((ArcShapePattern) pattern).getRadius()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(patternRadius);
+                parametersForRestoring.add(patternRadius);
 				
 				com.renvonix.parametrics.server.Parameter pitchAngle = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("ARC_PATTERN_PITCH_ANGLE");
 				// The pitch angle is passed through as returned, without being wrapped in a Double
 				// like the other values.
 				pitchAngle.setValue(((ArcShapePattern) pattern).getPitchAngle());
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(pitchAngle);
+                parametersForRestoring.add(pitchAngle);
 			}
 			else if (pattern is CircleShapePattern)
 			{
 				com.renvonix.parametrics.server.Parameter patternRadius = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("CIRCLE_PATTERN_RADIUS");
 				patternRadius.setValue(new java.lang.Double(((CircleShapePattern) pattern).getRadius()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(patternRadius);
+                parametersForRestoring.add(patternRadius);
 			}
 			else if (pattern is GridShapePattern)
 			{
 				com.renvonix.parametrics.server.Parameter patternPitchXPitch = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("GRID_PATTERN_PITCH_X");
 				patternPitchXPitch.setValue(new java.lang.Double(((GridShapePattern) pattern).getPitchX()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(patternPitchXPitch);
+                parametersForRestoring.add(patternPitchXPitch);
 				
 				com.renvonix.parametrics.server.Parameter patternPitchYPitch = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("GRID_PATTERN_PITCH_Y");
 				patternPitchYPitch.setValue(new java.lang.Double(((GridShapePattern) pattern).getPitchY()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(patternPitchYPitch);
+                parametersForRestoring.add(patternPitchYPitch);
 				
 				com.renvonix.parametrics.server.Parameter patternNumShapesX = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("GRID_PATTERN_NUMSHAPES_X");
 				patternNumShapesX.setValue(new java.lang.Integer(((GridShapePattern) pattern).getNumShapesX()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(patternNumShapesX);
+                parametersForRestoring.add(patternNumShapesX);
 				
 				com.renvonix.parametrics.server.Parameter patternNumShapesY = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("GRID_PATTERN_NUMSHAPES_Y");
 				patternNumShapesY.setValue(new java.lang.Integer(((GridShapePattern) pattern).getNumShapesY()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(patternNumShapesY);
+                parametersForRestoring.add(patternNumShapesY);
 			}
 			// A single-shape pattern has no pattern angle or count parameters. A grid keeps its
 			// counts in the X/Y parameters, so it skips the shared count.
@@ -295,12 +295,12 @@ namespace com.renvonix.engineering.server
 			{
 				com.renvonix.parametrics.server.Parameter patternAngle = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("STANDARD_PATTERN_ANGLE");
 				patternAngle.setValue(pattern.getAngle());
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(patternAngle);
+                parametersForRestoring.add(patternAngle);
 				if (!(pattern is GridShapePattern))
 				{
 					com.renvonix.parametrics.server.Parameter patternNumShapes = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("STANDARD_PATTERN_NUMSHAPES");
 					patternNumShapes.setValue(new java.lang.Integer(pattern.getNumShapes()));
-					((com.fenvovio.jgl.Container) parametersForRestoring).add(patternNumShapes);
+                    parametersForRestoring.add(patternNumShapes);
 				}
 			}
 			// Shape-specific parameters follow. Round shapes have only a diameter. Every other
@@ -309,95 +309,95 @@ namespace com.renvonix.engineering.server
 			{
 				com.renvonix.parametrics.server.Parameter roundshapeDiameter = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("ROUND_SHAPE_DIAMETER");
 				roundshapeDiameter.setValue(new java.lang.Double(((RoundShape) shape).getDiameter()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(roundshapeDiameter);
+                parametersForRestoring.add(roundshapeDiameter);
 			}
 			else if (shape is SquareShape)
 			{
 				com.renvonix.parametrics.server.Parameter squareshapeSide = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("SQUARE_SHAPE_SIDE");
 				squareshapeSide.setValue(new java.lang.Double(((SquareShape) shape).getSide()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(squareshapeSide);
+                parametersForRestoring.add(squareshapeSide);
 				
 				com.renvonix.parametrics.server.Parameter standardshapeAngle = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("STANDARD_SHAPE_ANGLE");
-				standardshapeAngle.setValue(((Standard2DShape) ((SquareShape) shape)).getAngle());
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(standardshapeAngle);
+				standardshapeAngle.setValue(((SquareShape)shape).getAngle());
+                parametersForRestoring.add(standardshapeAngle);
 			}
 			else if (shape is RectangleShape)
 			{
 				com.renvonix.parametrics.server.Parameter rectangleshapeLength = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("RECTANGLE_SHAPE_LENGTH");
 				rectangleshapeLength.setValue(new java.lang.Double(((RectangleShape) shape).getLength()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(rectangleshapeLength);
+                parametersForRestoring.add(rectangleshapeLength);
 				
 				com.renvonix.parametrics.server.Parameter rectangleshapeWidth = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("RECTANGLE_SHAPE_WIDTH");
 				rectangleshapeWidth.setValue(new java.lang.Double(((RectangleShape) shape).getWidth()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(rectangleshapeWidth);
+                parametersForRestoring.add(rectangleshapeWidth);
 				
 				com.renvonix.parametrics.server.Parameter standardshapeAngle = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("STANDARD_SHAPE_ANGLE");
-				standardshapeAngle.setValue(((Standard2DShape) ((RectangleShape) shape)).getAngle());
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(standardshapeAngle);
+				standardshapeAngle.setValue(((RectangleShape)shape).getAngle());
+                parametersForRestoring.add(standardshapeAngle);
 			}
 			else if (shape is RectangleWithRCornerShape)
 			{
 				com.renvonix.parametrics.server.Parameter rectanglercornershapeLength = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("RECTANGLE_RCORNER_SHAPE_LENGTH");
 				rectanglercornershapeLength.setValue(new java.lang.Double(((RectangleWithRCornerShape) shape).getLength()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(rectanglercornershapeLength);
+                parametersForRestoring.add(rectanglercornershapeLength);
 				
 				com.renvonix.parametrics.server.Parameter rectanglercornershapeWidth = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("RECTANGLE_RCORNER_SHAPE_WIDTH");
 				rectanglercornershapeWidth.setValue(new java.lang.Double(((RectangleWithRCornerShape) shape).getWidth()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(rectanglercornershapeWidth);
+                parametersForRestoring.add(rectanglercornershapeWidth);
 				
 				com.renvonix.parametrics.server.Parameter rectanglercornershapeRadius = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("RECTANGLE_RCORNER_SHAPE_RADIUS");
 				rectanglercornershapeRadius.setValue(new java.lang.Double(((RectangleWithRCornerShape) shape).getRadius()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(rectanglercornershapeRadius);
+                parametersForRestoring.add(rectanglercornershapeRadius);
 				
 				com.renvonix.parametrics.server.Parameter standardshapeAngle = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("STANDARD_SHAPE_ANGLE");
-				standardshapeAngle.setValue(((Standard2DShape) ((RectangleWithRCornerShape) shape)).getAngle());
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(standardshapeAngle);
+				standardshapeAngle.setValue(((RectangleWithRCornerShape)shape).getAngle());
+                parametersForRestoring.add(standardshapeAngle);
 			}
 			else if (shape is ObRoundShape)
 			{
 				com.renvonix.parametrics.server.Parameter obroundshapeLength = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("OBROUND_SHAPE_LENGTH");
 				obroundshapeLength.setValue(new java.lang.Double(((ObRoundShape) shape).getLength()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(obroundshapeLength);
+                parametersForRestoring.add(obroundshapeLength);
 				
 				com.renvonix.parametrics.server.Parameter obroundshapeWidth = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("OBROUND_SHAPE_WIDTH");
 				obroundshapeWidth.setValue(new java.lang.Double(((ObRoundShape) shape).getWidth()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(obroundshapeWidth);
+                parametersForRestoring.add(obroundshapeWidth);
 				
 				com.renvonix.parametrics.server.Parameter standardshapeAngle = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("STANDARD_SHAPE_ANGLE");
-				standardshapeAngle.setValue(((Standard2DShape) ((ObRoundShape) shape)).getAngle());
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(standardshapeAngle);
+				standardshapeAngle.setValue(((ObRoundShape)shape).getAngle());
+                parametersForRestoring.add(standardshapeAngle);
 			}
 			else if (shape is SingleDShape)
 			{
 				com.renvonix.parametrics.server.Parameter singleDshapeLength = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("SINGLED_SHAPE_LENGTH");
 				singleDshapeLength.setValue(new java.lang.Double(((SingleDShape) shape).getLength()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(singleDshapeLength);
+                parametersForRestoring.add(singleDshapeLength);
 				
 				com.renvonix.parametrics.server.Parameter singleDshapeWidth = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("SINGLED_SHAPE_WIDTH");
 				singleDshapeWidth.setValue(new java.lang.Double(((SingleDShape) shape).getWidth()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(singleDshapeWidth);
+                parametersForRestoring.add(singleDshapeWidth);
 				
 				com.renvonix.parametrics.server.Parameter standardshapeAngle = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("STANDARD_SHAPE_ANGLE");
-				standardshapeAngle.setValue(((Standard2DShape) ((SingleDShape) shape)).getAngle());
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(standardshapeAngle);
+				standardshapeAngle.setValue(((SingleDShape)shape).getAngle());
+                parametersForRestoring.add(standardshapeAngle);
 			}
 			else if (shape is DoubleDShape)
 			{
 				com.renvonix.parametrics.server.Parameter doubleDshapeLength = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("DOUBLED_SHAPE_LENGTH");
 				doubleDshapeLength.setValue(new java.lang.Double(((DoubleDShape) shape).getLength()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(doubleDshapeLength);
+                parametersForRestoring.add(doubleDshapeLength);
 				
 				com.renvonix.parametrics.server.Parameter doubleDshapeWidth = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("DOUBLED_SHAPE_WIDTH");
 				doubleDshapeWidth.setValue(new java.lang.Double(((DoubleDShape) shape).getWidth()));
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(doubleDshapeWidth);
+                parametersForRestoring.add(doubleDshapeWidth);
 				
 				com.renvonix.parametrics.server.Parameter standardshapeAngle = (com.renvonix.parametrics.server.Parameter) blockPrimitiveParameters.get("STANDARD_SHAPE_ANGLE");
-				standardshapeAngle.setValue(((Standard2DShape) ((DoubleDShape) shape)).getAngle());
-				((com.fenvovio.jgl.Container) parametersForRestoring).add(standardshapeAngle);
+				standardshapeAngle.setValue(((DoubleDShape)shape).getAngle());
+                parametersForRestoring.add(standardshapeAngle);
 			}
 			// The values are all set before any of them is restored. The session therefore
 			// receives parameters that already carry the target's current values.
-			java.util.Enumeration patternParamToRestore = ((com.fenvovio.jgl.Container) parametersForRestoring).elements();
+			java.util.Enumeration patternParamToRestore = parametersForRestoring.elements();
 			while (patternParamToRestore.hasMoreElements())
 			{
 				com.renvonix.parametrics.server.Parameter param = (com.renvonix.parametrics.server.Parameter) patternParamToRestore.nextElement();
@@ -405,13 +405,13 @@ namespace com.renvonix.engineering.server
 				// this loop are not seen.
 				if (!parameters.contains(param))
 				{
-					((IEngineeringSessionReplicated) targetDefSession.getParameterSession()).restoreParameter((com.renvonix.parametrics.IParameter) param);
+                    targetDefSession.getParameterSession().restoreParameter(param);
 				}
 			}
 			// This runs only after every parameter has its new value, so the pattern, shape and
 			// figure pick up the restored values together.
 			resetCachedData();
-			((com.fenvovio.jgl.Container) parametersForRestoring).clear();
+            parametersForRestoring.clear();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]

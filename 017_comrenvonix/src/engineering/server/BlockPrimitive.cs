@@ -18,11 +18,11 @@ namespace com.renvonix.engineering.server
 		{
 			// The figure is copied before the transform is applied, so this primitive's own
 			// geometry is left unchanged.
-			com.renvonix.geometry.FigureUV figure = (com.renvonix.geometry.FigureUV) getFigure().copy();
+			com.renvonix.geometry.FigureUV figure = getFigure().copy();
 			figure.applyTransform(transform);
 			// The header properties are copied too, so the new primitive does not share them with
 			// this one.
-			EntityHeaderProperties headerProperties = (EntityHeaderProperties) getHeaderProperties().copy();
+			EntityHeaderProperties headerProperties = getHeaderProperties().copy();
 			return new BlockPrimitive(figure, headerProperties);
 		}
 	}

@@ -89,14 +89,14 @@ namespace com.renvonix.engineering.server {
                 while (sourceIter.hasMoreElements()) {
                     // All reference figures of all sources are gathered into one list so the whole
                     // source set can be included in the reference set at once.
-                    Copying.copy((Container) ((Primitive) sourceIter.nextElement()).getReferenceFigures(), (Container) items);
+                    Copying.copy(((Primitive)sourceIter.nextElement()).getReferenceFigures(), items);
                 }
                 refSet.includeFigures(items);
-                refSet.includeFigures(((Primitive) mirrorAxis).getReferenceFigures());
+                refSet.includeFigures(mirrorAxis.getReferenceFigures());
                 self.addTemporaryFix(refSet);
                 // A null transform, for example from an axis that gives no reflection, skips the
                 // geometric pre-placement; the symmetry constraints below are still recorded.
-                TransformUV t = TransformUV.newReflection(((LineUV) ((Primitive) mirrorAxis).getFigure()).asAxis());
+                TransformUV t = TransformUV.newReflection(((LineUV)mirrorAxis.getFigure()).asAxis());
                 if (t != null) {
                     for (int i = 0; i < targetPrimitives.size(); i++) {
                         Primitive child = (Primitive) targetPrimitives.at(i);
@@ -479,7 +479,7 @@ namespace com.renvonix.engineering.server {
             // A one-element list holding the primitive itself; the associated primitives are
             // appended after it.
             Sequence items = new Array(1, primitive);
-            Copying.copy((Container) self.getAssociatedPrimitives(primitive), (Container) items);
+            Copying.copy(self.getAssociatedPrimitives(primitive), items);
             ForwardIterator iter = items.start();
             while (!iter.atEnd()) {
                 // nextElement both returns the current item and advances, so there is no separate
@@ -487,28 +487,28 @@ namespace com.renvonix.engineering.server {
                 Primitive item = (Primitive) iter.nextElement();
                 FigureUV figure = item.getFigure();
                 if (item is IMultipleRefPointUser) {
-                    Copying.copy((Container) self.getMultipleRefPtUserInternalConstraints(item), (Container) result);
+                    Copying.copy(self.getMultipleRefPtUserInternalConstraints(item), result);
                 }
                 else if (figure is LineUV) {
-                    Copying.copy((Container) self.getLineInternalConstraints(item), (Container) result);
+                    Copying.copy(self.getLineInternalConstraints(item), result);
                 }
                 else if (figure is CircularArcUV) {
-                    Copying.copy((Container) self.getCircularArcInternalConstraints(item), (Container) result);
+                    Copying.copy(self.getCircularArcInternalConstraints(item), result);
                 }
                 else if (figure is EllipticalArcUV) {
-                    Copying.copy((Container) self.getEllipticalArcInternalConstraints(item), (Container) result);
+                    Copying.copy(self.getEllipticalArcInternalConstraints(item), result);
                 }
                 else if (figure is CircleUV) {
-                    Copying.copy((Container) self.getCircleInternalConstraints(item), (Container) result);
+                    Copying.copy(self.getCircleInternalConstraints(item), result);
                 } 
                 else if (figure is EllipseUV) {
-                    Copying.copy((Container) self.getEllipseInternalConstraints(item), (Container) result);
+                    Copying.copy(self.getEllipseInternalConstraints(item), result);
                 }
                 else if (figure is SplineUV) {
-                    Copying.copy((Container) self.getSplineInternalConstraints(item), (Container) result);
+                    Copying.copy(self.getSplineInternalConstraints(item), result);
                 }                
                 else if (figure is BSplineCurveUV) {
-                    Copying.copy((Container) self.getBSplineInternalConstraints(item), (Container) result);
+                    Copying.copy(self.getBSplineInternalConstraints(item), result);
                 }
             }
             return (Sequence) ((Array) result).MemberwiseClone();
@@ -522,7 +522,7 @@ namespace com.renvonix.engineering.server {
             while (primitivesIter.hasMoreElements()) {
                 Primitive primitive = (Primitive) primitivesIter.nextElement();
                 Sequence items = findPrimitiveInternalConstraints(primitive);
-                Copying.copy((Container) items, (Container) internalConstraints);                
+                Copying.copy(items, internalConstraints);                
             }
             Sequence constraintsConnectedToFigure = session.findConstraints(figure);
             ForwardIterator iter = constraintsConnectedToFigure.start();
@@ -913,7 +913,7 @@ namespace com.renvonix.engineering.server {
                 self.addTemporaryFix(refFigureB);
                 // check if objects don't intersect anymore, causes problems
                 // with contraint evaluation later on
-                Sequence points = ((CalculatorUV) CalculatorUV.getSingleton()).findIntersectionPoints(refFigureB, refFigureC).getIntersections();
+                Sequence points = CalculatorUV.getSingleton().findIntersectionPoints(refFigureB, refFigureC).getIntersections();
                 // A null intersection list leaves the second curve free, so the solver can move it
                 // into place.
                 if (points != null) {
@@ -925,7 +925,7 @@ namespace com.renvonix.engineering.server {
                 self.addTemporaryFix(refFigureA);
                 // check if objects don't intersect anymore, causes problems
                 // with contraint evaluation later on
-                Sequence points = ((CalculatorUV) CalculatorUV.getSingleton()).findIntersectionPoints(refFigureA, refFigureC).getIntersections();
+                Sequence points = CalculatorUV.getSingleton().findIntersectionPoints(refFigureA, refFigureC).getIntersections();
                 if (points != null) {
                     self.addTemporaryFix(refFigureC);
                 }
@@ -935,7 +935,7 @@ namespace com.renvonix.engineering.server {
                 self.addTemporaryFix(refFigureB);
                 // check if objects don't intersect anymore, causes problems
                 // with contraint evaluation later on
-                Sequence points = ((CalculatorUV) CalculatorUV.getSingleton()).findIntersectionPoints(refFigureB, refFigureA).getIntersections();
+                Sequence points = CalculatorUV.getSingleton().findIntersectionPoints(refFigureB, refFigureA).getIntersections();
                 if (points != null) {
                     self.addTemporaryFix(refFigureA);
                 }
@@ -1156,7 +1156,7 @@ namespace com.renvonix.engineering.server {
         private void addSymmetryPointConstraint(Sequence items) {
             Primitive item = (Primitive) (items.front() is Primitive ? items.front() : null);
             if (item != null) {
-                ReferenceFigureUV refFigure = (ReferenceFigureUV) item.getPrimaryReferenceFigureLocal();
+                ReferenceFigureUV refFigure = item.getPrimaryReferenceFigureLocal();
                 ReferenceFigureUV firstItem = (ReferenceFigureUV) items.at(1);
                 ReferenceFigureUV secondItem = (ReferenceFigureUV) items.back();
                 session.recordConstrainSymmetric(firstItem, secondItem, refFigure);
@@ -1673,21 +1673,21 @@ namespace com.renvonix.engineering.server {
                 ReferenceFigureUV startRef = primitive.getReferencePointLocal(startPoint);
                 Sequence points = session.findPrimitivesRelatedTo(startRef);
                 if (points != null) {
-                    Copying.copy((Container) points, (Container) result);
+                    Copying.copy(points, result);
                 }
             }
             if (endPoint != null) {
                 ReferenceFigureUV endRef = primitive.getReferencePointLocal(endPoint);
                 Sequence points = session.findPrimitivesRelatedTo(endRef);
                 if (points != null) {
-                    Copying.copy((Container) points, (Container) result);
+                    Copying.copy(points, result);
                 }
             }
             if (midPoint != null) {
                 ReferenceFigureUV midRef = primitive.getReferencePointLocal(midPoint);
                 Sequence points = session.findPrimitivesRelatedTo(midRef);
                 if (points != null) {
-                    Copying.copy((Container) points, (Container) result);
+                    Copying.copy(points, result);
                 }
             }
             return (Sequence) ((Array) result).MemberwiseClone();
@@ -1706,10 +1706,10 @@ namespace com.renvonix.engineering.server {
             Sequence startItems = context.findConstraints(primaryReferenceFigure, startRef);
             Sequence endItems = context.findConstraints(primaryReferenceFigure, endRef);
             if (startItems != null) {
-                Copying.copy((Container) startItems, (Container) result);
+                Copying.copy(startItems, result);
             }
             if (endItems != null) {
-                Copying.copy((Container) endItems, (Container) result);
+                Copying.copy(endItems, result);
             }
             return result;
         }
@@ -1721,7 +1721,7 @@ namespace com.renvonix.engineering.server {
             ReferenceFigureUV primaryReferenceFigure = primitive.getPrimaryReferenceFigureLocal();
             Sequence centerItems = context.findConstraints(primaryReferenceFigure, centroidRef);
             if (centerItems != null) {
-                Copying.copy((Container) centerItems, (Container) result);
+                Copying.copy(centerItems, result);
             }
             return result;
         }
@@ -1737,13 +1737,13 @@ namespace com.renvonix.engineering.server {
             Sequence endItems = context.findConstraints(primaryReferenceFigure, endRef);
             Sequence centerItems = context.findConstraints(primaryReferenceFigure, centroidRef);
             if (startItems != null) {
-                Copying.copy((Container) startItems, (Container) result);
+                Copying.copy(startItems, result);
             }
             if (endItems != null) {
-                Copying.copy((Container) endItems, (Container) result);
+                Copying.copy(endItems, result);
             }
             if (centerItems != null) {
-                Copying.copy((Container) centerItems, (Container) result);
+                Copying.copy(centerItems, result);
             }
             return result;
         }
@@ -1786,31 +1786,31 @@ namespace com.renvonix.engineering.server {
             Sequence pointCenterMinPointItems = context.findConstraints(primaryReferenceFigure, minorRef);
             Sequence majMinAxisItems = context.findConstraints(majorAxis, primaryReferenceFigure);
             if (axisAxisItems != null) {
-                Copying.copy((Container) axisAxisItems, (Container) result);
+                Copying.copy(axisAxisItems, result);
             }
             if (pointCenterItems != null) {
-                Copying.copy((Container) pointCenterItems, (Container) result);
+                Copying.copy(pointCenterItems, result);
             }
             if (pointMajRadItems != null) {
-                Copying.copy((Container) pointMajRadItems, (Container) result);
+                Copying.copy(pointMajRadItems, result);
             }
             if (majorAxisMinorPointItems != null) {
-                Copying.copy((Container) majorAxisMinorPointItems, (Container) result);
+                Copying.copy(majorAxisMinorPointItems, result);
             }
             if (majorAxisCenterItems != null) {
-                Copying.copy((Container) majorAxisCenterItems, (Container) result);
+                Copying.copy(majorAxisCenterItems, result);
             }
             if (minorAxisCenterItems != null) {
-                Copying.copy((Container) minorAxisCenterItems, (Container) result);
+                Copying.copy(minorAxisCenterItems, result);
             }
             if (minorAxisMinorPointItems != null) {
-                Copying.copy((Container) minorAxisMinorPointItems, (Container) result);
+                Copying.copy(minorAxisMinorPointItems, result);
             }
             if (pointCenterMinPointItems != null) {
-                Copying.copy((Container) pointCenterMinPointItems, (Container) result);
+                Copying.copy(pointCenterMinPointItems, result);
             }
             if (majMinAxisItems != null) {
-                Copying.copy((Container) majMinAxisItems, (Container) result);
+                Copying.copy(majMinAxisItems, result);
             }
             return result;
         }
@@ -1826,13 +1826,13 @@ namespace com.renvonix.engineering.server {
             Sequence endItems = context.findConstraints(primaryReferenceFigure, endRef);
             Sequence elipseItems = self.getEllipseInternalConstraints(primitive);
             if (startItems != null) {
-                Copying.copy((Container) startItems, (Container) result);
+                Copying.copy(startItems, result);
             }
             if (endItems != null) {
-                Copying.copy((Container) endItems, (Container) result);
+                Copying.copy(endItems, result);
             }
             if (elipseItems != null) {
-                Copying.copy((Container) elipseItems, (Container) result);
+                Copying.copy(elipseItems, result);
             }
             return result;
         }
@@ -1864,10 +1864,10 @@ namespace com.renvonix.engineering.server {
             Sequence startItems = context.findConstraints(primaryReferenceFigure, startRef);
             Sequence endItems = context.findConstraints(primaryReferenceFigure, endRef);
             if (startItems != null) {
-                Copying.copy((Container) startItems, (Container) result);
+                Copying.copy(startItems, result);
             }
             if (endItems != null) {
-                Copying.copy((Container) endItems, (Container) result);
+                Copying.copy(endItems, result);
             }
             return result;
         }
@@ -1889,11 +1889,11 @@ namespace com.renvonix.engineering.server {
             }
             Sequence connectedPriMaj = context.findConstraints(primitive.getPrimaryReferenceFigureLocal(), primaryReferenceFigure);
             if (connectedPriMaj != null) {
-                Copying.copy((Container) connectedPriMaj, (Container) result);
+                Copying.copy(connectedPriMaj, result);
             }
             Sequence connectedHozMaj = context.findConstraints(session.getDefinitionLocal().getSystemHorizontalReferenceAxis(), primaryReferenceFigure);
             if (connectedHozMaj != null) {
-                Copying.copy((Container) connectedHozMaj, (Container) result);
+                Copying.copy(connectedHozMaj, result);
             }
             return result;
         }
@@ -1911,7 +1911,7 @@ namespace com.renvonix.engineering.server {
                 ReferencePointUV splineNode = (ReferencePointUV) iter.nextElement();
                 Sequence items = context.findConstraints(splineNode);
                 if (items != null) {
-                    Copying.copy((Container) items, (Container) result);
+                    Copying.copy(items, result);
                 }
             }
             return result;
@@ -2561,8 +2561,8 @@ namespace com.renvonix.engineering.server {
                 if (constraint.getType() == CONSTRAINT_SYMMETRY) {
                     ConstraintSymmetryUV symmetryConstraint = (ConstraintSymmetryUV) constraint;
                     for (int i = 0; i < splineSource.getMeshPoints().size(); i++) {
-                        PointUV sourcePoint = ((OwnedPointHolderUV) ((PolyPointUV) splineSource).getPointHolders().at(i)).getPoint();
-                        PointUV targetPoint = ((OwnedPointHolderUV) ((PolyPointUV) splineTarget).getPointHolders().at(i)).getPoint();
+                        PointUV sourcePoint = ((OwnedPointHolderUV)splineSource.getPointHolders().at(i)).getPoint();
+                        PointUV targetPoint = ((OwnedPointHolderUV)splineTarget.getPointHolders().at(i)).getPoint();
                         ReferenceFigureUV sourceRef = source.getReferencePointLocal(sourcePoint);
                         ReferenceFigureUV targetRef = target.getReferencePointLocal(targetPoint);
                         if (sourceRef != null && targetRef != null &&
@@ -2695,8 +2695,8 @@ namespace com.renvonix.engineering.server {
             ReferenceFigureUV targetStart = target.getReferencePointLocal(arcTarget.getStart());
             ReferenceFigureUV sourceEnd = source.getReferencePointLocal(arcSource.getEnd());
             ReferenceFigureUV targetEnd = target.getReferencePointLocal(arcTarget.getEnd());
-            ReferenceFigureUV sourceCenter = source.getReferencePointLocal(((CircularFigureUV) arcSource).getCenter());
-            ReferenceFigureUV targetCenter = target.getReferencePointLocal(((CircularFigureUV) arcTarget).getCenter());
+            ReferenceFigureUV sourceCenter = source.getReferencePointLocal(arcSource.getCenter());
+            ReferenceFigureUV targetCenter = target.getReferencePointLocal(arcTarget.getCenter());
             ReferenceFigureUV axisRef = primitiveAxis.getPrimaryReferenceFigureLocal();
             session.recordConstrainSymmetric(sourceStart, targetStart, axisRef);
             session.recordConstrainSymmetric(sourceEnd, targetEnd, axisRef);
@@ -2734,8 +2734,8 @@ namespace com.renvonix.engineering.server {
             ReferenceFigureUV targetStart = target.getReferencePointLocal(ellipticalTarget.getStart());
             ReferenceFigureUV sourceEnd = source.getReferencePointLocal(ellipticalSource.getEnd());
             ReferenceFigureUV targetEnd = target.getReferencePointLocal(ellipticalTarget.getEnd());
-            ReferenceFigureUV sourceCenter = source.getReferencePointLocal(((EllipticalFigureUV) ellipticalSource).getCenter());
-            ReferenceFigureUV targetCenter = target.getReferencePointLocal(((EllipticalFigureUV) ellipticalTarget).getCenter());
+            ReferenceFigureUV sourceCenter = source.getReferencePointLocal(ellipticalSource.getCenter());
+            ReferenceFigureUV targetCenter = target.getReferencePointLocal(ellipticalTarget.getCenter());
             ReferenceFigureUV axisRef = primitiveAxis.getPrimaryReferenceFigureLocal();
             session.recordConstrainSymmetric(sourceStart, targetStart, axisRef);
             session.recordConstrainSymmetric(sourceEnd, targetEnd, axisRef);

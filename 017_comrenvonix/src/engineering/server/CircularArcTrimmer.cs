@@ -35,7 +35,7 @@ namespace com.renvonix.engineering.server
 				CircularArcUV srcFigure = (CircularArcUV) srcPrimitive.getFigure();
 
 				ReferenceCircleUV srcRefCurve = (ReferenceCircleUV) srcPrimitive.getPrimaryReferenceFigureLocal();
-				ReferencePointUV srcRefCenter = srcPrimitive.getReferencePointLocal(((CircularFigureUV) srcRefCurve.getCircle()).getCenter());
+				ReferencePointUV srcRefCenter = srcPrimitive.getReferencePointLocal(srcRefCurve.getCircle().getCenter());
 				ReferencePointUV srcRefStartPoint = srcPrimitive.getReferencePointLocal(srcFigure.getStart());
 				ReferencePointUV srcRefEndPoint = srcPrimitive.getReferencePointLocal(srcFigure.getEnd());
 
@@ -262,7 +262,7 @@ namespace com.renvonix.engineering.server
 
 						// The header properties are copied here, unlike case 0, so the new arc
 						// does not share them with the deleted source.
-						BlockPrimitive arc3Primitive = (BlockPrimitive) getSession().newCircularArcPrimitive(srcRefCenter, constRefPoint1, constRefPoint2, srcClockwise, true, false, ((EntityHeaderProperties)(srcPrimitive.getHeaderProperties().copy())));
+						BlockPrimitive arc3Primitive = (BlockPrimitive) getSession().newCircularArcPrimitive(srcRefCenter, constRefPoint1, constRefPoint2, srcClockwise, true, false, srcPrimitive.getHeaderProperties().copy());
 						if (arc3Primitive != null)
 						{
 							ReferenceCircleUV resultCircle = (ReferenceCircleUV) arc3Primitive.getPrimaryReferenceFigureLocal();

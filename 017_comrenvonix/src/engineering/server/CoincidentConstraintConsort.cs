@@ -44,7 +44,7 @@ namespace com.renvonix.engineering.server
 			ForwardIterator iter = lastRelated.start();
 			while (!iter.atEnd())
 			{
-				Primitive primitive = (Primitive) ((Enumeration) iter).nextElement();
+				Primitive primitive = (Primitive)iter.nextElement();
 				if (firstRelated.contains(primitive))
 				{
 					intersection = primitive;
@@ -77,7 +77,7 @@ namespace com.renvonix.engineering.server
 			ForwardIterator cIter = this.session.findExternalConstraints(first).start();
 			while (!cIter.atEnd())
 			{
-				ConstraintUV cur = (ConstraintUV) ((Enumeration) cIter).nextElement();
+				ConstraintUV cur = (ConstraintUV)cIter.nextElement();
 				// Type 6 is compared as the coincidence constraint type here; an existing matching
 				// one prevents a duplicate.
 				if ((cur.getType() == 6) && cur.matches(first, last))

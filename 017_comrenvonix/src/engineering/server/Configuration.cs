@@ -31,7 +31,7 @@ namespace com.renvonix.engineering.server
 		{
 			// Forces the top byte to 0xFF, so a colour of 0 is stored as 0xFF000000, likely an
 			// opaque alpha.
-			this.color = color | (int) (unchecked((int) 0xFF000000));
+			this.color = color | unchecked((int)0xFF000000);
 			this.linePattern = linePattern;
 		}
 

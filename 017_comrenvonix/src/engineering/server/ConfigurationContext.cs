@@ -54,7 +54,7 @@ namespace com.renvonix.engineering.server
 			ForwardIterator iter = this.configurations.start();
 			while (!iter.atEnd())
 			{
-				Configuration current = (Configuration) ((java.util.Enumeration) iter).nextElement();
+				Configuration current = (Configuration)iter.nextElement();
 				if (current.includesInhabitant(inhabitant))
 				{
 					return (current);
@@ -68,7 +68,7 @@ namespace com.renvonix.engineering.server
 			ForwardIterator iter = this.configurations.start();
 			while (!iter.atEnd())
 			{
-				Configuration current = (Configuration) ((java.util.Enumeration) iter).nextElement();
+				Configuration current = (Configuration)iter.nextElement();
 				if (StringImpl.equals(current.getName(), name))
 				{
 					return (current);

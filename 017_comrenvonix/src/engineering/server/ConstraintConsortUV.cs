@@ -61,7 +61,7 @@ namespace com.renvonix.engineering.server
 				ForwardIterator iter = this.helpPoints.start();
 				while (!iter.atEnd())
 				{
-					Pair pair = (Pair) ((java.util.Enumeration) iter).nextElement();
+					Pair pair = (Pair)iter.nextElement();
 					object primObject = pair.first;
 					PointUV h = (PointUV) pair.second;
 
@@ -73,14 +73,14 @@ namespace com.renvonix.engineering.server
 						{
 							// Remote handles are narrowed to local objects so their reference
 							// figures can be compared.
-							BlockPrimitive bPrim = (BlockPrimitive) Orb.getSingleton().narrow((IRemote) (IBlockPrimitive) primObject);
+							BlockPrimitive bPrim = (BlockPrimitive) Orb.getSingleton().narrow((IBlockPrimitive)primObject);
 							refFig = bPrim.getPrimaryReferenceFigureLocal();
 						}
 						else
 						{
 							if (primObject is IReferenceFigureUV)
 							{
-								refFig = (ReferenceFigureUV) Orb.getSingleton().narrow((IRemote) (IReferenceFigureUV) primObject);
+								refFig = (ReferenceFigureUV) Orb.getSingleton().narrow((IReferenceFigureUV)primObject);
 							}
 						}
 						if (refFig != null)

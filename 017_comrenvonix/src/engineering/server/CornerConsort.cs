@@ -29,7 +29,7 @@ namespace com.renvonix.engineering.server
 		public virtual void prepareEndPoint(IPointHolderUV pointHolder, BlockPrimitive pointPrimitive) {
 			bool removePrimitive = true;
 			Sequence dims = session.getBlockDefinition().getDimensions();
-            Enumeration dimensionsEnum = (Enumeration) (dims as Container).start();
+            Enumeration dimensionsEnum = dims.start();
             while (!((InputIterator)dimensionsEnum).atEnd())
             {
                 DimensionUV dimension = ((BlockDimension)dimensionsEnum.nextElement()).getDimension();
@@ -46,7 +46,7 @@ namespace com.renvonix.engineering.server
 			if (removePrimitive) {
 				session.recordRemoveDependentPointAndConstraints(pointHolder, pointPrimitive);
 			} else {
-				session.recordRemoveDependentPoint(pointPrimitive.getReferencePointLocal((PointUV) pointHolder.getPoint()), pointHolder);
+				session.recordRemoveDependentPoint(pointPrimitive.getReferencePointLocal(pointHolder.getPoint()), pointHolder);
 			}
 		}
 	}

@@ -124,9 +124,9 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		public virtual IDecoratorPrimitive getTransformedCopy(TransformUV transform)
 		{
-			FigureUV figure = (FigureUV) getFigure().copy();
+			FigureUV figure = getFigure().copy();
 			figure.applyTransform(transform);
-			EntityHeaderProperties copiedHeaderProperties = (EntityHeaderProperties) getHeaderProperties().copy();
+			EntityHeaderProperties copiedHeaderProperties = getHeaderProperties().copy();
 			return new DecoratorPrimitive((OperationTargetProxy) getSource(), (IDecoratorFigure) figure, decoratorPrimitiveHolder, copiedHeaderProperties, true);
 		}
 

@@ -32,9 +32,9 @@ namespace com.renvonix.engineering.server
 				ReferenceEllipseUV refEllipse = (ReferenceEllipseUV) source.getPrimaryReferenceFigureLocal();
 				EllipseUV sourceFigure = (EllipseUV) source.getFigure();
 
-				ReferencePointUV refCenter = source.getReferencePointLocal(((EllipticalFigureUV) sourceFigure).getCenter());
-				ReferencePointUV refMajor = source.getReferencePointLocal(((EllipticalFigureUV) sourceFigure).getMajorRadiusPoint());
-				ReferencePointUV refMinor = source.getReferencePointLocal(((EllipticalFigureUV) sourceFigure).getMinorRadiusPoint());
+				ReferencePointUV refCenter = source.getReferencePointLocal(sourceFigure.getCenter());
+				ReferencePointUV refMajor = source.getReferencePointLocal(sourceFigure.getMajorRadiusPoint());
+				ReferencePointUV refMinor = source.getReferencePointLocal(sourceFigure.getMinorRadiusPoint());
 
 				Pair pair = (Pair) intersections.at(0);
 				PointUV p = (PointUV) pair.first;

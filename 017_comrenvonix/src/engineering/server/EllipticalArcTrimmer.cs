@@ -50,7 +50,7 @@ namespace com.renvonix.engineering.server
             com.renvonix.geometry.PointUV intersectionPoint1 = (com.renvonix.geometry.PointUV) pair.first;
             // Each intersecting primitive arrives as a remote reference and is narrowed through
             // the Orb before local calls are made on it.
-            BlockPrimitive intersectedPrimitive1 = (BlockPrimitive) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) (BlockPrimitive) pair.second);
+            BlockPrimitive intersectedPrimitive1 = (BlockPrimitive) com.renvonix.net.Orb.getSingleton().narrow((BlockPrimitive)pair.second);
             com.renvonix.constraint.server.ReferenceFigureUV intersectedPrimitive1ReferenceFigure = intersectedPrimitive1.getPrimaryReferenceFigureLocal();
             // The second intersection is optional; primitiveToKeep and keepFigure stay null when
             // there is only one, which the null checks near the end allow for.
@@ -58,7 +58,7 @@ namespace com.renvonix.engineering.server
             {
                 pair = (com.fenvovio.jgl.Pair) split.at(1);
                 keepPoint = (com.renvonix.geometry.PointUV) pair.first;
-                primitiveToKeep = (BlockPrimitive) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) (BlockPrimitive) pair.second);
+                primitiveToKeep = (BlockPrimitive) com.renvonix.net.Orb.getSingleton().narrow((BlockPrimitive)pair.second);
                 keepFigure = primitiveToKeep.getPrimaryReferenceFigureLocal();
             }
             //if intersections involve 2 splines we only need to add dependent constraints by trimming only one of them
@@ -103,7 +103,7 @@ namespace com.renvonix.engineering.server
                 }
                 // If both cuts fall exactly on the arc's own ends, no outer piece remains and the
                 // whole arc is deleted.
-                if (((com.renvonix.constraint.server.ReferenceFigureUV) newPointOuterLeft).isEqual(pointOuterLeft) && ((com.renvonix.constraint.server.ReferenceFigureUV) pointOuterRight).isEqual(newPointOuterRight))
+                if (newPointOuterLeft.isEqual(pointOuterLeft) && pointOuterRight.isEqual(newPointOuterRight))
                 {
                     deletePrimitive(primitiveToTrim, true);
                     getSession().evaluateDefinition();
@@ -217,7 +217,7 @@ namespace com.renvonix.engineering.server
                 com.renvonix.constraint.server.ReferencePointUV trimPoint = getSession().newReferencePointLocal(intersectionPoint1);
                 // A cut that lands on an existing end leaves nothing to trim away, so the arc is
                 // deleted.
-                if (((com.renvonix.constraint.server.ReferenceFigureUV) trimPoint).isEqual(primitiveToTrimReferenceStartPoint) || ((com.renvonix.constraint.server.ReferenceFigureUV) trimPoint).isEqual(primitiveToTrimReferenceEndPoint))
+                if (trimPoint.isEqual(primitiveToTrimReferenceStartPoint) || trimPoint.isEqual(primitiveToTrimReferenceEndPoint))
                 {
                     deletePrimitive(primitiveToTrim, true);
                     getSession().evaluateDefinition();

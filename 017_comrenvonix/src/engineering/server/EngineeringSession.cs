@@ -103,7 +103,7 @@ namespace com.renvonix.engineering.server {
         
         public EngineeringSession(EngineeringSessionFactory sessionFactory, UserContext userContext, IEngineeringSession parentSession, int targetObjectType, int replicationFlags) 
                 : this(((IEngineeringSessionServerOnly)parentSession)!=null?
-                    ((IEngineeringSessionServerOnly)((IEngineeringSessionServerOnly)parentSession)).getSessionBroker():new EngineeringSessionBroker(targetObjectType, replicationFlags), 
+                    ((IEngineeringSessionServerOnly)parentSession).getSessionBroker():new EngineeringSessionBroker(targetObjectType, replicationFlags), 
                     sessionFactory, userContext, replicationFlags) {
         }
         
@@ -136,7 +136,7 @@ namespace com.renvonix.engineering.server {
         public virtual void addFailedReference(RepositoryVersionReference reference) {
             // Failures are keyed by item, so a later failure or warning for the same item replaces
             // the earlier message.
-            failedConstituents.put(((RepositoryReference)(reference)).getItemReference(), new MessageHelper(IInteroperabilityConstants.MSG_ERROR_FAILED_LOADING_FROM_REPOSITORY, ((RepositoryReference)(reference)).toDisplayString()));
+            failedConstituents.put(reference.getItemReference(), new MessageHelper(IInteroperabilityConstants.MSG_ERROR_FAILED_LOADING_FROM_REPOSITORY, reference.toDisplayString()));
             registerFailedReference(reference);
         }
         
@@ -150,7 +150,7 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual void addProblematicReference(RepositoryVersionReference reference) {
-            failedConstituents.put(((RepositoryReference)(reference)).getItemReference(), new MessageHelper(IInteroperabilityConstants.MSG_WARNING_PROBLEMS_LOADING_FROM_REPOSITORY, ((RepositoryReference)(reference)).toDisplayString()));
+            failedConstituents.put(reference.getItemReference(), new MessageHelper(IInteroperabilityConstants.MSG_WARNING_PROBLEMS_LOADING_FROM_REPOSITORY, reference.toDisplayString()));
         }
         
         public virtual void addException(Throwable newThrowable) {
@@ -1407,7 +1407,7 @@ namespace com.renvonix.engineering.server {
         public virtual void newSubSessionForVersion(RepositoryVersionReference version, java.lang.Integer subSessionConfigID, bool reloadDesignSession) {
             IBusyBodyContextObject busyBodyKey = this.broker.getBusyBodyKey();
             if ((busyBodyKey == null)) {
-                busyBodyKey = ((com.renvonix.net.collaboration.IReplicatingSession)(getRootSession())).getBusyBodyContext();
+                busyBodyKey = getRootSession().getBusyBodyContext();
             }
             BusyBodyItem currentBody = BusyBodyManager.get(busyBodyKey);
             EngineeringSession rootSession;
@@ -1490,7 +1490,7 @@ namespace com.renvonix.engineering.server {
                     broker.registerWorkspaceForVersion(requestedRVR, engineeringSession.getEngineeringWorkspace());
                 }
                 if (shouldUpdateAllVersions) {
-                    ((IEngineeringSessionReplicated)engineeringSession).updateAllVersions(false, subSessionConfigID);
+                    engineeringSession.updateAllVersions(false, subSessionConfigID);
                 }
             }
             catch (UserCanceledOperationException) {
@@ -1749,7 +1749,7 @@ namespace com.renvonix.engineering.server {
             if ((useRoot && (BusyBodyManager.get(context, false) == null))) {
                 IEngineeringSession rootSession = getRootSession();
                 if ((this != rootSession)) {
-                    context = ((com.renvonix.net.collaboration.IReplicatingSession)(rootSession)).getBusyBodyContext();
+                    context = rootSession.getBusyBodyContext();
                 }
             }
             return context;
@@ -2011,7 +2011,7 @@ namespace com.renvonix.engineering.server {
                     serializedWorkspace = ((ISerializedWorkspace)(getRecordedData("workspace", version)));
                     if ((serializedWorkspace == null)) {
                         IRepository srcRepository = RepositoryProviderManager.getSingleton().getRepository(connectionContext, version.getRepositoryIdentifier());
-                        serializedWorkspace = srcRepository.getItemVersionWorkspace(connectionContext, (RepositoryReference)version, version.getVersionNumber(), false);
+                        serializedWorkspace = srcRepository.getItemVersionWorkspace(connectionContext, version, version.getVersionNumber(), false);
                         this.recordData("workspace", version, serializedWorkspace);
                     }
                     // The Pair holds (workspace, version actually used). newSubSessionForVersion

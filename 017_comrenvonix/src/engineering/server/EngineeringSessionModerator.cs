@@ -44,7 +44,7 @@ namespace com.renvonix.engineering.server
 			// The leader's session agent on the channel is expected to implement
 			// IEngineeringSessionBroker; otherwise the cast throws.
 			IEngineeringSessionBroker sessionBroker = (IEngineeringSessionBroker) getLeaderSessionAgent(channel);
-			((ArgumentHolder) channelOut).setArgument(channel);
+            channelOut.setArgument(channel);
 			return sessionBroker.getRootSession();
 		}
 		

@@ -357,8 +357,8 @@
             {
                 IRepository repository = RepositoryProviderManager.getSingleton().getRepository(userContext, version.getRepositoryIdentifier());
                 ISerializedWorkspace serializedWorkspace = repository.getItemVersionWorkspace(userContext, version, version.getVersionNumber(), false);
-                Orb.getSingleton().moveObjectLocal((IRemote)serializedWorkspace);
-                return (EngineeringWorkspace)this.getEngineeringSession().loadWorkspace((ISerializedWorkspace)Orb.getSingleton().narrow((IRemote)serializedWorkspace));
+                Orb.getSingleton().moveObjectLocal(serializedWorkspace);
+                return (EngineeringWorkspace)this.getEngineeringSession().loadWorkspace((ISerializedWorkspace)Orb.getSingleton().narrow(serializedWorkspace));
             }
             /// <summary>
             /// The block definition of a template version: a drawing's first sheet, or a block.
@@ -378,7 +378,7 @@
             }
             public virtual IBlockDefinition getBlockDefinitionForVersion(RepositoryVersionReference version, UserContext userContext)
             {
-                return (IBlockDefinition)this.getBlockDefinitionForVersionLocal(version, userContext);
+                return this.getBlockDefinitionForVersionLocal(version, userContext);
             }
             public virtual RepositoryVersionReference getCurrentVersion()
             {
@@ -390,7 +390,7 @@
             }
             public virtual double getDefaultUnitConversionFactor()
             {
-                return ((DelimiterSet)DistanceDelimiterSet.DEFAULT_SET).getConversionFactor(this.getDefaultUnitString());
+                return DistanceDelimiterSet.DEFAULT_SET.getConversionFactor(this.getDefaultUnitString());
             }
             /// <summary>
             /// When the profile has no "Default Units" string, this falls back to the default
@@ -400,7 +400,7 @@
             public virtual String getDefaultUnitString()
             {
                 String defaultUnits = (String)this.properties.getValue("Default Units");
-                return defaultUnits == null ? ((DelimiterSet)DistanceDelimiterSet.DEFAULT_SET).getDefaultUnitString() : defaultUnits;
+                return defaultUnits == null ? DistanceDelimiterSet.DEFAULT_SET.getDefaultUnitString() : defaultUnits;
             }
             public virtual double getDefaultTextSize()
             {
@@ -552,7 +552,7 @@
             }
             public virtual IDesign getDesignForVersion(RepositoryVersionReference version, bool forceCreation)
             {
-                return this.getDesignForVersion(version, forceCreation, (Integer)null);
+                return this.getDesignForVersion(version, forceCreation, null);
             }
             public virtual IDesign getDesignForVersion(RepositoryVersionReference version, bool forceCreation, Integer subSessionConfigID)
             {
@@ -565,7 +565,7 @@
             }
             public virtual IDesignSession getDesignSessionForVersion(RepositoryVersionReference version, bool forceCreation, bool reloadDesignSession)
             {
-                return this.getDesignSessionForVersion(version, forceCreation, reloadDesignSession, (Integer)null);
+                return this.getDesignSessionForVersion(version, forceCreation, reloadDesignSession, null);
             }
             public virtual IDesignSession getDesignSessionForVersion(RepositoryVersionReference version, bool forceCreation, Integer subSessionConfigID)
             {
@@ -680,16 +680,16 @@
                 tempFtr.resetDelimiters(defaultDistanceUnitString);
                 tempFtr.setCurrentFormat(editableExternalUnitIndex);
                 MeasurementFormat distFmt = tempFtr.newFormat();
-                newProfile.setValue("Distance Format", (object)distFmt);
+                newProfile.setValue("Distance Format", distFmt);
                 // Volume format
                 MeasurementFormat volFmt = tempFtr.newFormat();
-                newProfile.setValue("Volume Format", (object)volFmt);
+                newProfile.setValue("Volume Format", volFmt);
                 // Dual distance format
                 Object dualDistUnitOpt = this.getProperty("Dual Distance Units");
                 int dualDisplayDistIndex = !(dualDistUnitOpt is Integer) ? com.renvonix.engineering.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(UnitOptions.RENVONIX_STARTUP_DUAL_DISPLAY_UNITS) : com.renvonix.engineering.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(((Integer)dualDistUnitOpt).intValue());
                 tempFtr.setCurrentFormat(dualDisplayDistIndex);
                 MeasurementFormat dualDistFmt = tempFtr.newFormat();
-                newProfile.setValue("Dual Distance Format", (object)dualDistFmt);
+                newProfile.setValue("Dual Distance Format", dualDistFmt);
                 this.setProperties(newProfile);
             }
             public virtual void setProperties(Profile properties)
@@ -826,7 +826,7 @@
 
                 Profile constituentsProp = new Profile();
                 // Part and sub-assemblies
-                ForwardIterator allConstituents = (ForwardIterator)this.getAllVersions().start();
+                ForwardIterator allConstituents = this.getAllVersions().start();
                 while (allConstituents.hasMoreElements())
                 {
                     RepositoryVersionReference nextVersion = (RepositoryVersionReference)allConstituents.nextElement();
@@ -842,7 +842,7 @@
                     String refAsString = nextVersion.toArchivableString();
                     constituentsProp.setValue(refAsString, "");
                 }
-                this.properties.setValue("constituents", (object)constituentsProp);
+                this.properties.setValue("constituents", constituentsProp);
             }
 
             /// <summary>
@@ -862,7 +862,7 @@
                 }
                 Profile newMinorProp = new Profile();
                 // Part and sub-assemblies
-                ForwardIterator allConstituents = (ForwardIterator)this.getAllVersions().start();
+                ForwardIterator allConstituents = this.getAllVersions().start();
                 while (allConstituents.hasMoreElements())
                 {
                     RepositoryVersionReference nextVersion = (RepositoryVersionReference)allConstituents.nextElement();
@@ -943,7 +943,7 @@
                 for (int i = 0; i < len; ++i)
                 {
                     sbyte val = 0;
-                    char c = (char)hexString.charAt((len - i) - 1);
+                    char c = hexString.charAt((len - i) - 1);
                     switch (c)
                     {
                         case 'F':
@@ -1057,7 +1057,7 @@
                 StringBuffer localeIDBuffer = new StringBuffer(5);
                 // The buffer sizes passed here match the StringBuffer capacities.
                 Kernel32.GetLocaleInfo(0, 9, localeIDBuffer, 5);
-                int localeID = EngineeringWorkspace.fromHexString((StringBuffer)localeIDBuffer);
+                int localeID = EngineeringWorkspace.fromHexString(localeIDBuffer);
                 // Decimal country code
                 localeIDBuffer = new StringBuffer(6);
                 Kernel32.GetLocaleInfo(0, 10, localeIDBuffer, 6);

@@ -389,7 +389,7 @@ namespace com.renvonix.engineering.server
 			filletPrimitive = null;
 			// Dispatch starts from the two figures in argument order. ArgumentRouteConnector then
 			// passes them to the type router with their order reversed.
-			startRouter.execute(((Primitive) primitive1).getFigure(), ((Primitive) primitive2).getFigure());
+			startRouter.execute(primitive1.getFigure(), primitive2.getFigure());
 			return filletPrimitive;
 		}
 		

@@ -98,7 +98,7 @@ namespace com.renvonix.engineering.server
 		private void  calculateHelpPoints(AxisUV axis, CircleUV circle)
 		{
 			HelpPoint _this = this;
-			_this.point1 = _this.getPointProjection(axis, ((CircularFigureUV) circle).getCenter());
+			_this.point1 = _this.getPointProjection(axis, circle.getCenter());
 			_this.point2 = _this.point1;
 		}
 		
@@ -111,10 +111,10 @@ namespace com.renvonix.engineering.server
 		
 		private void  calculateHelpPoints(CircleUV circle1, CircleUV circle2)
 		{
-			double radius1 = ((CircularFigureUV) circle1).getRadius();
-			double radius2 = ((CircularFigureUV) circle2).getRadius();
+			double radius1 = circle1.getRadius();
+			double radius2 = circle2.getRadius();
 			double large = (radius1 > radius2)?radius1:radius2;
-			double distance = ((CircularFigureUV) circle2).getCenter().distance(((CircularFigureUV) circle1).getCenter());
+			double distance = circle2.getCenter().distance(circle1.getCenter());
 			// The smaller circle's center lies inside the larger circle, so both points are taken
 			// on the same side: along the direction from the larger circle's center toward the
 			// smaller one's. For example, circle1 at (0,0) with r=5 and circle2 at (1,0) with r=1
@@ -124,21 +124,21 @@ namespace com.renvonix.engineering.server
 			{
 				VectorUV vector = null;
 				if (radius1 > radius2)
-					vector = ((CircularFigureUV) circle2).getCenter().subtract(((CircularFigureUV) circle1).getCenter()).asVector().normalize();
+					vector = circle2.getCenter().subtract(circle1.getCenter()).asVector().normalize();
 				else
-					vector = ((CircularFigureUV) circle1).getCenter().subtract(((CircularFigureUV) circle2).getCenter()).asVector().normalize();
+					vector = circle1.getCenter().subtract(circle2.getCenter()).asVector().normalize();
 				
-				this.point1 = ((CircularFigureUV) circle1).getCenter().add(vector.scale(radius1).asPoint());
-				this.point2 = ((CircularFigureUV) circle2).getCenter().add(vector.scale(radius2).asPoint());
+				this.point1 = circle1.getCenter().add(vector.scale(radius1).asPoint());
+				this.point2 = circle2.getCenter().add(vector.scale(radius2).asPoint());
 			}
 			else
 			{
 				// Here the centers are at least the larger radius apart, so each point is taken on
 				// its own circle, facing the other circle. For example, circle1 at (0,0) with r=2
 				// and circle2 at (5,0) with r=1 give point1 (2,0) and point2 (4,0).
-				VectorUV vector = ((CircularFigureUV) circle2).getCenter().subtract(((CircularFigureUV) circle1).getCenter()).asVector().normalize();
-				this.point1 = ((CircularFigureUV) circle1).getCenter().add(vector.scale(radius1).asPoint());
-				this.point2 = ((CircularFigureUV) circle2).getCenter().add(vector.reverse().scale(radius2).asPoint());
+				VectorUV vector = circle2.getCenter().subtract(circle1.getCenter()).asVector().normalize();
+				this.point1 = circle1.getCenter().add(vector.scale(radius1).asPoint());
+				this.point2 = circle2.getCenter().add(vector.reverse().scale(radius2).asPoint());
 			}
 		}
 		
@@ -149,7 +149,7 @@ namespace com.renvonix.engineering.server
 		private void  calculateHelpPoints(CircleUV circle, EllipseUV ellipse)
 		{
 			HelpPoint _this = this;
-			LineUV line = new LineUV(((CircularFigureUV) circle).getCenter(), ellipse.getCentroid());
+			LineUV line = new LineUV(circle.getCenter(), ellipse.getCentroid());
 			_this.point1 = line.getCentroid();
 			_this.point2 = _this.point1;
 		}

@@ -641,7 +641,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -677,7 +677,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -713,7 +713,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -749,7 +749,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -785,7 +785,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -821,7 +821,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -857,7 +857,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -893,7 +893,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -929,7 +929,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -965,7 +965,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -1001,7 +1001,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -1037,7 +1037,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -1073,7 +1073,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -1109,7 +1109,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -1147,7 +1147,7 @@ namespace com.renvonix.engineering.server
 			{
 				this.consort = consort;
 				if (consort == null)
-					com.ms.vjsharp.lang.ObjectImpl.getClass((object) consort);
+					com.ms.vjsharp.lang.ObjectImpl.getClass(consort);
 			}
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

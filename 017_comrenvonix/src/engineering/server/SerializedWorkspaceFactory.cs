@@ -126,8 +126,8 @@ namespace com.renvonix.engineering.server
 		{
 			lock (typeof(SerializedWorkspaceFactory))
 			{
-				Orb.getSingleton().moveObjectLocal((IRemote) source);
-				return (IWorkspace) getWorkspace(targetSession, version, (SerializedWorkspace) Orb.getSingleton().narrow((IRemote) source));
+				Orb.getSingleton().moveObjectLocal(source);
+				return getWorkspace(targetSession, version, (SerializedWorkspace)Orb.getSingleton().narrow(source));
 			}
 		}
 		

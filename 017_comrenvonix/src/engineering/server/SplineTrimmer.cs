@@ -106,7 +106,7 @@ namespace com.renvonix.engineering.server
                     // Only this piece gets a copy of the header properties; the second piece below
                     // takes the source's own object.
                     otherPrim = (BlockPrimitive) getSession().newSplinePrimitive(newPoints, true, false, source.getHeaderProperties().copy());
-                    getSession().recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)point6, fig3);
+                    getSession().recordConstrainCoincident(point6, fig3);
                 }
 
                 newPoints2 = this.createReferencePolygon(solution.getTruncatedSplinePolygon(spline, triplet, true));
@@ -116,7 +116,7 @@ namespace com.renvonix.engineering.server
                     n3 = newPoints2.size() - 1;
                     com.renvonix.constraint.server.ReferencePointUV point8 = (com.renvonix.constraint.server.ReferencePointUV)newPoints2.at(n3);
                     otherPrim2 = (BlockPrimitive) getSession().newSplinePrimitive(newPoints2, true, false, source.getHeaderProperties());
-                    getSession().recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)point8, figure1);
+                    getSession().recordConstrainCoincident(point8, figure1);
                 }
             }
             else
@@ -151,14 +151,14 @@ namespace com.renvonix.engineering.server
                         n3 = newPoints2.size() - 1;
                         com.renvonix.constraint.server.ReferencePointUV pt = (com.renvonix.constraint.server.ReferencePointUV) newPoints2.at(n3);
                         otherPrim2 = (BlockPrimitive) getSession().newSplinePrimitive(newPoints2, true, false, source.getHeaderProperties());
-                        getSession().recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)pt, figure1);
+                        getSession().recordConstrainCoincident(pt, figure1);
                     }
                     else
                     {
                         n3 = 0;
                         com.renvonix.constraint.server.ReferencePointUV pt = (com.renvonix.constraint.server.ReferencePointUV) newPoints2.at(n3);
                         otherPrim2 = (BlockPrimitive) getSession().newSplinePrimitive(newPoints2, true, false, source.getHeaderProperties());
-                        getSession().recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)pt, figure1);
+                        getSession().recordConstrainCoincident(pt, figure1);
                     }
                     // Also pins the cutter's primary figure to its own reference figure.
                     getSession().recordConstrainCoincident(fig4, figure1);

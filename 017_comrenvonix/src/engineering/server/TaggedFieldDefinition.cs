@@ -250,7 +250,7 @@ namespace com.renvonix.engineering.server
         [JavaFlags(4227077)]
         public override System.Object MemberwiseClone()
         {
-            ObjectImpl.clone((object)this);
+            ObjectImpl.clone(this);
             return base.MemberwiseClone();
         }
     }

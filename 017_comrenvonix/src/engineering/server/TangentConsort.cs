@@ -86,7 +86,7 @@ namespace com.renvonix.engineering.server
 			// testing and recording.
 			setCheckRelations(true);
 			setCheckedValue(false);
-			startRouter.execute(figure1, (object)figure2);
+			startRouter.execute(figure1, figure2);
 			// False unless a check branch ran and passed.
 			return checkedValue;
 		}
@@ -99,7 +99,7 @@ namespace com.renvonix.engineering.server
 			// Runs the same check path as checkRelations, only so that point1 and point2 get
 			// filled. The tangency result is discarded here.
 			setCheckRelations(true);
-			startRouter.execute(figure1, (object)figure2);
+			startRouter.execute(figure1, figure2);
 			// Copies are handed out so callers never hold the internal buffers that the next call
 			// overwrites.
 			helper1[0] = new com.renvonix.geometry.PointUV(point1[0]);
@@ -113,7 +113,7 @@ namespace com.renvonix.engineering.server
 		{
 			// Record mode. The overloads add the constraint to the session instead of testing it.
 			setCheckRelations(false);
-			startRouter.execute(figure1, (object)figure2);
+			startRouter.execute(figure1, figure2);
 			// Re-solves the sketch once more after recording, including in overloads that already
 			// evaluated inside.
 			session.evaluateDefinition();
@@ -152,7 +152,7 @@ namespace com.renvonix.engineering.server
 			}
 			if (isCheckRelations())
 			{
-				tangentChecker.setHelpData(axis, (object)point1[0], circle, (object)point2[0]);
+				tangentChecker.setHelpData(axis, point1[0], circle, point2[0]);
 				// A check result of 0 is treated as tangent, and any other value as not tangent.
 				setCheckedValue(tangentChecker.check(circle, axis) == 0);
 			}
@@ -163,7 +163,7 @@ namespace com.renvonix.engineering.server
 				double radius = circle.getRadius();
 				com.renvonix.constraint.server.ConstraintCircularUV radiusConstraint = null;
 				// A fixed circle gets no radius constraint. Its radius is already held.
-				if (!((com.renvonix.constraint.server.ReferenceFigureUV)circle).isFixed())
+				if (!circle.isFixed())
 				{
 					// This constraint keeps the solver from resizing the circle to satisfy the new
 					// tangency during this evaluation. The tangency must be met by moving geometry
@@ -194,7 +194,7 @@ namespace com.renvonix.engineering.server
 			}
 			if (isCheckRelations())
 			{
-				tangentChecker.setHelpData(axis, (object)point1[0], ellipse, (object)point2[0]);
+				tangentChecker.setHelpData(axis, point1[0], ellipse, point2[0]);
 				setCheckedValue(tangentChecker.check(ellipse, axis) == 0);
 			}
 			else
@@ -212,7 +212,7 @@ namespace com.renvonix.engineering.server
 			getPrescribedHelpPoints(axis, bspline, point1, point2);
 			if (isCheckRelations())
 			{
-				tangentChecker.setHelpData(axis, (object)point1[0], bspline, (object)point2[0]);
+				tangentChecker.setHelpData(axis, point1[0], bspline, point2[0]);
 				setCheckedValue(tangentChecker.check(bspline, axis) == 0);
 			}
 			else
@@ -258,7 +258,7 @@ namespace com.renvonix.engineering.server
 			}
 			if (isCheckRelations())
 			{
-				tangentChecker.setHelpData(circle1, (object)point1[0], circle2, (object)point2[0]);
+				tangentChecker.setHelpData(circle1, point1[0], circle2, point2[0]);
 				setCheckedValue(tangentChecker.check(circle1, circle2) == 0);
 			}
 			else
@@ -271,12 +271,12 @@ namespace com.renvonix.engineering.server
 				com.renvonix.constraint.server.ConstraintCircularUV circle2RadiusConstraint = null;
 				// Each circle is handled independently. Only non-fixed circles get a temporary
 				// radius constraint.
-				if (!((com.renvonix.constraint.server.ReferenceFigureUV)circle1).isFixed())
+				if (!circle1.isFixed())
 				{
 					circle1RadiusConstraint = context.newRadiusConstraint(circle1Radius);
 					circle1RadiusConstraint.constrain(circle1);
 				}
-				if (!((com.renvonix.constraint.server.ReferenceFigureUV)circle2).isFixed())
+				if (!circle2.isFixed())
 				{
 					circle2RadiusConstraint = context.newRadiusConstraint(circle2Radius);
 					circle2RadiusConstraint.constrain(circle2);
@@ -306,7 +306,7 @@ namespace com.renvonix.engineering.server
 			}
 			if (isCheckRelations())
 			{
-				tangentChecker.setHelpData(circle, (object)point1[0], ellipse, (object)point2[0]);
+				tangentChecker.setHelpData(circle, point1[0], ellipse, point2[0]);
 				setCheckedValue(tangentChecker.check(circle, ellipse) == 0);
 			}
 			else
@@ -325,7 +325,7 @@ namespace com.renvonix.engineering.server
 			getPrescribedHelpPoints(circle, bspline, point1, point2);
 			if (isCheckRelations())
 			{
-				tangentChecker.setHelpData(circle, (object)point1[0], bspline, (object)point2[0]);
+				tangentChecker.setHelpData(circle, point1[0], bspline, point2[0]);
 				setCheckedValue(tangentChecker.check(circle, bspline) == 0);
 			}
 			else
@@ -373,7 +373,7 @@ namespace com.renvonix.engineering.server
 			}
 			if (isCheckRelations())
 			{
-				tangentChecker.setHelpData(ellipse1, (object)point1[0], ellipse2, (object)point2[0]);
+				tangentChecker.setHelpData(ellipse1, point1[0], ellipse2, point2[0]);
 				setCheckedValue(tangentChecker.check(ellipse1, ellipse2) == 0);
 			}
 			else
@@ -390,7 +390,7 @@ namespace com.renvonix.engineering.server
 			getPrescribedHelpPoints(ellipse, bspline, point1, point2);
 			if (isCheckRelations())
 			{
-				tangentChecker.setHelpData(ellipse, (object)point1[0], bspline, (object)point2[0]);
+				tangentChecker.setHelpData(ellipse, point1[0], bspline, point2[0]);
 				setCheckedValue(tangentChecker.check(ellipse, bspline) == 0);
 			}
 			else
@@ -439,7 +439,7 @@ namespace com.renvonix.engineering.server
 			getPrescribedHelpPoints(bspline1, bspline2, point1, point2);
 			if (isCheckRelations())
 			{
-				tangentChecker.setHelpData(bspline1, (object)point1[0], bspline2, (object)point2[0]);
+				tangentChecker.setHelpData(bspline1, point1[0], bspline2, point2[0]);
 				setCheckedValue(tangentChecker.check(bspline1, bspline2) == 0);
 			}
 			else
@@ -472,10 +472,10 @@ namespace com.renvonix.engineering.server
 		{
 			// Dispatches on figure1's type. The chosen connector then swaps the arguments, so the
 			// next router sees figure2 as the dispatch object.
-			startRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceAxisUV)), (com.renvonix.utils.IRouteConnector)new TangentConsort.ArgumentRouteConnector(axisRouter));
-			startRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceCircleUV)), (com.renvonix.utils.IRouteConnector)new TangentConsort.ArgumentRouteConnector(circleRouter));
-			startRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceEllipseUV)), (com.renvonix.utils.IRouteConnector)new TangentConsort.ArgumentRouteConnector(ellipseRouter));
-			startRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceBSplineCurveUV)), (com.renvonix.utils.IRouteConnector)new TangentConsort.ArgumentRouteConnector(bsplineRouter));
+			startRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceAxisUV)), new TangentConsort.ArgumentRouteConnector(axisRouter));
+			startRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceCircleUV)), new TangentConsort.ArgumentRouteConnector(circleRouter));
+			startRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceEllipseUV)), new TangentConsort.ArgumentRouteConnector(ellipseRouter));
+			startRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceBSplineCurveUV)), new TangentConsort.ArgumentRouteConnector(bsplineRouter));
 		}
 
 		//------------------------------------------
@@ -484,39 +484,39 @@ namespace com.renvonix.engineering.server
 		{
 			// In the axis router the dispatch type is figure2's, and the connector's second
 			// argument is figure1, the axis. No axis entry is registered here.
-			axisRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceCircleUV)), (com.renvonix.utils.IRouteConnector)new CircleAxisConnector(this));
-			axisRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceEllipseUV)), (com.renvonix.utils.IRouteConnector)new EllipseAxisConnector(this));
-			axisRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceBSplineCurveUV)), (com.renvonix.utils.IRouteConnector)new BSplineAxisConnector(this));
+			axisRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceCircleUV)), new CircleAxisConnector(this));
+			axisRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceEllipseUV)), new EllipseAxisConnector(this));
+			axisRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceBSplineCurveUV)), new BSplineAxisConnector(this));
 		}
 
 		//------------------------------------------
 
 		private void initializeCircleRouter()
 		{
-			circleRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceAxisUV)), (com.renvonix.utils.IRouteConnector)new AxisCircleConnector(this));
-			circleRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceCircleUV)), (com.renvonix.utils.IRouteConnector)new CircleCircleConnector(this));
-			circleRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceEllipseUV)), (com.renvonix.utils.IRouteConnector)new EllipseCircleConnector(this));
-			circleRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceBSplineCurveUV)), (com.renvonix.utils.IRouteConnector)new BSplineCircleConnector(this));
+			circleRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceAxisUV)), new AxisCircleConnector(this));
+			circleRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceCircleUV)), new CircleCircleConnector(this));
+			circleRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceEllipseUV)), new EllipseCircleConnector(this));
+			circleRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceBSplineCurveUV)), new BSplineCircleConnector(this));
 		}
 
 		//------------------------------------------
 
 		private void initializeEllipseRouter()
 		{
-			ellipseRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceAxisUV)), (com.renvonix.utils.IRouteConnector)new AxisEllipseConnector(this));
-			ellipseRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceCircleUV)), (com.renvonix.utils.IRouteConnector)new CircleEllipseConnector(this));
-			ellipseRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceEllipseUV)), (com.renvonix.utils.IRouteConnector)new EllipseEllipseConnector(this));
-			ellipseRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceBSplineCurveUV)), (com.renvonix.utils.IRouteConnector)new BSplineEllipseConnector(this));
+			ellipseRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceAxisUV)), new AxisEllipseConnector(this));
+			ellipseRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceCircleUV)), new CircleEllipseConnector(this));
+			ellipseRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceEllipseUV)), new EllipseEllipseConnector(this));
+			ellipseRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceBSplineCurveUV)), new BSplineEllipseConnector(this));
 		}
 
 		//------------------------------------------
 
 		private void initializeBSplineRouter()
 		{
-			bsplineRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceAxisUV)), (com.renvonix.utils.IRouteConnector)new AxisBSplineConnector(this));
-			bsplineRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceCircleUV)), (com.renvonix.utils.IRouteConnector)new CircleBSplineConnector(this));
-			bsplineRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceEllipseUV)), (com.renvonix.utils.IRouteConnector)new EllipseBSplineConnector(this));
-			bsplineRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceBSplineCurveUV)), (com.renvonix.utils.IRouteConnector)new BSplineBSplineConnector(this));
+			bsplineRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceAxisUV)), new AxisBSplineConnector(this));
+			bsplineRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceCircleUV)), new CircleBSplineConnector(this));
+			bsplineRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceEllipseUV)), new EllipseBSplineConnector(this));
+			bsplineRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.constraint.server.ReferenceBSplineCurveUV)), new BSplineBSplineConnector(this));
 		}
 
 		//------------------------------------------

@@ -80,8 +80,8 @@ namespace com.renvonix.engineering.server
 			
 			// This is now unused
 			java.lang.Long longArg = new java.lang.Long(0);
-			((ArgumentHolder) checksumOut).setArgument(longArg);
-			((ArgumentHolder) sizeOut).setArgument(longArg);
+            checksumOut.setArgument(longArg);
+            sizeOut.setArgument(longArg);
 			
 			getReplicationHistory_Renamed_Field = new com.fenvovio.jgl.Array();
 			return getReplicationHistory_Renamed_Field;

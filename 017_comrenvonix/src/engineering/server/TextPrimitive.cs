@@ -51,7 +51,7 @@ namespace com.renvonix.engineering.server
 		{
 			TextFigureUV newTextFigure = new TextFigureUV(textFigure);
 			EntityHeaderProperties newHeaderProperties = getHeaderProperties().copy();
-			return (IBlockPrimitive) new TextPrimitive(newTextFigure, textAngleParam, lineSpacingParam, charHeightParam, newHeaderProperties);
+			return new TextPrimitive(newTextFigure, textAngleParam, lineSpacingParam, charHeightParam, newHeaderProperties);
 		}
 		public virtual bool canCutorCopy()
 		{
@@ -62,19 +62,19 @@ namespace com.renvonix.engineering.server
 		public virtual IAngleParameter getTextAngleParam()
 		{
 			IAngleParameter getTextAngleParam_Renamed_Field;
-			getTextAngleParam_Renamed_Field = (IAngleParameter) textAngleParam;
+			getTextAngleParam_Renamed_Field = textAngleParam;
 			return getTextAngleParam_Renamed_Field;
 		}
 		public virtual IDoubleParameter getCharHeightParam()
 		{
 			IDoubleParameter getCharHeightParam_Renamed_Field;
-			getCharHeightParam_Renamed_Field = (IDoubleParameter) charHeightParam;
+			getCharHeightParam_Renamed_Field = charHeightParam;
 			return getCharHeightParam_Renamed_Field;
 		}
 		public virtual IDoubleParameter getLineSpacingParam()
 		{
 			IDoubleParameter getLineSpacingParam_Renamed_Field;
-			getLineSpacingParam_Renamed_Field = (IDoubleParameter) lineSpacingParam;
+			getLineSpacingParam_Renamed_Field = lineSpacingParam;
 			return getLineSpacingParam_Renamed_Field;
 		}
 		public virtual TextFigureUV getTextFigure()
@@ -112,7 +112,7 @@ namespace com.renvonix.engineering.server
 		public virtual IPointHolderUV getLocationPointHolder()
 		{
 			IPointHolderUV getLocationPointHolder_Renamed_Field;
-			getLocationPointHolder_Renamed_Field = (IPointHolderUV) textLocationPoint;
+			getLocationPointHolder_Renamed_Field = textLocationPoint;
 			return getLocationPointHolder_Renamed_Field;
 		}
 		/// <summary>
@@ -168,7 +168,7 @@ namespace com.renvonix.engineering.server
 				result = ((IParameterOwner) blockDefinitionOwner).onParameterChanging(parameter, newValue);
 			else
 			{
-				ParameterTable parameterTable = ((ParameterTable) ((Parameter) parameter).getTable());
+				ParameterTable parameterTable = ((Parameter)parameter).getTable();
 				if (parameterTable.getOwningDesign() != null)
 					result = parameterTable.getOwningDesign().getConfigurationContext().onParameterChanging(parameter, newValue);
 				else
@@ -259,24 +259,24 @@ namespace com.renvonix.engineering.server
 		{
 			if (targetPrimitive == null)
 				return ;
-			TextPrimitive sourcePrimitive = (TextPrimitive) ((TextPrimitive) targetPrimitive);
+			TextPrimitive sourcePrimitive = (TextPrimitive)targetPrimitive;
 			BlockDefinitionSession blockDefinitionSession = (BlockDefinitionSession) targetSession;
 			Sequence masterParameters = blockDefinitionSession.getParameterSession().getParameters();
 			
 			textAngleParam.setValue(sourcePrimitive.textAngleParam.getAngle());
 			if (!masterParameters.contains(textAngleParam))
 			{
-				((IEngineeringSessionReplicated) blockDefinitionSession.getParameterSession()).restoreParameter((com.renvonix.parametrics.IParameter) textAngleParam);
+                blockDefinitionSession.getParameterSession().restoreParameter(textAngleParam);
 			}
 			lineSpacingParam.setValue(sourcePrimitive.lineSpacingParam.getDouble());
 			if (!masterParameters.contains(lineSpacingParam))
 			{
-				((IEngineeringSessionReplicated) blockDefinitionSession.getParameterSession()).restoreParameter((com.renvonix.parametrics.IParameter) lineSpacingParam);
+                blockDefinitionSession.getParameterSession().restoreParameter(lineSpacingParam);
 			}
 			charHeightParam.setValue(sourcePrimitive.charHeightParam.getDouble());
 			if (!masterParameters.contains(charHeightParam))
 			{
-				((IEngineeringSessionReplicated) blockDefinitionSession.getParameterSession()).restoreParameter((com.renvonix.parametrics.IParameter) charHeightParam);
+                blockDefinitionSession.getParameterSession().restoreParameter(charHeightParam);
 			}
 			resetCachedData();
 		}

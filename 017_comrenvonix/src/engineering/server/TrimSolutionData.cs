@@ -12,9 +12,9 @@ namespace com.renvonix.engineering.server {
 	public class TrimSolutionData {
 		
 		private BlockPrimitive source;
-		private com.fenvovio.jgl.Sequence indexes = (Sequence) new Array();
-		private com.fenvovio.jgl.Sequence intersections = (Sequence) new Array();
-		private com.fenvovio.jgl.Sequence parameters = (Sequence)new Array();
+		private com.fenvovio.jgl.Sequence indexes = new Array();
+		private com.fenvovio.jgl.Sequence intersections = new Array();
+		private com.fenvovio.jgl.Sequence parameters = new Array();
 		private int caseNumber;
 		
 		public TrimSolutionData(BlockPrimitive source, com.fenvovio.jgl.Sequence intersections, com.fenvovio.jgl.Sequence indexes,

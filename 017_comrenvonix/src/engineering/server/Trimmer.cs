@@ -271,8 +271,8 @@ namespace com.renvonix.engineering.server {
 			for (int i = 0; i < sourceSpline.getMeshPoints().size(); i++) {
 				ReferenceFigureUV sourcePtRef= null;
 				ReferenceFigureUV targetPtRef= null;
-				PointUV sourcePoint = (PointUV)((OwnedPointHolderUV)sourceSpline.getPointHolders().at(i)).getPoint();
-				PointUV targetPoint = (PointUV)((OwnedPointHolderUV)targetSpline.getPointHolders().at(i)).getPoint();
+				PointUV sourcePoint = ((OwnedPointHolderUV)sourceSpline.getPointHolders().at(i)).getPoint();
+				PointUV targetPoint = ((OwnedPointHolderUV)targetSpline.getPointHolders().at(i)).getPoint();
 				// A holder may have no point. A null on either side skips that index without
 				// error.
 				if (sourcePoint != null) {
