@@ -78,7 +78,7 @@ namespace com.renvonix.parametrics.rose
 			com.fenvovio.jgl.ForwardIterator fi = @params.start();
 			while (!fi.atEnd())
 			{
-				Parameter curParam = (Parameter) (System.Object) ((java.util.Enumeration) fi).nextElement();
+				Parameter curParam = (Parameter)fi.nextElement();
 				if (curParam.getTable() == null)
 				{
 					// The owner is cleared before the parameter is attached so it does not keep a

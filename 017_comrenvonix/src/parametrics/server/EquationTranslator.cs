@@ -37,7 +37,7 @@ namespace com.renvonix.parametrics.server
 		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			return (object)(base.MemberwiseClone());
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]

@@ -34,7 +34,7 @@ namespace com.renvonix.parametrics.server
 		public java.lang.Integer getInteger()
 		{
 			var tempCast110 = (java.lang.Integer) (getValue());
-			return (java.lang.Integer) tempCast110;
+			return tempCast110;
 		}
 		
 		
@@ -50,7 +50,7 @@ namespace com.renvonix.parametrics.server
 		/// </summary>
 		public override object getEquationResult(double result)
 		{
-			return new java.lang.Integer(unchecked((int) (com.ms.vjsharp.util.Utilities.doubleToInt(result))));
+			return new java.lang.Integer(unchecked(com.ms.vjsharp.util.Utilities.doubleToInt(result)));
 		}
 
 		/// <summary>

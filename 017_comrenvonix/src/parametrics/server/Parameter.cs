@@ -99,9 +99,9 @@ namespace com.renvonix.parametrics.server
 		{
 			double vjBridgeReturnVal;
 			if (type == com.renvonix.parametrics.IParameter.DISTANCE)
-				vjBridgeReturnVal = (double) (1);
+				vjBridgeReturnVal = 1;
 			else
-				vjBridgeReturnVal = (double) (0);
+				vjBridgeReturnVal = 0;
 			return vjBridgeReturnVal;
 		}
 
@@ -132,7 +132,7 @@ namespace com.renvonix.parametrics.server
 				catch (System.Exception vjEx)
 				{
 					java.lang.Throwable throwableFake1;
-					throwableFake1 = (java.lang.Throwable) (com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(vjEx));
+					throwableFake1 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(vjEx);
 					
 					itemName = docName;
 				}
@@ -204,13 +204,13 @@ namespace com.renvonix.parametrics.server
 		public bool hasDependencies()
 		{
 			var TempboolReturnVal = reference > 0;
-			return (bool) TempboolReturnVal;
+			return TempboolReturnVal;
 		}
 		
 		public bool hasEquationDependencies()
 		{
 			var TempboolReturnVal = reference > 1;
-			return (bool) TempboolReturnVal;
+			return TempboolReturnVal;
 		}
 		
 		public bool hasEquation()
@@ -526,9 +526,9 @@ namespace com.renvonix.parametrics.server
 				java.lang.System.@out.println(new java.lang.StringBuffer().append("Comment = ").append(comment).ToString());
 				
 				java.lang.System.@out.println(new java.lang.StringBuffer().append("Externally Driven = ").append(isExternallyDriven()).ToString());
-				java.lang.System.@out.println(new java.lang.StringBuffer().append("     External Driver     = ").append((object) getExternalDriver()).ToString());
+				java.lang.System.@out.println(new java.lang.StringBuffer().append("     External Driver     = ").append(getExternalDriver()).ToString());
 				java.lang.System.@out.println(new java.lang.StringBuffer().append("     ownerUpdateRequired = ").append(ownerUpdateRequired).ToString());
-				java.lang.System.@out.println(new java.lang.StringBuffer().append("     owner               = ").append((object) owner).ToString());
+				java.lang.System.@out.println(new java.lang.StringBuffer().append("     owner               = ").append(owner).ToString());
 			}
 		}
 		
@@ -717,7 +717,7 @@ namespace com.renvonix.parametrics.server
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			return (object)(base.MemberwiseClone());
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]

@@ -513,7 +513,7 @@ namespace com.renvonix.parametrics.server
 			// If the parameter has an owner, that owner produces the undo step. Otherwise the
 			// owning design's configuration context does, if there is a design. With neither, the
 			// inner restorer is null.
-			Restorer restorer = parameterOwner != null ? parameterOwner.onParameterRemoved((IParameter) parameter) :
+			Restorer restorer = parameterOwner != null ? parameterOwner.onParameterRemoved(parameter) :
 				owningDesign != null ? owningDesign.getConfigurationContext().onDelete(parameter) : null;
 
 			parameter.remove();
@@ -575,7 +575,7 @@ namespace com.renvonix.parametrics.server
 					ParameterTable sourceTable = null;
 					sourceTable = parameter.getTable();
 
-					java.util.Enumeration fromIndex = (java.util.Enumeration) fromParameters.start();
+					java.util.Enumeration fromIndex = fromParameters.start();
 					while (fromIndex.hasMoreElements())
 					{
 
@@ -794,7 +794,7 @@ namespace com.renvonix.parametrics.server
 			switch (parameterType)
 			{
 
-				case (int) IParametricsConstants.TYPE_DISTANCE :
+				case IParametricsConstants.TYPE_DISTANCE:
 					suffix = "D";
 					// A generated name is the type letter plus one more than the current count of
 					// that type. With three distance parameters the first try is "D4". Integer
@@ -802,17 +802,17 @@ namespace com.renvonix.parametrics.server
 					index = this.parameterCounter.distanceParameterCounter + 1;
 					break;
 
-				case (int) IParametricsConstants.TYPE_ANGLE :
+				case IParametricsConstants.TYPE_ANGLE:
 					suffix = "A";
 					index = this.parameterCounter.angleParameterCounter + 1;
 					break;
 
-				case (int) IParametricsConstants.TYPE_INTEGER :
+				case IParametricsConstants.TYPE_INTEGER:
 					suffix = "C";
 					index = this.parameterCounter.integerParameterCounter + 1;
 					break;
 
-				case (int) IParametricsConstants.TYPE_SCALE :
+				case IParametricsConstants.TYPE_SCALE:
 					suffix = "S";
 					index = this.parameterCounter.scaleParameterCounter + 1;
 					break;
@@ -976,16 +976,16 @@ namespace com.renvonix.parametrics.server
 				{
 					switch (parameter.getType())
 					{
-						case (int) IParametricsConstants.TYPE_DISTANCE: 
+						case IParametricsConstants.TYPE_DISTANCE: 
 							this.distanceParameterCounter++;
 							break;
-						case (int) IParametricsConstants.TYPE_ANGLE: 
+						case IParametricsConstants.TYPE_ANGLE: 
 							this.angleParameterCounter++;
 							break;
-						case (int) IParametricsConstants.TYPE_INTEGER: 
+						case IParametricsConstants.TYPE_INTEGER: 
 							this.integerParameterCounter++;
 							break;
-						case (int) IParametricsConstants.TYPE_SCALE: 
+						case IParametricsConstants.TYPE_SCALE: 
 							this.scaleParameterCounter++;
 							break;
 					}
@@ -1010,16 +1010,16 @@ namespace com.renvonix.parametrics.server
 				{
 					switch (parameter.getType())
 					{
-						case (int) IParametricsConstants.TYPE_DISTANCE: 
+						case IParametricsConstants.TYPE_DISTANCE: 
 							this.distanceParameterCounter--;
 							break;
-						case (int) IParametricsConstants.TYPE_ANGLE: 
+						case IParametricsConstants.TYPE_ANGLE: 
 							this.angleParameterCounter--;
 							break;
-						case (int) IParametricsConstants.TYPE_INTEGER: 
+						case IParametricsConstants.TYPE_INTEGER: 
 							this.integerParameterCounter--;
 							break;
-						case (int) IParametricsConstants.TYPE_SCALE: 
+						case IParametricsConstants.TYPE_SCALE: 
 							this.scaleParameterCounter--;
 							break;
 					}
