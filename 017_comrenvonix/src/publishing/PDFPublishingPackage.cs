@@ -142,7 +142,7 @@ public static string getStringFromErrorCode(PDFPublishUtilsLib.ADToPDFErrorConst
 
                 // Looks up the message by the numeric value of the code; a code with no entry
                 // yields null.
-                errorMessage = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString((System.Object)errorMessages.get((System.Object)errorInteger));
+                errorMessage = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(errorMessages.get(errorInteger));
 
                 return errorMessage;
             }
@@ -171,7 +171,7 @@ public static void getLocalizedStringsForPDF(com.fenvovio.jgl.Array keys, com.fe
                 while (!itr.atEnd())
                 {
                     keys.add((java.lang.Integer)itr.key());
-                    localizedStrings.add(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString((System.Object)itr.value()));
+                    localizedStrings.add(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(itr.value()));
                     itr.advance();
                 }
 
@@ -228,7 +228,7 @@ public static void terminate()
         {
             // The default (unnamed) value of the InstallPath key holds the folder, and the
             // executable name is appended after a backslash.
-            acrobatApplicationPath = new java.lang.StringBuffer().append((System.Object)existingKey.getValue((System.String)null)).append((System.Char)'\\').append("Acrobat.exe").ToString();
+            acrobatApplicationPath = new java.lang.StringBuffer().append(existingKey.getValue(null)).append('\\').append("Acrobat.exe").ToString();
 
             return acrobatApplicationPath;
         }
@@ -239,7 +239,7 @@ public static void terminate()
 
         if (existingKey != null)
         {
-            acrobatApplicationPath = new java.lang.StringBuffer().append((System.Object)existingKey.getValue((System.String)null)).append((System.Char)'\\').append("AcroRd32.exe").ToString();
+            acrobatApplicationPath = new java.lang.StringBuffer().append(existingKey.getValue(null)).append('\\').append("AcroRd32.exe").ToString();
 
             return acrobatApplicationPath;
         }
@@ -324,9 +324,9 @@ public static void copyPDFFile(System.String sourcePath, System.String destinati
     {
         if (areLibrariesInitialized == false)
         {
-            PDFPublishUtilsLib.ADToPDFErrorConstant errorCode = (PDFPublishUtilsLib.ADToPDFErrorConstant)0;
+            PDFPublishUtilsLib.ADToPDFErrorConstant errorCode = 0;
 
-            errorCode = (PDFPublishUtilsLib.ADToPDFErrorConstant)0;
+            errorCode = 0;
             // The conversion context must exist before this call, which is why initializeClass
             // creates it first.
             adToPDFConversionContext.initializeLibraries(ref errorCode);
@@ -347,9 +347,9 @@ public static void copyPDFFile(System.String sourcePath, System.String destinati
     {
         if (areLibrariesInitialized == true)
         {
-            PDFPublishUtilsLib.ADToPDFErrorConstant errorCode = (PDFPublishUtilsLib.ADToPDFErrorConstant)0;
+            PDFPublishUtilsLib.ADToPDFErrorConstant errorCode = 0;
 
-            errorCode = (PDFPublishUtilsLib.ADToPDFErrorConstant)0;
+            errorCode = 0;
             adToPDFConversionContext.terminateLibraries(ref errorCode);
 
             // The flag is cleared whatever code terminateLibraries reports, so termination is

@@ -186,11 +186,11 @@ namespace com.renvonix.publishing
 				}
 				// all measurements are in points from 72 points to a linear inch. measurements in
 				// this order: left, top, right, bottom.
-				pdfConversionContext.setPDFLayoutParameters(publishItem.model3DLeft, publishItem.model3DTop, publishItem.model3DRight, publishItem.model3DBottom, publishItem.pageWidth, publishItem.pageHeight, (double) publishItem.marginLeft, (double) publishItem.marginTop, (double) publishItem.marginRight, (double) publishItem.marginBottom, publishItem.selectedTemplate, ref errorCode);
+				pdfConversionContext.setPDFLayoutParameters(publishItem.model3DLeft, publishItem.model3DTop, publishItem.model3DRight, publishItem.model3DBottom, publishItem.pageWidth, publishItem.pageHeight, publishItem.marginLeft, publishItem.marginTop, publishItem.marginRight, publishItem.marginBottom, publishItem.selectedTemplate, ref errorCode);
 				
 				// Each later stage runs only while errorCode is still NO_ERROR, so the first
 				// failing call stops the rest of the pipeline.
-				if (((System.Enum) errorCode).Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR))
+				if (errorCode.Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR))
 				{
 					// Get the localized strings so that we can put the localized strings in the U3D file.
 					com.fenvovio.jgl.Array publishingValues = new com.fenvovio.jgl.Array();
@@ -254,7 +254,7 @@ namespace com.renvonix.publishing
 					pdfConversionContext.setPDFPublishingParameters(ref idsForPhysical, ref idsForDesign, publishItem.explodedViewID, publishItem.addSteps, publishItem.modelTitle, modelTitleFontStruct, publishItem.footer, footerFontStruct, publishItem.text1, text1FontStruct, publishItem.text2, text2FontStruct, stepsTextFontStruct, ref numericValuesArray, ref textValuesArray, numValues, logoImagePath, logoWidth, logoHeight, logoLeft, logoTop, logoRight, logoBottom, publishLogoOnAllPages, isXpressUser, ref errorCode);
 				}
 				
-				if (((System.Enum) errorCode).Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR))
+				if (errorCode.Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR))
 				{
 					// Plop the saved view names into an array, then push the result down into the
 					// context.
@@ -298,7 +298,7 @@ namespace com.renvonix.publishing
 					pdfConversionContext.setSavedViewsParameters(ref theSavedViewsNamesArray, ref theSavedViewsNamesWithButtonsArray, ref theOpacitiesArray);
 				}
 
-				if (((System.Enum) errorCode).Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR))
+				if (errorCode.Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR))
 				{
 					ms.com.SafeArray empiricalSafeArray = null;
 					ms.com.SafeArray otherConstituentsSafeArray = null;
@@ -340,7 +340,7 @@ namespace com.renvonix.publishing
 			}
 			catch (System.Exception)
 			{
-				if (((System.Enum) errorCode).Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR))
+				if (errorCode.Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR))
 				{
 					throw;
 				}
@@ -364,7 +364,7 @@ namespace com.renvonix.publishing
 			{
 				fontStruct.FontName = font.getName();
 				// Point size is converted to a whole number before it is passed on.
-				fontStruct.FontSize = (int) com.ms.vjsharp.util.Utilities.floatToInt(font.getSize());
+				fontStruct.FontSize = com.ms.vjsharp.util.Utilities.floatToInt(font.getSize());
 				fontStruct.IsBold = font.getBold();
 				fontStruct.IsUnderline = font.getUnderline();
 				fontStruct.IsItalic = font.getItalic();
@@ -419,7 +419,7 @@ namespace com.renvonix.publishing
 			int[] currentPageNumber = new int[1];
 			PDFPublishUtilsLib.ADToPDFErrorConstant errorCode = PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR;
 			createPDF(getPDFConversionContext(), u3dFilePath, itemToBePublished, pdfFilePath, constituentFilePaths, additionalAttachFilePaths, physicalPropertiesIDs, designPropertiesIDs, logoImagePath, logoWidth, logoHeight, logoLeft, logoTop, logoRight, logoBottom, publishLogoOnAllPages, isPerspective, backgroundTopColor, backgroundBottomColor, cameraPosition, targetPosition, nearClippingPlaneDistanceFromCamera, farClippingPlaneDistanceFromCamera, fieldOfView, orthoScaleFactor, screenRatio, savedViewNamesToBePublished, savedViewNamesWithButtonsToBePublished, isXpressUser, PDFFilePath, overwrite, currentPageNumber, sendForReview, ref errorCode);
-			if (!((System.Enum) errorCode).Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR))
+			if (!errorCode.Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR))
 			{
 				publishingError[0] = getErrorStringFromErrorCode(errorCode);
 				return ;
@@ -435,7 +435,7 @@ namespace com.renvonix.publishing
 			System.Array paths = pdfFilePaths;
 			PDFPublishUtilsLib.ADToPDFErrorConstant errorCode = PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR;
 			getPDFConversionContext().mergePDFs(ref paths, outputFilePath, ref errorCode);
-			return ((System.Enum) errorCode).Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR) ? null : getErrorStringFromErrorCode(errorCode);
+			return errorCode.Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR) ? null : getErrorStringFromErrorCode(errorCode);
 		}
 		
 		public virtual void  addTextFieldToPDF(System.String pdfFileName, int pageNumber, int left, int top, int right, int bottom, int pageWidth, int pageHeight, System.String text, System.String textFieldName, System.String fieldToolTip, com.ms.wfc.ui.Font textFont, com.ms.wfc.ui.Color textColor)
