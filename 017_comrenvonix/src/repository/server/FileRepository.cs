@@ -343,7 +343,7 @@ namespace com.renvonix.repository.server
                     RepositoryReference doesItemExist = this.doesItemExist(userContext, folderRef, itemName, itemType);
                     if (doesItemExist != null)
                     {
-                        returnMap.add((Object)currRepoReference, (Object)doesItemExist);
+                        returnMap.add(currRepoReference, doesItemExist);
                     }
                 }
 
@@ -663,8 +663,8 @@ namespace com.renvonix.repository.server
                 // RepositoryException.
                 String totalSizeString = (String)profile.getValue("TotalSize");
                 long totalSize = (totalSizeString == null) ? 0 : Int64.Parse(totalSizeString);
-                itemThumbnail = new com.renvonix.repository.ItemThumbnail(((RepositoryReference)rvr).getItemReference(), true, null, null, 
-                                                                                  rvr.getVersionNumber(), profile, false, (RepositoryReference)rvr, totalSize, totalSize);
+                itemThumbnail = new com.renvonix.repository.ItemThumbnail(rvr.getItemReference(), true, null, null, 
+                                                                                  rvr.getVersionNumber(), profile, false, rvr, totalSize, totalSize);
 
                 // Make sure there's not an error coming from using the wrong x_t file extension
                 com.renvonix.repository.ReferenceParser parsedRef = new com.renvonix.repository.ReferenceParser(repoReference.getItemReference());
@@ -745,7 +745,7 @@ namespace com.renvonix.repository.server
                     RepositoryVersionReference rvr = new RepositoryVersionReference(thumbnail.getRepositoryReference(), thumbnail.getCurrentVersionID());
 
                     returnMap.put(
-                        (com.renvonix.repository.RepositoryVersionReference)currRepoVersionReference,
+                        currRepoVersionReference,
                         new com.fenvovio.jgl.Pair(
                             (com.renvonix.utils.ISerializedWorkspace)workspaceRvrPair.second,
                             rvr));
@@ -1258,7 +1258,7 @@ namespace com.renvonix.repository.server
                     {
                         // The file is held by someone other than this repository's lock, so the
                         // update is refused.
-                        throw new com.renvonix.repository.RepositoryException("ERR_REPO_FILE_LOCKED_BY_OTHER_USER", (Object)pathWithExt);
+                        throw new com.renvonix.repository.RepositoryException("ERR_REPO_FILE_LOCKED_BY_OTHER_USER", pathWithExt);
                     }
 
                     if (wasPreviouslyLocked)
@@ -1280,7 +1280,7 @@ namespace com.renvonix.repository.server
                 }
                 else
                 {
-                    throw new com.renvonix.repository.RepositoryException("ERR_REPO_ITEM_DOES_NOT_EXIST", (Object)pathWithExt);
+                    throw new com.renvonix.repository.RepositoryException("ERR_REPO_ITEM_DOES_NOT_EXIST", pathWithExt);
                 }
             }
             catch (com.renvonix.net.OrbException e)
@@ -2729,7 +2729,7 @@ namespace com.renvonix.repository.server
             // The property stream won't have the file name, we should add that
             if (itemName != null)
             {
-                com.renvonix.repository.store.StoreProperty storeProp = new com.renvonix.repository.store.StoreProperty(FileRepository.PROPERTY_NAME, com.renvonix.repository.store.StoreProperty.PROPERTY_GROUP_ORBIT, (Object)itemName);
+                com.renvonix.repository.store.StoreProperty storeProp = new com.renvonix.repository.store.StoreProperty(FileRepository.PROPERTY_NAME, com.renvonix.repository.store.StoreProperty.PROPERTY_GROUP_ORBIT, itemName);
                 returnMap.put(FileRepository.PROPERTY_NAME, storeProp);
             }
 

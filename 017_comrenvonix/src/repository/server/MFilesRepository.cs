@@ -36,7 +36,7 @@ namespace com.renvonix.repository.server
 			}
 			catch (System.Exception x)
 			{
-                System.Exception ex = (System.Exception)x;
+                System.Exception ex = x;
                 // Every failure, including one from the vault manager, is rethrown as a
                 // RepositoryException carrying only the message, so the original exception type
                 // and stack are lost.
@@ -91,7 +91,7 @@ namespace com.renvonix.repository.server
 			}
 			catch (System.Exception x)
 			{
-                System.Exception ex = (System.Exception)x;
+                System.Exception ex = x;
                 throw new RepositoryException(ex.Message, false);
 			}
             return itemThumbnail;
@@ -194,7 +194,7 @@ namespace com.renvonix.repository.server
 			}
             catch (System.Exception x)
 			{
-                System.Exception ex = (System.Exception)x;
+                System.Exception ex = x;
                 throw new RepositoryException(ex.Message, false);
 			}
 			return itemThumbnail;
@@ -275,7 +275,7 @@ namespace com.renvonix.repository.server
                 while (references.hasMoreElements())
 				{
 					RepositoryReference rr = (RepositoryReference)references.nextElement();
-					lockedThumbnails[i] = new ItemThumbnail(rr.getItemReference(), true, (BoundUser)null, null, 1, (Profile)null, false, rr, 0, 0);
+					lockedThumbnails[i] = new ItemThumbnail(rr.getItemReference(), true, null, null, 1, null, false, rr, 0, 0);
 					i++;
 				}
 			}
@@ -338,7 +338,7 @@ namespace com.renvonix.repository.server
                 while (references.hasMoreElements())
 				{
 					RepositoryReference rr = (RepositoryReference)references.nextElement();
-					lockedThumbnails[i] = new ItemThumbnail(rr.getItemReference(), true, (BoundUser)null, null, 1, (Profile)null, false, rr, 0, 0);
+					lockedThumbnails[i] = new ItemThumbnail(rr.getItemReference(), true, null, null, 1, null, false, rr, 0, 0);
 					i++;
 				}
 			}
@@ -372,7 +372,7 @@ namespace com.renvonix.repository.server
 			}
 			catch (System.Exception x)
 			{
-                System.Exception ex = (System.Exception)x;
+                System.Exception ex = x;
                 throw new RepositoryException(ex.Message, false);
 			}
 			return false;
@@ -449,7 +449,7 @@ namespace com.renvonix.repository.server
 			}
 			catch (System.Exception x)
 			{
-                System.Exception t = (System.Exception)x;
+                System.Exception t = x;
                 com.renvonix.utils.ApplicationContext.getSingleton();
                 com.renvonix.utils.ApplicationContext.log(t.Message);
 			}

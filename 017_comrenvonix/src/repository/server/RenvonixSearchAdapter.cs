@@ -227,7 +227,7 @@ namespace com.renvonix.repository.server
                     Object o = null;
                     if (propVal != null)
                     {
-                        o = (Object)propVal.getValue();
+                        o = propVal.getValue();
                     }
 
                     // Only string values can be wildcard-matched. A missing property, or a value
@@ -568,7 +568,7 @@ namespace com.renvonix.repository.server
                         }
                         else
                         {
-                            propVal = (StoreProperty)storeItem.getProperty(key);
+                            propVal = storeItem.getProperty(key);
                         }
 
                         if (propVal != null)
@@ -583,7 +583,7 @@ namespace com.renvonix.repository.server
                             }
                             else
                             {
-                                propertyValue = (Object)propVal.getValues();
+                                propertyValue = propVal.getValues();
                             }
                         }                                        
 
@@ -771,7 +771,7 @@ namespace com.renvonix.repository.server
                 for (int index = 0; index < secondarySearchCriteria.size(); index++)
                 {
                     com.renvonix.utils.NameValuePair searchInfo = (com.renvonix.utils.NameValuePair)secondarySearchCriteria.at(index);
-                    String key = (String)searchInfo.getName();
+                    String key = searchInfo.getName();
                     if (additionalPropertiesList.contains(key))
                     {
                         processRequest = true;

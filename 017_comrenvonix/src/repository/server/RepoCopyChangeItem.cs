@@ -34,7 +34,7 @@ namespace com.renvonix.repository.server
 			this.repository = repository;
 			// The busy indicator is held weakly so this change item does not keep it alive; it may
 			// be gone by apply time, and then null is passed on.
-			this.busyBodyReference = new com.ms.vm.WeakReference((System.Object)busyBody);
+			this.busyBodyReference = new com.ms.vm.WeakReference(busyBody);
 			this.promptClient = promptClient;
 			this.transactionID = transactionID;
 		}

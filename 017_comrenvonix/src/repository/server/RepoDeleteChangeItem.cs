@@ -79,8 +79,8 @@ namespace com.renvonix.repository.server
 			IRepositoryStore store = this.repository.getStore();
 			// Items and collections are fetched fresh from the store by reference, and empty lists
 			// skip the store query.
-			Sequence items = (Sequence)(unapplyItemList.size() <= 0 ? new SList() : store.getItems(unapplyItemList, StoreWhere.@where().isActiveVersion(), StoreWhere.ALL, StoreWhere.ALL));
-			Sequence collections = (Sequence)(unapplyFolderList.size() <= 0 ? new SList() : store.getCollections(unapplyFolderList, 0, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.NONE, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.NONE));
+			Sequence items = unapplyItemList.size() <= 0 ? new SList() : store.getItems(unapplyItemList, StoreWhere.@where().isActiveVersion(), StoreWhere.ALL, StoreWhere.ALL);
+			Sequence collections = unapplyFolderList.size() <= 0 ? new SList() : store.getCollections(unapplyFolderList, 0, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.NONE, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.NONE);
 			// The restored objects become the new apply list, so a later reapply recycles what was
 			// actually restored.
 			applyList = this.repository.doMoveFromRecycleBin(items, collections);

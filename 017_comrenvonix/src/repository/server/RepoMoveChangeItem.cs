@@ -51,10 +51,10 @@ namespace com.renvonix.repository.server
 			// the return object is a pair containg:
 			// 1) a list of moved thumbnails
 			// 2) a manifest of items/folders that were moved for 'unapply' purposes
-			com.fenvovio.jgl.Pair pair = (Pair) repository.doMove(userContext, folderReferences, itemReferences, targetFolderReference, targetCollectionRef, transactionID, (IBusyBodyItem) busyBodyReference.getReferent(), undoMoveData);
+			com.fenvovio.jgl.Pair pair = repository.doMove(userContext, folderReferences, itemReferences, targetFolderReference, targetCollectionRef, transactionID, (IBusyBodyItem)busyBodyReference.getReferent(), undoMoveData);
 			// Unapply depends on this manifest, so unapply is only meaningful after a successful
 			// apply.
-			manifest = (MoveManifest) (System.Object) pair.second;
+			manifest = (MoveManifest)pair.second;
 						
 			// Only FolderThumbnail and StoreItem entries get a thumbnail, so any other element
 			// type leaves a null slot at the end of the returned array.
@@ -87,10 +87,10 @@ namespace com.renvonix.repository.server
 			Thumbnail[] tmpResults = new Thumbnail[pairFirst.size()];
 			int tmpPairCount = 0;
 			
-			com.fenvovio.jgl.ForwardIterator pairFirstIter = ((Container) pairFirst).start();
-			while (!((InputIterator) pairFirstIter).atEnd())
+			com.fenvovio.jgl.ForwardIterator pairFirstIter = pairFirst.start();
+			while (!pairFirstIter.atEnd())
 			{
-				tmpResults[tmpPairCount++] = (Thumbnail)((Enumeration) pairFirstIter).nextElement();
+				tmpResults[tmpPairCount++] = (Thumbnail)pairFirstIter.nextElement();
 			}
 			// Callers receive the destination thumbnails as an array paired with the deleted item
 			// and folder guids.
@@ -108,10 +108,10 @@ namespace com.renvonix.repository.server
 			Thumbnail[] thumbArray = new Thumbnail[list.size()];
 			
 			// loop through and add other thumbnais for StoreItem and StoreCollection
-			com.fenvovio.jgl.ForwardIterator listIter = ((Container) list).start();
-			while (!((InputIterator) listIter).atEnd())
+			com.fenvovio.jgl.ForwardIterator listIter = list.start();
+			while (!listIter.atEnd())
 			{
-			    Object entry = ((Enumeration) listIter).nextElement();
+			    Object entry = listIter.nextElement();
 			    					
 				if (entry is FolderThumbnail)
 				{                    

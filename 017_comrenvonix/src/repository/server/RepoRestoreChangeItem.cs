@@ -89,10 +89,10 @@ namespace com.renvonix.repository.server
 			{
 				tmpItems = store.getItems(applyItemList, com.renvonix.repository.store.StoreWhere.where().isActiveVersion(), com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL);
 
-				com.fenvovio.jgl.ForwardIterator itemsIter = ((com.fenvovio.jgl.Container) tmpItems).start();
-				while (!((com.fenvovio.jgl.InputIterator) itemsIter).atEnd())
+				com.fenvovio.jgl.ForwardIterator itemsIter = tmpItems.start();
+				while (!itemsIter.atEnd())
 				{
-					StoreItem tmpStoreItem = (StoreItem) ((java.util.Enumeration) itemsIter).nextElement();
+					StoreItem tmpStoreItem = (StoreItem)itemsIter.nextElement();
 					int tmpItemType = tmpStoreItem.getItemReference().getItemType();
 
 					System.String tmpOriginalLocation = repository.getOriginalLocation(tmpStoreItem);
@@ -145,10 +145,10 @@ namespace com.renvonix.repository.server
 				// the key is the location alone with no type suffix.
 				tmpFolders = store.getCollections(applyFolderList, 0, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.NONE, com.renvonix.repository.store.StoreWhere.NONE);
 
-				com.fenvovio.jgl.ForwardIterator foldersIter = ((com.fenvovio.jgl.Container) tmpFolders).start();
-				while (!((com.fenvovio.jgl.InputIterator) foldersIter).atEnd())
+				com.fenvovio.jgl.ForwardIterator foldersIter = tmpFolders.start();
+				while (!foldersIter.atEnd())
 				{
-					StoreCollection tmpStoreCollection = (StoreCollection) ((java.util.Enumeration) foldersIter).nextElement();
+					StoreCollection tmpStoreCollection = (StoreCollection)foldersIter.nextElement();
 					System.String tmpOriginalLocation = repository.getOriginalLocation(tmpStoreCollection);
 					if (tmpOriginalLocation != null)
 					{
@@ -192,10 +192,10 @@ namespace com.renvonix.repository.server
 			
 			// These lists take the references from the restore results and are what unapply moves
 			// back to the recycle bin.
-			com.fenvovio.jgl.ForwardIterator tmpResultsIter = ((com.fenvovio.jgl.Container) tmpRestoreResults).start();
-			while( !((com.fenvovio.jgl.InputIterator) tmpResultsIter).atEnd() )
+			com.fenvovio.jgl.ForwardIterator tmpResultsIter = tmpRestoreResults.start();
+			while( !tmpResultsIter.atEnd() )
 			{
-			    System.Object tmpObj = ((java.util.Enumeration) tmpResultsIter).nextElement();
+			    System.Object tmpObj = tmpResultsIter.nextElement();
 			    if( tmpObj is StoreItem )
 			    {
 			        unapplyItemList.add(((StoreItem)tmpObj).getItemReference());
@@ -232,10 +232,10 @@ namespace com.renvonix.repository.server
 			Thumbnail[] thumbArray = new Thumbnail[list.size()];
 			
 			// loop through and add other thumbnais for StoreItem and StoreCollection
-			com.fenvovio.jgl.ForwardIterator listIter = ((Container) list).start();
-			while (!((InputIterator) listIter).atEnd())
+			com.fenvovio.jgl.ForwardIterator listIter = list.start();
+			while (!listIter.atEnd())
 			{
-				Object entry = ((Enumeration) listIter).nextElement();					
+				Object entry = listIter.nextElement();					
 				if (entry is StoreCollection)
 				{
 				    thumbArray[i++] = repository.createRecycledFolderThumbnail((StoreCollection) entry);
@@ -257,10 +257,10 @@ namespace com.renvonix.repository.server
 			Thumbnail[] thumbArray = new Thumbnail[list.size()];
 			
 			// loop through and add other thumbnais for StoreItem and StoreCollection
-			com.fenvovio.jgl.ForwardIterator listIter = ((Container) list).start();
-			while (!((InputIterator) listIter).atEnd())
+			com.fenvovio.jgl.ForwardIterator listIter = list.start();
+			while (!listIter.atEnd())
 			{
-				Object entry = ((Enumeration) listIter).nextElement();
+				Object entry = listIter.nextElement();
 				if (entry is StoreCollection)
 				{
 				    // Restored folders get their thumbnail from an absolute folder lookup under

@@ -32,7 +32,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 		com.fenvovio.jgl.ForwardIterator fi = items.start();
 		while (!fi.atEnd())
 		{
-			StoreItem item = (StoreItem)((java.util.Enumeration)fi).nextElement();
+			StoreItem item = (StoreItem)fi.nextElement();
 			if (doesUserHaveReadAccess(userContext, item))
 			{
 				StoreItemReference itemReference = item.getItemReference();
@@ -47,7 +47,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 		com.fenvovio.jgl.ForwardIterator fsc = subCollections.start();
 		while (!fsc.atEnd())
 		{
-			StoreCollection subCollection = (StoreCollection)((java.util.Enumeration)fsc).nextElement();
+			StoreCollection subCollection = (StoreCollection)fsc.nextElement();
 			if (doesUserHaveReadAccess(userContext, subCollection))
 			{
 				// The path rebuilt here is absolute (base collection path plus the relative path
@@ -76,8 +76,8 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 		// labels in property order.
 		while (!fsv.atEnd())
 		{
-			storeVersion = (StoreVersion)((java.util.Enumeration)fsv).nextElement();
-			itemThumbnail.addHistoryItem((HistoryThumbnail)createVersionThumbnail(storeVersion));
+			storeVersion = (StoreVersion)fsv.nextElement();
+			itemThumbnail.addHistoryItem(createVersionThumbnail(storeVersion));
 		}
 
 		// Label data is held as parallel multi-valued properties; index i of Label_Text,
@@ -100,7 +100,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 				BoundUser label_Author = new BoundUser(label_Authors.getValue(i).ToString());
 				string label_Text = label_Texts.getValue(i).ToString();
 				LabelThumbnail labelThumbProp = new LabelThumbnail(label_VersionNumber, label_Timestamp, label_Author, label_Text);
-				itemThumbnail.addHistoryItem((HistoryThumbnail)labelThumbProp);
+				itemThumbnail.addHistoryItem(labelThumbProp);
 
 			}
 		}
@@ -144,7 +144,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 		StoreCollectionReference retStoreCollRef = new StoreCollectionReference(tempStoreCollRef);
 		// A direct hit means this collection itself was remapped, so the mapped reference is
 		// returned as is and no path splicing is needed.
-		StoreCollectionReference oldStoreCollRef = (StoreCollectionReference)((java.util.Dictionary)constituentMap).get(retStoreCollRef);
+		StoreCollectionReference oldStoreCollRef = (StoreCollectionReference)constituentMap.get(retStoreCollRef);
 		if (oldStoreCollRef != null)
 			return oldStoreCollRef;
 					
@@ -157,7 +157,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 		while (oldStoreCollRef == null)
 		{
 			StoreCollectionReference parentStoreCollRef = scr.getParentReference();
-			oldStoreCollRef = (StoreCollectionReference)((java.util.Dictionary)constituentMap).get(parentStoreCollRef);
+			oldStoreCollRef = (StoreCollectionReference)constituentMap.get(parentStoreCollRef);
 			if (oldStoreCollRef != null)
 			{
 				retStoreCollRef.replaceCollectionPath(parentStoreCollRef, oldStoreCollRef);
@@ -176,7 +176,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 	{
 		StoreItemReference retStoreItemRef = new StoreItemReference(tempStoreItemRef);
 		StoreCollectionReference retScr = retStoreItemRef.getCollectionReference();
-		StoreCollectionReference scr = (StoreCollectionReference)((java.util.Dictionary)constituentMap).get(retScr);
+		StoreCollectionReference scr = (StoreCollectionReference)constituentMap.get(retScr);
 		if (scr != null)
 		{
 			retStoreItemRef.setStoreCollectionReference(scr);
@@ -190,7 +190,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 			while (scr == null)
 			{
 				StoreCollectionReference parentStoreCollRef = tempRetScr.getParentReference();
-				scr = (StoreCollectionReference)((java.util.Dictionary)constituentMap).get(parentStoreCollRef);
+				scr = (StoreCollectionReference)constituentMap.get(parentStoreCollRef);
 				if (scr != null)
 				{
 					retStoreItemRef.getCollectionReference().replaceCollectionPath(parentStoreCollRef, scr);
@@ -249,7 +249,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 		com.fenvovio.jgl.ForwardIterator fe = items.start();
 		while (!fe.atEnd())
 		{
-			com.fenvovio.jgl.Pair p = (com.fenvovio.jgl.Pair)((java.util.Enumeration)fe).nextElement();
+			com.fenvovio.jgl.Pair p = (com.fenvovio.jgl.Pair)fe.nextElement();
 			RepositoryReference repositoryReference = (RepositoryReference)p.first;
 			string destinationPath = p.second.ToString();
 			// Each pair holds the source reference and a destination subfolder relative to
@@ -274,7 +274,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 		com.fenvovio.jgl.ForwardIterator fa = anticpatedItemReferences.start();
 		while (!fa.atEnd())
 		{
-			StoreItemReference item = (StoreItemReference)((java.util.Enumeration)fa).nextElement();
+			StoreItemReference item = (StoreItemReference)fa.nextElement();
 			// Every anticipated reference was passed to doObjectsExist, so each is expected to
 			// have an entry in existMap.
 			java.lang.Boolean exist = (java.lang.Boolean)existMap.get(item);
@@ -293,7 +293,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 			com.fenvovio.jgl.ForwardIterator fr = repairedReferences.start();
 			while (!fr.atEnd())
 			{
-				StoreItemReference sitemRef = (StoreItemReference)((java.util.Enumeration)fr).nextElement();
+				StoreItemReference sitemRef = (StoreItemReference)fr.nextElement();
 				string relativeRef = sitemRef.getCollectionReference().getCollectionPath() + sitemRef.getName();
 
 				RepositoryReference wrongRef = (RepositoryReference)repoItemReferenceMap.get(relativeRef);
@@ -321,7 +321,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 		com.fenvovio.jgl.ForwardIterator fe = items.start();
 		while (!fe.atEnd())
 		{
-			com.fenvovio.jgl.Pair p = (com.fenvovio.jgl.Pair)((java.util.Enumeration)fe).nextElement();
+			com.fenvovio.jgl.Pair p = (com.fenvovio.jgl.Pair)fe.nextElement();
 			RepositoryReference repositoryReference = (RepositoryReference)p.first;
 			string destinationPath = p.second.ToString();
 			ReferenceParser parser = new ReferenceParser(targetFolderReference);
@@ -340,7 +340,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 		com.fenvovio.jgl.ForwardIterator fa = anticpatedItemReferences.start();
 		while (!fa.atEnd())
 		{
-			StoreItemReference item = (StoreItemReference)((java.util.Enumeration)fa).nextElement();
+			StoreItemReference item = (StoreItemReference)fa.nextElement();
 			java.lang.Boolean exist = (java.lang.Boolean)existMap.get(item);
 			if (exist.booleanValue())
 			{
@@ -357,7 +357,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 			com.fenvovio.jgl.ForwardIterator fr = repairedReferences.start();
 			while (!fr.atEnd())
 			{
-				StoreItemReference sitemRef = (StoreItemReference)((java.util.Enumeration)fr).nextElement();
+				StoreItemReference sitemRef = (StoreItemReference)fr.nextElement();
 				string relativeRef = sitemRef.getCollectionReference().getCollectionPath() + sitemRef.getName();
 
 				RepositoryReference wrongRef = (RepositoryReference)repoItemReferenceMap.get(relativeRef);
@@ -381,7 +381,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 			com.fenvovio.jgl.ForwardIterator fs = reposiotryVersionReferences.start();
 			while (!fs.atEnd())
 			{
-				RepositoryVersionReference repoVersionReference = (RepositoryVersionReference)((java.util.Enumeration)fs).nextElement();
+				RepositoryVersionReference repoVersionReference = (RepositoryVersionReference)fs.nextElement();
 				int repoItemType = repoVersionReference.getItemType();
 				string repoItemReference = repoVersionReference.getItemReference();
 				ReferenceParser parser = new ReferenceParser(repoItemReference);
@@ -403,7 +403,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 			com.fenvovio.jgl.ForwardIterator fcr = existMap.start();
 			while (!fcr.atEnd())
 			{
-				com.fenvovio.jgl.Pair p = (com.fenvovio.jgl.Pair)((java.util.Enumeration)fcr).nextElement();
+				com.fenvovio.jgl.Pair p = (com.fenvovio.jgl.Pair)fcr.nextElement();
 				StoreCollectionReference storeCollRef = (StoreCollectionReference)p.first;
 				java.lang.Boolean exist = (java.lang.Boolean)p.second;
 				if (exist.booleanValue() == false)
@@ -420,7 +420,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 			com.fenvovio.jgl.ForwardIterator fsc = storeCollections.start();
 			while (!fsc.atEnd())
 			{
-				StoreCollection collection = (StoreCollection)((java.util.Enumeration)fsc).nextElement();
+				StoreCollection collection = (StoreCollection)fsc.nextElement();
 				SecureObjectLock3 folderLock = self.getFolderLock(collection);
 				if (self.checkAccess(folderLock, userContext, accessLevel) == false)
 				{
@@ -435,7 +435,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 			com.fenvovio.jgl.ForwardIterator fir = existMap.start();
 			while (!fir.atEnd())
 			{
-				com.fenvovio.jgl.Pair p = (com.fenvovio.jgl.Pair)((java.util.Enumeration)fir).nextElement();
+				com.fenvovio.jgl.Pair p = (com.fenvovio.jgl.Pair)fir.nextElement();
 				StoreItemReference storeItemRef = (StoreItemReference)p.first;
 				java.lang.Boolean exist = (java.lang.Boolean)p.second;
 				if (exist.booleanValue())
@@ -500,7 +500,7 @@ public partial class Repository : com.renvonix.net.RemoteObservable, IRepository
 			com.fenvovio.jgl.ForwardIterator f = hmap.start();
 			while (!f.atEnd())
 			{
-				com.fenvovio.jgl.Pair item = (com.fenvovio.jgl.Pair)((java.util.Enumeration)f).nextElement();
+				com.fenvovio.jgl.Pair item = (com.fenvovio.jgl.Pair)f.nextElement();
 				com.fenvovio.jgl.HashMap bHmap = (com.fenvovio.jgl.HashMap)item.second;
 				bHmap.clear();
 			}

@@ -314,7 +314,7 @@ namespace com.renvonix.repository.server {
 
                     // The order of aliases fixes the order of every per-alias list below. All
                     // lists must be filled in this same loop so that their positions stay aligned.
-                    java.util.Enumeration i = ((Container) @lock.getServerAliases()).elements();
+                    java.util.Enumeration i = @lock.getServerAliases().elements();
                     while (i.hasMoreElements()) {
                         System.String alias = (System.String) i.nextElement();
                         serverAliases.add(alias);
@@ -529,7 +529,7 @@ namespace com.renvonix.repository.server {
                 ForwardIterator iterA = objectsToMove.start();
                 while (!iterA.atEnd()) {
                     StoreObjectReference origRef = (StoreObjectReference) iterA.nextElement();
-                    StoreObjectReference newRef = (StoreObjectReference) cMap.getNewReferenceFor(origRef);
+                    StoreObjectReference newRef = cMap.getNewReferenceFor(origRef);
                     resultRefMap.add(newRef);
                     // movedFolders receives the original collection references, not the new ones.
                     if (origRef is StoreCollectionReference)
@@ -543,7 +543,7 @@ namespace com.renvonix.repository.server {
                     while (!iterB.atEnd()) {
                         StoreObjectReference origRef = (StoreObjectReference) iterB.nextElement();
                         if (origRef is StoreItemReference) {
-                            StoreObjectReference newRef = (StoreObjectReference)
+                            StoreObjectReference newRef =
                                     cMap.getNewReferenceFor(origRef);
                             refMap.add(newRef);
                         }

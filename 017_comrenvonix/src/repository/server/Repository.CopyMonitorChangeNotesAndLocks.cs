@@ -532,7 +532,7 @@ namespace com.renvonix.repository.server
                     // principal entries.
                     for (int i = 0; i < principalCount; i++)
                     {
-                        totalPrincipalPolicyCount += (int) ((Integer) principalCountProperty.getValue(i)).intValue();
+                        totalPrincipalPolicyCount += ((Integer)principalCountProperty.getValue(i)).intValue();
                     }
                     int principalIDCount = (principalIDProperty != null) ?
                         principalIDProperty.getLength() : 0;
@@ -546,7 +546,7 @@ namespace com.renvonix.repository.server
                     int totalChildObjectCount = 0;
                     for (int i = 0; i < childObjectCount; i++)
                     {
-                        totalChildObjectCount += (int) ((Integer) childObjectCountProperty.getValue(i)).intValue();
+                        totalChildObjectCount += ((Integer)childObjectCountProperty.getValue(i)).intValue();
                     }
                     int childObjectTypeCount = (childObjectTypeProperty != null) ?
                         childObjectTypeProperty.getLength() : 0;
@@ -557,7 +557,7 @@ namespace com.renvonix.repository.server
                     int totalChildPrincipalPolicyCount = 0;
                     for (int i = 0; i < childPrincipalCount; i++)
                     {
-                        totalChildPrincipalPolicyCount += (int) ((Integer) childPrincipalCountProperty.getValue(i)).intValue();
+                        totalChildPrincipalPolicyCount += ((Integer)childPrincipalCountProperty.getValue(i)).intValue();
                     }
                     int childPrincipalIDCount = (childPrincipalIDProperty != null) ?
                         childPrincipalIDProperty.getLength() : 0;
@@ -593,14 +593,14 @@ namespace com.renvonix.repository.server
                         for (int i = 0; i < serverCount; i++)
                         {
                             String server = (String) serverAliasProperty.getValue(i);
-                            long access = (long) ((Long) defaultAccessProperty.getValue(i)).longValue();
+                            long access = ((Long)defaultAccessProperty.getValue(i)).longValue();
                             newLock.setDefaultUserAccess(server, access);
-                            int serverPolicyCount = (int) ((Integer) principalCountProperty.getValue(i)).intValue();
+                            int serverPolicyCount = ((Integer)principalCountProperty.getValue(i)).intValue();
                             for (int j = 0; j < serverPolicyCount; j++)
                             {
                                 Guid guid = new Guid((String) principalIDProperty.getValue(principalIDPointer));
-                                long principalAccess = (long) ((Long) principalAccessProperty.getValue(principalIDPointer)).longValue();
-                                long principalNotification = (long) ((Long) principalNotificationProperty.getValue(principalIDPointer)).longValue();
+                                long principalAccess = ((Long)principalAccessProperty.getValue(principalIDPointer)).longValue();
+                                long principalNotification = ((Long)principalNotificationProperty.getValue(principalIDPointer)).longValue();
                                 newLock.setPrincipalPolicy(server, guid, principalAccess, principalNotification);
                                 principalIDPointer++;
                             }
@@ -613,17 +613,17 @@ namespace com.renvonix.repository.server
                             {
                                 int childObjectType = ((Integer) childObjectTypeProperty.getValue(childLockPointer)).intValue();
                                 SecureObjectLock3 child = SecureObjectLock3.createDefaultLock(childObjectType);
-                                long childDefaultAccess = (long) ((Long) childDefaultAccessProperty.getValue(childLockPointer)).longValue();
+                                long childDefaultAccess = ((Long)childDefaultAccessProperty.getValue(childLockPointer)).longValue();
                                 child.setDefaultUserAccess(childDefaultAccess);
                                 // The per-child principal count is read at childLockPointer, while
                                 // the child principal values are read at childPrincipalIDPointer.
                                 // Both cursors only move forward.
-                                int childPrincipalIDsLeftToAdd = (int) ((Integer) childPrincipalCountProperty.getValue(childLockPointer)).intValue();
+                                int childPrincipalIDsLeftToAdd = ((Integer)childPrincipalCountProperty.getValue(childLockPointer)).intValue();
                                 for (int k = 0; k < childPrincipalIDsLeftToAdd; k++)
                                 {
                                     Guid childGuid = new Guid((String) childPrincipalIDProperty.getValue(childPrincipalIDPointer));
-                                    long childPrincipalAccess = (long) ((Long) childPrincipalAccessProperty.getValue(childPrincipalIDPointer)).longValue();
-                                    long childPrincipalNotification = (long) ((Long) childPrincipalNotificationProperty.getValue(childPrincipalIDPointer)).longValue();
+                                    long childPrincipalAccess = ((Long)childPrincipalAccessProperty.getValue(childPrincipalIDPointer)).longValue();
+                                    long childPrincipalNotification = ((Long)childPrincipalNotificationProperty.getValue(childPrincipalIDPointer)).longValue();
                                     child.setPrincipalPolicy(server, childGuid, childPrincipalAccess, childPrincipalNotification);
                                     childPrincipalIDPointer++;
                                 }

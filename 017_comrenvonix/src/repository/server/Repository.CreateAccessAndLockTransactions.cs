@@ -151,11 +151,11 @@ namespace com.renvonix.repository.server
 				SList slist = new SList();
 				// The time is stored as a GMT string, so readers of Last_Accessed_Time must parse
 				// that text form rather than a Date.
-				slist.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Time", 0, (object)accessTime.toGMTString()));
-				slist.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Author", 0, (object)userContext.getUser().getUserName()));
+				slist.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Time", 0, accessTime.toGMTString()));
+				slist.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Author", 0, userContext.getUser().getUserName()));
 				SList slist2 = new SList();
-				slist2.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Time", 0, (object)accessTime.toGMTString()));
-				slist2.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Author", 0, (object)userContext.getUser().getUserName()));
+				slist2.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Time", 0, accessTime.toGMTString()));
+				slist2.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Author", 0, userContext.getUser().getUserName()));
 				SList slist3 = new SList();
 				slist3.add(new Pair(item.getItemReference(), slist));
 				slist3.add(new Pair(version.getVersionReference(), slist2));
@@ -220,11 +220,11 @@ namespace com.renvonix.repository.server
 			public virtual  void execute(com.renvonix.repository.store.IRepositoryStore store)
 			{
 				SList slist = new SList();
-				slist.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Time", 0, (object)accessTime.toGMTString()));
-				slist.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Author", 0, (object)userContext.getUser().getUserName()));
+				slist.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Time", 0, accessTime.toGMTString()));
+				slist.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Author", 0, userContext.getUser().getUserName()));
 				SList slist2 = new SList();
-				slist2.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Time", 0, (object)accessTime.toGMTString()));
-				slist2.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Author", 0, (object)userContext.getUser().getUserName()));
+				slist2.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Time", 0, accessTime.toGMTString()));
+				slist2.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Author", 0, userContext.getUser().getUserName()));
 				SList slist3 = new SList();
 				slist3.add(new Pair(item.getItemReference(), slist));
 				slist3.add(new Pair(version.getVersionReference(), slist2));
@@ -292,8 +292,8 @@ namespace com.renvonix.repository.server
 				{
 					com.renvonix.repository.store.StoreItem storeItem = (com.renvonix.repository.store.StoreItem) itemIterator.nextElement();
 					SList slist2 = new SList();
-					slist2.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Time", 0, (object)accessTime.toGMTString()));
-					slist2.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Author", 0, (object)userContext.getUser().getUserName()));
+					slist2.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Time", 0, accessTime.toGMTString()));
+					slist2.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Author", 0, userContext.getUser().getUserName()));
 					slist.add(new Pair(storeItem.getItemReference(), slist2));
 					// Every item in items needs an entry in versionsByItem, keyed by its item
 					// reference. A missing key yields a null sequence here, and start() would then
@@ -307,8 +307,8 @@ namespace com.renvonix.repository.server
 						// each reference must belong to that item.
 						com.renvonix.repository.store.StoreVersion version = storeItem.getVersion(repositoryVersionReference.getVersionNumber());
 						SList slist3 = new SList();
-						slist3.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Time", 0, (object)accessTime.toGMTString()));
-						slist3.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Author", 0, (object)userContext.getUser().getUserName()));
+						slist3.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Time", 0, accessTime.toGMTString()));
+						slist3.add(new com.renvonix.repository.store.StoreProperty("Last_Accessed_Author", 0, userContext.getUser().getUserName()));
 						slist.add(new Pair(version.getVersionReference(), slist3));
 					}
 				}

@@ -91,7 +91,7 @@ namespace com.renvonix.repository.server {
                 com.renvonix.repository.store.StoreCollection subCollection = ((com.renvonix.repository.store.StoreCollection)(subCollectionIter.nextElement()));
                 // The progress text names each subfolder as it is reached, before its access is
                 // checked.
-                progress.setProgressTextInternal(com.renvonix.executive.locale.LString.getLocalizedString("SERVER_LOADING_MOVE_MANIFEST_1", ((object)(subCollection.getName()))));
+                progress.setProgressTextInternal(com.renvonix.executive.locale.LString.getLocalizedString("SERVER_LOADING_MOVE_MANIFEST_1", subCollection.getName()));
                 // The subcollection from the parent listing is fetched again one level deep with
                 // every filter open. Its own children, items and lock properties are read from
                 // this fresh copy, and the recursion below depends on it.
@@ -103,9 +103,9 @@ namespace com.renvonix.repository.server {
                     // The same path and lock go into both the subfolder list and the loaded-lock
                     // list, so the two stay keyed alike.
                     manifest.addSubfolder((collectionPath
-                                    + ("/" + subCollection.getName())), ((object)(folderLock)));
+                                    + ("/" + subCollection.getName())), folderLock);
                     manifest.addLoadedFolderLock((collectionPath
-                                    + ("/" + subCollection.getName())), ((object)(folderLock)));
+                                    + ("/" + subCollection.getName())), folderLock);
                     // The recursion passes collectionPath as the new folderPath, so the subfolder
                     // name is appended once per level.
                     self.loadCollection(userContext, manifest, subCollection, collectionPath, itemsToBeCopiedToTemp, progress);
@@ -121,7 +121,7 @@ namespace com.renvonix.repository.server {
                 com.renvonix.admin.server.SecureObjectLock3 itemLock = self.getItemLock(item);
                 // Every item gets its lock recorded under its reference, together with the path of
                 // the folder that holds it.
-                manifest.addItemLock(itemReference, ((object)(itemLock)));
+                manifest.addItemLock(itemReference, itemLock);
                 manifest.addLoadedChildItem(itemReference, collectionPath);
                 // A null list means no temp copy is wanted. The contains check keeps each
                 // reference at most once, and it scans the list, so cost grows with the list
@@ -223,15 +223,15 @@ namespace com.renvonix.repository.server {
             string userKey = userContext.ToString();
             com.fenvovio.jgl.HashMap browserMap = ((com.fenvovio.jgl.HashMap)(repoChangeItemMap.get(userKey)));
             if ((browserMap == null)) {
-                throw new RepositoryUserException("SERVER_OPERATION_COULD_NOT", ((object)(identifier.name)));
+                throw new RepositoryUserException("SERVER_OPERATION_COULD_NOT", identifier.name);
             }
             com.fenvovio.jgl.HashMap transactionMap = ((com.fenvovio.jgl.HashMap)(browserMap.get(browserID)));
             if ((transactionMap == null)) {
-                throw new RepositoryUserException("SERVER_OPERATION_COULD_NOT", ((object)(identifier.name)));
+                throw new RepositoryUserException("SERVER_OPERATION_COULD_NOT", identifier.name);
             }
             com.renvonix.utils.RepositoryChangeItem changeItem = ((com.renvonix.utils.RepositoryChangeItem)(transactionMap.get(transactionID)));
             if ((changeItem == null)) {
-                throw new RepositoryUserException("SERVER_OPERATION_COULD_NOT", ((object)(identifier.name)));
+                throw new RepositoryUserException("SERVER_OPERATION_COULD_NOT", identifier.name);
             }
             return changeItem;
         }
@@ -245,7 +245,7 @@ namespace com.renvonix.repository.server {
                 com.renvonix.utils.NameValuePair constituent = ((com.renvonix.utils.NameValuePair)(constituentIter.nextElement()));
                 // A constituent keeps its reference in the value when that value is non-empty,
                 // otherwise in the name. For example name "r" with an empty value uses "r".
-                string referenceString = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString((((com.ms.vjsharp.lang.StringImpl.length(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(constituent.getValue())) <= 0) ? constituent.getName() : ((object)(constituent.getValue())))));
+                string referenceString = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString((((com.ms.vjsharp.lang.StringImpl.length(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(constituent.getValue())) <= 0) ? constituent.getName() : constituent.getValue())));
                 RepositoryVersionReference versionReference = RepositoryVersionReference.fromString(referenceString);
                 constituentList.add(versionReference);
             }
@@ -283,7 +283,7 @@ namespace com.renvonix.repository.server {
                     com.fenvovio.jgl.ForwardIterator constituentIter = constituents.start();
                     for (; (constituentIter.atEnd() == false); ) {
                         com.renvonix.utils.NameValuePair constituent = ((com.renvonix.utils.NameValuePair)(constituentIter.nextElement()));
-                        string referenceString = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString((((com.ms.vjsharp.lang.StringImpl.length(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(constituent.getValue())) <= 0) ? constituent.getName() : ((object)(constituent.getValue())))));
+                        string referenceString = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString((((com.ms.vjsharp.lang.StringImpl.length(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(constituent.getValue())) <= 0) ? constituent.getName() : constituent.getValue())));
                         RepositoryVersionReference oldVersionReference = RepositoryVersionReference.fromString(referenceString);
                         int versionNumber = oldVersionReference.getVersionNumber();
                         RepositoryReference oldItemReference = oldVersionReference.getRepositoryItemReference();
@@ -466,9 +466,9 @@ namespace com.renvonix.repository.server {
                 for (; principalEnum.hasMoreElements(); ) {
                     // Principal ids are compared as strings, so each principal is reduced to its
                     // ToString form.
-                    principalIds.add(((object)(principalEnum.nextElement())).ToString());
+                    principalIds.add(principalEnum.nextElement().ToString());
                 }
-                com.renvonix.repository.store.StoreWhere accessWhere = (com.renvonix.repository.store.StoreWhere.where()).hasProperty(PROPERTY_LOCK_DEFAULT_ACCESS, 2, 0).or().begin().hasProperty(PROPERTY_LOCK_PRINCIPAL_ID, 0, ((com.fenvovio.jgl.Sequence)(principalIds))).and().hasProperty(PROPERTY_LOCK_PRINCIPAL_ACCESS, 2, 0).end();
+                com.renvonix.repository.store.StoreWhere accessWhere = (com.renvonix.repository.store.StoreWhere.where()).hasProperty(PROPERTY_LOCK_DEFAULT_ACCESS, 2, 0).or().begin().hasProperty(PROPERTY_LOCK_PRINCIPAL_ID, 0, principalIds).and().hasProperty(PROPERTY_LOCK_PRINCIPAL_ACCESS, 2, 0).end();
                 // The whole subtree is searched with unlimited depth, so a deep readable folder
                 // can still bring in its ancestors, but only direct children are listed below.
                 com.renvonix.repository.store.StoreCollection collection = this.store.getCollection(collectionReference, int.MaxValue, accessWhere, accessWhere, (com.renvonix.repository.store.StoreWhere.where()).isActiveVersion(), com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL);

@@ -277,7 +277,7 @@ namespace com.renvonix.repository.server
 		{
 			Repository repository = this;
 			// Read-only repositories reject creation before any store access.
-			if (readOnlyMode) throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", (System.Object)(identifier.name));
+			if (readOnlyMode) throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
 			try
 			{
 				// 2 is the access mask checked for creating an item; the same mask is passed to
@@ -382,14 +382,14 @@ namespace com.renvonix.repository.server
 			// An item type of 0 means the workspace properties name no valid secure object type.
 			if (itemType == 0)
 			{
-				throw new RepositoryException("ERR_REPO_INVALID_SECURE_OBJECT_TYPE", (System.Object)itemName);
+				throw new RepositoryException("ERR_REPO_INVALID_SECURE_OBJECT_TYPE", itemName);
 			}
 			if (checkFutureReference)
 			{
 				StoreItemReference reference = new StoreItemReference(collectionRef, itemName, itemType);
 				if (this.store.doesExist(reference))
 				{
-					throw new RepositoryUserException("SERVER_UNABLE_TO_CREATE_4", (System.Object)itemName);
+					throw new RepositoryUserException("SERVER_UNABLE_TO_CREATE_4", itemName);
 				}
 			}
 			// Lock properties come first and caller properties are appended. Duplicates are not

@@ -28,9 +28,9 @@ namespace com.renvonix.repository.server
                 collection = this.store.getCollection(collectionRef, 1, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.NONE, StoreWhere.ALL, StoreWhere.NONE);
                 Sequence all = collection.getItems();
                 forwardIterator = all.start();
-                while (((InputIterator)forwardIterator).atEnd() == false)
+                while (forwardIterator.atEnd() == false)
                 {
-                    StoreItem item = (StoreItem)((java.util.Enumeration)forwardIterator).nextElement();
+                    StoreItem item = (StoreItem)forwardIterator.nextElement();
                     folderProperties.addItemType(item.getItemReference().getItemType());
                     property = item.getProperty("TotalSize");
                     if (property != null)
@@ -40,9 +40,9 @@ namespace com.renvonix.repository.server
                 }
                 Sequence subCollections = collection.getSubCollections();
                 forwardIterator = subCollections.start();
-                while (((InputIterator)forwardIterator).atEnd() == false)
+                while (forwardIterator.atEnd() == false)
                 {
-                    subCollection = (StoreCollection)((java.util.Enumeration)forwardIterator).nextElement();
+                    subCollection = (StoreCollection)forwardIterator.nextElement();
                     StoreCollectionReference collectionReference = subCollection.getCollectionReference();
                     SecureObjectLock3 folderLock = repository.getFolderLock(collectionReference);
                     if ((repository.checkAccess(folderLock, userContext, 1L) && repository.getFolderProperties(userContext, collectionReference, folderProperties)) != false)
@@ -77,9 +77,9 @@ namespace com.renvonix.repository.server
                 collection = this.store.getCollection(reference, 1, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.NONE, StoreWhere.ALL, StoreWhere.NONE);
                 Sequence all = collection.getItems();
                 forwardIterator = all.start();
-                while (((InputIterator)forwardIterator).atEnd() == false)
+                while (forwardIterator.atEnd() == false)
                 {
-                    StoreItem item = (StoreItem)((java.util.Enumeration)forwardIterator).nextElement();
+                    StoreItem item = (StoreItem)forwardIterator.nextElement();
                     property = item.getProperty("TotalSize");
                     if (property != null)
                     {
@@ -88,9 +88,9 @@ namespace com.renvonix.repository.server
                 }
                 Sequence subCollections = collection.getSubCollections();
                 forwardIterator = subCollections.start();
-                while (((InputIterator)forwardIterator).atEnd() == false)
+                while (forwardIterator.atEnd() == false)
                 {
-                    subCollection = (StoreCollection)((java.util.Enumeration)forwardIterator).nextElement();
+                    subCollection = (StoreCollection)forwardIterator.nextElement();
                     parser = ReferenceParser.createParser(this.identifier.ToString());
                     parser.setFolderPath(subCollection.getCollectionReference().getFolderPath());
                     string subFolderReference = parser.getFolderReference();
@@ -301,7 +301,7 @@ namespace com.renvonix.repository.server
             ForwardIterator iterator = foldersAndItems.start();
             while (iterator.atEnd() == false)
             {
-                Object folderOrItem = ((java.util.Enumeration)iterator).nextElement();
+                Object folderOrItem = iterator.nextElement();
                 if (folderOrItem is StoreCollectionReference)
                 {
                     StoreCollectionReference destFolderRef = (StoreCollectionReference)folderOrItem;
@@ -421,7 +421,7 @@ namespace com.renvonix.repository.server
             ForwardIterator iterator = objectList.start();
             while (iterator.atEnd() == false)
             {
-                Object element = ((java.util.Enumeration)iterator).nextElement();
+                Object element = iterator.nextElement();
                 if (element is StoreItem)
                 {
                     StoreItem item = (StoreItem)element;
@@ -438,7 +438,7 @@ namespace com.renvonix.repository.server
                     ForwardIterator iterator2 = sequence1.start();
                     while (iterator2.atEnd() == false)
                     {
-                        StoreItem item2 = (StoreItem)((java.util.Enumeration)iterator2).nextElement();
+                        StoreItem item2 = (StoreItem)iterator2.nextElement();
                         BoundUser user2 = repository.isItemLocked(item2);
                         if ((user2 != null) && (user2.Equals(user) == false))
                         {

@@ -54,13 +54,13 @@ namespace com.renvonix.repository.server {
             Throwable throwable;
 
             object[] traceArgs = { userContext, "repoReferences", new java.lang.Boolean(reportConflict) };
-            traceHandle = Tracer.push((object)this, "lockItem", traceArgs);
+            traceHandle = Tracer.push(this, "lockItem", traceArgs);
             profileHandle = null;
             try
             {
                 if (readOnlyMode)
                 {
-                    throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", (object)identifier.name);
+                    throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
                 }
                 try
                 {
@@ -70,7 +70,7 @@ namespace com.renvonix.repository.server {
                     for (index = 0; index < repoReferences.Length; index++)
                     {
                         storeReference = new StoreItemReference(repoReferences[index].getGuid());
-                        ((Container)storeReferences).@add(storeReference);
+                        storeReferences.@add(storeReference);
                         // Store references map back to the caller's RepositoryReference objects.
                         // Failures are then reported in the caller's own terms. Duplicate GUIDs
                         // collapse to one map entry, and the last reference wins.
@@ -80,9 +80,9 @@ namespace com.renvonix.repository.server {
                     existingReferences = new SList();
                     existence = store.doObjectsExist(storeReferences);
                     existenceIterator = ((Container)existence).start();
-                    while (!((InputIterator)existenceIterator).atEnd())
+                    while (!existenceIterator.atEnd())
                     {
-                        existencePair = (Pair)((java.util.Enumeration)existenceIterator).nextElement();
+                        existencePair = (Pair)existenceIterator.nextElement();
                         existenceReference = (StoreItemReference)existencePair.first;
                         exists = (java.lang.Boolean)existencePair.second;
                         if (!exists.booleanValue())
@@ -100,8 +100,8 @@ namespace com.renvonix.repository.server {
                     if (failedReferences.size() > 0)
                     {
                         firstMissing = (RepositoryReference)failedReferences.at(0);
-                        missingException = new UnableToCheckoutException(LString.getLocalizedString("SERVER_UNABLE_TO_CHECKOUT", (object)firstMissing.toDisplayString()));
-                        missingException.setReferences((Sequence)failedReferences);
+                        missingException = new UnableToCheckoutException(LString.getLocalizedString("SERVER_UNABLE_TO_CHECKOUT", firstMissing.toDisplayString()));
+                        missingException.setReferences(failedReferences);
                         throw missingException;
                     }
                     versionWhere = StoreWhere.@where().isActiveVersion();
@@ -110,10 +110,10 @@ namespace com.renvonix.repository.server {
                     items = store.getItems(existingReferences, versionWhere, StoreWhere.ALL, StoreWhere.ALL);
                     itemLocks = new HashMap();
                     errorKey = null;
-                    itemIterator = ((Container)items).start();
-                    while (!((InputIterator)itemIterator).atEnd())
+                    itemIterator = items.start();
+                    while (!itemIterator.atEnd())
                     {
-                        item = (StoreItem)((java.util.Enumeration)itemIterator).nextElement();
+                        item = (StoreItem)itemIterator.nextElement();
                         if (isInRecycleBin(item.getItemReference()))
                         {
                             if (errorKey == null)
@@ -147,8 +147,8 @@ namespace com.renvonix.repository.server {
                     if (failedReferences.size() > 0)
                     {
                         firstDenied = (RepositoryReference)failedReferences.at(0);
-                        deniedException = new UnableToCheckoutException(errorKey, (object)firstDenied.toDisplayString());
-                        deniedException.setReferences((Sequence)failedReferences);
+                        deniedException = new UnableToCheckoutException(errorKey, firstDenied.toDisplayString());
+                        deniedException.setReferences(failedReferences);
                         throw deniedException;
                     }
                     checkedOut = new SList();
@@ -160,9 +160,9 @@ namespace com.renvonix.repository.server {
                     thumbnailIndex = 0;
                     thumbnails = new ItemThumbnail[checkedOut.size()];
                     checkedOutIterator = checkedOut.start();
-                    while (!((InputIterator)checkedOutIterator).atEnd())
+                    while (!checkedOutIterator.atEnd())
                     {
-                        checkInOutData = (Repository.CheckInOutData)((java.util.Enumeration)checkedOutIterator).nextElement();
+                        checkInOutData = (Repository.CheckInOutData)checkedOutIterator.nextElement();
                         thumbnails[thumbnailIndex] = createItemThumbnail(checkInOutData.storeItem);
                         userName = userContext.getUser().toShortestString();
                         thumbnailReference = thumbnails[thumbnailIndex].getRepositoryReference();
@@ -215,13 +215,13 @@ namespace com.renvonix.repository.server {
             Throwable throwable;
 
             object[] traceArgs = { userContext, browserID, "folderReferences", "itemReferences", targetFolderReference, transactionID, busyBody };
-            traceHandle = Tracer.push((object)this, "move", traceArgs);
+            traceHandle = Tracer.push(this, "move", traceArgs);
             profileHandle = null;
             try
             {
                 if (readOnlyMode)
                 {
-                    throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", (object)identifier.name);
+                    throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
                 }
                 try
                 {
@@ -233,7 +233,7 @@ namespace com.renvonix.repository.server {
                     if (!checkAccess(targetLock, userContext, 2L))
                     {
                         targetParser = new ReferenceParser(targetFolderReference);
-                        throw new RepositoryUserException("SERVER_UNABLE_TO_PERFORM", (object)targetParser.getFolderReferenceForDisplay());
+                        throw new RepositoryUserException("SERVER_UNABLE_TO_PERFORM", targetParser.getFolderReferenceForDisplay());
                     }
                     // This is a substring test, so any target whose reference contains the
                     // recycle-bin folder name anywhere is refused, not only the bin itself.
@@ -254,7 +254,7 @@ namespace com.renvonix.repository.server {
                         // A source is refused when the target equals it or contains its reference
                         // as a substring. For example, moving "/a" into "/a/b" is refused this
                         // way.
-                        if (StringImpl.equals(targetFolderReference, (object)folderReference) || StringImpl.indexOf(targetFolderReference, folderReference) != -1)
+                        if (StringImpl.equals(targetFolderReference, folderReference) || StringImpl.indexOf(targetFolderReference, folderReference) != -1)
                         {
                             throw new RepositoryUserException("ERR_REPO_DEST_CANNOT_BE_SUBFOLDER_OF_SOURCE", true);
                         }
@@ -263,9 +263,9 @@ namespace com.renvonix.repository.server {
                         if (!folderParser.isRootFolder())
                         {
                             parentReference = folderParser.getParentFolderReference();
-                            if (StringImpl.equals(parentReference, (object)targetFolderReference))
+                            if (StringImpl.equals(parentReference, targetFolderReference))
                             {
-                                throw new RepositoryUserException("ERR_REPO_FOLDER_ALREADY_IN_TARGET", (object)folderParser.getFolderReferenceForDisplay());
+                                throw new RepositoryUserException("ERR_REPO_FOLDER_ALREADY_IN_TARGET", folderParser.getFolderReferenceForDisplay());
                             }
                         }
                     }
@@ -302,7 +302,7 @@ namespace com.renvonix.repository.server {
         public virtual FolderThumbnail openRepository(UserContext userContext) {
             object traceHandle;
             object[] traceArgs = { userContext };
-            traceHandle = Tracer.push((object)this, "openRepository", traceArgs);
+            traceHandle = Tracer.push(this, "openRepository", traceArgs);
             try
             {
                 // Opening the repository is simply fetching the folder at the reference template,
@@ -341,13 +341,13 @@ namespace com.renvonix.repository.server {
             Throwable throwable;
 
             object[] traceArgs = { userContext, repoReference };
-            traceHandle = Tracer.push((object)this, "purge", traceArgs);
+            traceHandle = Tracer.push(this, "purge", traceArgs);
             profileHandle = null;
             try
             {
                 if (readOnlyMode)
                 {
-                    throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", (object)identifier.name);
+                    throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
                 }
                 try
                 {
@@ -360,17 +360,17 @@ namespace com.renvonix.repository.server {
                     itemLock = getItemLock(item);
                     if (!checkAccess(itemLock, userContext, permission))
                     {
-                        throw new RepositoryUserException("ERR_REPO_NO_PERMISSION_TO_PURGE", (object)repoReference.toDisplayString());
+                        throw new RepositoryUserException("ERR_REPO_NO_PERMISSION_TO_PURGE", repoReference.toDisplayString());
                     }
                     activeVersion = item.getActiveVersionNumber();
                     purgedTotalSize = 0L;
                     purgedTransferSize = 0L;
                     purgedVersions = new SList();
                     versions = item.getVersions();
-                    versionIterator = ((Container)versions).start();
-                    while (!((InputIterator)versionIterator).atEnd())
+                    versionIterator = versions.start();
+                    while (!versionIterator.atEnd())
                     {
-                        version = (StoreVersion)((java.util.Enumeration)versionIterator).nextElement();
+                        version = (StoreVersion)versionIterator.nextElement();
                         versionReference = version.getVersionReference();
                         // Every version except the active one is purged. An item with only its
                         // active version purges nothing and returns 0.
@@ -396,7 +396,7 @@ namespace com.renvonix.repository.server {
                     {
                         // The versions are deleted before the item's size properties are adjusted.
                         // If the property update fails, the versions stay gone.
-                        store.deleteObjects((Sequence)purgedVersions);
+                        store.deleteObjects(purgedVersions);
                         itemProperty = item.getProperty("TotalSize");
                         totalSize = itemProperty != null ? Long.parseLong(__n214b0f1c28eed475ce67c68b.genCastToString(itemProperty.getValue())) : 0L;
                         itemProperty = item.getProperty("TransferSize");
@@ -406,9 +406,9 @@ namespace com.renvonix.repository.server {
                         // sizes. For example, a TotalSize of 900 with purged versions of 200 and
                         // 300 becomes 400. An item with no TotalSize property starts from 0 and
                         // can go negative.
-                        newProperties.@add(new StoreProperty("TotalSize", 0, (object)Long.toString(totalSize - purgedTotalSize)));
-                        newProperties.@add(new StoreProperty("TransferSize", 0, (object)Long.toString(transferSize - purgedTransferSize)));
-                        store.setObjectProperties(itemReference, (Sequence)newProperties);
+                        newProperties.@add(new StoreProperty("TotalSize", 0, Long.toString(totalSize - purgedTotalSize)));
+                        newProperties.@add(new StoreProperty("TransferSize", 0, Long.toString(transferSize - purgedTransferSize)));
+                        store.setObjectProperties(itemReference, newProperties);
                         userName = userContext.getUser().toShortestString();
                         // Watchers are told only when at least one version was purged. The mask
                         // passed is the same value that was checked for access.
@@ -439,7 +439,7 @@ namespace com.renvonix.repository.server {
             Throwable throwable;
 
             object[] traceArgs = { userContext, browserID, transactionID };
-            traceHandle = Tracer.push((object)this, "redo", traceArgs);
+            traceHandle = Tracer.push(this, "redo", traceArgs);
             profileHandle = null;
             try
             {
@@ -509,7 +509,7 @@ namespace com.renvonix.repository.server {
             Throwable throwable;
 
             object[] traceArgs = { userContext, references, tempLocation };
-            traceHandle = Tracer.push((object)this, "remoteCopy", traceArgs);
+            traceHandle = Tracer.push(this, "remoteCopy", traceArgs);
             profileHandle = null;
             try
             {
@@ -519,10 +519,10 @@ namespace com.renvonix.repository.server {
                     referencesByPath = new HashMap();
                     copyData = new SList();
                     tempReferences = new SList();
-                    referenceIterator = ((Container)references).start();
-                    while (!((InputIterator)referenceIterator).atEnd())
+                    referenceIterator = references.start();
+                    while (!referenceIterator.atEnd())
                     {
-                        repositoryReference = (RepositoryReference)((java.util.Enumeration)referenceIterator).nextElement();
+                        repositoryReference = (RepositoryReference)referenceIterator.nextElement();
                         tempReference = createTempStoreItemReference(repositoryReference, tempLocation);
                         tempReferences.@add(tempReference);
                         tempCollection = tempReference.getCollectionReference();
@@ -530,28 +530,28 @@ namespace com.renvonix.repository.server {
                         // must be built the same way as the lookup key below, or the source
                         // reference comes back null.
                         tempPath = new StringBuffer().append(tempCollection.getCollectionPath()).append(tempReference.getName()).append(tempReference.getItemType()).ToString();
-                        referencesByPath.put((object)tempPath, (object)repositoryReference);
+                        referencesByPath.put(tempPath, repositoryReference);
                     }
                     // StoreWhere.ALL is used for every filter, so every version of each temp item
                     // is copied, not only the active one.
                     items = store.getItems(tempReferences, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.ALL);
-                    itemIterator = ((Container)items).start();
-                    while (!((InputIterator)itemIterator).atEnd())
+                    itemIterator = items.start();
+                    while (!itemIterator.atEnd())
                     {
-                        item = (StoreItem)((java.util.Enumeration)itemIterator).nextElement();
+                        item = (StoreItem)itemIterator.nextElement();
                         itemReference = item.getItemReference();
                         itemCollection = itemReference.getCollectionReference();
                         itemPath = new StringBuffer().append(itemCollection.getCollectionPath()).append(itemReference.getName()).append(itemReference.getItemType()).ToString();
                         // Items returned by the store are matched back to the caller's references
                         // by path, because the store gives no ordering guarantee tied to the
                         // request.
-                        sourceReference = (RepositoryReference)referencesByPath.@get((object)itemPath);
+                        sourceReference = (RepositoryReference)referencesByPath.@get(itemPath);
                         itemData = new RepositoryCopyItemData(sourceReference);
                         versions = item.getVersions();
-                        versionIterator = ((Container)versions).start();
-                        while (!((InputIterator)versionIterator).atEnd())
+                        versionIterator = versions.start();
+                        while (!versionIterator.atEnd())
                         {
-                            version = (StoreVersion)((java.util.Enumeration)versionIterator).nextElement();
+                            version = (StoreVersion)versionIterator.nextElement();
                             profile = createProfile(version);
                             versionFile = version.getFile();
                             workspace = new SerializedWorkspace(versionFile, profile);
@@ -577,7 +577,7 @@ namespace com.renvonix.repository.server {
                         // apply it. It is exported per item, after the versions and notes have
                         // been collected.
                         exportedLock = com.renvonix.server.ServerContext.getSingleton().exportLock(itemLock, owner);
-                        itemData.setLock((object)exportedLock);
+                        itemData.setLock(exportedLock);
                         copyData.@add(itemData);
                     }
                     return copyData;
@@ -602,14 +602,14 @@ namespace com.renvonix.repository.server {
         public virtual void remoteCopyComplete(UserContext userContext, string tempLocation) {
             object traceHandle;
             object[] traceArgs = { userContext, tempLocation };
-            traceHandle = Tracer.push((object)this, "remoteCopyComplete", traceArgs);
+            traceHandle = Tracer.push(this, "remoteCopyComplete", traceArgs);
             try
             {
                 // The singleton is fetched but its result is not used.
                 ApplicationContext.getSingleton();
                 // The completion work runs on a separate thread. This call returns before it
                 // finishes, and the thread's errors never reach the caller.
-                ApplicationContext.assignThreadTo((Runnable)new Repository.RemoteCopyCompleteTask(this, tempLocation, userContext), "RemoteCopyComplete");
+                ApplicationContext.assignThreadTo(new Repository.RemoteCopyCompleteTask(this, tempLocation, userContext), "RemoteCopyComplete");
             }
             finally
             {
@@ -632,7 +632,7 @@ namespace com.renvonix.repository.server {
             Throwable throwable;
 
             object[] traceArgs = { userContext, tempLocation, folderReferences, itemReferences, new java.lang.Boolean(removeTempFilesOnly) };
-            traceHandle = Tracer.push((object)this, "remoteMoveComplete", traceArgs);
+            traceHandle = Tracer.push(this, "remoteMoveComplete", traceArgs);
             profileHandle = null;
             try
             {
@@ -641,7 +641,7 @@ namespace com.renvonix.repository.server {
                     profileHandle = Profiling.pushMethod("REPOSITORY.remoteMoveComplete");
                     // When both lists are empty, nothing is deleted, not even the temp collection.
                     // Peer data is still removed, and the copy is still unregistered.
-                    if (((Container)folderReferences).size() > 0 || ((Container)itemReferences).size() > 0)
+                    if (folderReferences.size() > 0 || itemReferences.size() > 0)
                     {
                         deleteReferences = new SList();
                         // The temp collection is always deleted first. The sources are deleted
@@ -649,16 +649,16 @@ namespace com.renvonix.repository.server {
                         deleteReferences.@add(createTempStoreCollectionReference(tempLocation));
                         if (!removeTempFilesOnly)
                         {
-                            folderIterator = ((Container)folderReferences).start();
-                            while (!((InputIterator)folderIterator).atEnd())
+                            folderIterator = folderReferences.start();
+                            while (!folderIterator.atEnd())
                             {
-                                folderReference = __n214b0f1c28eed475ce67c68b.genCastToString((object)((java.util.Enumeration)folderIterator).nextElement());
+                                folderReference = __n214b0f1c28eed475ce67c68b.genCastToString(folderIterator.nextElement());
                                 deleteReferences.@add(createStoreCollectionReference(folderReference));
                             }
-                            itemIterator = ((Container)itemReferences).start();
-                            while (!((InputIterator)itemIterator).atEnd())
+                            itemIterator = itemReferences.start();
+                            while (!itemIterator.atEnd())
                             {
-                                itemReference = (RepositoryReference)((java.util.Enumeration)itemIterator).nextElement();
+                                itemReference = (RepositoryReference)itemIterator.nextElement();
                                 deleteReferences.@add(createStoreItemReference(itemReference));
                             }
                         }
@@ -666,7 +666,7 @@ namespace com.renvonix.repository.server {
                         {
                             // A collection that has already gone is ignored, so repeating the
                             // completion call does not fail on that.
-                            store.deleteObjects((Sequence)deleteReferences);
+                            store.deleteObjects(deleteReferences);
                         }
                         catch (StoreCollectionDoesNotExistException)
                         {
@@ -716,13 +716,13 @@ namespace com.renvonix.repository.server {
             Throwable throwable;
 
             object[] traceArgs = { userContext, browserID, folderReference, newFolderName, transactionID };
-            traceHandle = Tracer.push((object)this, "renameFolder", traceArgs);
+            traceHandle = Tracer.push(this, "renameFolder", traceArgs);
             profileHandle = null;
             try
             {
                 if (readOnlyMode)
                 {
-                    throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", (object)identifier.name);
+                    throw new RepositoryUserException("ERR_REPO_REPO_IS_READONLY", identifier.name);
                 }
                 try
                 {
@@ -736,7 +736,7 @@ namespace com.renvonix.repository.server {
                     if (!checkAccess(folderLock, userContext, permission))
                     {
                         deniedParser = new ReferenceParser(folderReference);
-                        throw new RepositoryUserException("ERR_REPO_NO_PERMISSION_TO_RENAME_FOLDER", (object)deniedParser.getFolderReferenceForDisplay());
+                        throw new RepositoryUserException("ERR_REPO_NO_PERMISSION_TO_RENAME_FOLDER", deniedParser.getFolderReferenceForDisplay());
                     }
                     if (StringImpl.indexOf(folderReference, IRepository.RECYCLE_BIN_FOLDER) != -1)
                     {
@@ -748,7 +748,7 @@ namespace com.renvonix.repository.server {
                         throw new RepositoryUserException("ERR_REPO_RECYCLEBIN_IS_RESERVED_NAME", true);
                     }
                     // A reference equal to the template is the root, and it cannot be renamed.
-                    if (StringImpl.equals(folderReference, (object)getReferenceTemplate()))
+                    if (StringImpl.equals(folderReference, getReferenceTemplate()))
                     {
                         throw new RepositoryUserException("ERR_REPO_NO_RENAME_ROOT_FOLDER", true);
                     }
@@ -763,7 +763,7 @@ namespace com.renvonix.repository.server {
                     collectionReference = createStoreCollectionReference(renamedParser.getFolderReference());
                     if (store.doesExist(collectionReference))
                     {
-                        throw new RepositoryUserException("SERVER_CANNOT_RENAME", (object)oldFolderName);
+                        throw new RepositoryUserException("SERVER_CANNOT_RENAME", oldFolderName);
                     }
                     changeItem = new RepoRenameFolderChangeItem(collection.getCollectionReference(), newFolderName, this);
                     // The rename is recorded as a change. Watchers are notified only after

@@ -111,7 +111,7 @@ namespace com.renvonix.repository.server
 						{
 							Pair pair2 = (Pair)forwardIterator2.nextElement();
 							string name = (string)pair2.first;
-							SecureObjectLock3 secureObjectLock = (SecureObjectLock3)((SecureObjectLock3)pair2.second);
+							SecureObjectLock3 secureObjectLock = (SecureObjectLock3)pair2.second;
 							try
 							{
 								com.renvonix.repository.store.StoreCollectionReference tempStoreReference = this.repository.createStoreCollectionReference(name);
@@ -129,7 +129,7 @@ namespace com.renvonix.repository.server
 						{
 							Pair pair3 = (Pair)forwardIterator3.nextElement();
 							string sourceFolderName = (string)pair3.first;
-							SecureObjectLock3 secureObjectLock2 = (SecureObjectLock3)((SecureObjectLock3)pair3.second);
+							SecureObjectLock3 secureObjectLock2 = (SecureObjectLock3)pair3.second;
 							ReferenceParser referenceParser = new ReferenceParser(this.targetFolderName);
 							referenceParser.addFolderToPath(sourceFolderName);
 							com.renvonix.repository.store.StoreCollectionReference tempStoreReference2 = this.repository.createStoreCollectionReference(referenceParser.getFolderReference());
@@ -148,13 +148,13 @@ namespace com.renvonix.repository.server
 								RepositoryReference repositoryReference = (RepositoryReference)pair4.first;
 								com.renvonix.repository.store.StoreItemReference item = this.repository.createStoreItemReference(repositoryReference);
 								string key2 = (string)pair4.second;
-								Sequence sequence = (Sequence)((Sequence)hashMap2.get((string)key2));
+								Sequence sequence = (Sequence)hashMap2.get(key2);
 								if (sequence == null)
 								{
 									sequence = new SList();
-									hashMap2.put((string)key2, sequence);
+									hashMap2.put(key2, sequence);
 								}
-								sequence.add((com.renvonix.repository.store.StoreItemReference)item);
+								sequence.add(item);
 							}
 						}
 						if (loadedFoldersLocalTo.size() > 0)
@@ -167,16 +167,16 @@ namespace com.renvonix.repository.server
 								// A local folder entry's value is a Pair whose first element is
 								// the grouping folder name. The lock in its second element is not
 								// used here.
-								Pair pair6 = (Pair)((Pair)pair5.second);
+								Pair pair6 = (Pair)pair5.second;
 								string key3 = (string)pair6.first;
 								com.renvonix.repository.store.StoreCollectionReference item2 = this.repository.createStoreCollectionReference(name2);
-								Sequence sequence2 = (Sequence)((Sequence)hashMap2.get((string)key3));
+								Sequence sequence2 = (Sequence)hashMap2.get(key3);
 								if (sequence2 == null)
 								{
 									sequence2 = new SList();
-									hashMap2.put((string)key3, sequence2);
+									hashMap2.put(key3, sequence2);
 								}
-								sequence2.add((com.renvonix.repository.store.StoreCollectionReference)item2);
+								sequence2.add(item2);
 							}
 						}
 						Sequence sequence3 = new SList();
@@ -185,7 +185,7 @@ namespace com.renvonix.repository.server
 						{
 							Pair pair7 = (Pair)forwardIterator6.nextElement();
 							string sourceFolderName2 = (string)pair7.first;
-							Sequence sequence4 = (Sequence)((Sequence)pair7.second);
+							Sequence sequence4 = (Sequence)pair7.second;
 							ReferenceParser referenceParser2 = new ReferenceParser(this.targetFolderName);
 							referenceParser2.addFolderToPath(sourceFolderName2);
 							com.renvonix.repository.store.StoreCollectionReference tempStoreReference3 = this.repository.createStoreCollectionReference(referenceParser2.getFolderReference());
@@ -194,18 +194,18 @@ namespace com.renvonix.repository.server
 							ForwardIterator forwardIterator7 = sequence4.start();
 							while (!forwardIterator7.atEnd())
 							{
-								object movedObject = (object)forwardIterator7.nextElement();
+								object movedObject = forwardIterator7.nextElement();
 								if (movedObject is com.renvonix.repository.store.StoreItemReference)
 								{
-									sList3.add((object)(movedObject as com.renvonix.repository.store.StoreItemReference));
+									sList3.add(movedObject as com.renvonix.repository.store.StoreItemReference);
 								}
 								else if (movedObject is com.renvonix.repository.store.StoreCollectionReference)
 								{
-									sList4.add((object)(movedObject as com.renvonix.repository.store.StoreCollectionReference));
+									sList4.add(movedObject as com.renvonix.repository.store.StoreCollectionReference);
 									// Moved folders are also collected in sequence3 so that any
 									// source collection still present after the move can be
 									// deleted below.
-									sequence3.add((object)(movedObject as com.renvonix.repository.store.StoreCollectionReference));
+									sequence3.add(movedObject as com.renvonix.repository.store.StoreCollectionReference);
 								}
 							}
 							// Only the active version of each item is fetched for the move.
@@ -221,7 +221,7 @@ namespace com.renvonix.repository.server
 							ForwardIterator forwardIterator8 = sequence3.start();
 							while (!forwardIterator8.atEnd())
 							{
-								com.renvonix.repository.store.StoreCollectionReference storeCollectionReference2 = (com.renvonix.repository.store.StoreCollectionReference)((com.renvonix.repository.store.StoreCollectionReference)forwardIterator8.nextElement());
+								com.renvonix.repository.store.StoreCollectionReference storeCollectionReference2 = (com.renvonix.repository.store.StoreCollectionReference)forwardIterator8.nextElement();
 								// Only collections that still exist are deleted. A source that
 								// moveLocal already removed is skipped, not treated as an error.
 								if (store.doesExist(storeCollectionReference2))
@@ -316,7 +316,7 @@ namespace com.renvonix.repository.server
 					Pair pair = (Pair)forwardIterator.nextElement();
 					string folderReference = (string)pair.first;
 					com.renvonix.repository.store.StoreCollectionReference storeCollectionReference = this.repository.createStoreCollectionReference(folderReference);
-					repositoryProgress.setProgressTextInternal(LString.getLocalizedString("SERVER_LOADING_COPY_MANIFEST_1", (object)storeCollectionReference.getCollectionName()));
+					repositoryProgress.setProgressTextInternal(LString.getLocalizedString("SERVER_LOADING_COPY_MANIFEST_1", storeCollectionReference.getCollectionName()));
 					// Depth 1 with every filter set to ALL fetches the folder's immediate contents
 					// for the access check and the load.
 					com.renvonix.repository.store.StoreCollection storeCollection = store.getCollection(storeCollectionReference, 1, StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL);
@@ -406,7 +406,7 @@ namespace com.renvonix.repository.server
 					Pair pair = (Pair)forwardIterator.nextElement();
 					string folderReference = (string)pair.first;
 					com.renvonix.repository.store.StoreCollectionReference storeCollectionReference = this.repository.createStoreCollectionReference(folderReference);
-					repositoryProgress.setProgressTextInternal(LString.getLocalizedString("SERVER_LOADING_MOVE_MANIFEST_1", (object)storeCollectionReference.getCollectionName()));
+					repositoryProgress.setProgressTextInternal(LString.getLocalizedString("SERVER_LOADING_MOVE_MANIFEST_1", storeCollectionReference.getCollectionName()));
 					com.renvonix.repository.store.StoreCollection storeCollection = store.getCollection(storeCollectionReference, 1, StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL, com.renvonix.repository.store.StoreWhere.ALL);
 					if (!this.repository.doesUserHaveDeleteAccess(this.userContext, storeCollection))
 					{
@@ -443,7 +443,7 @@ namespace com.renvonix.repository.server
 					sList2.add(new com.renvonix.repository.store.StoreItemReference(repositoryReference.getGuid()));
 					// Guid-keyed lookup recovers the original RepositoryReference for items that
 					// doObjectsExist reports missing.
-					hashMap.put(repositoryReference.getGuid(), (RepositoryReference)repositoryReference);
+					hashMap.put(repositoryReference.getGuid(), repositoryReference);
 				}
 				// With no unloaded items, the store is not queried at all.
 				if (sList2.size() > 0)
@@ -464,7 +464,7 @@ namespace com.renvonix.repository.server
 						}
 						else
 						{
-							RepositoryReference repositoryReference2 = (RepositoryReference)(RepositoryReference)hashMap.get(storeItemReference.getGuid());
+							RepositoryReference repositoryReference2 = (RepositoryReference)hashMap.get(storeItemReference.getGuid());
 							this.moveManifest.addUnavailableItem(repositoryReference2);
 						}
 					}
@@ -474,7 +474,7 @@ namespace com.renvonix.repository.server
 						ForwardIterator forwardIterator4 = items.start();
 						while (!forwardIterator4.atEnd())
 						{
-							com.renvonix.repository.store.StoreItem storeItem = (com.renvonix.repository.store.StoreItem)(com.renvonix.repository.store.StoreItem)forwardIterator4.nextElement();
+							com.renvonix.repository.store.StoreItem storeItem = (com.renvonix.repository.store.StoreItem)forwardIterator4.nextElement();
 							RepositoryReference repositoryReference3 = this.repository.createRepositoryReference(storeItem.getItemReference());
 							if (!this.repository.doesUserHaveDeleteAccess(this.userContext, storeItem))
 							{

@@ -171,9 +171,9 @@ namespace com.renvonix.repository.server
 					progress.startInternal(manifest.getTotalTransferSizeInBytes());
 					SList tempCollections = new SList();
 					com.fenvovio.jgl.ForwardIterator iter = itemList.start();
-					while (!((InputIterator)iter).atEnd())
+					while (!iter.atEnd())
 					{
-						Pair itemPair = (Pair) ((java.util.Enumeration)iter).nextElement();
+						Pair itemPair = (Pair)iter.nextElement();
 						String nameInOldest = (String)itemPair.second;
 						// No separator is added here, so each name taken from the item list must
 						// already begin with "/" to form a child path. For example, "/tmp" and
@@ -185,9 +185,9 @@ namespace com.renvonix.repository.server
 							tempCollections.add(tempSubfolderRef);
 					}
 					com.fenvovio.jgl.ForwardIterator folderIter = manifest.getSubfolders().start();
-					while (!((InputIterator)folderIter).atEnd())
+					while (!folderIter.atEnd())
 					{
-						String subfolderName = (String)((java.util.Enumeration)folderIter).nextElement();
+						String subfolderName = (String)folderIter.nextElement();
 						String tempSubfolder = collectionRef.getCollectionPath() + subfolderName;
 						com.renvonix.repository.store.StoreCollectionReference tempSubfolderRef = new com.renvonix.repository.store.StoreCollectionReference(0, tempSubfolder);
 						if (!tempCollections.contains(tempSubfolderRef))
@@ -198,9 +198,9 @@ namespace com.renvonix.repository.server
 					Map repoMap = new HashMap();
 					Map refNameMap = new HashMap();
 					com.fenvovio.jgl.ForwardIterator itemIter = itemList.start();
-					while (!((InputIterator)itemIter).atEnd())
+					while (!itemIter.atEnd())
 					{
-						Pair itemPair = (Pair) ((java.util.Enumeration)itemIter).nextElement();
+						Pair itemPair = (Pair)itemIter.nextElement();
 						RepositoryReference ref_Renamed = (RepositoryReference) itemPair.first;
 						String menuName = (String) itemPair.second;
 						// The menu name is keyed by reference, so it can be found again for each
@@ -218,9 +218,9 @@ namespace com.renvonix.repository.server
 					// Items are grouped by the repository that owns them, so each remote
 					// repository gets exactly one remoteCopy call.
 					com.fenvovio.jgl.ForwardIterator repoIter = repoMap.start();
-					while (!((InputIterator)repoIter).atEnd())
+					while (!repoIter.atEnd())
 					{
-						Pair itemPair = (Pair) ((java.util.Enumeration)repoIter).nextElement();
+						Pair itemPair = (Pair)repoIter.nextElement();
 						RepositoryIdentifier repositoryId = (RepositoryIdentifier) itemPair.first;
 						Sequence repoItemList = (Sequence) itemPair.second;
 						IRepository repository = RepositoryProviderManager.getSingleton().getRepository(userContext, repositoryId);
@@ -232,9 +232,9 @@ namespace com.renvonix.repository.server
 							throw new RepositoryException("SERVER_NO_TEMPLOCATI_FOR", repositoryId.name);
 						Sequence resultList = repository.remoteCopy(userContext, repoItemList, tempLocation);
 						com.fenvovio.jgl.ForwardIterator resultIter = resultList.start();
-						while (!((InputIterator)resultIter).atEnd())
+						while (!resultIter.atEnd())
 						{
-							RepositoryCopyItemData itemData = (RepositoryCopyItemData) ((java.util.Enumeration)resultIter).nextElement();
+							RepositoryCopyItemData itemData = (RepositoryCopyItemData)resultIter.nextElement();
 							RepositoryReference ref_Renamed = itemData.getRepositoryReference();
 							String nameInOldest = (String) refNameMap.get(ref_Renamed);
 							String pathToParentCollection = collectionRef.getCollectionPath();
@@ -243,14 +243,14 @@ namespace com.renvonix.repository.server
 							com.renvonix.repository.store.StoreItem metaItem = null;
 							Sequence versionList = itemData.getVersionData();
 							com.fenvovio.jgl.ForwardIterator versionIter = versionList.start();
-							while (!((InputIterator)versionIter).atEnd())
+							while (!versionIter.atEnd())
 							{
 								// Cancellation is checked before each version, so a cancel takes
 								// effect between versions as well as inside a transfer, through
 								// the callback.
 								enclosing_instance.checkTransactionForCancel(transactionID);
 								com.renvonix.repository.store.StoreVersionReference requestId = null;
-								RepositoryCopyVersionData versionData = (RepositoryCopyVersionData) ((java.util.Enumeration)versionIter).nextElement();
+								RepositoryCopyVersionData versionData = (RepositoryCopyVersionData)versionIter.nextElement();
 								// The first version in the list creates the item, and every later
 								// version is added to that item. This relies on the remote side
 								// returning the versions in order, with the base version first.
@@ -393,9 +393,9 @@ namespace com.renvonix.repository.server
 					progress.startInternal(manifest.getTotalTransferSizeInBytes());
 					SList tempCollections = new SList();
 					com.fenvovio.jgl.ForwardIterator folderIter = folderList.start();
-					while (!((InputIterator)folderIter).atEnd())
+					while (!folderIter.atEnd())
 					{
-						Pair itemPair = (Pair) ((java.util.Enumeration)folderIter).nextElement();
+						Pair itemPair = (Pair)folderIter.nextElement();
 						String folderPath = (String) itemPair.first;
 						ReferenceParser parser = new ReferenceParser(folderPath);
 						SecureObjectLock3 entry = null;
@@ -425,9 +425,9 @@ namespace com.renvonix.repository.server
 							tempCollections.add(new Pair(tempSubfolderRef, entry));
 					}
 					com.fenvovio.jgl.ForwardIterator subIter = manifest.getSubfolders().start();
-					while (!((InputIterator)subIter).atEnd())
+					while (!subIter.atEnd())
 					{
-						Pair itemPair = (Pair) ((java.util.Enumeration)subIter).nextElement();
+						Pair itemPair = (Pair)subIter.nextElement();
 						String subfolderName = (String) itemPair.first;
 						SecureObjectLock3 entry = (SecureObjectLock3) itemPair.second;
 						String tempSubfolder = collectionRef.getCollectionPath() + subfolderName;
@@ -441,9 +441,9 @@ namespace com.renvonix.repository.server
 					SList orderedTempCollections = new SList();
 					String collectionPath = collectionRef.getCollectionPath();
 					com.fenvovio.jgl.ForwardIterator tempIter = tempCollections.start();
-					while (!((InputIterator)tempIter).atEnd())
+					while (!tempIter.atEnd())
 					{
-						Pair collPair = (Pair) ((java.util.Enumeration)tempIter).nextElement();
+						Pair collPair = (Pair)tempIter.nextElement();
 						com.renvonix.repository.store.StoreCollectionReference tempColRef = (com.renvonix.repository.store.StoreCollectionReference) collPair.first;
 						SecureObjectLock3 sLock = (SecureObjectLock3) collPair.second;
 						String currPath = tempColRef.getCollectionPath();
@@ -471,9 +471,9 @@ namespace com.renvonix.repository.server
 					// Both passes must pick the same lock for a folder, so keep the two resolution
 					// blocks in step.
 					com.fenvovio.jgl.ForwardIterator tempIter2 = orderedTempCollections.start();
-					while (!((InputIterator)tempIter2).atEnd())
+					while (!tempIter2.atEnd())
 					{
-						Pair collPair = (Pair) ((java.util.Enumeration)tempIter2).nextElement();
+						Pair collPair = (Pair)tempIter2.nextElement();
 						com.renvonix.repository.store.StoreCollectionReference tempColRef = (com.renvonix.repository.store.StoreCollectionReference) collPair.first;
 						SecureObjectLock3 sLock = (SecureObjectLock3) collPair.second;
 						String currPath = tempColRef.getCollectionPath();
@@ -489,9 +489,9 @@ namespace com.renvonix.repository.server
 					Map repoMap = new HashMap();
 					Map refNameMap = new HashMap();
 					com.fenvovio.jgl.ForwardIterator iter = itemList.start();
-					while (!((InputIterator)iter).atEnd())
+					while (!iter.atEnd())
 					{
-						Pair itemPair = (Pair) ((java.util.Enumeration)iter).nextElement();
+						Pair itemPair = (Pair)iter.nextElement();
 						RepositoryReference ref_Renamed = (RepositoryReference) itemPair.first;
 						String menuName = (String) itemPair.second;
 						refNameMap.put(ref_Renamed, menuName);
@@ -505,9 +505,9 @@ namespace com.renvonix.repository.server
 						list.add(ref_Renamed);
 					}
 					com.fenvovio.jgl.ForwardIterator repoIter = repoMap.start();
-					while (!((InputIterator)repoIter).atEnd())
+					while (!repoIter.atEnd())
 					{
-						Pair itemPair = (Pair) ((java.util.Enumeration)repoIter).nextElement();
+						Pair itemPair = (Pair)repoIter.nextElement();
 						RepositoryIdentifier repositoryId = (RepositoryIdentifier) itemPair.first;
 						Sequence repoItemList = (Sequence) itemPair.second;
 						IRepository repository = RepositoryProviderManager.getSingleton().getRepository(userContext, repositoryId);
@@ -520,9 +520,9 @@ namespace com.renvonix.repository.server
 						}
 						Sequence resultList = repository.remoteCopy(userContext, repoItemList, tempLocation);
 						com.fenvovio.jgl.ForwardIterator resultIter = resultList.start();
-						while (!((InputIterator)resultIter).atEnd())
+						while (!resultIter.atEnd())
 						{
-							RepositoryCopyItemData itemData = (RepositoryCopyItemData) ((java.util.Enumeration)resultIter).nextElement();
+							RepositoryCopyItemData itemData = (RepositoryCopyItemData)resultIter.nextElement();
 							RepositoryReference ref_Renamed = itemData.getRepositoryReference();
 							String nameInOldest = (String) refNameMap.get(ref_Renamed);
 							String pathToParentCollection = collectionRef.getCollectionPath();
@@ -531,11 +531,11 @@ namespace com.renvonix.repository.server
 							com.renvonix.repository.store.StoreItem metaItem = null;
 							Sequence versionList = itemData.getVersionData();
 							com.fenvovio.jgl.ForwardIterator versionIter = versionList.start();
-							while (!((InputIterator)versionIter).atEnd())
+							while (!versionIter.atEnd())
 							{
 								enclosing_instance.checkTransactionForCancel(transactionID);
 								com.renvonix.repository.store.StoreVersionReference requestId = null;
-								RepositoryCopyVersionData versionData = (RepositoryCopyVersionData) ((java.util.Enumeration)versionIter).nextElement();
+								RepositoryCopyVersionData versionData = (RepositoryCopyVersionData)versionIter.nextElement();
 								if (metaItem == null)
 								{
 									String itemName = ref_Renamed.getItemName();

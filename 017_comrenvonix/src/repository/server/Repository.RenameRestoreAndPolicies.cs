@@ -86,7 +86,7 @@ namespace com.renvonix.repository.server
 					RepoRenameItemChangeItem change = new RepoRenameItemChangeItem(item.getItemReference(), newName, this);
 					// The rename is applied through recordChange with the browser and transaction
 					// IDs, so it can later be found again by undo for that same pair.
-					recordChange(userContext, browserID, transactionID, (RepositoryChangeItem) change);
+					recordChange(userContext, browserID, transactionID, change);
 
 					string userNameAndDisplay = userContext.getUser().toShortestString();
 

@@ -290,7 +290,7 @@ namespace com.renvonix.repository.server
 					Pair repoItem = (Pair) ((Pair) iter.nextElement ()).first;
 					ItemThumbnail itemThumbnail = (ItemThumbnail) repoItem.first;
 					for (Enumeration versions = ((Sequence) repoItem.second).elements (); versions.hasMoreElements (); )
-						itemThumbnail.addHistoryItem ((HistoryThumbnail) createVersionThumbnail ((StoreVersion) versions.nextElement ()));
+						itemThumbnail.addHistoryItem (createVersionThumbnail((StoreVersion)versions.nextElement()));
 					answers.pushBack (itemThumbnail);
 				}
 			}
@@ -356,7 +356,7 @@ namespace com.renvonix.repository.server
 								Sequence history = itemThumbnail.getHistory ();
 								Enumeration elements = history.elements ();
 								while (elements.hasMoreElements ()) {
-									Object element = (Object) elements.nextElement ();
+									Object element = elements.nextElement();
 									if (element is VersionThumbnail) {
 										RepositoryVersionReference reqRVR = new RepositoryVersionReference (
 											itemThumbnail.getRepositoryReference (), ((VersionThumbnail) element).getVersionID ());

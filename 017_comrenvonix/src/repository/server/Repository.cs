@@ -73,7 +73,7 @@ namespace com.renvonix.repository.server
 					name = FileRepository.substituteCurrentFileRepositoryGuid(name);
 					constituentValue = FileRepository.substituteCurrentFileRepositoryGuid(constituentValue);
 
-					profile.setValue(name, (Object) constituentValue);
+					profile.setValue(name, constituentValue);
 				}
 				else
 				{
@@ -113,7 +113,7 @@ namespace com.renvonix.repository.server
 				// the version is "3".
 				String version = value.Substring((delimiterIndex + delimiterLength));
 
-				profile.setValue(name, (Object) version);
+				profile.setValue(name, version);
 			}
 
 			return profile;
@@ -135,7 +135,7 @@ namespace com.renvonix.repository.server
 			ForwardIterator iter = nvps.start();
 			while (!iter.atEnd())
 			{
-				NameValuePair nvp = (NameValuePair) ((java.util.Enumeration) iter).nextElement();
+				NameValuePair nvp = (NameValuePair)iter.nextElement();
 				Object value = nvp.getValue();
 				// A null value is written as an empty string after the delimiter, which
 				// createConstituentsProfile reads back as "".
@@ -163,7 +163,7 @@ namespace com.renvonix.repository.server
 			ForwardIterator iter = nvps.start();
 			while (!iter.atEnd())
 			{
-				NameValuePair nvp = (NameValuePair) ((java.util.Enumeration) iter).nextElement();
+				NameValuePair nvp = (NameValuePair)iter.nextElement();
 				Object value = nvp.getValue();
 				// A null version is stored as "1", so a constituent that was never versioned reads
 				// back as minor version 1.
@@ -342,7 +342,7 @@ namespace com.renvonix.repository.server
 					ForwardIterator items = elements.start();
 					while (!items.atEnd())
 					{
-						itemsAndCollectionsToDelete.add(((StoreItem) ((java.util.Enumeration) items).nextElement()).getItemReference());
+						itemsAndCollectionsToDelete.add(((StoreItem)items.nextElement()).getItemReference());
 					}
 
 					elements = collection.getSubCollections();
@@ -350,7 +350,7 @@ namespace com.renvonix.repository.server
 					while (!subcollections.atEnd())
 					{
 						//Items within subcollections will automatically be deleted, so it is not necessary to recursively dive it
-						itemsAndCollectionsToDelete.add(((StoreCollection) ((java.util.Enumeration) subcollections).nextElement()).getCollectionReference());
+						itemsAndCollectionsToDelete.add(((StoreCollection)subcollections.nextElement()).getCollectionReference());
 					}
 
 					// All items and top-level subcollections are deleted in a single call;
@@ -586,11 +586,11 @@ namespace com.renvonix.repository.server
 						throw new RepositoryUserException("ERR_REPO_RECYCLEBIN_IS_RESERVED_NAME", true);
 					}
 
-					newFolder = doCreateFolder(folderReference, (SecureObjectLock3) parent);
+					newFolder = doCreateFolder(folderReference, parent);
 					String userAsString = userContext.getUser().toShortestString();
 					String newFolderRef = parser.getRepositoryIdentifier().name + parser.getFolderPath();
 					// Watchers of the parent are notified with a message naming the new folder.
-					notifyIfNecessary((SecureObjectLock3) parent, addlAccessNeeded, null, ((SecureObjectLock3) parent).secureObjectType, userAsString + " created the subfolder \"" + newFolderRef + "\".");
+					notifyIfNecessary(parent, addlAccessNeeded, null, parent.secureObjectType, userAsString + " created the subfolder \"" + newFolderRef + "\".");
 
 					// create the folder thumbnail and indicate that it is fully expanded
 					FolderThumbnail thumbnail = createFolderThumbnail(newFolder);
@@ -662,7 +662,7 @@ namespace com.renvonix.repository.server
 			try
 			{
 				// This overload passes a null GUID to the full createItem.
-				return createItem(userContext, itemReference, (Guid) null, initialWorkspace, comment);
+				return createItem(userContext, itemReference, null, initialWorkspace, comment);
 			}
 			finally
 			{

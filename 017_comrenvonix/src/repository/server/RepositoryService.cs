@@ -87,7 +87,7 @@ public class RepositoryService : ServiceAdapter, IRepositoryService, IRemoteObse
 		try
 		{
 			IRepository repository = thumbnail.getDesignRepository();
-			((IRemoteObservable)repository).deleteObserver(this);
+                repository.deleteObserver(this);
 			// Removing from both maps covers either visibility without checking which one holds
 			// the identifier.
 			publicRepositories.remove(thumbnail.getIdentifier());
@@ -263,14 +263,14 @@ public class RepositoryService : ServiceAdapter, IRepositoryService, IRemoteObse
 				case ItemEvent.TYPE_ITEM_UPDATE:
 					// Item events are only queued; they reach listeners in a batch on the next
 					// clock tick.
-					queueEvent(new RepositoryServiceEvent(RepositoryServiceEvent.TYPE_ITEM_UPDATE, thumbnail, 
-								((Object[]) @event.arguments))
+					queueEvent(new RepositoryServiceEvent(RepositoryServiceEvent.TYPE_ITEM_UPDATE, thumbnail,
+                                @event.arguments)
 								, false);
 					break;
 				case ItemEvent.TYPE_ADD_ITEM:
 					// Arguments hold the item thumbnail at index 0 and a second value at index 1,
 					// which is passed on unchanged.
-					ItemThumbnail rawThumbnail = (ItemThumbnail) ((Object[]) @event.arguments)[0];
+					ItemThumbnail rawThumbnail = (ItemThumbnail)@event.arguments[0];
 					// The thumbnail is rebuilt with a reduced profile, keeping only the fields
 					// listed in trimProperties.
 					ItemThumbnail newThumbnail = new ItemThumbnail(rawThumbnail.getRepositoryReference().getItemReference(),
@@ -284,7 +284,7 @@ public class RepositoryService : ServiceAdapter, IRepositoryService, IRemoteObse
 												rawThumbnail.getTotalSizeInBytes(),
 												rawThumbnail.getTransferSizeInBytes());
 												
-					queueEvent( new RepositoryServiceEvent(RepositoryServiceEvent.TYPE_ADD_ITEM, thumbnail,  new Object[] {newThumbnail, ((Object[])@event.arguments)[1] }), false );
+					queueEvent( new RepositoryServiceEvent(RepositoryServiceEvent.TYPE_ADD_ITEM, thumbnail,  new Object[] {newThumbnail, @event.arguments[1] }), false );
 
 					break;
 			}

@@ -148,10 +148,10 @@ namespace com.renvonix.repository.sql {
                     if (!incremental || backedUpBlobNameSet.get(blobName) == null) {
                         // Cancellation is checked before each file, so a canceled backup stops
                         // between files.
-                        if (global::com.renvonix.utils.BusyBodyManager.getCanceled((com.renvonix.utils.IBusyBodyContextObject)archive)) {
+                        if (global::com.renvonix.utils.BusyBodyManager.getCanceled(archive)) {
                             return ;
                         }
-                        com.renvonix.utils.BusyBodyManager.setProgressText((com.renvonix.utils.IBusyBodyContextObject)archive, LString.getLocalizedString("SERVER_STORING_FILE", blobName));
+                        com.renvonix.utils.BusyBodyManager.setProgressText(archive, LString.getLocalizedString("SERVER_STORING_FILE", blobName));
                         java.io.OutputStream os = archive.createFileStream(blobName, blobFile.length());
                         FileHelper.copyFileToStream(blobFile, os);
                         os.close();
@@ -161,7 +161,7 @@ namespace com.renvonix.repository.sql {
                         attributes &= ~0x20; // turn off archive bit
                         global::com.ms.wfc.io.File.setAttributes(blobFile.getAbsolutePath(), attributes);
                         // Advances progress by one stored file.
-                        global::com.renvonix.utils.BusyBodyManager.consume((com.renvonix.utils.IBusyBodyContextObject)archive);
+                        global::com.renvonix.utils.BusyBodyManager.consume(archive);
                     }
                 }
                 if (incremental) {

@@ -46,8 +46,8 @@ namespace com.renvonix.repository.sql
 			persistCache = com.renvonix.net.Orb.getSingleton().getMode() == 2 && !cacheFile.exists();
 			// Creating a file named resetCache in the cache directory makes the next timer tick
 			// discard the in-memory cache and any persisted copy.
-			resetCacheFile = new java.io.File(cacheDir, (string)"resetCache");
-			((com.renvonix.utils.ExtendedObservable)com.renvonix.utils.ApplicationContext.getSingleton().getClock15()).addObserver((com.renvonix.utils.IExtendedObserver)this);
+			resetCacheFile = new java.io.File(cacheDir, "resetCache");
+            com.renvonix.utils.ApplicationContext.getSingleton().getClock15().addObserver(this);
 		}
 
 		public virtual void copyObject(com.renvonix.repository.store.StoreObject @object, com.renvonix.repository.store.StoreCollectionReference destinationCollectionReference, com.fenvovio.jgl.HashMap oldToNewReferenceMap)
@@ -64,18 +64,18 @@ namespace com.renvonix.repository.sql
 				com.fenvovio.jgl.Sequence collectionProperties = collection.getProperties();
 				collectionNode.setTransactionProperties(collectionProperties, 0, null, null, false);
 				com.fenvovio.jgl.Sequence subCollections = collection.getSubCollections();
-				for (int subCollectionIndex = 0; subCollectionIndex < ((com.fenvovio.jgl.Container)subCollections).size(); subCollectionIndex++) {
+				for (int subCollectionIndex = 0; subCollectionIndex < subCollections.size(); subCollectionIndex++) {
 					com.renvonix.repository.store.StoreCollection subCollection = (com.renvonix.repository.store.StoreCollection)subCollections.at(subCollectionIndex);
 					copyObject(subCollection, newCollectionReference, oldToNewReferenceMap);
 				}
 
 				com.fenvovio.jgl.Sequence items = collection.getItems();
-				for (int itemIndex = 0; itemIndex < ((com.fenvovio.jgl.Container)items).size(); itemIndex++) {
+				for (int itemIndex = 0; itemIndex < items.size(); itemIndex++) {
 					com.renvonix.repository.store.StoreItem subItem = (com.renvonix.repository.store.StoreItem)items.at(itemIndex);
 					copyObject(subItem, newCollectionReference, oldToNewReferenceMap);
 				}
 
-				oldToNewReferenceMap.put((object)@object.getObjectReference(), (object)newCollectionReference);
+				oldToNewReferenceMap.put(@object.getObjectReference(), newCollectionReference);
 			}
 			else if (@object is com.renvonix.repository.store.StoreItem) {
 				com.renvonix.repository.store.StoreItem item = (com.renvonix.repository.store.StoreItem)@object;
@@ -91,7 +91,7 @@ namespace com.renvonix.repository.sql
 				com.fenvovio.jgl.Sequence properties = item.getProperties();
 				itemNode.setTransactionProperties(properties, 0, null, null, false);
 				com.fenvovio.jgl.Sequence versions = item.getVersions();
-				for (int versionIndex = 0; versionIndex < ((com.fenvovio.jgl.Container)versions).size(); versionIndex++) {
+				for (int versionIndex = 0; versionIndex < versions.size(); versionIndex++) {
 					com.renvonix.repository.store.StoreVersion version = (com.renvonix.repository.store.StoreVersion)versions.at(versionIndex);
 					long versionRowID = allocateVersionRowID();
 					int versionNumber = version.getVersionReference().getVersionNumber();
@@ -103,7 +103,7 @@ namespace com.renvonix.repository.sql
 					versionNode.setTransactionProperties(properties, 0, null, null, false);
 				}
 
-				oldToNewReferenceMap.put((object)@object.getObjectReference(), (object)newItemReference);
+				oldToNewReferenceMap.put(@object.getObjectReference(), newItemReference);
 			}
 		}
 
@@ -189,7 +189,7 @@ namespace com.renvonix.repository.sql
 		{
 			if (repositoryReference == null) {
 				com.renvonix.utils.Guid repositoryGuid = this.database.getRepositoryGuid();
-				if ((object)repositoryGuid != null) {
+				if (repositoryGuid != null) {
 					repositoryReference = new com.renvonix.repository.store.StoreRepositoryReference(repositoryGuid);
 				}
 			}
@@ -200,7 +200,7 @@ namespace com.renvonix.repository.sql
 		public virtual com.fenvovio.jgl.Sequence getTargetObjects(int querySet)
 		{
 			QueryInfo queryInfo = (QueryInfo)targetQueryInfos.at(querySet);
-			return new com.fenvovio.jgl.Array((object[])queryInfo.resultObjects);
+			return new com.fenvovio.jgl.Array(queryInfo.resultObjects);
 		}
 
 		public virtual com.renvonix.repository.store.StoreVersion getVersionObject(com.renvonix.repository.store.StoreVersionReference versionReference)
@@ -257,8 +257,8 @@ namespace com.renvonix.repository.sql
 		public virtual void needTargets(com.fenvovio.jgl.Sequence objectReferences, int levelsOfSubCollectionsToReturn, com.renvonix.repository.store.StoreWhere includeSubCollectionsWhere, com.renvonix.repository.store.StoreWhere includeItemsWhere, com.renvonix.repository.store.StoreWhere includeVersionsWhere, com.renvonix.repository.store.StoreWhere includeCollectionPropertiesWhere, com.renvonix.repository.store.StoreWhere includeItemPropertiesWhere, com.renvonix.repository.store.StoreWhere includeVersionPropertiesWhere, bool canBeNull)
 		{
 			fetchCollections();
-			com.renvonix.repository.store.StoreObjectReference[] mixedReferences = new com.renvonix.repository.store.StoreObjectReference[((com.fenvovio.jgl.Container)objectReferences).size()];
-			java.util.Enumeration referenceEnumeration = ((com.fenvovio.jgl.Container)objectReferences).elements();
+			com.renvonix.repository.store.StoreObjectReference[] mixedReferences = new com.renvonix.repository.store.StoreObjectReference[objectReferences.size()];
+			java.util.Enumeration referenceEnumeration = objectReferences.elements();
 			int index = 0;
 			while (referenceEnumeration.hasMoreElements()) {
 				mixedReferences[index] = (com.renvonix.repository.store.StoreObjectReference)referenceEnumeration.nextElement();
@@ -267,11 +267,11 @@ namespace com.renvonix.repository.sql
 
 			com.renvonix.repository.store.StoreObjectReference[] fullReferences = resolveToFullReferences(mixedReferences, canBeNull);
 			QueryInfo queryInfo = new QueryInfo(fullReferences, levelsOfSubCollectionsToReturn, includeSubCollectionsWhere, includeItemsWhere, includeVersionsWhere, includeCollectionPropertiesWhere, includeItemPropertiesWhere, includeVersionPropertiesWhere, canBeNull);
-			if ((object)targetQueryInfos == null) {
+			if (targetQueryInfos == null) {
 				targetQueryInfos = new com.fenvovio.jgl.Array();
 			}
 
-			targetQueryInfos.add((object)queryInfo);
+			targetQueryInfos.add(queryInfo);
 		}
 
 		public virtual com.renvonix.repository.store.StoreCollectionReference renameCollection(com.renvonix.repository.store.StoreCollectionReference collectionReference, string newName)
@@ -369,7 +369,7 @@ namespace com.renvonix.repository.sql
 						if (resetCacheFile.exists()) {
 							if (persistCache) {
 								java.io.File cacheFile = getCacheFile();
-								com.renvonix.utils.ApplicationContext.advise((new java.lang.StringBuffer()).append((string)"CacheManager.update: deleting cache ").append((object)cacheFile).ToString());
+								com.renvonix.utils.ApplicationContext.advise((new java.lang.StringBuffer()).append("CacheManager.update: deleting cache ").append(cacheFile).ToString());
 								if (cacheFile.exists()) {
 									cacheFile.delete();
 								}
@@ -384,14 +384,14 @@ namespace com.renvonix.repository.sql
 							try {
 								if (persistCache) {
 									java.io.File cacheFile = getCacheFile();
-									com.renvonix.utils.ApplicationContext.advise((new java.lang.StringBuffer()).append((string)"CacheManager.update: persisting cache ").append((object)cacheFile).ToString());
+									com.renvonix.utils.ApplicationContext.advise((new java.lang.StringBuffer()).append("CacheManager.update: persisting cache ").append(cacheFile).ToString());
 									// The tree is serialized so that getCacheTree can restore it
 									// instead of reloading everything from the database. A failure
 									// is reported and the tree is still kept in memory.
-									com.renvonix.utils.FileHelper.writeObjectToFile((object)cacheTree, cacheFile);
+									com.renvonix.utils.FileHelper.writeObjectToFile(cacheTree, cacheFile);
 								}
 
-								com.renvonix.utils.ApplicationContext.advise((new java.lang.StringBuffer()).append((string)"CacheManager.update: releasing cache ").append(resetCacheFile.getParent()).ToString());
+								com.renvonix.utils.ApplicationContext.advise((new java.lang.StringBuffer()).append("CacheManager.update: releasing cache ").append(resetCacheFile.getParent()).ToString());
 								cacheTree = null;
 							}
 							catch (System.Exception exception) {
@@ -492,7 +492,7 @@ namespace com.renvonix.repository.sql
 				}
 				catch (System.Exception exception) {
 					java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
-					assertInternal("commit", (new java.lang.StringBuffer()).append("updateDatabase, exception = ").append((object)throwable).ToString());
+					assertInternal("commit", (new java.lang.StringBuffer()).append("updateDatabase, exception = ").append(throwable).ToString());
 				}
 
 				try {
@@ -502,7 +502,7 @@ namespace com.renvonix.repository.sql
 				}
 				catch (System.Exception exception) {
 					java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
-					assertInternal("commit", (new java.lang.StringBuffer()).append("database.commitTransaction, exception = ").append((object)throwable).ToString());
+					assertInternal("commit", (new java.lang.StringBuffer()).append("database.commitTransaction, exception = ").append(throwable).ToString());
 				}
 
 				try {
@@ -511,7 +511,7 @@ namespace com.renvonix.repository.sql
 				}
 				catch (System.Exception exception) {
 					java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
-					assertInternal("commit", (new java.lang.StringBuffer()).append("blobManager.commitTransaction, exception = ").append((object)throwable).ToString());
+					assertInternal("commit", (new java.lang.StringBuffer()).append("blobManager.commitTransaction, exception = ").append(throwable).ToString());
 				}
 
 				try {
@@ -520,7 +520,7 @@ namespace com.renvonix.repository.sql
 				}
 				catch (System.Exception exception) {
 					java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
-					assertInternal("commit", (new java.lang.StringBuffer()).append("cacheTree.commitTransaction, exception = ").append((object)throwable).ToString());
+					assertInternal("commit", (new java.lang.StringBuffer()).append("cacheTree.commitTransaction, exception = ").append(throwable).ToString());
 				}
 			}
 		}
@@ -566,12 +566,12 @@ namespace com.renvonix.repository.sql
 		/// </summary>
 		public virtual void postDeferredTransaction(StoreOperation transactionOperation)
 		{
-			deferredTransactionQueue.push((object)transactionOperation);
+			deferredTransactionQueue.push(transactionOperation);
 		}
 
 		public virtual void resolve()
 		{
-			if ((object)targetQueryInfos != null) {
+			if (targetQueryInfos != null) {
 				fetchQueryObjects();
 			}
 		}
@@ -579,7 +579,7 @@ namespace com.renvonix.repository.sql
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public virtual void terminate()
 		{
-			((com.renvonix.utils.ExtendedObservable)com.renvonix.utils.ApplicationContext.getSingleton().getClock15()).deleteObserver((com.renvonix.utils.IExtendedObserver)this);
+            com.renvonix.utils.ApplicationContext.getSingleton().getClock15().deleteObserver(this);
 			isTerminated = true;
 		}
 
@@ -620,8 +620,8 @@ namespace com.renvonix.repository.sql
 
 			long propertyRowID = maxPropertyNameRowID += 1L;
 			java.lang.Long boxedRowID = new java.lang.Long(propertyRowID);
-			propertyNameToIDMap.put((object)propertyName, (object)boxedRowID);
-			propertyIDToNameMap.put((object)boxedRowID, (object)propertyName);
+			propertyNameToIDMap.put(propertyName, boxedRowID);
+			propertyIDToNameMap.put(boxedRowID, propertyName);
 			return propertyRowID;
 		}
 
@@ -649,17 +649,17 @@ namespace com.renvonix.repository.sql
 				com.fenvovio.jgl.HashMap rowIDToCollectionMap = new com.fenvovio.jgl.HashMap();
 				com.fenvovio.jgl.Array collectionNodes = new com.fenvovio.jgl.Array();
 				database.getCollections(new CacheManager.CollectionsFeeder(this, rowIDToCollectionMap, collectionNodes));
-				CollectionCacheNode rootNode = new CollectionCacheNode(getCacheTree(), 0L, 0, (string)"", true);
+				CollectionCacheNode rootNode = new CollectionCacheNode(getCacheTree(), 0L, 0, "", true);
 				for (int index = 0; index < collectionNodes.size(); index++) {
 					CollectionCacheNode collectionNode = (CollectionCacheNode)collectionNodes.at(index);
-					java.lang.Long parentRowID = (java.lang.Long)childToParentMap.get((object)new java.lang.Long(collectionNode.rowID));
-					if ((object)parentRowID == null) {
+					java.lang.Long parentRowID = (java.lang.Long)childToParentMap.get(new java.lang.Long(collectionNode.rowID));
+					if (parentRowID == null) {
 						rootNode.addCacheSubCollectionNode(collectionNode);
 					}
 					else {
-						CollectionCacheNode parentNode = (CollectionCacheNode)rowIDToCollectionMap.get((object)parentRowID);
+						CollectionCacheNode parentNode = (CollectionCacheNode)rowIDToCollectionMap.get(parentRowID);
 						if (parentNode == null) {
-							com.renvonix.utils.ApplicationContext.advise((string)"CacheManager.fetchCollections: corrupt database detected (2)");
+							com.renvonix.utils.ApplicationContext.advise("CacheManager.fetchCollections: corrupt database detected (2)");
 						}
 						else {
 							parentNode.addCacheSubCollectionNode(collectionNode);
@@ -801,7 +801,7 @@ namespace com.renvonix.repository.sql
 
 		private java.io.File getCacheFile()
 		{
-			return new java.io.File(cacheDirPath, (string)"cache.dat");
+			return new java.io.File(cacheDirPath, "cache.dat");
 		}
 
 		/// <summary>
@@ -815,7 +815,7 @@ namespace com.renvonix.repository.sql
 				try {
 					java.io.File cacheFile = getCacheFile();
 					if (persistCache && com.renvonix.net.Orb.getSingleton().getMode() == 2 && cacheFile.exists()) {
-						com.renvonix.utils.ApplicationContext.advise((new java.lang.StringBuffer()).append((string)"CacheManager.update: resurrecting  cache ").append((object)cacheFile).ToString());
+						com.renvonix.utils.ApplicationContext.advise((new java.lang.StringBuffer()).append("CacheManager.update: resurrecting  cache ").append(cacheFile).ToString());
 						cacheTree = (CacheTree)com.renvonix.utils.FileHelper.readObjectFromFile(cacheFile);
 					}
 				}
@@ -834,11 +834,11 @@ namespace com.renvonix.repository.sql
 
 		private string getPropertyNameForRowID(long rowID)
 		{
-			if ((object)propertyNameToIDMap == null) {
+			if (propertyNameToIDMap == null) {
 				loadPropertyMaps();
 			}
 
-			return (string)propertyIDToNameMap.get((object)new java.lang.Long(rowID));
+			return (string)propertyIDToNameMap.get(new java.lang.Long(rowID));
 		}
 
 		/// <summary>
@@ -846,12 +846,12 @@ namespace com.renvonix.repository.sql
 		/// </summary>
 		private long getPropertyRowIDForName(string propertyName)
 		{
-			if ((object)propertyNameToIDMap == null) {
+			if (propertyNameToIDMap == null) {
 				loadPropertyMaps();
 			}
 
-			java.lang.Long propertyRowID = (java.lang.Long)propertyNameToIDMap.get((object)propertyName);
-			return (object)propertyRowID != null ? propertyRowID.longValue() : -1L;
+			java.lang.Long propertyRowID = (java.lang.Long)propertyNameToIDMap.get(propertyName);
+			return propertyRowID != null ? propertyRowID.longValue() : -1L;
 		}
 
 		/// <summary>
@@ -890,7 +890,7 @@ namespace com.renvonix.repository.sql
 				}
 				catch (System.Exception exception) {
 					java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
-					com.renvonix.utils.ApplicationContext.advise((new java.lang.StringBuffer()).append((string)"CacheManager.processDeferredTransacions: exception = ").append((object)throwable).ToString());
+					com.renvonix.utils.ApplicationContext.advise((new java.lang.StringBuffer()).append("CacheManager.processDeferredTransacions: exception = ").append(throwable).ToString());
 				}
 			}
 		}
@@ -900,13 +900,13 @@ namespace com.renvonix.repository.sql
 		/// </summary>
 		private void removeInvalidProperies(com.fenvovio.jgl.Sequence properties, com.fenvovio.jgl.Array valids, com.fenvovio.jgl.Array invalids)
 		{
-			for (int index = 0; index < ((com.fenvovio.jgl.Container)properties).size(); index++) {
+			for (int index = 0; index < properties.size(); index++) {
 				com.renvonix.repository.store.StoreProperty property = (com.renvonix.repository.store.StoreProperty)properties.at(index);
 				if (property.getPropertyType() == -1) {
-					invalids.add((object)property.getName());
+					invalids.add(property.getName());
 				}
 				else {
-					valids.add((object)property);
+					valids.add(property);
 				}
 			}
 		}
@@ -935,7 +935,7 @@ namespace com.renvonix.repository.sql
 			}
 			catch (System.Exception exception) {
 				java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
-				com.renvonix.utils.ApplicationContext.advise((new java.lang.StringBuffer()).append((string)"CacheManager.removeObsoleteBlobs: exception = ").append((object)throwable).ToString());
+				com.renvonix.utils.ApplicationContext.advise((new java.lang.StringBuffer()).append("CacheManager.removeObsoleteBlobs: exception = ").append(throwable).ToString());
 			}
 		}
 
@@ -965,7 +965,7 @@ namespace com.renvonix.repository.sql
 						com.renvonix.utils.Guid guid = itemReference.getGuid();
 						ItemCacheNode itemNode = getCacheTree().getItemNode(guid, true);
 						if (itemNode == null) {
-							unresolvedGuids.put((object)guid);
+							unresolvedGuids.put(guid);
 						}
 						else {
 							fullReferences[index] = itemNode.getItemReference();
@@ -982,7 +982,7 @@ namespace com.renvonix.repository.sql
 						com.renvonix.utils.Guid guid = itemReference.getGuid();
 						ItemCacheNode itemNode = getCacheTree().getItemNode(guid, true);
 						if (itemNode == null) {
-							unresolvedGuids.put((object)guid);
+							unresolvedGuids.put(guid);
 						}
 						else {
 							fullReferences[index] = itemNode.createVersionReference(versionReference.getVersionNumber());
@@ -1000,7 +1000,7 @@ namespace com.renvonix.repository.sql
 				com.fenvovio.jgl.Array guids = new com.fenvovio.jgl.Array();
 				java.util.Enumeration guidEnumeration = unresolvedGuids.elements();
 				while (guidEnumeration.hasMoreElements()) {
-					guids.add((object)guidEnumeration.nextElement());
+					guids.add(guidEnumeration.nextElement());
 				}
 
 				database.getItemsByGuid(guids, new CacheManager.ItemsByGuidFeeder(guidToItemInfoMap, itemRowIDs));
@@ -1015,9 +1015,9 @@ namespace com.renvonix.repository.sql
 						com.renvonix.repository.store.StoreItemReference itemReference = (com.renvonix.repository.store.StoreItemReference)reference;
 						if (itemReference.getCollectionReference() == null) {
 							com.renvonix.utils.Guid guid = itemReference.getGuid();
-							CacheManager.ItemInfo itemInfo = (CacheManager.ItemInfo)guidToItemInfoMap.get((object)guid);
+							CacheManager.ItemInfo itemInfo = (CacheManager.ItemInfo)guidToItemInfoMap.get(guid);
 							if (itemInfo != null) {
-								CollectionCacheNode collectionNode = (CollectionCacheNode)itemToCollectionMap.get((object)itemInfo.itemRowID);
+								CollectionCacheNode collectionNode = (CollectionCacheNode)itemToCollectionMap.get(itemInfo.itemRowID);
 								fullReferences[index] = collectionNode.createItemReference(itemInfo.guid, itemInfo.name, itemInfo.type);
 							}
 							else if (!canBeNull) {
@@ -1030,9 +1030,9 @@ namespace com.renvonix.repository.sql
 						com.renvonix.repository.store.StoreItemReference itemReference = versionReference.getItemReference();
 						if (itemReference.getCollectionReference() == null) {
 							com.renvonix.utils.Guid guid = itemReference.getGuid();
-							CacheManager.ItemInfo itemInfo = (CacheManager.ItemInfo)guidToItemInfoMap.get((object)guid);
+							CacheManager.ItemInfo itemInfo = (CacheManager.ItemInfo)guidToItemInfoMap.get(guid);
 							if (itemInfo != null) {
-								CollectionCacheNode collectionNode = (CollectionCacheNode)itemToCollectionMap.get((object)itemInfo.itemRowID);
+								CollectionCacheNode collectionNode = (CollectionCacheNode)itemToCollectionMap.get(itemInfo.itemRowID);
 								fullReferences[index] = collectionNode.createVersionReference(itemInfo.guid, itemInfo.name, itemInfo.type, versionReference.getVersionNumber());
 							}
 							else if (!canBeNull) {
@@ -1048,7 +1048,7 @@ namespace com.renvonix.repository.sql
 
 		private void setProgressText(string text)
 		{
-			if (currentCaller != null && (object)currentCaller.busyBody != null) {
+			if (currentCaller != null && currentCaller.busyBody != null) {
 				currentCaller.busyBody.setProgressTextInternal(text);
 			}
 		}
@@ -1126,33 +1126,33 @@ namespace com.renvonix.repository.sql
 				if (isDeleted) {
 					switch (node.getTableID()) {
 					case 3:
-						clearedCollectionRowIDs.add((object)rowID);
-						deletedCollections.add((object)rowID);
-						deletedCollectionLinks.add((object)rowID);
+						clearedCollectionRowIDs.add(rowID);
+						deletedCollections.add(rowID);
+						deletedCollectionLinks.add(rowID);
 						break;
 					case 1:
-						clearedItemRowIDs.add((object)rowID);
-						deletedItems.add((object)rowID);
-						deletedItemLinks.add((object)rowID);
+						clearedItemRowIDs.add(rowID);
+						deletedItems.add(rowID);
+						deletedItemLinks.add(rowID);
 						break;
 					case 2:
-						clearedVersionRowIDs.add((object)rowID);
-						deletedVersions.add((object)rowID);
+						clearedVersionRowIDs.add(rowID);
+						deletedVersions.add(rowID);
 						break;
 					}
 				}
 				else if (isAdded) {
 					switch (node.getTableID()) {
 					case 3:
-						linkedCollections.add((object)node);
-						addedCollections.add((object)node);
+						linkedCollections.add(node);
+						addedCollections.add(node);
 						break;
 					case 1:
-						linkedItems.add((object)node);
-						addedItems.add((object)node);
+						linkedItems.add(node);
+						addedItems.add(node);
 						break;
 					case 2:
-						addedVersions.add((object)node);
+						addedVersions.add(node);
 						break;
 					}
 				}
@@ -1162,12 +1162,12 @@ namespace com.renvonix.repository.sql
 					if (isMoved) {
 						switch (node.getTableID()) {
 						case 3:
-							deletedCollectionLinks.add((object)rowID);
-							movedCollections.add((object)node);
+							deletedCollectionLinks.add(rowID);
+							movedCollections.add(node);
 							break;
 						case 1:
-							deletedItemLinks.add((object)rowID);
-							movedItems.add((object)node);
+							deletedItemLinks.add(rowID);
+							movedItems.add(node);
 							break;
 						}
 					}
@@ -1178,23 +1178,23 @@ namespace com.renvonix.repository.sql
 					if (isModified) {
 						switch (node.getTableID()) {
 						case 3:
-							deletedCollections.add((object)rowID);
-							addedCollections.add((object)node);
+							deletedCollections.add(rowID);
+							addedCollections.add(node);
 							break;
 						case 1:
-							deletedItems.add((object)rowID);
-							addedItems.add((object)node);
+							deletedItems.add(rowID);
+							addedItems.add(node);
 							break;
 						case 2:
-							deletedVersions.add((object)rowID);
-							addedVersions.add((object)node);
+							deletedVersions.add(rowID);
+							addedVersions.add(node);
 							break;
 						}
 					}
 				}
 
 				if (hasAddedProperties) {
-					nodesWithAddedProperties.add((object)node);
+					nodesWithAddedProperties.add(node);
 				}
 
 				// Properties of a deleted node are already covered by the cleared row IDs.
@@ -1228,15 +1228,15 @@ namespace com.renvonix.repository.sql
 
 						com.fenvovio.jgl.HashMap deletedProperties = node.getTransactionDeletedProperties();
 						com.fenvovio.jgl.ForwardIterator iterator = deletedProperties.start();
-						while (!((com.fenvovio.jgl.InputIterator)iterator).atEnd()) {
-							com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair)((com.fenvovio.jgl.InputIterator)iterator).get();
+						while (!iterator.atEnd()) {
+							com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair)iterator.get();
 							string propertyName = (string)pair.first;
 							java.lang.Integer propertyType = (java.lang.Integer)pair.second;
 							long propertyRowID = getPropertyRowIDForName(propertyName);
 							// An unknown name is only logged. The key is still queued with -1 as
 							// its property ID.
 							if (propertyRowID == -1L) {
-								com.renvonix.utils.ApplicationContext.debug((new java.lang.StringBuffer()).append((string)"CacheManager.updateDatabase: property ID not found for ").append(propertyName).ToString());
+								com.renvonix.utils.ApplicationContext.debug((new java.lang.StringBuffer()).append("CacheManager.updateDatabase: property ID not found for ").append(propertyName).ToString());
 							}
 
 							// The key pairs the owner's row ID with the property name's row ID,
@@ -1248,16 +1248,16 @@ namespace com.renvonix.repository.sql
 							// float, 40 blob. Any other code is dropped without a database call.
 							switch (propertyType.intValue()) {
 							case 20:
-								stringProperties.add((object)propertyKey);
+								stringProperties.add(propertyKey);
 								break;
 							case 10:
-								intProperties.add((object)propertyKey);
+								intProperties.add(propertyKey);
 								break;
 							case 30:
-								floatProperties.add((object)propertyKey);
+								floatProperties.add(propertyKey);
 								break;
 							case 40:
-								blobProperties.add((object)propertyKey);
+								blobProperties.add(propertyKey);
 								break;
 							}
 
@@ -1369,7 +1369,7 @@ namespace com.renvonix.repository.sql
 					com.fenvovio.jgl.Sequence values = property.getValues();
 					// Each value of a multi-valued property is stored with its index as the
 					// ordering, for example values [a, b] become orderings 0 and 1.
-					for (int ordering = 0; ordering < ((com.fenvovio.jgl.Container)values).size(); ordering++) {
+					for (int ordering = 0; ordering < values.size(); ordering++) {
 						switch (propertyType) {
 						case 20:
 							string stringValue = (string)values.at(ordering);
@@ -1466,9 +1466,9 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			public virtual void feed(long rowID1, long rowID2)
 			{
-				object previousParent = childToParentMap.put((object)new java.lang.Long(rowID2), (object)new java.lang.Long(rowID1));
+				object previousParent = childToParentMap.put(new java.lang.Long(rowID2), new java.lang.Long(rowID1));
 				if (previousParent != null) {
-					com.renvonix.utils.ApplicationContext.advise((string)"CacheManager.fetchCollections: corrupt database detected (1)");
+					com.renvonix.utils.ApplicationContext.advise("CacheManager.fetchCollections: corrupt database detected (1)");
 				}
 			}
 		}
@@ -1490,8 +1490,8 @@ namespace com.renvonix.repository.sql
 			{
 				java.lang.Long boxedRowID = new java.lang.Long(rowID);
 				CollectionCacheNode collectionNode = new CollectionCacheNode(owner.getCacheTree(), rowID, type, name, false);
-				rowIDToCollectionMap.put((object)boxedRowID, (object)collectionNode);
-				collectionNodes.add((object)collectionNode);
+				rowIDToCollectionMap.put(boxedRowID, collectionNode);
+				collectionNodes.add(collectionNode);
 			}
 		}
 
@@ -1512,8 +1512,8 @@ namespace com.renvonix.repository.sql
 			{
 				java.lang.Long boxedItemRowID = new java.lang.Long(itemRowID);
 				CollectionCacheNode collectionNode = owner.getCacheTree().getCacheCollectionNode(collectionRowID);
-				itemRowIDs.add((object)boxedItemRowID);
-				itemToCollectionMap.put((object)boxedItemRowID, (object)collectionNode);
+				itemRowIDs.add(boxedItemRowID);
+				itemToCollectionMap.put(boxedItemRowID, collectionNode);
 			}
 		}
 
@@ -1531,7 +1531,7 @@ namespace com.renvonix.repository.sql
 			public virtual void feed(long rowID, com.renvonix.utils.Guid guid, string name, int type, int activeVersionNumber)
 			{
 				ItemCacheNode itemNode = new ItemCacheNode(owner.getCacheTree(), rowID, guid, name, type, activeVersionNumber);
-				CollectionCacheNode collectionNode = (CollectionCacheNode)itemToCollectionMap.get((object)new java.lang.Long(rowID));
+				CollectionCacheNode collectionNode = (CollectionCacheNode)itemToCollectionMap.get(new java.lang.Long(rowID));
 				collectionNode.addCacheItemNode(itemNode);
 			}
 		}
@@ -1606,8 +1606,8 @@ namespace com.renvonix.repository.sql
 				// it.
 				maxRowIDHolder[0] = java.lang.Math.max(maxRowIDHolder[0], rowID);
 				java.lang.Long boxedRowID = new java.lang.Long(rowID);
-				nameToIDHolder[0].put((object)propertyName, (object)boxedRowID);
-				idToNameHolder[0].put((object)boxedRowID, (object)propertyName);
+				nameToIDHolder[0].put(propertyName, boxedRowID);
+				idToNameHolder[0].put(boxedRowID, propertyName);
 			}
 		}
 
@@ -1642,8 +1642,8 @@ namespace com.renvonix.repository.sql
 			{
 				java.lang.Long boxedRowID = new java.lang.Long(rowID);
 				CacheManager.ItemInfo itemInfo = new CacheManager.ItemInfo(boxedRowID, guid, name, type);
-				guidToItemInfoMap.put((object)guid, (object)itemInfo);
-				itemRowIDs.add((object)boxedRowID);
+				guidToItemInfoMap.put(guid, itemInfo);
+				itemRowIDs.add(boxedRowID);
 			}
 		}
 
@@ -1664,7 +1664,7 @@ namespace com.renvonix.repository.sql
 			public virtual void feed(long itemRowID, long collectionRowID)
 			{
 				CollectionCacheNode collectionNode = owner.getCacheTree().getCacheCollectionNode(collectionRowID);
-				itemToCollectionMap.put((object)new java.lang.Long(itemRowID), (object)collectionNode);
+				itemToCollectionMap.put(new java.lang.Long(itemRowID), collectionNode);
 			}
 		}
 	}

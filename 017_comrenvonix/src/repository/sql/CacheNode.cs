@@ -94,11 +94,11 @@ public abstract class CacheNode:SQLStoreComponent
 					if (blobBytes != null)
 					{
 						valueArray.clear();
-						valueArray.add((System.Object) blobBytes);
+						valueArray.add(blobBytes);
 					}
 				}
 				
-				propertyCacheMap.put((System.Object) propertyName, (System.Object) new StoreProperty(propertyName, groupID, valueArray));
+				propertyCacheMap.put(propertyName, new StoreProperty(propertyName, groupID, valueArray));
 				curIter.advance();
 			}
 			
@@ -110,14 +110,14 @@ public abstract class CacheNode:SQLStoreComponent
 		{
 			assertInternal(cacheLoadingPropertiesMap != null, "addCachePropertyElement", "not prepared");
 			
-			Array elementArray = (Array) cacheLoadingPropertiesMap.get((System.Object) propertyName);
+			Array elementArray = (Array) cacheLoadingPropertiesMap.get(propertyName);
 			if (elementArray == null)
 			{
 				elementArray = new Array();
-				cacheLoadingPropertiesMap.put((System.Object) propertyName, (System.Object) elementArray);
+				cacheLoadingPropertiesMap.put(propertyName, elementArray);
 			}
 			
-			elementArray.add((System.Object) new PropertyElement(group, ordering, value));
+			elementArray.add(new PropertyElement(group, ordering, value));
 		}
 		public virtual void deleteTransactionProperties(Sequence propertyNames)
 		{
@@ -126,7 +126,7 @@ public abstract class CacheNode:SQLStoreComponent
 			for (int i = 0; i < propertyNames.size(); i++)
 			{
 				System.String propertyName = (System.String) propertyNames.at(i);
-				StoreProperty oldCachedProperty = (StoreProperty) propertyCacheMap.get((System.Object) propertyName);
+				StoreProperty oldCachedProperty = (StoreProperty) propertyCacheMap.get(propertyName);
 				if (oldCachedProperty != null)
 				{
 					// The deleted map is created lazily together with its state bit; callers of
@@ -138,7 +138,7 @@ public abstract class CacheNode:SQLStoreComponent
 					}
 					
 					Integer oldPropertyType = new Integer(oldCachedProperty.getPropertyType());
-					transactionDeletedPropertyMap.put((System.Object) propertyName, (System.Object) oldPropertyType);
+					transactionDeletedPropertyMap.put(propertyName, oldPropertyType);
 					
 					// blob property
 					if (oldCachedProperty.getPropertyType() == 40)
@@ -151,7 +151,7 @@ public abstract class CacheNode:SQLStoreComponent
 				// Deleting a name also drops any value set earlier in the same transaction, so a
 				// set followed by a delete leaves the property absent.
 				if (transactionAddedPropertyMap != null)
-					transactionAddedPropertyMap.remove((System.Object) propertyName);
+					transactionAddedPropertyMap.remove(propertyName);
 			}
 			
 			tree.noteTransactionChange(this);
@@ -168,7 +168,7 @@ public abstract class CacheNode:SQLStoreComponent
 		public virtual Sequence getProperties(StoreWhere where)
 		{
 			Array properties = new Array();
-			if (!where.Equals((System.Object) StoreWhere.NONE))
+			if (!where.Equals(StoreWhere.NONE))
 			{
 				assertInternal(propertyCacheMap != null, "getProperties", "properties not in cache");
 				
@@ -180,10 +180,10 @@ public abstract class CacheNode:SQLStoreComponent
 					System.String propertyName = curProperty.getName();
 					// Added and deleted entries both hide the cached value, so a replaced property
 					// is returned once, from the added map, and never twice.
-					if (transactionAddedPropertyMap == null || transactionAddedPropertyMap.get((System.Object) propertyName) == null)
-						if (transactionDeletedPropertyMap == null || transactionDeletedPropertyMap.get((System.Object) propertyName) == null)
+					if (transactionAddedPropertyMap == null || transactionAddedPropertyMap.get(propertyName) == null)
+						if (transactionDeletedPropertyMap == null || transactionDeletedPropertyMap.get(propertyName) == null)
 							if (filter.testProperty(curProperty))
-								properties.add((System.Object) curProperty);
+								properties.add(curProperty);
 				}
 				if (transactionAddedPropertyMap != null)
 				{
@@ -192,7 +192,7 @@ public abstract class CacheNode:SQLStoreComponent
 					{
 						StoreProperty curProperty = (StoreProperty) curElement.nextElement();
 						if (filter.testProperty(curProperty))
-							properties.add((System.Object) curProperty);
+							properties.add(curProperty);
 					}
 				}
 			}
@@ -206,13 +206,13 @@ public abstract class CacheNode:SQLStoreComponent
 			
 			StoreProperty property = null;
 			if (transactionAddedPropertyMap != null)
-				property = (StoreProperty) transactionAddedPropertyMap.get((System.Object) propertyName);
+				property = (StoreProperty) transactionAddedPropertyMap.get(propertyName);
 			// Lookup order is added map first, then the cache unless the name is marked deleted; a
 			// property replaced in this transaction therefore resolves to its new value.
 			if (property == null)
 			{
-				property = (StoreProperty) propertyCacheMap.get((System.Object) propertyName);
-				if (property != null && transactionDeletedPropertyMap != null && transactionDeletedPropertyMap.get((System.Object) propertyName) != null)
+				property = (StoreProperty) propertyCacheMap.get(propertyName);
+				if (property != null && transactionDeletedPropertyMap != null && transactionDeletedPropertyMap.get(propertyName) != null)
 					property = null;
 			}
 			return property;
@@ -288,7 +288,7 @@ public abstract class CacheNode:SQLStoreComponent
 				while (curElement.hasMoreElements())
 				{
 					System.String curProperty = (System.String) curElement.nextElement();
-					propertyCacheMap.remove((System.Object) curProperty);
+					propertyCacheMap.remove(curProperty);
 				}
 			}
 			if (transactionAddedPropertyMap != null)
@@ -299,7 +299,7 @@ public abstract class CacheNode:SQLStoreComponent
 				while (curElement.hasMoreElements())
 				{
 					StoreProperty curProperty = (StoreProperty) curElement.nextElement();
-					propertyCacheMap.put((System.Object) curProperty.getName(), (System.Object) curProperty);
+					propertyCacheMap.put(curProperty.getName(), curProperty);
 				}
 			}
 			// The parent only changes when a move or add set a transaction parent; the transaction
@@ -325,7 +325,7 @@ public abstract class CacheNode:SQLStoreComponent
 			if (propertyCacheMap == null)
 			{
 				// load properties
-				nodeSet.put((System.Object) this);
+				nodeSet.put(this);
 				cacheLoadingPropertiesMap = new HashMap();
 			}
 		}
@@ -358,7 +358,7 @@ public abstract class CacheNode:SQLStoreComponent
 					System.String propertyName = curProperty.getName();
 					StoreProperty oldProperty = getProperty(propertyName);
 					if (oldProperty != null)
-						oldProperties.add((System.Object) oldProperty);
+						oldProperties.add(oldProperty);
 				}
 				// The transformer's result replaces the input sequence, so only what it returns is
 				// recorded.
@@ -368,10 +368,10 @@ public abstract class CacheNode:SQLStoreComponent
 			{
 				StoreProperty curProperty = (StoreProperty) properties.at(i);
 				System.String curPropertyName = curProperty.getName();
-				transactionAddedPropertyMap.put((System.Object) curPropertyName, (System.Object) curProperty);
+				transactionAddedPropertyMap.put(curPropertyName, curProperty);
 				// Only properties already in the committed cache count as replaced; a name added
 				// twice in one transaction is simply overwritten in the added map.
-				if (propertyCacheMap.get((System.Object) curPropertyName) != null)
+				if (propertyCacheMap.get(curPropertyName) != null)
 				{
 					if (transactionDeletedPropertyMap == null)
 					{
@@ -383,11 +383,11 @@ public abstract class CacheNode:SQLStoreComponent
 					// replaced property is also listed as deleted so commit
 					// removes the old stored rows before the new ones are written. A blob
 					// loaded from the database holds its blob name and so reads as a string.
-					int oldType = ((StoreProperty) propertyCacheMap.get((System.Object) curPropertyName)).getPropertyType();
+					int oldType = ((StoreProperty) propertyCacheMap.get(curPropertyName)).getPropertyType();
 					if (oldType == 20 && curProperty.getPropertyType() == 40)
 						oldType = 40;
 					Integer oldPropertyType = new Integer(oldType);
-					transactionDeletedPropertyMap.put((System.Object) curPropertyName, (System.Object) oldPropertyType);
+					transactionDeletedPropertyMap.put(curPropertyName, oldPropertyType);
 				}
 			}
 			

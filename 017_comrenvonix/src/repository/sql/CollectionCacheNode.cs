@@ -93,7 +93,7 @@ namespace com.renvonix.repository.sql {
             else
                 isReady = 1;
             checkNode.assertInternal(isReady != 0, "addCacheItemNode", "not prepared");
-            itemNode.setCacheParentNode((CacheNode)this);
+            itemNode.setCacheParentNode(this);
             string key = self.getItemKey(itemNode.getName(), itemNode.type);
             this.cacheLoadingItemMap.put(key, itemNode);
         }
@@ -101,7 +101,7 @@ namespace com.renvonix.repository.sql {
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual void addCacheSubCollectionNode(CollectionCacheNode collectionNode) {
             CollectionCacheNode self = this;
-            collectionNode.setCacheParentNode((CacheNode)this);
+            collectionNode.setCacheParentNode(this);
             string key = self.getCollectionKey(collectionNode.getName(), collectionNode.type);
             this.collectionCacheMap.put(key, collectionNode);
         }
@@ -131,9 +131,9 @@ namespace com.renvonix.repository.sql {
             string mapKey = self.buildMapKey(name, itemNode.type);
             this.transactionAddedItemMap.put(mapKey, itemNode);
             if (isMove) {
-                itemNode.noteMovedDuringTransaction((CacheNode)this);
+                itemNode.noteMovedDuringTransaction(this);
             } else {
-                itemNode.noteAddedDuringTransaction((CacheNode)this);
+                itemNode.noteAddedDuringTransaction(this);
             }
             // Registers this node with the tree so it gets the commit or rollback callback.
             this.tree.noteTransactionChange(this);
@@ -161,9 +161,9 @@ namespace com.renvonix.repository.sql {
             string key = self.getCollectionKey(name, collectionNode.type);
             this.transactionAddedCollectionMap.put(key, collectionNode);
             if (isMove) {
-                collectionNode.noteMovedDuringTransaction((CacheNode)this);
+                collectionNode.noteMovedDuringTransaction(this);
             } else {
-                collectionNode.noteAddedDuringTransaction((CacheNode)this);
+                collectionNode.noteAddedDuringTransaction(this);
             }
             this.tree.noteTransactionChange(this);
         }
@@ -191,7 +191,7 @@ namespace com.renvonix.repository.sql {
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual void deleteTransactionCollectionProperties(PropertyFilter filter, com.fenvovio.jgl.Sequence properties, int setFlags) {
             CollectionCacheNode self = this;
-            if (filter.testCollection((CollectionCacheNode)this)) {
+            if (filter.testCollection(this)) {
                 this.deleteTransactionProperties(properties);
             }
             if ((setFlags & 1) != 0) {
@@ -364,7 +364,7 @@ namespace com.renvonix.repository.sql {
                         if (wasIncludeIndirectly && storeCollection.getSubCollections().isEmpty() && storeCollection.getItems().isEmpty()) {
                             continue;
                         }
-                        subCollections.add((object)storeCollection);
+                        subCollections.add(storeCollection);
                     }
                 }
                 if (this.transactionAddedCollectionMap != null) {
@@ -376,11 +376,11 @@ namespace com.renvonix.repository.sql {
                         if (wasIncludeIndirectly && storeCollection.getSubCollections().isEmpty() && storeCollection.getItems().isEmpty()) {
                             continue;
                         }
-                        subCollections.add((object)storeCollection);
+                        subCollections.add(storeCollection);
                     }
                 }
             }
-            if (!queryInfo.includeItemsWhere.Equals((object)com.renvonix.repository.store.StoreWhere.NONE)) {
+            if (!queryInfo.includeItemsWhere.Equals(store.StoreWhere.NONE)) {
                 CollectionCacheNode checkNode = this;
                 int isReady;
                 if (this.itemCacheMap == null)
@@ -396,7 +396,7 @@ namespace com.renvonix.repository.sql {
                     string key = self.getItemKey(name, itemNode.type);
                     if ((this.transactionAddedItemMap == null || this.transactionAddedItemMap.get(key) == null) && !itemNode.hasBeenMovedOrDeletedDuringTransaction() && itemsFilter.testItem(itemNode)) {
                         com.renvonix.repository.store.StoreItem storeItem = itemNode.getItemObject(queryInfo, blobManager);
-                        items.add((object)storeItem);
+                        items.add(storeItem);
                     }
                 }
                 if (this.transactionAddedItemMap != null) {
@@ -405,7 +405,7 @@ namespace com.renvonix.repository.sql {
                         ItemCacheNode itemNode2 = (ItemCacheNode)keys.nextElement();
                         if (itemsFilter.testItem(itemNode2)) {
                             com.renvonix.repository.store.StoreItem storeItem = itemNode2.getItemObject(queryInfo, blobManager);
-                            items.add((object)storeItem);
+                            items.add(storeItem);
                         }
                     }
                 }
@@ -773,9 +773,9 @@ namespace com.renvonix.repository.sql {
         /// </summary>
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual void prepareToCacheItems(com.fenvovio.jgl.HashSet collectionSet, int subLevelsNeeded, com.renvonix.repository.store.StoreWhere includeItemsWhere) {
-            if (this.itemCacheMap == null && !includeItemsWhere.Equals((object)com.renvonix.repository.store.StoreWhere.NONE)) {
+            if (this.itemCacheMap == null && !includeItemsWhere.Equals(store.StoreWhere.NONE)) {
                 this.cacheLoadingItemMap = new com.fenvovio.jgl.HashMap();
-                collectionSet.put((object)this);
+                collectionSet.put(this);
             }
             if (subLevelsNeeded > 0) {
                 java.util.Enumeration collections = this.collectionCacheMap.elements();
@@ -789,10 +789,10 @@ namespace com.renvonix.repository.sql {
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual void prepareToCacheProperties(com.fenvovio.jgl.HashSet collectionSet, com.fenvovio.jgl.HashSet itemSet, com.fenvovio.jgl.HashSet versionSet, int subLevelsNeeded, QueryInfo queryInfo) {
-            if (!queryInfo.includeCollectionPropertiesWhere.Equals((object)com.renvonix.repository.store.StoreWhere.NONE)) {
+            if (!queryInfo.includeCollectionPropertiesWhere.Equals(store.StoreWhere.NONE)) {
                 this.prepareToCacheProperties(collectionSet);
             }
-            if (!queryInfo.includeItemsWhere.Equals((object)com.renvonix.repository.store.StoreWhere.NONE)) {
+            if (!queryInfo.includeItemsWhere.Equals(store.StoreWhere.NONE)) {
                 CollectionCacheNode checkNode = this;
                 int isReady;
                 if (this.itemCacheMap == null)
@@ -817,7 +817,7 @@ namespace com.renvonix.repository.sql {
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual void prepareToCacheVersions(com.fenvovio.jgl.HashSet itemSet, int subLevelsNeeded, QueryInfo queryInfo) {
-            if (!queryInfo.includeItemsWhere.Equals((object)com.renvonix.repository.store.StoreWhere.NONE)) {
+            if (!queryInfo.includeItemsWhere.Equals(store.StoreWhere.NONE)) {
                 CollectionCacheNode checkNode = this;
                 int isReady;
                 if (this.itemCacheMap == null)
@@ -924,7 +924,7 @@ namespace com.renvonix.repository.sql {
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual void setTransactionCollectionProperties(PropertyFilter filter, com.fenvovio.jgl.Sequence properties, int setFlags, com.renvonix.repository.store.IPropertySetTransformer transformer, object transformerArgument, bool isRootLevel) {
             CollectionCacheNode self = this;
-            if (filter.testCollection((CollectionCacheNode)this)) {
+            if (filter.testCollection(this)) {
                 this.setTransactionProperties(properties, setFlags, transformer, transformerArgument, isRootLevel);
             }
             if ((setFlags & 1) != 0) {

@@ -214,7 +214,7 @@ public class DatabaseAdapter : SQLStoreComponent {
 			java.lang.Character characterValue = (java.lang.Character) value;
 			// A char is stored as its UTF-16 code unit; for example 'A' is stored as 65 and
 			// restored with a (char) cast.
-			valueLong = (int) characterValue.charValue();
+			valueLong = characterValue.charValue();
 		} else if (value is java.lang.Byte) {
 			valueType = 2;
 			java.lang.Byte byteValue = (java.lang.Byte) value;

@@ -46,7 +46,7 @@ namespace com.renvonix.repository.sql
 			java.util.Enumeration e = cacheLoadingVersionMap.elements();
 			while (e.hasMoreElements())
 			{
-				VersionCacheNode v = (VersionCacheNode) (System.Object) e.nextElement();
+				VersionCacheNode v = (VersionCacheNode)e.nextElement();
 				versionCacheMap.put(new java.lang.Integer(v.number), v);
 				v.onAfterAcceptedToCache();
 			}
@@ -151,7 +151,7 @@ namespace com.renvonix.repository.sql
 				java.util.Enumeration e;
 				for (e = versionCacheMap.elements(); e.hasMoreElements(); )
 				{
-					VersionCacheNode v = (VersionCacheNode) (System.Object) e.nextElement();
+					VersionCacheNode v = (VersionCacheNode)e.nextElement();
 					java.lang.Integer i = new java.lang.Integer(v.number);
 					// Versions staged in this transaction are skipped here and emitted from
 					// transactionAddedVersionMap below, so a staged node with the same number as a
@@ -170,7 +170,7 @@ namespace com.renvonix.repository.sql
 				{
 					for (e = transactionAddedVersionMap.elements(); e.hasMoreElements(); )
 					{
-						VersionCacheNode v = (VersionCacheNode) (System.Object) e.nextElement();
+						VersionCacheNode v = (VersionCacheNode)e.nextElement();
 						if (f.testVersion(this, v))
 						{
 							StoreVersion o = v.getVersionObject(queryInfo.includeVersionPropertiesWhere, blobManager);
@@ -223,7 +223,7 @@ namespace com.renvonix.repository.sql
 			java.util.Enumeration e;
 			for (e = versionCacheMap.elements(); e.hasMoreElements(); )
 			{
-				VersionCacheNode v = (VersionCacheNode) (System.Object) e.nextElement();
+				VersionCacheNode v = (VersionCacheNode)e.nextElement();
 				// Deleted cached versions are skipped, while moved ones still count toward the
 				// maximum. With cached 1, 2 and 4 (4 deleted) and staged 3, the result is 3. If
 				// nothing is left, the result is 0.
@@ -236,7 +236,7 @@ namespace com.renvonix.repository.sql
 			{
 				for (e = transactionAddedVersionMap.elements(); e.hasMoreElements(); )
 				{
-					VersionCacheNode v = (VersionCacheNode) (System.Object) e.nextElement();
+					VersionCacheNode v = (VersionCacheNode)e.nextElement();
 					if (v.number > lastVersionNumber)
 						lastVersionNumber = v.number;
 				}
@@ -304,7 +304,7 @@ namespace com.renvonix.repository.sql
 			java.util.Enumeration e;
 			for (e = versionCacheMap.elements(); e.hasMoreElements(); )
 			{
-				VersionCacheNode n = (VersionCacheNode) (System.Object) e.nextElement();
+				VersionCacheNode n = (VersionCacheNode)e.nextElement();
 				n.noteDeletedDuringTransaction();
 			}
 			
@@ -312,7 +312,7 @@ namespace com.renvonix.repository.sql
 			{
 				for (e = transactionAddedVersionMap.elements(); e.hasMoreElements(); )
 				{
-					VersionCacheNode n = (VersionCacheNode) (System.Object) e.nextElement();
+					VersionCacheNode n = (VersionCacheNode)e.nextElement();
 					n.noteDeletedDuringTransaction();
 				}
 			}
@@ -340,7 +340,7 @@ namespace com.renvonix.repository.sql
 				java.util.Enumeration e;
 				for (e = versionCacheMap.elements(); e.hasMoreElements(); )
 				{
-					VersionCacheNode v = (VersionCacheNode) (System.Object) e.nextElement();
+					VersionCacheNode v = (VersionCacheNode)e.nextElement();
 					if (v.hasBeenDeletedDuringTransaction())
 					{
 						toRemove.add(new java.lang.Integer(v.number));
@@ -355,7 +355,7 @@ namespace com.renvonix.repository.sql
 				{
 					for (e = transactionAddedVersionMap.elements(); e.hasMoreElements(); )
 					{
-						VersionCacheNode v = (VersionCacheNode) (System.Object) e.nextElement();
+						VersionCacheNode v = (VersionCacheNode)e.nextElement();
 						// Staged versions are moved into the cache without clearing
 						// transactionAddedVersionMap here, and this method never clears
 						// transactionRename or transactionActiveVersionNumber either.
@@ -398,7 +398,7 @@ namespace com.renvonix.repository.sql
 				java.util.Enumeration e;
 				for (e = versionCacheMap.elements(); e.hasMoreElements(); )
 				{
-					VersionCacheNode v = (VersionCacheNode) (System.Object) e.nextElement();
+					VersionCacheNode v = (VersionCacheNode)e.nextElement();
 					v.prepareToCacheProperties(versionSet, queryInfo);
 				}
 			}

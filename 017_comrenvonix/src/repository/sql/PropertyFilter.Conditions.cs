@@ -446,7 +446,7 @@ namespace com.renvonix.repository.sql
 					com.fenvovio.jgl.Sequence propertyValues = storeProp.getValues();
 					// Any single value that matches is enough. For operator 2, a property holding
 					// values [a, b] tested against a returns true because b differs from a.
-					for (int lcv = 0; lcv < ((com.fenvovio.jgl.Container) (propertyValues)).size(); lcv++)
+					for (int lcv = 0; lcv < propertyValues.size(); lcv++)
 					{
 						System.Object propertyValue = propertyValues.at(lcv);
 						switch (@operator)
@@ -650,7 +650,7 @@ namespace com.renvonix.repository.sql
 				}
 				assertInternal(hasProperty != 0, "testTrue", "testProperty is null");
 				com.fenvovio.jgl.Sequence propertyValues = enclosingInstance.testStoreProperty.getValues();
-				for (int lcv = 0; lcv < ((com.fenvovio.jgl.Container) propertyValues).size(); lcv++)
+				for (int lcv = 0; lcv < propertyValues.size(); lcv++)
 				{
 					System.Object propertyValue = propertyValues.at(lcv);
 					if (compareObjects(propertyValue, value) == 0)

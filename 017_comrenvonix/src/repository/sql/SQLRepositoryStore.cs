@@ -54,17 +54,17 @@ namespace com.renvonix.repository.sql
 			int blobCount = blobManager.getBlobCount();
 			// The progress total is one step per blob plus two for the database phase. For
 			// example, 40 blobs give a total of 42 steps.
-			com.renvonix.utils.BusyBodyManager.start((com.renvonix.utils.IBusyBodyContextObject)archive, (long)(blobCount + 2));
+			com.renvonix.utils.BusyBodyManager.start(archive, blobCount + 2);
 			try
 			{
 				// The two consume calls surround the database backup and use up the two extra
 				// steps. blobManager.backup is expected to account for the per-blob steps.
-				com.renvonix.utils.BusyBodyManager.consume((com.renvonix.utils.IBusyBodyContextObject)archive);
+				com.renvonix.utils.BusyBodyManager.consume(archive);
 				this.database.backup(archive, backedUpSet);
-				com.renvonix.utils.BusyBodyManager.consume((com.renvonix.utils.IBusyBodyContextObject)archive);
+				com.renvonix.utils.BusyBodyManager.consume(archive);
 				// On cancel the blobs are skipped, but the finally block still stops the progress
 				// and tells the cache the backup has completed.
-				if (com.renvonix.utils.BusyBodyManager.getCanceled((com.renvonix.utils.IBusyBodyContextObject)archive))
+				if (com.renvonix.utils.BusyBodyManager.getCanceled(archive))
 				{
 					return;
 				}
@@ -72,7 +72,7 @@ namespace com.renvonix.repository.sql
 			}
 			finally
 			{
-				com.renvonix.utils.BusyBodyManager.stop((com.renvonix.utils.IBusyBodyContextObject)archive);
+				com.renvonix.utils.BusyBodyManager.stop(archive);
 				cache.noteBackupHasCompleted();
 			}
 		}
@@ -1109,7 +1109,7 @@ namespace com.renvonix.repository.sql
 					com.renvonix.repository.store.StoreException aStoreException = e;
 					// fillInStackTrace resets the trace to this throw site, which drops the frames
 					// from inside the transaction.
-					throw (com.renvonix.repository.store.StoreException)((java.lang.Throwable) aStoreException).fillInStackTrace();
+					throw (com.renvonix.repository.store.StoreException)aStoreException.fillInStackTrace();
 				}
 				catch (System.Exception e)
 				{
