@@ -505,7 +505,7 @@ namespace com.renvonix.rose
 			java.util.GregorianCalendar calendar = new java.util.GregorianCalendar();
 			// ZONE_OFFSET is in milliseconds and 3600000 is the number of milliseconds in an hour.
 			// Integer division drops any partial hour, so 19800000 gives 5.
-			int hours = (int) ((calendar.get(java.util.Calendar.ZONE_OFFSET) + calendar.get(java.util.Calendar.DST_OFFSET)) / 3600000);
+			int hours = (calendar.get(java.util.Calendar.ZONE_OFFSET) + calendar.get(java.util.Calendar.DST_OFFSET)) / 3600000;
 			System.String sense;
 			// A zero offset counts as ahead. The hour offset is then stored as a positive number,
 			// with the direction held in sense. For example, -18000000 becomes 5 behind.

@@ -293,15 +293,15 @@ namespace com.renvonix.rose {
 	private Text getMaterialConditionText(int mcIndex){
           switch(mcIndex){
             case 1 : 
-              return new Text((PointUV)null, (TextBundle)null, mCharacter);
+              return new Text(null, null, mCharacter);
             case 2 : 
-              return new Text((PointUV)null, (TextBundle)null, lCharacter);
+              return new Text(null, null, lCharacter);
             case 3 : 
-              return new Text((PointUV)null, (TextBundle)null, sCharacter);
+              return new Text(null, null, sCharacter);
             case 4 : 
-              return new Text((PointUV)null, (TextBundle)null, fCharacter); 
+              return new Text(null, null, fCharacter); 
             default:
-              return new Text((PointUV)null, (TextBundle)null, mCharacter);
+              return new Text(null, null, mCharacter);
           }
         }
   

@@ -954,9 +954,9 @@ namespace com.renvonix.rose
 			DesignInclusion inclusion = new DesignInclusion(parentAssembly, sourceGeometricRepWorkspace.getCurrentVersion());
 			// The target placement is applied first and the source origin second, and they are
 			// composed in that order.
-			applyInclusionTransform(inclusion, (Sequence) transformItems);
+			applyInclusionTransform(inclusion, transformItems);
 
-			parentAssembly.insertInclusion(((Container) parentAssembly.getInclusions()).size(), inclusion);
+			parentAssembly.insertInclusion(parentAssembly.getInclusions().size(), inclusion);
 
 			this.relatingWorkspaces.@add(parentWorkspace);
 			this.relatedWorkspaces.@add(sourceGeometricRepWorkspace);
@@ -1131,7 +1131,7 @@ namespace com.renvonix.rose
 			Design design = workspace.getOwnedDesignLocal();
 			if (design is DesignPart)
 			{
-				RepositoryVersionReference cachedReference = (RepositoryVersionReference)currentInclusion.getVersion();
+				RepositoryVersionReference cachedReference = currentInclusion.getVersion();
 				// Only inclusions of a replaced version are redirected, and never the wrapper's
 				// own inclusion. A null currentInclusion, as passed for the root, never gets
 				// redirected.
@@ -1154,7 +1154,7 @@ namespace com.renvonix.rose
 				for(int i = 0; i < inclusions.size(); ++i)
 				{
 					DesignInclusion inclusion = (DesignInclusion)inclusions.at(i);
-					RepositoryVersionReference cachedReference = (RepositoryVersionReference) inclusion.getVersion();
+					RepositoryVersionReference cachedReference = inclusion.getVersion();
 					DesignWorkspace goodWorkspace = (DesignWorkspace)oldReferenceUpdatedWorkspaceMap.@get(cachedReference);
 
 					// When there is no replacement, or this is the wrapper's own inclusion, the
@@ -1295,7 +1295,7 @@ namespace com.renvonix.rose
 							applyInclusionTransform(currentInclusion, itemDefinedTransformation);
 
 							// Add current inclusion to current assembly
-							currentAssembly.insertInclusion(((Container)(currentAssembly.getInclusions())).size(), currentInclusion);
+							currentAssembly.insertInclusion(currentAssembly.getInclusions().size(), currentInclusion);
 
 							//the links between shape reps they guarantee are bidirectional
 							//which is why we only add them in one direction

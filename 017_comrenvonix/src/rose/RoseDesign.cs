@@ -101,7 +101,7 @@ namespace com.renvonix.rose
 		{
 			// The engine looks topology objects up by hash code; a string argument uses the string
 			// hash, any other object its identity hash.
-			int objectID = ROSE.findtopologyObject(!((System.Object) acisEntity is System.String)?com.ms.vjsharp.lang.ObjectImpl.hashCode((System.Object) acisEntity):com.ms.vjsharp.lang.StringImpl.hashCode((System.String) (System.Object) acisEntity));
+			int objectID = ROSE.findtopologyObject(!((System.Object) acisEntity is System.String)?com.ms.vjsharp.lang.ObjectImpl.hashCode(acisEntity) :com.ms.vjsharp.lang.StringImpl.hashCode((System.String) (System.Object) acisEntity));
 			return objectID == 0?null:new RoseObject(this, objectID, ROSE.getEntityName(ID, objectID), null);
 		}
 

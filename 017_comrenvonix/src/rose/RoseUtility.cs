@@ -43,25 +43,25 @@ namespace com.renvonix.rose {
             }
             public bool getClosed() {
                 System.Boolean RETURN = closed;
-                return (bool) RETURN;
+                return RETURN;
             }
             public com.fenvovio.jgl.Sequence getControlPoints() {
                 return controlPoints;
             }
             public String getCurveForm() {
                 System.String RETURN = curveForm;
-                return (System.String) RETURN;
+                return RETURN;
             }
             public int getDegree() {
                 System.Int32 RETURN = degree;
-                return (int) RETURN;
+                return RETURN;
             }
             public com.fenvovio.jgl.Sequence getKnots() {
                 return knots;
             }
             public String getKnotSpec() {
                 System.String RETURN = knot_spec;
-                return (System.String) RETURN;
+                return RETURN;
             }
             public com.fenvovio.jgl.Sequence getKnot_mult() {
                 return knot_mult;
@@ -94,7 +94,7 @@ namespace com.renvonix.rose {
             }
             public bool getSelfIntersected() {
                 System.Boolean RETURN = selfIntersected;
-                return (bool) RETURN;
+                return RETURN;
             }
             public com.fenvovio.jgl.Sequence getWeights() {
                 return weights;
@@ -145,25 +145,25 @@ namespace com.renvonix.rose {
             }
             public bool getClosed() {
                 System.Boolean RETURN = closed;
-                return (bool) RETURN;
+                return RETURN;
             }
             public com.fenvovio.jgl.Sequence getControlPoints() {
                 return controlPoints;
             }
             public String getCurveForm() {
                 System.String RETURN = curveForm;
-                return (System.String) RETURN;
+                return RETURN;
             }
             public int getDegree() {
                 System.Int32 RETURN = degree;
-                return (int) RETURN;
+                return RETURN;
             }
             public com.fenvovio.jgl.Sequence getKnots() {
                 return knots;
             }
             public String getKnotSpec() {
                 System.String RETURN = knot_spec;
-                return (System.String) RETURN;
+                return RETURN;
             }
             public com.fenvovio.jgl.Sequence getKnot_mult() {
                 return knot_mult;
@@ -194,7 +194,7 @@ namespace com.renvonix.rose {
             }
             public bool getSelfIntersected() {
                 System.Boolean RETURN = selfIntersected;
-                return (bool) RETURN;
+                return RETURN;
             }
             public com.fenvovio.jgl.Sequence getWeights() {
                 return weights;
@@ -327,7 +327,7 @@ namespace com.renvonix.rose {
             cpoints = rbsCurveRose.getAggregate("control_points_list");
             cpoints1 = new com.fenvovio.jgl.Array();
             for (I = 0; I < cpoints.getCount(); I++) {
-                point = ((RoseObject) cpoints.getObject(I));
+                point = cpoints.getObject(I);
                 // Each control point becomes a new PointUV, so the returned curve does not refer
                 // back to the STEP point instances.
                 cpoints1.pushBack(RoseUtility.makePointUV(point));
@@ -382,7 +382,7 @@ namespace com.renvonix.rose {
             rbsCurveRose.putBoolean(nurbCurve.getSelfIntersected(), "self_intersect");
             rbsCurveRose.putInteger(nurbCurve.getDegree(), "degree");
             control = roseDesign.newListAggregation("cartesian_point");
-            conPoints = ((com.fenvovio.jgl.Sequence) nurbCurve.getControlPoints());
+            conPoints = nurbCurve.getControlPoints();
             // The loop has no increment clause because nextElement advances the iterator.
             for (iter = conPoints.start(); !iter.atEnd(); ) {
                 cPoint = ((com.renvonix.geometry.PointUV) iter.nextElement());
@@ -560,7 +560,7 @@ namespace com.renvonix.rose {
             cpoints = rbsCurveRose.getAggregate("control_points_list");
             cpoints1 = new com.fenvovio.jgl.Array();
             for (I = 0; I < cpoints.getCount(); I++) {
-                point = ((RoseObject) cpoints.getObject(I));
+                point = cpoints.getObject(I);
                 cpoints1.pushBack(RoseUtility.makePointXYZ(point));
             }
             weights = rbsCurveRose.getAggregate("weights_data");
@@ -610,7 +610,7 @@ namespace com.renvonix.rose {
             rbsCurveRose.putBoolean(nurbCurve.getSelfIntersected(), "self_intersect");
             rbsCurveRose.putInteger(nurbCurve.getDegree(), "degree");
             control = roseDesign.newListAggregation("cartesian_point");
-            conPoints = ((com.fenvovio.jgl.Sequence) nurbCurve.getControlPoints());
+            conPoints = nurbCurve.getControlPoints();
             // nextElement advances the iterator, so no increment clause is needed.
             for (iter = conPoints.start(); !iter.atEnd(); ) {
                 cPoint = ((com.renvonix.geometry.PointXYZ) iter.nextElement());

@@ -113,7 +113,7 @@ namespace com.renvonix.rose {
             com.renvonix.engineering.server.EngineeringWorkspace engineeringworkspace = (com.renvonix.engineering.server.EngineeringWorkspace)root;
             // The product version is stored on the workspace before export, so the root entity
             // carries it into the file.
-            engineeringworkspace.setProperty("stepFileVersion", (object)new com.renvonix.utils.ProductVersion().getProductVersion());
+            engineeringworkspace.setProperty("stepFileVersion", new com.renvonix.utils.ProductVersion().getProductVersion());
             this.getExportObject(root);
             // The format is set just before saving, so the design is always written as a STEP
             // file.
@@ -423,7 +423,7 @@ namespace com.renvonix.rose {
                     this.targetSession.getRootSession().addProblematicReference(((com.renvonix.engineering.server.EngineeringWorkspace)result).getOriginalVersion());
                     this.targetSession.addProblematicReference(((com.renvonix.engineering.server.EngineeringWorkspace)result).getOriginalVersion());
                 } else {
-                    this.targetSession.addFailedReference((com.renvonix.repository.RepositoryVersionReference)null);
+                    this.targetSession.addFailedReference(null);
                 }
             }
             if (this.targetSession != null && profile != null) {

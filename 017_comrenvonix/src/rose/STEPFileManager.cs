@@ -16,7 +16,7 @@ namespace com.renvonix.rose
 		{
 			this.broker = broker;
 		}
-		public STEPFileManager() : this((ExternalReferenceBroker) null)
+		public STEPFileManager() : this(null)
 		{
 		}
 		public void  setOriginalFileName(System.String originalfileName)
@@ -50,7 +50,7 @@ namespace com.renvonix.rose
 				}
 				return new com.renvonix.design.rose.DesignWorkspaceConverter(session, 0).importExportedDesign(roseDesign, fileName, version);
 			}
-			com.renvonix.design.rose.APConverter converter = (schema == "config_control_design") ? (com.renvonix.design.rose.APConverter) new com.renvonix.design.rose.AP203Converter(session) : new com.renvonix.design.rose.AP214Converter(session);
+			com.renvonix.design.rose.APConverter converter = (schema == "config_control_design") ? new com.renvonix.design.rose.AP203Converter(session) : new com.renvonix.design.rose.AP214Converter(session);
 			// A file read for an external reference shares the referring file's broker.
 			if (broker != null && converter is com.renvonix.design.rose.AP214Converter)
 			{
@@ -77,7 +77,7 @@ namespace com.renvonix.rose
 			{
 				return;
 			}
-			com.renvonix.net.dom.ArgumentHolder holder = (com.renvonix.net.dom.ArgumentHolder) @out;
+			com.renvonix.net.dom.ArgumentHolder holder = @out;
 			if (!(holder.getArgument() is com.fenvovio.jgl.Sequence))
 			{
 				holder.setArgument(new com.fenvovio.jgl.Array());
