@@ -417,7 +417,7 @@ namespace com.renvonix.server
             // A repository counts as published to the caller if it lists NULL_GUID or any of the
             // caller's principal IDs. An unpublished repository denies all access, whatever the
             // lock grants.
-            java.util.Enumeration e = ((Container)data.getAllPrincipalIDs()).elements();
+            java.util.Enumeration e = data.getAllPrincipalIDs().elements();
             while (!isPublished && e.hasMoreElements())
             {
                 if (repositoryPublishedToPrincipals.contains(e.nextElement()))
@@ -440,11 +440,11 @@ namespace com.renvonix.server
             {
                 return true;
             }
-            e = ((Container)users).elements();
+            e = users.elements();
             while (e.hasMoreElements())
             {
                 BoundUser user = (BoundUser)e.nextElement();
-                java.util.Enumeration iterator = ((Container)data.getPrincipalIDsForUser(user)).elements();
+                java.util.Enumeration iterator = data.getPrincipalIDsForUser(user).elements();
                 bool isUserInRepository = false;
                 while (!isUserInRepository && iterator.hasMoreElements())
                 {
@@ -455,7 +455,7 @@ namespace com.renvonix.server
                 // is among those the repository is published to.
                 if (!isUserInRepository)
                     continue;
-                java.util.Enumeration principals = ((Container)data.getPrincipalIDsForUser(user)).elements();
+                java.util.Enumeration principals = data.getPrincipalIDsForUser(user).elements();
                 while (principals.hasMoreElements())
                 {
                     Guid principalID = (Guid)principals.nextElement();
@@ -535,10 +535,10 @@ namespace com.renvonix.server
         {
             long userAccess = @lock.getDefaultUserAccess();
             Sequence principalIDs = getUserContextPrincipalData(userContext).getAllPrincipalIDs();
-            ForwardIterator iterator = ((Container)principalIDs).start();
-            while (!((InputIterator)iterator).atEnd())
+            ForwardIterator iterator = principalIDs.start();
+            while (!iterator.atEnd())
             {
-                Guid principalID = (Guid)((InputIterator)iterator).get();
+                Guid principalID = (Guid)iterator.get();
                 userAccess |= @lock.getPrincipalAccess(principalID);
                 iterator.advance();
             }
@@ -598,10 +598,10 @@ namespace com.renvonix.server
         public virtual void setSessionFactoryUpdateThreadBroker(IThreadBroker updateThreadBroker)
         {
             Sequence services = Orb.getSingleton().getServices();
-            ForwardIterator iterator = ((Container)services).start();
-            while (!((InputIterator)iterator).atEnd())
+            ForwardIterator iterator = services.start();
+            while (!iterator.atEnd())
             {
-                ServiceAdapter service = (ServiceAdapter)((InputIterator)iterator).get();
+                ServiceAdapter service = (ServiceAdapter)iterator.get();
                 if (service is EngineeringSessionFactory)
                 {
                     EngineeringSessionFactory factory = (EngineeringSessionFactory)service;
@@ -734,7 +734,7 @@ namespace com.renvonix.server
             for (int index = 0; index < services.Length; ++index)
             {
                 ServerPropertyParser parser = new ServerPropertyParser(services[index]);
-                Orb.getSingleton().createService((IBusyBodyContextObject)null, parser.getClassName(), parser.getMarker(), parser.getParameters());
+                Orb.getSingleton().createService(null, parser.getClassName(), parser.getMarker(), parser.getParameters());
             }
         }
 

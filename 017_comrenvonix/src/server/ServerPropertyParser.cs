@@ -79,7 +79,7 @@ namespace com.renvonix.server
 			// Trimming first stops leading or trailing spaces from being read as the parameter
 			// separator or becoming part of the class name.
 			serviceString = serviceString.Trim();
-			stop = serviceString.IndexOf((System.Char) ';');
+			stop = serviceString.IndexOf(';');
 			if (stop == - 1)
 			{
 				throw new System.Exception(new System.Text.StringBuilder().Append(INVALID_SERVICE_STRING).Append(": ").Append(serviceString).ToString());
@@ -87,7 +87,7 @@ namespace com.renvonix.server
 			this.className = serviceString.Substring(0, (stop) - (0));
 			// The first space anywhere in the string is used, so a class name or marker containing
 			// a space breaks the split.
-			System.Int32 paramSeperator = serviceString.IndexOf((System.Char) ' ');
+			System.Int32 paramSeperator = serviceString.IndexOf(' ');
 			System.Int32 stop1 = (paramSeperator != - 1)?paramSeperator:serviceString.Length;
 			// The marker runs from after ';' up to the first space, or to the end. An empty
 			// marker, as in "A;", is accepted.
