@@ -31,7 +31,7 @@ namespace com.renvonix.topology.server
 				adjEdges = projectedEdge.getOrderedAdjacentEdges();
 				// Adjacent proxies are set only when exactly two ordered edges exist; with any
 				// other count both stay null.
-				if (adjEdges != null && ((com.fenvovio.jgl.Container) adjEdges).size() == 2)
+				if (adjEdges != null && adjEdges.size() == 2)
 				{
 					com.renvonix.topology.IEdge primaryAdjacentEdge;
 					primaryAdjacentEdge = (com.renvonix.topology.IEdge) adjEdges.front();
@@ -184,7 +184,7 @@ namespace com.renvonix.topology.server
 		public override System.String ToString()
 		{
 			System.String retVal;
-			retVal = new java.lang.StringBuffer().append("ProjectedEdgeIdentifier: index = ").append(index).append("; proxy = ").append((object) topologyProxy).ToString();
+			retVal = new java.lang.StringBuffer().append("ProjectedEdgeIdentifier: index = ").append(index).append("; proxy = ").append(topologyProxy).ToString();
 			return retVal;
 		}
 	}

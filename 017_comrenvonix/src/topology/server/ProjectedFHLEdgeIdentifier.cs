@@ -62,9 +62,9 @@ namespace com.renvonix.topology.server
 				// positions without a null check.
 				if (!bVisible)
 				{
-					((com.fenvovio.jgl.Container)target).@add(new java.lang.Boolean(false));
-					((com.fenvovio.jgl.Container)target).@add(new java.lang.Boolean(false));
-					((com.fenvovio.jgl.Container)target).@add(new java.lang.Boolean(false));
+                    target.@add(new java.lang.Boolean(false));
+                    target.@add(new java.lang.Boolean(false));
+                    target.@add(new java.lang.Boolean(false));
 					return target;
 				}
 				//find the topology object for writing the face/feature in this configuration
@@ -87,9 +87,9 @@ namespace com.renvonix.topology.server
 				}
 				// If the member supplies no configuration, or there is no member, the view's
 				// active configuration stands in, so front() below always has a value.
-				if (((com.fenvovio.jgl.Container) graveyard).isEmpty())
+				if (graveyard.isEmpty())
 					{
-					((com.fenvovio.jgl.Container)graveyard).@add(activeConfiguration);
+                    graveyard.@add(activeConfiguration);
 				}
 
 				//do this to ensure that the topology context is relative to the body for the active configuration
@@ -111,18 +111,18 @@ namespace com.renvonix.topology.server
 				pfhle = new com.renvonix.drawing.server.ProjectedFHLEdge(memberGuid, bodyIndex);
 				pfhle.setDrawingView(view);
 				cachedProjectedFHLEdge = pfhle;
-				((com.fenvovio.jgl.Container)target).@add(cachedProjectedFHLEdge);
+                target.@add(cachedProjectedFHLEdge);
 				// Only non-projected (sketch) views return the figure; projected views put false
 				// in that position.
 				if (!view.getIsProjected()) // if sketch view, show the figure
 				{
-					((com.fenvovio.jgl.Container)target).@add(cachedProjectedFHLEdge.getFigure());
+                    target.@add(cachedProjectedFHLEdge.getFigure());
 				}
 				else
 				{
-					((com.fenvovio.jgl.Container)target).@add(new java.lang.Boolean(false));
+                    target.@add(new java.lang.Boolean(false));
 				}
-				((com.fenvovio.jgl.Container)target).@add(new java.lang.Boolean(false));
+                target.@add(new java.lang.Boolean(false));
 			}
 			catch ( System.Exception)
 			{

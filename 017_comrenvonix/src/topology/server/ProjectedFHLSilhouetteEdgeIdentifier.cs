@@ -146,7 +146,7 @@ namespace com.renvonix.topology.server
 			int primaryIndex = getAdjacentEdgeIndex(primaryAdjacentEdgeProxy, workspace, view, member);
 			int secondaryIndex = getAdjacentEdgeIndex(secondaryAdjacentEdgeProxy, workspace, view, member);
 			com.renvonix.utils.Guid memberGuid = member == null ? com.renvonix.utils.Guid.NULL_GUID : member.getGuid();
-			com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge probe = new com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge(memberGuid, (com.renvonix.topology.ISilhouetteEdge) null, faceIndex, primaryIndex, secondaryIndex, this.identifierIndex);
+			com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge probe = new com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge(memberGuid, null, faceIndex, primaryIndex, secondaryIndex, this.identifierIndex);
 			com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge found = (com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge) view.findProjectedFHLSilhouetteEdge(probe, (com.renvonix.topology.IFace) face, member, this.getSolidBody(face, view, member));
 			if (found == null)
 			{

@@ -72,7 +72,7 @@ namespace com.renvonix.topology.server
 		public override System.String ToString()
 		{
 			System.String retVal;
-			retVal = new java.lang.StringBuffer().append("ProjectedSegmentIdentifier: index = ").append(index).append("; edgeIdentifier = ").append((object) edgeIdentifier).ToString();
+			retVal = new java.lang.StringBuffer().append("ProjectedSegmentIdentifier: index = ").append(index).append("; edgeIdentifier = ").append(edgeIdentifier).ToString();
 			return retVal;
 		}
 
@@ -87,7 +87,7 @@ namespace com.renvonix.topology.server
 			System.Object from = null;
 			com.renvonix.geometry.FigureUV faceFigure = null;
 			java.lang.Boolean bVisible = new java.lang.Boolean(false);
-			if (cachedTargetProperties != null && !((com.fenvovio.jgl.Container)cachedTargetProperties).isEmpty())
+			if (cachedTargetProperties != null && !cachedTargetProperties.isEmpty())
 			{
 				from = cachedTargetProperties.at(0) is com.renvonix.drawing.server.ProjectedEdge ? ((com.renvonix.drawing.server.ProjectedEdge) cachedTargetProperties.at(0)) : null; 
 				faceFigure = cachedTargetProperties.at(1) is com.renvonix.geometry.FigureUV ? ((com.renvonix.geometry.FigureUV) cachedTargetProperties.at(1)) : null; 
@@ -97,32 +97,32 @@ namespace com.renvonix.topology.server
 				{
 					// A probe built from the edge and this index only; the view resolves it to the
 					// real segment, and -1 marks the unused parameter slots.
-					cachedTarget = new com.renvonix.drawing.server.ProjectedSegment((com.renvonix.drawing.server.ProjectedEdge) from, (com.renvonix.geometry.FigureUV) null, (com.renvonix.geometry.PointXYZ) null, (com.renvonix.geometry.PointXYZ) null, - 1, - 1, this.index);
+					cachedTarget = new com.renvonix.drawing.server.ProjectedSegment((com.renvonix.drawing.server.ProjectedEdge) from, null, null, null, - 1, - 1, this.index);
 				}
 				if (cachedTarget != null)
 				{
 					cachedTarget.setDrawingView(view);
 					com.renvonix.drawing.IProjectedSegment ps;
 					ps = view.findProjectedSegment(cachedTarget);
-					((com.fenvovio.jgl.Container)target).@add(ps);
+                    target.@add(ps);
 					// If view were null, setDrawingView and findProjectedSegment above would
 					// already have been reached, so that check does not guard them.
 					if (view != null && !view.getIsProjected())
 						// if sketch view, show the figure
 					{
-						((com.fenvovio.jgl.Container)target).@add(ps.getFigure());
+                        target.@add(ps.getFigure());
 					}
 					else
 					{
-						((com.fenvovio.jgl.Container)target).@add(new java.lang.Boolean(false));
+                        target.@add(new java.lang.Boolean(false));
 					}
 				}
 				else
 				{
-					((com.fenvovio.jgl.Container)target).@add(new java.lang.Boolean(false));
-					((com.fenvovio.jgl.Container)target).@add(faceFigure);
+                    target.@add(new java.lang.Boolean(false));
+                    target.@add(faceFigure);
 				}
-				((com.fenvovio.jgl.Container)target).@add(bVisible);
+                target.@add(bVisible);
 			}
 			else
 			{

@@ -12,7 +12,7 @@ namespace com.renvonix.topology.server
 		[com.ms.vjsharp.cor.JavaFlags(44)]
 		public class NullProxyException : com.renvonix.topology.TopologyException
 		{
-			public NullProxyException(com.renvonix.design.ops.OperationTargetProxy proxy) : base(new java.lang.StringBuffer().append(com.renvonix.executive.locale.LString.getLocalizedString("SERVER_TARGET_NO_LONGER")).append((object) proxy).ToString(), false)
+			public NullProxyException(com.renvonix.design.ops.OperationTargetProxy proxy) : base(new java.lang.StringBuffer().append(com.renvonix.executive.locale.LString.getLocalizedString("SERVER_TARGET_NO_LONGER")).append(proxy).ToString(), false)
 			{
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -64,8 +64,8 @@ namespace com.renvonix.topology.server
 				if (body != null)
 				{
 					com.renvonix.design.server.DesignWorkspace owner;
-					owner = (com.renvonix.design.server.DesignWorkspace) ((com.renvonix.design.IDesignComponent) view.getDesign()).getOwner();
-					targetObject = proxy.findTopologyTarget((com.renvonix.design.IDesignWorkspace) owner, body);
+					owner = (com.renvonix.design.server.DesignWorkspace)view.getDesign().getOwner();
+					targetObject = proxy.findTopologyTarget(owner, body);
 					// The autograph is remembered against the section body before it is upgraded;
 					// upgradeAutograph runs even when the lookup returned null.
 					proxy.rememberAutograph(owner, body);
@@ -78,7 +78,7 @@ namespace com.renvonix.topology.server
 				body = view.getFlattenedProjectionBody();
 				if (body != null)
 				{
-					targetObject = proxy.findTopologyTarget((com.renvonix.design.IDesignWorkspace) workspace, body);
+					targetObject = proxy.findTopologyTarget(workspace, body);
 					if (targetObject != null)
 					{
 						proxy.upgradeAutograph(targetObject);
@@ -103,14 +103,14 @@ namespace com.renvonix.topology.server
 						}
 						// Pass null here becuase the part is already included
 						// in the instance 
-						targetObject = proxy.findTopologyTarget((com.renvonix.design.IDesignWorkspace) workspace, (com.renvonix.topology.ISolidBody) null, 
+						targetObject = proxy.findTopologyTarget(workspace, null, 
 							targetConfigurationID, mem);
 					}
 					else
 					{
 						// Pass null here becuase the part is already included
 						// in the instance 
-						targetObject = proxy.findTopologyTarget((com.renvonix.design.IDesignWorkspace) workspace, (com.renvonix.topology.ISolidBody) null, 
+						targetObject = proxy.findTopologyTarget(workspace, null, 
 							targetConfigurationID, mem);
 					}
 					if (targetObject != null)
@@ -163,9 +163,9 @@ namespace com.renvonix.topology.server
 			{
 				member.getPart(activeConfiguration, graveyard);
 			}
-			if (((com.fenvovio.jgl.Container) graveyard).isEmpty())
+			if (graveyard.isEmpty())
 			{
-				((com.fenvovio.jgl.Container) graveyard).@add(activeConfiguration);
+                graveyard.@add(activeConfiguration);
 			}
 			com.renvonix.topology.server.TopologyContext topologyContext = workspace.getTopologyContextForConfiguration((java.lang.Integer) graveyard.front(), false);
 			return topologyContext.findTopologyIndex(targetObject, this.getSolidBody(targetObject, view, member));
@@ -194,9 +194,9 @@ namespace com.renvonix.topology.server
 		public static com.fenvovio.jgl.Sequence makeTarget(object projectedObject, com.renvonix.geometry.FigureUV figure, com.renvonix.drawing.server.DrawingView view)
 		{
 			com.fenvovio.jgl.Sequence target = new com.fenvovio.jgl.Array();
-			((com.fenvovio.jgl.Container) target).@add(projectedObject != null ? projectedObject : new java.lang.Boolean(false));
-			((com.fenvovio.jgl.Container) target).@add(projectedObject != null && view != null && !view.getIsProjected() ? (object) figure : new java.lang.Boolean(false));
-			((com.fenvovio.jgl.Container) target).@add(new java.lang.Boolean(false));
+            target.@add(projectedObject != null ? projectedObject : new java.lang.Boolean(false));
+            target.@add(projectedObject != null && view != null && !view.getIsProjected() ? figure : new java.lang.Boolean(false));
+            target.@add(new java.lang.Boolean(false));
 			return target;
 		}
 	}

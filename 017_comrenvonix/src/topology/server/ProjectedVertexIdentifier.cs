@@ -95,7 +95,7 @@ namespace com.renvonix.topology.server
 				{
 					return null;
 				}
-				probe = new com.renvonix.drawing.server.ProjectedVertex(memberGuid, (com.renvonix.geometry.PointUV) null, projectedEdge, this.avf);
+				probe = new com.renvonix.drawing.server.ProjectedVertex(memberGuid, null, projectedEdge, this.avf);
 			}
 			else
 			{
@@ -104,7 +104,7 @@ namespace com.renvonix.topology.server
 				{
 					return null;
 				}
-				probe = new com.renvonix.drawing.server.ProjectedVertex(memberGuid, (com.renvonix.geometry.PointUV) null, this.getTopologyIndex(vertex, workspace, view, member));
+				probe = new com.renvonix.drawing.server.ProjectedVertex(memberGuid, null, this.getTopologyIndex(vertex, workspace, view, member));
 			}
 			probe.setDrawingView(view);
 			com.renvonix.drawing.server.ProjectedVertex found = (com.renvonix.drawing.server.ProjectedVertex) view.findProjectedVertex(probe);
@@ -144,7 +144,7 @@ namespace com.renvonix.topology.server
 		public override System.String ToString()
 		{
 			System.String retVal;
-			retVal = new java.lang.StringBuffer().append("ProjectedVertexIdentifier: topologyProxy = ").append((object) topologyProxy).append("; projectedEdgeIdentifier = ").append((object) projectedEdgeIdentifier).append("; isEndPoint = ").append(avf).ToString();
+			retVal = new java.lang.StringBuffer().append("ProjectedVertexIdentifier: topologyProxy = ").append(topologyProxy).append("; projectedEdgeIdentifier = ").append(projectedEdgeIdentifier).append("; isEndPoint = ").append(avf).ToString();
 			return retVal;
 		}
 	}

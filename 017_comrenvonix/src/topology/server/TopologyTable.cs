@@ -36,7 +36,7 @@ namespace com.renvonix.topology.server {
             while (!forwardIterator.atEnd()) {
                 IFace face = (IFace) forwardIterator.nextElement();
                 String faceAttribute = face.getPersistantAttributes();
-                this.faceAttributes.add((object) faceAttribute);
+                this.faceAttributes.add(faceAttribute);
             }
         }
 
@@ -84,7 +84,7 @@ namespace com.renvonix.topology.server {
         /// leaves the earlier faces already updated.
         /// </summary>
         private bool applyPersistantAttributes(Sequence topologies, Sequence attributes) {
-            Pair pair = Comparing.mismatch(topologies, attributes, (BinaryPredicate) new AttributeSetter(this));
+            Pair pair = Comparing.mismatch(topologies, attributes, new AttributeSetter(this));
             InputIterator topologyIterator = (InputIterator) pair.first;
             InputIterator attributeIterator = (InputIterator) pair.second;
             int result;
@@ -138,7 +138,7 @@ namespace com.renvonix.topology.server {
                     return true;
                 }
                 catch (TopologyException topologyException) {
-                    ErrorHandling.errorFound(((java.lang.Throwable) topologyException).ToString());
+                    ErrorHandling.errorFound(topologyException.ToString());
                     return false;
                 }
             }
