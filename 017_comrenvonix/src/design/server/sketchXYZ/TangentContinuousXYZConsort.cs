@@ -59,9 +59,10 @@ namespace com.renvonix.design.server.sketchXYZ
 			// The flag decides whether the setTangentConstraint overload reached by the routers
 			// only tests the pair or records a constraint.
 			setCheckRelations(true);
+			setCheckedValue(false);
 			startRouter.execute(reference1, reference2);
-			// Holds whatever the chosen overload stored; a pair type whose overload never sets it
-			// returns the value from the previous call.
+			// False unless the chosen overload checked the pair and found it tangent; a pair type
+			// with no check, such as two B-splines, fails.
 			return this.checkedValue;
 		}
 		
