@@ -141,7 +141,7 @@ public abstract class CacheNode:SQLStoreComponent
 					transactionDeletedPropertyMap.put(propertyName, oldPropertyType);
 					
 					// blob property
-					if (oldCachedProperty.getPropertyType() == 40)
+					if (oldCachedProperty.getPropertyType() == StoreProperty.BLOB_PROPERTY)
 					{
 						System.String hash = (System.String) oldCachedProperty.getValue();
 						tree.onBlobDeleted(hash);
@@ -384,8 +384,8 @@ public abstract class CacheNode:SQLStoreComponent
 					// removes the old stored rows before the new ones are written. A blob
 					// loaded from the database holds its blob name and so reads as a string.
 					int oldType = ((StoreProperty) propertyCacheMap.get(curPropertyName)).getPropertyType();
-					if (oldType == 20 && curProperty.getPropertyType() == 40)
-						oldType = 40;
+					if (oldType == StoreProperty.STRING_PROPERTY && curProperty.getPropertyType() == StoreProperty.BLOB_PROPERTY)
+						oldType = StoreProperty.BLOB_PROPERTY;
 					Integer oldPropertyType = new Integer(oldType);
 					transactionDeletedPropertyMap.put(curPropertyName, oldPropertyType);
 				}
