@@ -160,6 +160,25 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// A repository behind the shared cache (RepositoryCache, as RepositoryCacheManager wraps a remote one) opens
+		/// an item's current workspace for update as the user who asks: the lock is that user's, not the client's.
+		/// </summary>
+		[Fact]
+		public void AnItemOpenedForUpdateThroughTheCacheIsLockedToTheUserWhoAsks()
+		{
+			using (Deposited deposited = new Deposited())
+			{
+				deposited.Repositories.checkInItem(new ItemThumbnail[] { deposited.Listed() }, false);
+				com.renvonix.admin.UserContext other = new com.renvonix.admin.UserContext(new com.renvonix.admin.BoundUser("other", "www.example"), com.renvonix.net.PeerEndPoint.NULL_PEER_END_POINT, false);
+				IRepository cached = new RepositoryCache(deposited.Repositories.getRepository(deposited.Identifier));
+
+				cached.getItemCurrentWorkspace(other, deposited.Item.getRepositoryReference(), true, false);
+
+				Assert.Equal(other.getUser(), cached.getItem(other, deposited.Item.getRepositoryReference()).getLockUser());
+			}
+		}
+
+		/// <summary>
 		/// OPEN_ITEM_WITH a program: the copy it changes comes back as version 2 when it exits,
 		/// and WITHDRAW then gives the changed file.
 		/// </summary>

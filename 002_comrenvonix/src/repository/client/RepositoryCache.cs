@@ -234,10 +234,9 @@ namespace com.renvonix.repository.client
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Pair getItemCurrentWorkspace(UserContext userContext, RepositoryReference repoReference, bool forUpdate, bool includeHistory)
 		{
-			// Unlike the pass-through methods, userContext is not passed on here. The cache
-			// manager gets only the target repository and the reference, so the result cannot
-			// depend on which user asked.
-			return RepositoryCacheManager.getSingleton().getItemCurrentWorkspace(targetRepository, repoReference, forUpdate, includeHistory);
+			// Routed through the shared cache manager, with the userContext passed along as for
+			// the version fetches below.
+			return RepositoryCacheManager.getSingleton().getItemCurrentWorkspace(userContext, targetRepository, repoReference, forUpdate, includeHistory);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]

@@ -528,10 +528,8 @@ namespace com.renvonix.repository.client
 		
 		/**** repository wrappers ****/
 		
-		public Pair getItemCurrentWorkspace(IRepository repository, RepositoryReference repositoryReference, bool forUpdate, bool includeHistory)
+		public Pair getItemCurrentWorkspace(UserContext userContext, IRepository repository, RepositoryReference repositoryReference, bool forUpdate, bool includeHistory)
 		{
-			UserContext userContext = ClientContext.getSingleton().getUserContext();
-			
 			try
 			{
 				ItemThumbnail itemThumbnail = repository.getHistory(userContext, repositoryReference);
