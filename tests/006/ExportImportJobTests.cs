@@ -71,6 +71,30 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>
+		/// The IGES tab of the design options (IGESOptionsPage, as FileOptionsPage makes it) with only its units
+		/// chosen anew reports a change, as each of its other settings does (the user's profile has the design defaults,
+		/// as a design editor's has).
+		/// </summary>
+		[Fact]
+		public void TheIgesOptionsReportAChangeOfOnlyTheirUnits()
+		{
+			tests.p002.ClientRun.UserProfileWithDefaults(tests.p002.ClientRun.Ensure(), false);
+			com.renvonix.topology.client.IgesOptionsMediator mediator = new com.renvonix.topology.client.IgesOptionsMediator();
+			com.renvonix.design.app.IGESOptionsPage page = new com.renvonix.design.app.IGESOptionsPage(mediator, true, null);
+			try
+			{
+				com.ms.wfc.ui.ComboBox units = (com.ms.wfc.ui.ComboBox)typeof(com.renvonix.design.app.IGESOptionsPage).GetField("unitsComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+				units.setSelectedIndex(mediator.getOverideUnitsCode() == 5 ? 0 : 4);
+
+				Assert.True(page.hasChanged());
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
+
 		/// <summary>A client shell as the Command Center is one, without its window's menus.</summary>
 		internal sealed class Shell : com.renvonix.app.ClientShell
 		{

@@ -10,8 +10,8 @@ namespace com.renvonix.topology.client
 	public class IgesOptionsMediator : com.renvonix.client.ProfileMediator
   {
 		/// <summary>
-		/// Set by almost every setter and cleared after commit. setOverideUnitsCode and
-		/// setPointsPerSpan leave it unchanged.
+		/// Set by almost every setter and cleared after commit. setPointsPerSpan leaves it
+		/// unchanged.
 		/// </summary>
 		private  bool changed;
 
@@ -359,6 +359,7 @@ namespace com.renvonix.topology.client
 		virtual public  void  setOverideUnitsCode(System.Int32 overideUnitsCode)
 		{
 			this.overideUnitsCode = overideUnitsCode;
+			changed = true;
 		}
 
 		virtual public  void  setScale(bool scaleToMM)
