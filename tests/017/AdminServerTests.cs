@@ -271,6 +271,30 @@ System.Environment.Exit(0);
 			Assert.True(outputs[0].Contains("published to all True"), string.Join("\n", outputs));
 		}
 
+		private const string USER_ADMIN_KEY = "Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\\\"Software\\\\Renvonix, Inc.\\\\Renvonix Design\\\\Server\\\")";
+
+		/// <summary>The web-service caller's connection to the UserAdminWebService on the port PORT.</summary>
+		private const string USER_ADMIN_SERVICE = "var svc = (com.renvonix.admin.server.UserAdminWebService)System.Activator.GetObject(typeof(com.renvonix.admin.server.UserAdminWebService), \"tcp://127.0.0.1:\" + System.Environment.GetEnvironmentVariable(\"PORT\") + \"/UserAdminWebService\");";
+
+		/// <summary>Seeds the accounts with the administrator p017admin and starts the server with the alias p017 and its
+		/// UserAdminWebService on a free port, which the server's own process writes to the registry's UserAdminServicePort,
+		/// so that no other process's write of the key comes between.</summary>
+		private static Process startUserAdminService(out string port, out string url, System.Text.StringBuilder output)
+		{
+			run("-e '" + SEED + "try { os.createUser(null, \"p017admin\", \"p017-pw\"); } catch (com.renvonix.os.OSAdapter.OSAdapterException) {} try { os.addUserToLocalGroup(null, \"p017admin\", \"Administrators\"); } catch (com.renvonix.os.OSAdapter.OSAdapterException) {}'");
+			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			probe.Start();
+			port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port.ToString();
+			probe.Stop();
+			return startServer(OS_SERVICES + "\\\",\\\"ServerAlias=p017", out url, output, USER_ADMIN_KEY + ".SetValue(\\\"UserAdminServicePort\\\", " + port + ", Microsoft.Win32.RegistryValueKind.DWord);");
+		}
+
+		private static void stopUserAdminService(Process server)
+		{
+			stop(server);
+			run("-e \"" + USER_ADMIN_KEY + ".DeleteValue(\\\"UserAdminServicePort\\\", false);\"");
+		}
+
 		/// <summary>The administration's "add a user": the Admin's UserAdminWebService, on the port of the registry's
 		/// UserAdminServicePort, is called over .NET Remoting as its outside caller (a web service
 		/// client) does; an administrator of the account store adds a user, who then signs in. A wrong
@@ -278,20 +302,13 @@ System.Environment.Exit(0);
 		[Fact]
 		public void AnAdministratorAddsAUserWhoThenSignsIn()
 		{
-			run("-e '" + SEED + "try { os.createUser(null, \"p017admin\", \"p017-pw\"); } catch (com.renvonix.os.OSAdapter.OSAdapterException) {} try { os.addUserToLocalGroup(null, \"p017admin\", \"Administrators\"); } catch (com.renvonix.os.OSAdapter.OSAdapterException) {}'");
 			string script = Path.GetTempFileName() + ".csx", addUser = Path.GetTempFileName() + ".csx";
 			File.WriteAllText(script, CLIENT);
-			File.WriteAllText(addUser, "var svc = (com.renvonix.admin.server.UserAdminWebService)System.Activator.GetObject(typeof(com.renvonix.admin.server.UserAdminWebService), \"tcp://127.0.0.1:\" + System.Environment.GetEnvironmentVariable(\"PORT\") + \"/UserAdminWebService\");"
+			File.WriteAllText(addUser, USER_ADMIN_SERVICE
 				+ "System.Console.WriteLine(\"added \" + svc.createAndAddUser(\"p017admin\", System.Environment.GetEnvironmentVariable(\"PW\"), System.Environment.GetEnvironmentVariable(\"WHO\"), \"p017-new\", \"\", false, false));");
-			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-			probe.Start();
-			string port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port.ToString();
-			probe.Stop();
-			// The server's own process sets the port, so that no other process's write of the key comes between.
-			string key = "Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\\\"Software\\\\Renvonix, Inc.\\\\Renvonix Design\\\\Server\\\")";
 			System.Text.StringBuilder output = new System.Text.StringBuilder();
-			string url, who = "p017new" + System.DateTime.Now.Ticks % 1000000;
-			Process server = startServer(OS_SERVICES + "\\\",\\\"ServerAlias=p017", out url, output, key + ".SetValue(\\\"UserAdminServicePort\\\", " + port + ", Microsoft.Win32.RegistryValueKind.DWord);");
+			string port, url, who = "p017new" + System.DateTime.Now.Ticks % 1000000;
+			Process server = startUserAdminService(out port, out url, output);
 			try
 			{
 				string refused = run(addUser, "PORT", port, "WHO", who, "PW", "wrong");
@@ -303,10 +320,35 @@ System.Environment.Exit(0);
 			}
 			finally
 			{
-				stop(server);
-				run("-e \"" + key + ".DeleteValue(\\\"UserAdminServicePort\\\", false);\"");
+				stopUserAdminService(server);
 				File.Delete(script);
 				File.Delete(addUser);
+			}
+		}
+
+		/// <summary>The UserAdminWebService decrypts a password (here "p017-secret" as PasswordHelper.encryptPassword
+		/// writes it) and gives a user's properties to an administrator only: a wrong administrator password gets neither.</summary>
+		[Fact]
+		public void ADecryptedPasswordAndAUsersPropertiesAreRefusedWithoutTheAdministratorsPassword()
+		{
+			string read = Path.GetTempFileName() + ".csx";
+			File.WriteAllText(read, USER_ADMIN_SERVICE + "var pw = System.Environment.GetEnvironmentVariable(\"PW\");"
+				+ "System.Console.WriteLine(\"decrypted [\" + svc.decryptPassword(\"p017admin\", pw, \"2qE10H9co90i/SPdd6LrAlsuIZ2thhZfAWCjlEgEaW3aqkXgTmuOrkeeUbgDxbSM\") + \"]\");"
+				+ "System.Console.WriteLine(\"properties [\" + string.Join(\",\", svc.getUserProperties(\"p017admin\", pw, \"p017user\")) + \"]\");");
+			System.Text.StringBuilder output = new System.Text.StringBuilder();
+			string port, url;
+			Process server = startUserAdminService(out port, out url, output);
+			try
+			{
+				string refused = run(read, "PORT", port, "PW", "wrong");
+				Assert.True(refused.Contains("decrypted []") && refused.Contains("properties []"), refused + output);
+				string given = run(read, "PORT", port, "PW", "p017-pw");
+				Assert.True(given.Contains("decrypted [p017-secret]") && given.Contains("properties [Full Name,"), given + output);
+			}
+			finally
+			{
+				stopUserAdminService(server);
+				File.Delete(read);
 			}
 		}
 

@@ -747,5 +747,11 @@ namespace com.renvonix.admin.server
 				com.renvonix.utils.Tracer.pop(trace);
 			}
 		}
+
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
+		public void logonAdministrator(com.renvonix.utils.User adminUser, System.String adminPassword)
+		{
+			authenticator.logonAdministrator(adminUser, adminPassword);
+		}
 	}
 }

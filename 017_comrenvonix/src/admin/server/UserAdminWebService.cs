@@ -190,12 +190,13 @@ namespace com.renvonix.admin.server
             }
         }
 
-        public String decryptPassword(String encryptedPassword)
+        public String decryptPassword(String adminUserName, String adminPassword, String encryptedPassword)
         {
             ApplicationContext.advise("UserAdminWebService.decryptPassword");
 
             try
             {
+                callback.logonAdministrator(new User(adminUserName), adminPassword);
                 return PasswordHelper.decryptPassword(encryptedPassword);
             }
 
@@ -325,7 +326,7 @@ namespace com.renvonix.admin.server
             return new WFCWin32Exception(code).getMessage();
         }
 
-        public String[] getUserProperties(String userName)
+        public String[] getUserProperties(String adminUserName, String adminPassword, String userName)
         {
             ApplicationContext.advise("UserAdminWebService.getUserProperties user: " + userName);
 
@@ -333,6 +334,8 @@ namespace com.renvonix.admin.server
 
             try
             {
+                callback.logonAdministrator(new User(adminUserName), adminPassword);
+
                 // Since only our account is available, we'll limit the request to it.
                 BoundUser user = new BoundUser(userName);
                 RenvonixAccount[] accounts = callback.getAccounts(new BoundUser[] {user});
@@ -365,7 +368,7 @@ namespace com.renvonix.admin.server
             return result2;
         }
 
-        public String[] getUserPropertiesWithAttributes(String userName)
+        public String[] getUserPropertiesWithAttributes(String adminUserName, String adminPassword, String userName)
         {
             ApplicationContext.advise("UserAdminWebService.getUserProperties user: " + userName);
 
@@ -373,6 +376,8 @@ namespace com.renvonix.admin.server
 
             try
             {
+                callback.logonAdministrator(new User(adminUserName), adminPassword);
+
                 // Since only our account is available, we'll limit the request to it.
                 BoundUser user = new BoundUser(userName);
                 RenvonixAccount[] accounts = callback.getAccounts(new BoundUser[] {user});
@@ -808,6 +813,7 @@ namespace com.renvonix.admin.server
             bool isUserEnabled(User user);
 
             int logonUserForWebService(User user, String userPassword);
+            void logonAdministrator(User adminUser, String adminPassword);
 
             void removeUser(User adminUser, String adminPassword, User user);
             int removeUserPassport(User adminUser, String adminPassword, User user);
