@@ -377,7 +377,7 @@ namespace Renvonix.MigrationToVault
                     System.Exception exception = exception1;
                     MessageBox.Show(exception.Message, outerInstance.context.getTitle(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
-                return newThumbnail.RepositoryReference;
+                return newThumbnail == null ? null : newThumbnail.RepositoryReference;
             }
 
             private void fixupMFilesProfileConstituents(Renvonix.Utils.Profile profile, Hashtable crossMap)
