@@ -206,6 +206,34 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>HELP > About's page (ClientShell.activateProductInfoViewer's AppVersionPage) puts the trademark after the
+		/// localized application title in the product name; a product title that does not hold that title is shown as it is
+		/// (the trademark went in at the title's length less one, or the page was not made).</summary>
+		[Fact]
+		public void TheAboutPageShowsAProductTitleWithoutTheApplicationTitleAsItIs()
+		{
+			tests.p002.ClientRun.Ensure();
+			com.ms.wfc.util.HashTable edited = new com.ms.wfc.util.HashTable();
+			edited.setValue("APP_TITLE", "Renvonix Design");
+			Localizer.reloadResourceCache(edited);
+			com.renvonix.app.AppVersionPage page = null;
+			try
+			{
+				string title = StandardBrowser.getProductTitle();
+				Assert.False(title.Contains("Renvonix Design"), title);
+				page = new com.renvonix.app.AppVersionPage(null);
+
+				object name = typeof(com.renvonix.app.AppVersionPage).GetField("productNameLabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+				Assert.StartsWith(title + " ", ((FlatLabel)name).getText());
+			}
+			finally
+			{
+				edited.setValue("APP_TITLE", "APP_TITLE");
+				Localizer.reloadResourceCache(edited);
+				if (page != null) page.dispose();
+			}
+		}
+
 		[Fact]
 		public void OptionsCommittedOfflineSaveTheUsersProfileWithTheCommandCenterDefaults()
 		{

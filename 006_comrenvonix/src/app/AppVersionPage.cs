@@ -192,14 +192,14 @@ namespace com.renvonix.app {
             }
             String app = LString.getLocalizedString("APP_TITLE");
             // Splices the localized trademark text in right after the first occurrence of the
-            // application title. If the title is not found, IndexOf returns -1, so the cut point
-            // becomes app.Length - 1 and the trademark lands at that offset rather than after the
-            // title. If productName is shorter than that offset, Substring throws
-            // ArgumentOutOfRangeException. An empty title gives a cut point of 0, so the trademark
-            // is prepended.
-            productName = productName.Substring(0, productName.IndexOf(app)+app.Length) +
-                          LString.getLocalizedString("RENVONIX_TRADEMARK") +
-                          productName.Substring(productName.IndexOf(app)+app.Length);
+            // application title. If the title is not found, the product name stays as it is. An
+            // empty title gives a cut point of 0, so the trademark is prepended.
+            if (productName.IndexOf(app) >= 0)
+            {
+                productName = productName.Substring(0, productName.IndexOf(app)+app.Length) +
+                              LString.getLocalizedString("RENVONIX_TRADEMARK") +
+                              productName.Substring(productName.IndexOf(app)+app.Length);
+            }
             productNameLabel.setText(productName);
 
             Time currentTime = new Time();
