@@ -389,13 +389,13 @@ namespace com.renvonix.design.client
         /// <summary>
         /// Drops mirrored pairs. Take (A,B), (C,D), (B,A): the result is (A,B), (C,D), because
         /// (B,A) matches the kept (A,B) with its members swapped. An exact repeat of (A,B) is not a
-        /// mirror, so it stays. A null, empty, or one- or two-entry list comes back unchanged as
-        /// the same object.
+        /// mirror, so it stays. A null, empty, or one-entry list comes back unchanged as the same
+        /// object.
         /// </summary>
         private Sequence removeMultipleOccurencesFromData(Sequence originalData)
         {
             Sequence result;
-			if(originalData != null && !originalData.isEmpty() && originalData.size() > 2)
+			if(originalData != null && !originalData.isEmpty() && originalData.size() > 1)
 			{
 				Sequence unique = new Array();
 				for(int i = 0; i < originalData.size(); i++)
