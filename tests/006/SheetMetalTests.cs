@@ -55,5 +55,33 @@ namespace tests.p006
 			Assert.True(state.isApplied());
 			Assert.Equal(12, part.getSolidBody().getFaces().size());
 		}
+
+		/// <summary>
+		/// A lofted flange's circle to circle transition (the page's transition map, then its type) made a
+		/// pointed cone (a diameter of 0): its profiles carry the transition's seam width, and a new seam
+		/// width reaches them (the seam width stayed null, so the edit was lost).
+		/// </summary>
+		[Fact]
+		public void APointedConesProfilesTakeTheTransitionsSeamWidth()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "SheetMetal3", true, null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+			new com.renvonix.design.app.SM.LoftedTransitionMap(context);
+			com.renvonix.design.client.SM.LoftedFlangeMediator loft = context.getLoftedFlangeMediator();
+			loft.activate();
+			loft.setCurrentTransitionType(ILoftedFlangeOperation.TRANSITION_CIRCLE_CIRCLE);
+			com.renvonix.design.client.SM.CircleCircleTransitionMediator transition = (com.renvonix.design.client.SM.CircleCircleTransitionMediator)loft.getTransitionMediator();
+
+			transition.setProfile2MajorDiameter(new java.lang.Double(0));
+			transition.setSeamWidth(new java.lang.Double(0.2));
+
+			Assert.True(loft.isPointedCone());
+			Assert.Equal(0.2, ((IEllipseProfileProducer)transition.getProfile1()).getSeamWidth().getDoubleValue(), 9);
+			loft.cancel();
+		}
 	}
 }

@@ -20,6 +20,7 @@ public class CircleCircleTransitionMediator : TransitionMediator {
     private object profile2MajorDiameterValue;
     private object profile1MinorDiameterValue;
     private object profile2MinorDiameterValue;
+    private object seamWidthValue;
     private IDoubleParameter profile1MajorDiameter;
     private IDoubleParameter profile1MinorDiameter;
     private IDoubleParameter profile2MajorDiameter;
@@ -33,6 +34,7 @@ public class CircleCircleTransitionMediator : TransitionMediator {
         this.profile2MajorDiameterValue = new java.lang.Double(7.62D);
         this.profile1MinorDiameterValue = new java.lang.Double(12.7D);
         this.profile2MinorDiameterValue = new java.lang.Double(7.62D);
+        this.seamWidthValue = new java.lang.Double(0.1D);
     }
 
     /// <summary>
@@ -176,6 +178,7 @@ public class CircleCircleTransitionMediator : TransitionMediator {
             this.profile1MinorDiameter = ((IEllipseProfileProducer)this.getProfile1()).getDiameter2();
             this.profile2MajorDiameter = ((IEllipseProfileProducer)this.getProfile2()).getDiameter1();
             this.profile2MinorDiameter = ((IEllipseProfileProducer)this.getProfile2()).getDiameter2();
+            this.seamWidth = ((IEllipseProfileProducer)this.getProfile1()).getSeamWidth();
             if (((IParameter)this.profile1MajorDiameter).getDoubleValue() == ((IParameter)this.profile1MinorDiameter).getDoubleValue()) {
                 this.setLinkDimensionsInProfile1(true);
             } else {
@@ -192,16 +195,16 @@ public class CircleCircleTransitionMediator : TransitionMediator {
             this.profile1MinorDiameter = (IDoubleParameter)this.getLoftMediator().newParameter(1, this.profile1MinorDiameterValue);
             this.profile2MajorDiameter = (IDoubleParameter)this.getLoftMediator().newParameter(1, this.profile2MajorDiameterValue);
             this.profile2MinorDiameter = (IDoubleParameter)this.getLoftMediator().newParameter(1, this.profile2MinorDiameterValue);
-            // Seam width starts null for a new transition, so both profiles are built without one.
-            this.seamWidth = null;
+            // A new transition is no pointed cone, so both profiles are built without the seam width.
+            this.seamWidth = (IDoubleParameter)this.getLoftMediator().newParameter(1, this.seamWidthValue);
             IEllipseProfileProducer profile1;
             // Profile 1 sits on the base plane with no offset or angle; only profile 2 takes the
             // normal offset, the center offsets and the angle.
             profile1 = context.getSheetMetalOperationFactory().newEllipseProfileProducer(this.getBasePlane()
-                                       .getTarget(), this.getBasePlane().getMember(), null, null, null, null, this.profile1MajorDiameter, this.profile1MinorDiameter, this.seamWidth);
+                                       .getTarget(), this.getBasePlane().getMember(), null, null, null, null, this.profile1MajorDiameter, this.profile1MinorDiameter, null);
             IEllipseProfileProducer profile2;
             profile2 = context.getSheetMetalOperationFactory().newEllipseProfileProducer(this.getBasePlane()
-                                       .getTarget(), this.getBasePlane().getMember(), this.getNormalOffset(), this.getCenterOffsetU(), this.getCenterOffsetV(), this.getAngle(), this.profile2MajorDiameter, this.profile2MinorDiameter, this.seamWidth);
+                                       .getTarget(), this.getBasePlane().getMember(), this.getNormalOffset(), this.getCenterOffsetU(), this.getCenterOffsetV(), this.getAngle(), this.profile2MajorDiameter, this.profile2MinorDiameter, null);
             this.setProfile1((ILoftable)profile1);
             this.setProfile2((ILoftable)profile2);
             this.setLinkDimensionsInProfile1(true);
