@@ -50,6 +50,33 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// A circular pattern's spacing (the feature and the topology pattern) typed right after its step
+		/// starts, before anything has read it: the pattern takes it (it was read before the mediator made
+		/// its parameters: a NullReferenceException).
+		/// </summary>
+		[Fact]
+		public void ACircularPatternsSpacingSetBeforeItIsReadIsTaken()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+			TopologyCircularPatternMediator topology = context.getTopologyCircularPatternMediator();
+			tests.p002.ClientRun.Step(session, topology.activate);
+			tests.p002.ClientRun.Step(session, () => topology.setSpacing(AngleUV.fromDegrees(45)));
+			Assert.Equal(45, topology.getSpacing().getAngle().getDegrees(), 9);
+			tests.p002.ClientRun.Step(session, topology.cancel);
+
+			FeatureCircularPatternMediator feature = context.getFeatureCircularPatternMediator();
+			tests.p002.ClientRun.Step(session, feature.activate);
+			tests.p002.ClientRun.Step(session, () => feature.setSpacing(AngleUV.fromDegrees(45)));
+			Assert.Equal(45, feature.getSpacing().getAngle().getDegrees(), 9);
+			tests.p002.ClientRun.Step(session, feature.cancel);
+		}
+
+		/// <summary>
 		/// CUT_HOLE's page (HolePage) on a part's editor: a thread series picked in its combo gives the hole the
 		/// series' first thread, and a custom thread length typed into its edit reaches the hole (the three
 		/// handlers that the page binds by name, and the series names and thread lengths, were missing: the page

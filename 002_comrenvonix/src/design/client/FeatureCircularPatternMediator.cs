@@ -317,15 +317,14 @@ namespace com.renvonix.design.client
 		}
 
 		/// <summary>
-		/// Returns whether the new value differs from the current angle. The comparison runs before
-		/// setParameters, so spacing must already exist here.
+		/// Returns whether the new value differs from the current angle.
 		/// </summary>
 		public bool setSpacing(object targetValue)
 		{
 			bool result = true;
+			this.setParameters();
 			AngleUV angle = spacing.getAngle();
 			bool modified = !angle.Equals(targetValue);
-			this.setParameters();
 			this.modifyParameterValue(spacing, targetValue);
 			result = modified;
 			return result;

@@ -184,11 +184,10 @@ namespace com.renvonix.design.client
         public bool setSpacing(object targetValue)
         {
             bool negate = true;
-            AngleUV angleuv = spacing.getAngle();
-            // The result is true when the value really changes. Note the angle is read before
-            // setParameters, so spacing must already exist.
-            bool valueChanged = angleuv.Equals(targetValue) ^ negate;
             setParameters();
+            AngleUV angleuv = spacing.getAngle();
+            // The result is true when the value really changes.
+            bool valueChanged = angleuv.Equals(targetValue) ^ negate;
             modifyParameterValue(spacing, targetValue);
             return valueChanged;
         }
