@@ -1,6 +1,10 @@
 using com.renvonix.admin;
 using com.renvonix.admin.secureObjects;
+using com.renvonix.client;
 using com.renvonix.executive.locale;
+using com.renvonix.net;
+using com.renvonix.security;
+using com.renvonix.utils;
 using Xunit;
 
 namespace tests.p007
@@ -56,6 +60,41 @@ namespace tests.p007
 			Assert.Equal(SecureObjectTypes.DRAWING, rights.getSecureObjectType());
 			Assert.Equal(15L, rights.getImpliedAccessRights(RepositoryItemRights.ADMIN));
 			Assert.Null(SecureObjectTypes.getRightsForType(128));
+		}
+	}
+
+	/// <summary>
+	/// Sign-in messages as the other side reads them: the credential of a sign-in request and the user
+	/// context of a peer's challenge are read as the program's classes; one of a class that is not the
+	/// program's is refused.
+	/// </summary>
+	public class SignInMessageTests
+	{
+		private static readonly PeerEndPoint Peer = new PeerEndPoint(new ProcessEndPoint(new sbyte[] { 127, 0, 0, 1 }, 4101));
+
+		public class ForeignCredential : RenvonixSignInCredential
+		{
+		}
+
+		public class ForeignUserContext : UserContext
+		{
+			public ForeignUserContext() : base(new BoundUser("alice", ""), null) { }
+		}
+
+		[Fact]
+		public void ASignInRequestsCredentialOfAClassThatIsNotTheProgramsIsRefused()
+		{
+			PasswordAuthentication request = (PasswordAuthentication)tests.p009.FramingTests.Resent(new PasswordAuthentication(Peer, Peer, new RenvonixSignInCredential(new User(null, "alice"), "pw"), null, new AuthenticationOptions()));
+			Assert.Equal("alice", request.credential.getUser().getUserName());
+			Assert.Throws<NetException>(() => tests.p009.FramingTests.Resent(new PasswordAuthentication(Peer, Peer, new ForeignCredential(), null, new AuthenticationOptions())));
+		}
+
+		[Fact]
+		public void APeersChallengeWithAUserContextOfAClassThatIsNotTheProgramsIsRefused()
+		{
+			PeerAuthenticationRequest challenge = (PeerAuthenticationRequest)tests.p009.FramingTests.Resent(new PeerAuthenticationRequest(Peer, Peer, new sbyte[] { 7 }, new UserContext(new BoundUser("alice", ""), null)));
+			Assert.Equal("alice", challenge.userContext.getUser().getUserName());
+			Assert.Throws<NetException>(() => tests.p009.FramingTests.Resent(new PeerAuthenticationRequest(Peer, Peer, new sbyte[] { 7 }, new ForeignUserContext())));
 		}
 	}
 }

@@ -9,7 +9,8 @@ namespace tests.p009
 {
 	/// <summary>
 	/// The HTTP pipe's framing: a packet that one side writes is read back by the other side, in
-	/// text and in binary form, and its URL encoding carries any byte.
+	/// text and in binary form, and its URL encoding carries any byte; the objects of the pipes' own
+	/// messages are read only as the program's classes.
 	/// </summary>
 	public class FramingTests
 	{
@@ -64,6 +65,46 @@ namespace tests.p009
 			NetContext context = NewContext();
 			ManagedByteArray packet = RequestPacket(context, true, new com.renvonix.utils.Guid(), new com.renvonix.utils.Guid());
 			Assert.Throws<NetException>(() => HttpPipe.decodeMessages(context, packet, new SList(), true, new bool[1], null));
+		}
+
+		/// <summary>A message as the peer it goes to reads it: written, then read from its bytes.</summary>
+		internal static NetStreamable Resent(NetStreamable message)
+		{
+			NetDataOutputStream output = new NetDataOutputStream();
+			output.setNoCompress();
+			message.toStream(output);
+			return NetStreamable.deserialize(new NetDataInputStream(output.getByteArray(null)));
+		}
+
+		/// <summary>A key, and an exception, of a class that is not the program's own.</summary>
+		public class ForeignKey : com.renvonix.crypt.CryptoKey
+		{
+			public ForeignKey() : base("SHA", "DES", new sbyte[0]) { }
+		}
+
+		public class ForeignException : NetException
+		{
+			public ForeignException() : base("foreign", false) { }
+		}
+
+		/// <summary>An identity message's key is read as the program's class; a key of a class that is not the
+		/// program's is refused.</summary>
+		[Fact]
+		public void AnIdentityMessagesKeyOfAClassThatIsNotTheProgramsIsRefused()
+		{
+			Pipe.IdentityMessage identity = (Pipe.IdentityMessage)Resent(new Pipe.IdentityMessage(Client, Server, new com.renvonix.crypt.CryptoKey("SHA", "DES", new sbyte[] { 1, 2 })));
+			Assert.Equal(new sbyte[] { 1, 2 }, identity.cryptoKey.key);
+			Assert.Throws<NetException>(() => Resent(new Pipe.IdentityMessage(Client, Server, new ForeignKey())));
+		}
+
+		/// <summary>An exception message's rejection is read as the program's class; an exception of a class that
+		/// is not the program's is refused.</summary>
+		[Fact]
+		public void AnExceptionMessagesExceptionOfAClassThatIsNotTheProgramsIsRefused()
+		{
+			Pipe.ExceptionMessage rejected = (Pipe.ExceptionMessage)Resent(new Pipe.ExceptionMessage(Client, Server, new ConnectionRejectedException(2, "blocked", false)));
+			Assert.Equal(2, ((ConnectionRejectedException)rejected.exception).reasonCode);
+			Assert.Throws<NetException>(() => Resent(new Pipe.ExceptionMessage(Client, Server, new ForeignException())));
 		}
 
 		[Fact]

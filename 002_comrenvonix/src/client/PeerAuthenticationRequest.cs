@@ -25,7 +25,7 @@ namespace com.renvonix.client
 		{
 			try
 			{
-				ObjectInputStream ois = new ObjectInputStream(@in);
+				ObjectInputStream ois = new NetObjectInputStream(@in);
 				int len = @in.readInt();
 				this.challengeData = new SByte[len];
 				@in.readFully(this.challengeData);

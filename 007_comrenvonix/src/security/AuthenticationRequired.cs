@@ -19,7 +19,7 @@ namespace com.renvonix.security
 		{
 			try
 			{
-				ObjectInputStream s = new ObjectInputStream(@in);
+				ObjectInputStream s = new NetObjectInputStream(@in);
 				authenticationFailure = ((AuthenticationFailure)s.readObject());
 			}
 			catch (System.Exception x1)

@@ -28,7 +28,7 @@ namespace com.renvonix.security
 		{
 			try
 			{
-				ObjectInputStream s = new ObjectInputStream(@in);
+				ObjectInputStream s = new NetObjectInputStream(@in);
 				userContext = ((UserContext)s.readObject());
 				cryptoKey = ((CryptoKey)s.readObject());
 			}

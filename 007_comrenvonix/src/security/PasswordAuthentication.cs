@@ -24,7 +24,7 @@ namespace com.renvonix.security
 		[com.ms.vjsharp.cor.JavaThrownExceptions("3;com/renvonix/net/NetException;java/io/IOException;java/lang/ClassNotFoundException;")]
 		public PasswordAuthentication(NetDataInputStream @in) : base(@in)
 		{
-			ObjectInputStream s = new ObjectInputStream(@in);
+			ObjectInputStream s = new NetObjectInputStream(@in);
 			credential = ((RenvonixSignInCredential)s.readObject());
 			passport = ((Passport)s.readObject());
 			options = ((AuthenticationOptions)s.readObject());

@@ -183,7 +183,7 @@ namespace com.renvonix.net.transport
 								stream.readFully(keyBytes);
 								{
 									java.io.ByteArrayInputStream byteArrayInputStream = new java.io.ByteArrayInputStream(keyBytes);
-									java.io.ObjectInputStream objectInputStream = new java.io.ObjectInputStream(byteArrayInputStream);
+									java.io.ObjectInputStream objectInputStream = new NetObjectInputStream(byteArrayInputStream);
 									cryptoKey = (CryptoKey) objectInputStream.readObject();
 									FileHelper.closeStream(objectInputStream);
 									FileHelper.closeStream(byteArrayInputStream);
@@ -264,7 +264,7 @@ namespace com.renvonix.net.transport
 					stream.readFully(bytes);
 					// de-serialize the payload object
 					byteArrayinputStream = new java.io.ByteArrayInputStream(bytes);
-					objectInputStream = new java.io.ObjectInputStream(byteArrayinputStream);
+					objectInputStream = new NetObjectInputStream(byteArrayinputStream);
 					exception = (NetException) objectInputStream.readObject();
 				}
 				catch (System.Exception e)

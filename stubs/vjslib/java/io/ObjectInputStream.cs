@@ -37,6 +37,9 @@ namespace java.io
 		/// <summary>The class of a written class description, found by its name.</summary>
 		public virtual java.lang.Class resolveClass(ObjectStreamClass desc) => java.lang.Class.FromType(ObjectStreams.findType(desc.getName()));
 
+		/// <summary>The class that the stream names next, found through resolveClass, as Java finds every class of a stream.</summary>
+		private global::System.Type readClass() => java.lang.Class.ToType(resolveClass(new ObjectStreamClass(input.readUTF())));
+
 		public object readObject()
 		{
 			sbyte tag = input.readByte();
@@ -57,7 +60,7 @@ namespace java.io
 					return readPrimitive();
 				case ObjectStreams.TagEnum:
 					{
-						global::System.Type t = ObjectStreams.findType(input.readUTF());
+						global::System.Type t = readClass();
 						return global::System.Enum.ToObject(t, input.readLong());
 					}
 				case ObjectStreams.TagString:
@@ -68,13 +71,13 @@ namespace java.io
 					}
 				case ObjectStreams.TagClass:
 					{
-						java.lang.Class c = java.lang.Class.FromType(ObjectStreams.findType(input.readUTF()));
+						java.lang.Class c = java.lang.Class.FromType(readClass());
 						handles.Add(c);
 						return c;
 					}
 				case ObjectStreams.TagArray:
 					{
-						global::System.Type t = ObjectStreams.findType(input.readUTF());
+						global::System.Type t = readClass();
 						int length = input.readInt();
 						global::System.Type e = t.GetElementType();
 						global::System.Array a = global::System.Array.CreateInstance(e, length);
@@ -94,7 +97,7 @@ namespace java.io
 					}
 				case ObjectStreams.TagExternal:
 					{
-						global::System.Type t = ObjectStreams.findType(input.readUTF());
+						global::System.Type t = readClass();
 						object obj = global::System.Activator.CreateInstance(t, true);
 						handles.Add(obj);
 						((Externalizable)obj).readExternal(this);
@@ -102,7 +105,7 @@ namespace java.io
 					}
 				case ObjectStreams.TagDotNet:
 					{
-						global::System.Type t = java.lang.Class.ToType(resolveClass(new ObjectStreamClass(input.readUTF())));
+						global::System.Type t = readClass();
 						object obj = global::System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
 						handles.Add(obj);
 						global::System.Runtime.Serialization.SerializationInfo info = new global::System.Runtime.Serialization.SerializationInfo(t, new global::System.Runtime.Serialization.FormatterConverter());
@@ -129,7 +132,7 @@ namespace java.io
 					}
 				case ObjectStreams.TagObject:
 					{
-						global::System.Type t = java.lang.Class.ToType(resolveClass(new ObjectStreamClass(input.readUTF())));
+						global::System.Type t = readClass();
 						object obj = global::System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
 						handles.Add(obj);
 						object savedObject = currentObject;
