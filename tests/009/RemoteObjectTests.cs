@@ -111,6 +111,33 @@ namespace tests.p009
 			}
 		}
 
+		/// <summary>A stream pipe's message length past what a message can hold (here the marker, then 2^31 - 1) is
+		/// refused at once, before a buffer is made for it: the server drops the connection.</summary>
+		[Fact]
+		public void AStreamMessageLengthPastWhatAMessageCanHoldIsRefused()
+		{
+			ApplicationStart.Ensure();
+			com.renvonix.security.SecurityContext previous = null;
+			try { previous = com.renvonix.security.SecurityContext.getSingleton(); } catch (java.lang.RuntimeException) { }
+			com.renvonix.security.SecurityContext.setSecurityContext(new OpenSecurityContext());
+			Net server = Net.createServerNet(ApplicationContext.getSingleton().getThreadPool(), new ProcessEndPoint("//127.0.0.1:0"), null, 0, null);
+			try
+			{
+				server.enableConnections(true);
+				using (System.Net.Sockets.TcpClient peer = new System.Net.Sockets.TcpClient("127.0.0.1", server.localPeerEndPoint.peerProcessEndPoint.port))
+				{
+					peer.ReceiveTimeout = 10000;
+					peer.GetStream().Write(new byte[] { 0x0A, 0xBC, 0xDE, 0xF0, 0x7F, 0xFF, 0xFF, 0xFF }, 0, 8);
+					Assert.Equal(0, peer.GetStream().Read(new byte[1], 0, 1));
+				}
+			}
+			finally
+			{
+				server.terminate();
+				com.renvonix.security.SecurityContext.setSecurityContext(previous);
+			}
+		}
+
 		/// <summary>
 		/// A search time left empty is carried as a serialized time and comes back empty, not as
 		/// the first file time.

@@ -16,6 +16,9 @@ namespace com.renvonix.net.transport
 		
 		private const int MAGIC_MARKER = 180150000;
 
+		// The most that a message's ManagedByteArray can hold (its capacity doubles from 1024 up to 2^30).
+		private const int MAX_MESSAGE_LENGTH = 1 << 30;
+
 		private static readonly sbyte[] MAGIC_MARKER_BYTES =
 			{unchecked( StreamPipe.MAGIC_MARKER >> 24 & 0xFF), unchecked((sbyte) (StreamPipe.MAGIC_MARKER >> 16 & 0xFF)), unchecked((sbyte) (StreamPipe.MAGIC_MARKER >> 8 )), unchecked((sbyte) (StreamPipe.MAGIC_MARKER   ))};
 
@@ -328,12 +331,16 @@ namespace com.renvonix.net.transport
 						}
 					}
 					int expectedMessageLength = socketDataInputStream.readInt();
-					if (expectedMessageLength < 0)
+					if (expectedMessageLength < 0 || expectedMessageLength > MAX_MESSAGE_LENGTH)
 					{
 						throw new NetException("CORE_CORRUPT_DATA_STREAM", true);
 					}
 					ManagedByteArray buffer = new ManagedByteArray();
-					buffer.readFully(socketDataInputStream, expectedMessageLength);
+					// The buffer grows with the bytes that arrive, not at once to the length that the peer gives.
+					for (int length = 0; length < expectedMessageLength; length += 65536)
+					{
+						buffer.readFully(socketDataInputStream, java.lang.Math.min(expectedMessageLength - length, 65536));
+					}
 					NetDataInputStream netMessageDataInputStream = new NetDataInputStream(buffer);
 					Message message = (Message) NetStreamable.deserialize(netMessageDataInputStream);
 					buffer.release();
