@@ -114,6 +114,27 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// A drawing session's change summary that holds the workspace's properties after another note: the drawing's
+		/// context takes the workspace's properties again, and a value that only the context held is gone.
+		/// </summary>
+		[Fact]
+		public void ASummaryWithThePropertiesAfterAnotherChangeRefreshesTheContextsProperties()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			tests.p002.ClientRun.UserProfileWithDefaults(client, true);
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing13", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			context.setWorkspaceProperty("Unsaved", true);
+			com.renvonix.utils.ObservationSummary summary = new com.renvonix.utils.ObservationSummary();
+			summary.addNote(com.renvonix.utils.ObservationNote.newModifyNote(context.getActiveDrawingSheet(), null));
+			summary.addNote(com.renvonix.utils.ObservationNote.newModifyNote(new com.renvonix.utils.Profile(), null));
+
+			context.update(null, summary);
+
+			Assert.Null(context.getWorkspaceProperty("Unsaved"));
+		}
+
+		/// <summary>
 		/// CLOSE_WINDOW on a saved drawing's window with placed views: the window disposes its views' canvases, each handing
 		/// its meshes' handles to an int buffer (GeometryCanvas.dispose), and closes with the client going on.
 		/// </summary>

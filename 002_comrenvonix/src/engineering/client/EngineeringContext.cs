@@ -2026,8 +2026,7 @@ namespace com.renvonix.engineering.client
             if (argument is ObservationSummary)
             {
                 ObservationSummary summary = (ObservationSummary)argument;
-                // Only the first note in the summary is examined. The loop exits after one pass
-                // whether or not that note holds a Profile.
+                // The properties are updated once, at the first note that holds a Profile.
                 ForwardIterator it = summary.getAllNotes().start();
                 while (!(it.atEnd()))
                 {
@@ -2036,8 +2035,8 @@ namespace com.renvonix.engineering.client
                     if (noteObject is Profile)
                     {
                         updateProperties();
+                        break;
                     }
-                    break;
                 }
             }
             updateReached = true;
