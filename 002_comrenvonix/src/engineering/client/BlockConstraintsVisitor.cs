@@ -532,7 +532,7 @@ namespace com.renvonix.engineering.client
 		{
 			com.renvonix.engineering.client.BlockConstraintsVisitor _this = this;
 			//bail if there is not at least one pair of anything
-			if (this.HAS_AT_LEAST_ONE_ITEM == false || this.LESS_THAN_FOUR_ITEMS == false || ((this.HAS_A_POINT == false || _this.isPointExternal() == false) && (this.HAS_A_LINE == false || _this.areLinesFree() == false) && (this.HAS_TWO_SPLINES == false || _this.areSplineKnotNumbersSame() == true) && (this.HAS_TWO_SPLINES == true || this.HAS_A_POINT == true || this.HAS_A_LINE == true)))
+			if (this.HAS_AT_LEAST_ONE_ITEM == false || this.LESS_THAN_FOUR_ITEMS == false || ((this.HAS_A_POINT == false || _this.isPointExternal() == false) && (this.HAS_A_LINE == false || _this.areLinesFree() == false) && (this.HAS_TWO_SPLINES == false || _this.areSplineKnotNumbersSame() == false) && (this.HAS_TWO_SPLINES == true || this.HAS_A_POINT == true || this.HAS_A_LINE == true)))
 				return false;
 			else 
 				return true;
