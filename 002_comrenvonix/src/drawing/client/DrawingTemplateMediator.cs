@@ -621,9 +621,9 @@ namespace com.renvonix.drawing.client
 			denominator = sheet.getScaleDenominator();
 		}
 		
-		private static string DEFAULT_ISO_TEMPLATE_NAME;
+		private static string DEFAULT_ISO_TEMPLATE_NAME = "ISO";
 		
-		private static string DEFAULT_ANSI_TEMPLATE_NAME;
+		private static string DEFAULT_ANSI_TEMPLATE_NAME = "ANSI";
 		
 		private Sequence temporaryWorkspaces;
 		
