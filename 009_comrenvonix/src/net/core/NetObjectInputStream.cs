@@ -19,13 +19,8 @@ namespace com.renvonix.net.core
 			{
 				type = type.GetElementType();
 			}
-			// As in Java, a class is serializable when it or a superclass is.
-			bool serializable = false;
-			for (System.Type c = type; c != null && c != typeof(object); c = c.BaseType)
-			{
-				serializable |= c.IsSerializable || typeof(java.io.Serializable).IsAssignableFrom(c);
-			}
-			if (type.IsPrimitive || type == typeof(object) || (serializable && type.FullName.StartsWith("com.renvonix.")))
+			// An object of a class that is not serializable is refused by the stream itself.
+			if (type.IsPrimitive || type == typeof(object) || type.FullName.StartsWith("com.renvonix."))
 			{
 				return resolved;
 			}

@@ -40,6 +40,17 @@ namespace java.io
 		/// <summary>The class that the stream names next, found through resolveClass, as Java finds every class of a stream.</summary>
 		private global::System.Type readClass() => java.lang.Class.ToType(resolveClass(new ObjectStreamClass(input.readUTF())));
 
+		/// <summary>The class of an object that the stream holds next: as in Java, one that is not serializable is refused before an object of it is made.</summary>
+		private global::System.Type readSerializableClass()
+		{
+			global::System.Type t = readClass();
+			if (!ObjectStreams.serializable(t))
+			{
+				throw new InvalidClassException(t.FullName);
+			}
+			return t;
+		}
+
 		public object readObject()
 		{
 			sbyte tag = input.readByte();
@@ -97,7 +108,7 @@ namespace java.io
 					}
 				case ObjectStreams.TagExternal:
 					{
-						global::System.Type t = readClass();
+						global::System.Type t = readSerializableClass();
 						object obj = global::System.Activator.CreateInstance(t, true);
 						handles.Add(obj);
 						((Externalizable)obj).readExternal(this);
@@ -105,7 +116,7 @@ namespace java.io
 					}
 				case ObjectStreams.TagDotNet:
 					{
-						global::System.Type t = readClass();
+						global::System.Type t = readSerializableClass();
 						object obj = global::System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
 						handles.Add(obj);
 						global::System.Runtime.Serialization.SerializationInfo info = new global::System.Runtime.Serialization.SerializationInfo(t, new global::System.Runtime.Serialization.FormatterConverter());
@@ -132,7 +143,7 @@ namespace java.io
 					}
 				case ObjectStreams.TagObject:
 					{
-						global::System.Type t = readClass();
+						global::System.Type t = readSerializableClass();
 						object obj = global::System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
 						handles.Add(obj);
 						object savedObject = currentObject;
