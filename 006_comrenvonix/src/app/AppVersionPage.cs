@@ -194,11 +194,12 @@ namespace com.renvonix.app {
             // Splices the localized trademark text in right after the first occurrence of the
             // application title. If the title is not found, the product name stays as it is. An
             // empty title gives a cut point of 0, so the trademark is prepended.
-            if (productName.IndexOf(app) >= 0)
+            int titleAt = productName.IndexOf(app);
+            if (titleAt >= 0)
             {
-                productName = productName.Substring(0, productName.IndexOf(app)+app.Length) +
+                productName = productName.Substring(0, titleAt+app.Length) +
                               LString.getLocalizedString("RENVONIX_TRADEMARK") +
-                              productName.Substring(productName.IndexOf(app)+app.Length);
+                              productName.Substring(titleAt+app.Length);
             }
             productNameLabel.setText(productName);
 

@@ -195,8 +195,8 @@ public class CircleCircleTransitionMediator : TransitionMediator {
             this.profile1MinorDiameter = (IDoubleParameter)this.getLoftMediator().newParameter(1, this.profile1MinorDiameterValue);
             this.profile2MajorDiameter = (IDoubleParameter)this.getLoftMediator().newParameter(1, this.profile2MajorDiameterValue);
             this.profile2MinorDiameter = (IDoubleParameter)this.getLoftMediator().newParameter(1, this.profile2MinorDiameterValue);
-            // A new transition is no pointed cone, so both profiles are built without the seam width.
             this.seamWidth = (IDoubleParameter)this.getLoftMediator().newParameter(1, this.seamWidthValue);
+            // A new transition is no pointed cone, so both profiles are built without the seam width.
             IEllipseProfileProducer profile1;
             // Profile 1 sits on the base plane with no offset or angle; only profile 2 takes the
             // normal offset, the center offsets and the angle.
