@@ -141,6 +141,31 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// The tangent arc started at the start of a quarter arc (centre the origin, from (0.01, 0, 0) to (0, 0.01, 0))
+		/// and ended at (0.02, 0.01, 0) is tangent to it there: its centre lies on that arc's radius through the
+		/// start, at (0.02, 0, 0).
+		/// </summary>
+		[Fact]
+		public void A3DTangentArcFromAnArcsStartIsTangentAtThatStart()
+		{
+			IDesignSession session;
+			com.renvonix.design.client.sketchXYZ.SketchXYZContext sketchContext = new com.renvonix.design.client.sketchXYZ.SketchXYZContext(NewPart(out session), true);
+			sketchContext.pushContextNow();
+			com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated sketchSession = (com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)sketchContext.getSession();
+			PointXYZ start = new PointXYZ(0.01, 0, 0);
+			object source = sketchSession.newCircularArcPrimitive(sketchSession.newReferencePoint(PointXYZ.ORIGIN_XYZ), sketchSession.newReferencePoint(start), sketchSession.newReferencePoint(new PointXYZ(0, 0.01, 0)), new PlaneXYZ(PointXYZ.ORIGIN_XYZ, new VectorXYZ(0, 0, 1)), true, true, false, new EntityHeaderProperties(0, null));
+			object tool = java.lang.Class.FromType(typeof(com.renvonix.design.app.sketchXYZ.TangentCircularArcXYZPlugin)).newInstance();
+			System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			tool.GetType().GetField("tangentPrimitive", own).SetValue(tool, source);
+			tool.GetType().GetField("refStart", own).SetValue(tool, sketchSession.newReferencePoint(start));
+			tool.GetType().GetField("refEnd", own).SetValue(tool, sketchSession.newReferencePoint(new PointXYZ(0.02, 0.01, 0)));
+
+			PointXYZ center = (PointXYZ)tool.GetType().GetMethod("getCenter", own).Invoke(tool, null);
+
+			Assert.True(center.distance(new PointXYZ(0.02, 0, 0)) < 1e-9, center.ToString());
+		}
+
+		/// <summary>
 		/// Sheet metal (FILE > New > Sheet Metal Part, then CMD_INSERT_STOCK's tab page): the part's
 		/// TabMediator takes the selected sketch and its commit applies a tab to the sheet-metal part.
 		/// </summary>

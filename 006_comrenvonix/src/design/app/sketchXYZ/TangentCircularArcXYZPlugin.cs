@@ -212,7 +212,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				{
 					LineXYZ line = (LineXYZ)figure;
 					// For a line the tangent runs from the picked end along the line's own
-					// direction. For an arc, the tangent at the opposite end is used.
+					// direction. For an arc, the tangent at the picked end is used.
 					if (line.getStart().Equals(refStart.getPoint()))
 					{
 						tangentVector = new VectorXYZ(line.getStart(), line.getEnd());
@@ -227,11 +227,11 @@ namespace com.renvonix.design.app.sketchXYZ
 					CircularArcXYZ circularArc = (CircularArcXYZ)figure;
 					if (circularArc.getStart().Equals(refStart.getPoint()))
 					{
-						tangentVector = circularArc.getEndTangent().direction;
+						tangentVector = circularArc.getStartTangent().direction;
 					}
 					else
 					{
-						tangentVector = circularArc.getStartTangent().direction;
+						tangentVector = circularArc.getEndTangent().direction;
 					}
 				}
 				else if (figure is BSplineCurveXYZ)
