@@ -311,5 +311,32 @@ namespace tests.p006
 				page.dispose();
 			}
 		}
+
+		/// <summary>
+		/// The angle fields of the feature pages (AngleEdit) describe their angle and spinner increment to
+		/// the designer through their class info, after the measurement edit's own properties.
+		/// </summary>
+		[Fact]
+		public void TheAngleEditsClassInfoGivesItsAngleAndSpinnerIncrement()
+		{
+			System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
+			new com.renvonix.engineering.ui.AngleEdit.ClassInfo().getProperties(new PropertyNames(names));
+			Assert.Equal(new[] { "angle", "spinnerIncrement" }, names.GetRange(names.Count - 2, 2));
+		}
+
+		private class PropertyNames : com.ms.wfc.core.IProperties
+		{
+			private readonly System.Collections.Generic.List<string> names;
+
+			public PropertyNames(System.Collections.Generic.List<string> names)
+			{
+				this.names = names;
+			}
+
+			public void add(com.ms.wfc.core.PropertyInfo property)
+			{
+				names.Add(property == null ? null : property.getName());
+			}
+		}
 	}
 }

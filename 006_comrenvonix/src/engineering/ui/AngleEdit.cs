@@ -210,7 +210,7 @@ using System.Windows.Forms;
 		new public class ClassInfo : MeasurementEdit.ClassInfo
 		{
 			public new static readonly PropertyInfo angle = new PropertyInfo(java.lang.Class.FromType(typeof(AngleEdit)), "angle", java.lang.Class.FromType(typeof(AngleUV)));
-			public new static readonly PropertyInfo spinnerIncrement;
+			public new static readonly PropertyInfo spinnerIncrement = new PropertyInfo(java.lang.Class.FromType(typeof(AngleEdit)), "spinnerIncrement", java.lang.Class.FromType(typeof(double)));
 			/// <summary>
 			/// The base properties are added first, then angle and spinnerIncrement.
 			/// </summary>
