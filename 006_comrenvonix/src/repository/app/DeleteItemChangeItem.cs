@@ -50,15 +50,15 @@ namespace com.renvonix.repository.app {
         public override Object implementApply() {
             com.renvonix.repository.Thumbnail[] thumbs = null;
             if (this.isFirstApply) {
-                // The flag is cleared before the server call, so if the delete throws, the next
-                // apply goes through redo and does not delete again.
-                this.isFirstApply = false;
+                // The flag is cleared once the server delete returns, so if the delete throws, the
+                // next apply deletes again instead of redoing a transaction the server never made.
                 com.renvonix.repository.IRepository targetRepository = this.repository;
                 com.renvonix.admin.UserContext currentUser = this.userContext;
                 com.renvonix.utils.Guid currentBrowser = this.browserID;
                 // No folders are sent, so the server is asked to delete only the given items.
                 String[] folderReferences = new String[0];
                 thumbs = (targetRepository.deleteToRecycleBin(currentUser, currentBrowser, folderReferences, this.repoReferences, this.getTransactionID()));
+                this.isFirstApply = false;
             }
             else {
                 // Redo is expected to return the same thumbnails that the first delete returned.
