@@ -408,6 +408,32 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>
+		/// A folder's item list (RepositoryItemViewer) whose window is made with a row already selected still listens to
+		/// the cache, whose status changes refresh the item icons (before, the kept selection returned before it listened).
+		/// </summary>
+		[Fact]
+		public void AnItemListMadeWithARowSelectedListensToTheCache()
+		{
+			using (Deposited deposited = new Deposited())
+			{
+				RepositoryItemViewer viewer = new RepositoryItemViewer();
+				try
+				{
+					viewer.setFolderViewer(new RepositoryFolderViewer());
+					viewer.updateFolderItemList(deposited.Repositories.getFoldersItems(deposited.Root));
+					((com.ms.wfc.ui.ListView)Field(viewer, "folderItemList")).getItems()[0].setSelected(true);
+					viewer.createControl();
+
+					Assert.False(RepositoryCacheManager.getSingleton().addObserver(viewer, null, false));
+				}
+				finally
+				{
+					viewer.dispose();
+				}
+			}
+		}
+
 		/// <summary>The design saved into the folder as SaveWorkspaceCommand saves it; answers its version.</summary>
 		private static RepositoryVersionReference Saved(com.renvonix.design.client.DesignContext design, string name, string folder)
 		{

@@ -1171,6 +1171,10 @@ namespace com.renvonix.repository.ui
             base.onCreateHandle( @event );
             repositoryContext.addItemObserver( this, new UIThreadBroker() );
 
+            // listen for cache status changes that update item icons
+
+            RepositoryCacheManager.getSingleton().addObserver( this, new UIThreadBroker(), true );
+
             // nothing selected in folder list, select first row and trigger events that fire when an item is selected
 
             ListItem[] items = folderItemList.getItems();
@@ -1193,10 +1197,6 @@ namespace com.renvonix.repository.ui
                 setPreview( thumbnail.getProfile() );
                 alert( null );
             }
-
-            // listen for cache status changes that update item icons
-
-            RepositoryCacheManager.getSingleton().addObserver( this, new UIThreadBroker(), true );
         }
 
         public override void onDestroyHandle( com.ms.wfc.core.Event e )
