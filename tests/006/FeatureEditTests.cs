@@ -314,7 +314,7 @@ namespace tests.p006
 
 		/// <summary>
 		/// The angle fields of the feature pages (AngleEdit) describe their angle and spinner increment to
-		/// the designer through their class info, after the measurement edit's own properties.
+		/// the designer through their class info, after the measurement edit's own properties, each of them.
 		/// </summary>
 		[Fact]
 		public void TheAngleEditsClassInfoGivesItsAngleAndSpinnerIncrement()
@@ -322,6 +322,7 @@ namespace tests.p006
 			System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string>();
 			new com.renvonix.engineering.ui.AngleEdit.ClassInfo().getProperties(new PropertyNames(names));
 			Assert.Equal(new[] { "angle", "spinnerIncrement" }, names.GetRange(names.Count - 2, 2));
+			Assert.All(names, name => Assert.NotNull(name));
 		}
 
 		private class PropertyNames : com.ms.wfc.core.IProperties

@@ -773,13 +773,13 @@ namespace com.renvonix.engineering.ui
 
         public class ClassInfo : LocalizableUserControl.ClassInfo
         {
-            public static readonly com.ms.wfc.core.PropertyInfo acceptEquations;
-            public static readonly com.ms.wfc.core.PropertyInfo showFormatted;
+            public static readonly com.ms.wfc.core.PropertyInfo acceptEquations = new com.ms.wfc.core.PropertyInfo(java.lang.Class.FromType(typeof(MeasurementEdit)), "acceptEquations", java.lang.Class.FromType(typeof(bool)));
+            public static readonly com.ms.wfc.core.PropertyInfo showFormatted = new com.ms.wfc.core.PropertyInfo(java.lang.Class.FromType(typeof(MeasurementEdit)), "showFormatted", java.lang.Class.FromType(typeof(bool)));
             public static readonly com.ms.wfc.core.PropertyInfo showSpinner = new com.ms.wfc.core.PropertyInfo(java.lang.Class.FromType(typeof(MeasurementEdit)), "showSpinner", java.lang.Class.FromType(typeof(bool)));
             public static readonly com.ms.wfc.core.PropertyInfo spinnerWidth = new com.ms.wfc.core.PropertyInfo(java.lang.Class.FromType(typeof(MeasurementEdit)), "spinnerWidth", java.lang.Class.FromType(typeof(int)));
-            public static readonly com.ms.wfc.core.PropertyInfo value;
+            public static readonly com.ms.wfc.core.PropertyInfo value = new com.ms.wfc.core.PropertyInfo(java.lang.Class.FromType(typeof(MeasurementEdit)), "value", java.lang.Class.FromType(typeof(object)));
             // Declare the valueChanged event.
-            public static readonly com.ms.wfc.core.EventInfo valueChanged;
+            public static readonly com.ms.wfc.core.EventInfo valueChanged = new com.ms.wfc.core.EventInfo(java.lang.Class.FromType(typeof(MeasurementEdit)), "valueChanged", java.lang.Class.FromType(typeof(com.ms.wfc.core.EventHandler)));
             // Declare the equationEntered event.
             public static readonly com.ms.wfc.core.EventInfo equationEntered = new com.ms.wfc.core.EventInfo(java.lang.Class.FromType(typeof(MeasurementEdit)), "equationEntered", java.lang.Class.FromType(typeof(com.ms.wfc.core.EventHandler)));
 
