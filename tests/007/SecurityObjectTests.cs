@@ -96,5 +96,30 @@ namespace tests.p007
 			Assert.Equal("alice", challenge.userContext.getUser().getUserName());
 			Assert.Throws<NetException>(() => tests.p009.FramingTests.Resent(new PeerAuthenticationRequest(Peer, Peer, new sbyte[] { 7 }, new ForeignUserContext())));
 		}
+
+		private class GermanDefaultUser : IResourceEditor
+		{
+			public com.ms.wfc.ui.Control getResourceEditorControl() { return null; }
+			public object getResourceObject(string resourceID) { return resourceID == "DOM_DEFAULT_USER" ? "Standardbenutzer" : null; }
+		}
+
+		/// <summary>
+		/// A user's XML form (a team's owner and members, an impersonation context, a contact list)
+		/// rebuilds the default user as the default user where the language names it otherwise.
+		/// </summary>
+		[Fact]
+		public void TheDefaultUsersXmlFormRebuildsTheDefaultUserUnderALanguageThatNamesItOtherwise()
+		{
+			IResourceEditor saved = Localizer.getResourceEditor();
+			Localizer.setResourceEditor(new GermanDefaultUser());
+			try
+			{
+				Assert.True(new BoundUser().toXmlWrapper().toWrappedObject().isDefaultUser());
+			}
+			finally
+			{
+				Localizer.setResourceEditor(saved);
+			}
+		}
 	}
 }

@@ -14,10 +14,9 @@ namespace com.renvonix.admin
 
 		public BoundUserXmlWrapper(BoundUser boundUser)
 		{
-			// This stores the display name, which for the default user is the localized text.
-			// Rebuilding turns it back into the token only if the localized text is "default
-			// user".
-			userName = boundUser.getUserName();
+			// This keeps the name as stored, so the default user keeps its token whatever the
+			// language calls it.
+			userName = boundUser.getNonLocalizedUserName();
 			serverAlias = boundUser.serverAlias;
 		}
 		public BoundUserXmlWrapper()
