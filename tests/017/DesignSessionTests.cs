@@ -95,5 +95,24 @@ namespace tests.p017
 				Assert.False(sketch.checkBlockRelations(relation, new com.fenvovio.jgl.Array(new object[] { line, other })));
 			}
 		}
+
+		/// <summary>
+		/// The degree of freedom callouts shown on a free line in a sketch end in their own arrow
+		/// head: the part's annotation options keep theirs.
+		/// </summary>
+		[Fact]
+		public void DegreeOfFreedomCalloutsLeaveThePartsAnnotationArrowHeadAsItWas()
+		{
+			ClientStart.Ensure();
+			IDesignSession session = ClientServices.DesignSessionFactory().newEmptyPartSession(ClientServices.User(), new Profile(), "Part1", false, null);
+			IDesignSketchSession sketch = session.newSketchSession(null, (IRemotePlaneProducerXYZ)session.getWorkspace().getOwnedDesign().getPlanes().front(), "Sketch1");
+			int style = session.getAnnotationOptions().annotationArrowHead.getArrowStyle();
+			sketch.newLinePrimitive(sketch.newReferencePoint(new PointUV(0, 0)), sketch.newReferencePoint(new PointUV(0.02, 0.01)), true, false, new EntityHeaderProperties(0, null));
+
+			sketch.setShowDOFCallouts(true);
+
+			Assert.False(sketch.getDefinition().getAnnotationHolders().isEmpty());
+			Assert.Equal(style, session.getAnnotationOptions().annotationArrowHead.getArrowStyle());
+		}
 	}
 }

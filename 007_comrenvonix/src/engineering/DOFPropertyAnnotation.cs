@@ -49,9 +49,8 @@ namespace com.renvonix.engineering
 		{
 			this.annotationFigure = null;
 			this.primitive = primitive;
-			ArrowHead s = annotationOptions.annotationArrowHead;
-			// The shared arrow head from the options is changed here, so every user of those
-			// options sees style 12.
+			// A copy of the options' arrow head takes style 12, so the shared options keep theirs.
+			ArrowHead s = (ArrowHead)annotationOptions.annotationArrowHead.MemberwiseClone();
 			s.setArrowStyle(12);
 
 			addLeader(new Leader(s));
