@@ -209,6 +209,43 @@ namespace tests.p017
 			Assert.False(workspace.isLightLoadCapable());
 		}
 
+		/// <summary>
+		/// Where the locale does not measure in metric (English, United States), a new drawing's
+		/// detailing options hatch its sections with the default pattern and project in third angle.
+		/// The detailing defaults are made once a program, so the locale's program is its own domain.
+		/// </summary>
+		[Fact]
+		public void ANonMetricLocalesDetailingOptionsHatchWithTheDefaultPatternInThirdAngle()
+		{
+			System.AppDomain domain = System.AppDomain.CreateDomain("en-US", null, System.AppDomain.CurrentDomain.SetupInformation);
+			try
+			{
+				domain.DoCallBack(DetailingOptionsInTheUnitedStates);
+				Assert.Equal(true, domain.GetData("hatched"));
+				Assert.Equal(true, domain.GetData("thirdAngle"));
+			}
+			finally
+			{
+				System.AppDomain.Unload(domain);
+			}
+		}
+
+		private static void DetailingOptionsInTheUnitedStates()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+			try
+			{
+				com.renvonix.engineering.DetailingOptions options = new com.renvonix.engineering.DetailingOptions();
+				System.AppDomain.CurrentDomain.SetData("hatched", options.hatch.getHatchPattern() != null);
+				System.AppDomain.CurrentDomain.SetData("thirdAngle", options.useThirdAngleProjection);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
 		internal static sbyte[] ToSbytes(byte[] data)
 		{
 			sbyte[] result = new sbyte[data.Length];

@@ -48,8 +48,8 @@ namespace com.renvonix.engineering
         public const int DEFAULT_CENTER_MARKS_STYLE = 2;
         public const double DEFAULT_CENTER_MARKS_SIZE = 1.0;
         /// <summary>
-        /// Fields that are not constants stay at the language default, 0, false or null, unless the
-        /// metric branch below assigns them.
+        /// Fields that are not constants keep the value they are declared with (the language
+        /// default, 0, false or null, where none is given) unless the metric branch below assigns them.
         /// </summary>
         public static double DEFAULT_CENTER_LINES_EXTENSION;
         public static double DEFAULT_CENTER_LINES_GAP;
@@ -60,8 +60,8 @@ namespace com.renvonix.engineering
 		public const bool DEFAULT_AUTO_PROJECT_DESIGN_DIMENSIONS = false;
 		public const bool DEFAULT_AUTO_CREATE_HOLE_CALLOUTS = false;
 		public const bool DEFAULT_AUTO_CREATE_EXTERNAL_THREAD_CALLOUTS = false;
-		public static bool DEFAULT_USE_THIRD_ANGLE_PROJECTIONS;
-		public static com.renvonix.geometry.HatchPattern DEFAULT_HATCH_PATTERN;
+		public static bool DEFAULT_USE_THIRD_ANGLE_PROJECTIONS = true;
+		public static com.renvonix.geometry.HatchPattern DEFAULT_HATCH_PATTERN = new HatchPatternManager().getDefaultPattern();
 		public const double DEFAULT_HATCHING_SCALE = 1.0;
 		public const double DEFAULT_HATCHING_ANGLE = 0.0;
         public const int DEFAULT_HATCHING_WEIGHT = 1;
@@ -97,8 +97,8 @@ namespace com.renvonix.engineering
 
 		private static void initializeLocaleSpecificOverrides()
         {
-            // Overrides apply only when the locale uses metric. Otherwise the fields keep their
-            // language defaults.
+            // Overrides apply only when the locale uses metric. Otherwise the fields keep the
+            // values they were declared with.
             bool isMetric = com.renvonix.executive.locale.Localizer.useMetric();
             if (isMetric)
             {

@@ -54,7 +54,7 @@ namespace com.renvonix.engineering
             profile.setValue(DetailingConstants.CENTER_LINES_EXTENSION_KEY, DetailingConstants.DEFAULT_CENTER_LINES_EXTENSION);
             profile.setValue(DetailingConstants.CENTER_LINES_GAP_KEY, DetailingConstants.DEFAULT_CENTER_LINES_GAP);
             // The hatch pattern key is written only when a default pattern exists, because it is
-            // null outside the metric branch.
+            // null when the pattern manager has no pattern.
             if (DetailingConstants.DEFAULT_HATCH_PATTERN != null)
                 profile.setValue(DetailingConstants.HATCH_PATTERN_KEY, DetailingConstants.DEFAULT_HATCH_PATTERN);
             profile.setValue(DetailingConstants.HATCHING_SCALE_KEY, DetailingConstants.DEFAULT_HATCHING_SCALE);
