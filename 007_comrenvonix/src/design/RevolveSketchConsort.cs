@@ -123,8 +123,8 @@ namespace com.renvonix.design
 
                 // the location for the dimension text
                 PointUV centroidUV = sketchExtents.getCenter();
-                // The axis direction is mapped through mapXYZtoUV in the same way as the origin,
-                // as though it were a point.
+                // The origin is mapped as a point and the direction, a VectorXYZ, as a vector, so
+                // the plane's origin does not shift it.
                 AxisUV revolveAxisUV = new AxisUV(
                     sketchPlane.mapXYZtoUV(revolveAxis.origin),
                     sketchPlane.mapXYZtoUV(revolveAxis.direction)
