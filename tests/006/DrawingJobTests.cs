@@ -601,5 +601,30 @@ namespace tests.p006
 				}
 			});
 		}
+
+		/// <summary>
+		/// The standard view page's framed canvas and buttons (BorderDecorator) draw their blue frame and hand the paint on:
+		/// a paint handler of the frame draws on the event's graphics after it (the frame disposed that graphics first).
+		/// </summary>
+		[Fact]
+		public void AFramedControlDrawsItsFrameAndHandsOnAUsableGraphics()
+		{
+			com.renvonix.ui.BorderDecorator frame = new com.renvonix.ui.BorderDecorator(new com.ms.wfc.ui.Label());
+			com.ms.wfc.ui.Bitmap bitmap = new com.ms.wfc.ui.Bitmap(20, 20);
+			com.ms.wfc.ui.Graphics graphics = bitmap.getGraphics();
+			frame.addOnPaint(new com.ms.wfc.ui.PaintEventHandler((sender, e) => e.graphics.fill(new com.ms.wfc.ui.Rectangle(0, 19, 20, 1), new com.ms.wfc.ui.Brush(com.ms.wfc.ui.Color.RED))));
+			try
+			{
+				frame.onPaint(new com.ms.wfc.ui.PaintEvent(graphics, new com.ms.wfc.ui.Rectangle(0, 0, 20, 20)));
+
+				Assert.Equal(0xfa6432, bitmap.getPixel(1, 5).getRGB());
+				Assert.Equal(0x0000ff, bitmap.getPixel(10, 19).getRGB());
+			}
+			finally
+			{
+				graphics.dispose();
+				frame.dispose();
+			}
+		}
 	}
 }

@@ -47,9 +47,6 @@ namespace com.renvonix.ui
 			graphics.drawRect(r);
 
 			graphics.setPen(oldPen);
-			// The graphics object passed in belongs to the paint event, but it is disposed here
-			// before base.onPaint runs.
-			graphics.dispose();
 			pen.dispose();
 		}
 
