@@ -116,12 +116,9 @@ namespace com.renvonix.ui
 			index = val;
 			if (index != -1)
 			{
-				// The icon is fetched only once; later index changes keep sending the first icon.
-				// The image list must be set before a non-negative index.
-				if (icon == null)
-				{
-					icon = imageList.getIcon(index);
-				}
+				// The icon of the new index is fetched each time. The image list must be set before
+				// a non-negative index.
+				icon = imageList.getIcon(index);
 				// 0xF7 is sent with the icon handle so the native button shows it; -1 leaves the
 				// current image.
 				User32.SendMessage(getHandle(), 0xF7, 1, icon.getHandle());
