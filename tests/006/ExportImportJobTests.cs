@@ -288,5 +288,36 @@ namespace tests.p006
 				page.dispose();
 			}
 		}
+
+		/// <summary>
+		/// The wizard's saved views page (SavedViewsSelectionPage) publishes the views checked when the user leaves it: a view
+		/// checked on one visit and unchecked on the next is no longer published (the names of the first visit stayed).
+		/// </summary>
+		[Fact]
+		public void AViewUncheckedOnTheSavedViewsPageIsNotPublished()
+		{
+			tests.p002.ClientRun.Ensure();
+			BindingFlags all = BindingFlags.NonPublic | BindingFlags.Instance;
+			com.renvonix.ui.PDFPublishingWizard wizard = (com.renvonix.ui.PDFPublishingWizard)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.ui.PDFPublishingWizard));
+			System.Type type = typeof(com.renvonix.ui.PDFPublishingWizard).GetNestedType("SavedViewsSelectionPage", BindingFlags.NonPublic);
+			com.ms.wfc.ui.Control page = (com.ms.wfc.ui.Control)System.Activator.CreateInstance(type, new object[] { wizard, wizard });
+			MethodInfo store = type.GetMethod("storeControlsData");
+			try
+			{
+				com.ms.wfc.ui.CheckedListBox views = (com.ms.wfc.ui.CheckedListBox)type.GetField("viewList", all).GetValue(page);
+				views.addItem("Front", false);
+				views.addItem("Detail", false);
+				views.setItemChecked(1, true);
+				store.Invoke(page, null);
+				views.setItemChecked(1, false);
+				store.Invoke(page, null);
+
+				Assert.Equal(0, ((com.fenvovio.jgl.Sequence)typeof(com.renvonix.ui.PDFPublishingWizard).GetField("savedViewNamesToBePublished", all).GetValue(wizard)).size());
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
 	}
 }

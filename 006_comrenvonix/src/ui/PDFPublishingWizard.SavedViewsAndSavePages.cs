@@ -87,11 +87,11 @@ namespace com.renvonix.ui{
 				// The indices are kept so that loadControlsData can re-check the same rows when
 				// the user comes back to this page.
 				checkedViews = viewList.getCheckedIndices();
+				// A new Array is built each time, so the names to publish are the current
+				// selection only, in list order.
+				wizard.savedViewNamesToBePublished = new Array();
 				if(checkedViews != null && checkedViews.Length > 0)
 				{
-					// A new Array is built each time, so the names to publish are the current
-					// selection only, in list order.
-					wizard.savedViewNamesToBePublished = new Array();
 					for(int i = 0; i < checkedViews.Length; i++)
 					{
 						// The list holds display names: localized for the standard views and raw
