@@ -120,6 +120,16 @@ namespace tests.p006
 			Assert.Equal(1, highlight.countChildren());
 		}
 
+		/// <summary>
+		/// A failed renderer call caught as the J# runtime's ComFailException (GeometryCanvas.handleException shows the
+		/// DirectXException's message) gives that exception's message (it stopped at a NullReferenceException).
+		/// </summary>
+		[Fact]
+		public void ARendererErrorCaughtAsAComFailureGivesItsMessage()
+		{
+			Assert.Equal("device lost", new DirectXException(new com.ms.com.ComFailException(unchecked((int)0x88760868), "device lost")).getMessage());
+		}
+
 		/// <summary>As a drawing's highlight substitutes a view's extents frame for the view.</summary>
 		private sealed class SubstitutingObserver : FramedObserver
 		{

@@ -52,9 +52,9 @@ namespace com.renvonix.ui.directX
 			}
 			else
 			{
-				// Reached only for the System.Exception constructor with a non-COM cause; the
-				// java.lang.Exception constructor leaves currentException null.
-				retval = this.currentException.Message;
+				// The java.lang.Exception constructor leaves currentException null; its message is
+				// then the wrapped exception's, as LRuntimeException gives it.
+				retval = this.currentException != null ? this.currentException.Message : base.getMessage();
 			}
 			
 			return retval;
