@@ -61,7 +61,7 @@ namespace com.renvonix.engineering
 		public const bool DEFAULT_AUTO_CREATE_HOLE_CALLOUTS = false;
 		public const bool DEFAULT_AUTO_CREATE_EXTERNAL_THREAD_CALLOUTS = false;
 		public static bool DEFAULT_USE_THIRD_ANGLE_PROJECTIONS = true;
-		public static com.renvonix.geometry.HatchPattern DEFAULT_HATCH_PATTERN = new HatchPatternManager().getDefaultPattern();
+		public static com.renvonix.geometry.HatchPattern DEFAULT_HATCH_PATTERN;
 		public const double DEFAULT_HATCHING_SCALE = 1.0;
 		public const double DEFAULT_HATCHING_ANGLE = 0.0;
         public const int DEFAULT_HATCHING_WEIGHT = 1;
@@ -97,6 +97,9 @@ namespace com.renvonix.engineering
 
 		private static void initializeLocaleSpecificOverrides()
         {
+            // This creates a pattern manager just to read the default pattern from it, which is
+            // the locale's own.
+            DEFAULT_HATCH_PATTERN = new HatchPatternManager().getDefaultPattern();
             // Overrides apply only when the locale uses metric. Otherwise the fields keep the
             // values they were declared with.
             bool isMetric = com.renvonix.executive.locale.Localizer.useMetric();
@@ -104,8 +107,6 @@ namespace com.renvonix.engineering
             {
 				DEFAULT_USE_THIRD_ANGLE_PROJECTIONS = false;
 				DEFAULT_SECTION_VIEW_STYLE = 2;
-				// This creates a pattern manager just to read the default pattern from it.
-				DEFAULT_HATCH_PATTERN = new HatchPatternManager().getDefaultPattern();
 
 				DEFAULT_CENTER_LINES_EXTENSION = 1.59;
                 DEFAULT_CENTER_LINES_GAP = 0.5;
