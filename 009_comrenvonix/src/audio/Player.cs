@@ -228,7 +228,9 @@ PlayQueue queue = (PlayQueue) this.mixingPlayQueues.at(q);
 for (QueuedSegment queuedSegment = queue.front(); queuedSegment != null; ) {
 // See whether we're at the end of the track.
 if (queuedSegment.isEndOfTrack()) {
+if (!this.donePlayQueues.contains(queue)) {
 this.donePlayQueues.add(queue);
+}
 break;
 }
 // See whether we're at the end of a segment.
