@@ -255,5 +255,17 @@ namespace tests.p009
 			Assert.Equal("1.0,bolt|2.0,nut", Rows(connection, "SELECT * FROM parts;"));
 			connection.close();
 		}
+
+		[Fact]
+		public void ACreateTableMayEndWithASemicolon()
+		{
+			string db;
+			DatabaseConnection connection = NewPartsDatabase(out db);
+			connection.execute("CREATE TABLE items (row_id INT, name TEXT(50));");
+			connection.execute("INSERT INTO items (row_id, name) VALUES (7, 'bolt')");
+
+			Assert.Equal("7,bolt", Rows(connection, "SELECT * FROM items"));
+			connection.close();
+		}
 	}
 }

@@ -297,7 +297,12 @@ public class CreateTableCommand : SQLCommand {
                     state = STATE_TERMINATED;
                     }
                 break;
-                      
+            case STATE_COLUMN_RIGHT:
+                if(separator.enumValue == Separator.SEMICOLON)
+                    state = STATE_TERMINATED;
+                else
+                    throwInvalid(separator);
+                break;
                   default:
                 throwInvalid(separator);
                 break;
