@@ -103,5 +103,23 @@ namespace tests.p009
 			Assert.True(AngleUV.HALF_PI.isWithinArc(arc));
 			Assert.False(AngleUV.QUARTER_PI.isWithinArc(arc));
 		}
+
+		/// <summary>Two patterns of the same segments are equal and so find each other in a hashed set.</summary>
+		[Fact]
+		public void EqualLinePatternsFindEachOtherInAHashedSet()
+		{
+			LinePattern dashed = new LinePattern();
+			LinePattern same = new LinePattern();
+			foreach (LinePattern pattern in new[] { dashed, same })
+			{
+				pattern.addLengthSegment(new LengthSegment(2));
+				pattern.addLengthSegment(new LengthSegment(-1));
+			}
+			java.util.Hashtable patterns = new java.util.Hashtable();
+			patterns.put(dashed, "DASHED");
+
+			Assert.Equal("DASHED", patterns.get(same));
+		}
+
 	}
 }

@@ -276,8 +276,8 @@ namespace com.renvonix.geometry
         }
 
         /// <summary>
-        /// This is not an override of GetHashCode; ToString and hashing by the runtime still use
-        /// the inherited hash. Lengths are scaled by 100 and truncated, so 0.004 adds nothing.
+        /// GetHashCode returns it too, so patterns that Equals finds equal hash alike. Lengths are
+        /// scaled by 100 and truncated, so 0.004 adds nothing.
         /// </summary>
         public virtual System.Int32 getHashCode()
         {
@@ -291,6 +291,11 @@ namespace com.renvonix.geometry
 
             }
             return hashCodeSum;
+        }
+
+        public override System.Int32 GetHashCode()
+        {
+            return getHashCode();
         }
 
         public virtual void  setID(System.String id)
