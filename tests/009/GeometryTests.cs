@@ -121,5 +121,18 @@ namespace tests.p009
 			Assert.Equal("DASHED", patterns.get(same));
 		}
 
+		/// <summary>A circle, which joins no other figure, is given back as a closed figure and not as an opened one.</summary>
+		[Fact]
+		public void ACircleIsAClosedFigureNotAnOpenedOne()
+		{
+			CircleUV circle = new CircleUV(new PointUV(0, 0), 1);
+			com.fenvovio.jgl.Array figures = new com.fenvovio.jgl.Array();
+			figures.add(circle);
+
+			com.fenvovio.jgl.Sequence closed = new SketchFiguresVisitorUV(figures).getParameterizedClosedFigures(false);
+			Assert.Equal(1, closed.size());
+			Assert.Same(circle, closed.at(0));
+			Assert.Equal(0, new SketchFiguresVisitorUV(figures).getParameterizedOpenedFigures(false).size());
+		}
 	}
 }

@@ -181,18 +181,13 @@ namespace com.renvonix.geometry
             return (Sequence)figureGroups.MemberwiseClone();
         }
         
-        /// <summary>
-        /// This reads openedChains, which processChainedFigures fills with OpenedChain instances.
-        /// getOpenedChains reads closedChains instead, so each public getter returns the other
-        /// kind.
-        /// </summary>
         private Sequence getClosedChains()
         {
-            if (openedChains == null)
+            if (closedChains == null)
             {
                 this.processChainedFigures();
             }
-            return openedChains;
+            return closedChains;
         }
         
         private Sequence getClosedFigures()
@@ -306,11 +301,11 @@ namespace com.renvonix.geometry
         
         private Sequence getOpenedChains()
         {
-            if (closedChains == null)
+            if (openedChains == null)
             {
                 this.processChainedFigures();
             }
-            return closedChains;
+            return openedChains;
         }
         
         private Sequence getOpenedFigures()
