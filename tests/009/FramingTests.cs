@@ -107,6 +107,16 @@ namespace tests.p009
 			Assert.Throws<NetException>(() => Resent(new Pipe.ExceptionMessage(Client, Server, new ForeignException())));
 		}
 
+		/// <summary>An end point of an IPv6 address is read back whole, and its port after it.</summary>
+		[Fact]
+		public void AnIPv6EndPointIsReadBackWhole()
+		{
+			ProcessEndPoint endPoint = new ProcessEndPoint("::1", 4103);
+			ProcessEndPoint read = (ProcessEndPoint)Resent(endPoint);
+			Assert.Equal(endPoint, read);
+			Assert.Equal(4103, read.port);
+		}
+
 		[Fact]
 		public void UrlEncodingCarriesEveryByteAndNoFramingCharacter()
 		{

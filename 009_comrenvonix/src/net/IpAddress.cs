@@ -121,8 +121,8 @@ namespace com.renvonix.net
 		{
 			try
 			{
-				// Always reads exactly 4 bytes, matching what toStream writes for an IPv4 address.
-				int size = 4;
+				// Reads the length that toStream writes before the bytes: 4 for IPv4, 16 for IPv6.
+				int size = stream.readInt();
 				address = new sbyte[size];
 				stream.readFully(address);
 			}
@@ -249,8 +249,8 @@ namespace com.renvonix.net
             base.toStream(stream);
             try
             {
-                // Writes the raw address bytes with no length prefix; the stream constructor
-                // expects exactly four.
+                // Writes the length first, so the stream constructor reads an IPv6 address whole.
+                stream.writeInt(address.Length);
                 stream.write(address);
             }
             catch (Exception e)
