@@ -138,6 +138,30 @@ namespace tests.p009
 			}
 		}
 
+		/// <summary>A connection's rate is scaled to bits per second before it is rounded: two bytes over a travel
+		/// time of 5 ms are 3200, not 0.</summary>
+		[Fact]
+		public void ASlowConnectionsTransferRateIsScaledBeforeItIsRounded()
+		{
+			ProcessEndPoint peer = new ProcessEndPoint(new sbyte[] { 127, 0, 0, 1 }, 4104);
+			// The request leaves and arrives at 0 ms, the response leaves at 0 ms and arrives at 5 ms.
+			com.renvonix.net.core.NetDataOutputStream output = new com.renvonix.net.core.NetDataOutputStream();
+			output.setNoCompress();
+			output.writeUTF("TravelLog");
+			output.writeInt(4);
+			for (int i = 0; i < 4; i++)
+			{
+				output.writeUTF("Entry");
+				peer.toStream(output);
+				output.writeBoolean(i % 2 == 0);
+				output.writeLong(i == 3 ? 5 : 0);
+			}
+			PerformanceCounter counter = new PerformanceCounter(false, peer);
+			counter.reportConnectionCreated(peer);
+			counter.reportRequestResponse(peer, 1, 1, new com.renvonix.net.core.TravelLog(new com.renvonix.net.core.NetDataInputStream(output.getByteArray(null))));
+			Assert.Equal(3200L, counter.getConnectionEffectiveTransferRate(peer));
+		}
+
 		/// <summary>
 		/// A search time left empty is carried as a serialized time and comes back empty, not as
 		/// the first file time.

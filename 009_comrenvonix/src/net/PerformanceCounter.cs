@@ -100,13 +100,9 @@ namespace com.renvonix.net
 			long responseBytes = connectionCounter.getTotalResponseBytes();
 			long totalBytesTransferred = requestBytes+responseBytes;
 			long travelTime = connectionCounter.getTotalTravelTime();
-			// Rounds to the nearest whole byte per travel-time unit before scaling. For example,
-			// 3000 bytes over a travel time of 1200 gives 2.5. Adding 0.5 makes 3.0, which becomes
-			// 3, and times 8000 gives 24000.
-			long transferRate = com.ms.vjsharp.util.Utilities.doubleToLong((totalBytesTransferred / (float) travelTime)+0.5);
-			// 8000 is 8 bits per byte times 1000. Because rounding happens first, the result is
-			// always a multiple of 8000.
-			transferRate *= 8000;
+			// 8000 is 8 bits per byte times 1000; the rate is scaled before it is rounded, so
+			// 3000 bytes over a travel time of 1200 gives 2.5 times 8000, 20000.
+			long transferRate = com.ms.vjsharp.util.Utilities.doubleToLong((totalBytesTransferred / (float) travelTime * 8000)+0.5);
 			return transferRate;
 		}
 		 /// <summary>
