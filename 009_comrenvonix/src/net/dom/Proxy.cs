@@ -162,16 +162,16 @@ namespace com.renvonix.net.dom
 			}
 		}
 		/// <summary>
-		/// The assert runs before the read lock is taken, so it can see null while the proxy is
-		/// still suspended.
+		/// The assert runs once the read lock is taken, so a call made while the proxy is still
+		/// suspended waits for its connector.
 		/// </summary>
 		public object invokeMethod(string methodName, Class[] argumentClasses, object[] arguments)
 		{
-			com.renvonix.utils.ErrorHandling.assert(proxyConnector != null, "Proxy.invokeMethod: no proxy connector");
 			synchronizer.lockRead();
 			object result;
 			try
 			{
+				com.renvonix.utils.ErrorHandling.assert(proxyConnector != null, "Proxy.invokeMethod: no proxy connector");
 				result = proxyConnector.onInvoke(methodName, argumentClasses, arguments);
 			}
 			finally
