@@ -117,6 +117,34 @@ namespace tests.p009
 			Assert.Equal(4103, read.port);
 		}
 
+		/// <summary>A certificate credential record (its size, then the 20 bytes of the certificate's hash) is read
+		/// from native memory and written back to it whole.</summary>
+		[Fact]
+		public void ACertificateCredentialRecordCrossesNativeMemoryWhole()
+		{
+			byte[] record = new byte[24];
+			record[0] = 24;
+			for (int i = 4; i < record.Length; i++)
+			{
+				record[i] = (byte)i;
+			}
+			System.IntPtr native = System.Runtime.InteropServices.Marshal.AllocHGlobal(record.Length);
+			try
+			{
+				System.Runtime.InteropServices.Marshal.Copy(record, 0, native, record.Length);
+				com.renvonix.os._CERT_CREDENTIAL_INFO info = (com.renvonix.os._CERT_CREDENTIAL_INFO)com.renvonix.os._CERT_CREDENTIAL_INFO.toJavaStruct(native);
+				Assert.Equal(24, info.cbSize);
+				Assert.Equal(23, Assert.IsType<sbyte[]>(info.RgbHashOfCert)[19]);
+				byte[] written = new byte[record.Length];
+				System.Runtime.InteropServices.Marshal.Copy(info.getAddr(), written, 0, written.Length);
+				Assert.Equal(record, written);
+			}
+			finally
+			{
+				System.Runtime.InteropServices.Marshal.FreeHGlobal(native);
+			}
+		}
+
 		[Fact]
 		public void UrlEncodingCarriesEveryByteAndNoFramingCharacter()
 		{

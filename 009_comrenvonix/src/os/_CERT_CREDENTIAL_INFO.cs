@@ -34,7 +34,7 @@ namespace com.renvonix.os
 
 		public int cbSize;
 
-		public sbyte[][] RgbHashOfCert;
+		public sbyte[] RgbHashOfCert;
 
 		public _CERT_CREDENTIAL_INFO()
 		{
@@ -90,17 +90,16 @@ namespace com.renvonix.os
 		}
 
 		/// <summary>
-		/// Pins the helper on the first call and reuses that address afterwards. Each call writes
-		/// the helper's current contents to it, so call getUrtStruct first if the public fields
-		/// changed.
+		/// Allocates native memory for the helper on the first call and reuses that address
+		/// afterwards; it is never freed here. Each call writes the helper's current contents to
+		/// it, so call getUrtStruct first if the public fields changed.
 		/// </summary>
 		[JavaFlags(32769), EditorBrowsable(EditorBrowsableState.Never)]
 		public virtual IntPtr getAddr()
 		{
 			if (this._addr_of_struct_fld.Equals(IntPtr.Zero))
 			{
-				this._gc_handle_fld = GCHandle.Alloc(this._helper_struct, GCHandleType.Pinned);
-				this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
+				this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(this._helper_struct));
 			}
 			// fDeleteOld is false, so nothing previously written at this address is freed before
 			// it is overwritten.
@@ -158,11 +157,11 @@ namespace com.renvonix.os
 			public int cbSize;
 
 			/// <summary>
-			/// The native layout holds a fixed block of 20 elements inline.
+			/// The native layout holds the 20 bytes of the certificate's hash inline.
 			/// </summary>
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32769)]
 			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
-			public sbyte[][] RgbHashOfCert;
+			public sbyte[] RgbHashOfCert;
 
 			public _CERT_CREDENTIAL_INFOHelper()
 			{
