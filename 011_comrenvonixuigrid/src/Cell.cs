@@ -501,6 +501,10 @@ namespace com.renvonix.ui.grid
 			if ((!wrapText) && (!hasNewlines) && (tempTextSIZE.cx < r.width))
 			{
 			    RectEx.alignRect(r, tempTextSIZE.cx, tempTextSIZE.cy, textAlignment);
+			    tempTextRECT.left = r.x;
+			    tempTextRECT.top = r.y;
+			    tempTextRECT.right = r.x + r.width;
+			    tempTextRECT.bottom = r.y + r.height;
 			    if (cellText.IndexOf('&') != - 1)
 			        com.ms.wfc.win32.Windows.DrawText(hdc, cellText, - 1, tempTextRECT, DT_NOPREFIX);
 			    else

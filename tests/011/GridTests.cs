@@ -143,6 +143,18 @@ namespace tests.p011
 			Assert.Equal(9, bolt.getQty());
 		}
 
+		/// <summary>A number column is right aligned, so a short number is drawn at the cell's right edge.</summary>
+		[Fact]
+		public void ANumberCellDrawsItsTextAtTheRight()
+		{
+			TestGrid grid = NewGrid(NewTable(new Part("bolt", 5)));
+			Cell cell = grid.getCell(1, 1);
+
+			cell.draw(new com.ms.wfc.ui.Bitmap(100, 20).getGraphics(), new com.ms.wfc.ui.Rectangle(0, 0, 100, 20));
+
+			Assert.True(cell.tempTextRECT.left > 50, "text drawn from x " + cell.tempTextRECT.left);
+		}
+
 		[Fact]
 		public void HeaderClickSortsAscendingThenTogglesToDescending()
 		{
