@@ -164,14 +164,15 @@ namespace com.renvonix.ui.grid
         /// </summary>
 		public static System.String replace(System.String body, System.String findString, System.String replaceString)
 		{
+			// An empty findString matches nowhere, so body comes back unchanged.
+			if (findString.Length == 0)
+				return body;
 			// Only the starting capacity; the buffer grows as text is appended.
 			StringBuffer result = new StringBuffer(findString.Length * 2);
 			char[] bodyChars = body.ToCharArray();
 			
 			int idx;
 			int prevIdx = 0;
-			// An empty findString is matched again and again at the same index, so this loop never
-			// ends.
 			while ((idx = body.IndexOf(findString, prevIdx, StringComparison.Ordinal)) != - 1)
 			{
 				result.append(bodyChars, prevIdx, idx - prevIdx);

@@ -229,6 +229,12 @@ namespace tests.p011
 			Assert.NotNull(thrown);
 		}
 
+		[Fact]
+		public void ReplacingAnEmptyStringLeavesTheTextAsItIs()
+		{
+			Assert.Equal("bolt", StringEx.replace("bolt", "", "x"));
+		}
+
 		private static string[] ColumnTexts(Grid grid, int col)
 		{
 			string[] texts = new string[grid.getRowCount() - grid.getFixedRows()];
