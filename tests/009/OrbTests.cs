@@ -24,7 +24,8 @@ namespace tests.p009
 
 	/// <summary>
 	/// The Orb creating the local services from their service strings, as ApplicationHost.prepareToRun
-	/// does (tests.p017.ClientStart), and the client then looking one up by its marker.
+	/// does (tests.p017.ClientStart), and the client then looking one up by its marker; the audit file
+	/// that the Orb reports to.
 	/// </summary>
 	public class OrbTests
 	{
@@ -41,6 +42,38 @@ namespace tests.p009
 			// A marker is bound once; a second service under it is refused.
 			com.renvonix.server.ServerPropertyParser parser = new com.renvonix.server.ServerPropertyParser("com.renvonix.design.server.DesignSessionFactory;DesignSessionFactory AllocationLocal");
 			Assert.Throws<OrbException>(() => orb.createService(null, parser.getClassName(), parser.getMarker(), parser.getParameters()));
+		}
+
+		/// <summary>Items that several threads add to the audit file at the same time are each recorded once.</summary>
+		[Fact]
+		public void ItemsAddedToTheAuditFileAtOnceAreEachRecorded()
+		{
+			ApplicationStart.Ensure();
+			string file = System.IO.Path.GetTempFileName();
+			Auditor auditor = new Auditor();
+			auditor.start(file);
+			try
+			{
+				System.Threading.Thread[] threads = new System.Threading.Thread[4];
+				for (int t = 0; t < threads.Length; t++)
+				{
+					int thread = t;
+					threads[t] = new System.Threading.Thread(() => { for (int i = 0; i < 200; i++) auditor.addDiscreteItem("p009 " + thread + " " + i, true); });
+					threads[t].Start();
+				}
+				foreach (System.Threading.Thread thread in threads)
+					thread.Join();
+				System.Collections.Generic.HashSet<string> names = new System.Collections.Generic.HashSet<string>();
+				java.util.Enumeration items = auditor.getNewItems().elements();
+				while (items.hasMoreElements())
+					names.Add(((AuditItem)items.nextElement()).name);
+				Assert.Equal(800, names.Count);
+			}
+			finally
+			{
+				auditor.terminate();
+				System.IO.File.Delete(file);
+			}
 		}
 	}
 }

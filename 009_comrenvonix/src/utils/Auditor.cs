@@ -751,11 +751,11 @@ namespace com.renvonix.utils
 		private int bufferSize;
 		private long lastTime;
 		private GregorianCalendar today;
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		private void  addDiscreteItem(AuditItem item)
 		{
-			// A single shared one-element array avoids allocating a sequence per item. The
-			// synchronized addDiscreteItems is what guards its use. Note that this method itself
-			// is not synchronized.
+			// A single shared one-element array avoids allocating a sequence per item. This
+			// method is synchronized, so the array is filled and recorded under one lock.
 			singleItem[0] = item;
 			addDiscreteItems(singleItemSequence);
 		}
