@@ -16,10 +16,14 @@ namespace com.renvonix.BOM.rose
             entity.putString(bomRecordID.getID(), "id");
 
             java.lang.Integer configID = bomRecordID.getConfigID();
-            // configID is optional and is only written when it is not null.
+            // A null configID is written as -1, and import reads any negative value back as null.
             if (configID != null)
             {
                 entity.putInteger(configID.intValue(), "configID");
+            }
+            else
+            {
+                entity.putInteger(-1, "configID");
             }
 
             entity.putInteger(bomRecordID.getItemType(), "itemType");
@@ -31,9 +35,8 @@ namespace com.renvonix.BOM.rose
             // id, configID and itemType are then ignored.
             string exportGuid = entity.getString("guid");
             string id = entity.getString("id");
-            // configID is always boxed on import, even though export may omit it, so the value
-            // read for an absent configID is what getInteger returns.
-            java.lang.Integer configID = new java.lang.Integer(entity.getInteger("configID"));
+            int storedConfigID = entity.getInteger("configID");
+            java.lang.Integer configID = storedConfigID < 0 ? null : new java.lang.Integer(storedConfigID);
             int itemType = entity.getInteger("itemType");
 
             object bomItemID;
