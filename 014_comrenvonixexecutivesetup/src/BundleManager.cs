@@ -52,7 +52,7 @@ namespace com.renvonix.executive.setup
 		public virtual bool checkForProductUpdates(SetupScript setupScript)
 		{
 			BundleManager manager = this;
-			string installedVersion = setup.getDatabase().getObject(DBID_INSTALLED_VERSION, null).ToString();
+			string installedVersion = setup.getDatabase().getObject(DBID_INSTALLED_VERSION, null)?.ToString();
 			
 			if (installedVersion != null)
 			{

@@ -122,6 +122,24 @@ namespace tests.p014
 			Assert.Null(Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\RenvonixSetupTest"));
 		}
 
+		/// <summary>A first installation has no installed version stored yet: the release is installed.</summary>
+		[Fact]
+		public void AFirstInstallationWithNoStoredVersionInstallsTheRelease()
+		{
+			Setup2 setup = new Setup2(executive);
+			setup.database.storeObject("InstalledBundles", new ArrayObject(new Bundle[0]));
+			Release("1,0,0,2");
+			Discovered("SetupScriptUrl", "file://" + Path.Combine(web, "Setup.xml"));
+			Discovered("SetupScriptVersion", "1,0,0,2");
+			Discovered("DownloadUrl", "file://" + web);
+
+			setup.execute();
+
+			Assert.Equal("core", File.ReadAllText(Program("core.txt")));
+			ExecutiveDatabase database = new ExecutiveDatabase(executive, new FileInfo(Program("Executive.db")));
+			Assert.Equal("1,0,0,2", database.getObject("InstalledVersion", null).ToString());
+		}
+
 		/// <summary>
 		/// The next release keeps Samples as a merging folder: the update removes the old release's
 		/// elements, leaves the merged folder, and installs the new one.
