@@ -27,7 +27,7 @@ namespace com.renvonix.executive.setup
 		{
 			try
 			{
-				return (ISerializable) objectMap[objectKey];
+				return objectMap.ContainsKey(objectKey) ? (ISerializable) objectMap[objectKey] : defaultObject;
 			}
 			catch (System.Exception)
 			{

@@ -140,6 +140,14 @@ namespace tests.p014
 			Assert.Equal("1,0,0,2", database.getObject("InstalledVersion", null).ToString());
 		}
 
+		[Fact]
+		public void AKeyThatIsNotStoredGivesTheCallersDefault()
+		{
+			ExecutiveDatabase database = new ExecutiveDatabase(executive, new FileInfo(Program("Executive.db")));
+			VersionObject fallback = new VersionObject("1,0,0,0");
+			Assert.Same(fallback, database.getObject("NoSuchKey", fallback));
+		}
+
 		/// <summary>
 		/// The next release keeps Samples as a merging folder: the update removes the old release's
 		/// elements, leaves the merged folder, and installs the new one.
