@@ -490,11 +490,10 @@ namespace com.renvonix.automation
 				{
 					throw ExceptionMap.getSingleton().getCustomException(-2147220916);
 				}
-				// Both sizes stay 0 when neither canvas option is set, and the caller's width and
-				// height are then not copied in. The 0 by 0 values go to saveJPGSnapshot
-				// unchanged.
-				int imageWidth = 0;
-				int imageHeight = 0;
+				// The caller's width and height are used as given when neither canvas option is
+				// set; each option below replaces them.
+				int imageWidth = width;
+				int imageHeight = height;
 				if (bUseCanvasWidthAndHeight)
 				{
 					imageWidth = geometryCanvas.getWidth();
