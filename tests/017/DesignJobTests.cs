@@ -59,6 +59,13 @@ namespace tests.p017
 			Assert.Equal(12, part.getSolidBody().getEdges().size());
 		}
 
+		/// <summary>A shell handle of 0 (the kernel reports no shell) gives no shell adapter from the factory that sets its surface body.</summary>
+		[Fact]
+		public void NoShellFromTheKernelGivesNoShellAdapter()
+		{
+			Assert.Null(com.renvonix.acis.ACISShellAdapter.newInstance(new com.renvonix.acis.ACISPartAdapter(null), null, 0));
+		}
+
 		/// <summary>
 		/// A rectangle from its four corners (ThreePointRectanglePlugin through addRectangle): each edge
 		/// runs from its own corner, also when the rectangle is turned; an elliptical arc whose start is

@@ -36,9 +36,12 @@ namespace com.renvonix.acis
         public static /*package*/ ACISShellAdapter newInstance(ACISPartAdapter part, ACISSurfaceBodyAdapter surfaceBody, int shell)
         {
             ACISShellAdapter result = newInstance(part, shell);
-            // A shell handle of 0 makes result null, so this line throws NullReferenceException.
-            // The surface body is also replaced on a shared, already registered adapter.
-            result.surfaceBody = surfaceBody;
+            // A shell handle of 0 gives null. The surface body is replaced on a shared, already
+            // registered adapter.
+            if (result != null)
+            {
+                result.surfaceBody = surfaceBody;
+            }
             return result;
         }
 
