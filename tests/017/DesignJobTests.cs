@@ -59,11 +59,16 @@ namespace tests.p017
 			Assert.Equal(12, part.getSolidBody().getEdges().size());
 		}
 
-		/// <summary>A shell handle of 0 (the kernel reports no shell) gives no shell adapter from the factory that sets its surface body.</summary>
+		/// <summary>A handle of 0 (the kernel reports no shell, lump, loop, face or coedge) gives no adapter from the factories that set its surface body.</summary>
 		[Fact]
-		public void NoShellFromTheKernelGivesNoShellAdapter()
+		public void NoEntityFromTheKernelGivesNoTopologyAdapter()
 		{
-			Assert.Null(com.renvonix.acis.ACISShellAdapter.newInstance(new com.renvonix.acis.ACISPartAdapter(null), null, 0));
+			var part = new com.renvonix.acis.ACISPartAdapter(null);
+			Assert.Null(com.renvonix.acis.ACISShellAdapter.newInstance(part, null, 0));
+			Assert.Null(com.renvonix.acis.ACISLumpAdapter.newInstance(part, null, 0));
+			Assert.Null(com.renvonix.acis.ACISLoopAdapter.newInstance(part, null, 0));
+			Assert.Null(com.renvonix.acis.ACISFaceAdapter.newInstance(part, null, 0));
+			Assert.Null(com.renvonix.acis.ACISCoEdgeAdapter.newInstance(part, null, 0));
 		}
 
 		/// <summary>

@@ -31,10 +31,12 @@ namespace com.renvonix.acis
 		[com.ms.vjsharp.cor.JavaFlags(8)]
 		public static ACISCoEdgeAdapter newInstance(ACISPartAdapter part, ACISSurfaceBodyAdapter surfaceBody, int coedge)
 		{
-			// Can return null when the coedge handle is 0, so the assignment below then throws;
-			// callers must pass a nonzero handle.
+			// Returns null when the coedge handle is 0.
 			ACISCoEdgeAdapter retval = newInstance(part, coedge);
-			retval.surfaceBody = surfaceBody;
+			if (retval != null)
+			{
+				retval.surfaceBody = surfaceBody;
+			}
 			return retval;
 		}
 		

@@ -107,7 +107,10 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
     public static ACISFaceAdapter newInstance(ACISPartAdapter part, ACISSurfaceBodyAdapter surfaceBody, int face)
     {
         ACISFaceAdapter faceAdapter = newInstance(part, face);
-        faceAdapter.surfaceBody = surfaceBody;
+        if (faceAdapter != null)
+        {
+            faceAdapter.surfaceBody = surfaceBody;
+        }
         return faceAdapter;
     }
 

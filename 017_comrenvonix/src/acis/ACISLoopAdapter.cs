@@ -33,8 +33,11 @@ namespace com.renvonix.acis
 		{
 			ACISLoopAdapter loopAdapter = com.renvonix.acis.ACISLoopAdapter.newInstance(part, loop);
 			// This overwrites surfaceBody even on a cached adapter, so the last caller's surface
-			// body wins.
-			loopAdapter.surfaceBody = surfaceBody;
+			// body wins. A loop handle of 0 gives null.
+			if (loopAdapter != null)
+			{
+				loopAdapter.surfaceBody = surfaceBody;
+			}
 			return loopAdapter;
 		}
 		

@@ -33,8 +33,11 @@ namespace com.renvonix.acis
 		{
 			ACISLumpAdapter lumpAdapter = com.renvonix.acis.ACISLumpAdapter.newInstance(part, lump);
 			// The surface body is reassigned on every call, including when the adapter came from
-			// the part's cache.
-			lumpAdapter.surfaceBody = surfaceBody;
+			// the part's cache. A lump handle of 0 gives null.
+			if (lumpAdapter != null)
+			{
+				lumpAdapter.surfaceBody = surfaceBody;
+			}
 			return lumpAdapter;
 		}
 		
