@@ -29,9 +29,6 @@ namespace com.renvonix.os
 		[NonSerialized, JavaFlags(32898), EditorBrowsable(EditorBrowsableState.Never)]
 		private IntPtr _addr_of_struct_fld;
 
-		[NonSerialized, JavaFlags(32898), EditorBrowsable(EditorBrowsableState.Never)]
-		private GCHandle _gc_handle_fld;
-
 		public int cbSize;
 
 		public sbyte[] RgbHashOfCert;
