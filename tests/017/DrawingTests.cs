@@ -246,6 +246,31 @@ namespace tests.p017
 			}
 		}
 
+		/// <summary>
+		/// A center mark on the sheet removed as an outdated primitive (DraftingSession.removePrimitives
+		/// with removeOutdatedPrimitives, as removeOutdatedTopologyReferences removes it) is back in the
+		/// sheet's definition, shown, once the change is undone.
+		/// </summary>
+		[Fact]
+		public void AnOutdatedDecoratorRemovedFromTheSheetIsBackAfterUndo()
+		{
+			IDrawingSession session = Factory().newEmptyDrawingSession(ClientServices.User(), new Profile(), "Drawing1", null, 1, 1, ExtentUV.EMPTY_UV);
+			session.updateAllVersions();
+			DrawingSheet sheet = (DrawingSheet)((DrawingWorkspace)session.getWorkspace()).getOwnedDrawing().getSheets().at(0);
+			BlockDefinition definition = sheet.getBlockDefinitionLocal();
+			CenterMarkUV mark = new CenterMarkUV(new CircleUV(new PointUV(0.05, 0.05), 0.01), new CenterLineBundle(CenterLineBundle.CENTER_MARKS_MARKS, AngleUV.fromDegrees(0), 0.002, 0.001, 0.002), 1.0);
+			DecoratorPrimitive decorator = new DecoratorPrimitive(null, mark, null, new com.renvonix.engineering.EntityHeaderProperties(0, null), true);
+			definition.addDecoratorPrimitive(decorator);
+			DraftingSession drafting = (DraftingSession)((DrawingSession)session).getDraftingSessionForComponent(sheet);
+
+			drafting.removePrimitives(new com.fenvovio.jgl.Array(1, decorator), false, true, null, false, null);
+			Assert.False(definition.getDecoratorPrimitives().contains(decorator));
+			drafting.undoChange();
+
+			Assert.True(definition.getDecoratorPrimitives().contains(decorator));
+			Assert.True(decorator.isVisible());
+		}
+
 		internal static sbyte[] ToSbytes(byte[] data)
 		{
 			sbyte[] result = new sbyte[data.Length];

@@ -1028,6 +1028,7 @@ namespace com.renvonix.drawing.server
 			private DraftingSession session;
 			private readonly Primitive primitive;
 			private readonly bool removePrimitive;
+			private Restorer restorer;
 			
 			public RemoveDecoratorChange(DraftingSession session, Primitive primitive, bool removePrimitive)
 			{
@@ -1043,9 +1044,9 @@ namespace com.renvonix.drawing.server
 				{
 					BlockDefinition definition = session.getDefinitionLocal();
 					// The decorator is removed only if the definition still holds it; when not
-					// removing, it is only hidden, and only the hidden case is undone.
+					// removing, it is only hidden. Undo restores either case.
 					if (definition.getDecoratorPrimitives().contains(decorator))
-						definition.removeDecoratorPrimitive(decorator);
+						restorer = definition.removeDecoratorPrimitive(decorator);
 				}
 				else
 				{
@@ -1060,6 +1061,11 @@ namespace com.renvonix.drawing.server
 				if (! removePrimitive)
 				{
 					((DecoratorPrimitive) primitive).setVisible(true);
+					session.getObservationContext().newAddNote(primitive, session.getObservationNoteParent());
+				}
+				else if (restorer != null)
+				{
+					restorer.restore();
 					session.getObservationContext().newAddNote(primitive, session.getObservationNoteParent());
 				}
 				return null;
