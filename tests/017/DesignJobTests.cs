@@ -196,6 +196,22 @@ namespace tests.p017
 		}
 
 		/// <summary>
+		/// A 2D line as the sketch solver reads its ends (ApplicationLineUV.getStart and getEnd):
+		/// the start is the line's start point and the end its end point.
+		/// </summary>
+		[Fact]
+		public void ASketchLineGivesTheSolverItsOwnStartAndEnd()
+		{
+			com.renvonix.dcm.ApplicationLineUV line = new com.renvonix.dcm.ApplicationLineUV(null, new LineUV(new PointUV(1, 2), new PointUV(4, 6)));
+			double[] u = new double[1], v = new double[1], d = new double[1];
+
+			line.getEnd(u, v, d, d, d, d);
+			Assert.Equal(new[] { 4.0, 6.0 }, new[] { u[0], v[0] });
+			line.getStart(u, v, d, d, d, d);
+			Assert.Equal(new[] { 1.0, 2.0 }, new[] { u[0], v[0] });
+		}
+
+		/// <summary>
 		/// A part inserted into an assembly and taken out again (the undo of its insert, through
 		/// DesignAssembly.removeInclusion) is no longer found by its guid.
 		/// </summary>

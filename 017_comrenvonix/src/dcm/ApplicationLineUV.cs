@@ -98,10 +98,8 @@ namespace com.renvonix.dcm
 				lV = lV.normalize();
 			}
 
-			// This returns the start point for the end, and getStart() returns the end point;
-			// callers rely on whatever these two return.
-			u[0] = start.u;
-			v[0] = start.v;
+			u[0] = end.u;
+			v[0] = end.v;
 
 			u1[0] = (end.u - start.u) / line.getLength();
 			v1[0] = (end.v - start.v) / line.getLength();
@@ -131,8 +129,8 @@ namespace com.renvonix.dcm
 				lV = lV.normalize();
 			}
 
-			u[0] = end.u;
-			v[0] = end.v;
+			u[0] = start.u;
+			v[0] = start.v;
 
 			u1[0] = (end.u - start.u) / line.getLength();
 			v1[0] = (end.v - start.v) / line.getLength();
