@@ -212,6 +212,24 @@ namespace tests.p017
 		}
 
 		/// <summary>
+		/// A 2D ellipse whose major axis lies along v (ApplicationEllipseUV.evaluator, as the solver
+		/// evaluates it): t = 0 gives the end of the major axis, with the tangent along -u.
+		/// </summary>
+		[Fact]
+		public void ATurnedSketchEllipseIsEvaluatedAlongItsMajorAxis()
+		{
+			com.renvonix.dcm.ApplicationEllipseUV ellipse = new com.renvonix.dcm.ApplicationEllipseUV(null, null, new EllipseUV(new PointUV(0, 0), new PointUV(0, 2), new PointUV(-1, 0)));
+			double[] u = new double[1], v = new double[1], u1 = new double[1], v1 = new double[1], d = new double[1];
+
+			Assert.True(ellipse.evaluator(0, u, v, u1, v1, d, d));
+
+			Assert.Equal(0.0, u[0], 9);
+			Assert.Equal(2.0, v[0], 9);
+			Assert.Equal(-2 * System.Math.PI, u1[0], 9);
+			Assert.Equal(0.0, v1[0], 9);
+		}
+
+		/// <summary>
 		/// A part inserted into an assembly and taken out again (the undo of its insert, through
 		/// DesignAssembly.removeInclusion) is no longer found by its guid.
 		/// </summary>

@@ -29,9 +29,10 @@ namespace com.renvonix.dcm
 
 		/// <summary>
 		/// Maps t linearly onto one full turn: angle = 2π·t/(upper−lower). The result is the point
-		/// (a·cos, b·sin) plus the center, together with its first and second derivatives with
-		/// respect to t, each scaled by x and x² respectively. For example, with bounds [0, 1] and
-		/// t = 0.25, the angle is π/2 and u = center.u. Outside the bounds the method returns false
+		/// (a·cos, b·sin) turned by the major axis angle, plus the center, together with its first
+		/// and second derivatives with respect to t, each scaled by x and x² respectively. For
+		/// example, with bounds [0, 1], t = 0.25 and the major axis along u, the angle is π/2 and
+		/// u = center.u. Outside the bounds the method returns false
 		/// and writes nothing. The angle is measured from t, not from t−lower.
 		/// </summary>
 		public override bool evaluator(double t, double[] u, double[] v, double[] u1, double[] v1, double[] u2, double[] v2)
@@ -43,6 +44,8 @@ namespace com.renvonix.dcm
 
 			double majorRadius = ellipse.getMajorRadius();
 			double minorRadius = ellipse.getMinorRadius();
+			double axisCosine = ellipse.getMajorAxisAngle().getCosine();
+			double axisSine = ellipse.getMajorAxisAngle().getSine();
 			renvonix.geometry.PointUV center;
 
 			if (t < lowerBound || t > upperBound)
@@ -65,14 +68,14 @@ namespace com.renvonix.dcm
 			sine = System.Math.Sin(y);
 
 			// new u, v for given t
-			u[0] = majorRadius * cosine + center.u;
-			v[0] = minorRadius * sine + center.v;
+			u[0] = axisCosine * majorRadius * cosine - axisSine * minorRadius * sine + center.u;
+			v[0] = axisSine * majorRadius * cosine + axisCosine * minorRadius * sine + center.v;
 			// tangent
-			u1[0] = -x * majorRadius * sine;
-			v1[0] = x * minorRadius * cosine;
+			u1[0] = -x * (axisCosine * majorRadius * sine + axisSine * minorRadius * cosine);
+			v1[0] = x * (axisCosine * minorRadius * cosine - axisSine * majorRadius * sine);
 			// second tangent
-			u2[0] = -x * x * majorRadius * cosine;
-			v2[0] = -x * x * minorRadius * sine;
+			u2[0] = -x * x * (axisCosine * majorRadius * cosine - axisSine * minorRadius * sine);
+			v2[0] = -x * x * (axisSine * majorRadius * cosine + axisCosine * minorRadius * sine);
 
 			return true;
 		} // evaluator
