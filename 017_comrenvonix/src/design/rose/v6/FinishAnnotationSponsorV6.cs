@@ -58,9 +58,11 @@ namespace com.renvonix.design.rose.v6
 			// The stored angle is in radians.
 			finishAnnotation.setRotationAngle(AngleUV.fromRadians(entity.getDouble("angle")));
 			double scale = base.getScale(entity);
-			// The scale read above is not applied here; the font is only copied from the
-			// annotation's own.
-			finishAnnotation.setFont(new FontDescription(finishAnnotation.getFont()));
+			// The stored scale becomes the font size, with units set to 8.
+			FontDescription fontDescription = new FontDescription(finishAnnotation.getFont());
+			fontDescription.setSize((float)scale);
+			fontDescription.setUnits(8);
+			finishAnnotation.setFont(fontDescription);
 			finishAnnotation.setBentLeader(base.getImportedBentLeader(entity));
 			return finishAnnotation;
 		}
