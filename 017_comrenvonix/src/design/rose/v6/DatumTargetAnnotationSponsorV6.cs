@@ -74,7 +74,11 @@ namespace com.renvonix.design.rose.v6
 			datum.setTargetArea(targetArea);
 			
 			double scale = getScale(entity);
-			datum.setFont(new FontDescription(datum.getFont()));
+			// The stored scale becomes the font size, with units set to 8.
+			FontDescription fontDescription = new FontDescription(datum.getFont());
+			fontDescription.setSize((float)scale);
+			fontDescription.setUnits(8);
+			datum.setFont(fontDescription);
 			
 			datum.setBentLeader(getImportedBentLeader(entity));
 			// Must come after the bent leader and anchor are set so the leader point matches them.
