@@ -271,6 +271,36 @@ namespace tests.p017
 			Assert.True(decorator.isVisible());
 		}
 
+		/// <summary>
+		/// A datum on the sheet whose annotation has no header properties is written to DWG on the
+		/// default layer (DwgExporter.exportAnnotations) instead of ending the export.
+		/// </summary>
+		[Fact]
+		public void ASheetAnnotationWithoutHeaderPropertiesIsExportedToDwg()
+		{
+			IDrawingSession session = Factory().newEmptyDrawingSession(ClientServices.User(), new Profile(), "Drawing1", null, 1, 1, ExtentUV.EMPTY_UV);
+			DrawingWorkspace workspace = (DrawingWorkspace)session.getWorkspace();
+			DrawingSheet sheet = (DrawingSheet)workspace.getOwnedDrawing().getSheets().at(0);
+			com.renvonix.engineering.DatumAnnotation datum = new com.renvonix.engineering.DatumAnnotation(workspace.getAnnotationOptions(), null, new PointHolderXYZ(new PointXYZ(0.05, 0.05, 0)), new com.fenvovio.jgl.Array(), "A", false);
+			sheet.addAbstractAnnotationHolder(new AnnotationHolder(datum));
+			string path = Path.Combine(Path.GetTempPath(), "p017-datum-" + System.Guid.NewGuid().ToString("N") + ".dwg");
+			try
+			{
+				workspace.exportToAutoCadFile(path, 6, 0, true, null);
+
+				// The datum's name, an MTEXT on layer "0" (group 8), as DXF writes it.
+				string[] lines = File.ReadAllLines(path);
+				int mtext = System.Array.IndexOf(lines, "MTEXT");
+				Assert.True(mtext > 0, "no MTEXT");
+				Assert.Equal("8", lines[mtext + 1]);
+				Assert.Equal("0", lines[mtext + 2]);
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
 		internal static sbyte[] ToSbytes(byte[] data)
 		{
 			sbyte[] result = new sbyte[data.Length];

@@ -690,9 +690,8 @@ namespace com.renvonix.dwg
             }
         }
         /// <summary>
-        /// getEntityLayerById is called before the header properties are null-checked, so a null
-        /// header fails before the later check is reached. Without an override the layer's line
-        /// scale is used, and the colour stays -1 (no override).
+        /// An annotation without header properties goes on the default layer. Without an override
+        /// the layer's line scale is used, and the colour stays -1 (no override).
         /// </summary>
         private void exportAnnotations(DWGUTILSLib.IDWGPlaceHolder blockId, com.fenvovio.jgl.Sequence annotationHolders)
         {
@@ -701,7 +700,7 @@ namespace com.renvonix.dwg
             {
                 Annotation annotation = ((AnnotationHolder)annotationHolderIterator.nextElement()).getAnnotation();
                 EntityHeaderProperties entityHeaderProperties = annotation.getHeaderProperties();
-                EntityLayer entityLayer = getEntityLayerManager().getEntityLayerById(entityHeaderProperties.getLayerID());
+                EntityLayer entityLayer = getEntityLayerManager().getEntityLayerById(entityHeaderProperties != null ? entityHeaderProperties.getLayerID() : EntityLayerManager.DEFAULT_LAYER_ID);
                 DWGUTILSLib.IDWGPlaceHolder entityLayerDbHandle = exportEntityLayer(entityLayer);
                 DWGUTILSLib.IDWGPlaceHolder overrideLinePatternDbHandle = null;
                 int overrideColorIndex = -1;
