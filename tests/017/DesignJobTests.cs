@@ -230,6 +230,21 @@ namespace tests.p017
 		}
 
 		/// <summary>
+		/// A sketch elliptical arc whose major axis lies along v starts at the end of that axis.
+		/// </summary>
+		[Fact]
+		public void ATurnedSketchEllipticalArcStartsOnItsMajorAxis()
+		{
+			com.renvonix.dcm.ApplicationEllipticalArcUV arc = new com.renvonix.dcm.ApplicationEllipticalArcUV(null, new EllipticalArcUV(new PointUV(0, 0), new PointUV(0, 2), new PointUV(-1, 0), new PointUV(0, 2), new PointUV(-1, 0), true));
+			double[] u = new double[1], v = new double[1], d = new double[1];
+
+			Assert.True(arc.evaluator(0, u, v, d, d, d, d));
+
+			Assert.Equal(0.0, u[0], 9);
+			Assert.Equal(2.0, v[0], 9);
+		}
+
+		/// <summary>
 		/// A part inserted into an assembly and taken out again (the undo of its insert, through
 		/// DesignAssembly.removeInclusion) is no longer found by its guid.
 		/// </summary>

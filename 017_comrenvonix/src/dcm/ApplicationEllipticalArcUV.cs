@@ -44,7 +44,7 @@ namespace com.renvonix.dcm {
 
       /// <summary>
       /// Maps t linearly onto the angle, startAngle + beta*(t-lB) with beta = alpha/(uB-lB), and returns
-      /// the point with its first and second derivatives in t. For example, with bounds [0, 1], a
+      /// the point, turned by the major axis angle, with its first and second derivatives in t. For example, with bounds [0, 1], a
       /// start of 0 and an included angle of pi/2, t = 0.5 gives the angle pi/4.
       /// </summary>
       public override bool evaluator(double t, double[] u, double[] v, double[] u1, double[] v1, double[] u2, double[] v2) {
@@ -60,6 +60,8 @@ namespace com.renvonix.dcm {
          alpha= arc.getIncludedAngle().getRadians();
          a= arc.getMajorRadius();
          b= arc.getMinorRadius();
+         double axisCosine= arc.getMajorAxisAngle().getCosine();
+         double axisSine= arc.getMajorAxisAngle().getSine();
          
          // If we are out of the parameter bounds or the
          // included angle is zero, we have a bad arc
@@ -79,12 +81,12 @@ namespace com.renvonix.dcm {
             a2= beta * (t - lB) + startAngle.getRadians();
             c= java.lang.Math.cos(a2);
             s= java.lang.Math.sin(a2);
-            u[0]= a * c + center.u;
-            v[0]= b * s + center.v;
-            u1[0]= -beta * a * s;
-            v1[0]= beta * b * c;
-            u2[0]= -beta * beta * a * c;
-            v2[0]= -beta * beta * b * s;
+            u[0]= axisCosine * a * c - axisSine * b * s + center.u;
+            v[0]= axisSine * a * c + axisCosine * b * s + center.v;
+            u1[0]= -beta * (axisCosine * a * s + axisSine * b * c);
+            v1[0]= beta * (axisCosine * b * c - axisSine * a * s);
+            u2[0]= -beta * beta * (axisCosine * a * c - axisSine * b * s);
+            v2[0]= -beta * beta * (axisSine * a * c + axisCosine * b * s);
             return true;
          }
       }
@@ -106,18 +108,20 @@ namespace com.renvonix.dcm {
          alpha= arc.getIncludedAngle().getRadians();
          a= arc.getMajorRadius();
          b= arc.getMinorRadius();
+         double axisCosine= arc.getMajorAxisAngle().getCosine();
+         double axisSine= arc.getMajorAxisAngle().getSine();
          PointUV center= arc.getCenter();
          t= uB;
          beta= (alpha / (uB - lB));
          double a2= beta * (t - lB) + startAngle.getRadians();
          c= java.lang.Math.cos(a2);
          s= java.lang.Math.sin(a2);
-         u[0]= a * c + center.u;
-         v[0]= b * s + center.v;
-         u1[0]= -beta * a * s;
-         v1[0]= beta * b * c;
-         u2[0]= -beta * beta * a * c;
-         v2[0]= -beta * beta * b * s;
+         u[0]= axisCosine * a * c - axisSine * b * s + center.u;
+         v[0]= axisSine * a * c + axisCosine * b * s + center.v;
+         u1[0]= -beta * (axisCosine * a * s + axisSine * b * c);
+         v1[0]= beta * (axisCosine * b * c - axisSine * a * s);
+         u2[0]= -beta * beta * (axisCosine * a * c - axisSine * b * s);
+         v2[0]= -beta * beta * (axisSine * a * c + axisCosine * b * s);
       }
 
       public virtual double getLowerBound() {
@@ -141,18 +145,20 @@ namespace com.renvonix.dcm {
          alpha= arc.getIncludedAngle().getRadians();
          a= arc.getMajorRadius();
          b= arc.getMinorRadius();
+         double axisCosine= arc.getMajorAxisAngle().getCosine();
+         double axisSine= arc.getMajorAxisAngle().getSine();
          PointUV center= arc.getCenter();
          t= lB;
          beta= (alpha / (uB - lB));
          double a2= beta * (t - lB) + startAngle.getRadians();
          c= java.lang.Math.cos(a2);
          s= java.lang.Math.sin(a2);
-         u[0]= a * c + center.u;
-         v[0]= b * s + center.v;
-         u1[0]= -beta * a * s;
-         v1[0]= beta * b * c;
-         u2[0]= -beta * beta * a * c;
-         v2[0]= -beta * beta * b * s;
+         u[0]= axisCosine * a * c - axisSine * b * s + center.u;
+         v[0]= axisSine * a * c + axisCosine * b * s + center.v;
+         u1[0]= -beta * (axisCosine * a * s + axisSine * b * c);
+         v1[0]= beta * (axisCosine * b * c - axisSine * a * s);
+         u2[0]= -beta * beta * (axisCosine * a * c - axisSine * b * s);
+         v2[0]= -beta * beta * (axisSine * a * c + axisCosine * b * s);
       }
 
       public virtual double getUpperBound() {
