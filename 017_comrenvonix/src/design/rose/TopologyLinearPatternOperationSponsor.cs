@@ -26,6 +26,7 @@ namespace com.renvonix.design.rose
 			// As in the circular pattern, the first element is the seed and the rest are no-cross
 			// faces.
 			entity.putAggregate(newExportAggregate("OperationTargetProxy", op.getSeedAndNoCrossFaceProxies()), "seedAndNoCrossFaceProxies");
+			entity.putBoolean(op.getCheckResults(), "checkResults");
 			entity.putBoolean(op.isReverse1(), "isReverse1");
 			entity.putBoolean(op.isReverse2(), "isReverse2");
 			entity.putObject(getExportObject(op.getPatternNo1()), "patternNo1");
@@ -43,8 +44,6 @@ namespace com.renvonix.design.rose
 			Sequence valueSequence = new Array();
 			getImportAggregate(entity.getAggregate("seedAndNoCrossFaceProxies"), valueSequence);
 
-			// checkResults is read here but never written by this exporter, so its value depends
-			// on what the record holds.
 			bool checkResults = entity.getBoolean("checkResults");
 			bool isReverse1 = entity.getBoolean("isReverse1");
 			bool isReverse2 = entity.getBoolean("isReverse2");
