@@ -76,9 +76,12 @@ namespace com.renvonix.design.rose.v6
 			datum.setSmartAnchor(getSmartAnchor(entity));
 
 			double scale = getScale(entity);
-			// Gives the datum its own copy of its font so later changes to it do not affect the
-			// shared font.
-			datum.setFont(new FontDescription(datum.getFont()));
+			// Gives the datum its own copy of its font, with the stored scale as its size in units
+			// 8, so later changes to it do not affect the shared font.
+			FontDescription fontDescription = new FontDescription(datum.getFont());
+			fontDescription.setSize((float)scale);
+			fontDescription.setUnits(8);
+			datum.setFont(fontDescription);
 			
 			datum.setBentLeader(getImportedBentLeader(entity));
 			// Runs after the bent leader is set so the leader point follows the final anchor.
