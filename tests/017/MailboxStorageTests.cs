@@ -35,6 +35,21 @@ namespace tests.p017
 			Assert.NotNull(repository.readMailboxesForUser("a@p017", null).findMailbox("Sent Items"));
 		}
 
+		/// <summary>A domain with no folder under the domains root is not found: nothing is stored in
+		/// it, and a domain whose folder stands there keeps its references.</summary>
+		[Fact]
+		public void AReferenceIntoADomainNotSetUpIsRefused()
+		{
+			string root;
+			FileMessageRepository repository = NewRepository(out root);
+			Assert.Throws<IMessageRepository.DomainNotFoundException>(() => repository.insertMessageReferenceInDomain("nowhere.example", 1));
+			Assert.Throws<IMessageRepository.DomainNotFoundException>(() => repository.readMessageReferencesInDomain("nowhere.example"));
+			Assert.False(Directory.Exists(Path.Combine(root, "domains", "nowhere.example")));
+			Directory.CreateDirectory(Path.Combine(root, "domains", "p017.example"));
+			repository.insertMessageReferenceInDomain("p017.example", 1);
+			Assert.Equal(new long[] { 1 }, repository.readMessageReferencesInDomain("p017.example"));
+		}
+
 		/// <summary>A file in a message (a RemoteFile attachment) is stored with its bytes: it reads
 		/// back after the sender's copy is gone.</summary>
 		[Fact]

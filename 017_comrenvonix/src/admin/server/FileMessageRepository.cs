@@ -277,9 +277,10 @@ namespace com.renvonix.admin.server
 		{
 			// The domain name is used directly as a directory name.
 			java.io.File domainDir = new java.io.File(domainRootDir, domainName);
+			if (!domainDir.isDirectory())
+				throw new IMessageRepository.DomainNotFoundException(domainName);
 			java.io.File domainMsgDir = new java.io.File(domainDir, DOMAIN_MAILBOX);
-			// The folder is created on demand, so an unknown domain gets an empty folder and an
-			// empty result instead of an error.
+			// The mail folder of a known domain is created on demand.
 			domainMsgDir.mkdirs();
 			return domainMsgDir;
 		}
