@@ -262,6 +262,27 @@ namespace tests.p017
 		}
 
 		/// <summary>
+		/// EXPLODED VIEW: parts moved together, one of them inserted while the view is edited and so
+		/// not yet in it, move the part the view holds by the vector and pass the new one by.
+		/// </summary>
+		[Fact]
+		public void MovingPartsInAnExplodedViewPassesByAPartNotInTheView()
+		{
+			ClientStart.Ensure();
+			IDesignSession session = ClientServices.DesignSessionFactory().newEmptyAssemblySession(ClientServices.User(), new Profile(), "Assembly1", null);
+			IDesignSessionReplicated replicated = (IDesignSessionReplicated)session;
+			IDesignMember held = (IDesignMember)replicated.newEmptyPartInclusion(new Profile(), "Part1", TransformXYZ.IDENTITY_TRANSFORM).getMembers().front();
+			IAssemblyExplodedView view = replicated.newAssemblyExplodedView("View1", null);
+			replicated.editAssemblyExplodedView(view, false);
+			IDesignMember added = (IDesignMember)replicated.newEmptyPartInclusion(new Profile(), "Part2", TransformXYZ.IDENTITY_TRANSFORM).getMembers().front();
+
+			session.getCurrentAssemblyExplodedViewSession().moveMember(new com.fenvovio.jgl.Array(new object[] { added, held }), new VectorXYZ(0.01, 0, 0));
+
+			Assert.Equal(0.01, view.getTransform(held).transform(new PointXYZ(0, 0, 0)).x, 9);
+			Assert.Null(view.getMemberInfoHolder(added));
+		}
+
+		/// <summary>
 		/// A variable-radius fillet copied as a pattern step copies it (FilletOperation.copyTransform):
 		/// the fillet's start and end radii stay its own, the copy gets radii of its own.
 		/// </summary>

@@ -289,10 +289,10 @@ namespace com.renvonix.design.server
 		}
 		
 		/// <summary>
-		/// Moves every listed member by moveVector and puts them all in one step. The owner step of
-		/// the first member is passed to addMove for the later members. After the loop that step
-		/// becomes the owner of every listed member. The first member's own addMove gets a null
-		/// step.
+		/// Moves every listed member that has an info holder in the view by moveVector and puts them
+		/// all in one step; members without one are passed by. The owner step of the first moved
+		/// member is passed to addMove for the later members. After the loop that step becomes the
+		/// owner of every moved member. The first moved member's own addMove gets a null step.
 		/// </summary>
 		private void  implementMoveMember(Sequence memberList, VectorXYZ moveVector)
 		{
@@ -308,14 +308,14 @@ namespace com.renvonix.design.server
 					if (holder != null)
 					{
 						holder.addMove(moveVector, tempStepHolder);
-					}
 					
-					if (tempStepHolder == null)
-					{
-						tempStepHolder = holder.getOwnerStep();
-					}
+						if (tempStepHolder == null)
+						{
+							tempStepHolder = holder.getOwnerStep();
+						}
 					
-					infoHolders.add(holder);
+						infoHolders.add(holder);
+					}
 				}
 				
 				if (infoHolders != null && infoHolders.size() > 0)
