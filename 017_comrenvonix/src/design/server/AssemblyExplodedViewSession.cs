@@ -368,8 +368,8 @@ namespace com.renvonix.design.server
 		/// <summary>
 		/// Re-inserts parts using the list that implementRestoreParts returned. Each entry is
 		/// Pair(trail, Pair(Integer step number, step holder)). memberList must be in the same
-		/// order as that list, and must hold only members that had an info holder when restored,
-		/// because both are walked in step.
+		/// order as that list; members without an info holder are passed by, so the list and the
+		/// members that have one are walked in step.
 		/// </summary>
 		private void  implementUnRestoreParts(Sequence memberList, Sequence trailDefinitionStepPairs)
 		{
@@ -389,8 +389,8 @@ namespace com.renvonix.design.server
 					indexListBackup.pushBack(indexPair);
 					stepIndexHash.add(indexPair.first, indexPair.second);
 				}
-				// Second walk over the same pairs, advanced once per member, so the nth member
-				// gets the nth trail and step.
+				// Second walk over the same pairs, advanced once per member with a holder, so the
+				// nth such member gets the nth trail and step.
 				ForwardIterator indexBackupIter = trailDefinitionStepPairs.start();
 				
 				ForwardIterator memberIter = memberList.start();
@@ -398,6 +398,9 @@ namespace com.renvonix.design.server
 				{
 					DesignMember member = (DesignMember) orb.narrow((IRemote)memberIter.nextElement());
 					DesignMemberExplodedViewInfoHolder memberInfo = assemblyExplodedView.getMemberInfoHolder(member);
+					// Members without a holder got no entry from implementRestoreParts.
+					if (memberInfo == null)
+						continue;
 					Pair pair = (Pair)indexBackupIter.nextElement();
 					Pair stepPair = (Pair) pair.second;
 					// Looks the step up by number rather than taking it from the pair. This makes
