@@ -74,6 +74,26 @@ namespace tests.p017
 		}
 
 		/// <summary>
+		/// A new configuration made active (DesignPartConfigurationMediator with its active box set)
+		/// and then undone is gone, and the configuration active before is active again.
+		/// </summary>
+		[Fact]
+		public void UndoingANewActiveConfigurationTakesItAwayAndActivatesTheOneBefore()
+		{
+			ClientStart.Ensure();
+			IDesignSession session = ClientServices.DesignSessionFactory().newEmptyPartSession(ClientServices.User(), new Profile(), "Part1", false, null);
+			IDesign design = session.getWorkspace().getOwnedDesign();
+			IDesignConfiguration first = design.getActiveConfiguration();
+			((IDesignSessionReplicated)session).newDesignConfiguration("Configuration2", null, 2, 0, false, 0, true, null);
+			Assert.NotSame(first, design.getActiveConfiguration());
+
+			session.undoChange();
+
+			Assert.Same(first, design.getActiveConfiguration());
+			Assert.Equal(1, design.getConfigurations().size());
+		}
+
+		/// <summary>
 		/// In a sketch, a circle and a line touching it pass the normal and tangent checks, and two
 		/// lines after them pass neither (before, no check runs for two lines and they got the
 		/// circle's pass).

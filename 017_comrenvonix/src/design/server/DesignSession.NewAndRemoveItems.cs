@@ -138,13 +138,13 @@ namespace com.renvonix.design.server
 		[JavaFlags(4)]
 		public override object implementUnapply()
 		{
-			// Undo removes the configuration first and then restores the prior active one. This
-			// mirrors implementApply in reverse.
-			this.session.design.getConfigurationContext().removeConfiguration(this.newConfiguration);
+			// Undo restores the prior active one first and then removes the configuration, which
+			// cannot be removed while it is active. This mirrors implementApply in reverse.
 			if (this.revertTopologyToSource)
 			{
 				session.implementUnapplySetActiveDesignConfiguration(this.newConfiguration,this.activeConfigurationPriorToExecution);
 			}
+			this.session.design.getConfigurationContext().removeConfiguration(this.newConfiguration);
 			session.getObservationContext().newRemoveNote(this.newConfiguration,session.design);
 			return null;
 		}
