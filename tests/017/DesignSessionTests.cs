@@ -94,6 +94,33 @@ namespace tests.p017
 		}
 
 		/// <summary>
+		/// A sketch committed while the part has a second configuration and then undone takes its
+		/// entry out of that configuration's change record again, and redo puts one back.
+		/// </summary>
+		[Fact]
+		public void UndoingASketchTakesItsEntryOutOfTheOtherConfigurationsRecord()
+		{
+			ClientStart.Ensure();
+			IDesignSession session = ClientServices.DesignSessionFactory().newEmptyPartSession(ClientServices.User(), new Profile(), "Part1", false, null);
+			IDesign design = session.getWorkspace().getOwnedDesign();
+			((IDesignSessionReplicated)session).newDesignConfiguration("Configuration2", null, 2, 0, false, 0, false, null);
+			object other = design.getConfigurations().front() == design.getActiveConfiguration() ? design.getConfigurations().back() : design.getConfigurations().front();
+			object recorder = ((com.renvonix.design.server.DesignPartConfiguration)other).getDesignChangeRecorder();
+			var records = (com.fenvovio.jgl.Sequence)recorder.GetType().GetField("designStateChangeRecorders", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(recorder);
+			int before = records.size();
+			IDesignSketchSession sketch = session.newSketchSession(null, (IRemotePlaneProducerXYZ)design.getPlanes().front(), "Sketch1");
+			sketch.newLinePrimitive(sketch.newReferencePoint(new PointUV(0, 0)), sketch.newReferencePoint(new PointUV(0.02, 0.01)), true, false, new EntityHeaderProperties(0, null));
+			sketch.commit();
+			Assert.Equal(before + 1, records.size());
+
+			session.undoChange();
+			Assert.Equal(before, records.size());
+
+			session.redoChange();
+			Assert.Equal(before + 1, records.size());
+		}
+
+		/// <summary>
 		/// In a sketch, a circle and a line touching it pass the normal and tangent checks, and two
 		/// lines after them pass neither (before, no check runs for two lines and they got the
 		/// circle's pass).

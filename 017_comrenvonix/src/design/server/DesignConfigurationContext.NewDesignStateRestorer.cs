@@ -17,8 +17,8 @@ namespace com.renvonix.design.server
 	{
 		/// <summary>
 		/// Flips suppression, dirty flags and recorder entries of the new state each time it runs.
-		/// Undo calls restoreDesignState with the saved flag, and redo adds the entry again with
-		/// the same flag.
+		/// Undo removes the state's recorder entry, and redo puts that entry back with
+		/// restoreDesignState.
 		/// </summary>
 		public class NewDesignStateRestorer : Restorer
 		{
@@ -56,9 +56,9 @@ namespace com.renvonix.design.server
 					DesignPartConfiguration partConfiguration = (DesignPartConfiguration) pair.first;
 					bool suppressedState = ((Boolean) pair.second).booleanValue();
 					if (this.undo)
-						partConfiguration.getDesignChangeRecorder().restoreDesignState(this.newStateIndex, suppressedState);
+						partConfiguration.getDesignChangeRecorder().removeDesignState(this.newStateIndex);
 					else
-						partConfiguration.getDesignChangeRecorder().addDesignState(this.newStateIndex, suppressedState);
+						partConfiguration.getDesignChangeRecorder().restoreDesignState(this.newStateIndex, suppressedState);
 					iter.advance();
 				}
 				this.undo = this.undo ^ bl;
