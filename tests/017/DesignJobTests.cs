@@ -264,6 +264,7 @@ namespace tests.p017
 		/// <summary>
 		/// EXPLODED VIEW: parts moved together, one of them inserted while the view is edited and so
 		/// not yet in it, move the part the view holds by the vector and pass the new one by.
+		/// Restoring them puts the moved part back, and undoing the restore moves it out again.
 		/// </summary>
 		[Fact]
 		public void MovingPartsInAnExplodedViewPassesByAPartNotInTheView()
@@ -280,6 +281,11 @@ namespace tests.p017
 
 			Assert.Equal(0.01, view.getTransform(held).transform(new PointXYZ(0, 0, 0)).x, 9);
 			Assert.Null(view.getMemberInfoHolder(added));
+
+			session.getCurrentAssemblyExplodedViewSession().restoreParts(new com.fenvovio.jgl.Array(new object[] { added, held }));
+			Assert.Equal(0, view.getTransform(held).transform(new PointXYZ(0, 0, 0)).x, 9);
+			session.undoChange();
+			Assert.Equal(0.01, view.getTransform(held).transform(new PointXYZ(0, 0, 0)).x, 9);
 		}
 
 		/// <summary>

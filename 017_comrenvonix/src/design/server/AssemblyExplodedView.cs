@@ -161,10 +161,25 @@ namespace com.renvonix.design.server
 		}
 
 		/// <summary>
-		/// A changed trail moves its member: the member's place in the view is computed again.
+		/// A changed trail moves its member: the member's place in the view is computed again. A
+		/// member with a trail that is not yet owned by the given step joins it; with no step given
+		/// it joins a new step, named by getNextDefaultStepName and added to the view.
 		/// </summary>
 		public virtual void onTrailDefinitionChanged(DesignMemberExplodedViewInfoHolder memberInfoHolder, ExplodedStepInfoHolder step)
 		{
+			if (memberInfoHolder.getTrailDefinitionLocal() != null && (step == null || step != memberInfoHolder.getOwnerStep()))
+			{
+				if (step == null)
+				{
+					step = new ExplodedStepInfoHolder(new com.fenvovio.jgl.Array(1, memberInfoHolder), this.getNextDefaultStepName(), null);
+					this.addStep(step);
+				}
+				else
+				{
+					step.addDesignMemberExplodedViewInfoHolder(memberInfoHolder);
+				}
+				memberInfoHolder.setOwnerStep(step);
+			}
 			updateExplodedView(new com.fenvovio.jgl.Array(1, memberInfoHolder.getMember()));
 		}
 
